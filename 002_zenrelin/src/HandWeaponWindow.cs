@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Screen with no behaviour beyond what TopBarRoot gives.
+/// </summary>
+public class HandWeaponWindow : TopBarRoot {
+}

@@ -1,0 +1,250 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+/// <summary>
+/// Shows one loot item, who applied for it in order, and lets the player apply or, with assign
+/// rights, hand it out.
+/// </summary>
+public class HandleGuildBootyApplyWindow : WindowRoot
+{
+    public Action m_onApplyClicked;
+    public Action<int, Transform, Transform> m_onIcoClicked;
+    public Action<int> m_onAllocClicked;
+    private Transform m_restNum;
+    private Transform m_rankNum;
+    private Transform m_time;
+    private Transform m_quality;
+    private Transform m_ico;
+    private Transform m_applyBtn;
+    private TortaDorScollView m_bootyApplyScrollView;
+    private Transform m_bootyApplyScrollViewRootNode;
+    private GameObject m_bootyApplyScrollViewItem;
+    /// <summary>
+    /// Zero height takes the row height from the item itself.
+    /// </summary>
+    private Vector2 m_bootyApplyScrollViewScale = new Vector2(614f, 0f);
+    private List<CScrollConstruct> m_bootyApplyScrollViewCSList;
+    private string m_bootyApplyScrollViewItemName = "guildBootyRequestItem";
+    private ResourceSys m_ressys;
+
+    public override void InitWindow(bool open = true, int state = 0)
+    {
+        base.InitCamera(open, true, -1, false);
+        base.InitWindow(open, state);
+        if (open)
+        {
+            this.InitScrollView();
+        }
+    }
+
+    protected override void CreateWindow()
+    {
+        base.CreateWindow();
+        this.SetUIElement();
+        this.InitResourceSys();
+    }
+
+    private void SetUIElement()
+    {
+        Transform trans = this.GetTrans(this.GetTrans("animation_ui_root"), "note");
+        Transform trans2 = this.GetTrans(trans, "label");
+        this.m_restNum = this.GetTrans(this.GetTrans(trans2, "label1"), "value");
+        this.m_rankNum = this.GetTrans(this.GetTrans(trans2, "label3"), "value");
+        this.m_time = this.GetTrans(trans2, "label2");
+        this.m_quality = this.GetTrans(trans, "quality");
+        this.m_ico = this.GetTrans(trans, "ico");
+        this.m_applyBtn = this.GetTrans("btnApply");
+        this.m_bootyApplyScrollViewItem = (ResourceMgr.InitAsset(RessType.RT_UIItem, this.m_bootyApplyScrollViewItemName, RessStorgeType.RST_Never) as GameObject);
+        this.m_bootyApplyScrollViewCSList = new List<CScrollConstruct>();
+        CScrollConstruct item = new CScrollConstruct(this.m_bootyApplyScrollViewItem, this.m_bootyApplyScrollViewScale, 1, null);
+        this.m_bootyApplyScrollViewCSList.Add(item);
+        this.m_bootyApplyScrollViewRootNode = this.GetTrans("scroll_view_root");
+    }
+
+    private void InitResourceSys()
+    {
+        this.m_ressys = GameRoot.GetGameSystem<ResourceSys>();
+    }
+
+    private void InitScrollView()
+    {
+        if (NullUtil.IsNull(this.m_bootyApplyScrollView))
+        {
+            this.m_bootyApplyScrollView = new TortaDorScollView(this.m_bootyApplyScrollViewRootNode, this.m_bootyApplyScrollViewCSList, ScrollViewDirection.SVD_Vertical, null, true);
+        }
+    }
+
+    public void RefreshBootyApplyWindow(tortador.ZlpInfo booty)
+    {
+        // The colour tag recolours the count in NGUI.
+        this.SetLabel(this.m_restNum, "[f6b202]" + booty.num);
+        // A player who already applied sees their queue rank and a greyed button.
+        if (GuildSys.Instance.IsSelfAppliedBooty(booty) > 0)
+        {
+            this.SetActive(this.m_rankNum, true);
+            int bootyRank = GuildSys.Instance.GetBootyRank((int)booty.itemid, (int)CAccMgr.Instance.RID);
+            this.SetLabel(this.m_rankNum, "[f6b202]" + TextData.GetText(EnumText.ET_Guild_BootyRank, new string[]
+            {
+                TortaDorTools.GetChineseNumeric(bootyRank)
+            }));
+            this.SetGray(this.m_applyBtn, true, true);
+            this.SetLabel(this.m_applyBtn, TextData.GetText(EnumText.ET_Guild415));
+        }
+        else
+        {
+            this.SetActive(this.m_rankNum, false);
+            this.SetGray(this.m_applyBtn, false, true);
+            this.SetLabel(this.m_applyBtn, TextData.GetText(EnumText.ET_Guild414));
+        }
+        int itemid = (int)booty.itemid;
+        // Needs a matching entry in the item table; the result is used without a null check.
+        zenrelin.ResItem resItem = this.m_ressys.GetEntry<zenrelin.ResItemsList>(itemid) as zenrelin.ResItem;
+        this.LoadIcon(this.m_ico, resItem.icon);
+        this.SetQulity(this.m_quality, resItem.quality);
+        this.RefreshBootyApplyScorllView(booty);
+    }
+
+    private void RefreshBootyApplyScorllView(tortador.ZlpInfo booty)
+    {
+        int count = booty.reqRole.Count;
+        List<CScrollGet> get_infos = new List<CScrollGet>
+        {
+            new CScrollGet(0, count, delegate(Transform trans, int transIndex)
+            {
+                this.RefreshBootyApplyItem(trans, transIndex, booty);
+            })
+        };
+        this.m_bootyApplyScrollView.GetScrollView(get_infos, false);
+        this.m_bootyApplyScrollView.ResetCameraPos();
+    }
+
+    private void RefreshBootyApplyItem(Transform trans, int transIndex, tortador.ZlpInfo booty)
+    {
+        // Row names carry the applicant index, which OnItemClicked reads back after the "alloc_"
+        // prefix.
+        trans.name = "alloc_" + transIndex;
+        Transform trans2 = this.GetTrans(trans, "rankLabel");
+        Transform trans3 = this.GetTrans(trans, "nameLabel");
+        Transform trans4 = this.GetTrans(trans, "levelLabel");
+        Transform trans5 = this.GetTrans(trans, "vip");
+        Transform trans6 = this.GetTrans(trans5, "bg");
+        Transform trans7 = this.GetTrans(trans5, "num");
+        Transform trans8 = this.GetTrans(trans, "bgBlack");
+        // Even rows get the dark stripe; it is only switched on here, so a reused odd row keeps an
+        // earlier stripe.
+        if (transIndex % 2 == 0)
+        {
+            this.SetActive(trans8, true);
+        }
+        int index = (int)booty.reqRole[transIndex];
+        tortador.GuildMember guildMember = GuildSys.Instance.GetGuildMember(index);
+        if (NullUtil.IsNull(guildMember))
+        {
+            CDebug.LogError("no this guild member " + index);
+            return;
+        }
+        this.SetLabel(trans2, transIndex + 1);
+        this.SetLabel(trans4, "Lv." + guildMember.level);
+        this.SetLabel(trans3, guildMember.name);
+        Transform trans9 = this.GetTrans(trans, "btnAlloc");
+        // The allocate button shows only to members allowed to assign and while items remain.
+        this.SetActive(trans9, GuildSys.Instance.CheckSelfTitleWithOperation(GuildOperatorType.Assign) && booty.num > 0);
+        int vip = guildMember.vip;
+        if (vip > 0)
+        {
+            this.SetActive(trans5, true);
+            zenrelin.VIP vIP = ResourceSys.Instance.GetEntry<zenrelin.ResVIPList>(vip) as zenrelin.VIP;
+            this.SetSprite(trans6, vIP.headicon);
+            this.SetLabel(trans7, TortaDorTools.AssembleStr(new object[]
+            {
+                "V",
+                vip
+            }));
+            return;
+        }
+        this.SetActive(trans5, false);
+    }
+
+    protected override void HandleWidgetClick(GameObject gb)
+    {
+        if (!base.CheckBtnCanClick(gb, false))
+        {
+            return;
+        }
+        base.HandleWidgetClick(gb);
+        string name;
+        if ((name = gb.name) != null)
+        {
+            switch (name)
+            {
+                case "btnApply":
+                    this.OnApplyClicked();
+                    return;
+                case "close":
+                case "bg_blk":
+                    this.InitWindow(false, 0);
+                    return;
+            }
+        }
+        // Any unnamed click is treated as a possible button inside an applicant row.
+        this.OnItemClicked(gb.transform);
+    }
+
+    private void OnItemClicked(Transform trans)
+    {
+        Transform parent = trans.parent;
+        if (NullUtil.IsNull(parent))
+        {
+            return;
+        }
+        // Names shorter than "alloc_" plus one digit cannot be a row.
+        if (parent.name.Length < 7)
+        {
+            return;
+        }
+        // Skips the six-character "alloc_" prefix, e.g. "alloc_12" gives 12.
+        string s = parent.name.Substring(6);
+        int obj;
+        if (int.TryParse(s, out obj))
+        {
+            if (trans.name.Equals("btnAlloc") && !NullUtil.IsNull(this.m_onAllocClicked))
+            {
+                this.m_onAllocClicked.Invoke(obj);
+            }
+            Transform trans2 = this.GetTrans("ico");
+            if (!NullUtil.IsNull(this.m_onIcoClicked) && trans.name.Equals("ico"))
+            {
+                this.m_onIcoClicked.Invoke(obj, trans2, this.m_bootyApplyScrollView.getDraggableCamera().transform);
+            }
+        }
+    }
+
+    private void OnApplyClicked()
+    {
+        if (!NullUtil.IsNull(this.m_onApplyClicked))
+        {
+            this.m_onApplyClicked();
+        }
+    }
+
+    public void ClearDelegate()
+    {
+        // m_onIcoClicked is not cleared here.
+        this.m_onAllocClicked = null;
+        this.m_onApplyClicked = null;
+    }
+
+    /// <summary>
+    /// Takes seconds and formats minutes and seconds, e.g. 125 gives "02:05".
+    /// </summary>
+    public void SetAllocTime(int time)
+    {
+        int num = time / 60;
+        int num2 = time % 60;
+        string str = string.Format("{0:00}:{1:00}", num, num2);
+        this.SetLabel(this.m_time, "[05d300]" + TextData.GetText(EnumText.ET_Guild_AllocTime, new string[]
+        {
+            str
+        }));
+    }
+}

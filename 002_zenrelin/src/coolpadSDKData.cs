@@ -1,0 +1,37 @@
+using System;
+
+/// <summary>
+/// Holds only the auth code from the first ';' field of the login callback.
+/// </summary>
+public class coolpadSDKData
+{
+    public string strAuthCode;
+
+    public coolpadSDKData()
+    {
+    }
+
+    public coolpadSDKData(string strLogin)
+    {
+        string[] strArray = strLogin.Split(';');
+        this.strAuthCode = strArray[0];
+    }
+
+    /// <summary>
+    /// A purchase succeeds only when the first ';' field is "1".
+    /// </summary>
+    public bool HandlePurchase(string cbstr)
+    {
+        string[] strArray = cbstr.Split(';');
+        if (strArray[0] == "1")
+        {
+            return true;
+
+        }
+        else
+        {//错误信息
+            return false;
+        }
+
+    }
+}

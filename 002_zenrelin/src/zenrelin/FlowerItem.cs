@@ -1,0 +1,35 @@
+using System;
+using ProtoBuf;
+
+namespace zenrelin
+{
+  /// <summary>
+  /// An item id plus a count listed inside a ResSendFlower row.
+  /// </summary>
+  [Serializable, ProtoContract(Name=@"FlowerItem")]
+  public class FlowerItem : IExtensible
+  {
+    /// <summary>
+    /// Both fields are required varints; a count of zero is still written out and read back.
+    /// </summary>
+    private EvalueInit _id = new EvalueInit();
+    [ProtoMember(1, IsRequired = true, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+    public int id
+    {
+      get { return _id.m_value; }
+      set { _id.m_value = value; }
+    }
+  
+    private EvalueInit _num = new EvalueInit();
+    [ProtoMember(2, IsRequired = true, Name=@"num", DataFormat = DataFormat.TwosComplement)]
+    public int num
+    {
+      get { return _num.m_value; }
+      set { _num.m_value = value; }
+    }
+  
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+    { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}
