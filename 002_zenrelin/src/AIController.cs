@@ -99,6 +99,14 @@ public class AIController : FightLogic
     public bool m_isFindWayOwn;
 
     public float m_checkInterval;
+
+    protected EventSys eventMgr;
+    protected float m_currentRandomBeginTime;
+    protected float m_currentMoveDuration = 3f;
+    // 子类里的旧名: 目标, 本段移动开始时间, 本段移动时长
+    protected Creature gsd { get { return m_targetCreature; } set { m_targetCreature = value; } }
+    protected float gse { get { return m_currentRandomBeginTime; } set { m_currentRandomBeginTime = value; } }
+    protected float gsf { get { return m_currentMoveDuration; } set { m_currentMoveDuration = value; } }
     #endregion
 
     #region Getter and Setter
@@ -150,7 +158,7 @@ public class AIController : FightLogic
         }
     }
 
-    public virtual void Init()
+    public override void Init()
     {
         this.m_monsterData = (MonsterData)this.m_creature.m_creatureData;
         this.m_skillDic.Clear();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using AH;
 
 
 /// <summary>
@@ -33,8 +32,14 @@ public class AppsFlyerMgr
         getvip,
         pvp,
         login,
-        beforelogin
-
+        beforelogin,
+        AF_SCHOOL_OUT = 18,
+        EVENT_NAME_LOTTERY = 19,
+        EVENT_NAME_LOTTERY_CRYSTAL = 20,
+        JoinGuild = 21,
+        LeaveGuild = 22,
+        VipLevelUp = 23,
+        ev_grampon_unlock_feature = 24,
     }
 
     //追踪事件日志文件系统名称

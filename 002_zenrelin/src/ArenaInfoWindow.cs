@@ -1,6 +1,6 @@
 using tortador;
 using zenrelin;
-using PVPSys;
+using static PVPSys;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ExtensionMethods;
 using tortador;
 
 public class AttributeSet : object

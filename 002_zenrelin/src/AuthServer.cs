@@ -1,5 +1,4 @@
 using tortador;
-using tortador_account;
 using lorlano;
 using System.Collections.Generic;
 using UnityEngine;
@@ -142,7 +141,7 @@ public class AuthServer
         // the connect failure callback does nothing.
         GameRoot.GetGameSystem<CNetSys>().LoginByDebug(serverID, (bool bConnected, ulong UID) =>
         {
-            GameRoot.GetGameSystem<CNetSys>().SendNetMsg(CS_CMD.CS_LOGIC_CMD_INIT_NET, null, delegate (SCPackage msg)
+            GameRoot.GetGameSystem<CNetSys>().SendNetMsg(tortador.CS_CMD.CS_LOGIC_CMD_INIT_NET, null, delegate (SCPackage msg)
             {
 
                 TortaDorTools.LogCampTime("LoginSvr");

@@ -100,7 +100,7 @@ public class AutoAttackStateMove : AutoAttackState
                             if (GameState.GetGameType() == GameType.TYPE_Convoy && Vector3.Magnitude(selfTran.position - pos) < 6)
                             {
                                  GameState gameState1 = (GameState)GameRoot.Instance.GetState(EGameStateType.GameState);
-                                 GameState.ELevelStateType elevelstatetype = gameState1.getCurrentState();
+                                 var elevelstatetype = gameState1.getCurrentState();
                                  if (GameTargetManager.CreateInstance().getMonsterRemainNum(PointType.PT_Monster) > 0)//护送近身搜索怪物，怪物在攻击范围外让怪物先打，由于AI规划会不走怪物在攻击范围内。
                                 {
                                     GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.AutoAttackSearchDoor, false);
@@ -152,7 +152,7 @@ public class AutoAttackStateMove : AutoAttackState
                                     m_isFarFormConvoyOb = false;
                                     AutoAttackSys.instance.GetPlayer().CreatureState = Creature.CreatureGameState.CGS_Idle;
                                     GameState gameState1 = (GameState)GameRoot.Instance.GetState(EGameStateType.GameState);
-                                    GameState.ELevelStateType elevelstatetype = gameState1.getCurrentState();
+                                    var elevelstatetype = gameState1.getCurrentState();
                                     if (GameTargetManager.CreateInstance().getMonsterRemainNum(PointType.PT_Monster) <= 0 && GameState.GetLevelStateType() != GameState.ELevelStateType.Level_Complete)
                                     {
                                         if (!m_isFarFormConvoyOb && !AutoAttackSys.instance.m_lookingDoor)

@@ -17,7 +17,10 @@ public class AutoAttackSys : ISystem
         AAT_None,//手动攻击
         AAT_HalfAuto,
         AAT_Auto,
-        AAT_Num
+        AAT_Num,
+        AAT_Manual = 4,
+        AAT_NONE = 5,
+        AAT_NULL = 6,
     }
 
     public AutoAttackType m_currentAAT { get; set; }
@@ -254,7 +257,7 @@ public class AutoAttackSys : ISystem
         return m_navMeshAgent;
     }
 
-    public tortador.PlayerController GetPlayerCtrl()
+    public PlayerController GetPlayerCtrl()
     {
         // The cast assumes the player's fight logic is a PlayerController; any other type throws.
         PlayerController ctrl = (PlayerController)m_player.m_fightLogic;

@@ -1,3 +1,4 @@
+using LuaInterface;
 /// <summary>
 /// Lua binding for tortador.BattleResultInfo. Every callback reads the target object from stack slot 1
 /// and reports bad calls through luaL_error instead of throwing a managed exception, so each error

@@ -42,9 +42,8 @@ public enum BuffSourceType
 {
     BST_None,
     BST_Self,
-    BST_Other
-
-
+    BST_Other,
+    BST_Default = 3,
 }
 
 public enum CardProperty

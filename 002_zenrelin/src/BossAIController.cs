@@ -171,7 +171,7 @@ public class BossAIController : AIController
 				m_targetGB = hitTrans.gameObject;
 				m_targetTrans = m_targetGB.transform;
 				//Creature用于的是Gameobject上的组件
-				m_target = m_targetGB.GetComponent<Creature>();
+				m_targetCreature = m_targetGB.GetComponent<Creature>();
 			}
 			// Only reached when the hit is not a wall; m_targetTrans must already be set here.
 			float distance = GetDistance(m_currentTrans.position,m_targetTrans.position, 0);

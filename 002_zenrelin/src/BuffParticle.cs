@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameUtil;
 using zenrelin;
 
 public class BuffParticle

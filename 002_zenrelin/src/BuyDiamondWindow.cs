@@ -2,7 +2,6 @@ using System;
 using tortador;
 using zenrelin;
 using UnityEngine;
-using Resource;
 public enum DiamondPopUpWindowType
 {
     TYPE_CanBuy,                //可购买

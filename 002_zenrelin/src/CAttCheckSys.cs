@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using AH;
 
 /// <summary>
 /// During a fight, this takes an attack-power sample every m_checkOffsetTime seconds and sends them

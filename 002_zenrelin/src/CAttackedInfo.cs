@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CMData;
 using System.Xml.Serialization;
 
 /// <summary>

@@ -126,7 +126,7 @@ public class CAttributeDataMgr
             zenrelin.ResWeapon resItem = (zenrelin.ResWeapon)sys.GetEntry<zenrelin.ResWeaponList>(new zenrelin.WeaponId(info.shipin[i].id, 0));
             if (resItem != null)
             {
-                Weapon instance = Weapon.CreateInstance(info.shipin[i].id, (uint)info.shipin[i].lev);
+                Weapon instance = Weapon.CreateInstance(info.shipin[i].id, (int)info.shipin[i].lev);
                 if (instance != null)
                 {
                     ls.Add(instance);
@@ -170,7 +170,7 @@ public class CAttributeDataMgr
             return;
         }
         ResourceSys resourceSys = GameRoot.GetGameSystem<ResourceSys>();
-        int avatar_defaultID = (int)ConstantsData.GetValue(801000u);
+        int avatar_defaultID = (int)ConstantsData.GetValue(801000);
         object entry = resourceSys.GetEntry<zenrelin.ResAvatarList>(avatar_defaultID);//获取AvatarList.csv中的数据
         zenrelin.ResAvatarUpgradeItem avatarEnhenceInfo = (zenrelin.ResAvatarUpgradeItem)resourceSys.GetEntry<zenrelin.ResAvatarUpgradeList>(avatarHoleLevel);
         float quality1 = 0f;
@@ -248,13 +248,13 @@ public class CAttributeDataMgr
         // and id 3 at 40.
         for (int i = 1; i < info.id; i++)
         {
-            instance = Constellation.CreateInstance(i, 100u);
+            instance = Constellation.CreateInstance(i, 100);
             if (instance != null)
             {
                 ls.Add(instance);
             }
         }
-        instance = Constellation.CreateInstance(info.id, (uint)info.lev);
+        instance = Constellation.CreateInstance(info.id, (int)info.lev);
         if (instance != null)
         {
             ls.Add(instance);
@@ -1164,14 +1164,14 @@ public class CAttributeDataMgr
 
             // The Lua call returns attributes for one magic weapon and its equipment IDs. Results
             // are summed into the seven keys before a single apply.
-            Hashtable data = rideLuaSystem.GetLuaTableData("GetMWInfoWithType", new object[3] { one.ID, one.level, assists });
-            dic["hp"] += (double)data["hp"];
-            dic["attack"] += (double)data["attack"];
-            dic["defense"] += (double)data["defense"];
-            dic["magicDefense"] += (double)data["magicDefense"];
-            dic["hit"] += (double)data["hit"];
-            dic["dodge"] += (double)data["dodge"];
-            dic["crit"] += (double)data["crit"];
+            Hashtable mwData = rideLuaSystem.GetLuaTableData("GetMWInfoWithType", new object[3] { one.ID, one.level, assists });
+            dic["hp"] += (double)mwData["hp"];
+            dic["attack"] += (double)mwData["attack"];
+            dic["defense"] += (double)mwData["defense"];
+            dic["magicDefense"] += (double)mwData["magicDefense"];
+            dic["hit"] += (double)mwData["hit"];
+            dic["dodge"] += (double)mwData["dodge"];
+            dic["crit"] += (double)mwData["crit"];
         }
 
         AddMagicWeaponAttr(data, dic);

@@ -172,7 +172,7 @@ public class CAutoFocusTarget
             if (cr is CBroken)
             {
                 CBroken broken = gbList[i].GetComponent<CBroken>();
-                BrokenData broken_data = broken.m_brokenData;
+                var broken_data = broken.m_brokenData;
                 result_gb = gbList[i];
             }
             else

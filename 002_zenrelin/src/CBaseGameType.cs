@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using tools.MapData;
-using TortaDor;
 using System;
 
 public class CBaseGameType

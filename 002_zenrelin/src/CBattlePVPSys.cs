@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using tortador;
 using zenrelin;
-using tortador_cs;
 
 /// <summary>
 /// 负责localpvp的battle

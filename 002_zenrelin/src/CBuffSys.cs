@@ -2955,7 +2955,7 @@ public class CBuffSys : ISystem
                             }
                             else if ((int) T_value < 0)
                             {
-                                data = new DamagePopup(realDamage, false, false, buffObject.m_carrierCreature.CreatureState == Creature.CreatureGameState.CGS_Collapse);
+                                data = new DamagePopup(realDamage, false, false, buffObject.m_carrierCreature.CreatureState == Creature.CreatureGameState.CGS_Collapse, false, 0, false);
                                 GameRoot.GetGameSystem<EventSys>().AddEventNow(EEventType.UI_Msg_UpdateDamagePopup, buffObject.m_carrierCreature, data);
                             }
                         }
@@ -4129,6 +4129,7 @@ public class CBuffSys : ISystem
         BEidT_Tenacity = 12,
         BEIDT_CritValueRate = 13,//暴击伤害系数
         BEIdT_EndDamageAdd = 14,
+        BEIdT_EndDamageRate = 15,
     }
 
     public enum BuffState
@@ -4194,6 +4195,9 @@ public class CBuffSys : ISystem
         BCT_HasBuffTypeEnd = 45,
         BCT_HasBuffIDBegin = 46,
         BCT_HasBuffIDEnd = 50,
+        Type_HpLossUnder = 51,
+        Type_HpModify = 52,
+        Type_Period = 53,
     }
 
     public enum BuffDamageType

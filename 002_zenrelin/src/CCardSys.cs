@@ -11,6 +11,13 @@ public class CCardSys : ISystem
     /// cannot be built before Init.
     /// </summary>
     public static CCardSys Instance;
+    public const int RELATIONSTARMAX = 5;
+
+    // 魂的进度 (CCard.m_soulTime), 满10为燃魂
+    public enum CCardSoulTime
+    {
+        ProgressBurnSoul = 10,
+    }
 
     public override void Init()
     {
@@ -2360,7 +2367,7 @@ public class CCardSys : ISystem
         return result;
     }
 
-    public float GetOtherCardSoulScore(CCard card, int type, int grade, int time)
+    public float GetOtherCardSoulScore(CCard card, int type, int grade, int time = 0)
     {
         return this.BaseGetCardSoulScore(card, type, grade, time);
     }

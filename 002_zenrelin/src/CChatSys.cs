@@ -1696,14 +1696,14 @@ public class CChatSys : ISystem
 
     private ChatMessageClient ChatMessageItemToClient(ChatMessageItem item) {
         var client = new ChatMessageClient();
-        client.sender = new PlayerData();
+        client.sender = new tortador.PlayerData();
         client.sender.rid = item.m_roleId;
         client.sender.name = item.m_senderName;
         client.sender.headIcon = item.m_icon;
         client.sender.level = item.m_roleLevel;
         client.sender.vip = item.m_vipLv;
         if(item.m_sendToRole != null) {
-            client.receiver = new PlayerData();
+            client.receiver = new tortador.PlayerData();
             client.receiver.rid = item.m_sendToRole.m_roleId;
             client.receiver.name = item.m_sendToRole.m_roleName;
             client.receiver.headIcon = item.m_sendToRole.m_roleIco;

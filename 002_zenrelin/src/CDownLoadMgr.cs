@@ -3,7 +3,6 @@ using System.Collections;
 using System.Threading;
 using System.Collections.Generic;
 using System;
-using TortaDor;
 
 public class CDownLoadMgr : MonoBehaviour
 {

@@ -8,7 +8,7 @@ using UnityEngine;
 public class CFightChatItem
 {
     Transform m_chatItemTrans;
-    public CFightChatItem(Transform chatItemTrans, bool needCreate)
+    public CFightChatItem(Transform chatItemTrans, bool needCreate = false)
     {
         if (needCreate)
         {
@@ -134,7 +134,7 @@ public class CFightChatItem
 
 		// Emotion messages are cut to 55 characters; for other types the text is measured so it
 		// fits on one line.
-		if(item.m_systemType == CChatSys.SystemType.Emotion){
+		if(item.m_systemType == SystemMsgType.Emotion){
 	        //文字过长截断
        		if (send.Length > 55)
         	{

@@ -619,7 +619,7 @@ public class CFightInfoSys : ISystem
 
     private bool setFubenFightFinishData(ref CSPackageBody package)
     {
-        CPlayer player = CPlayer.GetSelf();
+        var player = CPlayer.GetSelf();
         CSPackageBody fightFinishReqPack = new CSPackageBody();
          CSPworldFinishReq fightFinishReq = new CSPworldFinishReq();
         //当前关卡ID
@@ -722,7 +722,7 @@ public class CFightInfoSys : ISystem
 
     private bool setActivityFightFinishData(ref CSPackageBody package)
     {
-        CPlayer player = CPlayer.GetSelf();
+        var player = CPlayer.GetSelf();
         CSPackageBody fightFinishReqPack = new CSPackageBody();
         CSActivityFinishReq fightFinishReq = new CSActivityFinishReq();
         //当前关卡ID

@@ -56,7 +56,7 @@ public class CFriend : Creature
             if (master != null)
                 (m_creatureData).m_physicalAttack.m_originalValue = master.masterpower;
 
-            UInt32 avatar = minfo.avatar;
+            int avatar = minfo.avatar;
 
             m_avater = CClothesSys.getClothesModelName(avatar);
             m_sex = CClothesSys.Instance.GetSexByAvatar(avatar);

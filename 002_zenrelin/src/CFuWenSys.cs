@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using ProtoBuf;
 using zenrelin;
 using tortador;
-using TortaDorToolLib;
 using Debug = UnityEngine.Debug;
 
 

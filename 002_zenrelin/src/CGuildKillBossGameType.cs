@@ -1,5 +1,3 @@
-using TortaDorToolLib;
-using tbp.net;
 using UnityEngine;
 
 /// <summary>

@@ -176,7 +176,7 @@ public class CGuildWarBattleGameType : CRTPVPGameType
         for (int i = 0; i < reqMap.m_mapItemList.Count; i++)
         {
             ReqMapItem reqMapItem = reqMap.m_mapItemList[i];
-            if (reqMapItem.m_pointType == PointType.PT_BirthPoint || reqMapItem.m_pointType == PointType.PT_RTPVPPlayer)
+            if ((PointType)reqMapItem.m_pointType == PointType.PT_BirthPoint || (PointType)reqMapItem.m_pointType == PointType.PT_RTPVPPlayer)
             {
                 m_playerInScenePos.Add(new Vector3(reqMapItem.m_position.x, reqMapItem.m_position.y, reqMapItem.m_position.z));
                 m_playerInSceneRotate.Add(new Vector3(reqMapItem.m_rotation.x, reqMapItem.m_rotation.y, reqMapItem.m_rotation.z));

@@ -14,7 +14,7 @@ public partial class CGuildWarSys : ISystem
 {
     private void HandleAttackCityEnterReq(tortador.SCGWarSiegeEnter msg)
     {
-        DateTime date = this.GameRoot.GetGameSystem<TimerSys>().GetCurrentDate();
+        DateTime date = GameRoot.GetGameSystem<TimerSys>().GetCurrentDate();
         // Seconds since local midnight, so 20:30:15 gives 73815. passSecond is negative before the
         // siege starts that day.
         int curTime = date.Hour * 3600 + date.Minute * 60 + date.Second;
@@ -39,10 +39,10 @@ public partial class CGuildWarSys : ISystem
         // 2.0.
         this.AttackRatio = 1 + msg.add_harm_times * 0.5f;
 
-        this.GameRoot.GetGameSystem<EventSys>().AddEventNow(EEventType.ChangeGameState, EGameStateType.GameState, "guildwar_attackcity");
-        this.GameRoot.GetGameSystem<CFightInfoSys>().setFightType(FightType.TYPE_GuildWar);
-        this.GameRoot.GetGameSystem<CFightInfoSys>().resetFinishLevelData();
-        this.GameRoot.GetGameSystem<CFightInfoSys>().resetCurFightAccount();
+        GameRoot.GetGameSystem<EventSys>().AddEventNow(EEventType.ChangeGameState, EGameStateType.GameState, "guildwar_attackcity");
+        GameRoot.GetGameSystem<CFightInfoSys>().setFightType(FightType.TYPE_GuildWar);
+        GameRoot.GetGameSystem<CFightInfoSys>().resetFinishLevelData();
+        GameRoot.GetGameSystem<CFightInfoSys>().resetCurFightAccount();
 
         // Cancels every pending Invoke on this system, including SyncTimer and KillAllTimer, so
         // timers left over from a previous entry never run twice.
@@ -111,7 +111,7 @@ public partial class CGuildWarSys : ISystem
         if (this.m_inspireTimes < inspriteData.inspire)
         {
             this.m_inspireTimes = inspriteData.inspire;
-            this.GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.GuildWar_UI_Msg_UpdateAttackCityInspire, null, null);
+            GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.GuildWar_UI_Msg_UpdateAttackCityInspire, null, null);
         }
     }
 
@@ -148,15 +148,15 @@ public partial class CGuildWarSys : ISystem
                 this.m_attackCityDamageRankList.Add(pvd);
             }
 
-            this.GameRoot.GetGameSystem<EventSys>().AddEventNow(EEventType.GuildWar_UI_Msg_UpdateAttackCityRank, null, null);
-            this.GameRoot.GetGameSystem<EventSys>().AddEventNow(EEventType.GuildWar_UI_Msg_UpdateBossHP, null, null);
+            GameRoot.GetGameSystem<EventSys>().AddEventNow(EEventType.GuildWar_UI_Msg_UpdateAttackCityRank, null, null);
+            GameRoot.GetGameSystem<EventSys>().AddEventNow(EEventType.GuildWar_UI_Msg_UpdateBossHP, null, null);
         }
     }
 
     private void HandleAttackCitySyncPeopleNum(tortador.SCGWarSiegeRoleNum msg)
     {
         this.m_roomPeopleNum = msg.num;
-        this.GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.GuildWar_UI_Msg_UpdateAttackCityPeopleNum, null, null);
+        GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.GuildWar_UI_Msg_UpdateAttackCityPeopleNum, null, null);
     }
 
     private void HandleAttackCitySyncBossHPReq(tortador.SCGWarSiegeSync data)
@@ -229,7 +229,7 @@ public partial class CGuildWarSys : ISystem
         }
         this.m_currentState = EnumState.ES_Normal;
 
-        DateTime date = this.GameRoot.GetGameSystem<TimerSys>().GetCurrentDate();
+        DateTime date = GameRoot.GetGameSystem<TimerSys>().GetCurrentDate();
         int curTime = date.Hour * 3600 + date.Minute * 60 + date.Second;
         int passSecond = curTime - this.m_attackCityStartTime;
         // Entering after the window has closed only shows a tip, resets the state and moves the
@@ -299,7 +299,7 @@ public partial class CGuildWarSys : ISystem
             EventSys.Instance.AddEventNow(EEventType.HidePlayerDieFx, null, null);
         }
 
-        this.GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.GuildWar_UI_Msg_UpdateAttackCityReviveTime, 0, null);
+        GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.GuildWar_UI_Msg_UpdateAttackCityReviveTime, 0, null);
         this.CancelInvoke("RevieWaitTimer");
         this.m_currentState = EnumState.ES_Normal;
     }
@@ -309,7 +309,7 @@ public partial class CGuildWarSys : ISystem
     /// </summary>
     public int CheckAttackCityRemainTime()
     {
-        DateTime date = this.GameRoot.GetGameSystem<TimerSys>().GetCurrentDate();
+        DateTime date = GameRoot.GetGameSystem<TimerSys>().GetCurrentDate();
         int curTime = date.Hour * 3600 + date.Minute * 60 + date.Second;
         // Returns seconds until the next start, or a value of 0 or less while the fight is
         // running. See GetRemainTime.
@@ -344,13 +344,13 @@ public partial class CGuildWarSys : ISystem
             }
 
             //进入攻城倒计时
-            this.GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.GuildWar_UI_Msg_UpdateAttackCitWaitTime, 0, this.m_attackCityFightTime + remainTime);
+            GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.GuildWar_UI_Msg_UpdateAttackCitWaitTime, 0, this.m_attackCityFightTime + remainTime);
         }
         else
         {
             // The first argument, 1, selects the pre-start countdown. The value 0 above selects
             // the in-fight countdown.
-            this.GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.GuildWar_UI_Msg_UpdateAttackCitWaitTime, 1, remainTime);
+            GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.GuildWar_UI_Msg_UpdateAttackCitWaitTime, 1, remainTime);
         }
     }
 
@@ -366,11 +366,11 @@ public partial class CGuildWarSys : ISystem
 
         if (refreshTime <= this.m_reviveWaitTime && this.m_currentState == EnumState.ES_Dead && !m_isHandleGameEnd)
         {
-            this.GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.GuildWar_UI_Msg_UpdateAttackCityReviveTime, (this.m_reviveWaitTime - refreshTime), null);
+            GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.GuildWar_UI_Msg_UpdateAttackCityReviveTime, (this.m_reviveWaitTime - refreshTime), null);
         }
         else
         {
-            this.GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.GuildWar_UI_Msg_UpdateAttackCityReviveTime, 0, null);
+            GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.GuildWar_UI_Msg_UpdateAttackCityReviveTime, 0, null);
             this.CancelInvoke("RevieWaitTimer");
         }
     }
@@ -387,7 +387,7 @@ public partial class CGuildWarSys : ISystem
     {
         if (GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Normal)
         {
-            DateTime date = this.GameRoot.GetGameSystem<TimerSys>().GetCurrentDate();
+            DateTime date = GameRoot.GetGameSystem<TimerSys>().GetCurrentDate();
             int curTime = date.Hour * 3600 + date.Minute * 60 + date.Second;
             int passSecond = curTime - this.m_attackCityStartTime;
             if (passSecond < this.m_attackCityFightTime)
@@ -483,6 +483,17 @@ public partial class CGuildWarSys : ISystem
         }
 
         return false;
+    }
+
+    // 邀请确认: 帮会战的介绍在主界面里
+    public void SendBattleIntroduceReq()
+    {
+        OpenGuildWarMainWindow();
+    }
+
+    public void SendAttackCityGetIntroduceReq()
+    {
+        OpenGuildWarMainWindow();
     }
 
     public bool CheckNeedShowIntroduce()
@@ -1029,7 +1040,7 @@ public partial class CGuildWarSys : ISystem
                 m_enemyGuildEnterData.m_score = score;
             }
         }
-        this.GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.GuildWar_UI_Msg_UpdateBattleGuildInfo, null, null);
+        GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.GuildWar_UI_Msg_UpdateBattleGuildInfo, null, null);
     }
 
     public Dictionary<CReportID, FightReport> GetOneRoundFightReportDic()

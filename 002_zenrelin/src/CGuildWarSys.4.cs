@@ -1,13 +1,8 @@
 using zenrelin;
-using TortaDorToolLib;
-using gcloud_voice;
-using HighlightingSystem;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using tortador;
-using tortador.CS_ERRNO_Wrapper;
-using tortador.CS_CMDWrapper;
 
 public partial class CGuildWarSys : ISystem
 {
@@ -512,7 +507,7 @@ public partial class CGuildWarSys : ISystem
                 switch (t_scproto.reason)
                 {
                     case 2:
-                        List<Creature> enemyCreatureLs = RealTimePVPSys.Instance.m_data.GetEnemyCreatureLs();
+                        List<Creature> enemyCreatureLs = RealTimePVPSys.Instance.m_data.GetEnemyCreatureLs(true);
 
                         // The enemy list can be empty if the enemy never spawned.
                         if (enemyCreatureLs.Count > 0)

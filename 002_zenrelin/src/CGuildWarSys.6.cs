@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using tortador;
-using DataEye;
 
 public partial class CGuildWarSys : ISystem {
 

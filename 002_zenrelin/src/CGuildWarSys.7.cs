@@ -2,11 +2,7 @@ using UnityEngine;
 using tortador;
 using System.Collections.Generic;
 using System;
-using WorldBossSys;
-using TortaDorToolLib;
-using TortaDor;
-using ITools;
-using GCloud;
+using static WorldBossSys;
 
 public partial class CGuildWarSys : ISystem
 {
@@ -949,7 +945,7 @@ public partial class CGuildWarSys : ISystem
             {
                 cb();
             }
-        }, (SCPackage msg) =>{}, true, false, null, true, false);
+        }, true, (SCPackage msg) =>{}, true, false, null, true, false);
     }
     //已经开始战争以后 一般的竞猜按钮不显示了        
     public bool CheckShowGuessPage()

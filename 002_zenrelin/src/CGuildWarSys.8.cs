@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using DataTable;
 using tortador;
 
 public partial class CGuildWarSys : ISystem
@@ -84,6 +83,13 @@ public partial class CGuildWarSys : ISystem
         GuildWar_PKWar5,
         GuildWar_PKWar6,
         GuildWar_AllEnd,
+        GuildWar_End = 14,
+        GuildWar_PKWar1_End = 15,
+        GuildWar_PKWar2_End = 16,
+        GuildWar_PKWar3_End = 17,
+        GuildWar_PKWar4_End = 18,
+        GuildWar_PKWar5_End = 19,
+        GuildWar_PKWar6_End = 20,
     }
     public enum EnumBossDefState
     {
@@ -125,6 +131,7 @@ public partial class CGuildWarSys : ISystem
         public string m_guildName = "";
         public int m_joinNum = 0;
         public string m_zName = "";
+        public int enemySort = 0;
 
         public GuildBattleInfo(GWarDuelEnterGuild data)
         {
@@ -220,6 +227,7 @@ public partial class CGuildWarSys : ISystem
         Fight = 6,
         Result_Success = 7,
         Result_Fail = 8,
+        Result_LeaveToMain = 9,
     }
 
     public enum SynGameStateChange

@@ -677,7 +677,7 @@ public partial class CGuildWarSys : ISystem
     }
     public void SendAttackCityLeaveReq()
     {
-        SendNetMsg((CS_CMD)CEnumCmd.LEAVE_ATTACKCITY, null, (msg) =>
+        SendNetMsg(CS_CMD.CS_LOGIC_CMD_GWAR_SIEGE_LEAVE, null, (msg) =>
         {
             //nothing to do
         }, null, true, false, null, true, false, null);
@@ -763,7 +763,7 @@ public partial class CGuildWarSys : ISystem
     }
     public void SendAttackCityPlayDieReq()
     {
-        SendNetMsg((CS_CMD)CEnumCmd.PLAYER_DIE, null, (msg) => { }, null, false, false, null, true, true, null);
+        SendNetMsg(CS_CMD.CS_LOGIC_CMD_GWAR_SIEGE_DEAD, null, (msg) => { }, null, false, false, null, true, true, null);
         // The death time is recorded so a revive can tell whether the wait has passed.
         m_deadTime = TimerSys.Instance.GetCurrentDateTime();
 
@@ -778,7 +778,7 @@ public partial class CGuildWarSys : ISystem
         // locally whether the request succeeds or fails. After the wait the revive is only local.
         if (curTime - m_deadTime < m_reviveWaitTime)
         {
-            SendNetMsg((CS_CMD)CEnumCmd.PLAYER_REBORN, null, (msg) => {
+            SendNetMsg(CS_CMD.CS_LOGIC_CMD_GWAR_SIEGE_RELIVE, null, (msg) => {
                 HandleRerussection();
             }, () => {
                 HandleRerussection();

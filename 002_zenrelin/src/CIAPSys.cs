@@ -1508,7 +1508,7 @@ public class CIAPSys : ISystem
                     }
                     else if (nPID == (int)TORTADOR_SDK_PLATFROM.ESP_litian)
                     {
-                        tortador.CIAppPayInfoRsp iapraw = msg.body.DiamondorderRsp.litian;
+                        var iapraw = msg.body.DiamondorderRsp.litian;
                         string orderID = iapraw.orderid;
                         litianSDKSys.LTPay(orderID, item.RMB.ToString(), item.name, serverName, name, "",
                         extern_info);

@@ -4,8 +4,6 @@ using System.IO;
 using tortador;
 using ProtoBuf;
 using zenrelin;
-using xys.Battle;
-using xys.UI;
 using UnityEngine;
 
 /// <summary>

@@ -4,18 +4,6 @@ using System.Collections.Generic;
 using zenrelin;
 using tortador;
 
-public enum ActivityType
-{
-    Activity_Gold = 1,
-    Activity_Exp = 2,
-    Activity_Equip = 7,
-
-    Activity_ProectGirlOne = 3,
-    Activity_ProectGirlTwo = 4,
-    Activity_ProectGirlThree = 5,
-
-    Activity_Team = 6,
-}
 /// <summary>
 /// Holds static dungeon data keyed by type * 1000 + map level, with attempt counts and cooldown
 /// deadlines for each activity type. Static data is read again on a language switch, so the keyed

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PSkillSys;
 using NewResourceSolution;
 
 public class CMonsterComboMgr {

@@ -12,7 +12,7 @@ public class CNetSendOption
     public int m_timeout = 8000;
     public bool m_hasRspMsg = true;
 
-    public CNetSendOption(int startBlock, bool hasRspMsg = true, int timeOut = 8000){
+    public CNetSendOption(int startBlock = 3000, bool hasRspMsg = true, int timeOut = 8000){
         m_startBlock = startBlock;
         m_hasRspMsg = hasRspMsg;
         m_timeout = timeOut;

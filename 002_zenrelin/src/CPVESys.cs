@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using tools;
+using MapData = tools.MapData;
 using tortador;
-using tortador_logic_server;
 using zenrelin;
 using ProtoBuf;
 using System;

@@ -1,4 +1,3 @@
-using Network;
 using UnityEngine;
 using System.Collections;
 

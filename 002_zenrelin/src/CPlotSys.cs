@@ -30,6 +30,7 @@ public class CPlotSys : ISystem {
         PTT_BossAppear,
         PTT_PlayerInscene,
         PTT_BossDie,
+        BeginPlot = 3,
     }
 
     private bool m_bForcePlay = false;

@@ -309,7 +309,7 @@ public class CPreloadSys : ISystem
     {
         List<string> tempFxLs = new List<string>();
         List<string> tempSoundLs = new List<string>();
-        MonsterData data = new MonsterData(monsterID);
+        MonsterData data = new MonsterData(monsterID, 1);
         if (data.m_quality >= 5)
         {
             UITempDataPool.InsetData(EnumUITempData.ETD_PlotBossID, data.m_ID);

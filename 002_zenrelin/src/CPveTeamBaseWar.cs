@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using tortador;
 using tools;
+using MapData = tools.MapData;
 using zenrelin;
 using UnityEngine;
 using UnityStandardAssets.ImageEffects;
@@ -163,7 +164,7 @@ public class CPveTeamBaseWar
             HandleWarOver(msg.body.teamPVETaskResultNotify);
         });
 
-        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pve_team_fuben_ui_window, true, (ulong)m_pveTeamMap.stagetype, "");
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pve_team_fuben_ui_window, true, (int)m_pveTeamMap.stagetype, "");
         
         EventSys.Instance.AddEventNow(EEventType.RecoveryExtraJostickTrans, null, null);
         EventSys.Instance.AddEventNow(EEventType.UI_Msg_HandeJoyStickStat, true, true);

@@ -1,4 +1,3 @@
-using GCGame;
 using System.Collections.Generic;
 using tools;
 using UnityEngine;

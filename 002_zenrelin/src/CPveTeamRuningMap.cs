@@ -1,16 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-using TortaDor.TortaDorCommon;
-using TortaDor.TortaDorEnum;
-using ezfunproto;
-using ezfunproto.data;
-using ezfunproto.tcpclient;
 using zenrelin;
 
 using UnityEngine;
 using Object = UnityEngine.Object;
-using KnightSagaUnity;
 
 public class CPveTeamRuningMap
 {

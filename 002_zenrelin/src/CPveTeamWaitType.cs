@@ -94,7 +94,7 @@ public class CPveTeamWaitType : CJuxianBaseType
                 {
                     // Only acts while still in the hub-state waiting room, so a late or repeated
                     // message does not re-enter the map.
-                    if (GameRoot.Instance.GetCurStateType() == EGameStateType.JuXianZhuangState && SceneManager.Instance.m_curSceneType == (int)SceneManager.SceneType.PveTeamWait)
+                    if (GameRoot.Instance.GetCurStateType() == EGameStateType.JuXianZhuangState && SceneManager.Instance.m_curSceneType == (int)SceneType.PveTeamWait)
                     {
                         PveTeamDataMgr.Instance.MyTeamInfo.status = (int)PveTeamDataMgr.EnumTeamStatus.ETS_Running;
                         PveTeamSys.Instance.EnterRunningMap();

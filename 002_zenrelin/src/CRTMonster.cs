@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using TelroNo.Protocol;
 
 //对战中的怪物
 public class CRTMonster : CRTCreatureBase

@@ -2,6 +2,7 @@ using UnityEngine;
 using tortador;
 using System.Collections.Generic;
 using tools;
+using MapData = tools.MapData;
 
 /// <summary>
 /// Tracks the monsters of a live battle by server key and hands out map spawn points, each at most

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TortaDorToolLib;
-using tbp.net;
 using UnityEngine;
 using scene_to_client = GameCmd.scene_to_client;
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using tortador;
 using tools;
+using MapData = tools.MapData;
 using System.Collections.Generic;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using tortador;
 using zenrelin;
-using of_tortador;
 using UnityEngine;
 
 /// <summary>
@@ -124,7 +123,7 @@ public class CRTPVPPlayerMgr
 	/// Records the local player's index and group; all friend and enemy queries compare against
 	/// m_selfGroup.
 	/// </summary>
-	public void AddSelf(int team, int index, List<BattleStatus> baLs, string zname = "", int nRage = 0)
+	public void AddSelf(int team, int index, List<BattleStatus> baLs = null, string zname = "", int nRage = 0)
 	{
 		CRTPVPPlayerData playerData = new CRTPVPPlayerData(team, index, baLs, false, zname, nRage);
 		AddPlayerData(playerData, CAccMgr.Instance.RID);
@@ -132,7 +131,7 @@ public class CRTPVPPlayerMgr
 		m_selfGroup = playerData.m_group;
 	}
 
-	public void AddPlayer(Opponent bi, DetailInfo di, int team, int index, int newIn, List<BattleStatus> baLs, bool ready, string zname = "", int nRage = 0)
+	public void AddPlayer(Opponent bi, DetailInfo di, int team, int index, int newIn = 1, List<BattleStatus> baLs = null, bool ready = false, string zname = "", int nRage = 0)
 	{
 		// In the team boss mode the slot index comes from PveTeamDataMgr rather than the server's
 		// index, so the spawn point lookup uses that slot.

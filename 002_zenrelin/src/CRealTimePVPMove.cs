@@ -26,7 +26,7 @@ public class CRealTimePVPMove
 	/// gives (int)(4.44 + 0.5) = 4, which is 90 degrees. A yaw of 350 or more rounds to 16, an
 	/// alias of 0, which still counts as a new value against a last sync of 0.
 	/// </summary>
-	public Quaternion GetDirection(Vector3 input, float speed, float speedBonus, Creature.CreatureGameState creatureState, bool sync)
+	public Quaternion GetDirection(Vector3 input, float speed, float speedBonus, Creature.CreatureGameState creatureState, bool sync = true)
 	{
 		if (RealTimePVPSys.Instance.CheckIsRTPVPState())
 		{

@@ -7,7 +7,7 @@ using LuaInterface;
 /// absent, then store the value from slot 3 into the matching field. Slot 2 holds the member name
 /// and is never read here, because each function is already bound to one field.
 /// </summary>
-public class CSPackageBodyWrap
+public partial class CSPackageBodyWrap
 {
 	/// <summary>
 	/// The attribute lets the native Lua runtime call this static managed method through a function

@@ -1,7 +1,6 @@
 using zenrelin;
 using System;
 using System.Collections.Generic;
-using TortaDor_Define;
 
 
 public class CSkill

@@ -1,8 +1,6 @@
 using UnityEngine;
 using tortador;
-using tortador.Entry;
 using zenrelin;
-using zenrelin.Entry;
 
 /// <summary>
 /// Holds the player's server-side settings and the client switches sent at login; Init publishes
@@ -30,7 +28,10 @@ public class CSvrConfigSys : ISystem
 		EST_LastOpenLotteryTime = 8,//抽奖
 		EST_LastLoginTime = 9,//9上次登录时间
 		EST_PhalanxAnimationSkip = 10,//战阵选择
-		EST_ChargeWelfare = 11,//充值福利
+		EST_ChargeWelfare = 11,//充值福利,
+		CLIENTSTORE_TYPE_FIRST_CHARGE_DB = 12,
+		eCST_TeamFuben = 13,
+		enumClientStore_TeamShowAllServer = 14,
 	}
 
 	public enum EnumMaincityType
@@ -117,7 +118,7 @@ public class CSvrConfigSys : ISystem
 
 	}
 
-	public void GetSvrData(EnumClientStoreType type, NetMsgCallBack dCallBack, bool is_special_cbk, NetMsgSpecialFailCallBack failCallBack, 
+	public void GetSvrData(EnumClientStoreType type, NetMsgCallBack dCallBack, bool is_special_cbk = false, NetMsgSpecialFailCallBack failCallBack = null, 
 		bool canAbandon = true, bool is_cbk_after_error_window = false, CNetSendOption op = null, 
 		bool needPopErrWindow = true, bool needCheckNetConnect = false, NetMsgFailCallBack notConnectCB = null)
 	{
@@ -130,7 +131,7 @@ public class CSvrConfigSys : ISystem
 			canAbandon, is_cbk_after_error_window, op, needPopErrWindow, needCheckNetConnect, notConnectCB);
 	}
 
-	public void SetSvrData(EnumClientStoreType type, string value, NetMsgCallBack dCallBack, bool is_special_cbk, NetMsgSpecialFailCallBack failCallBack, 
+	public void SetSvrData(EnumClientStoreType type, string value, NetMsgCallBack dCallBack, bool is_special_cbk = false, NetMsgSpecialFailCallBack failCallBack = null, 
 		bool canAbandon = true, bool is_cbk_after_error_window = false, CNetSendOption op = null,
 		bool needPopErrWindow = true, bool needCheckNetConnect = false, NetMsgFailCallBack notConnectCB = null)
 	{

@@ -672,7 +672,7 @@ public class CTeamFuBenSys : ISystem
         return curHuanJingAwardInfo;
     }
 
-    public List<Item> GetLevelPassRewardByPass(int diffcult, int pass)
+    public List<zenrelin.Item> GetLevelPassRewardByPass(int diffcult, int pass)
     {
         ResourceSys resSys = GameRoot.GetGameSystem<ResourceSys>();
         // Uses the same difficulty * 10 + pass - 1 key as GetCurHuanJingAwardInfo, but
@@ -682,7 +682,7 @@ public class CTeamFuBenSys : ISystem
         
     }
 
-    public List<Item> GetCurLevelPassReward(int pass)
+    public List<zenrelin.Item> GetCurLevelPassReward(int pass)
     {
         return GetLevelPassRewardByPass(m_currentDiffcult, pass);
     }
@@ -1125,7 +1125,7 @@ public class CTeamFuBenSys : ISystem
         WindowRoot.SendNetRequest(CS_CMD.CS_LOGIC_CMD_TWORLD_RELIVE, null, (p) =>
         {
             SubCurLevelReviveTime();
-            if (!tortador.NullUtil.IsNull(cb))
+            if (!NullUtil.IsNull(cb))
             {
                 cb();
             }
@@ -1299,7 +1299,7 @@ public class CTeamFuBenSys : ISystem
         CPlayerMonster playerMonster = friendParent.AddComponent<CPlayerMonster>();
 
         playerMonster.Init(monsterData);
-        ResItem set = equip.set;
+        var set = equip.set;
         friendParent.AddComponent<PlayerMonsterAIController>();
         // The partner is built as a player-like monster with AI and the "Enemy" tag. Its level and
         // name are fixed values and do not come from the partner.
@@ -1438,19 +1438,19 @@ public class CTeamFuBenSys : ISystem
         return m_portalList;
     }
 
-    public List<Item> getOwnPrizeList()
+    public List<zenrelin.Item> getOwnPrizeList()
     {
         return getPrizeListByScore(m_scoreData.m_ownScore);
     }
 
-    public List<Item> getFriendPrizeList()
+    public List<zenrelin.Item> getFriendPrizeList()
     {
         return getPrizeListByScore(m_scoreData.m_friendScore);
     }
 
-    public List<Item> getPrizeListByScore(int score)
+    public List<zenrelin.Item> getPrizeListByScore(int score)
     {
-        List<Item> itemList = new List<Item>();
+        List<zenrelin.Item> itemList = new List<zenrelin.Item>();
         if (score > 0)
         {
             int retPrizeID = GetRandAwardIndex(score);

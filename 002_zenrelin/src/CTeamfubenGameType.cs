@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
-using DataEyeAPI;
 using tortador;
 using zenrelin;
 using tools.MapData;
-using DataEyeSys;
-using DataEyeEnum;
 
 
 
@@ -592,7 +589,7 @@ public class CTeamfubenGameType : CBaseGameType
                             {
                                 CTeamFuBenSys.Instance.InitPlayerFriend(_tempGo.transform);
                                 retTrans = _tempGo.transform;
-                                m_gameTool.InitCreture(_tempGo, _monsterPointData);
+                                m_gameTool.InitCreture(_tempGo, _monsterPointData, null);
                             }
                         }
                     }

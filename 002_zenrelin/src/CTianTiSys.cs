@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using tortador;
-using tortador.Entry;
-using zenrelin.Entry;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using tortador;
 using zenrelin;
 using System;
-using GameData;
 
 public class CTigerVsDragonSys : ISystem
 {
@@ -298,7 +297,7 @@ public class CTigerVsDragonSys : ISystem
                 m_warEndTime = msg.body.battleEnter.end_time;
                 // The war start is derived as end time minus the war length in 811307.
                 m_warBeginTime = m_warEndTime - (int)ConstantsData.GetValue(811307);
-                RealTimePVPSys.Instance.StartNewPVP( RealTimePVPSys.EnumRTPVPType.EPPT_TigerVsDragon, (object cdata) => { HandleHPScale((tortador.CreatureData)cdata); }, () => { HandleHPScale(CPlayer.GetSelf()); });
+                RealTimePVPSys.Instance.StartNewPVP( RealTimePVPSys.EnumRTPVPType.EPPT_TigerVsDragon, (object cdata) => { HandleHPScale((CreatureData)cdata); }, () => { HandleHPScale(CPlayer.GetSelf()); });
                 RealTimePVPSys.Instance.m_data.AddPlayer(msg.body.battleEnter.units);
                 CCardSys.Instance.UpdateCurrentFightCard(CCardSys.CardTeamType.ECCT_TigerVsDragon);
                 SoundManager.instance.PlayDelayCommonSounds(EnumCommonSounds.ES_Copy_Enter_1);
@@ -360,7 +359,7 @@ public class CTigerVsDragonSys : ISystem
             EventSys.Instance.AddEventNow(EEventType.BuffPlayerInit, 0, true);
             // Full HP is set after the buffs are cleared and reapplied, so the maximum already
             // reflects the new buffs.
-            CPlayer.GetSelf().m_currentHP = CPlayer.GetSelf().m_maxHP.m_totalValue;
+            CPlayer.GetSelf().m_currentHP = (long)CPlayer.GetSelf().m_maxHP.m_totalValue;
 
             EventSys.Instance.AddEventNow(EEventType.UI_Msg_ClearCD);
             // Assets from the waiting scene are released once the battle view is set up.
@@ -403,7 +402,7 @@ public class CTigerVsDragonSys : ISystem
         // The HP scale from 811306 multiplies the existing scale, so calling this twice on the
         // same data compounds it.
         cdata.m_maxHP.m_totalScale *= ConstantsData.GetValue(811306);
-        cdata.m_currentHP = cdata.m_maxHP.m_totalValue;
+        cdata.m_currentHP = (long)cdata.m_maxHP.m_totalValue;
     }
 
     void HandleKill(SCPackage msg)

@@ -1,7 +1,5 @@
 using UnityEngine;
 using tools.MapData;
-using DataEyeEnum;
-using DataEyeSys;
 /// <summary>
 /// Timed tower climb: the time limit and boss HP bar come from TowerSys.
 /// </summary>

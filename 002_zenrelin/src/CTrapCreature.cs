@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TelroNo.Protocol;
 
 public class CTrapCreature : Creature
 {
@@ -216,7 +215,7 @@ public class CTrapCreature : Creature
             //怪物死亡发动技能的BUFF
             CBuff cBuff = new CBuff(m_buffTriggerList[i]);
             cBuff.m_isDieTrigger = true;
-            cBuff.m_effectTarget = (int)CBuff.BuffEffectType.BET_Self;
+            cBuff.m_effectTarget = (int)CBuffSys.BuffTargetType.BTT_Self;
             BuffData buffData = new BuffData(this, this, cBuff);
             EventSys.Instance.AddEventNow(EEventType.BuffTrigger, buffData, null);
         }

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using tortador;
-using tortador.Entry;
 using zenrelin;
-using zenrelin.Entry;
 
 public class CWingSignSysData
 {
@@ -32,7 +30,7 @@ public class CWingSignSysData
     {
         public int m_ID;
         public int m_caseID;
-        public CWingSignKey(int id, int caseID)
+        public CWingSignKey(int id, int caseID = 0)
         {
             m_ID = id;
             m_caseID = caseID;

@@ -101,7 +101,7 @@ public class CallCardPlayerMonsterAiController : PlayerMonsterAIController {
 
     private GameObject InitMonsterCommom(MonsterData monsterData, bool isHide, int index) {
         GameObject monsterGB = null;
-        monsterGB = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_MonsterPrefab, monsterData.m_modelPath, RessStorgeType.RST_Never, monsterData.m_type == TableCommon.MonsterType.MT_Boss, false);
+        monsterGB = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_MonsterPrefab, monsterData.m_modelPath, RessStorgeType.RST_Never, monsterData.m_type == MonsterType.MT_Boss, false);
 
         monsterGB.SetActive(true);
         monsterGB.name = "Card_" + monsterData.m_ID + "_" + monsterData.m_quality + "_" + monsterData.m_level + "_" + index;

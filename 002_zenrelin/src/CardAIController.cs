@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using FightLogic;
+using static FightLogic;
 
 public class CardAIController : AIController
 {

@@ -1,15 +1,7 @@
 using System;
 using System.Collections.Generic;
 using tortador;
-using TortaDor;
 using zenrelin;
-using TortaDorActivity;
-using TortaDorFactory;
-using TortaDorMailObj;
-using TortaDorMissionObj;
-using TortaDorWindowsObj;
-using TortaDorActivityObj;
-using TortaDorDynamicObj;
 using UnityEngine;
 public class CharmeRankRewardWindow : WindowRoot
 {

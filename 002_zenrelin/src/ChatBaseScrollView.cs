@@ -278,7 +278,7 @@ public class ChatBaseScrollView
     public bool HandleObjectClick(GameObject gb)
     {
         string objName = gb.name;
-        m_chatInput.Click(objName, m_curType);
+        m_chatInput.Click(objName, m_curType, ChatMainWindow.m_select_privateBtn_index);
 
         switch (objName)
         {
@@ -369,7 +369,7 @@ public class ChatBaseScrollView
 
     public void HandleWidgetRelease(Transform trans)
     {
-        m_chatInput.ChatInputWidgetRelease(trans, m_curType);
+        m_chatInput.ChatInputWidgetRelease(trans, m_curType, ChatMainWindow.m_select_privateBtn_index);
     }
 
     /// <summary>
@@ -1059,7 +1059,7 @@ public class ChatBaseScrollView
             }
         }
 
-        m_chatInput.ChatInputUpdate(m_curType);
+        m_chatInput.ChatInputUpdate(m_curType, ChatMainWindow.m_select_privateBtn_index);
     }
 
 

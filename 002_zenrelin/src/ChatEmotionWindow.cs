@@ -1,6 +1,5 @@
 using UnityEngine;
 using zenrelin;
-using DataCenter;
 using System.Collections.Generic;
 
 /// <summary>

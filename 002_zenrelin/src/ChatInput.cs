@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UnityEngine.UI;
 using tortador;
 
 public class ChatInput : ChatInputBase

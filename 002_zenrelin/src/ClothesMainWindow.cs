@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TortaDor.FixMsgHandle;
 using tortador;
 using zenrelin;
 using LitJson;
@@ -947,7 +946,7 @@ public class ClothesMainWindow : WindowRoot
     {
         Transform advRedPointTrans = GetTrans("btn_adv_index/advRedPoint");
         bool isHasRedPoint = false;
-        uint lvCap = ConstantsData.GetValue(80061);
+        uint lvCap = (uint)ConstantsData.GetValue(80061);
         for (int i = 0; i < m_clothesIdCanAdv.Count; i++)
         {
             int curAdvLevel = CClothesSys.Instance.GetClothesAdvLevelByID(m_clothesIdCanAdv[i]);
@@ -1012,7 +1011,7 @@ public class ClothesMainWindow : WindowRoot
     {
         Transform matRoot = GetTrans("matRoot");
         
-        uint lvCap = ConstantsData.GetValue(80061);
+        uint lvCap = (uint)ConstantsData.GetValue(80061);
         int curAdvLevel = CClothesSys.Instance.GetClothesAdvLevelByID(m_curShowClothesId);
         var advBtnTrans = GetTrans(m_advWindowTrans, "btn_adv");
         if (curAdvLevel >= lvCap || curAdvLevel == 0)
@@ -1203,7 +1202,7 @@ public class ClothesMainWindow : WindowRoot
 
         ResAvatar curSelShowAvatar = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResAvatarList>(m_curShowClothesId) as ResAvatar;
         SetActive(GetTrans(m_advWindowTrans, "AnimRoot"), false);
-        uint lvCap = ConstantsData.GetValue(80061);
+        uint lvCap = (uint)ConstantsData.GetValue(80061);
         int curAdvLevel = CClothesSys.Instance.GetClothesAdvLevelByID(m_curShowClothesId);
         if (curSelShowAvatar.starup == 1 && curAdvLevel < lvCap)
         {

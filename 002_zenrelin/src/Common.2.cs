@@ -85,7 +85,8 @@ public enum TipType
 {
     Type_Skill,
     Type_Equip,
-    Type_NewFunction
+    Type_NewFunction,
+    Unlock_Weapon = 3,
 }
 
 public enum TeachType
@@ -122,6 +123,12 @@ public enum EquipPos
     MainWeapon = 9,
     SecondaryWeapon = 10,
     Max = 11,
+    NONE = 12,
+    POS_RING = 13,
+    POS_WEAPON = 14,
+    WEAPON = 15,
+    mainWeapon = 16,
+    secondWeapon = 17,
 }
 
 public enum EquipType
@@ -179,6 +186,8 @@ public enum SkillMessageType
     ChangeWeapon1 = 11,
     ChangeWeapon2 = 12,
     ReleaseSkillBtn = 13,
+    INPUT_CHARGE = 14,
+    Skill04 = 15,
 }
 
 public enum SystemMsgType
@@ -188,6 +197,9 @@ public enum SystemMsgType
     SystemMsg_TeamFuben = 2,
     SystemMsg_rtPvp = 3,
     SystemMsg_Func = 4,
+    GUILD = 5,
+    MSG_TEAMFUBEN = 6,
+    Emotion = 7,
 }
 
 /// <summary>
@@ -285,7 +297,8 @@ public enum EnumUISounds
     UI_BAK4,
     UI_BAK5,
     
-    ES_Num
+    ES_Num,
+    ES_Click = 72,
 };
 
 public enum LimitScrollViewDirection
@@ -298,6 +311,7 @@ public enum ScrollViewDirection
 {
     SVD_Horizontal = 0,
     SVD_Vertical,
+    Vertical = 2,
 }
 
 public interface IWebViewCallback
@@ -334,6 +348,9 @@ public enum WeaponType
     Weapon_RoleWeapon = 2,
     Weapon_Wear = 3,
     Weapon_Wing = 4,
+    WEAPON_TYPE_ITEM = 5,
+    Weapon_Ornament = 6,
+    WT_Self = 0,
 }
 
 internal enum TeamFubenEvent
@@ -419,7 +436,36 @@ public enum ITEM_TYPE
 	TYPE_WeaponDebris = 90,			//武器（分类）
 	TYPE_Avatar = 91,				//外观（分类）
 	TYPE_MWPart = 92,				//神兵配件（分类）
-	TYPE_NUM = 93
+	TYPE_NUM = 93,
+	ITEM_TYPE_FASHION_FRAG = 94,
+	ITEM_TYPE_FROZEN_RUNE = 95,
+	ITEM_TYPE_GEMSTONE = 96,
+	ITEM_TYPE_NEWGEM = 97,
+	ITEM_TYPE_PEIDAI = 98,
+	ITEM_TYPE_ROLE = 99,
+	ITEM_TYPE_ROLE_BUST = 100,
+	ITEM_TYPE_RUNE = 101,
+	ITEM_TYPE_RUNE_COMPOSITION = 102,
+	ITEM_TYPE_SKILL_RUNE = 103,
+	ITEM_TYPE_WING_DEBRIS = 104,
+	ITEM_TYPE_WING_SIGN = 105,
+	ITEM_TYPE_WING_SIGN_BOLUOBIAO = 106,
+	IT_AVATAR = 107,
+	IT_CHANGE_WEAPON_AVATAR_GIFT = 108,
+	IT_COMPOSE = 109,
+	IT_DECORATE = 110,
+	IT_FORCE_BOX = 111,
+	IT_FUWEN = 112,
+	IT_FUWEN_FRAGMENT = 113,
+	IT_FUWEN_SUIT_MATERIAL = 114,
+	IT_GEM_CHIP = 115,
+	IT_GIFT = 116,
+	IT_MAIN_WEAPON_EQUIP = 117,
+	IT_OTHER = 118,
+	IT_PET_EQUIP = 119,
+	IT_WINGSIGN = 120,
+	Important = 121,
+	PetEquipment = 122,
 }
 public enum SnatchType
 {
@@ -516,7 +562,10 @@ public enum SceneObjectBehaviorType
 
     PlayerMountIdle1     = 39,                   //其他玩家空闲行为
     PlayerMountMove1     = 40,                   //其他玩家移动
-    PlayerMountStandby1  = 41,                 //其他玩家站立行为
+    PlayerMountStandby1  = 41,                 //其他玩家站立行为,
+    PetRelease = 42,
+    PlayerRelease = 43,
+    SelfRelease = 44,
 }
 
 //场景对象ID
@@ -531,7 +580,10 @@ public enum SceneObjectIDType
     WorldBossFirst = 6,            //世界BOSS第一名
 
     Pet = 7,           //灵宠ID
-    Mount = 8,         //坐骑Id
+    Mount = 8,         //坐骑Id,
+    OtherPlayer = 9,
+    SOIT_PALYER = 10,
+    SOIT_SELF = 11,
 }
 
 public enum SceneTriggerTime
@@ -555,7 +607,8 @@ public enum SceneTriggerType
     TriggerSceneEvent,              //触发场景时间
     SceneTrap,                      //场景触发陷阱
     HideSceneObject,                //隐藏场景物件
-    PlayThuderStorm,                //场景触发雷暴天气
+    PlayThuderStorm,                //场景触发雷暴天气,
+    TrapType = 10,
 }
 
 public enum SceneTriggerHideType
@@ -593,6 +646,14 @@ public enum SceneType
     PveTeamRunningEnd = 200,   //组队副本进行中结束值
 
     Max = 201,
+    ESLandLoadingScene = 202,
+    GuildWarAttackCity = 203,
+    GuildWarBattle = 204,
+    JuxianZhuang = 205,
+    PvETeam = 206,
+    PveMap = 207,
+    PvpWorldBossAlone = 208,
+    Worldboss = 209,
 }
 
 public enum SceneBornType
@@ -607,7 +668,8 @@ public enum SceneBornType
 public enum PVPTeam
 {
     enemy = 0,        //敌人
-    self = 1,         //自己
+    self = 1,         //自己,
+    neutral = 2,
 }
 
 
@@ -697,6 +759,12 @@ public enum RessType
     RT_Mount,
 
     RT_MagicWeapon,
+
+    RT_WaitWindowShade,
+    RT_WebViewWindow,
+    RT_DialogWindowShade,
+    RT_UIWndPrefab,
+    RT_Window21,
 };
 
 public enum UpdateType
@@ -707,7 +775,13 @@ public enum UpdateType
     Lua,
     MapFile,
 
-    MAX
+    MAX,
+    BinData = 6,
+    DownloadFail = 7,
+    MD5Fail = 8,
+    NeedRestart = 9,
+    NoFile = 10,
+    TryFile = 11,
 }
 
 /// <summary>
@@ -720,7 +794,12 @@ public enum UpdateResult
     Failed = 1,
     Skip = 2,//表示没有需要更新的内容
     NeedRestart = 4,//因为更新命令服务器需要重启了
-    FailedNetError = 8,//是由于服务器端进入维护状态
+    FailedNetError = 8,//是由于服务器端进入维护状态,
+    ASSETS_UPDATE_DOWNLOAD_ERROR = 9,
+    ASSETS_UPDATE_EXE_REBOOT = 10,
+    ASSETS_UPDATE_PARAM_ERROR = 11,
+    ASSETS_UPDATE_SUCCESS = 12,
+    ASSETS_UPDATE_UNZIP_ERROR = 13,
 }
 
 public delegate void UpdateEndCB(int type, int upRes, string version, string md5, string lang);
@@ -861,7 +940,17 @@ public enum PointType
     RT_ThunderTrigger,   //雷击区域(轮换雷击下的区域碰撞器)
 
     RT_PveTeamDoor, //组队PVE开门
-    RT_PveTeamWaitDoor, //组队PVE等待场景门
+    RT_PveTeamWaitDoor, //组队PVE等待场景门,
+    MobilePlayer = 38,
+    PT_BirthPoint = 39,
+    PT_ExcptionalMonster = 40,
+    PT_NPC_Fight = 41,
+    PT_PlayBack = 42,
+    PT_SethandPoint = 43,
+    PT_SuprisedBoxMonster = 44,
+    PT_TeamReward = 45,
+    PVP_EnemyTeam = 46,
+    PVP_SelfTeam = 47,
 }
 
 public delegate void EventSysCallBack(EEventType eventId, object param1, object param2);
@@ -882,9 +971,9 @@ public enum RewardConidtionID
 	Condition_9 = 9,
 	Condition_10 = 10,
 	Condition_11 = 11,
-    Condition_13 = 13,
+	Condition_13 = 13,
 	Condition_17 = 17,
-    Condition_18 = 18,
+	Condition_18 = 18,
 };
 
 #endregion

@@ -31,8 +31,9 @@ public enum GameType
     TYPE_Tower,     //英雄冢
     TYPE_RTPVP,     //团队斗技场
     TYPE_PveTeam,     //组队PVE
-    TYPE_TigerVsDragon,     //龙虎斗
-
+    TYPE_TigerVsDragon,     //龙虎斗,
+    TYPE_FuBen = 24,
+    TYPE_MainScene = 25,
 }
 
 /// <summary>
@@ -48,11 +49,11 @@ public enum FightType
 	TYPE_Activity_Protect_Girl = 4,
 	TYPE_Activity_Expedition = 5,
 	TYPE_Guild_FuBen = 6,
-    TYPE_Snatch = 7,
-    TYPE_TeamFuBen = 8,
+	TYPE_Snatch = 7,
+	TYPE_TeamFuBen = 8,
 	TYPE_WorldBoss = 9,
 	TYPE_GuildWar = 10,
-    TYPE_Activity_Equip = 11,
+	TYPE_Activity_Equip = 11,
 	TYPE_YunBiao = 12,
 	TYPE_Tower = 13,
 	TYPE_RTPVP = 14,
@@ -63,7 +64,8 @@ public enum LevelType
     Level_TaiXu = 0,       //凶宅
     Level_WorldBoss = 1,   //世界boss战
     level_PetHuanJing = 2, //灵宠幻境
-    Battle_PVP = 3,        //战场pvp
+    Battle_PVP = 3,        //战场pvp,
+    Level_MainBattle = 4,
 }
 
 public enum FuncMsgEnum
@@ -72,7 +74,8 @@ public enum FuncMsgEnum
     /// The named values start at 1, so default(FuncMsgEnum), which is 0, matches no member.
     /// </summary>
     None = 1,//无提示
-    PTTI = 2,//经验时间足了给tips提示
+    PTTI = 2,//经验时间足了给tips提示,
+    FuncMsg_InvitedInPveTeamScreen = 3,
 }
 
 public delegate bool TransferStateBaseTransfer<T>(T curState, TransferStateInput input, T dstState);
@@ -89,82 +92,82 @@ public enum NewPlayerGuideModuleType
 	None = 0,
 
 	Module1 = 1,
-    Module2 = 2,
-    Module3 = 3,
-    Module4 = 4,
-    Module5 = 5,
-    Module6 = 6,
-    Module7 = 7,
-    Module8 = 8,
-    Module9 = 9,
-    Module10 = 10,
-    Module11 = 11,
-    Module12 = 12,
-    Module13 = 13,
-    Module14 = 14,
-    Module15 = 15,
-    Module16 = 16,
-    Module17 = 17,
-    Module18 = 18,
-    Module19 = 19,
-    Module20 = 20,
-    Module21 = 21,
-    Module22 = 22,
-    Module23 = 23,
-    Module24 = 24,
-    Module25 = 25,
-    Module26 = 26,
-    Module27 = 27,
-    Module28 = 28,
-    Module29 = 29,
-    Module30 = 30,
-    Module31 = 31,
-    Module32 = 32,
-    Module33 = 33,
-    Module34 = 34,
-    Module35 = 35,
-    Module36 = 36,
-    Module37 = 37,
-    Module38 = 38,
-    Module39 = 39,
-    Module40 = 40,
-    Module41 = 41,
-    Module42 = 42,
-    Module43 = 43,
-    Module44 = 44,
-    Module45 = 45,
-    Module46 = 46,
-    Module47 = 47,
-    Module48 = 48,
-    Module49 = 49,
-    Module50 = 50,
-    Module51 = 51,
-    Module52 = 52,
-    Module53 = 53,
-    Module54 = 54,
-    Module55 = 55,
-    Module56 = 56,
-    Module57 = 57,
-    Module58 = 58,
-    Module59 = 59,
-    Module60 = 60,
-    Module61 = 61,
-    Module62 = 62,
-    Module63 = 63,
-    Module64 = 64,
-    Module65 = 65,
-    Module66 = 66,
-    Module67 = 67,
-    Module68 = 68,
-    Module69 = 69,
-    Module70 = 70,
-    Module71 = 71,
-    Module72 = 72,
-    Module73 = 73,
-    Module74 = 74,
+	Module2 = 2,
+	Module3 = 3,
+	Module4 = 4,
+	Module5 = 5,
+	Module6 = 6,
+	Module7 = 7,
+	Module8 = 8,
+	Module9 = 9,
+	Module10 = 10,
+	Module11 = 11,
+	Module12 = 12,
+	Module13 = 13,
+	Module14 = 14,
+	Module15 = 15,
+	Module16 = 16,
+	Module17 = 17,
+	Module18 = 18,
+	Module19 = 19,
+	Module20 = 20,
+	Module21 = 21,
+	Module22 = 22,
+	Module23 = 23,
+	Module24 = 24,
+	Module25 = 25,
+	Module26 = 26,
+	Module27 = 27,
+	Module28 = 28,
+	Module29 = 29,
+	Module30 = 30,
+	Module31 = 31,
+	Module32 = 32,
+	Module33 = 33,
+	Module34 = 34,
+	Module35 = 35,
+	Module36 = 36,
+	Module37 = 37,
+	Module38 = 38,
+	Module39 = 39,
+	Module40 = 40,
+	Module41 = 41,
+	Module42 = 42,
+	Module43 = 43,
+	Module44 = 44,
+	Module45 = 45,
+	Module46 = 46,
+	Module47 = 47,
+	Module48 = 48,
+	Module49 = 49,
+	Module50 = 50,
+	Module51 = 51,
+	Module52 = 52,
+	Module53 = 53,
+	Module54 = 54,
+	Module55 = 55,
+	Module56 = 56,
+	Module57 = 57,
+	Module58 = 58,
+	Module59 = 59,
+	Module60 = 60,
+	Module61 = 61,
+	Module62 = 62,
+	Module63 = 63,
+	Module64 = 64,
+	Module65 = 65,
+	Module66 = 66,
+	Module67 = 67,
+	Module68 = 68,
+	Module69 = 69,
+	Module70 = 70,
+	Module71 = 71,
+	Module72 = 72,
+	Module73 = 73,
+	Module74 = 74,
 
     //战斗新手引导
-    Module88 = 88,
+	Module88 = 88,
 }
 
 /// <summary>
@@ -191,7 +194,13 @@ public enum NewPlayerGuideCheckResult
 
 	Error = 1 << 8,//错误
 
-	LevelExceedError = 1 << 9,//等级超过
+	LevelExceedError = 1 << 9,//等级超过,
+	CheckParamError = 513,
+	ClientError = 514,
+	ModuleFinished = 515,
+	PreGuideNotFinish = 516,
+	PreRequestNotEnought = 517,
+	StepRequestNotEnough = 518,
 }
 
 /// <summary>
@@ -241,7 +250,8 @@ public enum NewPlayerGuideConditionType
     BeGuildLeader = 10045,//成为帮会长老
 	ObtainTitle = 10046,//获得称号
 
-    Max = 10047,
+	Max = 10047,
+	Type29 = 10048,
 }
 
 /// <summary>

@@ -481,6 +481,24 @@ public class Constants
     public static float SCREEN_HEIGHT = 640;
     public static float TIME_RATIO = 0.001f;
     public static float VALUE_RATIO = 0.001f;
+    public const float FLOAT_ACCURACY = 0.0001f;
+
+    // 副本星级条件类型 (zenrelin.Condition.ID)
+    public const int ACTIVE_HP = 1;
+    public const int ACTIVE_HIT = 2;
+    public const int ACTIVE_TIME = 3;
+    public const int ACTIVE_HURTTRAP = 4;
+    public const int ACTIVE_CARD = 5;
+    public const int ACTIVE_PEER = 6;
+    public const int ACTIVE_FRIEND = 7;
+    public const int ACTIVE_COLLAPSE = 8;
+    public const int ACTIVE_CONHP = 9;
+    public const int ACTIVE_ONEHITKILL = 10;
+
+    public enum InstanceType
+    {
+        ExpItemId = 100050,
+    }
     public static int BOSS_MIN_QUALITY = 5;
     public static int GUILD_BOSS_MIN_QUALITY = 20;
     public static bool WITH_TEST = false;

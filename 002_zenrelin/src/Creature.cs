@@ -3319,7 +3319,7 @@ public class Creature : TortaDorMonoBehaviour
             if (!RealTimePVPSys.Instance.CheckIsTianTi())
             {
                 TortaDorWindowMgr.Instance.SetWindowStatus(
-                TortaDorWindowEnum.LevelEnd_ui_window, RessType.RT_FightWindow, true, (int)LevelEndUI.EnumEndWindowType.Victroy);
+                TortaDorWindowEnum.LevelEnd_ui_window, RessType.RT_FightWindow, true, 0);
             }
             return;
         }

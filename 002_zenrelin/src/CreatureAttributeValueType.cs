@@ -36,7 +36,10 @@ public enum CreatureAttributeValueType
     MagicWeaponAdd          = 24,   //前武魂
     CaculateTotal           = 25,   //排序后的总属性
     CardBurnSoulAttribute = 26,//武将附灵
-    WeaponAvatarAdd = 27, //神兵衣橱
-
-    
+    WeaponAvatarAdd = 27, //神兵衣橱,
+    Base = 28,
+    BuffAdd = 29,
+    FinalValue = 30,
+    LevelAdd = 31,
+    SpecialAdd = 32,
 }

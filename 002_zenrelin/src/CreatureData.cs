@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using PSkillSys;
+using static PSkillSys;
 
 /// <summary>
 /// Holds every combat attribute of one creature. HP-type attributes use double, the rest use float.
@@ -398,7 +398,7 @@ public class CreatureData
         }
 
         //不带CreatureAttributeType.CaculateTotal类型的设置函数
-        public void SetValue(CreatureAttributeValueType type, T value, AttrChangeType changeType, int changeID = 0, long attackerRid = 0, long attackedRid = 0)
+        public void SetValue(CreatureAttributeValueType type, T value, AttrChangeType changeType = AttrChangeType.None, int changeID = 0, long attackerRid = 0, long attackedRid = 0)
         {
             // A plain T is wrapped in TortaDorNumber and forwarded with refresh enabled.
             TortaDorNumber<T> evalue = new TortaDorNumber<T>(value);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using liboEditor;
 using tortador;
 /// <summary>
 /// Lazily created holder for guild war display data. It is built from the first page of rank type 2

@@ -6,6 +6,14 @@ using UnityEngine;
 /// </summary>
 public class DamagePopup
 {
+    // 伤害飘字类型, 也是飘字对象池的键
+    public enum DAMAGE_TYPT
+    {
+        BATTLE,
+        SELF,
+        RETRUN,
+        CARD,
+    }
 	public bool m_addBlood; 
     public float mStartTime;
     public Transform mTrans;

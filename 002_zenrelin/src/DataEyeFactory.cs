@@ -83,4 +83,5 @@ public enum DataEyeEvent_TTT
     /// Follows the TTT members at 6, although its name does not carry the TTT prefix.
     /// </summary>
     DataEye_PetEquipStrengthTimes,
+    TTT_skill = 7,
 }

@@ -974,6 +974,14 @@ public class DataEyeSys : ISystem
 
    
 
+    public void DataEyeEvent(string strEventName)
+    {
+        if (CheckLegal())
+        {
+            DCEvent.onEvent(strEventName);
+        }
+    }
+
     /// <summary>
     /// 系统参与
     /// </summary>

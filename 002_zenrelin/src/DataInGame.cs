@@ -22,7 +22,10 @@ public enum ChatMessageType
     RTPVP_3v3Area,
     RTPVP_3v3Team,
     TeamFuenben,
-    TigerVsDragon
+    TigerVsDragon,
+    Computer = 12,
+    Team = 13,
+    Voice = 14,
 }
 public struct CWingSignItem
 {
@@ -69,26 +72,4 @@ public enum DrawTypeEnum
     Diamond_one,
     Diamond_ten_card,
     Diamond_ten_equip
-}
-/// <summary>
-/// Values are implicit from 0, so inserting a member shifts every later value.
-/// </summary>
-public enum DiamondPopUpWindowType
-{
-    TYPE_CantBuy,
-    TYPE_CanBuy,
-    TYPE_MoneyCost,
-    TYPE_BuyYuer,
-    TYPE_BuyCangbaoge,
-    TYPE_ShuraCantBuy,
-    TYPE_ShuraCanBuy,
-    TYPE_GuildWarInspireBuy,
-    TYPE_YaYunTime,
-    TYPE_TowerTime,
-    TYPE_PVPCantBuy,
-    TYPE_YaBiaoTimes,
-    TYPE_ScnathPoints,
-    TYPE_HuanjingBeishu,
-    TYPE_TreasureboxKeysNotEnough,
-    TYPE_TreasureboxNoAvailableKeys,
 }

@@ -473,7 +473,7 @@ public class DropItemsMgr : ISystem
 
         List<RateDropItem> temp_drop_list = new List<RateDropItem>();
 
-        List<Item> rewardList = GameRoot.GetGameSystem<CTeamFuBenSys>().GetCurLevelPassReward(pass);
+        List<zenrelin.Item> rewardList = GameRoot.GetGameSystem<CTeamFuBenSys>().GetCurLevelPassReward(pass);
 
         LuaSystemRoot activityData = GameRoot.Instance.GetLuaSystem("ActivityData");
 

@@ -1,4 +1,3 @@
-using PBmsg;
 
 /// <summary>
 /// Values are fixed explicitly, so Card stays 0 and Ride stays 1.

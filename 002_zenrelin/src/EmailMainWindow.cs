@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using tortador.ZLibDotNet;
 using tortador;
 using zenrelin;
 using System;

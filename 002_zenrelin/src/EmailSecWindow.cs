@@ -114,7 +114,7 @@ public class EmailSecWindow : WindowRoot
 
         // Loads the row prefab and deactivates it, so the template itself never shows. Each row
         // built from it is activated where needed.
-        m_emailTxtItem = ResourceMgr.InitAsset(RessType.RT_UIItem, "EmailDescribeItem", RessStorgeType.RST_Never);
+        m_emailTxtItem = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, "EmailDescribeItem", RessStorgeType.RST_Never);
         NGUITools.SetActive(m_emailTxtItem, false);
 
         // Makes a throwaway copy of the row, used only to measure how tall the label renders for
@@ -155,7 +155,7 @@ public class EmailSecWindow : WindowRoot
         CScrollConstruct cscConstruct_sender = new CScrollConstruct(m_emailTxtItem, m_senderScale, 1, itemShow_sender);
         m_cscList.Add(cscConstruct_sender);
 
-        m_emailDropItem = ResourceMgr.InitAsset(RessType.RT_UIItem, "EmailDropItem", RessStorgeType.RST_Never);
+        m_emailDropItem = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, "EmailDropItem", RessStorgeType.RST_Never);
         if (m_isHaveDropItem)
         {
            

@@ -49,4 +49,8 @@ public enum EnumLocalLanguage
     jp,
     ru,
     num,
+    ch = 14,
+    en_us = 15,
+    error = 16,
+    max = 17,
 }

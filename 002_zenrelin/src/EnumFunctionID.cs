@@ -384,4 +384,12 @@ public enum EnumFunctionID
     /// should not fall inside another group's range.
     /// </summary>
     ServerGuildWar = 2000,
+    EF_3V3_ARANA = 2001,
+    EF_GODDNESS_AREANA = 2002,
+    EF_TRAIN = 2003,
+    EF_VIP_SHOP_OPEN_1 = 2004,
+    EF_VIP_SHOP_OPEN_2 = 2005,
+    EF_VIP_SHOP_OPEN_3 = 2006,
+    GemOpenFun = 2007,
+    WingCloth = 2008,
 }

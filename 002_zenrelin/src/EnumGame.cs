@@ -1,6 +1,7 @@
 public enum EGameStateType
 {
 	StateNone = 0,
+	Null = 0,
 	LoginState,
 	SelectCharState,
 	GameState,
@@ -181,4 +182,5 @@ public enum EnumFightCommonSounds
 	/// must stay last to keep that property.
 	/// </summary>
 	ES_Num,
+	male_hited = 38,
 }

@@ -655,7 +655,7 @@ public class EquipData
     /// Works out a score for a list of bonus entries without changing this object. bSave picks the
     /// saved star (star) or the pending rerolled star (wash_star). A null list returns 0.
     /// </summary>
-    public int CalcTempScore(List<WashAttr> attr_sum, bool bSave)
+    public int CalcTempScore(List<WashAttr> attr_sum, bool bSave = false)
     {
         if (NullUtil.IsNull(attr_sum))
         {

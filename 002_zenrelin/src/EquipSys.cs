@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using TortaDor;
 using System.Linq;
 using System;
 using System.Collections.Generic;

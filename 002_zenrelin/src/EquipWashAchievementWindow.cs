@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using TortaDor;
 using zenrelin;
 public class EquipWashAchievementWindow : WindowRoot
 {
@@ -200,7 +199,7 @@ public class EquipWashAchievementWindow : WindowRoot
         string buff_desc = "";
         // Only an ID of exactly 0 counts as no bonus here, unlike the wash overload, which also
         // treats negative IDs as empty.
-        if (equipSuit.ID == 0)
+        if (equipSuit.ID == null)
         {
             name = "【" + TextData.GetText(192825) + "】";
             zdl = 0;

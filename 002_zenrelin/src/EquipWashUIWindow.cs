@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using zenrelin;
-using UnityEngine.EventSystems;
 using tortador;
 using LuaInterface;
 //洗练

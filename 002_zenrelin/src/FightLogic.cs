@@ -2,9 +2,7 @@ using System;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using UnityEngine;
-using tortador_event;
 using zenrelin;
-using rycmsg;
 
 /// <summary>
 /// 敌人执行战斗的地方
@@ -274,6 +272,10 @@ public class FightLogic : TortaDorMonoBehaviour
         base.OnDestroy();
     }
     
+
+    public virtual void Init()
+    {
+    }
 
     public void InitAttackItem()
     {
@@ -1813,7 +1815,7 @@ public class FightLogic : TortaDorMonoBehaviour
     /// </summary>
     public void CheckWeaponMeshRendener()
     {
-        HandleMeshDisappear(true, (int)SkillItemInfo.DisappearType.DT_Weapon);
+        HandleMeshDisappear(true, (int)ShaderController.MeshDisappearType.Weapon);
     }
     //处理范围性的消失
     public void HandleMeshDisappear(bool isDisappear, int type)
@@ -1826,7 +1828,7 @@ public class FightLogic : TortaDorMonoBehaviour
             }
         }
         //隐藏banner
-        if(type == (int)SkillItemInfo.DisappearType.DT_Model)
+        if(type == (int)ShaderController.MeshDisappearType.ModelWeapon)
         {
             Transform bannerTrans = TortaDorUITools.GetTrans(m_currentTrans, "BannerPos");
             if(bannerTrans!=null)
@@ -2363,14 +2365,14 @@ public class FightLogic : TortaDorMonoBehaviour
         {
             if (!(this is PlayerController))
             {
-                HandleMeshDisappear(true, (int)SkillItemInfo.DisappearType.DT_Weapon);
-                HandleMeshDisappear(true, (int)SkillItemInfo.DisappearType.DT_Model);
+                HandleMeshDisappear(true, (int)ShaderController.MeshDisappearType.Weapon);
+                HandleMeshDisappear(true, (int)ShaderController.MeshDisappearType.ModelWeapon);
             }
         }
         else
         {
-            HandleMeshDisappear(true, (int)SkillItemInfo.DisappearType.DT_Weapon);
-            HandleMeshDisappear(true, (int)SkillItemInfo.DisappearType.DT_Model);
+            HandleMeshDisappear(true, (int)ShaderController.MeshDisappearType.Weapon);
+            HandleMeshDisappear(true, (int)ShaderController.MeshDisappearType.ModelWeapon);
         }
     }
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ManagerLib;
 
 /// <summary>
 /// Swaps fishing rods by index; each rod model is loaded by name from the index, so index 3 loads

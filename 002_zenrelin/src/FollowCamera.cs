@@ -90,11 +90,11 @@ public class FollowCamera : TortaDorMonoBehaviour
             {
                 HandleOrgonCameraFx((bool)p1);
             });
-            event_sys.AddHander(EventTypeEnum.CampBatte_CameraSetCamera.Value(), (eventid, p1, p2) => { HandleGuildWarBattleSetCamera((bool)p1); });
-            event_sys.AddHander(EventTypeEnum.TeamGrpattleSetCamera.Value(), (eventid, p1, p2) => { HandleGuildWarAttackCitySetCamera((bool)p1); });
+            event_sys.AddHander(EEventType.GuildWar_BattleSetCamera, (eventid, p1, p2) => { HandleGuildWarBattleSetCamera((bool)p1); });
+            event_sys.AddHander(EEventType.GuildWar_AttackCitySetCamera, (eventid, p1, p2) => { HandleGuildWarAttackCitySetCamera((bool)p1); });
             event_sys.AddHander(EEventType.CAMERA_POS_RESET, (eventid, p1, p2) => { HandleCameraPosReset(); });
             event_sys.AddHander(EEventType.LevelComplete, (eventid, p1, p2) => { HandleLevelAgain(); });
-            event_sys.AddHander(EventTypeEnum.JuXian_Time_Change.Value(), (eventid, p1, p2) => { target = GetFollowTarget(); });
+            event_sys.AddHander(EEventType.JuXian_Time_Change, (eventid, p1, p2) => { target = GetFollowTarget(); });
             event_sys.AddHander(EEventType.MSG_CloseAskReviveWindow, (eventid, o1, o2) => { ResetPosition(); });
         }
         m_shakeCameraTween = transform.GetComponent<TweenRotation>();

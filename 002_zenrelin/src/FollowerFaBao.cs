@@ -8,7 +8,7 @@ public class FollowerFaBao : FollowComponent
 {
     public PlayerController m_playerController;
 
-    public static FollowerFaBao AddFollowComponent(GameObject followerGB, GameObject targetGB, float baseFollowSpeed, float speedBonus, Vector3 offset, float maxIdleDistance, float minFollowDistance, System.Action fromIdleToFollow = null, System.Action fromFollowToIdle = null)
+    public static FollowerFaBao AddFollowComponent(GameObject followerGB, GameObject targetGB, float baseFollowSpeed, float speedBonus, Vector3 offset, float maxIdleDistance = 1.0f, float minFollowDistance = 0.3f, System.Action fromIdleToFollow = null, System.Action fromFollowToIdle = null)
     {
         FollowerFaBao ff = TortaDorTools.GetOrAddComponent<FollowerFaBao>(followerGB);
         if (ff != null)

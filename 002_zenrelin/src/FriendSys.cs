@@ -759,7 +759,7 @@ public class FriendSys : ISystem
 	/// <returns></returns>
 	public Trainer GetTainer()
 	{
-		return GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTrainerList>(CAccMgr.Instance.Level);
+		return (Trainer)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTrainerList>(CAccMgr.Instance.Level);
 	}
 
 	/// <summary>

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 /// 副本战斗前的界面
 public class FuBenLevelWindow : WindowRoot
 {
+    EventSys eventSys;
 
     /// <summary>
     /// Replays the fight with isAgain set to true. It is stored in the temp data pool only after

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using AppDmg.message;
-using WXB;
 
 public class GameState : BaseGameState
 {
@@ -53,6 +51,12 @@ public class GameState : BaseGameState
         Level_Wait,
         // 副本波次时，玩家进入等待区后
         Level_InWaitArea,
+        Level_Action = 14,
+        Level_NULL = 15,
+        Level_None = 16,
+        Level_PlayerStandBy = 17,
+        Level_Ready = 18,
+        Level_RoleLoginSetting = 19,
     }
 
     // 当前的玩家的关卡状态

@@ -2280,13 +2280,13 @@ public class GameStateTool
 							{
 								temp.Add(useFabao.equips[i].ID);
 							}
-							Hashtable data = sys.GetLuaTableData("GetTargetMagicWeaponBuffList" ,useFabao.ID, useFabao.level, temp);		//k i v buuffid
+							Hashtable mwData = sys.GetLuaTableData("GetTargetMagicWeaponBuffList" ,useFabao.ID, useFabao.level, temp);		//k i v buuffid
 							List<int> k = new List<int>();
 							// The Lua table is read with keys "1" to Count, and each value is
 							// converted from a double to an int buff id.
-							for(int i = 1; i <= data.Count; i++)
+							for(int i = 1; i <= mwData.Count; i++)
 							{
-								k.Add((int)(double)data[i.ToString()]);
+								k.Add((int)(double)mwData[i.ToString()]);
 							}
 							
 							CBuffSys.Instance.BuffMagicWeaponInit(cc, k);

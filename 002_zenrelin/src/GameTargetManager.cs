@@ -604,7 +604,7 @@ public class GameTargetManager {
 			// checks the current stage. Stage 0 is never lowered, so it never goes below zero.
 			pass -= 1;
 		}
-		if (AutoAttackSys.instance.m_currentAAT != enumAutoAttackType.NO)
+		if (AutoAttackSys.instance.m_currentAAT != AutoAttackSys.AutoAttackType.AAT_None)
         {
 			// Only the existence of one PT_Broken entry is needed, so the enumerator is advanced
 			// once rather than being counted.

@@ -865,11 +865,7 @@ public partial class GuildSys : ISystem
             if (NullUtil.IsNull(m_guilds))
             {
                 m_needShowMainGuildWindow = true;
-                if (fon == null)
-                {
-                    fon = new Action(fpe);
-                }
-                PullGuildData(fon);
+                PullGuildData();
             }
             else
             {

@@ -705,7 +705,7 @@ public partial class GuildSys : ISystem
                 cb();
             }
 
-        }, msg =>
+        }, () =>
         {
             WindowRoot.CloseModalPanle();
             // digTime is used_times + 1 captured before the request. If the stored count has
@@ -963,7 +963,7 @@ public partial class GuildSys : ISystem
 
     private void PullGuildwarGuessInfo()
     {
-        CGuildWarSys.Instance.SafeUseGuessInfo();
+        CGuildWarSys.Instance.SafeUseGuessInfo(null);
     }
 
     private void OnPulledGuildList(SCPackage msg1)

@@ -569,16 +569,16 @@ public partial class GuildSys : ISystem
     /// A show request looks up both text keys. A hide request ignores its arguments and clears the
     /// window.
     /// </summary>
-    private void ShowGuildTipsWindow(bool show = true, EnumText title = EnumText.ET_NONE, EnumText content = EnumText.ET_NONE, Action onConfirm = null, Action onCancel = null)
+    private void ShowGuildTipsWindow(bool isShow = true, EnumText title = EnumText.ET_NONE, EnumText content = EnumText.ET_NONE, Action onConfirm = null, Action onCancel = null)
     {
-        if (show)
+        if (isShow)
         {
             var t = TextData.GetText(title);
             var c = TextData.GetText(content);
-            ShowGuildTipsWindow(show, t, c, onConfirm, onCancel);
+            ShowGuildTipsWindow(isShow, t, c, onConfirm, onCancel);
         }
         else
-            ShowGuildTipsWindow(show, "", "", null, null);
+            ShowGuildTipsWindow(isShow, "", "", null, null);
     }
 
     /// <summary>
@@ -587,7 +587,7 @@ public partial class GuildSys : ISystem
     /// 确认按钮事件
     /// 取消按钮事件
     /// </summary>
-    private void ShowGuildTipsWindow(bool show = true, string title = "", string content = "", Action onConfirm = null, Action onCancel = null)
+    private void ShowGuildTipsWindow(bool show, string title, string content = "", Action onConfirm = null, Action onCancel = null)
     {
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_tips_ui_window, RessType.RT_Window,
             show, 0, "", () =>

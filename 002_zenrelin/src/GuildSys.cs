@@ -321,6 +321,21 @@ public partial class GuildSys : ISystem
         this.PullGuildID(OnGuildIDPulled);
     }
 
+    private void OnGuildIDPulled(SCPackage msg)
+    {
+        this.OnPushedGuildID(msg, true);
+    }
+
+    private void OnHaveGuildIDPulled(SCPackage msg)
+    {
+        this.OnPushedGuildID(msg, true);
+    }
+
+    private void OnLevelUpGuildDataPulled()
+    {
+        this.CheckCanApplyRedPoint();
+    }
+
     public override void SysUpdate()
     {
         // Runs the per-second work at most once per second of GameRoot.m_gameTime, however high

@@ -67,8 +67,8 @@ public class HandFriendAddWindow : WindowRoot
         m_cmdLabel = GetTrans("input_cmd").Find("cmd_label").GetComponent<UILabel>();
         m_cmdInput = GetTrans("input_cmd").GetComponent<UIInput>();
         AddInputChangeSetLable(m_cmdInput.transform);
-        m_Addprefab = ResourceMgr.InitAsset(RessType.RT_UIItem, m_prefabName, RessStorgeType.RST_Never);
-        m_Searchprefab = ResourceMgr.InitAsset(RessType.RT_UIItem, m_searchName, RessStorgeType.RST_Never);
+        m_Addprefab = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, m_prefabName, RessStorgeType.RST_Never);
+        m_Searchprefab = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, m_searchName, RessStorgeType.RST_Never);
         // The handler is registered once, when the window is created. This lets red-dot events
         // raised by other code update this window's icon.
         GameRoot.GetGameSystem<EventSys>().AddHander(EEventType.UI_Msg_RefreshFriendAddTips, delegate (EEventType eventID, object p1, object p2)

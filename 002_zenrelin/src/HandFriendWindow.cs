@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using tortador;
-using MiniJSON;
-using TortaDorToolLib;
 
 /// <summary>
 /// Friend screen with two tabs that share one scroll view: the friend list and the blocked list. A

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 using tortador;
 using zenrelin;
-using DataEye;
 
 /// <summary>
 /// Shows one promotion pop-up at a time; m_state is the index of the current item in the

@@ -52,7 +52,7 @@ public class HandleAdvUpSucWindow : WindowRoot
         string name = this.m_currentCard.m_name + ((qualityByAdvLevel.y == 0f) ? "" : (" +" + qualityByAdvLevel.y));
         this.LoadIcon(base.GetTrans(base.GetTrans("IconIcon"), "EquipOne"), this.m_currentCard.m_icon);
         this.SetQulity(base.GetTrans(base.GetTrans("IconIcon"), "square"), this.m_currentCard.m_advLevel - 1);
-        this.SetLabel(base.GetTrans(base.GetTrans("IconIcon"), "starLv"), WindowRoot.GetCardStar(this.m_currentCard.m_starLevel));
+        this.SetLabel(base.GetTrans(base.GetTrans("IconIcon"), "starLv"), GetCardStar(this.m_currentCard.m_starLevel));
         this.SetLabel(base.GetTrans(base.GetTrans("IconIcon"), "name"), name);
         Transform transform = base.GetTrans(base.GetTrans("IconIcon"), "plus");
         // The plus badge only shows from quality tier 4 up and when a step exists; otherwise an
@@ -85,7 +85,7 @@ public class HandleAdvUpSucWindow : WindowRoot
         name = this.m_currentCard.m_name + ((qualityByAdvLevel2.y == 0f) ? "" : (" +" + qualityByAdvLevel2.y));
         this.LoadIcon(base.GetTrans(base.GetTrans("upIcon"), "EquipOne"), this.m_currentCard.m_icon);
         this.SetQulity(base.GetTrans(base.GetTrans("upIcon"), "square"), this.m_currentCard.m_advLevel);
-        this.SetLabel(base.GetTrans(base.GetTrans("upIcon"), "starLv"), WindowRoot.GetCardStar(this.m_currentCard.m_starLevel));
+        this.SetLabel(base.GetTrans(base.GetTrans("upIcon"), "starLv"), GetCardStar(this.m_currentCard.m_starLevel));
         this.SetLabel(base.GetTrans(base.GetTrans("upIcon"), "name"), name);
         // Same layout as the "before" icon, but for the current advance level.
         transform = base.GetTrans(base.GetTrans("upIcon"), "plus");

@@ -503,7 +503,7 @@ public class HandleCardSelectWindow : TopBarRoot
             if (m_cardState0ScrollView == null)
             {
                 List<CScrollConstruct> construct = new List<CScrollConstruct>();
-                CScrollConstruct.Position position = null;
+                ItemShowCallBack position = null;
                 CScrollConstruct group = new CScrollConstruct(m_cardItem, m_cardItemScale, 4, position);
                 construct.Add(group);
                 m_cardState0ScrollView = new TortaDorScollView(GetTrans("state0ScrollView"), construct, ScrollViewDirection.SVD_Vertical);
@@ -533,7 +533,7 @@ public class HandleCardSelectWindow : TopBarRoot
             if (m_cardState1ScrollView == null)
             {
                 List<CScrollConstruct> construct = new List<CScrollConstruct>();
-                CScrollConstruct.Position position = null;
+                ItemShowCallBack position = null;
                 CScrollConstruct group = new CScrollConstruct(m_cardItem, m_cardItemScale, 4, position);
                 construct.Add(group);
                 m_cardState1ScrollView = new TortaDorScollView(GetTrans("state1ScrollView"), construct, ScrollViewDirection.SVD_Vertical);

@@ -174,10 +174,10 @@ public class HandleCardWakeUpSucWindow : WindowRoot
     {
         this.LoadIcon(base.GetTrans(base.GetTrans("IconIcon"), "EquipOne"), this.m_currentCard.m_icon);
         this.SetQulity(base.GetTrans(base.GetTrans("IconIcon"), "square"), this.m_currentCard.m_advLevel);
-        this.SetLabel(base.GetTrans(base.GetTrans("IconIcon"), "starLv"), WindowRoot.GetCardStar(this.m_currentCard.m_starLevel - 1));
+        this.SetLabel(base.GetTrans(base.GetTrans("IconIcon"), "starLv"), GetCardStar(this.m_currentCard.m_starLevel - 1));
         this.LoadIcon(base.GetTrans(base.GetTrans("upIcon"), "EquipOne"), this.m_currentCard.m_icon);
         this.SetQulity(base.GetTrans(base.GetTrans("upIcon"), "square"), this.m_currentCard.m_advLevel);
-        this.SetLabel(base.GetTrans(base.GetTrans("upIcon"), "starLv"), WindowRoot.GetCardStar(this.m_currentCard.m_starLevel));
+        this.SetLabel(base.GetTrans(base.GetTrans("upIcon"), "starLv"), GetCardStar(this.m_currentCard.m_starLevel));
     }
     private void InitPP()
     {

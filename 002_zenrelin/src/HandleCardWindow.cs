@@ -411,7 +411,7 @@ public class HandleCardWindow : TopBarRoot
         {
             // With no wake level the effect call gets zeros, which clears any effect left from a
             // recycled item.
-            AddFXForEquip(trans, 0, 0, 1, RenderQueue.Container);
+            AddFXForEquip(trans, 0, 0, 1);
         }
 
     }

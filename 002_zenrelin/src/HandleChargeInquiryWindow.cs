@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using tortador;
 using zenrelin;
-using TellaVio;
 
 
 public class HandleChargeInquiryWindow : WindowRoot {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using tortador.ZLibDotNet;
 
 public class HandleChargeVipUpWindow : WindowRoot
 {

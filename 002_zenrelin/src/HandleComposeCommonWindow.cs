@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using zenrelin;
-using MobaMessage;
 
 public class HandleComposeCommonWindow : WindowRoot
 {
@@ -322,7 +321,7 @@ public class HandleComposeCommonWindow : WindowRoot
             {
                 // When the result item is not owned yet, a bag entry built from the compose ID
                 // gives the icon and name for the preview.
-                data = new CFuWenSys.CBagData(m_compose.ID);
+                data = new CFuWenSys.CBagData(m_compose.ID, 0);
             }
             SetLabel(GetTrans("txt_title"), TextData.GetText(3001) + data.m_data.m_itemInfo.name);
 
@@ -542,7 +541,7 @@ public class HandleComposeCommonWindow : WindowRoot
     {
         yield return new WaitForSeconds(2.0f);
         List<RewardItem> rewardItemList = new List<RewardItem>();
-        RewardItem newItem = new RewardItem(id, num, XTuple.EAttrType.INALID);
+        RewardItem newItem = new RewardItem(id, num);
         rewardItemList.Add(newItem);
         // The callback is cleared so the result window does not run a handler left by another
         // screen.

@@ -612,11 +612,11 @@ public class HandleConstellationMainWindow : WindowRoot {
     bool CheckQualifiedToQuickLvlup(Constellation use_cons)
     {
         int vip_lv = VipSys.Instance.GetVipLv();
-        int need_vip_lv = ConstantsData.GetValue(350001);
+        int need_vip_lv = (int)ConstantsData.GetValue(350001);
         // Flattens ID and level into one running level, assuming 100 levels per beast. Example: ID
         // 3 at level 45 gives 245.
         int level = (use_cons.ID - 1) * 100 + use_cons.level;
-        int need_level = ConstantsData.GetValue(350002);
+        int need_level = (int)ConstantsData.GetValue(350002);
         if (vip_lv >= need_vip_lv && level >= need_level)
             return true;
         return false;

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class HandleCutSceneWindows : WindowRoot
 {
+    EventSys mEventSystem;
     private const float NewLineSpeed = -0.1f;
 
     private TweenAlpha m_bgTweenAlpha;

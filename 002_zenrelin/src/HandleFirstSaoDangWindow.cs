@@ -1,7 +1,6 @@
 using UnityEngine;
 using tortador;
 using zenrelin;
-using TortaDorToolLib;
 
 /// <summary>
 /// Sweep confirmation window for either the tower climb or fishing; which one it shows is set

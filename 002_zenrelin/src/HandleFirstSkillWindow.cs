@@ -4,9 +4,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 
-using tortador_windows;
-using tortador_camera;
-using tortador_message;
 
 public class HandleFirstSkillWindow : TopBarRoot
 {
@@ -336,7 +333,7 @@ public class HandleFirstSkillWindow : TopBarRoot
                 SetLabel(GetTrans(trans, "attr_topic"), TextData.GetText(EnumText.ET_S_BUFF_TITLE));
                 SetLabel(GetTrans(trans, "level_value"), tree.m_level.ToString());
                 ResourceSys resourceSys = GameRoot.GetGameSystem<ResourceSys>();
-                zenrelin.ResBuff res = resourceSys.GetEntry<zenrelin.ResBuffList>(tree.m_buffId);
+                zenrelin.ResBuff res = (zenrelin.ResBuff)resourceSys.GetEntry<zenrelin.ResBuffList>(tree.m_buffId);
                 SetLabel(GetTrans(trans, "attr_value"), res.remark);
 
                 SetMiddle(GetTrans(trans, "curr_buffDesc"), new Vector2(-4, 0), 0);

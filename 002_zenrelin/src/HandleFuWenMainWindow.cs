@@ -662,9 +662,9 @@ public class HandleFuWenMainWindow : TopBarRoot
         {
             // A rune with a base record opens tips as a rune; one without opens as a fragment.
             if (weaponBagItem.m_fuwen.m_baseData != null)
-                weaponBagItem.m_type = (int)SMsgBag_BagItem.TYPE.FUWEN;
+                weaponBagItem.m_type = (int)ITEM_TYPE.IT_FUWEN;
             else
-                weaponBagItem.m_type = (int)SMsgBag_BagItem.TYPE.FUWENFRAG;
+                weaponBagItem.m_type = (int)ITEM_TYPE.IT_FUWEN_FRAGMENT;
 
             EquipTipsUIWindow.SetTipsInfo(weaponBagItem, null, null);
             TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.equip_tips_ui_window, true, 0);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using XTable;
 using ProtoBuf;
 using tortador;
 using System;

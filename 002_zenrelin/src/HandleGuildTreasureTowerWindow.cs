@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ClientServerCommon;
 using zenrelin;
 using tortador;
 public class HandleGuildTreasureTowerWindow : TopBarRoot 
@@ -765,6 +764,12 @@ public class HandleGuildTreasureTowerWindow : TopBarRoot
 		string floorStr = panTrans.name.Substring(5);
 		int floor;
 		if(int.TryParse(floorStr,out floor)&& !NullUtil.IsNull(m_onBoxClicked)) m_onBoxClicked(floor);
+	}
+
+	// 领取成功后宝箱显示为已领取
+	public void SetBoxState(int floor)
+	{
+		RefreshBox(floor, 2);
 	}
 
 	// 宝箱状态，0不可领取，1可领取，2已领取

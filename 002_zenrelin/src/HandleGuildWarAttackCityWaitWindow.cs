@@ -32,7 +32,7 @@ public class HandleGuildWarAttackCityWaitWindow : GuildWarWaitRoot
     public override void InitWindow(bool open = true, int state = 0)
     {
 
-        this.InitCamera(open, guildOverCamera: 2);
+        this.InitCamera(open, topLayerLevelValue: 2);
 
         base.InitWindow(open, state);
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using TortaDor_GameSystem;
-using GameSystem.EventSystem;
 
 /// <summary>
 /// Shows one round's duel reports as a vertical list; results that arrive while open are queued and

@@ -1,6 +1,4 @@
 using UnityEngine;
-using TortaDor_GameSystem;
-using GameSystem.EventSystem;
 using System;
 
 /// <summary>

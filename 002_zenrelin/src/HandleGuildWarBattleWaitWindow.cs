@@ -105,7 +105,7 @@ public class HandleGuildWarBattleWaitWindow : GuildWarWaitRoot
         GameRoot.GetGameSystem<EventSys>().AddHander(EEventType.GuildWar_UI_Msg_UpdateBattleEnterTitleSet, delegate(EEventType eventId, object p1, object p2)
         {
             int endTimer = (int)p1;
-            if (CGuildWarSys.Instance.GetSyncGameState() != CGuildWarSys.GameState.None)
+            if (CGuildWarSys.Instance.GetSyncGameState() != CGuildWarSys.SyncGameState.None)
             {
                 SetLabel(m_titleTrans, CGuildWarSys.Instance.GetTitleStr());
                 SetLabel(m_waitTimeTrans, CGuildWarSys.Instance.GetTimerString(endTimer, CGuildWarSys.Instance.GetCurFightRound()));

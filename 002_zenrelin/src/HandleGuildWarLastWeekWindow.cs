@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using tortador.login;
-using tortador.city;
-using tortador.role;
 using tortador;
 using zenrelin;
 
@@ -287,7 +284,7 @@ public class HandleGuildWarLastWeekWindow : WindowRoot
             int index = int.Parse(gb.name.Substring(pre, gb.name.Length - pre)) - 1;
             if(index < m_PKWarAllResLast.result.Count && index >= 0)
             {
-                CGuildWarSys.Instance.ViewGuid((long)m_PKWarAllResLast.result[index].gid, 0, m_PKWarAllResLast.result[index].leader.zid);
+                CGuildWarSys.Instance.ViewGuid((int)m_PKWarAllResLast.result[index].gid, 0, m_PKWarAllResLast.result[index].leader.zid);
             }
         }
     }

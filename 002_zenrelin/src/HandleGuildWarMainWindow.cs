@@ -224,11 +224,11 @@ public class HandleGuildWarMainWindow : TopBarRoot
 	{
 		if (index == m_text_ids_curr.Length - 1)
 		{
-			SetActive(GetTrans(trans, "arrow_item"), isActive: false);
+			SetActive(GetTrans(trans, "arrow_item"), active: false);
 		}
 		else
 		{
-			SetActive(GetTrans(trans, "arrow_item"), isActive: true);
+			SetActive(GetTrans(trans, "arrow_item"), active: true);
 		}
 		// This name is what the click handler switches on to open that step.
 		trans.name = "step_item_" + (index + 1);
@@ -237,18 +237,18 @@ public class HandleGuildWarMainWindow : TopBarRoot
 
 	private void SetPickGuildLabel(Transform trans, int key_index, int index)
 	{
-		SetActive(trans, isActive: true);
-		SetActive(GetTrans(trans, "inPk"), isActive: false);
+		SetActive(trans, active: true);
+		SetActive(GetTrans(trans, "inPk"), active: false);
 		int num = index + 1;
 		if (m_cityWarRes[index].gid == GuildSys.Instance.m_data.m_guildID)
 		{
-			SetActive(GetTrans(trans, "bgNormal"), isActive: false);
-			SetActive(GetTrans(trans, "bgMine"), isActive: true);
+			SetActive(GetTrans(trans, "bgNormal"), active: false);
+			SetActive(GetTrans(trans, "bgMine"), active: true);
 		}
 		else
 		{
-			SetActive(GetTrans(trans, "bgNormal"), isActive: true);
-			SetActive(GetTrans(trans, "bgMine"), isActive: false);
+			SetActive(GetTrans(trans, "bgNormal"), active: true);
+			SetActive(GetTrans(trans, "bgMine"), active: false);
 		}
 		if (CGuildWarSys.Instance.GetIsISGuildWar())
 		{
@@ -289,7 +289,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		m_fightBtnTrans = GetTrans("fight_btn");
 		m_finalListTrans = GetTrans("cityWarFinalList");
 		m_interSerDuelPair = GetTrans("inter_service_duel_pair");
-		SetActive(m_fightBtnTrans, isActive: true);
+		SetActive(m_fightBtnTrans, active: true);
 		SetLabel(GetTrans(m_fightBtnTrans, "Label"), TextData.GetText(160025));
 		Transform trans = GetTrans("zhankuangBtn");
 		SetLabel(GetTrans(trans, "Label"), TextData.GetText(160033));
@@ -297,7 +297,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 
 	private void SetRuleDetail()
 	{
-		SetActive(m_ruleTrans, isActive: true);
+		SetActive(m_ruleTrans, active: true);
 		if (CGuildWarSys.Instance.GetIsISGuildWar())
 		{
 			SetLabel(GetTrans(m_ruleTrans, "title1"), TextData.GetText(190020));
@@ -311,7 +311,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			GameObject item = GetTrans(m_ruleTrans, "label").gameObject;
 			m_ruleDescScr = new TortaDorScollView(GetTrans(m_ruleTrans, "ruleScrRoot"), item, new Vector2(0f, 10f), ScrollViewDirection.SVD_Vertical, 1, delegate(Transform trans, int keyIndex, int index)
 			{
-				SetActive(trans, isActive: true);
+				SetActive(trans, active: true);
 				if (CGuildWarSys.Instance.GetIsISGuildWar())
 				{
 					SetLabel(trans, TextData.GetText(190013));
@@ -412,8 +412,8 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		// caption. This overrides whatever the time title set above.
 		if (guildWarStatus >= CGuildWarSys.GuildWarStatus.GuildWar_End)
 		{
-			SetActive(m_normalCDTrans, isActive: false);
-			SetActive(m_centerTitleTran, isActive: true);
+			SetActive(m_normalCDTrans, active: false);
+			SetActive(m_centerTitleTran, active: true);
 			if (CGuildWarSys.Instance.GetIsISGuildWar())
 			{
 				SetLabel(m_centerTitleTran, "[ffff00]" + TextData.GetText(190033));
@@ -523,22 +523,22 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		switch (winStatus)
 		{
 		case CGuildWarSys.GuildWarStatus.GuildWar_WaitCityWar:
-			SetActive(m_normalCDTrans, isActive: true);
-			SetActive(m_centerTitleTran, isActive: false);
+			SetActive(m_normalCDTrans, active: true);
+			SetActive(m_centerTitleTran, active: false);
 			m_countDownPrix = "[05d300]" + TextData.GetText(160030);
 			m_countDownDestTime = CGuildWarSys.Instance.GetThisWeekCityWarDate();
 			SelectCountDownSpeed();
 			break;
 		case CGuildWarSys.GuildWarStatus.GuildWar_PrepareCityWar:
-			SetActive(m_normalCDTrans, isActive: true);
-			SetActive(m_centerTitleTran, isActive: false);
+			SetActive(m_normalCDTrans, active: true);
+			SetActive(m_centerTitleTran, active: false);
 			m_countDownPrix = "[05d300]" + TextData.GetText(160030);
 			m_countDownDestTime = CGuildWarSys.Instance.GetThisWeekCityWarDate();
 			SelectCountDownSpeed();
 			break;
 		case CGuildWarSys.GuildWarStatus.GuildWar_CityWar:
-			SetActive(m_normalCDTrans, isActive: true);
-			SetActive(m_centerTitleTran, isActive: false);
+			SetActive(m_normalCDTrans, active: true);
+			SetActive(m_centerTitleTran, active: false);
 			m_countDownPrix = "[ff0f0f]" + TextData.GetText(160031);
 			if (CGuildWarSys.Instance.GetIsISGuildWar())
 			{
@@ -552,14 +552,14 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			SelectCountDownSpeed();
 			break;
 		case CGuildWarSys.GuildWarStatus.GuildWar_CityWarEnd:
-			SetActive(m_normalCDTrans, isActive: false);
-			SetActive(m_centerTitleTran, isActive: true);
+			SetActive(m_normalCDTrans, active: false);
+			SetActive(m_centerTitleTran, active: true);
 			SetLabel(m_centerTitleTran, "[05d300]" + TextData.GetText(160032));
 			break;
 		case CGuildWarSys.GuildWarStatus.GuildWar_WaitPKWar:
 		case CGuildWarSys.GuildWarStatus.GuildWar_PreparePkWar:
-			SetActive(m_normalCDTrans, isActive: true);
-			SetActive(m_centerTitleTran, isActive: false);
+			SetActive(m_normalCDTrans, active: true);
+			SetActive(m_centerTitleTran, active: false);
 			if (CGuildWarSys.Instance.GetIsISGuildWar())
 			{
 				if (CGuildWarSys.Instance.CheckOpenedISGWFunction())
@@ -584,38 +584,38 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			SelectCountDownSpeed();
 			break;
 		case CGuildWarSys.GuildWarStatus.GuildWar_PKWar1:
-			SetActive(m_normalCDTrans, isActive: true);
-			SetActive(m_centerTitleTran, isActive: false);
+			SetActive(m_normalCDTrans, active: true);
+			SetActive(m_centerTitleTran, active: false);
 			UpdatePkWarCountTime(1, 1);
 			break;
 		case CGuildWarSys.GuildWarStatus.GuildWar_PKWar2:
-			SetActive(m_normalCDTrans, isActive: true);
-			SetActive(m_centerTitleTran, isActive: false);
+			SetActive(m_normalCDTrans, active: true);
+			SetActive(m_centerTitleTran, active: false);
 			UpdatePkWarCountTime(2, 1);
 			break;
 		case CGuildWarSys.GuildWarStatus.GuildWar_PKWar3:
-			SetActive(m_normalCDTrans, isActive: true);
-			SetActive(m_centerTitleTran, isActive: false);
+			SetActive(m_normalCDTrans, active: true);
+			SetActive(m_centerTitleTran, active: false);
 			UpdatePkWarCountTime(3, 1);
 			break;
 		case CGuildWarSys.GuildWarStatus.GuildWar_PKWar4:
-			SetActive(m_normalCDTrans, isActive: true);
-			SetActive(m_centerTitleTran, isActive: false);
+			SetActive(m_normalCDTrans, active: true);
+			SetActive(m_centerTitleTran, active: false);
 			UpdatePkWarCountTime(4, 1);
 			break;
 		case CGuildWarSys.GuildWarStatus.GuildWar_PKWar5:
-			SetActive(m_normalCDTrans, isActive: true);
-			SetActive(m_centerTitleTran, isActive: false);
+			SetActive(m_normalCDTrans, active: true);
+			SetActive(m_centerTitleTran, active: false);
 			UpdatePkWarCountTime(5, 1);
 			break;
 		case CGuildWarSys.GuildWarStatus.GuildWar_PKWar6:
-			SetActive(m_normalCDTrans, isActive: true);
-			SetActive(m_centerTitleTran, isActive: false);
+			SetActive(m_normalCDTrans, active: true);
+			SetActive(m_centerTitleTran, active: false);
 			UpdatePkWarCountTime(6, 1);
 			break;
 		case CGuildWarSys.GuildWarStatus.GuildWar_AllEnd:
-			SetActive(m_normalCDTrans, isActive: false);
-			SetActive(m_centerTitleTran, isActive: true);
+			SetActive(m_normalCDTrans, active: false);
+			SetActive(m_centerTitleTran, active: true);
 			if (CGuildWarSys.Instance.GetIsISGuildWar())
 			{
 				SetLabel(m_centerTitleTran, "[ffff00]" + TextData.GetText(190033));
@@ -681,16 +681,16 @@ public class HandleGuildWarMainWindow : TopBarRoot
 
 	private void DefaultUIActive()
 	{
-		SetActive(m_ruleTrans, isActive: false);
-		SetActive(m_cityWarResultTrans, isActive: false);
-		SetActive(m_guildPKWar1EndTrans, isActive: false);
-		SetActive(m_guildPKWar2EndTrans, isActive: false);
-		SetActive(m_guildPKWarAllEndTrans, isActive: false);
-		SetActive(m_fightBtnTrans, isActive: false);
-		SetActive(m_InPKWarTrans, isActive: false);
-		SetActive(m_citWarResTrans, isActive: false);
-		SetActive(m_finalListTrans, isActive: false);
-		SetActive(m_interSerDuelPair, isActive: false);
+		SetActive(m_ruleTrans, active: false);
+		SetActive(m_cityWarResultTrans, active: false);
+		SetActive(m_guildPKWar1EndTrans, active: false);
+		SetActive(m_guildPKWar2EndTrans, active: false);
+		SetActive(m_guildPKWarAllEndTrans, active: false);
+		SetActive(m_fightBtnTrans, active: false);
+		SetActive(m_InPKWarTrans, active: false);
+		SetActive(m_citWarResTrans, active: false);
+		SetActive(m_finalListTrans, active: false);
+		SetActive(m_interSerDuelPair, active: false);
 	}
 
 	/// <summary>
@@ -735,13 +735,13 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			// not yet reached are grayed out and their button is disabled.
 			if (num == 1)
 			{
-				SetActive(transform.Find("select"), isActive: false);
+				SetActive(transform.Find("select"), active: false);
 				SetGray(transform, isGray: false, isButtonEnable: false);
 				SetButtomActive(transform, isActive: true);
 				string text = TextData.GetText(m_text_ids_curr[i - 1]);
 				if (i == stepSelect)
 				{
-					SetActive(transform.Find("select"), isActive: true);
+					SetActive(transform.Find("select"), active: true);
 					text = "[ffff00]" + text;
 				}
 				else
@@ -751,7 +751,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 				SetLabel(transform.Find("Label"), text);
 				continue;
 			}
-			SetActive(transform.Find("select"), isActive: false);
+			SetActive(transform.Find("select"), active: false);
 			SetLabel(transform.Find("Label"), TextData.GetText(m_text_ids_curr[i - 1]));
 			SetGray(transform, isGray: true, isButtonEnable: false);
 			SetButtomActive(transform, isActive: false);
@@ -850,8 +850,8 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		{
 			SetLabel(m_leftTitleTrans, TextData.GetText(160024));
 		}
-		SetActive(m_ruleTrans, isActive: true);
-		SetActive(m_fightBtnTrans, isActive: true);
+		SetActive(m_ruleTrans, active: true);
+		SetActive(m_fightBtnTrans, active: true);
 		SetGray(m_fightBtnTrans, isGray: true);
 	}
 
@@ -865,22 +865,22 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		{
 			SetLabel(m_leftTitleTrans, TextData.GetText(160024));
 		}
-		SetActive(m_ruleTrans, isActive: true);
-		SetActive(m_fightBtnTrans, isActive: true);
+		SetActive(m_ruleTrans, active: true);
+		SetActive(m_fightBtnTrans, active: true);
 		SetGray(m_fightBtnTrans, isGray: false);
 	}
 
 	private void RefreshCityWar()
 	{
-		SetActive(m_ruleTrans, isActive: true);
-		SetActive(m_fightBtnTrans, isActive: true);
+		SetActive(m_ruleTrans, active: true);
+		SetActive(m_fightBtnTrans, active: true);
 		SetGray(m_fightBtnTrans, isGray: false);
 	}
 
 	private void RefreshCityWarEnd()
 	{
-		SetActive(m_ruleTrans, isActive: true);
-		SetActive(m_cityWarResultTrans, isActive: true);
+		SetActive(m_ruleTrans, active: true);
+		SetActive(m_cityWarResultTrans, active: true);
 		if (CGuildWarSys.Instance.GetIsISGuildWar())
 		{
 			SetLabel(m_leftTitleTrans, TextData.GetText(190020));
@@ -906,20 +906,20 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		// stay hidden.
 		if (CGuildWarSys.Instance.GetIsISGuildWar() && CGuildWarSys.Instance.CheckBeforeISGWGetInPKFinallist())
 		{
-			SetActive(GetTrans(m_cityWarResultTrans, "InPkWarTip"), isActive: false);
-			SetActive(GetTrans(m_cityWarResultTrans, "OutPkWarTip"), isActive: false);
-			SetActive(GetTrans(m_cityWarResultTrans, "zhankuangBtn"), isActive: false);
+			SetActive(GetTrans(m_cityWarResultTrans, "InPkWarTip"), active: false);
+			SetActive(GetTrans(m_cityWarResultTrans, "OutPkWarTip"), active: false);
+			SetActive(GetTrans(m_cityWarResultTrans, "zhankuangBtn"), active: false);
 		}
 		else if (num == 1)
 		{
-			SetActive(GetTrans(m_cityWarResultTrans, "InPkWarTip"), isActive: true);
-			SetActive(GetTrans(m_cityWarResultTrans, "OutPkWarTip"), isActive: false);
+			SetActive(GetTrans(m_cityWarResultTrans, "InPkWarTip"), active: true);
+			SetActive(GetTrans(m_cityWarResultTrans, "OutPkWarTip"), active: false);
 		}
 		else
 		{
-			SetActive(GetTrans(m_cityWarResultTrans, "InPkWarTip"), isActive: false);
-			SetActive(GetTrans(m_cityWarResultTrans, "OutPkWarTip"), isActive: true);
-			SetActive(GetTrans(m_cityWarResultTrans, "zhankuangBtn"), isActive: true);
+			SetActive(GetTrans(m_cityWarResultTrans, "InPkWarTip"), active: false);
+			SetActive(GetTrans(m_cityWarResultTrans, "OutPkWarTip"), active: true);
+			SetActive(GetTrans(m_cityWarResultTrans, "zhankuangBtn"), active: true);
 		}
 		SetActive(GetTrans(m_finalListTrans, "damageRankBtn"), !CGuildWarSys.Instance.GetIsISGuildWar());
 		SetGuessBtn();
@@ -927,19 +927,19 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		if (m_selfCityWarRank > 0 && !CGuildWarSys.Instance.GetIfInPKWar1())
 		{
 			Transform trans = GetTrans(m_cityWarResultTrans, "rankInfo");
-			SetActive(trans, isActive: true);
+			SetActive(trans, active: true);
 			SetLabel(GetTrans(trans, "num"), m_selfCityWarRank);
 		}
 		else
 		{
-			SetActive(GetTrans(m_cityWarResultTrans, "rankInfo"), isActive: false);
+			SetActive(GetTrans(m_cityWarResultTrans, "rankInfo"), active: false);
 		}
 	}
 
 	private void RefreshCityWarFinalRes()
 	{
-		SetActive(GetTrans(m_finalListTrans, "InPkWarTip"), isActive: false);
-		SetActive(GetTrans(m_finalListTrans, "OutPkWarTip"), isActive: true);
+		SetActive(GetTrans(m_finalListTrans, "InPkWarTip"), active: false);
+		SetActive(GetTrans(m_finalListTrans, "OutPkWarTip"), active: true);
 		// With no finalists, only the default tips are set and the list is left as it was.
 		if (m_cityWarRes == null || (m_cityWarRes != null && m_cityWarRes.Count == 0))
 		{
@@ -951,13 +951,13 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		m_cityWarRes.Sort(CompareFinalist);
 		if (CGuildWarSys.Instance.GetIfInPKWar1())
 		{
-			SetActive(GetTrans(m_finalListTrans, "InPkWarTip"), isActive: true);
-			SetActive(GetTrans(m_finalListTrans, "OutPkWarTip"), isActive: false);
+			SetActive(GetTrans(m_finalListTrans, "InPkWarTip"), active: true);
+			SetActive(GetTrans(m_finalListTrans, "OutPkWarTip"), active: false);
 		}
 		else
 		{
-			SetActive(GetTrans(m_finalListTrans, "InPkWarTip"), isActive: false);
-			SetActive(GetTrans(m_finalListTrans, "OutPkWarTip"), isActive: true);
+			SetActive(GetTrans(m_finalListTrans, "InPkWarTip"), active: false);
+			SetActive(GetTrans(m_finalListTrans, "OutPkWarTip"), active: true);
 		}
 		SetActive(GetTrans(m_finalListTrans, "damageRankBtn"), !CGuildWarSys.Instance.GetIsISGuildWar());
 		SetGuessBtn();
@@ -970,7 +970,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		{
 			SetLabel(m_leftTitleTrans, TextData.GetText(160039, TextData.GetText(160026)));
 		}
-		SetActive(m_finalListTrans, isActive: true);
+		SetActive(m_finalListTrans, active: true);
 		InitPickedGuildScrollView();
 	}
 
@@ -1007,7 +1007,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 
 	private void RefreshWaitPKWar()
 	{
-		SetActive(m_fightBtnTrans, isActive: false);
+		SetActive(m_fightBtnTrans, active: false);
 		RefreshPkWarPair();
 	}
 
@@ -1025,7 +1025,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 
 	private void RefreshPkWarPairISGW(int turn)
 	{
-		SetActive(m_interSerDuelPair, isActive: true);
+		SetActive(m_interSerDuelPair, active: true);
 		CGuildWarSys.GuildWarStatus guildWarStatus = CGuildWarSys.GuildWarStatus.GuildWar_PKWar1;
 		if (1 == turn)
 		{
@@ -1062,9 +1062,9 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		{
 			CGuildWarSys.Instance.GetLastIsSelfInPkWar(guildWarStatus);
 		}
-		SetActive(GetTrans(m_citWarResTrans, "stampInpk"), isActive: false);
-		SetActive(GetTrans(m_citWarResTrans, "stampOutpk"), isActive: false);
-		SetActive(GetTrans(m_citWarResTrans, "damageRankBtn"), isActive: false);
+		SetActive(GetTrans(m_citWarResTrans, "stampInpk"), active: false);
+		SetActive(GetTrans(m_citWarResTrans, "stampOutpk"), active: false);
+		SetActive(GetTrans(m_citWarResTrans, "damageRankBtn"), active: false);
 		int index = turn - 1;
 		GWarDuelTurnPair gWarDuelTurnPair = null;
 		if (CGuildWarSys.Instance.m_PkWarPairsArr != null && index < CGuildWarSys.Instance.m_PkWarPairsArr.turns.Count)
@@ -1088,7 +1088,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 
 	private void RefreshPkWarPairOGW(int turn)
 	{
-		SetActive(m_citWarResTrans, isActive: true);
+		SetActive(m_citWarResTrans, active: true);
 		CGuildWarSys.GuildWarStatus guildWarStatus = CGuildWarSys.GuildWarStatus.GuildWar_PKWar1;
 		if (1 == turn)
 		{
@@ -1110,15 +1110,15 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		{
 			CGuildWarSys.Instance.GetLastIsSelfInPkWar(guildWarStatus);
 		}
-		SetActive(GetTrans(m_citWarResTrans, "stampInpk"), isActive: false);
-		SetActive(GetTrans(m_citWarResTrans, "stampOutpk"), isActive: false);
+		SetActive(GetTrans(m_citWarResTrans, "stampInpk"), active: false);
+		SetActive(GetTrans(m_citWarResTrans, "stampOutpk"), active: false);
 		if (m_selfCityWarRank > 0)
 		{
-			SetActive(GetTrans(m_citWarResTrans, "damageRankBtn"), isActive: true);
+			SetActive(GetTrans(m_citWarResTrans, "damageRankBtn"), active: true);
 		}
 		else
 		{
-			SetActive(GetTrans(m_citWarResTrans, "damageRankBtn"), isActive: false);
+			SetActive(GetTrans(m_citWarResTrans, "damageRankBtn"), active: false);
 		}
 		int index = turn - 1;
 		Transform transform = GetTrans(m_citWarResTrans, "leftScrRoot");
@@ -1137,7 +1137,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 				for (int j = 1; j <= 4; j++)
 				{
 					Transform trans = GetTrans(transform, "pair_item" + j);
-					SetActive(trans, isActive: false);
+					SetActive(trans, active: false);
 				}
 			}
 			return;
@@ -1148,13 +1148,13 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			for (int l = 1; l <= 4; l++)
 			{
 				Transform trans2 = GetTrans(transform, "pair_item" + l);
-				SetActive(trans2, isActive: false);
+				SetActive(trans2, active: false);
 				if (gWarDuelTurnPair.groups.Count > k)
 				{
 					int index2 = l - 1;
 					if (index2 < gWarDuelTurnPair.groups[k].pairs.Count)
 					{
-						SetActive(trans2, isActive: true);
+						SetActive(trans2, active: true);
 						SPkWarPairItem(trans2, gWarDuelTurnPair.groups[k].pairs[index2]);
 					}
 				}
@@ -1165,9 +1165,9 @@ public class HandleGuildWarMainWindow : TopBarRoot
 	private void SPkWarPairItem(Transform trans, GWarDuelPair tPair)
 	{
 		Transform trans2 = GetTrans(trans, "item1");
-		SetActive(GetTrans(trans2, "winico"), isActive: false);
-		SetActive(GetTrans(trans2, "bgWin"), isActive: false);
-		SetActive(GetTrans(trans2, "bgLose"), isActive: true);
+		SetActive(GetTrans(trans2, "winico"), active: false);
+		SetActive(GetTrans(trans2, "bgWin"), active: false);
+		SetActive(GetTrans(trans2, "bgLose"), active: true);
 		Transform trans3 = GetTrans(trans2, "name");
 		SetLabel(trans3, tPair.red_name);
 		UIWidget component = trans3.GetComponent<UIWidget>();
@@ -1196,9 +1196,9 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			m_CityResGIDDic.Add(trans3, tPair.red);
 		}
 		trans2 = GetTrans(trans, "item2");
-		SetActive(GetTrans(trans2, "winico"), isActive: false);
-		SetActive(GetTrans(trans2, "bgWin"), isActive: false);
-		SetActive(GetTrans(trans2, "bgLose"), isActive: true);
+		SetActive(GetTrans(trans2, "winico"), active: false);
+		SetActive(GetTrans(trans2, "bgWin"), active: false);
+		SetActive(GetTrans(trans2, "bgLose"), active: true);
 		Transform trans4 = GetTrans(trans2, "name");
 		UIWidget component2 = trans4.GetComponent<UIWidget>();
 		if (component2 != null)
@@ -1231,12 +1231,12 @@ public class HandleGuildWarMainWindow : TopBarRoot
 	{
 		if (CGuildWarSys.Instance.m_isSelfInPkWar == 1)
 		{
-			SetActive(m_fightBtnTrans, isActive: true);
+			SetActive(m_fightBtnTrans, active: true);
 			SetGray(m_fightBtnTrans, isGray: false);
 		}
 		else
 		{
-			SetActive(m_fightBtnTrans, isActive: false);
+			SetActive(m_fightBtnTrans, active: false);
 		}
 		RefreshPkWarPair();
 	}
@@ -1352,7 +1352,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		bool flag = CGuildWarSys.Instance.m_isSelfInPkWar == 1;
 		if (flag)
 		{
-			SetActive(m_fightBtnTrans, isActive: true);
+			SetActive(m_fightBtnTrans, active: true);
 			SetGray(m_fightBtnTrans, isGray: false);
 			RefreshPkWarPair(warIndex);
 		}
@@ -1368,7 +1368,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			{
 				if (1 == warIndex)
 				{
-					SetActive(m_fightBtnTrans, isActive: false);
+					SetActive(m_fightBtnTrans, active: false);
 					RefreshPkWarPair();
 				}
 				else if (2 == warIndex)
@@ -1390,7 +1390,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			}
 			else if (1 == warIndex)
 			{
-				SetActive(m_fightBtnTrans, isActive: false);
+				SetActive(m_fightBtnTrans, active: false);
 				RefreshPkWarPair();
 			}
 			else if (2 == warIndex)
@@ -1406,7 +1406,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 
 	private void SetPKWar1Res()
 	{
-		SetActive(m_guildPKWar1EndTrans, isActive: true);
+		SetActive(m_guildPKWar1EndTrans, active: true);
 		SetLabel(m_leftTitleTrans, TextData.GetText(160039, TextData.GetText(160027)));
 		m_resLeftStatusList.Clear();
 		m_resRightStatusList.Clear();
@@ -1479,7 +1479,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 				}
 				else
 				{
-					SetActive(trans, isActive: false);
+					SetActive(trans, active: false);
 				}
 			});
 		}
@@ -1506,7 +1506,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 				}
 				else
 				{
-					SetActive(trans, isActive: false);
+					SetActive(trans, active: false);
 				}
 			});
 		}
@@ -1520,19 +1520,19 @@ public class HandleGuildWarMainWindow : TopBarRoot
 
 	private void SetPKWar2Res()
 	{
-		SetActive(m_guildPKWar2EndTrans, isActive: true);
+		SetActive(m_guildPKWar2EndTrans, active: true);
 		SetLabel(m_leftTitleTrans, TextData.GetText(160039, TextData.GetText(160028)));
 		Transform trans = GetTrans(GetTrans(m_guildPKWar2EndTrans, "left"), "result");
 		for (int i = 0; i < 2; i++)
 		{
 			Transform trans2 = GetTrans(trans, "group" + i);
-			SetActive(trans2, isActive: false);
+			SetActive(trans2, active: false);
 		}
 		Transform trans3 = GetTrans(GetTrans(m_guildPKWar2EndTrans, "right"), "result");
 		for (int j = 0; j < 2; j++)
 		{
 			Transform trans4 = GetTrans(trans3, "group" + j);
-			SetActive(trans4, isActive: false);
+			SetActive(trans4, active: false);
 		}
 		List<GWarDuelGropTurnPairStatus> list = new List<GWarDuelGropTurnPairStatus>();
 		List<GWarDuelGropTurnPairStatus> list2 = new List<GWarDuelGropTurnPairStatus>();
@@ -1595,7 +1595,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			{
 				continue;
 			}
-			SetActive(transform, isActive: true);
+			SetActive(transform, active: true);
 			GetTrans(transform, "item1");
 			SetPKWarResItem(transform, list[n]);
 		}
@@ -1604,7 +1604,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			Transform transform2 = GetTrans(trans3, "group" + num4);
 			if (num4 < list2.Count)
 			{
-				SetActive(transform2, isActive: true);
+				SetActive(transform2, active: true);
 				SetPKWarResItem(transform2, list2[num4]);
 			}
 		}
@@ -1612,7 +1612,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 
 	private void SetPKWarResItem(Transform trans, GWarDuelGropTurnPairStatus tARes)
 	{
-		SetActive(trans, isActive: true);
+		SetActive(trans, active: true);
 		Transform transform = GetTrans(trans, "item1");
 		bool isActive = tARes.red == tARes.winner;
 		SetActive(GetTrans(transform, "winico"), isActive);
@@ -1679,7 +1679,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 
 	private void SetInterSerPairRes(int war_index)
 	{
-		SetActive(m_interSerDuelPair, isActive: true);
+		SetActive(m_interSerDuelPair, active: true);
 		// The title text id is 190001 + war_index. For example, war 2 uses 190003, which is the
 		// third inter-server step label.
 		SetLabel(m_leftTitleTrans, TextData.GetText(160039, TextData.GetText(190001 + war_index)));
@@ -1753,7 +1753,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 	private void SetGuildAllEndRes()
 	{
 		m_countSpeed = 0f;
-		SetActive(m_guildPKWarAllEndTrans, isActive: true);
+		SetActive(m_guildPKWarAllEndTrans, active: true);
 		if (CGuildWarSys.Instance.GetIsISGuildWar())
 		{
 			SetLabel(m_leftTitleTrans, TextData.GetText(190034));
@@ -1768,8 +1768,8 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		Transform trans2 = GetTrans(m_guildPKWarAllEndTrans, "thirdnforth");
 		if (NullUtil.IsNull(m_PKWarAllRes))
 		{
-			SetActive(GetTrans(trans, "guild"), isActive: false);
-			SetActive(GetTrans(trans2, "guild"), isActive: false);
+			SetActive(GetTrans(trans, "guild"), active: false);
+			SetActive(GetTrans(trans2, "guild"), active: false);
 			return;
 		}
 		// Results 1–2 fill the champion block and results 3–4 fill the third-and-fourth block. A
@@ -1784,20 +1784,20 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			SetPKWarAllResItemNull(GetTrans(trans3, "item1"), set_rank_flag: false);
 			if (num < m_PKWarAllRes.result.Count)
 			{
-				SetActive(trans3, isActive: true);
+				SetActive(trans3, active: true);
 				SetPKWarAllResItem(GetTrans(trans3, "item1"), m_PKWarAllRes.result[num], num + 1);
 				num3++;
 			}
 			SetPKWarAllResItemNull(GetTrans(trans3, "item2"), set_rank_flag: false);
 			if (num2 < m_PKWarAllRes.result.Count)
 			{
-				SetActive(trans3, isActive: true);
+				SetActive(trans3, active: true);
 				SetPKWarAllResItem(GetTrans(trans3, "item2"), m_PKWarAllRes.result[num2], num2 + 1);
 				num3++;
 			}
 			if (num3 == 0)
 			{
-				SetActive(trans3, isActive: false);
+				SetActive(trans3, active: false);
 			}
 		}
 		// Every row after the first four results holds two guilds. For example, 9 results give (9
@@ -2035,10 +2035,10 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			switch (gb.name)
 			{
 			case "award":
-				TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guildwar_reward_ui_window, active: true, CGuildWarSys.Instance.GetIsISGuildWar() ? 1 : 0);
+				TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guildwar_reward_ui_window, status: true, CGuildWarSys.Instance.GetIsISGuildWar() ? 1 : 0);
 				break;
 			case "damageRankBtn":
-				TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guildwar_rank_ui_window, active: true);
+				TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guildwar_rank_ui_window, status: true);
 				break;
 			case "switchBtn":
 				CGuildWarSys.Instance.UINetDataReqLastWeek(delegate(int code)
@@ -2047,7 +2047,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 					{
 						GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.ChangeGameState, EGameStateType.GuildWarLastWeekRankState);
 					}
-				}, unLockUI: false);
+				});
 				break;
 			case "fight_btn":
 				HandleFightBtn();
@@ -2057,9 +2057,9 @@ public class HandleGuildWarMainWindow : TopBarRoot
 				{
 					if (code == 0)
 					{
-						TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guildwar_lastweek_rank_ui_window, active: true, 0);
+						TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guildwar_lastweek_rank_ui_window, true, 0);
 					}
-				}, unLockUI: false);
+				});
 				break;
 			case "zhankuangBtn":
 				HandleSeeZhanKuangBtn();
@@ -2131,8 +2131,8 @@ public class HandleGuildWarMainWindow : TopBarRoot
 	{
 		if (CGuildWarSys.Instance.GetIsISGuildWar() && !m_showLastWeekRes)
 		{
-			SetActive(GetTrans(m_finalListTrans, "GuessBtn"), isActive: true);
-			SetActive(GetTrans(m_finalListTrans, "GuessResultBtn"), isActive: true);
+			SetActive(GetTrans(m_finalListTrans, "GuessBtn"), active: true);
+			SetActive(GetTrans(m_finalListTrans, "GuessResultBtn"), active: true);
 			// The guess button state is set only once the guess info is available. An entry
 			// already placed, or the enable flag being off, grays it out.
 			CGuildWarSys.Instance.SafeUseGuessInfo(delegate
@@ -2156,8 +2156,8 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		}
 		else
 		{
-			SetActive(GetTrans(m_finalListTrans, "GuessBtn"), isActive: false);
-			SetActive(GetTrans(m_finalListTrans, "GuessResultBtn"), isActive: false);
+			SetActive(GetTrans(m_finalListTrans, "GuessBtn"), active: false);
+			SetActive(GetTrans(m_finalListTrans, "GuessResultBtn"), active: false);
 		}
 	}
 }

@@ -1,16 +1,6 @@
 using UnityEngine;
 using tortador;
-using Cmd;
 
-enum DrawTypeEnum
-{
-    Gold_one,
-    Gold_ten,
-
-    Diamond_one,
-    Diamond_ten_card,
-    Diamond_ten_equip,
-}
 
 /// <summary>
 /// Lottery draw window for either gold or diamond draws, chosen by the state passed to InitWindow.

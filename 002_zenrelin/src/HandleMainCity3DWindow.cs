@@ -573,6 +573,12 @@ public class HandleMainCity3DWindow : WindowRoot
         }
     }
 
+    // 帮会宝塔领奖后刷新主城界面
+    public static void UpdateTrasureUI()
+    {
+        EventSys.Instance.AddEvent(EEventType.UpdateMain2UI);
+    }
+
     public static void OpenStore(StoreSys.EnumStoreType enumStoreType)
     {
         StoreSys.Instance.OpenStore(enumStoreType);
@@ -882,7 +888,7 @@ public class HandleMainCity3DWindow : WindowRoot
         }
 
 		ResMagicWeapon mw = ResourceSys.Instance.GetEntry<ResMagicWeaponList>(mwid) as ResMagicWeapon;
-        m_fabaoGO = ResourceMgr.GetInstantiateAsset(RessType.RT_MagicWeapon, mw.model, RessStorgeType.RST_Never);
+        m_fabaoGO = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_MagicWeapon, mw.model, RessStorgeType.RST_Never);
 		m_fabaoGO.transform.parent = parentTrans;
 		m_fabaoGO.transform.localPosition = localPosition;
 		m_fabaoGO.transform.localEulerAngles = Vector3.zero;
@@ -934,7 +940,7 @@ public class HandleMainCity3DWindow : WindowRoot
 			petBtn.localPosition = new Vector3(petBtn.localPosition.x + 3, petBtn.localPosition.y, petBtn.localPosition.z);
 		}
 
-		GameObject pet = ResourceMgr.GetInstantiateAsset(RessType.RT_Pet, petModelName, RessStorgeType.RST_Never);
+		GameObject pet = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_Pet, petModelName, RessStorgeType.RST_Never);
 
 		if(pet == null || petBtn == null)
 			return;
@@ -990,7 +996,7 @@ public class HandleMainCity3DWindow : WindowRoot
         // found, which keeps a single pet label.
         if (NullUtil.IsNull(m_petName))
         {
-            petLabel = ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "label_petname", RessStorgeType.RST_Never);
+            petLabel = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "label_petname", RessStorgeType.RST_Never);
             petLabel.name = "maincity_petName";
         }
         else
@@ -1433,7 +1439,7 @@ public class HandleMainCity3DWindow : WindowRoot
     {
         // Only non-zhongyuan city types swap textures. Asset names are built from the enum name,
         // e.g. "<type>_zhucheng_groud" in the "<type>" folder.
-        if (CSvrConfigSys.Instance.GetCurrentMainCityType() != EMainCityType.EMCT_zhongyuan)
+        if (CSvrConfigSys.Instance.GetCurrentMainCityType() != CSvrConfigSys.EnumMaincityType.Default)
         {
             string path = CSvrConfigSys.Instance.GetCurrentMainCityType().ToString();
             Texture2D terraintex = GetMainCityOB(path,path + "_zhucheng_groud") as Texture2D;
@@ -1449,7 +1455,7 @@ public class HandleMainCity3DWindow : WindowRoot
     }
     private void InitMainCityFX(LightMapType type)
     {
-        if (CSvrConfigSys.Instance.GetCurrentMainCityType() != EMainCityType.EMCT_zhongyuan)
+        if (CSvrConfigSys.Instance.GetCurrentMainCityType() != CSvrConfigSys.EnumMaincityType.Default)
         {
             string add = "";
             string remove = "";

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using zenrelin;
-using tortador_activity;
 
 public class HandleMessageTopLabelWindow : WindowRoot
 {

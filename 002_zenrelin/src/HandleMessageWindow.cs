@@ -1,8 +1,6 @@
 using UnityEngine;
 
 using zenrelin;
-using tortador_vipmall;
-using tortador_activity;
 
 public class HandleMessageWindow : WindowRoot
 {

@@ -5,8 +5,6 @@ using zenrelin;
 using tortador;
 using System.Linq;
 using System.Collections;
-using TortaDor;
-using easyTouch;
 
 /// <summary>
 /// 网页处理弹窗

@@ -1872,7 +1872,7 @@ public class HandleOtherInfoWindow : TopBarRoot
 			//计算灵宠属性值
 			CCommonAttr commonAttrPet = CAttributeDataMgr.GetPetAttr(petInfo);
 			Transform petKeti = GetTrans(GetTrans(petTrans, "jiacheng"), "label");
-			SetLabel(petKeti, "[05d300]" + commonAttrPet.GetString("+", " "));
+			SetLabel(petKeti, "[05d300]" + commonAttrPet.GetString("+", " ", true, 0));
 
 			//当前召唤状态
 			SetActive(GetTrans(petTrans, "follow"), (petInfo.petID == m_data.data.pet.follow_pet));

@@ -1,6 +1,5 @@
 #region Using Directives
 
-using FastBuf;
 using ProtoBuf;
 using UnityEngine;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using tortador;
-using tortador.lock_step;
 
 using PVPEnemyInfo = PVPSys.EnemyInfo;
 
@@ -411,7 +410,7 @@ public class HandlePVPMainWindow : TopBarRoot
 		cardRoot = GetTrans("card_team_root");
 		if (NeedTipChangeCard())
 		{
-			var multilingualSys = GameRoot.GetGameSystem<MultilingualSys>();
+			var multilingualSys = MultilingualSys.Instance;
 			var lang = multilingualSys.GetLang();
 			SetActive(GetTrans(cardRoot, "redpot"), true);
 			SetLabel(GetTrans(cardRoot, "card_tittle"), TextData.GetText(TextDataEnum.ci_jijinzhen_13));

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TortaDorTool;
 using tortador;
 
 public class HandlePVPPlayWindow : WindowRoot
@@ -400,7 +399,7 @@ public class HandlePVPPlayWindow : WindowRoot
             {
                 // Defender creatures are shown in the enemy buff area; every other team is shown
                 // in the player area.
-                if(creature.m_fightLogic.m_PVPTeamID == FightLogic.PVPTeamID.Defender)
+                if(creature.m_fightLogic.m_PVPTeamID == PVPTeam.enemy)
                 {
                     Transform buffRoot = TortaDorUITools.GetTrans(root, "EnemyBuff");
                     if(buffRoot != null)

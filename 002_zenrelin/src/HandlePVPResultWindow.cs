@@ -204,7 +204,7 @@ public class HandlePVPResultWindow : WindowRoot
                 SetActive(GetTrans("seal2"), false);
             }
             SoundManager.instance.PlaySounds(EnumCommonSounds.ES_LevelEndVictory);
-            List<Item> item;
+            List<zenrelin.Item> item;
             // The reward list for the win or loss at the player's level is taken straight from the
             // shared resource entry.
             if (state == 1)
@@ -219,7 +219,7 @@ public class HandlePVPResultWindow : WindowRoot
             // the additions may stack each time this screen is shown.
             foreach (CSItem items in buffItems)
             {
-                foreach (Item item2 in item)
+                foreach (zenrelin.Item item2 in item)
                 {
                     if (item2.id == items.id)
                     {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using zenrelin;
 using tortador;
-using cmd;
 using LitJson;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using TortaDor;
 
 /// <summary>
 /// Overlay shown during battle. The state passed to InitWindow picks which root is shown: the guild

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.tortador.sdk;
 using System;
 using tortador;
-using Entity.Behavior;
 
 public partial class HandlePlayWindow : WindowRoot
 {

@@ -113,7 +113,7 @@ public partial class HandlePlayWindow : WindowRoot
         }
         OnSetConsumeTime(consumeSkillData);
 
-        if (isChangeWeapon && AutoAttackSys.instance.m_currentAAT != AutoAttackType.AAT_None)
+        if (isChangeWeapon && AutoAttackSys.instance.m_currentAAT != AutoAttackSys.AutoAttackType.AAT_None)
         {
             Transform root1 = null;
             root1 = GetTrans(GetTrans(consumeSkillData.m_uiButtonRoot), consumeSkillData.m_energyBtn);
@@ -435,7 +435,7 @@ public partial class HandlePlayWindow : WindowRoot
         {
             m_isInChangeState = false;
         }, 0.8f);
-        if (AutoAttackSys.instance.m_currentAAT == AutoAttackType.AAT_None)
+        if (AutoAttackSys.instance.m_currentAAT == AutoAttackSys.AutoAttackType.AAT_None)
         {
             mainWeaponRotation.ResetToBeginning();
             mainWeaponRotation.PlayForward();

@@ -20,7 +20,7 @@ public partial class HandlePlayWindow : WindowRoot
         if (creature is CMonster || creature is CNpcPeople || creature is CBeautyGrilBroken || creature is NoBoneCreatureBroken || creature is CRTMonster)
         {
             long currentHP = creature.m_creatureData.m_currentHP;
-            long maxHP = creature.m_creatureData.m_maxHP.m_totalValue;
+            long maxHP = (long)creature.m_creatureData.m_maxHP.m_totalValue;
             CPVESys.Instance.PVEDebug(creature.name, currentHP, maxHP);
             // Multiplying by 1.0 forces floating-point division. Integer division of two longs
             // would show 0 until the creature is at full HP.
@@ -49,7 +49,7 @@ public partial class HandlePlayWindow : WindowRoot
         else if (creature is CPlayerMonster)
         {
             long currentHP = creature.m_creatureData.m_currentHP;
-            long maxHP = creature.m_creatureData.m_maxHP.m_totalValue;
+            long maxHP = (long)creature.m_creatureData.m_maxHP.m_totalValue;
 
             SetSlider(trans, (float)(currentHP * 1.0 / maxHP));
         }
@@ -61,7 +61,7 @@ public partial class HandlePlayWindow : WindowRoot
             {
                 {
                     long currentHP = creature.m_creatureData.m_currentHP;
-                    long maxHP = creature.m_creatureData.m_maxHP.m_totalValue;
+                    long maxHP = (long)creature.m_creatureData.m_maxHP.m_totalValue;
                     SetSlider(trans, (float)(currentHP * 1.0 / maxHP));
                     SetLabel(trans, player.GetColorName());
                     if (RealTimePVPSys.Instance.m_data.CheckIsFriend(creature.m_rid))
@@ -365,7 +365,7 @@ public partial class HandlePlayWindow : WindowRoot
         m_bossData = m_bossCreature.m_creatureData as MonsterData;
         SetActive(GetTrans("BossRoot"), true);
 
-        if (CPlotSys.Instance.CheckHasBossAppearPlot() || m_bossData.m_type == (int)Constants.MonsterType.JiNengType)
+        if (CPlotSys.Instance.CheckHasBossAppearPlot() || m_bossData.m_type == (int)MonsterType.JiNengType)
         {
             SetActive(GetTrans("bossAppearAnim"), false);
         }

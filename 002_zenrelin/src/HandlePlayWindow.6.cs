@@ -1,4 +1,3 @@
-using MuGame;
 
 using UnityEngine;
 using System.Collections;
@@ -273,7 +272,7 @@ public partial class HandlePlayWindow : WindowRoot
             m_DamagePopupList.Add(mDamagePop, mCreature);
             // A duration of 1 with the start time equal to now makes SetPosition take its timed
             // path on the first frame.
-            SetPosition(mTrans, mCreature, GameRoot.m_gameTime, 1, HandlePlayWindow.HeadIconType.HP);
+            SetPosition(mTrans, mCreature, GameRoot.m_gameTime, 1, HeadIconType.HP);
         }
     }
 
@@ -400,7 +399,7 @@ public partial class HandlePlayWindow : WindowRoot
             float lastAttackedTime = pair.Value.m_lastAttackedTime;
             // Monster bars use the timed path: 2 seconds after the last hit, bars of non-elite
             // monsters are hidden and removed.
-            if (SetPosition(tran, creature, lastAttackedTime, 2, HandlePlayWindow.HeadIconType.HP))
+            if (SetPosition(tran, creature, lastAttackedTime, 2, HeadIconType.HP))
             {
                 temp.Add(pair.Key, pair.Value);
             }
@@ -446,7 +445,7 @@ public partial class HandlePlayWindow : WindowRoot
         {
             Creature creature = pair.Key;
             Transform tran = pair.Value;
-            if (SetPosition(tran, creature, -1, -1, HandlePlayWindow.HeadIconType.AttackTips))
+            if (SetPosition(tran, creature, -1, -1, HeadIconType.AttackTips))
             {
                 temp_doorFlag.Add(pair.Key, pair.Value);
             }
@@ -463,7 +462,7 @@ public partial class HandlePlayWindow : WindowRoot
         {
             Creature creature = pair.Key;
             Transform tran = pair.Value.m_nameTrans;
-            if (SetPosition(tran, creature, -1, -1, HandlePlayWindow.HeadIconType.HP))
+            if (SetPosition(tran, creature, -1, -1, HeadIconType.HP))
             {
                 temp_PlayerMonsterHeadData.Add(pair.Key, pair.Value);
             }
@@ -498,7 +497,7 @@ public partial class HandlePlayWindow : WindowRoot
         {
             Creature creature = pair.Key;
             Transform tran = pair.Value;
-            if (SetPosition(tran, creature, -1, -1, HandlePlayWindow.HeadIconType.HP))
+            if (SetPosition(tran, creature, -1, -1, HeadIconType.HP))
             {
                 temp_GuildGB.Add(pair.Key, pair.Value);
             }

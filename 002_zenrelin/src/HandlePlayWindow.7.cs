@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using System;
 using UnityEngine;
-using tortador_config;
 public partial class HandlePlayWindow : WindowRoot
 {
     #region 技能按钮控制
@@ -857,7 +856,7 @@ public partial class HandlePlayWindow : WindowRoot
         {
             // In 3v3 the call applies buffs and a cooldown directly instead of summoning a card.
             CBattlePVPSys.Instance.AddBuffLs(806082, 806091);
-            ((PlayerController)CPlayer.GetSelf().m_player.m_fightLogic).AddCD("4", ConstantsData.GetValue(806081));
+            ((PlayerController)CPlayer.GetSelf().m_player.m_fightLogic).AddCD("4", ConstantsData.GetValue(806081), ConstantsData.GetValue(806081));
             return;
         }
         if (CCardSys.Instance.GetCanCallCardLs(PVPTeam.self).Count == 0)

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using zenrelin;
-using tortador.ss_logic;
 using tortador;
-using SOE;
 
 public partial class HandlePlayWindow : WindowRoot
 {
@@ -251,6 +249,8 @@ public partial class HandlePlayWindow : WindowRoot
     {
         public Transform m_trans;
         public float m_lastAttackedTime;
+        public bool m_isEnd;
+        public Transform m_hpParentTransform { get { return m_trans; } }
         public CreatureHP(Transform trans, float lastAttackedTime)
         {
             m_trans = trans;

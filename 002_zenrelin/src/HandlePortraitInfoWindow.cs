@@ -102,7 +102,7 @@ public class HandlePortraitInfoWindow : WindowRoot
         // This needs a current zone node; it is read with no null check.
         SetLabel(m_server, zoneNode.name);
         
-        SCGuildInfoRsp guild = GuildSys.Instance.getGuildInfo();
+        tortador.SCGuildInfoRsp guild = GuildSys.Instance.getGuildInfo();
         string guildString;
         if (!NullUtil.IsNull(guild))
         {

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using DataMgrData.MsgCtrl;
-using DataSysCommandDefine;
-using StorageListenerDefine;
 using UnityEngine;
 using tortador;
 using System;

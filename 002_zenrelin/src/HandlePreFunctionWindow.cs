@@ -1,8 +1,6 @@
 using UnityEngine;
 using zenrelin;
 using tortador;
-using TortaDor;
-using easyTouch;
 
 /// <summary>
 /// 功能开启预告弹窗

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TortaDor;
 using tortador;
 using UnityEngine;
 

@@ -291,7 +291,7 @@ public class HandlePveTeamMyTeamWindow : WindowRoot
             {
                 rewardItem = m_currentPve.memberReward;
             }
-            ResItemsList resItemsList = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(rewardItem.id);
+            var resItemsList = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(rewardItem.id);
             InitToolShowItem(GetTrans(trans, "rewardItem"), resItemsList);
             Transform numTrans = GetTrans(GetTrans(trans, "rewardItem"), "txt_num");
             // A count of 1 is implied by the icon, so the number is hidden.

@@ -819,7 +819,7 @@ public class HandleRankWindow : TopBarRoot
         // use part 0 as the row index.
         trans.name = transIndex + "_" + rankInfo.rid + "_" + m_rankScrollItemName;
         //切换文本的相应消息
-        StrColor color = GetStrColor(rankInfo.rank);
+        string color = GetStrColor(rankInfo.rank);
         if (state == (int)EnumBtnGroup.EBG_CharmValue)
         {
             SetActive(GetTrans(trans, "otherItem"), false);

@@ -1,4 +1,3 @@
-using TortaDor_Common;
 using tortador;
 using zenrelin;
 using UnityEngine;

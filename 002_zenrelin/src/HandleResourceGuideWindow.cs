@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using tortador;
 using zenrelin;
 using System;
-using DataEye;
 
 /// <summary>
 /// Resource guide window: category buttons on the left, ways to obtain the selected resource on the

@@ -1,15 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
-using tortador.msg;
-using tortador.entry;
 using zenrelin;
 
 
-public enum RewardTipsEnum
-{
-    GuildFuben, //!公会副本
-    none,
-}
 
 public class CFubenRewardData
 {

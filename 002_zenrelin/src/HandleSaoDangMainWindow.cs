@@ -1,6 +1,5 @@
 using UnityEngine;
 using tortador;
-using TortaDorToolLib;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections;
-using Spine;
 using System.Collections.Generic;
 using System;
 using zenrelin;
-using TortaDorET;
 
 public class HandleSaoDangShowWindow : WindowRoot
 {
@@ -110,13 +108,13 @@ public class HandleSaoDangShowWindow : WindowRoot
         txt_title = GetTrans("txt_title");
         btn_sure = GetTrans("btn_sure");
 
-        m_saoDangResultItem = ResourceMgr.InitAsset(RessType.RT_UIItem, "saodang_title_item1",RessStorgeType.RST_Never);
-        m_saoDangCustomItem = ResourceMgr.InitAsset(RessType.RT_UIItem, "saodang_custom_item", RessStorgeType.RST_Never);
-        saodang_fish_title_item = ResourceMgr.InitAsset(RessType.RT_UIItem, "saodang_fish_title_item", RessStorgeType.RST_Never);
-        saodang_fish_result_s_item = ResourceMgr.InitAsset(RessType.RT_UIItem, "saodang_fish_result_s_item", RessStorgeType.RST_Never);
-        saodang_fish_total_item = ResourceMgr.InitAsset(RessType.RT_UIItem, "saodang_fish_total_item", RessStorgeType.RST_Never);
-        fx_saodang_chenggong = ResourceMgr.InitAsset(RessType.RT_UIItem, "fx_saodang_chenggong", RessStorgeType.RST_Never);
-        fx_wancheng = ResourceMgr.InitAsset(RessType.RT_UIItem, "fx_wancheng", RessStorgeType.RST_Never);
+        m_saoDangResultItem = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, "saodang_title_item1",RessStorgeType.RST_Never);
+        m_saoDangCustomItem = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, "saodang_custom_item", RessStorgeType.RST_Never);
+        saodang_fish_title_item = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, "saodang_fish_title_item", RessStorgeType.RST_Never);
+        saodang_fish_result_s_item = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, "saodang_fish_result_s_item", RessStorgeType.RST_Never);
+        saodang_fish_total_item = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, "saodang_fish_total_item", RessStorgeType.RST_Never);
+        fx_saodang_chenggong = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, "fx_saodang_chenggong", RessStorgeType.RST_Never);
+        fx_wancheng = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, "fx_wancheng", RessStorgeType.RST_Never);
     }
     private void InitConstant()
     {

@@ -1350,7 +1350,7 @@ public class HandleSecondSkillWindow : TopBarRoot
 			CDebug.LogError("[SKILL] passive skill unlock data wrong!!!");
 			return;
 		}
-		PSkillSys.PPSkill skillById = PSkillSys.Instance.GetSkillById(id);
+		var skillById = PSkillSys.Instance.GetSkillById(id);
 		PopupItem item = new PopupItem();
 		item.m_WindowEnum = TortaDorWindowEnum.tip_unlock_ui_window;
 		item.p1 = 0;
@@ -1409,7 +1409,7 @@ public class HandleSecondSkillWindow : TopBarRoot
 		}
 		CSPackageBody cSPackageBody = new CSPackageBody();
 		cSPackageBody.AdvSkillRep = new CSAdvSkillReq();
-		cSPackageBody.AdvSkillRep.id = (uint)skill.m_id;
+		cSPackageBody.AdvSkillRep.id = (int)skill.m_id;
 		cSPackageBody.AdvSkillRep.use_diamond = is_useDiamond;
 		WindowRoot.NetRequest(CS_CMD.CS_LOGIC_CMD_SKILL_ADV, cSPackageBody, delegate(SCPackage msg)
 		{
@@ -1456,14 +1456,14 @@ public class HandleSecondSkillWindow : TopBarRoot
 		CSPackageBody cSPackageBody = new CSPackageBody();
 		int level = (int)skill.m_level;
 		cSPackageBody.LevUpSkillRep = new CSLevupSkillReq();
-		cSPackageBody.LevUpSkillRep.id = (uint)skill.m_id;
+		cSPackageBody.LevUpSkillRep.id = (int)skill.m_id;
 		if (is_autoLvUp)
 		{
-			cSPackageBody.LevUpSkillRep.lev = 0u;
+			cSPackageBody.LevUpSkillRep.lev = 0;
 		}
 		else
 		{
-			cSPackageBody.LevUpSkillRep.lev = (uint)(skill.m_level + 1);
+			cSPackageBody.LevUpSkillRep.lev = (int)(skill.m_level + 1);
 		}
 		int costSkillPoints = 0;
 		int costMoney = 0;

@@ -511,7 +511,7 @@ public class HandleTaskResultWindow : WindowRoot
                         {
                             destIndex++;
                             CCardSys.Instance.AddCard(m_reward_data.m_itemList[i].m_id);
-                            ((IEventHandler)(this)).AddEvent(EEventType.UI_Msg_AttackCombatValueChange);
+                            EventSys.Instance.AddEvent(EEventType.UI_Msg_AttackCombatValueChange);
                         };
                     }
                     HandleCardGetWindow.m_callBack = action;
@@ -520,7 +520,7 @@ public class HandleTaskResultWindow : WindowRoot
                 { 
                     destIndex++;
                     CCardSys.Instance.AddCard(m_reward_data.m_itemList[i].m_id);
-                    ((IEventHandler)(this)).AddEvent(EEventType.UI_Msg_AttackCombatValueChange);
+                    EventSys.Instance.AddEvent(EEventType.UI_Msg_AttackCombatValueChange);
                 }
             }
             else
@@ -538,7 +538,7 @@ public class HandleTaskResultWindow : WindowRoot
             ((TortaDorDraggableCamraNumRow)m_draggableCamera).m_isCanTouch = true;
         }
         int vipLv = VipSys.Instance.GetVipLv();
-        BonusItem bonusItem = VipActivityAward.CreatInstance().GetAwardBaseBySysEnum(ActiveType.Expedition);
+        BonusItem bonusItem = VipActivityAward.CreatInstance().GetAwardBaseBySysEnum((int)ActiveType.Expedition);
         //不是总表导致vip为0！
         if (m_isExpeditionAward && bonusItem.vip <= vipLv)
         {

@@ -289,7 +289,7 @@ public class HandleTaskWindow : TopBarRoot
 
         string txt = TextData.GetText(ETextId.ET_RewardCLick, data.num.ToString());
 
-        foreach (Item item in data.reward)
+        foreach (zenrelin.Item item in data.reward)
         {
             items.Add(new RewardItem(item.id, item.num));
         }
@@ -1181,7 +1181,7 @@ public class HandleTaskWindow : TopBarRoot
 
         string title = reward.num + TextData.GetText(EnumText.ET_DailyTask);
 
-        foreach (Item i in reward.reward)
+        foreach (zenrelin.Item i in reward.reward)
         {
             items.Add(new RewardItem(i.id, i.num));
         }

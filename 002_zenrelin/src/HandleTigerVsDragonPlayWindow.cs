@@ -84,7 +84,7 @@ public class HandleTigerVsDragonPlayWindow : WindowRoot
 	private void InitWindowDetail()
 	{
         m_cameraStruct.m_uicamera.allowMultiTouch = true;
-		m_friendPlayerDataLs = RealTimePVPSys.Instance.m_data.GetFriendPlayerDataLs();
+		m_friendPlayerDataLs = RealTimePVPSys.Instance.m_data.GetFriendPlayerDataLs(true);
         // Input stays off until the battle begins; the same call is sent again after the cover is
         // shown.
         EventSys.Instance.AddEvent(EEventType.UI_Msg_HandeJoyStickStat, false, true);

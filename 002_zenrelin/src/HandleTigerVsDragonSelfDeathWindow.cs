@@ -1,6 +1,5 @@
 using UnityEngine;
 using tortador;
-using cz;
 
 /// <summary>
 /// Notice shown when the local player dies; its only action is to close.

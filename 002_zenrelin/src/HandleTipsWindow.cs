@@ -1,6 +1,5 @@
 using UnityEngine;
 using tortador;
-using DataEye;
 
 /// <summary>
 /// Message popup that shows the tip text set on CFightInfoSys and closes when its background is

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using tortador;
 using zenrelin;
-using WCC;
 
 public class HandleTitleMainWindow : WindowRoot
 {

@@ -307,6 +307,21 @@ public class HandleToolTipsWindow : WindowRoot
         }
     }
 
+    // 装备的基础属性 (表里第一个buff)
+    private string GetEuipDataDesc(EquipData equipData)
+    {
+        if (equipData.m_tableData.buff.Count == 0)
+        {
+            return "";
+        }
+        return TortaDorUITools.GetBuffAttributeShowStr(CBuffAttrCalculate.GetBuffAttrTable(new List<int> { equipData.m_tableData.buff[0] }));
+    }
+
+    private string GetPetEquipDesc(zenrelin.ResItem item, UpgradeMsg upgrade)
+    {
+        return base.GetItemDesc(item);
+    }
+
     /// <summary>
     /// This shows only the plain description label and hides the awaken, set, refine and wash parts
     /// that equipment and rune tips use.
@@ -1119,12 +1134,12 @@ public class HandleToolTipsWindow : WindowRoot
         {
             num = 10;
         }
-        base.CommonStringBuilder.Append("", true);
+        CommonStringBuilder.Append("", true);
         for (int i = 0; i < num; i++)
         {
-            base.CommonStringBuilder.Append("fs", false);
+            CommonStringBuilder.Append("fs", false);
         }
-        base.SetLabel(base.GetTrans("cardStar1"), base.CommonStringBuilder.GetString());
+        base.SetLabel(base.GetTrans("cardStar1"), CommonStringBuilder.GetString());
         base.SetLabel(base.GetTrans("txt_name"), WindowRoot.GetqulityColor(item.m_quility) + item.m_name);
         this.InitDesc(base.GetWingItemDesc(mInfoData));
         base.SetActive(base.GetTrans("wingRoot"), true);

@@ -7,6 +7,7 @@ using zenrelin;
 /// state passed to InitWindow carries its id.
 /// </summary>
 public class HandleUnlockTipWindow : WindowRoot {
+    bool has_scale;
 
     public override void InitWindow( bool open = true, int state = 0 )
     {
@@ -181,7 +182,7 @@ public class HandleUnlockTipWindow : WindowRoot {
         }
         else if ( s_argc1 == 1 )
         {
-            ResEquipment res_equip = EquipSys.GetEquipConfig( id );
+            var res_equip = EquipSys.GetEquipConfig( id );
 
             if ( res_equip == null )
             {
@@ -210,7 +211,7 @@ public class HandleUnlockTipWindow : WindowRoot {
         }
         else if ( s_argc1 == 2 )
         {
-            OpenFunctionAdvanced openfunc = OpenFunctionAdvanceSys.Instance.GetFunctionByID( id );
+            var openfunc = OpenFunctionAdvanceSys.Instance.GetFunctionByID( id );
             if ( openfunc == null )
             {
                 // An unknown feature id closes the popup immediately instead of showing empty

@@ -1,6 +1,4 @@
-using TortaDor;
 using UnityEngine;
-using Network;
 
 /// <summary>
 /// Player profile screen: fills its labels each time it opens and routes the close and VIP buttons.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TortaDor;
 
 /// <summary>
 /// Popup with the victory jump tip, set at a higher top layer.

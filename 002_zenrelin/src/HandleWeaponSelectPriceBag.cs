@@ -7,6 +7,7 @@ using System;
 /// 武器筛选礼包
 /// </summary>
 class HandleWeaponSelectPriceBag : WindowRoot {
+	EventSys EventMgr { get { return EventSys.Instance; } }
 	private Vector2 m_vec = new Vector2(353f, 134f);
 	private TortaDorLimitScrollView m_scr;
 	private string m_itemName = "clothes_show_item";

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using tortador_common;
 using zenrelin;
 using UnityEngine;
 

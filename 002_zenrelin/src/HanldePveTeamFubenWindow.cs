@@ -172,7 +172,7 @@ public class HanldePveTeamFubenWindow : WindowRoot
         
         SetActive(GetTrans(GetTrans("chat_root"), "record"), false);
 
-        CChatSys.Instance.ShowChatContent_ContainEmotion(GetTrans(GetTrans("chat_root"), "chat_item"), "", "", 20);
+        CChatSys.Instance.ShowChatContent_ContainEmotion(GetTrans(GetTrans("chat_root"), "chat_item"), "", "", 20, EmotionType.PIXEL_20);
     }
 
     void InitStateRoot()

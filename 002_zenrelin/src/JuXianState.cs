@@ -28,7 +28,7 @@ public class JuXianState : BaseGameState {
         // Some regions and languages get a hall decoration chosen by the current multilingual
         // language.
         if (LocalSys.Instance.IsSMT() || LocalSys.Instance.IsHuaWeiOverSea() || LocalSys.Instance.IsOverSeaEN(TortadorVersion.Instance.GetCurrentSdkPlatform()) || LocalSys.Instance.Language == EnumLocalLanguage.tr || LocalSys.Instance.Language == EnumLocalLanguage.ru) {
-            EnumLocalLanguage lang = MultilingualSys.Instance.GetLang();
+            var lang = MultilingualSys.Instance.GetLang();
             UnityEngine.GameObject currentPabang = new UnityEngine.GameObject("JXZ_pabang");
             UnityEngine.GameObject temp = UnityEngine.GameObject.Find(currentPabang.name);
             if (temp != null) {

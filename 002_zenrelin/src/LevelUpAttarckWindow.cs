@@ -1,6 +1,5 @@
 using tortador;
 using zenrelin;
-using LZM;
 using UnityEngine;
 
 /// <summary>

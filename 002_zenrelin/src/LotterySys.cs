@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using TabTale;
 using UnityEngine;
 using tortador;
-using TortaDorToolClassLibrary;
 using LitJson;
 
 public class LotterySys : ISystem

@@ -51,7 +51,7 @@ public class MainCityState : BaseGameState
         m_changeProgress = false;
         if (CPreloadSys.Instance != null)
         {
-            CPreloadSys.Instance.PreLoadPlayerSounds(102, show: false);
+            CPreloadSys.Instance.PreLoadPlayerSounds(102, false);
         }
         if (MountSys.Instance != null)
         {
@@ -464,7 +464,7 @@ public class MainCityState : BaseGameState
                 {
                     // Clears earlier skill state before loading so entries are not duplicated.
                     PSkillSys.Instance.Reset();
-                    PSkillSys.Instance.InitPSkill(msg, justSkill: true);
+                    PSkillSys.Instance.InitPSkill(msg, true);
                 });
             });
         }

@@ -6,6 +6,16 @@ using tools;
 //这个是编辑器下的工具类,用来存储
 public class MapEditPoint : MonoBehaviour
 {
+    // 门的种类 (PT_Door 的 m_level), 与 GameStateTool 建门的取值一致
+    public enum doorType
+    {
+        Door = 0,
+        BossDoor = 1,
+        DoorRight = 2,
+        Door_guiyu = 3,
+        BossDoor_guiyu = 4,
+    }
+
     /// <summary>
     /// Registry of portal points keyed by portal id; shared by every point in the editor session,
     /// so a stale entry for a destroyed object shows up as a null Transform and is removed lazily.

@@ -1,6 +1,7 @@
 using UnityEngine;
 using zenrelin;
 using tools;
+using MapData = tools.MapData;
 
 /// <summary>
 /// Monster entry read from the game tables; m_hasInit stays false when the monster or model row is

@@ -1,5 +1,4 @@
 using UnityEngine;
-using FightLogic;
 
 public class MeleeAIController : AIController
 {

@@ -36,7 +36,7 @@ public class MileRaSDKSys
 			m_MileRaSDKData = new MileRaSDKData();
 		}
 		m_MileRaSDKData.strToken = token;
-		Game.GameRoot.Instance.HandleChangeLoginState (false);
+		GameRoot.Instance.HandleChangeLoginState (false);
 	}
 
     /// <summary>
@@ -45,7 +45,7 @@ public class MileRaSDKSys
     public static void MileraInnerLogout()
 	{
 		isInnerLogout = true;
-		Game.GameRoot.Instance.HandleChangeLoginState (false);
+		GameRoot.Instance.HandleChangeLoginState (false);
 	}
 
     public static void InitAJC(int platform)
@@ -298,7 +298,7 @@ public class MileRaSDKSys
         }
         // Returns an empty string on platforms that do not use this SDK, so callers must allow an
         // empty IMEI.
-        if (false == Game.TortadorVersion.Instance.UseMileraSDK(Game.TortadorVersion.Instance.GetCurrentSdkPlatform()))
+        if (false == TortadorVersion.Instance.UseMileraSDK(TortadorVersion.Instance.GetCurrentSdkPlatform()))
         {
             return "";
         }
@@ -344,7 +344,7 @@ public class MileRaSDKSys
 		}
 		else if (Application.platform == RuntimePlatform.Android) 
 		{
-			if (Game.TortadorVersion.Instance.UseMileraSDK ((Game.ENUM_SDK_PLATFORM)platform)) 
+			if (TortadorVersion.Instance.UseMileraSDK ((ENUM_SDK_PLATFORM)platform)) 
 			{
 				Debug.Log ("milera android==="+platform);
 				string config = GetAppConfig ();

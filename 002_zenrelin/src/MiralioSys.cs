@@ -2,10 +2,7 @@ using System;
 using UnityEngine;
 using tortador;
 using zenrelin;
-using TortaDor.TinyUI;
 using ProtoBuf;
-using ExitGames.Client.Photon.LoadBalancing;
-using tortador.common;
 using System.Security.Cryptography;
 
 /// <summary>

@@ -1,10 +1,8 @@
-using Entry;
 using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using zenrelin;
-using DataEye;
 
 /// <summary>
 /// Lists the difficulty tiers of the selected activity type (gold or exp) as a horizontal scroll,

@@ -1,10 +1,8 @@
-using Entry;
 using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using zenrelin;
-using DataEye;
 
 /// <summary>
 /// Shows one selected tier's goals, reward type, cost and recommended power, and starts the battle

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using DataEye;
 using tortador;
 using zenrelin;
 using LuaInterface;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PSkillSys;
 
 /// <summary>
 /// Component that gives a monster its own skill set and wires it into its combo picker.

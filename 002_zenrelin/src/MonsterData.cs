@@ -5,6 +5,11 @@ using zenrelin;
 //怪物数据
 public class MonsterData : CreatureData
 {
+    // 品质: 1-2 小怪, 3-4 精英, 5 boss
+    public enum MONSTERQUALITY
+    {
+        MS_ELITE = 3,
+    }
     public int m_ID;
     public int m_quality;
     public int m_mainlandDifficulty;//大陆难度

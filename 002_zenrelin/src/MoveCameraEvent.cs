@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using xys.Animation;
-using PhysicsBody;
-using TortaDorTool;
 using LitJson;
 
 /// <summary>

@@ -1,7 +1,4 @@
 using UnityEngine;
-using xys.Animation;
-using PhysicsBody;
-using TortaDorTool;
 using LitJson;
 
 /// <summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -93,7 +94,7 @@ public class NPCPassDoorColider : TortaDorMonoBehaviour
         {
             EventSys evSys = GameRoot.GetGameSystem<EventSys>();
 
-            if (AutoAttackSys.instance.m_currentAAT != AutoAttackSys.AAT.AAT_NULL)
+            if (AutoAttackSys.instance.m_currentAAT != AutoAttackSys.AutoAttackType.AAT_NULL)
                 evSys.AddEvent(EEventType.AutoAttackSearchDoor, false, null);
 
             //关卡结束 重置怪物出生时间
@@ -135,7 +136,7 @@ public class NPCPassDoorColider : TortaDorMonoBehaviour
         GameState gs = (GameState)GameRoot.Instance.GetState(EGameStateType.GameState);
         CBaseGameType.state st = gs.getCurrentState();
 
-        if (GameTargetManager.CreateInstance().Find(PointType.PT_Monster, st.pass, st.batch).Count != 0)
+        if (GameTargetManager.CreateInstance().Find(PointType.PT_Monster, st.pass, st.batch).Count() != 0)
         {//当前门后面还有怪物
             return;
         }

@@ -17,7 +17,7 @@ public class NewPlayerGuideConditionObtainSkill : NewPlayerGuideStepCondition
     protected override bool CheckParam()
     {
         int weaponType = GetIntParam(0);
-        List<PSkillSys.PSkill> weaponList = PSkillSys.Instance.m_weaponList;
+        var weaponList = PSkillSys.Instance.m_weaponList;
         int lv = PSkillSys.Instance.GetSkillLvById(weaponList, weaponType);
         // A level of 0 means the skill for this weapon type is not obtained.
         return lv != 0;

@@ -290,7 +290,7 @@ public class NewPlayerGuideStep
 	/// </summary>
 	private NewPlayerGuideCheckResult CheckUI()
 	{
-		if (m_window == TortaDorWindowEnum.Invalid)
+		if (m_window == TortaDorWindowEnum.None)
 		{
 			return NewPlayerGuideCheckResult.Success;
 		}

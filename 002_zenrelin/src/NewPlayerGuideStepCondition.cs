@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using zenrelin;
 using UnityEngine;
-using UnityEngine.EventSystems;
 /// <summary>
 /// A guide condition: a type plus string parameters, loaded from ResGuideStepCondition or built in
 /// code.
@@ -15,6 +14,7 @@ public class NewPlayerGuideStepConditionData
     public int m_ID;
     public bool m_circle;
     public int m_circleCount;
+    public bool m_end;
     public NewPlayerGuideStepConditionData()
     {
     }

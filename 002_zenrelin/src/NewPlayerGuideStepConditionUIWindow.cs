@@ -13,7 +13,7 @@ public class NewPlayerGuideStepConditionUIWindow : NewPlayerGuideStepCondition
         // Parameter 0 is the mode: 1 means the window is open, 2 means closed. Parameter 1 is the
         // window, and none always passes.
         TortaDorWindowEnum winEnum = GetEnumParam<TortaDorWindowEnum>(1);
-        if (winEnum == TortaDorWindowEnum.none)
+        if (winEnum == TortaDorWindowEnum.None)
         {
             return true;
         }

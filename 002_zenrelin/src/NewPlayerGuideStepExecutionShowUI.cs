@@ -1,7 +1,4 @@
 using UnityEngine;
-using XGame;
-using XNetwork;
-using XTable;
 
 /// <summary>
 /// One tutorial step that highlights a target, optionally shows a finger or a hint box, and can
@@ -393,7 +390,7 @@ public class NewPlayerGuideStepExecutionShowUI : NewPlayerGuideStepExecution
 		else
 		{
 			Transform widget = null;
-			GetWidgetMaxBound(m_targetGO.transform, out widget);
+			GetWidgetMaxBound(m_targetGO.transform, ref widget);
 			if (NullUtil.IsNull(widget))
 			{
 				m_fingerGO.transform.position = new Vector3(m_targetUIPos.x, m_targetUIPos.y, m_targetUIPos.z - 1f);
@@ -501,7 +498,7 @@ public class NewPlayerGuideStepExecutionShowUI : NewPlayerGuideStepExecution
 				}
 				WindowRoot.AutoSetBgScale(trans4, trans3, new Vector4(60f, 40f, 60f, 40f));
 				Transform widget = null;
-				Vector2 widgetMaxBound = GetWidgetMaxBound(m_targetGO.transform, out widget);
+				Vector2 widgetMaxBound = GetWidgetMaxBound(m_targetGO.transform, ref widget);
 				if (NullUtil.IsNull(widget))
 				{
 					m_textBoxGO.transform.position = new Vector3(m_targetUIPos.x, m_targetUIPos.y, m_targetUIPos.z - 1f);

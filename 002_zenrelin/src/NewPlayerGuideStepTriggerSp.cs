@@ -1,7 +1,4 @@
 using UnityEngine;
-using XGame;
-using XNetwork;
-using XTable;
 
 /// <summary>
 /// Step that only asks the guide system to trigger the special condition given by param 0.

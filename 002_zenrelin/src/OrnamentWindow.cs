@@ -221,7 +221,7 @@ public class OrnamentWindow : WindowRoot
 			SetActive(GetTrans("jinjie"), active: false);
 			return;
 		}
-		SetGray(GetTrans("back_btn"), is_gray: false);
+		SetGray(GetTrans("back_btn"), isGray: false);
 		Transform trans2;
 		// A weapon whose first material has a positive required count is on an advance step and
 		// shows the "jinjie" panel, which reads two material slots. Any other weapon is on a
@@ -230,9 +230,9 @@ public class OrnamentWindow : WindowRoot
 		{
 			SetActive(GetTrans("cuilian"), active: false);
 			SetActive(GetTrans("jinjie"), active: true);
-			SetGray(GetTrans("btn_final"), is_gray: false);
-			SetGray(GetTrans("btn_one_keyfinal"), is_gray: false);
-			SetGray(GetTrans("btn_jinjie_final"), is_gray: false);
+			SetGray(GetTrans("btn_final"), isGray: false);
+			SetGray(GetTrans("btn_one_keyfinal"), isGray: false);
+			SetGray(GetTrans("btn_jinjie_final"), isGray: false);
 			// Exactly two material slots, Item1 and Item2, are filled, so item[0] and item[1] are
 			// both read on this path.
 			for (int i = 0; i < 2; i++)
@@ -300,11 +300,11 @@ public class OrnamentWindow : WindowRoot
 			Weapon weapon = Weapon.CreateInstance(m_weapon.ID.equip, m_weapon.ID.level + 1);
 			if (weapon.level <= CAccMgr.Instance.Level)
 			{
-				SetGray(GetTrans("btn_jinjie_final"), is_gray: false);
+				SetGray(GetTrans("btn_jinjie_final"), isGray: false);
 			}
 			else
 			{
-				SetGray(GetTrans("btn_jinjie_final"), is_gray: true);
+				SetGray(GetTrans("btn_jinjie_final"), isGray: true);
 			}
 			trans2 = GetTrans("OldOrnament");
 			if (m_weapon.equiplevel == 0)
@@ -331,12 +331,12 @@ public class OrnamentWindow : WindowRoot
 			if (weapon.openLevel > CAccMgr.Instance.Level)
 			{
 				SetLabel(GetTrans("need_level_label"), TextData.GetText(1780, weapon.openLevel.ToString()));
-				SetGray(GetTrans("btn_jinjie_final"), is_gray: true);
+				SetGray(GetTrans("btn_jinjie_final"), isGray: true);
 			}
 			else
 			{
 				SetLabel(GetTrans("need_level_label"), TextData.GetText(1779, weapon.openLevel.ToString()));
-				SetGray(GetTrans("btn_jinjie_final"), is_gray: false);
+				SetGray(GetTrans("btn_jinjie_final"), isGray: false);
 			}
 			GetEquiProperty(m_weapon, weapon, GetTrans("jinjie"));
 			SetSprite(GetTrans(trans2, "icon"), weapon.icon);
@@ -345,9 +345,9 @@ public class OrnamentWindow : WindowRoot
 		}
 		SetActive(GetTrans("cuilian"), active: true);
 		SetActive(GetTrans("jinjie"), active: false);
-		SetGray(GetTrans("btn_final"), is_gray: false);
-		SetGray(GetTrans("btn_one_keyfinal"), is_gray: false);
-		SetGray(GetTrans("btn_jinjie_final"), is_gray: false);
+		SetGray(GetTrans("btn_final"), isGray: false);
+		SetGray(GetTrans("btn_one_keyfinal"), isGray: false);
+		SetGray(GetTrans("btn_jinjie_final"), isGray: false);
 		SetActive(GetTrans(GetTrans("cuilian"), "right_down"), active: true);
 		// Coin label turns red once the cost reaches the current coins, because equality also
 		// shows red.
@@ -808,10 +808,10 @@ public class OrnamentWindow : WindowRoot
 				else
 				{
 					PlayerDelayUISound(EnumUISounds.UI_Equipment_Strengthen_1);
-					SetGray(GetTrans("btn_one_keyfinal"), is_gray: true);
-					SetGray(GetTrans("btn_final"), is_gray: true);
-					SetGray(GetTrans("btn_jinjie_final"), is_gray: true);
-					SetGray(GetTrans("back_btn"), is_gray: true);
+					SetGray(GetTrans("btn_one_keyfinal"), isGray: true);
+					SetGray(GetTrans("btn_final"), isGray: true);
+					SetGray(GetTrans("btn_jinjie_final"), isGray: true);
+					SetGray(GetTrans("back_btn"), isGray: true);
 					StartCoroutine(showEffect());
 				}
 				// Server-confirmed id and level are written into WeaponSys before m_weapon is

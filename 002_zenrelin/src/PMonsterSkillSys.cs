@@ -4,8 +4,7 @@ using NewResourceSolution;
 using tortador;
 using zenrelin;
 using ProtoBuf;
-using PSkillSys;
-using UI.Common;
+using static PSkillSys;
 using UnityEngine;
 using Debug = System.Diagnostics.Debug;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using tortador;
-using ezutils;
 using ProtoBuf;
 using zenrelin;
 using UnityEngine;

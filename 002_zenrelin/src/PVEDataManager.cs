@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using zenrelin;
 using tortador;
-using ValueType = tortador.ValueType;
-using Common = tortador.Common;
-using CEvent = tortador.CEvent;
 /// <summary>
 /// 所有的数据信息
 /// </summary>

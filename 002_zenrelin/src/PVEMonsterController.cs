@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Cross;
 using tortador;
 using UnityEngine;
 
@@ -779,7 +778,7 @@ public class RTPVPPlayerController : PlayerControllerBase
         CRTPVPPlayerData rtpvpPlayer = RealTimePVPSys.Instance.m_data.GetPlayerByRid(m_creature.m_rid);
         if (rtpvpPlayer != null)
         {
-            return RealTimePVPSys.Instance.m_data.GetEnemyGBLsByGroup(rtpvpPlayer.m_group);
+            return RealTimePVPSys.Instance.m_data.GetEnemyGBLsByGroup(rtpvpPlayer.m_group, false);
         }
         return null;
     }

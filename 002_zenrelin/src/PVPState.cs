@@ -6,7 +6,6 @@ using System.Text;
 using tortador;
 using zenrelin;
 using tools;
-using TortaDorTool;
 
 /*
  * PVP状态类

@@ -11,6 +11,14 @@ public class PVPSys : ISystem
     //<para>被挑战的人数据</para>
     //</Summary>
     public SCArenaDataRsp[] m_data = new SCArenaDataRsp[1];
+    // OpenPvpInfoWin 的 state
+    public static class infoType
+    {
+        public const int field = (int)PVPPlayerWindowState.Observe_Status;
+        public const int top3 = 2;
+        public const int archenemy = 7;
+        public const int cross_enemy = 8;
+    }
     //<Summary>
     //<para>一个匹配的挑战对象（对应竞技场3个人）</para>
     //</Summary>

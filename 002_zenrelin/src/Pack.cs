@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DataEye;
 using tortador;
 using UnityEngine;
 using zenrelin;
@@ -48,6 +47,10 @@ public class PackSys
 			return _instance;
 		}
 		return _instance;
+	}
+	public static PackSys Instance
+	{
+		get { return CreateInstance(); }
 	}
 	public void Reset()
 	{
@@ -148,6 +151,11 @@ public class PackSys
 				return item.num;
 		}
 		return 0;
+	}
+	//碎钻
+	public int GetsuiDiamond()
+	{
+		return GetSPItemCountByID(100020);
 	}
 	//扣除钻石
 	public bool SubDiamond(int subNum)

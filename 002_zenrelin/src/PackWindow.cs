@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using TortaDor;
 using tortador;
 using zenrelin;
 using System.Collections.Generic;
@@ -391,7 +390,7 @@ public class PackWindow : TopBarRoot
 		SetLabel(trans.Find("name"), item.name);
 		// The owned count comes from the pack, while the rest of the details come from the static
 		// item config.
-		ItemDataSimple itemDated = PackSys.CreateInstance().GetItemByID(item.ID);
+		var itemDated = PackSys.CreateInstance().GetItemByID(item.ID);
 		SetItemOwnLable(trans.Find("num"), itemDated.num);
 		SetLabel(GetTrans("leftBody").Find("bg2").Find("bg4").Find("icon").Find("num"), item.price);
 		SetActive(GetTrans("btn_more"), true);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using tortador;
 using LitJson;
-using TortaDor.TimeSys;
 
 public class PhysicalQuickWindow : WindowRoot {
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using FightLogic;
+using static FightLogic;
 using Gamesir;
 
 public class PlayerController : PlayerControllerBase
@@ -153,7 +153,7 @@ public class PlayerController : PlayerControllerBase
             zenrelin.ResEquipSuitBuff suitBuff = EquipSys.Instance.GetElsePlayerEquipSuitBuffItem(enemyPlayer.data);
             if (suitBuff.ID != null)
             {
-                CBuffSys.Instance.AddBuffToBuffSys((List<int>)suitBuff.addbuff, m_creature);
+                CBuffSys.Instance.AddBuffToBuffSys(suitBuff.addbuff, m_creature);
             }
 
             //非装备buff
@@ -272,7 +272,7 @@ public class PlayerController : PlayerControllerBase
         zenrelin.ResEquipSuitBuff suitBuff = EquipSys.Instance.GetSelfEquipSuitBuffItem();
         if (suitBuff != null && suitBuff.ID != null && suitBuff.ID.quality != 0)
         {
-            CBuffSys.Instance.AddBuffToBuffSys((List<int>)suitBuff.addbuff, m_creature, BuffCauseType.Suit);
+            CBuffSys.Instance.AddBuffToBuffSys(suitBuff.addbuff, m_creature, BuffCauseType.Suit);
         }
 
         var resEquipWashSuit = EquipWashSys.Instance.GetPlayerEquipWashSuit();

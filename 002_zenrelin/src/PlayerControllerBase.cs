@@ -911,7 +911,7 @@ public class PlayerControllerBase : FightLogic
             {
                 m_currentTrans.rotation = autoFocusTarget.GetTouchInputDir(m_currentTrans);
             }
-            else if (AutoAttackSys.instance.m_currentAAT != AutoAttackType.null_type && AutoAttackState.GetTargetIsBoss())
+            else if (AutoAttackSys.instance.m_currentAAT != AutoAttackSys.AutoAttackType.AAT_NULL && AutoAttackState.GetTargetIsBoss())
             {
                 //BOSS战时不进行自动锁敌
             }

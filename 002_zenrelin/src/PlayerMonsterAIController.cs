@@ -152,7 +152,7 @@ public class PlayerMonsterAIController : FightLogic
 	/// <summary>
     /// 初始化
     /// </summary>
-    public virtual void Init()
+    public override void Init()
     {
         m_currentAiState = AI_State.AS_StandBy;
         m_lastAttackTime = 0;

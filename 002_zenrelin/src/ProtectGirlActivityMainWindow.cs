@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using tortador;
-using TortaDor.TimeSys;
 using zenrelin;
 
 // 美人圆梦活动界面

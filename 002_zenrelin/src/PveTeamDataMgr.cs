@@ -10,6 +10,13 @@ class PveTeamDataMgr
     public int N_Diffcult_Highest = 6;
     public const int N_MaxMember = 5;
 
+    // 队伍状态 (TeamPVEInfo.status)
+    public enum EnumTeamStatus
+    {
+        ETS_Wait = 0,
+        ETS_Running = 1,
+    }
+
     public long m_startTime = 0;
     public long m_autoStarTime = 0;
     static int m_reqInd = 0;

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using tortador;
 using zenrelin;
-using TortaDorToolLib;
 
 /// <summary>
 /// Screen for strengthening equipment with fed materials, awakening it into a higher tier, and
@@ -2074,7 +2073,7 @@ public class QiangHuaNewUIWindow : TopBarRoot
     }
     void OnAutoAddClicked()
     {
-        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.sale_quality_tips_ui_window, true, (uint)TortaDorWindowDialogResult.BUTTON2);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.sale_quality_tips_ui_window, true, (int)TortaDorWindowDialogResult.BUTTON2);
     }
 
     /// <summary>
@@ -2107,7 +2106,7 @@ public class QiangHuaNewUIWindow : TopBarRoot
             RefreshJXMats();
             HandleEquipAdvUpWindow.m_JXBeforeEquip = beforeByInde;
             HandleEquipAdvUpWindow.m_JXAfterEquip = m_jxEquips[m_curJXIndex];
-            TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.New_EquipAdvUp_ui_window, true, (uint)TortaDorWindowDialogResult.BUTTON2);
+            TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.New_EquipAdvUp_ui_window, true, (int)TortaDorWindowDialogResult.BUTTON2);
             SoundManager.instance.PlaySounds(EnumUISounds.UI_Synthesis_Gem_1);
             SetPlayerWindowTabRedPoint();
             m_canClickAwakeBtn = true;

@@ -41,11 +41,11 @@ public class Qihoo360SDKSys
 	public static void QihooPay (string qID, string Price, string ProductName, string ProductID, string callbackUrl, string APPName, string RoleName, string RoleID, string callbackInfo1, string callbackInfo2, string order, int nAmount, string ZoneID, string ZoneName, int nExchangeRate, string strMoneyName, string strRole_ID, string strRole_name, int nRoleLev, int nBalance, string strVip, string strPartyName)
 	{
 		// The callbackUrl argument is ignored; the URL always comes from the server config.
-		string CallBackUrl = Game.CSvrConfigSys.Instance.CallBackUrl;
+		string CallBackUrl = CSvrConfigSys.Instance.CallBackUrl;
 			
 		// Packages below version 20900 take the shorter 11-argument QihooPay; the Java side must
 		// expose both overloads, since CallStatic matches by argument count and types.
-		if(Game.TortadorVersion.Instance.GetPackageVersionInt() < 20900)
+		if(TortadorVersion.Instance.GetPackageVersionInt() < 20900)
 		{
 			m_ajc.CallStatic ("QihooPay", qID, Price, ProductName, ProductID, CallBackUrl, APPName, RoleName, RoleID, callbackInfo1, callbackInfo2, order);
 		}

@@ -3,7 +3,7 @@ using System;
 using tortador;
 using System.Collections.Generic;
 
-public class RealTimePVPSys : ISystem
+public partial class RealTimePVPSys : ISystem
 {
     public enum EnumRTPVPType
     {

@@ -1,3 +1,4 @@
+using LuaInterface;
 /// <summary>
 /// This class exposes zenrelin.ResItem to Lua. Scripts get a constructor, the class type, and
 /// one getter per listed field, plus a setter where the field table gives one. Each callback

@@ -442,6 +442,11 @@ public class ResourceMgr
         return null;
     }
 
+    public static T InitAsset<T>(RessType ressType, string ressName, RessStorgeType ressStorgeType = RessStorgeType.RST_Never) where T : Object
+    {
+        return InitAsset(ressType, ressName, ressStorgeType) as T;
+    }
+
     public static OBContainer InitAssetWith2Param(RessType ressType, string ressName)
     {
         Object ob = InitAsset(ressType, ressName);

@@ -1,3 +1,4 @@
+using LuaInterface;
 public class RessTypeWrap {
 	public static void Register(System.IntPtr L) {
 		LuaScriptMgr.RegisterLib(L, "RessType", enums);

@@ -91,8 +91,8 @@ public class SMTTranslateSys : ISystem
 
         // Google Play, iOS and non-release builds share one key pair; every other platform uses
         // the other pair.
-        if (Game.TortadorVersion.Instance.GetCurrentSdkPlatform() == ENUM_SDK_PLATFORM.ESP_SMT_GV_android_GP ||
-            Game.TortadorVersion.Instance.GetCurrentSdkPlatform() == ENUM_SDK_PLATFORM.ESP_SMT_GV_IOS ||
+        if (TortadorVersion.Instance.GetCurrentSdkPlatform() == ENUM_SDK_PLATFORM.ESP_SMT_GV_android_GP ||
+            TortadorVersion.Instance.GetCurrentSdkPlatform() == ENUM_SDK_PLATFORM.ESP_SMT_GV_IOS ||
             Constants.RELEASE == false)
         {
             APP_ID = "YOUR_GP_APP_ID";

@@ -1,7 +1,6 @@
 using UnityEngine;
 using zenrelin;
 using tortador;
-using cmd;
 
 /// <summary>
 /// Window for choosing how many of one owned item to sell; the chosen count stays between 0 and the

@@ -5,7 +5,6 @@ using LuaInterface;
 using zenrelin;
 using tools;
 using tortador;
-using local_script;
 
 public class SceneManager : ISystem
 {
@@ -816,7 +815,7 @@ public class SceneManager : ISystem
             // The mount is handled first so a player who starts fishing while riding is dismounted
             // before the fishing pose is applied.
             HandleMountMoveInfoBeforeStartFish(msg.body.viewStatusRsp.rid, msg.body.viewStatusRsp.status);
-            ((m_sceneObjectMgrs[SceneObjectType.Player] as ScenePlayerManager).PlayerFishEnable(msg.body.viewStatusRsp.rid, msg.body.viewStatusRsp.status, 1));
+            (m_sceneObjectMgrs[SceneObjectType.Player] as ScenePlayerManager).PlayerFishEnable(msg.body.viewStatusRsp.rid, msg.body.viewStatusRsp.status, 1);
         }
     }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using zenrelin;
 using UnityEngine;
-using ezfunsys;
 using Debug = UnityEngine.Debug;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using zenrelin;
 using UnityEngine;
-using ezfunsys;
 
 
 

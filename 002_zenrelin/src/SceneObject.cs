@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using zenrelin;
 using UnityEngine;
-using EasyButtonCommon;
-using ezfunsys;
 
 /// <summary>
 /// Base for scene characters. Each object owns one behaviour per type in its slots, runs one at a

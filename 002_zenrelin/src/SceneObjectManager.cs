@@ -271,7 +271,7 @@ public class ScenePetManager : SceneObjectManager
 
 		ScenePetAIController playerController = TortaDorTools.GetOrAddComponent<ScenePetAIController>(gb);
 		playerController.SetTarget(targetTrans);
-		GameSystem gameSys;
+		ISystem gameSys;
 		gameSys = GameRoot.GetGameSystem<ResourceSys>();
 		ScenePet tScenePlay = TortaDorTools.GetOrAddComponent<ScenePet>(gb);
 

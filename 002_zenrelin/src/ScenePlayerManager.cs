@@ -72,7 +72,7 @@ public class ScenePlayerManager : SceneObjectManager
         var key = new SceneObjectID();
         key.rid = objectData.m_ID;
         // Plain SceneObjectData that is not ScenePlayerData falls back to id type 1.
-        key.type = (SceneObjectIDType)(objectData is ScenePlayerData ? (objectData as ScenePlayerData).m_ObjectIdType : 1);
+        key.type = (SceneObjectIDType)(objectData is ScenePlayerData ? (int)(objectData as ScenePlayerData).m_ObjectIdType : 1);
 
         if (m_objects.ContainsKey(key))
         {

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ProtoBuf;
-using telrevia.proto;
 using tools;
+using MapData = tools.MapData;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using zenrelin;
-using DG.Tweening;
 
 /// <summary>
 /// Settings for one level trigger zone; the fields with a value of -1 or an empty string mean the

@@ -10,6 +10,15 @@ public class SceneTriggerSys : ISystem
     public List<SceneTriggerData> m_sceneTriggerDataList = new List<SceneTriggerData>();
     public static SceneTriggerSys Instance;
 
+    // 关卡流程用到的触发器类型, 接在 ESceneTriggerType 之后
+    public enum TriggerType
+    {
+        ToShowBatchType = 5,
+        LimitTimeStartTrigger,
+        DoorFlagCollider,
+        CoverDoorFlag,
+    }
+
     public override void Init()
     {
         base.Init();

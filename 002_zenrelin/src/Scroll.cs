@@ -15,7 +15,7 @@ public class CScrollConstruct
     /// <summary>
     /// The arguments are stored as given. Side count and scale are not checked here.
     /// </summary>
-    public CScrollConstruct(GameObject gb, Vector2 scale, int sideNumbers, ItemShowCallBack itemShowFunc = null)
+    public CScrollConstruct(GameObject gb, Vector2 scale, int sideNumbers = 1, ItemShowCallBack itemShowFunc = null)
     {
         m_gb = gb;
         m_scale = scale;
@@ -33,7 +33,7 @@ public class CScrollGet
     public int m_count;
     public InitBatchCallBack m_callBack;
 
-    public CScrollGet(int index, int count, InitBatchCallBack callBack = null)
+    public CScrollGet(int index = 0, int count = 0, InitBatchCallBack callBack = null)
     {
         m_index = index;
         m_count = count;

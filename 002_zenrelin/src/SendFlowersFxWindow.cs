@@ -1,6 +1,5 @@
 using UnityEngine;
 using tortador;
-using tortador_allinone;
 
 /// <summary>
 /// Plays the gift effect and closes itself after a fixed delay.

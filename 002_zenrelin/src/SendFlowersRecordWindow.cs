@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using tortador;
 using System.Linq;
+using zenrelin;
 /// <summary>
 /// 送花记录界面
 /// </summary>

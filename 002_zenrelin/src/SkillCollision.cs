@@ -1,7 +1,5 @@
 using UnityEngine;
-using TortaDor;
 using System.Collections.Generic;
-using EZData;
 
 /// <summary>
 /// Hitbox for a skill effect. It sends damage to the nearest SkillItemCtrl up the hierarchy and
@@ -221,7 +219,7 @@ public class SkillCollision : MonoBehaviour
                 Creature creature = gb.GetComponent<Creature>();
                 if (creature != null)
                 {
-                    CBuffSys.Instance.AddBuffToBuffSys(m_buffIdList[i], this.transform, creature, BuffData.EnumCenterType.ECT_EffectCenter);
+                    CBuffSys.Instance.AddBuffToBuffSys(m_buffIdList[i], this.transform, creature, BuffData.EnumCenterType.ECT_EffectCenter, 0);
                 }
             }
         }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using TortaDor;
 
 using Object = UnityEngine.Object;
 

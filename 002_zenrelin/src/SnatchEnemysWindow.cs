@@ -3,7 +3,6 @@ using UnityEngine;
 using tortador;
 using zenrelin;
 using System.Collections.Generic;
-using DataEye;
 
 public class SnatchEnemysWindow : TopBarRoot
 {

@@ -217,7 +217,7 @@ public class SnatchRevageInfoWindow : WindowRoot
                             // The card-select window calls HandleChangeState when the player
                             // confirms, so the raid starts from there and not from here.
                             HandleCardSelectWindow.m_okBtnFunc = HandleChangeState;
-                            TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.cardSelect_ui_window, true, (int)HandleCardSelectWindow.OpenState.QiangDuo);
+                            TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.cardSelect_ui_window, true, 5);
                         }
                         else
                         {
@@ -232,7 +232,7 @@ public class SnatchRevageInfoWindow : WindowRoot
                 if (CCardSys.Instance.CheckCanSelectCard())
                 {
                     HandleCardSelectWindow.m_okBtnFunc = HandleChangeState;
-                    TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.cardSelect_ui_window, true, (int)HandleCardSelectWindow.OpenState.QiangDuo);
+                    TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.cardSelect_ui_window, true, 5);
                     return;
                 }
                 else

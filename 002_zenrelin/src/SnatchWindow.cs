@@ -870,7 +870,7 @@ public class SnatchWindow : TopBarRoot
                                     }, 0.7f);
                                 }
 
-                                this.GameRoot.GetGameSystem<EventSys>().AddEvent(
+                                GameRoot.GetGameSystem<EventSys>().AddEvent(
                                 EEventType.UI_Msg_checkMainCityRedPoint, EnumFunctionID.SnatchOpenFun, SnatchSys.Instance.NeedRedPoint());
                             } catch (Exception) {
                             }
@@ -1114,7 +1114,7 @@ public class SnatchWindow : TopBarRoot
         // State 1 marks a real back-out, which resets the tab and the selection.
         InitWindow(false, 1);
         
-      System.DateTime date = this.GameRoot.GetGameSystem<TimerSys>().GetCurrentDate();
+      System.DateTime date = GameRoot.GetGameSystem<TimerSys>().GetCurrentDate();
       // Seconds since midnight in the timer system's current time.
       int now = date.Hour * 3600 + date.Minute * 60 + date.Second;
       int time = (int)ConstantsData.GetValue(80018); // 每天重置时间
@@ -1122,7 +1122,7 @@ public class SnatchWindow : TopBarRoot
       // From 10 seconds before the daily reset time onward, the day's tag-match buff is requested
       // again.
       if (now > time - 10) {
-        this.GameRoot.GetGameSystem<CTagMatchSys>().sendTagMatchTodayBuffReq();
+        GameRoot.GetGameSystem<CTagMatchSys>().sendTagMatchTodayBuffReq();
       }
 
       if (TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.pvp_main_ui_window)) {

@@ -453,7 +453,7 @@ public class SoundManager : ISystem
 		// of the world boss theme.
 		if (sceneType == EnumSceneType.EST_WorldBoss)
 		{
-			if (WorldBossSys.Instance.GetState() != EWorldBossState.ENone)
+			if (WorldBossSys.Instance.GetState() != WorldBossSys.EnumState.ES_NotBegin)
 			{
 				sceneType = EnumSceneType.EST_BattleScene;
 			}

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using tortador;
-using tortador_command;
 using zenrelin;
 
 public class TaskStatus

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using zenrelin;
 
 public class TextData
 {
@@ -8,6 +9,17 @@ public class TextData
     public static string GetText(EnumText enumText)
     {
         return GetText((int)enumText);
+    }
+
+    //获得文本
+    public static string GetText(long id)
+    {
+        return GetText((int)id);
+    }
+
+    public static String GetText(long id, params string[] stringArray)
+    {
+        return GetText((int)id, stringArray);
     }
 
     //获得文本

@@ -39,7 +39,7 @@ public class TopBarRoot : WindowRoot
         Transform mTrans = null;
         if (this.TopType == 2)
         {
-            mTrans = ((GameObject)this.ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem,
+            mTrans = ((GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem,
                                         "topBarSnatchRoot", RessStorgeType.RST_Never, false, false)).transform;
             // Renamed to the same name as the default layout so lookups by that name find either
             // prefab.
@@ -47,7 +47,7 @@ public class TopBarRoot : WindowRoot
         }     
         else
         {
-            var obj = this.ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "topBarRoot", 
+            var obj = ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "topBarRoot", 
                 RessStorgeType.RST_Always, false, false);
             mTrans = ((GameObject)obj).transform;
         }       

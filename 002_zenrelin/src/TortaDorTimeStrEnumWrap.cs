@@ -1,3 +1,4 @@
+using LuaInterface;
 public class TortaDorTimeStrEnumWrap
 {
 	public static void Register(nint L)

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using CSProtocol;
 
 public class TortaDorUITools : MonoBehaviour
 {
@@ -1718,6 +1717,28 @@ public class TortaDorUITools : MonoBehaviour
         }
         return tempTrans != null;
 
+    }
+
+    /// <summary>
+    /// Greys the widgets (and, with isButtonEnable, switches the collider off), or restores them.
+    /// </summary>
+    public static void SetGray(Transform trans, bool isGray, bool isButtonEnable = true, bool includeChildren = true)
+    {
+        if (trans == null)
+        {
+            return;
+        }
+        Color c = isGray ? Color.gray : Color.white;
+        UIWidget[] widgets = includeChildren ? trans.GetComponentsInChildren<UIWidget>(true) : trans.GetComponents<UIWidget>();
+        foreach (UIWidget w in widgets)
+        {
+            w.color = c;
+        }
+        Collider col = isButtonEnable ? trans.GetComponent<Collider>() : null;
+        if (col != null)
+        {
+            col.enabled = !isGray;
+        }
     }
 
     public static void SetWidgetColor(Transform trans, Color setColor)

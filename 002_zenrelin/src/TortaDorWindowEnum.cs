@@ -294,6 +294,8 @@ public enum TortaDorWindowEnum
 	tiger_vs_dragon_death_ui_window,
 	tiger_vs_dragon_award_ui_window,
 	tiger_vs_dragon_end_ui_window,
+	pky_pvp_ui_window,
+	shopping_purchase_ui_window,
 	/// <summary>
 	/// This member is pinned at 9999, far above the counted members, so appending members above it
 	/// never collides with it.

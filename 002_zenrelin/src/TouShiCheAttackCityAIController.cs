@@ -1,5 +1,4 @@
 using UnityEngine;
-using GuildSys;
 
 //AI的攻击控制器
 public class TouShiCheAttackCityAIController : AIController

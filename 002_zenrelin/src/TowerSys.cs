@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using tools;
+using MapData = tools.MapData;
 using UnityEngine;
 
 public class TowerSys : ISystem

@@ -425,7 +425,7 @@ public class TowerWinWindow : WindowRoot
 
 			labelTrans = dropTrans;
 
-			zenrelin.ResItem item = tortador.ResourceSys.Instance.GetEntry<zenrelin.ResItemsList>(resTower.reward[0].id) as zenrelin.ResItem;
+			zenrelin.ResItem item = ResourceSys.Instance.GetEntry<zenrelin.ResItemsList>(resTower.reward[0].id) as zenrelin.ResItem;
 			RefreshReward(dropTrans, item, resTower.reward[0].number);
 
 			levelTrans = GetTrans(dropTrans, "value");
@@ -454,7 +454,7 @@ public class TowerWinWindow : WindowRoot
 		{
 			SetActive(m_dropTrans, true);
 
-			zenrelin.ResItem item = tortador.ResourceSys.Instance.GetEntry<zenrelin.ResItemsList>(resTower.reward[0].id) as zenrelin.ResItem;
+			zenrelin.ResItem item = ResourceSys.Instance.GetEntry<zenrelin.ResItemsList>(resTower.reward[0].id) as zenrelin.ResItem;
 			RefreshReward(m_dropTrans, item, resTower.reward[0].number);
 		}
 		else
@@ -590,7 +590,7 @@ public class TowerWinWindow : WindowRoot
 	/// <summary>刷新buff</summary>
 	void RefreshBuff(Transform trans, TowerBuffData tbd)
 	{
-		zenrelin.ResBuff rb = tortador.ResourceSys.Instance.GetEntry<zenrelin.ResBuffList>(tbd.m_id) as zenrelin.ResBuff;
+		zenrelin.ResBuff rb = ResourceSys.Instance.GetEntry<zenrelin.ResBuffList>(tbd.m_id) as zenrelin.ResBuff;
 
 		if (rb == null)
 		{
@@ -672,7 +672,7 @@ public class TowerWinWindow : WindowRoot
 
 		// 总战斗力
 		// 颜色对比关系
-		zenrelin.ResScoreSuppress rss = tortador.ResourceSys.Instance.GetEntry<zenrelin.ResScoreSuppressList>(CAccMgr.Instance.Level) as zenrelin.ResScoreSuppress;
+		zenrelin.ResScoreSuppress rss = ResourceSys.Instance.GetEntry<zenrelin.ResScoreSuppressList>(CAccMgr.Instance.Level) as zenrelin.ResScoreSuppress;
 
 		if (rss == null)
 		{

@@ -5,7 +5,6 @@ using System.Threading;
 using UnityEngine;
 using XGameUpdateData;
 using zenrelin;
-using TortaDor;
 
 /// <summary>
 /// Shared flow for one update package: download with up to three tries, check md5, unzip, then

@@ -1,8 +1,5 @@
-using tortador_action;
 using zenrelin;
 using System.Collections.Generic;
-using Vip;
-using XGame;
 
 public class VipActivityAward
 {

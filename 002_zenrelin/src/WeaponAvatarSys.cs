@@ -3,10 +3,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using tortador;
 using zenrelin;
-using TortaDor.TinyUI;
 using ProtoBuf;
-using ExitGames.Client.Photon.LoadBalancing;
-using tortador.common;
 
 
 /// <summary>

@@ -109,7 +109,7 @@ public class WeaponChangeController : ObjectChangeController
         else
         {
             if(GameState.m_currentGameType == GameType.TYPE_CutScene)
-                mainWeapon = new EquipData((int)UtilityTips.EquipID.EI_FIST, 0, 20);
+                mainWeapon = new EquipData((int)EquipID.EI_FIST, 0, 20);
             else
             {
                 mainWeapon = EquipSys.Instance.GetMainWeapon();

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using tortador;
-using DataType = tortador.data_type;
 using UnityEngine;
-using TortaDorToolLib;
 
 //动态加载部分。
 public partial class HandlePlayWindow : WindowRoot
@@ -115,7 +113,7 @@ public partial class HandlePlayWindow : WindowRoot
         // In an active world boss or guild siege, the top-right area stays visible and the boss
         // panel moves down to -370; it returns to -320 in RecoveryExtraJoystick. Right-to-left
         // layouts place it from the screen width instead of a fixed x.
-        if ((GameState.GetGameType() == GameType.TYPE_WorldBoss && WorldBossSys.Instance.GetState() != WorldBossSys.EnumWorldBossState.EWBS_NULL) ||
+        if ((GameState.GetGameType() == GameType.TYPE_WorldBoss && WorldBossSys.Instance.GetState() != WorldBossSys.EnumState.ES_NotBegin) ||
             (GameState.GetGameType() == GameType.TYPE_GuildWarAttackCity && CGuildWarSys.Instance.CheckOrdinaryGuildWarStart() && CGuildWarSys.Instance.CheckBossHasInit()))
         {
             if(LocalSys.Instance.IsArab){

@@ -218,6 +218,7 @@ public partial class WindowRootWrap
         new LuaInterface.LuaMethod("PlayDropAnim", PlayDropAnim),
         new LuaInterface.LuaMethod("GetTimeStrByStamp", GetTimeStrByStamp),
         new LuaInterface.LuaMethod("New", _CreateWindowRoot),
+        new LuaInterface.LuaMethod("_CreateWindowRoot", _CreateWindowRoot),
         new LuaInterface.LuaMethod("GetClassType", GetClassType),
     };
 

@@ -6,63 +6,8 @@ using LuaInterface;
 /// many results it pushed back. Methods are called with the window at index 1, so a script's
 /// obj:Method(a, b) arrives as (obj, a, b) and its argument count includes obj.
 /// </summary>
-public class WindowRootWrap
+public partial class WindowRootWrap
 {
-	/// <summary>
-	/// Methods that Lua sees on the WindowRoot table. Each name string is what scripts call, so
-	/// renaming an entry breaks every script that uses the old name, even where the C# method keeps
-	/// its name.
-	/// </summary>
-	public static LuaMethod[] regs = new LuaMethod[]
-	{
-		new LuaMethod("_CreateWindowRoot", _CreateWindowRoot),
-		new LuaMethod("GetClassType", GetClassType),
-		new LuaMethod("AddUseRes", AddUseRes),
-		new LuaMethod("ClearUseRes", ClearUseRes),
-		new LuaMethod("InitWindow", InitWindow),
-		new LuaMethod("CloseWindowDelayProcess", CloseWindowDelayProcess),
-		new LuaMethod("InitDic", InitDic),
-		new LuaMethod("GetLayer", GetLayer),
-		new LuaMethod("ClearEventHandler", ClearEventHandler),
-		new LuaMethod("ClearTempData", ClearTempData),
-		new LuaMethod("AddScrollView", AddScrollView),
-		new LuaMethod("AddLimitScrollView", AddLimitScrollView),
-		new LuaMethod("InitCamera", InitCamera),
-		new LuaMethod("GetCameraStruct", GetCameraStruct),
-		new LuaMethod("SetQulity", SetQulity),
-		new LuaMethod("SetItemQulity", SetItemQulity),
-		new LuaMethod("InitCard", InitCard),
-		new LuaMethod("InitSelectCard", InitSelectCard),
-		new LuaMethod("GetqulityColor", GetqulityColor),
-		new LuaMethod("GetqulityColorText", GetqulityColorText),
-		new LuaMethod("CheckBtnCanClickForLua", CheckBtnCanClickForLua),
-	};
-
-	/// <summary>
-	/// Fields visible to Lua, each with a getter and setter. A null setter makes the field
-	/// read-only from Lua. Some entries are static on WindowRoot and some belong to an instance,
-	/// and the two kinds read the stack differently.
-	/// </summary>
-	static LuaField[] fields = new LuaField[]
-	{
-		new LuaField("SYS_AUTO_CLOSE_STATE", get_SYS_AUTO_CLOSE_STATE, null),
-		new LuaField("CLOSE_STATE", get_CLOSE_STATE, null),
-		new LuaField("m_needClickBtnName", get_m_needClickBtnName, set_m_needClickBtnName),
-		new LuaField("m_needClickWindow", get_m_needClickWindow, set_m_needClickWindow),
-		new LuaField("m_qualityColor", get_m_qualityColor, set_m_qualityColor),
-		new LuaField("s_argc1", get_s_argc1, set_s_argc1),
-		new LuaField("m_currentWindowEnum", get_m_currentWindowEnum, set_m_currentWindowEnum),
-		new LuaField("m_luaWindowName", get_m_luaWindowName, set_m_luaWindowName),
-		new LuaField("m_ressType", get_m_ressType, set_m_ressType),
-		new LuaField("m_open", get_m_open, set_m_open),
-		new LuaField("m_selfOpenState", get_m_selfOpenState, set_m_selfOpenState),
-		new LuaField("m_handleMouseClick", get_m_handleMouseClick, set_m_handleMouseClick),
-		new LuaField("m_cameraStruct", get_m_cameraStruct, set_m_cameraStruct),
-		new LuaField("m_hasWaitCall", get_m_hasWaitCall, set_m_hasWaitCall),
-		new LuaField("m_hideSelfWing", get_m_hideSelfWing, set_m_hideSelfWing),
-		new LuaField("m_petCameraTransDic", get_m_petCameraTransDic, set_m_petCameraTransDic),
-	};
-
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	private static int _CreateWindowRoot(IntPtr L)
 	{

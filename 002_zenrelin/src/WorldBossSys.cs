@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using tortador;
 using zenrelin;
-using DataEye;
 
 public class WorldBossSys : ISystem
 {
@@ -109,6 +108,7 @@ public class WorldBossSys : ISystem
         ES_NotBegin,
         ES_Dead,
         ES_Normal,
+        ES_Over,
     }
 
     public enum EnumBossDefState
@@ -1211,7 +1211,7 @@ public class WorldBossSys : ISystem
                 SoundManager.instance.PlaySounds(EnumUISounds.UI_Worldboss_Victory_1);
                 HandleInviteWindow.contentID = 80046;
                 HandleInviteWindow.closeSec = 20;
-                HandleInviteWindow.m_SureCallBack = (p1, p2) =>
+                HandleInviteWindow.m_SureCallBack = () =>
                 {
                     GoWorldBossScene();
                 };

@@ -8,11 +8,7 @@ using System.IO;
 using LitJson;
 using zenrelin;
 using tortador;
-using GuildWarStructs;
-using tortador.CSharpCall;
 using ICSharpCode.SharpZipLib.BZip2;
-using DataEye;
-using EasyTouch;
 
 /// <summary>
 /// Facade that Lua scripts call into to reach the client's game systems; most members forward to a
@@ -2495,7 +2491,7 @@ public class WrapSys : ISystem
     }
     public static void PveTeamSys_InviteFriend(double rid)
     {
-        PveTeamSys.Instance.InviteFriends(rid);
+        PveTeamSys.Instance.InviteFriends((long)rid);
     }
     public CLuaCallBackMgr LuaSystemRoot_GetLuaCallBack(string systemName)
     {
@@ -2520,7 +2516,7 @@ public class WrapSys : ISystem
             if (_tempList.Length > 0)
             {
                 string texName = _tempList[_tempList.Length-1];
-                CDownLoadMgr.DownLoad(urlList[i], ("RMBACTTexture/" + texName), null);
+                CDownLoadMgr.DownLoad(urlList[i], ("RMBACTTexture/" + texName), null, 2);
             }
         }
     }
@@ -2572,7 +2568,7 @@ public class WrapSys : ISystem
                         }
                     });
                 }
-            });
+            }, 2);
         }
     }
 

@@ -1,10 +1,7 @@
 using UnityEngine;
 
 using zenrelin;
-using tortador_vipmall;
-using tortador_activity;
 
-using DataEye;
 
 public class mainWindow : TopBarRoot
 {

@@ -12,6 +12,13 @@ using zenrelin;
 /// </summary>
 public class suipianWindow : WindowRoot
 {
+    // 打开时的 state: 从合成界面打开的, 关闭后回到装备描述
+    enum suipianState
+    {
+        Normal = 0,
+        CompoundUi = 1,
+    }
+
     public suipianWindow() { }
 
     /// <summary>

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using tortador;
 using zenrelin;
 using UnityEngine;
-using CData;
 
 public class WingMainWindow : WindowRoot
 {
@@ -699,7 +698,7 @@ public class WingMainWindow : WindowRoot
         //取下一级 基础属性数值
         if(nextItem.ID.quality > 0)
         {
-            nextItem = CClothesSys.Instance.GetWingItemInfo(nextItem.ID.level+1); 
+            nextItem = CClothesSys.Instance.GetWingItemInfo(nextItem.ID.level+1, 0); 
         }
         
         
@@ -817,7 +816,7 @@ public class WingMainWindow : WindowRoot
 
         SetActive(strongWindowTrs, true);
         SetDetailWindow(m_bActive);
-        int curLv = GameRoot.GetGameSystem<CClothesSys>().m_curWingLvel;
+        int curLv = GameRoot.GetGameSystem<CClothesSys>().m_curWearWingID.level;
         //取出 对应advance 0 阶段 相应进阶表数据
         int prefixConfigID = m_currentSelectIndex * 10 + 10;       
         ResWingItem wingItem = GameRoot.GetGameSystem<CClothesSys>().GetWingItemByIDAndAdv(prefixConfigID,m_currentSelectIndex);

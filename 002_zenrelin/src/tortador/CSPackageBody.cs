@@ -9,7 +9,7 @@ namespace tortador
     /// non-null one is serialized.
     /// </summary>
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CSPackageBody")]
-    public class CSPackageBody : global::ProtoBuf.IExtensible
+    public partial class CSPackageBody : global::ProtoBuf.IExtensible
     {
         /// <summary>
         /// Every backing field starts null, and null means the field is absent: protobuf-net writes

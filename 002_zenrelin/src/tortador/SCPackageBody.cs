@@ -8,7 +8,7 @@ namespace tortador
     /// </summary>
     [SerializableAttribute]
     [ProtoContract( Name = "SCPackageBody" )]
-    public class SCPackageBody : IExtensible
+    public partial class SCPackageBody : IExtensible
     {
         /// <summary>
         /// Every member of this envelope is optional, and null means absent. A reader checks which

@@ -103,6 +103,15 @@ namespace tortador
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "CSChatWorldReq")]
     public class CSChatWorldReq : global::ProtoBuf.IExtensible
     {
+        [global::ProtoBuf.ProtoContract(Name=@"ChatType")]
+        public enum ChatType
+        {
+            [global::ProtoBuf.ProtoEnum(Name=@"Text", Value=0)]
+            Text = 0,
+            [global::ProtoBuf.ProtoEnum(Name=@"Voice", Value=1)]
+            Voice = 1,
+        }
+
         public CSChatWorldReq() { }
         
         /// <summary>
@@ -195,6 +204,15 @@ namespace tortador
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "CSChatSocialdReq")]
     public class CSChatSocialdReq : global::ProtoBuf.IExtensible
     {
+        [global::ProtoBuf.ProtoContract(Name=@"ChatType")]
+        public enum ChatType
+        {
+            [global::ProtoBuf.ProtoEnum(Name=@"Text", Value=0)]
+            Text = 0,
+            [global::ProtoBuf.ProtoEnum(Name=@"Voice", Value=1)]
+            Voice = 1,
+        }
+
         public CSChatSocialdReq() {}
         
         private string _msg = "";
@@ -266,6 +284,15 @@ namespace tortador
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "CSChatTeamReq")]
     public class CSChatTeamReq : global::ProtoBuf.IExtensible
     {
+        [global::ProtoBuf.ProtoContract(Name=@"ChatType")]
+        public enum ChatType
+        {
+            [global::ProtoBuf.ProtoEnum(Name=@"Text", Value=0)]
+            Text = 0,
+            [global::ProtoBuf.ProtoEnum(Name=@"Voice", Value=1)]
+            Voice = 1,
+        }
+
         public CSChatTeamReq() {}
         
         private string _msg = "";
@@ -332,6 +359,15 @@ namespace tortador
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "CSChatPrivateReq")]
     public class CSChatPrivateReq : global::ProtoBuf.IExtensible
     {
+        [global::ProtoBuf.ProtoContract(Name=@"ChatType")]
+        public enum ChatType
+        {
+            [global::ProtoBuf.ProtoEnum(Name=@"Text", Value=0)]
+            Text = 0,
+            [global::ProtoBuf.ProtoEnum(Name=@"Voice", Value=1)]
+            Voice = 1,
+        }
+
         public CSChatPrivateReq() {}
         
         private string _msg = "";
@@ -415,6 +451,15 @@ namespace tortador
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "CSChatViewReq")]
     public class CSChatViewReq : global::ProtoBuf.IExtensible
     {
+        [global::ProtoBuf.ProtoContract(Name=@"ChatType")]
+        public enum ChatType
+        {
+            [global::ProtoBuf.ProtoEnum(Name=@"Text", Value=0)]
+            Text = 0,
+            [global::ProtoBuf.ProtoEnum(Name=@"Voice", Value=1)]
+            Voice = 1,
+        }
+
         public CSChatViewReq() {}
         
         private string _msg = "";
@@ -505,6 +550,34 @@ namespace tortador
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = "CSChatTalkReq")]
     public class CSChatTalkReq : global::ProtoBuf.IExtensible
     {
+        [global::ProtoBuf.ProtoContract(Name=@"ChatType")]
+        public enum ChatType
+        {
+            [global::ProtoBuf.ProtoEnum(Name=@"Text", Value=0)]
+            Text = 0,
+            [global::ProtoBuf.ProtoEnum(Name=@"Voice", Value=1)]
+            Voice = 1,
+        }
+
+        [global::ProtoBuf.ProtoContract(Name=@"ChatTarget")]
+        public enum ChatTarget
+        {
+            [global::ProtoBuf.ProtoEnum(Name=@"GuildWar", Value=0)]
+            GuildWar = 0,
+            [global::ProtoBuf.ProtoEnum(Name=@"RealTimePvpRoom", Value=1)]
+            RealTimePvpRoom = 1,
+            [global::ProtoBuf.ProtoEnum(Name=@"RealTimePvp3Room", Value=2)]
+            RealTimePvp3Room = 2,
+            [global::ProtoBuf.ProtoEnum(Name=@"RealTimePvp3Team", Value=3)]
+            RealTimePvp3Team = 3,
+            [global::ProtoBuf.ProtoEnum(Name=@"TeamFubenBattle", Value=4)]
+            TeamFubenBattle = 4,
+            [global::ProtoBuf.ProtoEnum(Name=@"TigerVsDragonRoom", Value=5)]
+            TigerVsDragonRoom = 5,
+            [global::ProtoBuf.ProtoEnum(Name=@"TigerVsDragonTeam", Value=6)]
+            TigerVsDragonTeam = 6,
+        }
+
         public CSChatTalkReq() { }
         
         private string _msg = "";

@@ -56,6 +56,30 @@ namespace tortador
 		[global::ProtoBuf.ProtoEnum(Name = @"TYPE_TEAM_PVE", Value = 25)]
 		TYPE_TEAM_PVE = 25,
 		[global::ProtoBuf.ProtoEnum(Name = @"TYPE_EXPEDITION", Value = 26)]
-		TYPE_EXPEDITION = 26
-	}	
+		TYPE_EXPEDITION = 26,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankCharm", Value = 27)]
+		RE_RankCharm = 27,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankEscort", Value = 28)]
+		RE_RankEscort = 28,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankFight", Value = 29)]
+		RE_RankFight = 29,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankGuildBoss", Value = 30)]
+		RE_RankGuildBoss = 30,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankGuildMekePoint", Value = 31)]
+		RE_RankGuildMekePoint = 31,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankLevel", Value = 32)]
+		RE_RankLevel = 32,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankMatch", Value = 33)]
+		RE_RankMatch = 33,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankMultiPlayerPveGuild", Value = 34)]
+		RE_RankMultiPlayerPveGuild = 34,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankPvp", Value = 35)]
+		RE_RankPvp = 35,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankRtpvp", Value = 36)]
+		RE_RankRtpvp = 36,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankRtpvp1v1", Value = 37)]
+		RE_RankRtpvp1v1 = 37,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankTower", Value = 38)]
+		RE_RankTower = 38,
+	}
 }

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using zenrelin;
 using ProtoBuf;
-using script;
-using script.entity;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

@@ -122,7 +122,7 @@ namespace zenrelin
     /// 13 is not used by any member here.
     /// </summary>
     [Serializable, ProtoContract(Name=@"ResItem")]
-	public class ResItem : IExtensible
+	public partial class ResItem : IExtensible
 	{
 		private string _name;
 		private string _describe;

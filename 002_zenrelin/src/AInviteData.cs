@@ -1,0 +1,6 @@
+/// <summary>
+/// Facebook invite data that Lua keeps in FacebookShare.m_inviteData.
+/// </summary>
+public class AInviteData
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Activity kinds asked from Lua.
+/// </summary>
+public enum ActType
+{
+    worldBoss,
+}

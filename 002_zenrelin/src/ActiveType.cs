@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of activities.
+/// </summary>
+public enum ActiveType
+{
+    Expedition,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// What to do with a broadcast message.
+/// </summary>
+public enum BroadCastMessageOpType
+{
+    ADD_AND_SHOW,
+}

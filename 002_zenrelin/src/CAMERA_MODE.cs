@@ -1,0 +1,7 @@
+/// <summary>
+/// Camera modes.
+/// </summary>
+public enum CAMERA_MODE
+{
+    FOLLOW,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Bugly crash reporting on Android. The Bugly SDK is not on this player, so nothing is reported.
+/// </summary>
+public class CBuglyPlugin
+{
+    public static void Init(string appId)
+    {
+    }
+}

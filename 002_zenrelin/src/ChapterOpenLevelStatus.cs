@@ -1,0 +1,8 @@
+/// <summary>
+/// State of a guild dungeon city.
+/// </summary>
+public enum ChapterOpenLevelStatus
+{
+    acheived,
+    curAchieve,
+}

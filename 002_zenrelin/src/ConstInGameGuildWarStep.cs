@@ -1,0 +1,8 @@
+
+/// <summary>
+/// Guild war steps reported to BI.
+/// </summary>
+public enum ConstInGameGuildWarStep
+{
+    END,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Base layers of windows.
+/// </summary>
+public enum ConstantsLayer
+{
+    EqTip = 3,
+}

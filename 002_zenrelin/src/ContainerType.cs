@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of item containers.
+/// </summary>
+public enum ContainerType
+{
+    CT_EQUIP,
+}

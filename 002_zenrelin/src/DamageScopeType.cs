@@ -1,0 +1,7 @@
+/// <summary>
+/// Shapes of damage areas.
+/// </summary>
+public enum DamageScopeType
+{
+    Rect,
+}

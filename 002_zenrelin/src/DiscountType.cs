@@ -1,0 +1,9 @@
+/// <summary>
+/// Kinds of VIP discounts.
+/// </summary>
+public enum DiscountType
+{
+    Envoy,
+    HighNumber,
+    Veteran,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// States the confirm window opens in.
+/// </summary>
+public enum EComfirmUIWindowStatus
+{
+    EUWS_NULL,
+}

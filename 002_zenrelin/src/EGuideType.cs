@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of guide steps.
+/// </summary>
+public enum EGuideType
+{
+    e_dialog,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Where item information is shown from.
+/// </summary>
+public enum EInforWeight
+{
+    knapack,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Marks of level plots.
+/// </summary>
+public enum ELevelPlotMark
+{
+    ELPM_OffStage,
+}

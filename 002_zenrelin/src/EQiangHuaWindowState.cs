@@ -1,0 +1,8 @@
+/// <summary>
+/// Tabs of the strengthen window.
+/// </summary>
+public enum EQiangHuaWindowState
+{
+    ALIVE,
+    REFINE,
+}

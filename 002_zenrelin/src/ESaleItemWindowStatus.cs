@@ -1,0 +1,7 @@
+/// <summary>
+/// States the sale window opens in.
+/// </summary>
+public enum ESaleItemWindowStatus
+{
+    ESIWS_Total,
+}

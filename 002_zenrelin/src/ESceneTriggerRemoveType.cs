@@ -1,0 +1,7 @@
+/// <summary>
+/// Why a scene trigger is removed.
+/// </summary>
+public enum ESceneTriggerRemoveType
+{
+    CHIBI_INCUTSCENE,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Events scene triggers send.
+/// </summary>
+public enum ESceneTriggerSentEventType
+{
+    BOAT_BROKEN,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Weapon item types.
+/// </summary>
+public enum EWeaponType
+{
+    WEAPON_JINGLING,
+}

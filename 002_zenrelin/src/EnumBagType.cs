@@ -1,0 +1,7 @@
+/// <summary>
+/// Item bag types.
+/// </summary>
+public enum EnumBagType
+{
+    EBT_BlackMarket,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Point types of a battle plane map.
+/// </summary>
+public enum EnumBattlePalneType
+{
+    MonsterPoint,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Sources the brother tips are opened from.
+/// </summary>
+public enum EnumChannelType
+{
+    Constellation,
+}

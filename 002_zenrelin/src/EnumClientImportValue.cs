@@ -1,0 +1,38 @@
+/// <summary>
+/// IDs of the values in ResClientImportValueList.json.
+/// </summary>
+public enum EnumClientImportValue
+{
+    APP_VERSION = 1,
+    BOSS_MIN_QUALITY,
+    BUGLY_APPID,
+    BUGLY_APPID_ANDROID,
+    DATAEYE_ID,
+    FORCE_DEBUG_PLATFORM,
+    FORCE_LOAD_AB,
+    GUILD_BOSS_MIN_QUALITY,
+    M_CDN_URL,
+    M_IS_IOS_PRE,
+    PRE_ANDROID_SVR_DOMAIN,
+    PRE_ANDROID_SVR_IP,
+    PRE_IOS_SVR_DOMAIN,
+    PRE_IOS_SVR_IP,
+    RELEASE,
+    RELEASE_NOTICE_URL,
+    RESS_VERSION,
+    RUN_WITH_EN_LUA,
+    SCREEN_HEIGHT,
+    SHOW_ALL_SVR,
+    SVR_DOMAIN_NAME,
+    SVR_IP,
+    TEST_SVR_DOMAIN_IP,
+    TEST_SVR_DOMAIN_NAME,
+    TEST_UPDATE_URL,
+    TIME_RATIO,
+    UPDATE_CONFIG_FILE,
+    UPDATE_URL,
+    USE_PRE_VERSION_2,
+    VALUE_RATIO,
+    WITH_RELEASE_EXP,
+    WITH_TEST,
+}

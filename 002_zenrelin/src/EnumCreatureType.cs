@@ -1,0 +1,8 @@
+/// <summary>
+/// Special creature kinds.
+/// </summary>
+public enum EnumCreatureType
+{
+    T_SealTomb,
+    T_Trap,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Fishing requests.
+/// </summary>
+public enum EnumFishRequest
+{
+    EFQ_GetFish,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids of open-by-level functions.
+/// </summary>
+public enum EnumFunction
+{
+    ExpeditionOpenType,
+}

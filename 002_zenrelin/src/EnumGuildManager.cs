@@ -1,0 +1,8 @@
+/// <summary>
+/// Guild roles.
+/// </summary>
+public enum EnumGuildManager
+{
+    Leader,
+    Member,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Item kinds.
+/// </summary>
+public enum EnumItemType
+{
+    ET_Equip,
+}

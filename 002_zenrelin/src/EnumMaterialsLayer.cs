@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of layer a window borrows from TortaDorWindowMgr.getUnusedLayer for its models.
+/// </summary>
+public static class EnumMaterialsLayer
+{
+    public const int EML_ui = 3;
+}

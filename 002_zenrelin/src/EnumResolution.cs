@@ -1,0 +1,9 @@
+/// <summary>
+/// Screen resolution levels.
+/// </summary>
+public enum EnumResolution
+{
+    low,
+    mediuim,
+    hight,
+}

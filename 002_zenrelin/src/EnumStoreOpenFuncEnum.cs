@@ -1,0 +1,7 @@
+/// <summary>
+/// Tabs the store opens in.
+/// </summary>
+public enum EnumStoreOpenFuncEnum
+{
+    SoulStoreGO,
+}

@@ -1,0 +1,38 @@
+/// <summary>
+/// Keys of the data one screen leaves in UITempDataPool for the next.
+/// </summary>
+public enum EnumUITempData
+{
+    ETD_CardSelect,
+    ETD_RewardData,
+    ETD_WatchPeople,
+    ETD_WatchPeopleZid,
+    ETD_PvpInfo,
+    ETD_LotteryData,
+    ETD_RankData,
+    ETD_PlotBossID,
+    ETD_PlotTalkID,
+    ETD_GetCardID,
+    ETD_CallCardID,
+    ETD_CardEquipIndex,
+    ETD_PopWindowTitle,
+    ETD_PopWindowContent,
+    ETD_OffhandUseDefaultWeapon,
+    ETD_FubenReward,
+    ETD_GuildFuben,
+    ETD_GuildPVEInfoOpenReward,
+    ETD_StoreSelectItem,
+    ETD_MallSelectItem,
+    ETD_SnatchRideEquipID,
+    ETD_ReviewPlotSceneName,
+    ETD_RandomBagRes,
+    ETD_OpenRandomBagID,
+    ETD_OpenHongbaoID,
+    ETD_PveTeamLeftRevivesTimes,
+    ETD_MainCityUI,
+    ETD_FightInfo,
+    ETD_SaveMyNoticeMessage,
+    ETD_OpenNewFunction,
+    ETD_IsFromNoteBook,
+    ETD_CPlayerPreLv,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Why a watch button is not available.
+/// </summary>
+public enum EnumWatchPeopleWindowBtnState
+{
+    INACTIVED,
+    NO_LEVEL,
+}

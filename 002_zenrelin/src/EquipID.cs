@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids of built-in equipment.
+/// </summary>
+public enum EquipID
+{
+    EI_FIST,
+}

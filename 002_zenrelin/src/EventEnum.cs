@@ -1,0 +1,7 @@
+/// <summary>
+/// Events sent as EEventType numbers.
+/// </summary>
+public enum EventEnum
+{
+    ChatContentComing,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Game functions.
+/// </summary>
+public enum FuncEnum
+{
+    YaoQianShu,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Ids of switchable functions.
+/// </summary>
+public enum FunctionResID
+{
+    TwnShura,
+}

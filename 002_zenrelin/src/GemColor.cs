@@ -1,0 +1,7 @@
+/// <summary>
+/// Gem colours of magic weapon parts.
+/// </summary>
+public enum GemColor
+{
+    None,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Hero kinds; UITypeCount is their count.
+/// </summary>
+public enum HeroType
+{
+    UITypeCount,
+}

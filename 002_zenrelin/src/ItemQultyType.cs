@@ -1,0 +1,7 @@
+/// <summary>
+/// Item quality levels.
+/// </summary>
+public enum ItemQultyType
+{
+    PURPLE = 5,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Systems a money id belongs to.
+/// </summary>
+public enum MoneySys
+{
+    SYS_FISHING,
+}

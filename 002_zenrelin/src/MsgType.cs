@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of chat messages.
+/// </summary>
+public enum MsgType
+{
+    Voice = 1,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// States of the PVP player window.
+/// </summary>
+public enum PVPPlayerWindowState
+{
+    Observe_Status,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of pack entries.
+/// </summary>
+public enum PackEnum
+{
+    EENT_Equip,
+}

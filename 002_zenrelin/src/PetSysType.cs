@@ -1,0 +1,7 @@
+/// <summary>
+/// Systems a pet follows.
+/// </summary>
+public enum PetSysType
+{
+    PSET_PVP,
+}

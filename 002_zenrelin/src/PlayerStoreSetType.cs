@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of settings a player stores.
+/// </summary>
+public enum PlayerStoreSetType
+{
+    PSS_DATAEYE,
+}

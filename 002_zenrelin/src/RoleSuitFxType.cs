@@ -1,0 +1,7 @@
+/// <summary>
+/// Suit effects of a role.
+/// </summary>
+public enum RoleSuitFxType
+{
+    FuWenSuitFx,
+}

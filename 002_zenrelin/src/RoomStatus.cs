@@ -1,0 +1,7 @@
+/// <summary>
+/// States of a team room.
+/// </summary>
+public enum RoomStatus
+{
+    TWORLD_ROOM_STATUS_BEGIN,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Systems a tips window is opened for.
+/// </summary>
+public enum SYS_TIPS
+{
+    TIP_GuildAct,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Rage kinds of skills.
+/// </summary>
+public enum SkillOfRageType
+{
+    RageNone = 0,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Where a chat input sends.
+/// </summary>
+public enum TalkTarget
+{
+    GuildWar,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Layout layers windows open in.
+/// </summary>
+public enum TortaDorWindowLayout
+{
+    EWLayout_Hand,
+}

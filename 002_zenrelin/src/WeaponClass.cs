@@ -1,0 +1,9 @@
+/// <summary>
+/// Weapon sets of the weapon controller.
+/// </summary>
+public enum WeaponClass
+{
+    Default = 1,
+    Bow,
+    DefaultAI,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Damage classes of weapons (damtype).
+/// </summary>
+public enum WeaponDamageClass
+{
+    PHYSICS,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Weapon set flags.
+/// </summary>
+public enum WeaponSetFlag
+{
+    SETFLAG_DEFAULT,
+}

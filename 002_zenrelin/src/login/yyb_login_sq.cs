@@ -1,0 +1,10 @@
+namespace login
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"yyb_login_sq")]
+  public class yyb_login_sq : global::ProtoBuf.IExtensible
+  {
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

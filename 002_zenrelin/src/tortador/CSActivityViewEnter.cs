@@ -1,0 +1,31 @@
+namespace tortador
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CSActivityViewEnter")]
+    public class CSActivityViewEnter : global::ProtoBuf.IExtensible
+    {
+        private int _screen;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"screen", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int screen
+        {
+            get { return _screen; }
+            set { _screen = value; }
+        }
+        private int _x;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"x", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int x
+        {
+            get { return _x; }
+            set { _x = value; }
+        }
+        private int _y;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"y", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int y
+        {
+            get { return _y; }
+            set { _y = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

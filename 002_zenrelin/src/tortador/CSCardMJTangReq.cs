@@ -1,0 +1,17 @@
+namespace tortador
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CSCardMJTangReq")]
+    public class CSCardMJTangReq : global::ProtoBuf.IExtensible
+    {
+        private int _cid;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"cid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int cid
+        {
+            get { return _cid; }
+            set { _cid = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+namespace tortador
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CSEquipRefineReq")]
+    public class CSEquipRefineReq : global::ProtoBuf.IExtensible
+    {
+        private int _id;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int id
+        {
+            get { return _id; }
+            set { _id = value; }
+        }
+        private int _case_id;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"case_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int case_id
+        {
+            get { return _case_id; }
+            set { _case_id = value; }
+        }
+        private readonly List<BagItem> _items = new List<BagItem>();
+        [global::ProtoBuf.ProtoMember(3, Name=@"items", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public List<BagItem> items
+        {
+            get { return _items; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

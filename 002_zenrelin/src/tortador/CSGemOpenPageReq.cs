@@ -1,0 +1,17 @@
+namespace tortador
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CSGemOpenPageReq")]
+    public class CSGemOpenPageReq : global::ProtoBuf.IExtensible
+    {
+        private int _page;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"page", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int page
+        {
+            get { return _page; }
+            set { _page = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

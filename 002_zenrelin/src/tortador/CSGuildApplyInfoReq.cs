@@ -1,0 +1,17 @@
+namespace tortador
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CSGuildApplyInfoReq")]
+    public class CSGuildApplyInfoReq : global::ProtoBuf.IExtensible
+    {
+        private int _gid;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"gid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int gid
+        {
+            get { return _gid; }
+            set { _gid = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,24 @@
+namespace tortador
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CSRenameReq")]
+    public class CSRenameReq : global::ProtoBuf.IExtensible
+    {
+        private string _name;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"name", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public string name
+        {
+            get { return _name; }
+            set { _name = value; }
+        }
+        private bool _isItem;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"isItem", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public bool isItem
+        {
+            get { return _isItem; }
+            set { _isItem = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

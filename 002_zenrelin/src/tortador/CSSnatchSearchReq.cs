@@ -1,0 +1,24 @@
+namespace tortador
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CSSnatchSearchReq")]
+    public class CSSnatchSearchReq : global::ProtoBuf.IExtensible
+    {
+        private int _id;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int id
+        {
+            get { return _id; }
+            set { _id = value; }
+        }
+        private int _isRefresh;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"isRefresh", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int isRefresh
+        {
+            get { return _isRefresh; }
+            set { _isRefresh = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,17 @@
+namespace tortador
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CSTitleHideReq")]
+    public class CSTitleHideReq : global::ProtoBuf.IExtensible
+    {
+        private int _hide;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"hide", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int hide
+        {
+            get { return _hide; }
+            set { _hide = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,24 @@
+namespace tortador
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ChanllengeReliveInfo")]
+  public class ChanllengeReliveInfo : global::ProtoBuf.IExtensible
+  {
+    private float _php;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"php", DataFormat = global::ProtoBuf.DataFormat.FixedSize)]
+    public float php
+    {
+      get { return _php; }
+      set { _php = value; }
+    }
+    private int _type;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int type
+    {
+      get { return _type; }
+      set { _type = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

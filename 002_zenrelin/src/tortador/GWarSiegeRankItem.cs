@@ -1,0 +1,24 @@
+namespace tortador
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"GWarSiegeRankItem")]
+  public class GWarSiegeRankItem : global::ProtoBuf.IExtensible
+  {
+    private int _harm;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"harm", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int harm
+    {
+      get { return _harm; }
+      set { _harm = value; }
+    }
+    private long _rid;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"rid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public long rid
+    {
+      get { return _rid; }
+      set { _rid = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

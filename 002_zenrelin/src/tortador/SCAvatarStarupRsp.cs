@@ -1,0 +1,17 @@
+namespace tortador
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SCAvatarStarupRsp")]
+    public class SCAvatarStarupRsp : global::ProtoBuf.IExtensible
+    {
+        private int _star_level;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"star_level", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int star_level
+        {
+            get { return _star_level; }
+            set { _star_level = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

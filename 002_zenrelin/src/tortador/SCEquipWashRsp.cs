@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+namespace tortador
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SCEquipWashRsp")]
+    public class SCEquipWashRsp : global::ProtoBuf.IExtensible
+    {
+        private readonly List<WashAttr> _wash_attr = new List<WashAttr>();
+        [global::ProtoBuf.ProtoMember(1, Name=@"wash_attr", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public List<WashAttr> wash_attr
+        {
+            get { return _wash_attr; }
+        }
+        private int _case_id;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"case_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int case_id
+        {
+            get { return _case_id; }
+            set { _case_id = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

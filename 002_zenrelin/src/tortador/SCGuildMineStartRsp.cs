@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+namespace tortador
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SCGuildMineStartRsp")]
+    public class SCGuildMineStartRsp : global::ProtoBuf.IExtensible
+    {
+        private readonly List<CSItem> _items = new List<CSItem>();
+        [global::ProtoBuf.ProtoMember(1, Name=@"items", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public List<CSItem> items
+        {
+            get { return _items; }
+        }
+        private int _strike;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"strike", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int strike
+        {
+            get { return _strike; }
+            set { _strike = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

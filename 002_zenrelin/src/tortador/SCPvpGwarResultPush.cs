@@ -1,0 +1,31 @@
+namespace tortador
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SCPvpGwarResultPush")]
+    public class SCPvpGwarResultPush : global::ProtoBuf.IExtensible
+    {
+        private long _winner;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"winner", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public long winner
+        {
+            get { return _winner; }
+            set { _winner = value; }
+        }
+        private int _flag;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"flag", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int flag
+        {
+            get { return _flag; }
+            set { _flag = value; }
+        }
+        private int _reason;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"reason", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int reason
+        {
+            get { return _reason; }
+            set { _reason = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

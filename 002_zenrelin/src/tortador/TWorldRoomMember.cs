@@ -1,0 +1,87 @@
+namespace tortador
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"TWorldRoomMember")]
+  public class TWorldRoomMember : global::ProtoBuf.IExtensible
+  {
+    private int _avatar;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"avatar", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int avatar
+    {
+      get { return _avatar; }
+      set { _avatar = value; }
+    }
+    private int _fight;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"fight", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int fight
+    {
+      get { return _fight; }
+      set { _fight = value; }
+    }
+    private string _gname = "";
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"gname", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public string gname
+    {
+      get { return _gname; }
+      set { _gname = value; }
+    }
+    private int _level;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"level", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int level
+    {
+      get { return _level; }
+      set { _level = value; }
+    }
+    private string _name = "";
+    [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"name", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public string name
+    {
+      get { return _name; }
+      set { _name = value; }
+    }
+    private long _rid;
+    [global::ProtoBuf.ProtoMember(6, IsRequired = false, Name=@"rid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public long rid
+    {
+      get { return _rid; }
+      set { _rid = value; }
+    }
+    private int _title;
+    [global::ProtoBuf.ProtoMember(7, IsRequired = false, Name=@"title", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int title
+    {
+      get { return _title; }
+      set { _title = value; }
+    }
+    private int _title_hide;
+    [global::ProtoBuf.ProtoMember(8, IsRequired = false, Name=@"title_hide", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int title_hide
+    {
+      get { return _title_hide; }
+      set { _title_hide = value; }
+    }
+    private int _vip;
+    [global::ProtoBuf.ProtoMember(9, IsRequired = false, Name=@"vip", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int vip
+    {
+      get { return _vip; }
+      set { _vip = value; }
+    }
+    private int _zid;
+    [global::ProtoBuf.ProtoMember(10, IsRequired = false, Name=@"zid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int zid
+    {
+      get { return _zid; }
+      set { _zid = value; }
+    }
+    private string _zname = "";
+    [global::ProtoBuf.ProtoMember(11, IsRequired = false, Name=@"zname", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public string zname
+    {
+      get { return _zname; }
+      set { _zname = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,24 @@
+namespace tortador
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"htc_order")]
+  public class htc_order : global::ProtoBuf.IExtensible
+  {
+    private string _orderid = "";
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"orderid", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public string orderid
+    {
+      get { return _orderid; }
+      set { _orderid = value; }
+    }
+    private string _privatekey = "";
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"privatekey", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public string privatekey
+    {
+      get { return _privatekey; }
+      set { _privatekey = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

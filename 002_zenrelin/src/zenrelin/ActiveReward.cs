@@ -1,0 +1,30 @@
+namespace zenrelin
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ActiveReward")]
+  public class ActiveReward : global::ProtoBuf.IExtensible
+  {
+    private EvalueInit _ID = new EvalueInit();
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"ID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int ID
+    {
+      get { return _ID.m_value; }
+      set { _ID.m_value = value; }
+    }
+    private EvalueInit _num = new EvalueInit();
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"num", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public int num
+    {
+      get { return _num.m_value; }
+      set { _num.m_value = value; }
+    }
+    private readonly global::System.Collections.Generic.List<Item> _reward = new global::System.Collections.Generic.List<Item>();
+    [global::ProtoBuf.ProtoMember(3, Name=@"reward", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<Item> reward
+    {
+      get { return _reward; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,16 @@
+namespace zenrelin
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResEquipAdvanceSuitList")]
+  public class ResEquipAdvanceSuitList : global::ProtoBuf.IExtensible
+  {
+    private readonly global::System.Collections.Generic.List<ResEquipAdvanceSuit> _list = new global::System.Collections.Generic.List<ResEquipAdvanceSuit>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"list", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<ResEquipAdvanceSuit> list
+    {
+      get { return _list; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

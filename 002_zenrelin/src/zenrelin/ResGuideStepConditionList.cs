@@ -1,0 +1,16 @@
+namespace zenrelin
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResGuideStepConditionList")]
+  public class ResGuideStepConditionList : global::ProtoBuf.IExtensible
+  {
+    private readonly global::System.Collections.Generic.List<ResGuideStepCondition> _list = new global::System.Collections.Generic.List<ResGuideStepCondition>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"list", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<ResGuideStepCondition> list
+    {
+      get { return _list; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,16 @@
+namespace zenrelin
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ResWeaponSeriesList")]
+  public class ResWeaponSeriesList : global::ProtoBuf.IExtensible
+  {
+    private readonly global::System.Collections.Generic.List<ResWeaponSeries> _list = new global::System.Collections.Generic.List<ResWeaponSeries>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"list", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<ResWeaponSeries> list
+    {
+      get { return _list; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,132 @@
+// The host's session: the first scene, the frame loop and the typed commands (see Program.cs).
+using System;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+public class HostSession
+{
+    public readonly string DataPath;
+    public readonly string AssetsPath;
+    bool m_quit;
+
+    public HostSession(string dataPath, string assetsPath)
+    {
+        DataPath = Path.GetFullPath(dataPath);
+        AssetsPath = Path.GetFullPath(assetsPath);
+    }
+
+    /// <summary>The repository's 002_zenrelin/data, found from this assembly's folder upwards.</summary>
+    public static string FindAssets()
+    {
+        for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+        {
+            string path = Path.Combine(dir.FullName, "002_zenrelin/data");
+            if (Directory.Exists(path)) return path;
+        }
+        return Path.Combine(Directory.GetCurrentDirectory(), "002_zenrelin/data");
+    }
+
+    /// <summary>Names the data folders and builds the first scene: the _GameRoot object with GameRoot.</summary>
+    public void Start()
+    {
+        StandInPlayer.Setup(Path.Combine(DataPath, "persistent"), AssetsPath);
+        new GameObject(GameRoot.cRootName).AddComponent<GameRoot>();
+    }
+
+    public void Frames(int n) { for (int i = 0; i < n; i++) StandInPlayer.RunFrame(); }
+
+    /// <summary>Runs one typed command; false once the session has quit.</summary>
+    public bool Run(string line, TextWriter output)
+    {
+        line = line.Trim();
+        if (line.Length == 0 || line.StartsWith("#")) return true;
+        string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        switch (parts[0])
+        {
+            case "frames":
+                Frames(parts.Length > 1 ? int.Parse(parts[1]) : 1);
+                break;
+            case "click":
+            {
+                GameObject go = Find(parts.Length > 1 ? parts[1] : "");
+                if (go == null) { output.WriteLine("no object " + parts[1]); break; }
+                UICamera.Notify(go, "OnPress", true);
+                UICamera.Notify(go, "OnPress", false);
+                UICamera.Notify(go, "OnClick", null);
+                Frames(1);
+                break;
+            }
+            case "type":
+            {
+                GameObject go = Find(parts.Length > 1 ? parts[1] : "");
+                UIInput input = go != null ? go.GetComponent<UIInput>() : null;
+                if (input == null) { output.WriteLine("no input " + (parts.Length > 1 ? parts[1] : "")); break; }
+                input.value = parts.Length > 2 ? parts[2] : "";
+                Frames(1);
+                break;
+            }
+            case "key":
+            {
+                KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), parts[1], true);
+                StandInPlayer.SetKey(key, true);
+                Frames(1);
+                StandInPlayer.SetKey(key, false);
+                Frames(1);
+                break;
+            }
+            case "tree":
+            {
+                if (parts.Length > 1)
+                {
+                    GameObject go = Find(parts[1]);
+                    if (go == null) output.WriteLine("no object " + parts[1]);
+                    else Print(go.transform, 0, output);
+                }
+                else foreach (GameObject root in StandInPlayer.Roots) Print(root.transform, 0, output);
+                break;
+            }
+            case "quit":
+                Quit();
+                return false;
+            default:
+                output.WriteLine("unknown command " + parts[0]);
+                break;
+        }
+        output.Flush();
+        return true;
+    }
+
+    public void Quit()
+    {
+        if (m_quit) return;
+        m_quit = true;
+        StandInPlayer.Quit();
+    }
+
+    /// <summary>An object by its path from a root object, such as "_GameRoot/UIRoot/LoginWindow".</summary>
+    public static GameObject Find(string path)
+    {
+        string[] names = path.Split(new[] { '/' }, 2);
+        foreach (GameObject root in StandInPlayer.Roots)
+        {
+            if (root.name != names[0]) continue;
+            if (names.Length == 1) return root.gameObject;
+            Transform t = root.transform.Find(names[1]);
+            if (t != null) return t.gameObject;
+        }
+        return null;
+    }
+
+    static void Print(Transform t, int depth, TextWriter output)
+    {
+        var sb = new StringBuilder(new string(' ', depth * 2)).Append(t.name);
+        if (!t.gameObject.activeSelf) sb.Append(" (inactive)");
+        // GetComponents, unlike GetComponent on a placeholder, adds nothing to the object it reads.
+        foreach (UILabel label in t.GetComponents<UILabel>())
+            if (!string.IsNullOrEmpty(label.text)) sb.Append(" \"").Append(label.text).Append('"');
+        foreach (UIInput input in t.GetComponents<UIInput>()) sb.Append(" [").Append(input.value).Append(']');
+        output.WriteLine(sb.ToString());
+        for (int i = 0; i < t.childCount; i++) Print(t.GetChild(i), depth + 1, output);
+    }
+}

@@ -1,0 +1,40 @@
+// The start: the Unity player's part and no more. It makes what the game's first scene holds (the
+// _GameRoot object with GameRoot), runs the frame loop and reads typed commands from standard input or
+// from a file given as argument:
+//   frames N | click PATH | type PATH TEXT | key NAME | tree [PATH] | quit
+// Usage: Host [--data DIR] [--assets DIR] [COMMAND_FILE]
+//   --data: the player's data folder (Application.persistentDataPath is DIR/persistent);
+//   --assets: Application.streamingAssetsPath, by default the repository's 002_zenrelin/data.
+using System;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        string data = Path.Combine(Directory.GetCurrentDirectory(), "data");
+        string assets = null;
+        string script = null;
+        for (int i = 0; i < args.Length; i++)
+        {
+            if (args[i] == "--data" && i + 1 < args.Length) data = args[++i];
+            else if (args[i] == "--assets" && i + 1 < args.Length) assets = args[++i];
+            else script = args[i];
+        }
+        Console.OutputEncoding = new UTF8Encoding(false);
+        var host = new HostSession(data, assets ?? HostSession.FindAssets());
+        host.Start();
+        using (TextReader input = script != null ? File.OpenText(script) : Console.In)
+        {
+            string line;
+            while ((line = input.ReadLine()) != null)
+            {
+                if (!host.Run(line, Console.Out)) break;
+            }
+        }
+        host.Quit();
+        return 0;
+    }
+}
