@@ -27,6 +27,18 @@ public class HostSession
         return Path.Combine(Directory.GetCurrentDirectory(), "002_zenrelin/data");
     }
 
+    /// <summary>
+    /// The game's own setting for its server (read by GameRoot.PrintConfig): version; update URL;
+    /// server domain; server IP, here the server stand-in on 127.0.0.1:port (login port, logic port+1).
+    /// </summary>
+    public void WritePreConfig(int port)
+    {
+        string dir = Path.Combine(DataPath, "persistent");
+        Directory.CreateDirectory(dir);
+        File.WriteAllText(Path.Combine(dir, "pre_config.cf"),
+            Constants.APP_VERSION + ";http://127.0.0.1:" + port + "/;127.0.0.1;127.0.0.1:" + port);
+    }
+
     /// <summary>Names the data folders and builds the first scene: the _GameRoot object with GameRoot.</summary>
     public void Start()
     {

@@ -37,4 +37,29 @@ public class ProtocolTests
         Assert.Equal(0, back.free_times);
         Assert.Single(back.info);
     }
+
+    [Fact]
+    public void CrashReportRequestAndErrorReplyRoundTrip()
+    {
+        // The request GameRoot.ReportIfCrashed sends, and a failed reply (errno -1 is a ten-byte varint).
+        var req = new CSPackage { head = new CSPackageHead { cmd = CS_CMD.CS_LOGIC_CMD_CRASH_UPDATE, seq = 7 }, body = new CSPackageBody() };
+        req.body.crashUpdateReq = new CSCrashUpdateReq { serverId = 1, time = 86430, gameVersion = "1.0.0", lastStack = "NullReferenceException", OsVersion = "NullReferenceException\n  at A.B()" };
+        var ms = new MemoryStream();
+        Serializer.Serialize(ms, req);
+        ms.Position = 0;
+        var backReq = Serializer.Deserialize<CSPackage>(ms);
+        Assert.Equal((CS_CMD)180001, backReq.head.cmd);
+        Assert.Equal(7, backReq.head.seq);
+        Assert.Equal(86430, backReq.body.crashUpdateReq.time);
+        Assert.Equal("NullReferenceException\n  at A.B()", backReq.body.crashUpdateReq.OsVersion);
+        Assert.Equal("1.0.0", backReq.body.crashUpdateReq.gameVersion);
+
+        ms = new MemoryStream();
+        Serializer.Serialize(ms, new SCPackage { head = new SCPackageHead { cmd = CS_CMD.CS_LOGIC_CMD_CRASH_UPDATE, seq = 7, errno = CS_ERRNO.COMMON_ERROR }, body = new SCPackageBody() });
+        ms.Position = 0;
+        var rsp = Serializer.Deserialize<SCPackage>(ms);
+        Assert.Equal(CS_ERRNO.COMMON_ERROR, rsp.head.errno);
+        Assert.NotEqual(ezfunerr.generr.APP_ERR_OK, rsp.head.errno);
+        Assert.Equal(7, rsp.head.seq);
+    }
 }

@@ -352,11 +352,13 @@ public class WindowRoot : TortaDorMonoBehaviour
     }
 
     /// <summary>
-    /// The part at path under root, each path segment searched at any depth.
+    /// The part at path under root, each path segment searched at any depth. A part the loaded
+    /// window lacks is asked of root.Find, which gives it on a window whose prefab is missing.
     /// </summary>
     public Transform GetTrans(Transform root, string path, string unused = null)
     {
-        return TortaDorUITools.GetTrans(root, path);
+        Transform t = TortaDorUITools.GetTrans(root, path);
+        return t != null || root == null || path == null ? t : root.Find(path);
     }
 
     /// <summary>

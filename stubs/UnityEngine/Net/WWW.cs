@@ -37,6 +37,8 @@ namespace UnityEngine
         {
             try
             {
+                // This workplace has no network: only loopback hosts are asked; others fail at once.
+                if (!new Uri(url).IsLoopback) throw new WebException("no network for " + new Uri(url).Host);
                 var req = (HttpWebRequest)WebRequest.Create(url);
                 req.Timeout = 30000;
                 if (headers != null)
