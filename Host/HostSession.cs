@@ -46,7 +46,19 @@ public class HostSession
         new GameObject(GameRoot.cRootName).AddComponent<GameRoot>();
     }
 
-    public void Frames(int n) { for (int i = 0; i < n; i++) StandInPlayer.RunFrame(); }
+    /// <summary>Paces frames at the player's 30 per second, so replies and loads arrive as they would.</summary>
+    public bool RealTime;
+
+    public void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            DateTime start = DateTime.UtcNow;
+            StandInPlayer.RunFrame();
+            int left = (int)(StandInPlayer.FrameStep * 1000 - (DateTime.UtcNow - start).TotalMilliseconds);
+            if (RealTime && left > 0) System.Threading.Thread.Sleep(left);
+        }
+    }
 
     /// <summary>Runs one typed command; false once the session has quit.</summary>
     public bool Run(string line, TextWriter output)
@@ -63,6 +75,11 @@ public class HostSession
             {
                 GameObject go = Find(parts.Length > 1 ? parts[1] : "");
                 if (go == null) { output.WriteLine("no object " + parts[1]); break; }
+                // A window's button carries the game's UIButtonMessage in its prefab; the prefabs are
+                // missing, so a button with no click receiver gets that one, as the prefab would give.
+                bool listened = false;
+                foreach (UIEventListener l in go.GetComponents<UIEventListener>()) listened |= l.onClick != null;
+                if (!listened && go.GetComponents<UIButtonMessage>().Length == 0) go.AddComponent<UIButtonMessage>();
                 UICamera.Notify(go, "OnPress", true);
                 UICamera.Notify(go, "OnPress", false);
                 UICamera.Notify(go, "OnClick", null);

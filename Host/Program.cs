@@ -27,7 +27,7 @@ public static class Program
             else script = args[i];
         }
         Console.OutputEncoding = new UTF8Encoding(false);
-        var host = new HostSession(data, assets ?? HostSession.FindAssets());
+        var host = new HostSession(data, assets ?? HostSession.FindAssets()) { RealTime = true };
         if (server > 0) host.WritePreConfig(server);
         host.Start();
         using (TextReader input = script != null ? File.OpenText(script) : Console.In)

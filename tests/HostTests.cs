@@ -101,8 +101,6 @@ public class HostTests
         try
         {
             StringWriter output = new StringWriter();
-            // The prefab's login button carries the game's UIButtonMessage, which routes its click to the window.
-            HostSession.Find("UIRoot/login_ui_window").transform.Find("loginBtn").gameObject.AddComponent<UIButtonMessage>();
             TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
 
             bool refused = false;

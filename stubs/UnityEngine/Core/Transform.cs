@@ -112,7 +112,7 @@ namespace UnityEngine
         public Transform Find(string path)
         {
             Transform r = FindLoaded(path);
-            if (r != null || !gameObject.m_placeholder) return r;
+            if (r != null) return r;
             Transform t = this;
             foreach (var part in path.Split('/'))
             {
@@ -120,8 +120,10 @@ namespace UnityEngine
                 Transform n = t.FindLoaded(part);
                 if (n == null)
                 {
+                    // Only a placeholder (an object from a missing prefab) makes its missing children.
+                    if (!t.gameObject.m_placeholder) return null;
                     var go = GameObject.Placeholder(part);
-                    go.m_asset = gameObject.m_asset;
+                    go.m_asset = t.gameObject.m_asset;
                     n = go.transform;
                     n.m_parent = t;
                     t.m_children.Add(n);
