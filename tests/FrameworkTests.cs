@@ -100,8 +100,8 @@ public class GameStateTests
         GameRoot game = new GameObject(GameRoot.cRootName).AddComponent<GameRoot>();
         Frames(game, EGameStateType.LoginState);
         Assert.Equal(EGameStateType.LoginState, game.GetCurStateType());
-        // Login runs InitOhterSys before it leaves, but that stops at PhalanxSys.Init on the shipped
-        // data's missing ResPhalanxSuitsList; the two systems these paths read are made here.
+        // The other systems come with InitOhterSys only as login is left; the two systems these
+        // paths read are made here.
         GameObject extra = new GameObject("t2systems");
         extra.transform.parent = game.transform;
         CChatSys.Instance = extra.AddComponent<CChatSys>();
@@ -197,7 +197,7 @@ public class GameStateTests
             File.WriteAllText(updated + "ResRandomNameList.json", "{\"list\":[{\"ID\":1,\"element\":[\"Upd\"]}]}");
             ResourceSys res = GameRoot.GetGameSystem<ResourceSys>();
             Assert.Equal("Upd", ((zenrelin.ResRandomName)res.GetEntry<zenrelin.ResRandomNameList>(1)).element[0]);
-            Assert.Empty(res.GetTable<zenrelin.ResPhalanxSuitsList>());
+            Assert.Empty(res.GetTable<zenrelin.ResShopList>());
             Assert.Equal(2, ((zenrelin.ResRandomNameRule)res.GetEntry<zenrelin.ResRandomNameRuleList>(2u)).type);
             Assert.Equal(1, ((zenrelin.ResRandomNameRule)res.GetEntry<zenrelin.ResRandomNameRuleList>(1L)).type);
         }
