@@ -8,21 +8,10 @@ using Xunit;
 /// <summary>The engine as the game rests on it: GameRoot's start-up and frame loop, a game coroutine, transform math.</summary>
 public class EngineTests
 {
-    /// <summary>The shipped streaming assets, 002_zenrelin/data, found from the test assembly's folder upwards.</summary>
-    public static string Assets()
-    {
-        for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
-        {
-            string path = Path.Combine(dir.FullName, "002_zenrelin/data");
-            if (File.Exists(Path.Combine(path, "windows.txt"))) return path;
-        }
-        throw new DirectoryNotFoundException("002_zenrelin/data");
-    }
-
     /// <summary>Names the data folders (a fresh persistent folder) and returns the roots that exist now.</summary>
     public static List<GameObject> SetupWorld()
     {
-        StandInPlayer.Setup(Path.Combine(Path.GetTempPath(), "t1" + Guid.NewGuid().ToString("N")), Assets());
+        StandInPlayer.Setup(Path.Combine(Path.GetTempPath(), "t1" + Guid.NewGuid().ToString("N")), HostSession.FindAssets());
         return new List<GameObject>(StandInPlayer.Roots);
     }
 

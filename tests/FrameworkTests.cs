@@ -85,9 +85,7 @@ public class GameStateTests
     {
         foreach (GameObject root in StandInPlayer.Roots)
             if (root.name == GameRoot.cRootName) UnityEngine.Object.DestroyImmediate(root);
-        string assets = null;
-        for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); assets == null && dir != null; dir = dir.Parent)
-            if (Directory.Exists(Path.Combine(dir.FullName, "002_zenrelin/data"))) assets = Path.Combine(dir.FullName, "002_zenrelin/data");
+        string assets = HostSession.FindAssets();
         s_persistent = Application.persistentDataPath;
         s_assets = Application.streamingAssetsPath;
         s_tables = ResourceSys.m_basicPath;

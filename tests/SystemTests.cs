@@ -13,17 +13,6 @@ using Xunit;
 /// <summary>The start-up systems' rules on the login-to-main-city path, on the systems GameRoot builds.</summary>
 public class SystemTests
 {
-    /// <summary>The shipped streaming assets, 002_zenrelin/data, found from the test assembly's folder upwards.</summary>
-    public static string Assets()
-    {
-        for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
-        {
-            string path = Path.Combine(dir.FullName, "002_zenrelin/data");
-            if (File.Exists(Path.Combine(path, "windows.txt"))) return path;
-        }
-        throw new DirectoryNotFoundException("002_zenrelin/data");
-    }
-
     /// <summary>
     /// Starts a GameRoot (persistent data in the given folder, else a fresh one) until its start-up
     /// systems exist, runs the test, then closes its loading thread as OnApplicationQuit does (after
@@ -36,7 +25,7 @@ public class SystemTests
         GameRoot root = null;
         try
         {
-            StandInPlayer.Setup(persistent ?? Path.Combine(Path.GetTempPath(), "t3sys" + Guid.NewGuid().ToString("N")), Assets());
+            StandInPlayer.Setup(persistent ?? Path.Combine(Path.GetTempPath(), "t3sys" + Guid.NewGuid().ToString("N")), HostSession.FindAssets());
             root = new GameObject(GameRoot.cRootName).AddComponent<GameRoot>();
             for (int i = 0; i < 10 && GameRoot.GetGameSystem<EventSys>() == null; i++) StandInPlayer.RunFrame();
             test();
