@@ -3,12 +3,16 @@ using UnityEngine;
 /// <summary>
 /// Cutscene (剧情) messages: the payloads of the cutscene events (static objects, subtitles) and
 /// the teaching pauses. ms_isFirstRun tells whether this is the first run on the device, when the
-/// opening cutscene level is played before character creation.
+/// opening cutscene level is played before character creation; it ends when the systems start.
 /// </summary>
 public class CCutSceneSys : ISystem
 {
     const string FIRST_RUN_KEY = "CutSceneFirstRun";
-    public static bool ms_isFirstRun = true;
+    public static bool ms_isFirstRun
+    {
+        // The opening level is played only when its map is there (it is not shipped).
+        get { return PlayerPrefs.GetInt(FIRST_RUN_KEY, 1) == 1 && System.IO.File.Exists(TortaDorTools.GetResPath(UpdateType.MapFile, "yinzi")); }
+    }
 
     /// <summary>
     /// The teaching pause ids of the CutScenePause event that gate the buttons.
@@ -46,7 +50,6 @@ public class CCutSceneSys : ISystem
     public override void Init()
     {
         base.Init();
-        ms_isFirstRun = PlayerPrefs.GetInt(FIRST_RUN_KEY, 1) == 1;
         PlayerPrefs.SetInt(FIRST_RUN_KEY, 0);
         PlayerPrefs.Save();
     }

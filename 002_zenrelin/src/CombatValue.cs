@@ -134,15 +134,15 @@ public static class CombatValue
         return (int)PhalanxSys.Instance.GetCurCombatValue();
     }
 
-    /// <summary>
-    /// Constellations, pets, mounts and magic weapons keep their power on the Lua side; their
-    /// attributes reach the hero through CAttributeDataMgr, not as a combat part here.
-    /// </summary>
     public static int GetConstellationCombatValue()
     {
-        return 0;
+        return ConstellationSys.Instance.score;
     }
 
+    /// <summary>
+    /// Pets, mounts and magic weapons keep their power on the Lua side; their attributes reach the
+    /// hero through CAttributeDataMgr, not as a combat part here.
+    /// </summary>
     public static int GetTotalPetCombat()
     {
         return 0;

@@ -25,7 +25,24 @@ public class EquipWashSys : ISystem
         public WashAttribute washAttr;
     }
 
-    public static EquipWashSys Instance;
+    static EquipWashSys s_instance;
+
+    /// <summary>
+    /// GameRoot does not add this system, so it is made under GameRoot at its first use.
+    /// </summary>
+    public static EquipWashSys Instance
+    {
+        get
+        {
+            if (s_instance == null)
+            {
+                GameObject go = new GameObject("EquipWashSys");
+                go.transform.parent = GameRoot.Instance.transform;
+                go.AddComponent<EquipWashSys>().Init();
+            }
+            return s_instance;
+        }
+    }
     public EquipData m_selectItem;
     public Dictionary<EquipAttrType, WashItem> m_EquipWashMap = new Dictionary<EquipAttrType, WashItem>();
     public string[] Array_attrName = { "maxHP", "attack", "defense", "magicDefense", "crit", "hit", "dodge" };
@@ -38,7 +55,7 @@ public class EquipWashSys : ISystem
 
     public override void Init()
     {
-        Instance = this;
+        s_instance = this;
         base.Init();
     }
 
@@ -156,7 +173,7 @@ public class EquipWashSys : ISystem
     }
 
     /// <summary>
-    /// The highest suit whose grade enough worn equips reach.
+    /// The highest suit whose grade enough worn equips reach; an empty row (ID 0) when none.
     /// </summary>
     public ResEquipWashSuit GetPlayerEquipWashSuit()
     {
@@ -169,7 +186,7 @@ public class EquipWashSys : ISystem
                 best = suit;
             }
         }
-        return best;
+        return best ?? new ResEquipWashSuit();
     }
 
     public void SetWashGradeIcon(WindowRoot window, Transform trans, int grade, bool hideZero = false)

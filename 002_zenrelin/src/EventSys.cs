@@ -37,7 +37,11 @@ public class EventSys : ISystem
             list = new List<EventSysCallBack>();
             m_handlers.Add(eventId, list);
         }
-        list.Add(handler);
+        // GameRoot runs Init of the first systems again with the others; their handlers stay single.
+        if (!list.Contains(handler))
+        {
+            list.Add(handler);
+        }
     }
 
     public void RemoveHander(EEventType eventId, EventSysCallBack handler)

@@ -191,11 +191,28 @@ public static class EzRandomRobot
     }
 
     /// <summary>
-    /// Constellations keep their attributes on the Lua side; they add nothing here.
+    /// Every beast before the current id counts at level 100, the current one at its own level.
     /// </summary>
     public static int CaculateConstellation(ArtifactInfo artifact, AttributeSet set)
     {
-        return 0;
+        int score = 0;
+        for (int i = 0; artifact != null && i <= artifact.id; i++)
+        {
+            Constellation c = Constellation.CreateInstance(i, i < artifact.id ? 100 : artifact.lev);
+            if (c != null)
+            {
+                set.hp += c.maxHP;
+                set.attack += c.attack;
+                set.defense += c.defense;
+                set.magicDefense += c.magicDefense;
+                set.crit += c.crit;
+                set.hit += c.hit;
+                set.dodge += c.dodge;
+                score += c.score;
+            }
+        }
+        set.combat += score;
+        return score;
     }
 
     public static int CaculateCombatValue(SnatchPlayerInfo info)

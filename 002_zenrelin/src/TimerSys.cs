@@ -23,10 +23,12 @@ public class TimerSys : ISystem
     List<TimerItem> m_timers = new List<TimerItem>();
     List<TimerItem> m_frameEvts = new List<TimerItem>();
     double m_serverOffset;
+    int m_resetDay;
 
     void Awake()
     {
         Instance = this;
+        m_resetDay = Reset5AMDay();
     }
 
     public override void Init()
@@ -85,6 +87,13 @@ public class TimerSys : ISystem
     public override void SysUpdate()
     {
         double now = GetCurrentDoubleTime();
+        // The game day turns at 5 AM server local time.
+        int day = Reset5AMDay();
+        if (day != m_resetDay)
+        {
+            m_resetDay = day;
+            EventSys.Instance.AddEvent(EEventType.SysResetEvt5AM);
+        }
         List<TimerItem> due = null;
         for (int i = m_timers.Count - 1; i >= 0; i--)
         {
@@ -95,12 +104,13 @@ public class TimerSys : ISystem
                 m_timers.RemoveAt(i);
             }
         }
+        int at = due == null ? 0 : due.Count;
         for (int i = m_frameEvts.Count - 1; i >= 0; i--)
         {
             if (--m_frameEvts[i].m_leftFrame <= 0)
             {
                 if (due == null) due = new List<TimerItem>();
-                due.Add(m_frameEvts[i]);
+                due.Insert(at, m_frameEvts[i]);
                 m_frameEvts.RemoveAt(i);
             }
         }
@@ -120,6 +130,12 @@ public class TimerSys : ISystem
     public void SetServerTime(long serverTime)
     {
         m_serverOffset = serverTime - (DateTime.UtcNow - m_utcStart).TotalSeconds;
+        m_resetDay = Reset5AMDay();
+    }
+
+    int Reset5AMDay()
+    {
+        return (int)Math.Floor((GetLocalTime() - 5 * 3600) / 86400);
     }
 
     public double GetCurrentDoubleTime()

@@ -1575,16 +1575,28 @@ public class WindowRoot : TortaDorMonoBehaviour
     #region item, card and model frames
 
     /// <summary>
-    /// Fills an item frame: a click on it opens the tooltip window for the item.
+    /// Fills an item frame: a click on it opens the tooltip window for the item, placed by the
+    /// frame (and its scroll view). isClear (an empty slot) or no object takes the click away.
     /// </summary>
-    CToolTipsItem InitToolTips(Transform trans, TipsEnum type, object ob, bool canClick)
+    CToolTipsItem InitToolTips(Transform trans, TipsEnum type, object ob, bool isClear, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null)
     {
         CToolTipsItem tip = new CToolTipsItem();
         tip.m_itemTips = type;
         tip.m_ob = ob;
-        if (trans != null && canClick)
+        tip.m_showTrans = trans;
+        tip.m_scrollView = sv;
+        tip.m_limitScrollview = lsv;
+        ResItem res = ob is EquipData ? ((EquipData)ob).m_tableData : ob as ResItem;
+        if (res != null)
         {
-            UIEventListener.Get(trans.gameObject).onClick = delegate(GameObject go)
+            tip.m_name = res.name;
+            tip.m_icon = res.icon;
+            tip.m_quility = res.quality;
+            tip.m_level = ob is EquipData ? ((EquipData)ob).m_strengthLv : 0;
+        }
+        if (trans != null)
+        {
+            UIEventListener.Get(trans.gameObject).onClick = isClear || ob == null ? null : (UIEventListener.VoidDelegate)delegate(GameObject go)
             {
                 CItemTipMgr.Instance.SetToolTipsItem(tip);
                 TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.ToolTips_ui_window, true, 0);
@@ -1593,7 +1605,7 @@ public class WindowRoot : TortaDorMonoBehaviour
         return tip;
     }
 
-    public void InitToolShowItem(Transform trans, object item = null, bool canClick = true, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null)
+    public void InitToolShowItem(Transform trans, object item = null, bool isClear = false, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null)
     {
         ResItem res = item as ResItem;
         if (res != null)
@@ -1601,95 +1613,101 @@ public class WindowRoot : TortaDorMonoBehaviour
             LoadIcon(GetTrans(trans, "icon"), res.icon);
             SetItemQulity(GetTrans(trans, "quality"), res);
         }
-        InitToolTips(trans, TipsEnum.TE_Item, item, canClick);
+        InitToolTips(trans, TipsEnum.TE_Item, item, isClear, sv, lsv);
     }
 
-    public void InitToolShowItemClick(Transform trans, object item, object equip = null, bool canClick = true, TortaDorScollView sv = null, TipsEnum type = TipsEnum.TE_Item, TortaDorLimitScrollView lsv = null)
+    public void InitToolShowItemClick(Transform trans, object item, object equip = null, bool isClear = false, TortaDorScollView sv = null, TipsEnum type = TipsEnum.TE_Item, TortaDorLimitScrollView lsv = null)
     {
-        InitToolShowItem(trans, item, canClick);
+        InitToolShowItem(trans, item, isClear, sv, lsv);
     }
 
-    public void InitToolShowItemClick(Transform trans, object item, bool canClick, TortaDorScollView sv, TortaDorLimitScrollView lsv)
+    public void InitToolShowItemClick(Transform trans, object item, bool isClear, TortaDorScollView sv, TortaDorLimitScrollView lsv)
     {
-        InitToolShowItem(trans, item, canClick, sv, lsv);
+        InitToolShowItem(trans, item, isClear, sv, lsv);
     }
 
-    public void InitToolShowItemForLua(Transform trans, ResItem item, bool canClick, TortaDorLimitScrollView lsv) { InitToolShowItem(trans, item, canClick, null, lsv); }
+    public void InitToolShowItemForLua(Transform trans, ResItem item, bool isClear, TortaDorLimitScrollView lsv) { InitToolShowItem(trans, item, isClear, null, lsv); }
 
-    public void InitToolShowItemForLua(Transform trans, ResItem item, bool canClick, TortaDorScollView sv) { InitToolShowItem(trans, item, canClick, sv); }
+    public void InitToolShowItemForLua(Transform trans, ResItem item, bool isClear, TortaDorScollView sv) { InitToolShowItem(trans, item, isClear, sv); }
 
-    public void InitToolShowItemForLua1(Transform trans, ResItem item, bool canClick) { InitToolShowItem(trans, item, canClick); }
+    public void InitToolShowItemForLua1(Transform trans, ResItem item, bool isClear) { InitToolShowItem(trans, item, isClear); }
 
-    public void InitToolShowItemForLua2(Transform trans, ResItem item, bool canClick, TortaDorLimitScrollView lsv) { InitToolShowItem(trans, item, canClick, null, lsv); }
+    public void InitToolShowItemForLua2(Transform trans, ResItem item, bool isClear, TortaDorLimitScrollView lsv) { InitToolShowItem(trans, item, isClear, null, lsv); }
 
-    public void InitToolShowCard(Transform trans, object card, bool canClick = true, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null) { InitToolTips(trans, TipsEnum.TE_Card, card, canClick); }
+    public void InitToolShowCard(Transform trans, object card, bool isClear = false, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null) { InitToolTips(trans, TipsEnum.TE_Card, card, isClear, sv, lsv); }
 
-    public void InitToolShowCardItem(Transform trans, object card, bool canClick = true, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null) { InitToolTips(trans, TipsEnum.TE_Card, card, canClick); }
+    public void InitToolShowCardItem(Transform trans, object card, bool isClear = false, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null) { InitToolTips(trans, TipsEnum.TE_Card, card, isClear, sv, lsv); }
 
-    public void InitToolShowCardForLua(Transform trans, CardState card, bool canClick, TortaDorScollView sv) { InitToolShowCardItem(trans, card, canClick, sv); }
+    public void InitToolShowCardForLua(Transform trans, CardState card, bool isClear, TortaDorScollView sv) { InitToolShowCardItem(trans, card, isClear, sv); }
 
-    public void InitToolShowCardForLua1(Transform trans, CardState card, bool canClick) { InitToolShowCardItem(trans, card, canClick); }
+    public void InitToolShowCardForLua1(Transform trans, CardState card, bool isClear) { InitToolShowCardItem(trans, card, isClear); }
 
-    public void InitToolShowCardForLua2(Transform trans, CardState card, bool canClick, TortaDorLimitScrollView lsv) { InitToolShowCardItem(trans, card, canClick, null, lsv); }
+    public void InitToolShowCardForLua2(Transform trans, CardState card, bool isClear, TortaDorLimitScrollView lsv) { InitToolShowCardItem(trans, card, isClear, null, lsv); }
 
-    public void InitToolShowCardSkill(Transform trans, object skill, bool canClick = true) { InitToolTips(trans, TipsEnum.TE_CardSkill, skill, canClick); }
+    public void InitToolShowCardSkill(Transform trans, object skill, bool isClear = false) { InitToolTips(trans, TipsEnum.TE_CardSkill, skill, isClear); }
 
-    public void InitToolShowPet(Transform trans, object pet, bool canClick = true, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null) { InitToolTips(trans, TipsEnum.TE_Pet, pet, canClick); }
+    public void InitToolShowPet(Transform trans, object pet, bool isClear = false, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null) { InitToolTips(trans, TipsEnum.TE_Pet, pet, isClear, sv, lsv); }
 
-    public void InitToolShowPetSkill(Transform trans, int skillId, bool canClick = true) { InitToolTips(trans, TipsEnum.TE_PetSkill, skillId, canClick); }
+    public void InitToolShowPetSkill(Transform trans, int skillId, bool isClear = false) { InitToolTips(trans, TipsEnum.TE_PetSkill, skillId, isClear); }
 
-    public void InitToolShowRideSkill(Transform trans, int skillId, bool canClick = true) { InitToolTips(trans, TipsEnum.TE_RideSkill, skillId, canClick); }
+    public void InitToolShowRideSkill(Transform trans, int skillId, bool isClear = false) { InitToolTips(trans, TipsEnum.TE_RideSkill, skillId, isClear); }
 
-    public void InitToolShowShipin(Transform trans, Weapon weapon, bool canClick = true) { InitToolTips(trans, TipsEnum.TE_ShiPing, weapon, canClick); }
+    public void InitToolShowShipin(Transform trans, Weapon weapon, bool isClear = false) { InitToolTips(trans, TipsEnum.TE_ShiPing, weapon, isClear); }
 
-    public void InitToolShowWing(Transform trans, ResWingItem wing, object wingInfo, bool canClick = true)
+    public void InitToolShowWing(Transform trans, ResWingItem wing, object wingInfo, bool isClear = false)
     {
-        CToolTipsItem tip = InitToolTips(trans, TipsEnum.TE_Wing, wing, canClick);
+        CToolTipsItem tip = InitToolTips(trans, TipsEnum.TE_Wing, wing, isClear);
         tip.m_wingInfo = wingInfo as WingInfo;
+        if (wing != null)
+        {
+            tip.m_name = wing.name;
+            tip.m_icon = wing.icon0;
+            tip.m_quility = wing.quality;
+        }
     }
 
-    public void InitToolShowAvatarForLua(Transform trans, object avatar, bool canClick, TortaDorScollView sv) { InitAvatarTipsItem(trans, avatar, canClick, sv); }
+    public void InitToolShowAvatarForLua(Transform trans, object avatar, bool isClear, TortaDorScollView sv) { InitAvatarTipsItem(trans, avatar, isClear, sv); }
 
-    public void InitToolShowAvatarForLua1(Transform trans, object avatar, bool canClick) { InitAvatarTipsItem(trans, avatar, canClick); }
+    public void InitToolShowAvatarForLua1(Transform trans, object avatar, bool isClear) { InitAvatarTipsItem(trans, avatar, isClear); }
 
-    public void InitToolShowAvatarForLua2(Transform trans, object avatar, bool canClick, TortaDorLimitScrollView lsv) { InitAvatarTipsItem(trans, avatar, canClick, null, lsv); }
+    public void InitToolShowAvatarForLua2(Transform trans, object avatar, bool isClear, TortaDorLimitScrollView lsv) { InitAvatarTipsItem(trans, avatar, isClear, null, lsv); }
 
-    public void InitAvatarTipsItem(Transform trans, object avatar, bool canClick = true, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null) { InitToolTips(trans, TipsEnum.TE_Avatar, avatar, canClick); }
+    public void InitAvatarTipsItem(Transform trans, object avatar, bool isClear = false, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null) { InitToolTips(trans, TipsEnum.TE_Avatar, avatar, isClear, sv, lsv); }
 
-    public void InitAvatarSysTipsItem(Transform trans, CsysDataItem data, bool canClick = true, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null) { InitToolTips(trans, TipsEnum.TE_AvatarSys, data, canClick); }
+    public void InitAvatarSysTipsItem(Transform trans, CsysDataItem data, bool isClear = false, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null) { InitToolTips(trans, TipsEnum.TE_AvatarSys, data, isClear, sv, lsv); }
 
-    public void InitFishRodsTipsItem(Transform trans, object rod, bool canClick = true, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null) { InitToolTips(trans, TipsEnum.TE_FishRod, rod, canClick); }
+    public void InitFishRodsTipsItem(Transform trans, object rod, bool isClear = false, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null) { InitToolTips(trans, TipsEnum.TE_FishRod, rod, isClear, sv, lsv); }
 
-    public void InitFishTaskTipsItem(Transform trans, object task, bool canClick = true, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null) { InitToolTips(trans, TipsEnum.TE_Fish, task, canClick); }
+    public void InitFishTaskTipsItem(Transform trans, object task, bool isClear = false, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null) { InitToolTips(trans, TipsEnum.TE_Fish, task, isClear, sv, lsv); }
 
-    public void InitToolShowPetEquip(Transform trans, object item = null, int petID = 0, UpgradeMsg upgrade = null, bool canClick = true, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null)
+    public void InitToolShowPetEquip(Transform trans, object item = null, int petID = 0, UpgradeMsg upgrade = null, bool isClear = false, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null)
     {
-        CToolTipsItem tip = InitToolTips(trans, TipsEnum.TE_PetEquip, item, canClick);
+        CToolTipsItem tip = InitToolTips(trans, TipsEnum.TE_PetEquip, item, isClear, sv, lsv);
         tip.m_petID = petID;
         tip.m_petEquipUpgrade = upgrade;
     }
 
-    public void InitToolTipsEquip(Transform trans, object equip, object fuwenInfo, bool canClick = true, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null)
+    public void InitToolTipsEquip(Transform trans, object equip, object fuwenInfo, bool isClear = false, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null)
     {
-        CToolTipsItem tip = InitToolTips(trans, TipsEnum.TE_Equip, equip, canClick);
+        CToolTipsItem tip = InitToolTips(trans, TipsEnum.TE_Equip, equip, isClear, sv, lsv);
         tip.m_fuwenItemInfo = fuwenInfo as CFuWenInfoItem;
     }
 
-    public void InitToolTipsFuWen(Transform trans, object fuwen, object fuwenInfo = null, bool canClick = true, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null)
+    public void InitToolTipsFuWen(Transform trans, object fuwen, object fuwenInfo = null, bool isClear = false, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null)
     {
-        CToolTipsItem tip = InitToolTips(trans, TipsEnum.TE_FuWen, fuwen, canClick);
+        CToolTipsItem tip = InitToolTips(trans, TipsEnum.TE_FuWen, fuwen, isClear, sv, lsv);
         tip.m_fuwenItemInfo = fuwenInfo as CFuWenInfoItem;
     }
 
-    public void InitToolTipsOthersSign(Transform trans, object item, object signInfo, bool canClick = true, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null)
+    public void InitToolTipsOthersSign(Transform trans, object item, object signInfo, bool isClear = false, TortaDorScollView sv = null, TortaDorLimitScrollView lsv = null)
     {
-        CToolTipsItem tip = InitToolTips(trans, TipsEnum.TE_OthersSign, item, canClick);
+        CToolTipsItem tip = InitToolTips(trans, TipsEnum.TE_OthersSign, item, isClear, sv, lsv);
         tip.m_wingSignItemInfo = signInfo as CWingSignInfoItem;
     }
 
     public void InitToolTipsMagicWeaponSkill(Transform trans, int skillId, int level, int p3, int p4, int p5, int p6, int p7)
     {
-        InitToolTips(trans, TipsEnum.TE_MWSkill, skillId, true);
+        InitToolTips(trans, TipsEnum.TE_MWSkill, skillId, false);
     }
 
     /// <summary>
