@@ -43,7 +43,26 @@ public class HostSession
     public void Start()
     {
         StandInPlayer.Setup(Path.Combine(DataPath, "persistent"), AssetsPath);
+        StandInPlayer.LevelLoaded -= BuildLevel;
+        StandInPlayer.LevelLoaded += BuildLevel;
         new GameObject(GameRoot.cRootName).AddComponent<GameRoot>();
+    }
+
+    /// <summary>What a level's scene holds that the code finds by name: the main city's 3D window and its camera, the main one; the sky.</summary>
+    static void BuildLevel(string level)
+    {
+        if (level != "zhucheng_02") return;
+        // The scene's art is missing: a placeholder, which makes the parts the window looks up.
+        GameObject window = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("mainCity3D_ui_window", typeof(GameObject)));
+        window.name = "mainCity3D_ui_window";
+        GameObject camera = window.transform.Find("DragCamera").gameObject;
+        camera.AddComponent<Camera>();
+        camera.tag = "MainCamera";
+        GameObject sky = new GameObject("tiankong");
+        sky.tag = "tiankong";
+        foreach (string part in new[] { "fx_star", "zhucheng_tiankong", "zhucheng_heiye", "fx_yangguang" })
+            new GameObject(part).transform.parent = sky.transform;
+        sky.transform.Find("zhucheng_tiankong").gameObject.AddComponent<MeshRenderer>();
     }
 
     /// <summary>Paces frames at the player's 30 per second, so replies and loads arrive as they would.</summary>

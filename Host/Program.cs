@@ -39,6 +39,9 @@ public static class Program
             }
         }
         host.Quit();
+        // The player's process ends at quit, whatever threads the game left running (its connections).
+        Console.Out.Flush();
+        Environment.Exit(0);
         return 0;
     }
 }

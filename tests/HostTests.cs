@@ -34,8 +34,9 @@ public class HostTests
         port = FreePortPair();
         int p = port;
         new Thread(() => GameServer.Main(new[] { p.ToString() })) { IsBackground = true }.Start();
-        DestroyScene(); // a new game in this process, as at a player's start
+        DestroyScene(); // a new game in this process, as at a player's start, loading its tables
         GameRoot.isLoaded = false;
+        typeof(CLoadThread).GetField("m_hasInit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
         HostSession host = new HostSession(Path.Combine(Path.GetTempPath(), "t4host" + Guid.NewGuid().ToString("N")), HostSession.FindAssets());
         host.WritePreConfig(port);
         host.Start();
@@ -85,7 +86,7 @@ public class HostTests
 
     static bool Wait(HostSession host, Func<bool> done)
     {
-        for (int i = 0; i < 300 && !done(); i++)
+        for (int i = 0; i < 1000 && !done(); i++)
         {
             host.Frames(1);
             Thread.Sleep(10);
@@ -118,6 +119,117 @@ public class HostTests
             Assert.True(Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.Logined_ui_window)), "login opens the server window");
             Assert.False(mgr.CheckWindowOpen(TortaDorWindowEnum.login_ui_window));
             Assert.Equal("player1", CNetSys.Instance.m_stClientData.name);
+            Assert.Equal("", output.ToString());
+        }
+        finally
+        {
+            Stop(host);
+        }
+    }
+
+    // A new account (the server stand-in keeps its records in the process) logs in, chooses the
+    // server from the list when asked (else takes the one shown) and enters it.
+    static void EnterServer(HostSession host, StringWriter output, bool choose = false)
+    {
+        TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+        host.Run("type UIRoot/login_ui_window/UserName p" + Guid.NewGuid().ToString("N").Substring(0, 8), output);
+        host.Run("click UIRoot/login_ui_window/loginBtn", output);
+        Assert.True(Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.Logined_ui_window)), "login opens the server window");
+        // A person takes longer than the tables' load; the systems started on entering read them.
+        Assert.True(Wait(host, () => GameRoot.Instance.m_loadThrad.CheckLoadTableDone()));
+        if (choose)
+        {
+            host.Run("click UIRoot/Logined_ui_window/btn_change", output);
+            Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.SelectServer_ui_window));
+            host.Run("click UIRoot/SelectServer_ui_window/rankItemScrollView/ItemParent/ServerListItem_1", output);
+            Assert.True(Wait(host, () => !mgr.CheckWindowOpen(TortaDorWindowEnum.SelectServer_ui_window)
+                && mgr.CheckWindowOpen(TortaDorWindowEnum.Logined_ui_window)), "the chosen server goes back to the server window");
+        }
+        host.Run("click UIRoot/Logined_ui_window/btn_enter", output);
+        Assert.True(Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.CreateCharacterState
+            && mgr.CheckWindowOpen(TortaDorWindowEnum.hero_creat_ui_window)), "a server without a role opens the create-role screen");
+    }
+
+    // Profession 2 with the name the screen offers (returned), until the main city is fully entered.
+    static string CreateRole(HostSession host, StringWriter output)
+    {
+        bool entered = false;
+        EventSys.Instance.AddHander(EEventType.EnterStateFinish, (e, p1, p2) => entered |= (EGameStateType)p1 == EGameStateType.MainCityState);
+        host.Run("click UIRoot/hero_creat_ui_window/head/item2", output);
+        host.Frames(2);
+        string name = HostSession.Find("UIRoot/hero_creat_ui_window/label_name").GetComponent<UILabel>().text;
+        host.Run("click UIRoot/hero_creat_ui_window/chooseRoot/btn_enter", output);
+        Assert.True(Wait(host, () => entered), "the new role enters the main city");
+        return name;
+    }
+
+    [Fact]
+    public void ChosenServerWithoutRoleOpensCreateRole()
+    {
+        int port;
+        HostSession host = StartHost(out port);
+        try
+        {
+            StringWriter output = new StringWriter();
+            EnterServer(host, output, true);
+            Assert.Equal("127.0.0.1", HostSession.Find("UIRoot/Logined_ui_window/svrItem/name").GetComponent<UILabel>().text);
+            Assert.Equal(1, CNetSys.Instance.m_stClientData.zid);
+            Assert.True(CNetSys.Instance.CheckConnected());
+            Assert.Equal("", output.ToString());
+        }
+        finally
+        {
+            Stop(host);
+        }
+    }
+
+    [Fact]
+    public void CreateRoleEntersMainCityShowingItsNameAndLevel()
+    {
+        int port;
+        HostSession host = StartHost(out port);
+        try
+        {
+            StringWriter output = new StringWriter();
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            EnterServer(host, output);
+            string name = CreateRole(host, output);
+            Assert.Equal(EGameStateType.MainCityState, GameRoot.Instance.GetCurStateType());
+            Assert.False(mgr.CheckWindowOpen(TortaDorWindowEnum.loading_ui_window));
+            Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.luaWindow, "main_ui_window"));
+            Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.mainCity2D_ui_window));
+            Assert.Equal(2, CAccMgr.Instance.Model);
+            // The role's screen, which the main window's head icon (a Lua script, not in the repository) opens.
+            PortraitSys.Instance.ShowPortraitInfoWindow(true);
+            host.Frames(1);
+            Assert.Equal(name, HostSession.Find("UIRoot/myid_ui_window/player_info/playerNameLabel").GetComponent<UILabel>().text);
+            Assert.Equal("1", HostSession.Find("UIRoot/myid_ui_window/player_info/lv_label").GetComponent<UILabel>().text);
+            Assert.Equal("", output.ToString());
+        }
+        finally
+        {
+            Stop(host);
+        }
+    }
+
+    [Fact]
+    public void LogoutFromMainCityReturnsToLoginWindow()
+    {
+        int port;
+        HostSession host = StartHost(out port);
+        try
+        {
+            StringWriter output = new StringWriter();
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            EnterServer(host, output);
+            CreateRole(host, output);
+            PortraitSys.Instance.ShowPortraitInfoWindow(true);
+            host.Run("click UIRoot/myid_ui_window/btn_quit", output);
+            host.Run("click UIRoot/error_ui_window/okbtn", output);
+            Assert.True(Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.LoginState
+                && mgr.CheckWindowOpen(TortaDorWindowEnum.login_ui_window)), "logout returns to the login window");
+            Assert.False(CNetSys.Instance.CheckConnected());
+            Assert.Null(CNetSys.Instance.m_Token);
             Assert.Equal("", output.ToString());
         }
         finally

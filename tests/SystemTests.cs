@@ -176,6 +176,7 @@ public class SystemTests
             File.WriteAllText(map, "");
             Assert.True(CCutSceneSys.ms_isFirstRun);
             Join<CCutSceneSys>();
+            File.Delete(map);
         }, device);
         WithGameRoot(() => Assert.False(CCutSceneSys.ms_isFirstRun), device);
     }

@@ -23,7 +23,7 @@ public class BaseGameState : MonoBehaviour
     /// </summary>
     public virtual void Enter()
     {
-        CDebug.Log("Enter state " + GetStateType());
+        Debug.Log("Enter state " + GetStateType());
         EventSys.Instance.AddEvent(EEventType.EnterStateFinish, GetStateType());
     }
 
@@ -36,7 +36,7 @@ public class BaseGameState : MonoBehaviour
 
     public virtual void Leave()
     {
-        CDebug.Log("Leave state " + GetStateType());
+        Debug.Log("Leave state " + GetStateType());
     }
 
     /// <summary>

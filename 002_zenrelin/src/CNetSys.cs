@@ -507,6 +507,8 @@ public class CNetSys : ISystem
                 SCDirServer zone = new SCDirServer();
                 zone.sid = i + 1;
                 zone.name = m_lstServers[i].name;
+                zone.stat = new lorlano.DirServerStat();
+                zone.stat.load = lorlano.DirServerLoad.low;
                 m_serverList.Add(zone);
             }
         }

@@ -27,6 +27,19 @@ public class HandleLoadingWindow : WindowRoot
         }
     }
 
+    // The screen is taken down once the next state is fully entered.
+    protected override void CreateWindow()
+    {
+        base.CreateWindow();
+        EventSys.Instance.AddHander(EEventType.EnterStateFinish, (id, p1, p2) =>
+        {
+            if (m_open && !EGameStateType.LoadingState.Equals(p1))
+            {
+                TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.loading_ui_window, false);
+            }
+        });
+    }
+
     protected override void PlayOpenAnimEnd()
     {
         base.PlayOpenAnimEnd();

@@ -215,7 +215,7 @@ public class ShowChatMainCityWindow : SmallChatWindowRoot
 			WindowRoot wRoot = TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.luaWindow,"main_ui_window");
 			if(wRoot != null)
 			{
-				Transform friendBtnTrans = TortaDorUITools.GetTrans(wRoot.transform,"btn_friends");
+				Transform friendBtnTrans = wRoot.GetTrans("btn_friends");
 				if(GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState)
 				{
 					Transform trans1 = GetTrans("btn_world");
@@ -241,7 +241,7 @@ public class ShowChatMainCityWindow : SmallChatWindowRoot
 			WindowRoot wRoot = TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.luaWindow,"main_ui_window");
 			if(wRoot != null)
 			{
-				Transform friendBtnTrans = TortaDorUITools.GetTrans(wRoot.transform,"btn_friends");
+				Transform friendBtnTrans = wRoot.GetTrans("btn_friends");
 				if(GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState)
 				{
 					SetActive(friendBtnTrans,true);

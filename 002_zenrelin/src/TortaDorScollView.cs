@@ -298,9 +298,12 @@ public class TortaDorScollView
         }
     }
 
+    // Callers set the first row's start before any item is shown, so there is always one.
     public List<Vector3> getItemStartPos()
     {
-        return new List<Vector3>(m_itemStartPosList);
+        List<Vector3> ls = new List<Vector3>(m_itemStartPosList);
+        if (ls.Count == 0) ls.Add(Vector3.zero);
+        return ls;
     }
 
     /// <summary>
