@@ -39,6 +39,9 @@ public class HostTests
         typeof(CLoadThread).GetField("m_hasInit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
         HostSession host = new HostSession(Path.Combine(Path.GetTempPath(), "t4host" + Guid.NewGuid().ToString("N")), HostSession.FindAssets());
         host.WritePreConfig(port);
+        // Its tables come from its own folders, as ResourceSys takes them at a player's start.
+        ResourceSys.m_basicPath = host.AssetsPath + "/TableData/";
+        ResourceSys.m_updatePath = Path.Combine(host.DataPath, "persistent") + "/Table/";
         host.Start();
         for (int i = 0; i < 600 && !(GameRoot.Instance.GetCurStateType() == EGameStateType.LoginState
             && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.login_ui_window)); i++) host.Frames(1);
@@ -193,7 +196,13 @@ public class HostTests
             StringWriter output = new StringWriter();
             TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
             EnterServer(host, output);
-            string name = CreateRole(host, output);
+            StringWriter log = new StringWriter();
+            TextWriter stdout = Console.Out;
+            Console.SetOut(log);
+            string name;
+            try { name = CreateRole(host, output); } finally { Console.SetOut(stdout); }
+            // No system throws on the data sent on entering (the game catches and logs it).
+            Assert.DoesNotMatch("Exception|Object reference", log.ToString());
             Assert.Equal(EGameStateType.MainCityState, GameRoot.Instance.GetCurStateType());
             Assert.False(mgr.CheckWindowOpen(TortaDorWindowEnum.loading_ui_window));
             Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.luaWindow, "main_ui_window"));

@@ -3,5 +3,5 @@
 /// </summary>
 public enum EnumFunction
 {
-    ExpeditionOpenType,
+    ExpeditionOpenType = 29, // EnumFunctionID.Guoguanzhanjiang
 }

@@ -32,9 +32,10 @@ public static class Replies
     {
         { CS_CMD.CS_LOGIC_CMD_CWS_INFO, new[] { "cardData_one_Rsp", "shipin_Info", "SkillDataRsp" } },
         { CS_CMD.CS_LOGIC_CMD_INFO, new[] { "equipInfoRsp", "SkillUpdataUIRsp", "drawInfo", "casketInfo", "pworldDataRsp", "MailInfoRsp", "avatarGetRsp", "weaponAvatarDataRsp", "noticeInfo", "friendsInfo", "titleInfoRsp",
-            "fetterinfoRsp", "ShopInfoRsp", "worldbossInfoRsp", "gemInfoRsp", "taskInfo", "snatchInfoRsp", "phalanxDataRsp", "sysForbidRsp", "pvpInfo", "activityGetCDtimeRsp", "sendflowersDataRsp", "destinyInfoRsp", "arenaDataRsp" } },
+            "fetterinfoRsp", "ShopInfoRsp", "worldbossInfoRsp", "gemInfoRsp", "taskInfo", "snatchInfoRsp", "phalanxDataRsp", "sysForbidRsp", "pvpInfo", "activityGetCDtimeRsp", "sendflowersDataRsp", "destinyInfoRsp", "arenaDataRsp", "expeditionDataRsp", "guildMineInfoRsp" } },
         { CS_CMD.CS_LOGIC_CMD_GET_CARDDATA_ONE, new[] { "cardData_one_Rsp" } },
         { CS_CMD.CS_LOGIC_CMD_BAG_DATA_REQ, new[] { "bagDataRsp" } },
+        { CS_CMD.CS_LOGIC_CMD_GUILD_LIST, new[] { "guildListRsp" } },
         { CS_CMD.CS_LOGIC_CMD_ALLCHAT_DATA_REQ, new[] { "chatInfo" } },
         { CS_CMD.SC_LOGIC_CMD_BG_NOTICE_TEAM_PVP_INFO_RSP, new[] { "teamPvpInfo" } },
         { CS_CMD.CS_LOGIC_CMD_RECHARGE, new[] { "DiamondUIinfoRsp" } },
@@ -153,6 +154,14 @@ public static class Replies
                             ms_roles[Key] = role;
                         }
                         rsp.body.accInfoRsp = AccInfo(role);
+                        break;
+                    case CS_CMD.CS_LOGIC_CMD_INFO:
+                        // A new role's full stamina (guessed 100) and its stored guide progress (store type 2).
+                        rsp.body.pworldDataRsp.power = new Power { num = 100, maxNum = 100 };
+                        rsp.body.snatchInfoRsp.power = new Power { num = 100, maxNum = 100 };
+                        string guide;
+                        ms_store.TryGetValue(Key + ":1:2", out guide);
+                        rsp.body.clientstoreGetRsp = new SCClientStoreGetRsp { value = guide ?? "" };
                         break;
                     case CS_CMD.CS_LOGIC_CMD_DYNAMIC_SHEET:
                         // Base64 of "{}" zlib-deflated (ResourceSys.DeCompressByte64): no dynamic table.
