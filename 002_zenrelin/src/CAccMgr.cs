@@ -33,7 +33,8 @@ public class CAccMgr : ISystem
     public bool m_playerLvUp;
     public int m_lastShowLv;
     public bool m_firstLogin;
-    public bool m_isKickedOff;
+    // Kicked off by another login of the account (CNetSys.OnKickOff), until the next login.
+    public bool m_isKickedOff { get { return CNetSys.Instance.m_isForceOut; } }
     public string m_strPublicNotice = "";
     public PvpInfo m_pvpInfo;
     bool m_hasSign;
