@@ -156,7 +156,7 @@ public static class Replies
                         rsp.body.accInfoRsp = AccInfo(role);
                         break;
                     case CS_CMD.CS_LOGIC_CMD_INFO:
-                        // A new role's full stamina (guessed 100) and its stored guide progress (store type 2).
+                        // Stamina at its cap (SnatchSys.MAX_LILIANVALUE) and the stored guide progress (store type 2).
                         rsp.body.pworldDataRsp.power = new Power { num = 100, maxNum = 100 };
                         rsp.body.snatchInfoRsp.power = new Power { num = 100, maxNum = 100 };
                         string guide;
