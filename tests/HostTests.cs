@@ -232,6 +232,7 @@ public class HostTests
             TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
             EnterServer(host, output);
             CreateRole(host, output);
+            // The role screen, as the main window's head icon (drawn by its missing Lua script) opens it.
             PortraitSys.Instance.ShowPortraitInfoWindow(true);
             host.Run("click UIRoot/myid_ui_window/btn_quit", output);
             host.Run("click UIRoot/error_ui_window/okbtn", output);
