@@ -207,6 +207,7 @@ public class HostTests
             Assert.False(mgr.CheckWindowOpen(TortaDorWindowEnum.loading_ui_window));
             Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.luaWindow, "main_ui_window"));
             Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.mainCity2D_ui_window));
+            Assert.False(mgr.CheckWindowOpen(TortaDorWindowEnum.hero_creat_ui_window), "the create screen closes with its level");
             Assert.Equal(2, CAccMgr.Instance.Model);
             // The role's screen, which the main window's head icon (a Lua script, not in the repository) opens.
             PortraitSys.Instance.ShowPortraitInfoWindow(true);
@@ -231,6 +232,7 @@ public class HostTests
             StringWriter output = new StringWriter();
             TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
             EnterServer(host, output);
+            string account = CNetSys.Instance.m_stClientData.name;
             CreateRole(host, output);
             // The role screen, as the main window's head icon (drawn by its missing Lua script) opens it.
             PortraitSys.Instance.ShowPortraitInfoWindow(true);
@@ -240,6 +242,14 @@ public class HostTests
                 && mgr.CheckWindowOpen(TortaDorWindowEnum.login_ui_window)), "logout returns to the login window");
             Assert.False(CNetSys.Instance.CheckConnected());
             Assert.Null(CNetSys.Instance.m_Token);
+            // The same account logs in again and its role enters the main city.
+            bool entered = false;
+            EventSys.Instance.AddHander(EEventType.EnterStateFinish, (e, p1, p2) => entered |= (EGameStateType)p1 == EGameStateType.MainCityState);
+            host.Run("type UIRoot/login_ui_window/UserName " + account, output);
+            host.Run("click UIRoot/login_ui_window/loginBtn", output);
+            Assert.True(Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.Logined_ui_window)), "the account logs in again");
+            host.Run("click UIRoot/Logined_ui_window/btn_enter", output);
+            Assert.True(Wait(host, () => entered), "its role enters the main city again");
             Assert.Equal("", output.ToString());
         }
         finally

@@ -87,4 +87,36 @@ public class ScreenTests
             EngineTests.DestroyNewRoots(before);
         }
     }
+
+    [Fact]
+    public void WaitScreenOpenedForSecondsClosesItselfAndLevelLeaveKeepsOnlyAlwaysStoredWindows()
+    {
+        List<GameObject> before = EngineTests.SetupWorld();
+        TortaDorWindowMgr mgr = FreshManager();
+        try
+        {
+            // Made RST_Always as LoginState makes it, then opened for 3 seconds as the login paths
+            // open it: it closes itself then.
+            mgr.InitWaitWindow();
+            mgr.SetWindowStatus(TortaDorWindowEnum.wait_ui_window, true, 3);
+            for (int i = 0; i < 80; i++) StandInPlayer.RunFrame();
+            Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.wait_ui_window));
+            for (int i = 0; i < 20; i++) StandInPlayer.RunFrame();
+            Assert.False(mgr.CheckWindowOpen(TortaDorWindowEnum.wait_ui_window));
+            // Opened with no time, as for a blocked request, it stays.
+            mgr.SetWindowStatus(TortaDorWindowEnum.wait_ui_window, true);
+            for (int i = 0; i < 150; i++) StandInPlayer.RunFrame();
+            Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.wait_ui_window));
+
+            // Leaving a level closes the windows opened plainly (RST_Never), not the RST_Always ones.
+            mgr.SetWindowStatus(TortaDorWindowEnum.yaoqianshu_ui_window, true);
+            mgr.CloseLevelWindows();
+            Assert.False(mgr.CheckWindowOpen(TortaDorWindowEnum.yaoqianshu_ui_window));
+            Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.wait_ui_window));
+        }
+        finally
+        {
+            EngineTests.DestroyNewRoots(before);
+        }
+    }
 }

@@ -34,9 +34,13 @@ public class BaseGameState : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// Called as the state's level is left; the level's windows close with it.
+    /// </summary>
     public virtual void Leave()
     {
         Debug.Log("Leave state " + GetStateType());
+        TortaDorWindowMgr.Instance.CloseLevelWindows();
     }
 
     /// <summary>

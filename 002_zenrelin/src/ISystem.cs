@@ -23,11 +23,11 @@ public class ISystem : MonoBehaviour
     }
 
     /// <summary>
-    /// Removes the handlers the system registered on the net and event systems.
+    /// Keeps the system's handlers: LoginAuthSys releases itself on entering and still takes the
+    /// next login and the in-game OpenCreateCharacterWindow.
     /// </summary>
     public virtual void Release()
     {
-        GameRoot.RemoveHandle(this);
     }
 
     public virtual void SysUpdate()

@@ -77,8 +77,6 @@ public class LoginAuthSys : ISystem
 
         }
 
-        // Handlers are removed before the main-city switch, so the login events no longer reach
-        // this system afterwards.
         Release();
         LoadScene();
 

@@ -64,6 +64,8 @@ public class TortaDorWindowMgr : TortaDorMonoBehaviour
     List<WindowRoot> m_openWindowList = new List<WindowRoot>();
     // Windows to reopen by RecoveryWindow, in order.
     List<KeyValuePair<TortaDorWindowEnum, int>> m_recoveryList = new List<KeyValuePair<TortaDorWindowEnum, int>>();
+    // Windows created for RST_Always storage (the loading and wait windows) outlive a level.
+    HashSet<string> m_alwaysWindowSet = new HashSet<string>();
     Dictionary<string, Action> m_openWinFunctionDic = new Dictionary<string, Action>();
     List<int> m_usedLayerList = new List<int>();
     List<string> m_logList = new List<string>();
@@ -187,6 +189,10 @@ public class TortaDorWindowMgr : TortaDorMonoBehaviour
         win.m_luaWindowName = windowEnum == TortaDorWindowEnum.luaWindow ? luaWindowName : "";
         win.m_currentTrans = go.transform;
         m_windowDic[name] = win;
+        if (ressStorgeType == RessStorgeType.RST_Always)
+        {
+            m_alwaysWindowSet.Add(name);
+        }
         win.CreateWindowByMgr();
         return true;
     }
@@ -386,6 +392,21 @@ public class TortaDorWindowMgr : TortaDorMonoBehaviour
             }
         }
         m_returnToMainCity = false;
+    }
+
+    /// <summary>
+    /// Called as a state's level is left: closes the open windows but those kept for RST_Always,
+    /// as ResourceMgr.Clear keeps only RST_Always items past a level.
+    /// </summary>
+    public void CloseLevelWindows()
+    {
+        foreach (WindowRoot win in m_openWindowList.ToArray())
+        {
+            if (!NullUtil.IsNull(win) && win.m_open && !m_alwaysWindowSet.Contains(GetWindowName(win.m_currentWindowEnum, win.m_luaWindowName)))
+            {
+                win.InitWindow(false, WindowRoot.CLOSE_STATE);
+            }
+        }
     }
 
     public void RemoveOpenWindow(TortaDorWindowEnum windowEnum, string luaWindowName)
