@@ -39,7 +39,7 @@ public class FrameworkRuleTests
     [Fact]
     public void ItemFrameClickShowsItsTipAndEmptySlotNone()
     {
-        GameRoot game = StartGame();
+        GameRoot game = GameStateTests.StartGame();
         try
         {
             // The tip tints the icon through CGemstoneSys, a main city system: added as InitOhterSys does.
@@ -66,7 +66,7 @@ public class FrameworkRuleTests
         }
         finally
         {
-            Stop(game);
+            GameStateTests.Stop(game);
         }
     }
 
@@ -75,7 +75,7 @@ public class FrameworkRuleTests
     [Fact]
     public void OtherPlayersConstellationCountsEarlierBeastsAtLevel100()
     {
-        GameRoot game = StartGame();
+        GameRoot game = GameStateTests.StartGame();
         try
         {
             Directory.CreateDirectory(ResourceSys.m_updatePath);
@@ -88,44 +88,7 @@ public class FrameworkRuleTests
         }
         finally
         {
-            Stop(game);
+            GameStateTests.Stop(game);
         }
-    }
-
-    // The start and stop of tests/FrameworkTests.cs (GameStateTests).
-    // The table load runs only for the first game of a process (CLoadThread.m_hasInit); the flag is
-    // put back so a later test's game loads its tables as a first one.
-    static string s_persistent, s_assets, s_tables, s_updates;
-    static bool s_loaded;
-    static FieldInfo s_hasInit = typeof(CLoadThread).GetField("m_hasInit", BindingFlags.NonPublic | BindingFlags.Static);
-
-    static GameRoot StartGame()
-    {
-        foreach (GameObject root in StandInPlayer.Roots)
-            if (root.name == GameRoot.cRootName) UnityEngine.Object.DestroyImmediate(root);
-        s_persistent = Application.persistentDataPath;
-        s_assets = Application.streamingAssetsPath;
-        s_tables = ResourceSys.m_basicPath;
-        s_updates = ResourceSys.m_updatePath;
-        s_loaded = (bool)s_hasInit.GetValue(null);
-        StandInPlayer.Setup(Path.Combine(Path.GetTempPath(), "j4game" + Guid.NewGuid().ToString("N")), HostSession.FindAssets());
-        ResourceSys.SetTablePath(LangEnum.None, "", false);
-        GameRoot.isLoaded = false;
-        GameRoot game = new GameObject(GameRoot.cRootName).AddComponent<GameRoot>();
-        for (int i = 0; i < 600 && game.GetCurStateType() != EGameStateType.LoginState; i++) StandInPlayer.RunFrame();
-        Assert.Equal(EGameStateType.LoginState, game.GetCurStateType());
-        return game;
-    }
-
-    static void Stop(GameRoot game)
-    {
-        for (int i = 0; i < 600 && !s_loaded && !game.m_loadThrad.CheckLoadTableDone(); i++) Thread.Sleep(100);
-        game.m_loadThrad.Close();
-        s_hasInit.SetValue(null, s_loaded);
-        UnityEngine.Object.DestroyImmediate(game.gameObject);
-        GameRoot.isLoaded = false;
-        if (s_assets != null) StandInPlayer.Setup(s_persistent, s_assets);
-        ResourceSys.m_basicPath = s_tables;
-        ResourceSys.m_updatePath = s_updates;
     }
 }

@@ -81,7 +81,7 @@ public class FrameworkTests
 // The game's own start, as the first scene holds it (_GameRoot with GameRoot), driven by frames.
 public class GameStateTests
 {
-    static GameRoot StartGame()
+    internal static GameRoot StartGame()
     {
         foreach (GameObject root in StandInPlayer.Roots)
             if (root.name == GameRoot.cRootName) UnityEngine.Object.DestroyImmediate(root);
@@ -90,6 +90,7 @@ public class GameStateTests
         s_assets = Application.streamingAssetsPath;
         s_tables = ResourceSys.m_basicPath;
         s_updates = ResourceSys.m_updatePath;
+        s_loaded = (bool)s_hasInit.GetValue(null);
         StandInPlayer.Setup(Path.Combine(Path.GetTempPath(), "t2game" + Guid.NewGuid().ToString("N")), assets);
         // The table folders are fixed when ResourceSys is first touched; this process may have had
         // other data folders then (outside SMT the game does not set them again).
@@ -108,15 +109,19 @@ public class GameStateTests
     }
 
     // Leaves the static world as it was found: no GameRoot, not loaded, the earlier data folders.
+    // The table load runs only for the first game of a process (CLoadThread.m_hasInit); the flag is
+    // put back so a later test's game loads its tables as a first one.
     static string s_persistent, s_assets, s_tables, s_updates;
+    static bool s_loaded;
+    static System.Reflection.FieldInfo s_hasInit = typeof(CLoadThread).GetField("m_hasInit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
 
-    static void Stop(GameRoot game)
+    internal static void Stop(GameRoot game)
     {
         // The table-loading thread is let finish its first pass in the process (an abort inside
         // protobuf-net throws out of the thread), then closed, as the game does on quit.
-        bool first = !(bool)typeof(CLoadThread).GetField("m_hasInit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-        for (int i = 0; i < 600 && first && !game.m_loadThrad.CheckLoadTableDone(); i++) System.Threading.Thread.Sleep(100);
+        for (int i = 0; i < 600 && !s_loaded && !game.m_loadThrad.CheckLoadTableDone(); i++) System.Threading.Thread.Sleep(100);
         game.m_loadThrad.Close();
+        s_hasInit.SetValue(null, s_loaded);
         UnityEngine.Object.DestroyImmediate(game.gameObject);
         GameRoot.isLoaded = false;
         if (s_assets != null) StandInPlayer.Setup(s_persistent, s_assets);

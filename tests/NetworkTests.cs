@@ -41,7 +41,7 @@ public class NetworkTests
         }
     }
 
-    static byte[] Recv(Stream s)
+    internal static byte[] Recv(Stream s)
     {
         byte[] head = ReadAll(s, 2);
         return head == null ? null : ReadAll(s, (head[0] << 8) | head[1]);

@@ -624,12 +624,12 @@ public class SystemTests
         using (TcpClient c = listener.AcceptTcpClient())
         {
             NetworkStream s = c.GetStream();
-            byte[] pkt = Recv(s);
+            byte[] pkt = NetworkTests.Recv(s);
             int off = 18 + ((pkt[16] << 8) | pkt[17]);
             CSPackage req = Serializer.Deserialize<CSPackage>(new MemoryStream(pkt, off, pkt.Length - off));
             Send(s, new SCPackage { head = new SCPackageHead { cmd = req.head.cmd, seq = req.head.seq }, body = new SCPackageBody() });
             foreach (SCPackage push in pushes) Send(s, push);
-            while ((pkt = Recv(s)) != null)
+            while ((pkt = NetworkTests.Recv(s)) != null)
             {
                 req = Serializer.Deserialize<CSPackage>(new MemoryStream(pkt));
                 SCPackage rsp = reply != null ? reply(req) : null;
@@ -646,19 +646,5 @@ public class SystemTests
         Serializer.Serialize(ms, pkg);
         s.Write(new byte[] { (byte)(ms.Length >> 8), (byte)ms.Length }, 0, 2);
         s.Write(ms.ToArray(), 0, (int)ms.Length);
-    }
-
-    static byte[] Recv(Stream s)
-    {
-        byte[] head = ReadAll(s, 2);
-        return head == null ? null : ReadAll(s, (head[0] << 8) | head[1]);
-    }
-
-    static byte[] ReadAll(Stream s, int len)
-    {
-        byte[] buf = new byte[len];
-        for (int got = 0, n; got < len; got += n)
-            if ((n = s.Read(buf, got, len - got)) <= 0) return null;
-        return buf;
     }
 }
