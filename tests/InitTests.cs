@@ -10,21 +10,13 @@ public class InitTests
     [Fact]
     public void OtherSystemsAndAllStatesAreMadeAndInit()
     {
-        foreach (GameObject root in StandInPlayer.Roots.ToList())
-            if (root != null && root.name == GameRoot.cRootName) UnityEngine.Object.DestroyImmediate(root);
-        string persistent = Application.persistentDataPath, assets = Application.streamingAssetsPath;
-        string tables = ResourceSys.m_basicPath, updates = ResourceSys.m_updatePath;
-        StandInPlayer.Setup(Path.Combine(Path.GetTempPath(), "j2init" + Guid.NewGuid().ToString("N")), HostSession.FindAssets());
-        ResourceSys.SetTablePath(LangEnum.None, "", false);
-        GameRoot.isLoaded = false;
         // Tables are loaded on the first start in a process only; this is a start of its own.
         typeof(CLoadThread).GetField("m_hasInit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-        GameRoot game = new GameObject(GameRoot.cRootName).AddComponent<GameRoot>();
+        GameRoot game = GameStateTests.StartGame();
         TextWriter console = Console.Out;
         StringWriter log = new StringWriter();
         try
         {
-            for (int i = 0; i < 600 && game.GetCurStateType() != EGameStateType.LoginState; i++) StandInPlayer.RunFrame();
             // A Lua system runs the Init of its Lua table, from the Lua file of its name.
             Directory.CreateDirectory(Application.persistentDataPath + "/Lua");
             File.WriteAllText(Application.persistentDataPath + "/Lua/PetSys.lua", "PetSys = { n = 0, Init = function() PetSys.n = PetSys.n + 1 end, Count = function() return PetSys.n end }");
@@ -55,13 +47,7 @@ public class InitTests
         finally
         {
             Console.SetOut(console);
-            for (int i = 0; i < 600 && !game.m_loadThrad.CheckLoadTableDone(); i++) System.Threading.Thread.Sleep(100);
-            game.m_loadThrad.Close();
-            UnityEngine.Object.DestroyImmediate(game.gameObject);
-            GameRoot.isLoaded = false;
-            StandInPlayer.Setup(persistent, assets);
-            ResourceSys.m_basicPath = tables;
-            ResourceSys.m_updatePath = updates;
+            GameStateTests.Stop(game);
         }
     }
 }
