@@ -10,7 +10,7 @@ using Xunit;
 // and frame loop, the game's pre_config.cf pointing it at that port.
 public class HostTests
 {
-    static int FreePortPair()
+    internal static int FreePortPair()
     {
         for (int i = 0; ; i++)
         {
@@ -29,7 +29,7 @@ public class HostTests
         }
     }
 
-    static HostSession StartHost(out int port)
+    internal static HostSession StartHost(out int port)
     {
         port = FreePortPair();
         int p = port;
@@ -50,7 +50,7 @@ public class HostTests
 
     // A game of its own: the roots of an earlier game (and the prefab copies ResourceMgr keeps as
     // roots, with its cache) are destroyed before the start and after the test.
-    static void DestroyScene()
+    internal static void DestroyScene()
     {
         foreach (GameObject go in new System.Collections.Generic.List<GameObject>(StandInPlayer.Roots))
             if (go != null && (go.name == GameRoot.cRootName || go.name == "UIRoot" || go.name.EndsWith("_window"))) UnityEngine.Object.DestroyImmediate(go);
@@ -59,7 +59,7 @@ public class HostTests
 
     // The table-loading thread is left to finish its first pass in the process (aborting it inside
     // protobuf-net throws out of the thread), then closed, and the scene's roots are destroyed.
-    static void Stop(HostSession host)
+    internal static void Stop(HostSession host)
     {
         CLoadThread load = GameRoot.Instance.m_loadThrad;
         bool first = !(bool)typeof(CLoadThread).GetField("m_hasInit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
@@ -87,7 +87,7 @@ public class HostTests
         }
     }
 
-    static bool Wait(HostSession host, Func<bool> done)
+    internal static bool Wait(HostSession host, Func<bool> done)
     {
         for (int i = 0; i < 1000 && !done(); i++)
         {
@@ -132,7 +132,7 @@ public class HostTests
 
     // A new account (the server stand-in keeps its records in the process) logs in, chooses the
     // server from the list when asked (else takes the one shown) and enters it.
-    static void EnterServer(HostSession host, StringWriter output, bool choose = false)
+    internal static void EnterServer(HostSession host, StringWriter output, bool choose = false)
     {
         TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
         host.Run("type UIRoot/login_ui_window/UserName p" + Guid.NewGuid().ToString("N").Substring(0, 8), output);
@@ -154,7 +154,7 @@ public class HostTests
     }
 
     // Profession 2 with the name the screen offers (returned), until the main city is fully entered.
-    static string CreateRole(HostSession host, StringWriter output)
+    internal static string CreateRole(HostSession host, StringWriter output)
     {
         bool entered = false;
         EventSys.Instance.AddHander(EEventType.EnterStateFinish, (e, p1, p2) => entered |= (EGameStateType)p1 == EGameStateType.MainCityState);
