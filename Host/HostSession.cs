@@ -29,23 +29,29 @@ public class HostSession
 
     /// <summary>
     /// The game's own setting for its server (read by GameRoot.PrintConfig): version; update URL;
-    /// server domain; server IP, here the server stand-in on 127.0.0.1:port (login port, logic port+1).
+    /// server domain; server IP, here the server stand-in on 127.0.0.1:port (login port, logic port+1)
+    /// and the update server on 127.0.0.1:update (its CDN too); with none, the URL is empty, as in the editor.
     /// </summary>
-    public void WritePreConfig(int port)
+    public void WritePreConfig(int port, int update = 0)
     {
         string dir = Path.Combine(DataPath, "persistent");
         Directory.CreateDirectory(dir);
-        File.WriteAllText(Path.Combine(dir, "pre_config.cf"),
-            Constants.APP_VERSION + ";http://127.0.0.1:" + port + "/;127.0.0.1;127.0.0.1:" + port);
+        File.WriteAllText(Path.Combine(dir, "pre_config.cf"), Constants.APP_VERSION + ";"
+            + (update > 0 ? "http://127.0.0.1:" + update + "/" : "") + ";127.0.0.1;127.0.0.1:" + port);
     }
 
-    /// <summary>Names the data folders and builds the first scene: the _GameRoot object with GameRoot.</summary>
+    /// <summary>
+    /// Names the data folders and builds the first scene: the resource update (UpdateSys), then,
+    /// when it reports its end, the _GameRoot object with GameRoot.
+    /// </summary>
     public void Start()
     {
         StandInPlayer.Setup(Path.Combine(DataPath, "persistent"), AssetsPath);
         StandInPlayer.LevelLoaded -= BuildLevel;
         StandInPlayer.LevelLoaded += BuildLevel;
-        new GameObject(GameRoot.cRootName).AddComponent<GameRoot>();
+        // The update writes under the same root GameRoot.Start names.
+        TortaDorTools.AvailablePath = Application.persistentDataPath + Path.DirectorySeparatorChar;
+        new GameObject("UpdateSys").AddComponent<UpdateSys>().Init(restart => new GameObject(GameRoot.cRootName).AddComponent<GameRoot>());
     }
 
     /// <summary>What a level's scene holds that the code finds by name: the main city's 3D window and its camera, the main one; the sky.</summary>

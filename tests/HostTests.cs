@@ -29,7 +29,8 @@ public class HostTests
         }
     }
 
-    internal static HostSession StartHost(out int port)
+    // With an update server's port (and a data folder to start again in), the update is asked there.
+    internal static HostSession StartHost(out int port, int update = 0, string data = null)
     {
         port = FreePortPair();
         int p = port;
@@ -37,13 +38,14 @@ public class HostTests
         DestroyScene(); // a new game in this process, as at a player's start, loading its tables
         GameRoot.isLoaded = false;
         typeof(CLoadThread).GetField("m_hasInit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-        HostSession host = new HostSession(Path.Combine(Path.GetTempPath(), "t4host" + Guid.NewGuid().ToString("N")), HostSession.FindAssets());
-        host.WritePreConfig(port);
+        HostSession host = new HostSession(data ?? Path.Combine(Path.GetTempPath(), "t4host" + Guid.NewGuid().ToString("N")), HostSession.FindAssets());
+        host.WritePreConfig(port, update);
         // Its tables come from its own folders, as ResourceSys takes them at a player's start.
         ResourceSys.m_basicPath = host.AssetsPath + "/TableData/";
         ResourceSys.m_updatePath = Path.Combine(host.DataPath, "persistent") + "/Table/";
         host.Start();
-        for (int i = 0; i < 600 && !(GameRoot.Instance.GetCurStateType() == EGameStateType.LoginState
+        // The first scene's update starts the game root when it ends.
+        for (int i = 0; i < 600 && !(GameRoot.Instance != null && GameRoot.Instance.GetCurStateType() == EGameStateType.LoginState
             && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.login_ui_window)); i++) host.Frames(1);
         return host;
     }

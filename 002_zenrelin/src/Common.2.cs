@@ -777,11 +777,12 @@ public enum UpdateType
 
     MAX,
     BinData = 6,
-    DownloadFail = 7,
-    MD5Fail = 8,
-    NeedRestart = 9,
-    NoFile = 10,
-    TryFile = 11,
+    // A module's result flags, tested by mask in UpdateSys.EndResModuleUpdate.
+    DownloadFail = 16,
+    MD5Fail = 32,
+    NeedRestart = 64,
+    NoFile = 128,
+    TryFile = 256,
 }
 
 /// <summary>
@@ -795,11 +796,13 @@ public enum UpdateResult
     Skip = 2,//表示没有需要更新的内容
     NeedRestart = 4,//因为更新命令服务器需要重启了
     FailedNetError = 8,//是由于服务器端进入维护状态,
-    ASSETS_UPDATE_DOWNLOAD_ERROR = 9,
-    ASSETS_UPDATE_EXE_REBOOT = 10,
-    ASSETS_UPDATE_PARAM_ERROR = 11,
-    ASSETS_UPDATE_SUCCESS = 12,
-    ASSETS_UPDATE_UNZIP_ERROR = 13,
+    // An updater's results (UpdateBase), as the UpdateType flags UpdateSys reads: an error fails
+    // the download, a success is a file tried, a reboot a restart.
+    ASSETS_UPDATE_DOWNLOAD_ERROR = (int)UpdateType.DownloadFail,
+    ASSETS_UPDATE_EXE_REBOOT = (int)UpdateType.NeedRestart,
+    ASSETS_UPDATE_PARAM_ERROR = (int)UpdateType.DownloadFail,
+    ASSETS_UPDATE_SUCCESS = (int)UpdateType.TryFile,
+    ASSETS_UPDATE_UNZIP_ERROR = (int)UpdateType.DownloadFail,
 }
 
 public delegate void UpdateEndCB(int type, int upRes, string version, string md5, string lang);
