@@ -29,14 +29,14 @@ public class LuaTests
     {
         WindowBaseLua.m_luaMgr = new LuaScriptMgr();
         WindowBaseLua.m_luaMgr.DoString(
-            "PetSys = {}\n" +
-            "function PetSys.Init() PetSys.base = 40 end\n" +
-            "function PetSys.GetCurFollowPetID(add) return PetSys.base + add end\n" +
-            "function PetSys.GetPetEquipTable() return { {id = 7}, name = 'pet' } end\n" +
-            "function PetSys.SetName(n) PetSys.name = n end\n" +
-            "function PetSys.GetName() return PetSys.name end");
-        LuaSystemRoot sys = new GameObject("PetSys").AddComponent<LuaSystemRoot>();
-        sys.SystemName = "PetSys";
+            "TestSys = {}\n" +
+            "function TestSys.Init() TestSys.base = 40 end\n" +
+            "function TestSys.GetCurFollowPetID(add) return TestSys.base + add end\n" +
+            "function TestSys.GetPetEquipTable() return { {id = 7}, name = 'pet' } end\n" +
+            "function TestSys.SetName(n) TestSys.name = n end\n" +
+            "function TestSys.GetName() return TestSys.name end");
+        LuaSystemRoot sys = new GameObject("TestSys").AddComponent<LuaSystemRoot>();
+        sys.SystemName = "TestSys";
         sys.Init();
 
         Assert.Equal(42, sys.GetLuaIntData("GetCurFollowPetID", 2));
