@@ -16,17 +16,21 @@ local ATTR_KEYS = { "MaxHP", "Attack", "Defense", "MagicDefense", "Hit", "Dodge"
 local Data = {}
 local Call = {}
 
--- A name not written here gives nothing, as a missing Lua function does.
-function RideSys.GetData(name, ...)
-    if Data[name] ~= nil then
-        return Data[name](...)
+-- A name not written here is logged and gives nothing, as a missing Lua function is.
+local function Dispatch(funcs, name, ...)
+    if funcs[name] == nil then
+        print("Lua function RideSys." .. name .. " not exists")
+        return
     end
+    return funcs[name](...)
+end
+
+function RideSys.GetData(name, ...)
+    return Dispatch(Data, name, ...)
 end
 
 function RideSys.CSharpCall(name, ...)
-    if Call[name] ~= nil then
-        return Call[name](...)
-    end
+    return Dispatch(Call, name, ...)
 end
 
 function Call.SetCurSysID(sysID)

@@ -6,6 +6,7 @@ local this = guildBossSys
 
 this.m_endTime = 0
 this.m_redPoint = false
+this.m_groupByDiff = {}       -- difficulty -> monster group id of the boss fight
 
 function guildBossSys.SetGuildBossEndTime(endTime)
     this.m_endTime = endTime
@@ -13,4 +14,8 @@ end
 
 function guildBossSys.CheckNeedRedPoint()
     return this.m_redPoint
+end
+
+function guildBossSys.GetGuildBossGroupID(difficulty)
+    return this.m_groupByDiff[difficulty] or 0
 end
