@@ -48,25 +48,17 @@ public class HostSession
         new GameObject(GameRoot.cRootName).AddComponent<GameRoot>();
     }
 
-    /// <summary>What a level's scene holds that the code finds by name: the main city's 3D window and its camera, the main one; the sky.</summary>
+    /// <summary>What a level's scene holds that the code finds by name, from the game's view data (views.txt).</summary>
     static void BuildLevel(string level)
     {
-        if (level != "zhucheng_02") return;
-        // The scene's art is missing: a placeholder, which makes the parts the window looks up.
-        GameObject window = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("mainCity3D_ui_window", typeof(GameObject)));
-        window.name = "mainCity3D_ui_window";
-        GameObject camera = window.transform.Find("DragCamera").gameObject;
-        camera.AddComponent<Camera>();
-        camera.tag = "MainCamera";
-        GameObject sky = new GameObject("tiankong");
-        sky.tag = "tiankong";
-        foreach (string part in new[] { "fx_star", "zhucheng_tiankong", "zhucheng_heiye", "fx_yangguang" })
-            new GameObject(part).transform.parent = sky.transform;
-        sky.transform.Find("zhucheng_tiankong").gameObject.AddComponent<MeshRenderer>();
+        ViewData.BuildLevel(level);
     }
 
     /// <summary>Paces frames at the player's 30 per second, so replies and loads arrive as they would.</summary>
     public bool RealTime;
+
+    /// <summary>The frames a tap is held, as a finger's tap lasts about a tenth of a second.</summary>
+    public const int TapFrames = 3;
 
     public void Frames(int n)
     {
@@ -99,7 +91,9 @@ public class HostSession
                 bool listened = false;
                 foreach (UIEventListener l in go.GetComponents<UIEventListener>()) listened |= l.onClick != null;
                 if (!listened && go.GetComponents<UIButtonMessage>().Length == 0) go.AddComponent<UIButtonMessage>();
+                // A tap as a device gives it: press, a few frames held, release and click.
                 UICamera.Notify(go, "OnPress", true);
+                Frames(TapFrames);
                 UICamera.Notify(go, "OnPress", false);
                 UICamera.Notify(go, "OnClick", null);
                 Frames(1);
@@ -118,8 +112,21 @@ public class HostSession
             {
                 KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), parts[1], true);
                 StandInPlayer.SetKey(key, true);
-                Frames(1);
+                Frames(parts.Length > 2 ? int.Parse(parts[2]) : 1);
                 StandInPlayer.SetKey(key, false);
+                Frames(1);
+                break;
+            }
+            case "lua":
+            {
+                // A chunk in the game's own Lua state, as the main menu's missing Lua script calls the wraps.
+                string chunk = line.Substring(3).Trim();
+                try
+                {
+                    object[] results = WindowBaseLua.m_luaMgr.DoString(chunk);
+                    if (results != null) foreach (object r in results) output.WriteLine(r == null ? "nil" : r.ToString());
+                }
+                catch (Exception e) { output.WriteLine("lua error: " + e.Message); }
                 Frames(1);
                 break;
             }

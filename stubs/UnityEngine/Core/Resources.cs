@@ -21,6 +21,8 @@ namespace UnityEngine
                 else if (!type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null) o = (Object)Activator.CreateInstance(type);
                 else return null;
                 o.name = name;
+                if (o is GameObject) ViewData.BuildPrefab((GameObject)o);
+                else if (o is Component) ViewData.BuildPrefab(((Component)o).gameObject);
                 s_cache[key] = o;
             }
             return o;
