@@ -30,6 +30,7 @@ public static class LuaBinder
         EquipTypeWrap.Register(L);
         FacebookShareWrap.Register(L);
         ObjectDataWrap.Register(L);
+        PortraitSysWrap.Register(L);
         RealTimePvpSysKillUIInfoWrap.Register(L);
         ResItemWrap.Register(L);
         ResOpenNewFunctionAdvanceWrap.Register(L);

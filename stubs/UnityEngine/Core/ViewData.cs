@@ -2,7 +2,7 @@
 // than by Transform.Find (a search of existing children, a child by index, a component the prefab
 // carries, a scene object found by name or tag). Read from the game's view data, views.txt in
 // Application.streamingAssetsPath: a "[name]" line starts a prefab's or a level's entry; each line under it
-// is a child path (a level's paths start at a scene root object) followed by the components it carries,
+// is a child path (a level's paths start at a scene root object), then after ":" the components it carries,
 // "tag=TAG", and "Type.member=PATH", a link from that component to the object (or its component of the
 // member's type) at PATH from the prefab's root or the scene root.
 using System;
@@ -32,7 +32,13 @@ namespace UnityEngine
                             string line = raw.Trim();
                             if (line.Length == 0 || line.StartsWith("#")) continue;
                             if (line.StartsWith("[")) s_views[line.Trim('[', ']')] = entry = new List<string[]>();
-                            else if (entry != null) entry.Add(line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+                            else if (entry != null)
+                            {
+                                int colon = line.IndexOf(':');
+                                var parts = new List<string> { colon < 0 ? line : line.Substring(0, colon).Trim() };
+                                if (colon >= 0) parts.AddRange(line.Substring(colon + 1).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+                                entry.Add(parts.ToArray());
+                            }
                         }
                 }
                 List<string[]> r;
