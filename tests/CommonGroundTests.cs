@@ -87,7 +87,8 @@ public class CommonGroundTests
             "chat_ui_window:chat_root/msg_input_root/msg_input/txt_content", "chat_ui_window:chat_root/btn_record",
             "chat_ui_window:chat_root/record_root", "guildwar_lastweek_ui_window:scene_root/third_root",
             "title_main_ui_window:main_root/ico_main_title/sprite", "play_ui_window:chat_root/chat_item/emotion_root",
-            "juxianzhuang_ui_window:Move Joystick", "pve_team_wait_ui_window:virtualScreen", "male@male_mo_02:MeshRenderer",
+            "juxianzhuang_ui_window:Move Joystick", "pve_team_wait_ui_window:virtualScreen", "pve_team_wait_ui_window:joystickBtn/btn_bg",
+            "juxianzhuang_ui_window:dirRoot", "male@male_mo_02:MeshRenderer",
             "sendflowers_record_ui_window:move_root",
         };
         foreach (string lookup in lookups)
