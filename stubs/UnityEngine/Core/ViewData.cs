@@ -69,6 +69,7 @@ namespace UnityEngine
                     root = GameObject.Placeholder(names[0]);
                     root.m_asset = false;
                     StandInPlayer.Register(root);
+                    BuildPrefab(root);
                 }
                 return names.Length == 1 ? root.transform : root.transform.Find(names[1]);
             });
