@@ -18,6 +18,8 @@ public class EventSys : ISystem
     Dictionary<EEventType, List<EventSysCallBack>> m_handlers = new Dictionary<EEventType, List<EventSysCallBack>>();
     List<EventItem> m_events = new List<EventItem>();
     List<EventItem> m_doEvents = new List<EventItem>();
+    // Events whose handlers are being called: raising one of them again from its handlers does nothing.
+    HashSet<EEventType> m_dispatching = new HashSet<EEventType>();
 
     void Awake()
     {
@@ -83,11 +85,22 @@ public class EventSys : ISystem
         {
             return;
         }
+        if (!m_dispatching.Add(eventId))
+        {
+            return;
+        }
         // A copy, so handlers may add or remove handlers while being called.
         EventSysCallBack[] handlers = list.ToArray();
-        for (int i = 0; i < handlers.Length; i++)
+        try
         {
-            handlers[i](eventId, param1, param2);
+            for (int i = 0; i < handlers.Length; i++)
+            {
+                handlers[i](eventId, param1, param2);
+            }
+        }
+        finally
+        {
+            m_dispatching.Remove(eventId);
         }
     }
 
@@ -98,10 +111,13 @@ public class EventSys : ISystem
             m_doEvents.AddRange(m_events);
             m_events.Clear();
         }
-        for (int i = 0; i < m_doEvents.Count; i++)
+        // Each event leaves the queue before its handlers run, so a handler that throws leaves
+        // only the events after it, for the next frame.
+        while (m_doEvents.Count > 0)
         {
-            AddEventNow(m_doEvents[i].m_id, m_doEvents[i].m_p1, m_doEvents[i].m_p2);
+            EventItem item = m_doEvents[0];
+            m_doEvents.RemoveAt(0);
+            AddEventNow(item.m_id, item.m_p1, item.m_p2);
         }
-        m_doEvents.Clear();
     }
 }

@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class TortaDorMonoBehaviour : MonoBehaviour
 {
-    /// <summary>The event system, cached by the subclasses on first use.</summary>
-    protected EventSys awc;
+    /// <summary>The event system, taken when the behaviour is made (some subclasses take it again).</summary>
+    protected EventSys awc = EventSys.Instance;
 
     protected virtual void Start() { }
 

@@ -95,6 +95,10 @@ public class WindowRoot : TortaDorMonoBehaviour
             m_currentTrans = transform;
         }
         m_resourceSys = ResourceSys.Instance;
+        // CreateWindow may read the window's camera (anchors take it), so the camera is made first,
+        // off until the window's InitCamera turns it on.
+        InitCamera(true);
+        InitCamera(false);
         CreateWindow();
         InitDic();
     }
@@ -260,7 +264,7 @@ public class WindowRoot : TortaDorMonoBehaviour
     #region camera
 
     /// <summary>
-    /// Turns the window's UI camera on (open) or off. The camera is made on first open, drawn
+    /// Turns the window's UI camera on (open) or off. The camera is made when the window is created, drawn
     /// over the cameras made before it; topLayerLevelValue, when not negative, is its depth.
     /// </summary>
     public void InitCamera(bool open = true, bool isOthorgonal = false, float topLayerLevelValue = -1, bool isOnlyTopCamera = false)
@@ -276,13 +280,13 @@ public class WindowRoot : TortaDorMonoBehaviour
         if (m_cameraStruct == null)
         {
             m_cameraStruct = TortaDorWindowMgr.Instance.CreateCamera(name + "_camera", (int)topLayerLevelValue);
-            m_cameraStruct.m_camera.orthographic = isOthorgonal;
         }
         else if (topLayerLevelValue >= 0)
         {
             m_cameraStruct.m_depth = (int)topLayerLevelValue;
             m_cameraStruct.m_camera.depth = topLayerLevelValue;
         }
+        m_cameraStruct.m_camera.orthographic = isOthorgonal;
         m_cameraStruct.m_camera.enabled = true;
         m_cameraStruct.m_uicamera.enabled = true;
     }
@@ -381,16 +385,7 @@ public class WindowRoot : TortaDorMonoBehaviour
 
     public string GetParTransName(GameObject go, string parentName)
     {
-        Transform t = go == null ? null : go.transform;
-        while (t != null && t.parent != null)
-        {
-            if (t.parent.name == parentName)
-            {
-                return t.name;
-            }
-            t = t.parent;
-        }
-        return "";
+        return go == null ? "" : TortaDorTools.GetParTransName(go, parentName);
     }
 
     public static Transform InstantiateAsset(RessType ressType, string ressName)

@@ -1272,116 +1272,116 @@ namespace tortador
         /// </summary>
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_TEAM_PVE_UNLOCK", Value=540129)]
         CS_LOGIC_CMD_TEAM_PVE_UNLOCK = 540129,
-        [global::ProtoBuf.ProtoEnum(Name=@"CGBAGGIFTUSEREQ", Value=900001)]
-        CGBAGGIFTUSEREQ = 900001,
-        [global::ProtoBuf.ProtoEnum(Name=@"CMDBagUseBagGiftReq", Value=900002)]
-        CMDBagUseBagGiftReq = 900002,
+        [global::ProtoBuf.ProtoEnum(Name=@"CGBAGGIFTUSEREQ", Value=20007)]
+        CGBAGGIFTUSEREQ = CS_LOGIC_CMD_BAG_GIFT_USE,
+        [global::ProtoBuf.ProtoEnum(Name=@"CMDBagUseBagGiftReq", Value=20007)]
+        CMDBagUseBagGiftReq = CS_LOGIC_CMD_BAG_GIFT_USE,
         [global::ProtoBuf.ProtoEnum(Name=@"CMD_CG_REQ_GWAR_DUEL_FINALIST", Value=900003)]
         CMD_CG_REQ_GWAR_DUEL_FINALIST = 900003,
-        [global::ProtoBuf.ProtoEnum(Name=@"CMD_CG_REQ_GWAR_DUEL_PAIRS", Value=900004)]
-        CMD_CG_REQ_GWAR_DUEL_PAIRS = 900004,
-        [global::ProtoBuf.ProtoEnum(Name=@"CMD_CG_REQ_GWAR_DUEL_RESULT", Value=900005)]
-        CMD_CG_REQ_GWAR_DUEL_RESULT = 900005,
-        [global::ProtoBuf.ProtoEnum(Name=@"CMD_CG_REQ_GWAR_DUEL_STATUS", Value=900006)]
-        CMD_CG_REQ_GWAR_DUEL_STATUS = 900006,
-        [global::ProtoBuf.ProtoEnum(Name=@"CMD_CG_REQ_GWAR_SIEGEG_RANK", Value=900007)]
-        CMD_CG_REQ_GWAR_SIEGEG_RANK = 900007,
-        [global::ProtoBuf.ProtoEnum(Name=@"CMD_CG_REQ_GWAR_SIEGE_RANK", Value=900008)]
-        CMD_CG_REQ_GWAR_SIEGE_RANK = 900008,
-        [global::ProtoBuf.ProtoEnum(Name=@"CMD_CS_CHAT_SOCIALTY_REQ", Value=900009)]
-        CMD_CS_CHAT_SOCIALTY_REQ = 900009,
-        [global::ProtoBuf.ProtoEnum(Name=@"CMD_CS_CHAT_WORLD_REQ", Value=900010)]
-        CMD_CS_CHAT_WORLD_REQ = 900010,
-        [global::ProtoBuf.ProtoEnum(Name=@"CMD_DRAW_DO", Value=900011)]
-        CMD_DRAW_DO = 900011,
-        [global::ProtoBuf.ProtoEnum(Name=@"CMD_DRAW_INFO", Value=900012)]
-        CMD_DRAW_INFO = 900012,
-        [global::ProtoBuf.ProtoEnum(Name=@"CMD_EXPEDITION_SWEEP_REQ", Value=900013)]
-        CMD_EXPEDITION_SWEEP_REQ = 900013,
-        [global::ProtoBuf.ProtoEnum(Name=@"CMD_FRIENDSBLACK_REQ", Value=900014)]
-        CMD_FRIENDSBLACK_REQ = 900014,
-        [global::ProtoBuf.ProtoEnum(Name=@"CMD_SENDFLOWERSOPPRECEIVE_REQ", Value=900015)]
-        CMD_SENDFLOWERSOPPRECEIVE_REQ = 900015,
-        [global::ProtoBuf.ProtoEnum(Name=@"CMD_SHOP_UPDATEREQ", Value=900016)]
-        CMD_SHOP_UPDATEREQ = 900016,
+        [global::ProtoBuf.ProtoEnum(Name=@"CMD_CG_REQ_GWAR_DUEL_PAIRS", Value=450123)]
+        CMD_CG_REQ_GWAR_DUEL_PAIRS = CS_LOGIC_CMD_GWAR_DUEL_PARIS,
+        [global::ProtoBuf.ProtoEnum(Name=@"CMD_CG_REQ_GWAR_DUEL_RESULT", Value=450122)]
+        CMD_CG_REQ_GWAR_DUEL_RESULT = CS_LOGIC_CMD_GWAR_DUEL_RESULT,
+        [global::ProtoBuf.ProtoEnum(Name=@"CMD_CG_REQ_GWAR_DUEL_STATUS", Value=450121)]
+        CMD_CG_REQ_GWAR_DUEL_STATUS = CS_LOGIC_CMD_GWAR_DUEL_STATUS,
+        [global::ProtoBuf.ProtoEnum(Name=@"CMD_CG_REQ_GWAR_SIEGEG_RANK", Value=450010)]
+        CMD_CG_REQ_GWAR_SIEGEG_RANK = CS_LOGIC_CMD_GWAR_SIEGE_GRANK,
+        [global::ProtoBuf.ProtoEnum(Name=@"CMD_CG_REQ_GWAR_SIEGE_RANK", Value=450009)]
+        CMD_CG_REQ_GWAR_SIEGE_RANK = CS_LOGIC_CMD_GWAR_SIEGE_RANK,
+        [global::ProtoBuf.ProtoEnum(Name=@"CMD_CS_CHAT_SOCIALTY_REQ", Value=160002)]
+        CMD_CS_CHAT_SOCIALTY_REQ = CS_LOGIC_CMD_CHAT_SOCIAL,
+        [global::ProtoBuf.ProtoEnum(Name=@"CMD_CS_CHAT_WORLD_REQ", Value=160001)]
+        CMD_CS_CHAT_WORLD_REQ = CS_LOGIC_CMD_CHAT_WORLD,
+        [global::ProtoBuf.ProtoEnum(Name=@"CMD_DRAW_DO", Value=110002)]
+        CMD_DRAW_DO = CS_LOGIC_CMD_DRAW_DO,
+        [global::ProtoBuf.ProtoEnum(Name=@"CMD_DRAW_INFO", Value=110001)]
+        CMD_DRAW_INFO = CS_LOGIC_CMD_DRAW_INFO,
+        [global::ProtoBuf.ProtoEnum(Name=@"CMD_EXPEDITION_SWEEP_REQ", Value=190008)]
+        CMD_EXPEDITION_SWEEP_REQ = CS_LOGIC_CMD_EXPEDITION_SWEEP,
+        [global::ProtoBuf.ProtoEnum(Name=@"CMD_FRIENDSBLACK_REQ", Value=250021)]
+        CMD_FRIENDSBLACK_REQ = CS_LOGIC_CMD_FRIENDS_BLACK,
+        [global::ProtoBuf.ProtoEnum(Name=@"CMD_SENDFLOWERSOPPRECEIVE_REQ", Value=420004)]
+        CMD_SENDFLOWERSOPPRECEIVE_REQ = CS_LOGIC_CMD_SENDFLOWERS_OPP_RECEIVE,
+        [global::ProtoBuf.ProtoEnum(Name=@"CMD_SHOP_UPDATEREQ", Value=170002)]
+        CMD_SHOP_UPDATEREQ = CS_LOGIC_CMD_SHOP_PAYUPDATA,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_BATTLE_LEAVE", Value=900017)]
         CS_BATTLE_LEAVE = 900017,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_BATTLE_SET_STATUS", Value=900018)]
-        CS_BATTLE_SET_STATUS = 900018,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CARD_BURN_SOUL_SWITCH_REQ", Value=900019)]
-        CS_CARD_BURN_SOUL_SWITCH_REQ = 900019,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CARD_DATA_ONE_REQ", Value=900020)]
-        CS_CARD_DATA_ONE_REQ = 900020,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_BAG_BATCH_SELL", Value=900021)]
-        CS_CMD_BAG_BATCH_SELL = 900021,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_CARD_BURN_SOUL_CHOICE", Value=900022)]
-        CS_CMD_CARD_BURN_SOUL_CHOICE = 900022,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_CARD_CHANGE_TEAM_MEMBER", Value=900023)]
-        CS_CMD_CARD_CHANGE_TEAM_MEMBER = 900023,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_CLIENT_LUA_REQ", Value=900024)]
-        CS_CMD_CLIENT_LUA_REQ = 900024,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_DRAW_DO", Value=900025)]
-        CS_CMD_DRAW_DO = 900025,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_EQUIP_REFINE", Value=900026)]
-        CS_CMD_EQUIP_REFINE = 900026,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_BATTLE_SET_STATUS", Value=474007)]
+        CS_BATTLE_SET_STATUS = CS_PVP_CMD_BATTLE_SET_STATUS,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CARD_BURN_SOUL_SWITCH_REQ", Value=30018)]
+        CS_CARD_BURN_SOUL_SWITCH_REQ = CS_LOGIC_CMD_CARD_BURN_SOUL_SWITCH,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CARD_DATA_ONE_REQ", Value=30013)]
+        CS_CARD_DATA_ONE_REQ = CS_LOGIC_CMD_CARD_DATA_ONE,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_BAG_BATCH_SELL", Value=20005)]
+        CS_CMD_BAG_BATCH_SELL = CS_LOGIC_CMD_BAG_BATCH_SELL_REQ,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_CARD_BURN_SOUL_CHOICE", Value=30016)]
+        CS_CMD_CARD_BURN_SOUL_CHOICE = CS_LOGIC_CMD_CARD_BURN_SOUL_CHOICE,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_CARD_CHANGE_TEAM_MEMBER", Value=30012)]
+        CS_CMD_CARD_CHANGE_TEAM_MEMBER = CS_LOGIC_CMD_CARD_CHANGETEAMMEMBER,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_CLIENT_LUA_REQ", Value=210001)]
+        CS_CMD_CLIENT_LUA_REQ = CS_LOGIC_CMD_CLIENT_LUA,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_DRAW_DO", Value=110002)]
+        CS_CMD_DRAW_DO = CS_LOGIC_CMD_DRAW_DO,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_EQUIP_REFINE", Value=460016)]
+        CS_CMD_EQUIP_REFINE = CS_LOGIC_CMD_EQUIP_REFINE,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_FISH_GET", Value=900027)]
         CS_CMD_FISH_GET = 900027,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_FRIENDONLINE", Value=900028)]
-        CS_CMD_FRIENDONLINE = 900028,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_FRIENDS_ADD_REQ", Value=900029)]
-        CS_CMD_FRIENDS_ADD_REQ = 900029,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_FRIENDONLINE", Value=250010)]
+        CS_CMD_FRIENDONLINE = CS_LOGIC_CMD_FRIENDS_ONLINES,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_FRIENDS_ADD_REQ", Value=250002)]
+        CS_CMD_FRIENDS_ADD_REQ = CS_LOGIC_CMD_FRIENDS_ADD,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_GOLDTREE_UIINFO", Value=900030)]
         CS_CMD_GOLDTREE_UIINFO = 900030,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_PLAYER_RMB_INFO", Value=900031)]
         CS_CMD_PLAYER_RMB_INFO = 900031,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_PWORLD_GETREWARD_REQ", Value=900032)]
-        CS_CMD_PWORLD_GETREWARD_REQ = 900032,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_PWORLD_PAUSE_REQ", Value=900033)]
-        CS_CMD_PWORLD_PAUSE_REQ = 900033,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_PWORLD_GETREWARD_REQ", Value=50004)]
+        CS_CMD_PWORLD_GETREWARD_REQ = CS_LOGIC_CMD_PWORLD_GETREWARD,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_PWORLD_PAUSE_REQ", Value=50008)]
+        CS_CMD_PWORLD_PAUSE_REQ = CS_LOGIC_CMD_PWORLD_PAUSE,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_READMESSAGERES", Value=900034)]
         CS_CMD_READMESSAGERES = 900034,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_ROLE_ISONLINE", Value=900035)]
-        CS_CMD_ROLE_ISONLINE = 900035,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_SENDFLOWERS_OPPRECEIVE_REQ", Value=900036)]
-        CS_CMD_SENDFLOWERS_OPPRECEIVE_REQ = 900036,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_SENDFLOWERS_SEND_REQ", Value=900037)]
-        CS_CMD_SENDFLOWERS_SEND_REQ = 900037,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_SHOP_PAYUPDATE_REQ", Value=900038)]
-        CS_CMD_SHOP_PAYUPDATE_REQ = 900038,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_SKILL_BUYPOINT", Value=900039)]
-        CS_CMD_SKILL_BUYPOINT = 900039,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_TITLE_ACTIVE_REQ", Value=900040)]
-        CS_CMD_TITLE_ACTIVE_REQ = 900040,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_TITLE_INFO_REQ", Value=900041)]
-        CS_CMD_TITLE_INFO_REQ = 900041,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_TITLE_SET_REQ", Value=900042)]
-        CS_CMD_TITLE_SET_REQ = 900042,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_guildListReq", Value=900043)]
-        CS_CMD_guildListReq = 900043,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_rankShowInfoReq", Value=900044)]
-        CS_CMD_rankShowInfoReq = 900044,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_ROLE_ISONLINE", Value=11001)]
+        CS_CMD_ROLE_ISONLINE = CS_LOGIC_CMD_ROLE_IS_ONLINE,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_SENDFLOWERS_OPPRECEIVE_REQ", Value=420004)]
+        CS_CMD_SENDFLOWERS_OPPRECEIVE_REQ = CS_LOGIC_CMD_SENDFLOWERS_OPP_RECEIVE,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_SENDFLOWERS_SEND_REQ", Value=420002)]
+        CS_CMD_SENDFLOWERS_SEND_REQ = CS_LOGIC_CMD_SENDFLOWERS_SEND,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_SHOP_PAYUPDATE_REQ", Value=170002)]
+        CS_CMD_SHOP_PAYUPDATE_REQ = CS_LOGIC_CMD_SHOP_PAYUPDATA,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_SKILL_BUYPOINT", Value=60005)]
+        CS_CMD_SKILL_BUYPOINT = CS_LOGIC_CMD_SKILL_BUYPOINT,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_TITLE_ACTIVE_REQ", Value=520002)]
+        CS_CMD_TITLE_ACTIVE_REQ = CS_LOGIC_CMD_TITLE_ACTIVE,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_TITLE_INFO_REQ", Value=520001)]
+        CS_CMD_TITLE_INFO_REQ = CS_LOGIC_CMD_TITLE_DATA,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_TITLE_SET_REQ", Value=520003)]
+        CS_CMD_TITLE_SET_REQ = CS_LOGIC_CMD_TITLE_SET,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_guildListReq", Value=280001)]
+        CS_CMD_guildListReq = CS_LOGIC_CMD_GUILD_LIST,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_rankShowInfoReq", Value=90001)]
+        CS_CMD_rankShowInfoReq = CS_LOGIC_CMD_RANK_SHOWINFO,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_ALLCHAT_DATA_REQ", Value=900045)]
         CS_LOGIC_CMD_ALLCHAT_DATA_REQ = 900045,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_BAGGIFT_USE", Value=900046)]
-        CS_LOGIC_CMD_BAGGIFT_USE = 900046,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_CARD_STARUP", Value=900047)]
-        CS_LOGIC_CMD_CARD_STARUP = 900047,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_BAGGIFT_USE", Value=20007)]
+        CS_LOGIC_CMD_BAGGIFT_USE = CS_LOGIC_CMD_BAG_GIFT_USE,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_CARD_STARUP", Value=30009)]
+        CS_LOGIC_CMD_CARD_STARUP = CS_LOGIC_CMD_CARD_STAR_UP,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_CHARGEINFO_REQ", Value=900048)]
         CS_LOGIC_CMD_CHARGEINFO_REQ = 900048,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_CHAT_REQ", Value=900049)]
         CS_LOGIC_CMD_CHAT_REQ = 900049,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_DIAMOND_BUY_CB_LOG", Value=900050)]
-        CS_LOGIC_CMD_DIAMOND_BUY_CB_LOG = 900050,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_EQUIP_ADVANCE_EQUIP", Value=900051)]
-        CS_LOGIC_CMD_EQUIP_ADVANCE_EQUIP = 900051,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_EXPEDITION_GETREWARD", Value=900052)]
-        CS_LOGIC_CMD_EXPEDITION_GETREWARD = 900052,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_DIAMOND_BUY_CB_LOG", Value=130010)]
+        CS_LOGIC_CMD_DIAMOND_BUY_CB_LOG = CS_LOGIC_CMD_DIAMOND_CB_LOG,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_EQUIP_ADVANCE_EQUIP", Value=460020)]
+        CS_LOGIC_CMD_EQUIP_ADVANCE_EQUIP = CS_LOGIC_CMD_EQUIP_ADVANCE,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_EXPEDITION_GETREWARD", Value=190006)]
+        CS_LOGIC_CMD_EXPEDITION_GETREWARD = CS_LOGIC_CMD_EXPEDITION_GET_REWARD,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_FISH_START_EX", Value=900053)]
         CS_LOGIC_CMD_FISH_START_EX = 900053,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_FISH_SWEEPDATA", Value=900054)]
-        CS_LOGIC_CMD_FISH_SWEEPDATA = 900054,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_FLOWER_SENDFLOWERS_OPPRECEIVE", Value=900055)]
-        CS_LOGIC_CMD_FLOWER_SENDFLOWERS_OPPRECEIVE = 900055,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_FISH_SWEEPDATA", Value=290008)]
+        CS_LOGIC_CMD_FISH_SWEEPDATA = CS_LOGIC_CMD_FISH_SWEEP,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_FLOWER_SENDFLOWERS_OPPRECEIVE", Value=420004)]
+        CS_LOGIC_CMD_FLOWER_SENDFLOWERS_OPPRECEIVE = CS_LOGIC_CMD_SENDFLOWERS_OPP_RECEIVE,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_FUWEN_EQUIP_DOWN_REQ", Value=900056)]
         CS_LOGIC_CMD_FUWEN_EQUIP_DOWN_REQ = 900056,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_FUWEN_EQUIP_UP_REQ", Value=900057)]
@@ -1390,58 +1390,58 @@ namespace tortador
         CS_LOGIC_CMD_FUWEN_INFO_REQ = 900058,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_FUWEN_STRENGTH_REQ", Value=900059)]
         CS_LOGIC_CMD_FUWEN_STRENGTH_REQ = 900059,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_GET_ACTIVITY_CDTIME", Value=900060)]
-        CS_LOGIC_CMD_GET_ACTIVITY_CDTIME = 900060,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_GET_CARDDATA_ONE", Value=900061)]
-        CS_LOGIC_CMD_GET_CARDDATA_ONE = 900061,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_GM", Value=900062)]
-        CS_LOGIC_CMD_GM = 900062,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_GUILD_ESCORT_BUY_ESCORTTIMES", Value=900063)]
-        CS_LOGIC_CMD_GUILD_ESCORT_BUY_ESCORTTIMES = 900063,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_GUILD_PWORLD_GET_DATA", Value=900064)]
-        CS_LOGIC_CMD_GUILD_PWORLD_GET_DATA = 900064,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_GWAR_DUEL_FIGHT_OVER", Value=900065)]
-        CS_LOGIC_CMD_GWAR_DUEL_FIGHT_OVER = 900065,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_GWAR_DUEL_GET_OPPONENTS", Value=900066)]
-        CS_LOGIC_CMD_GWAR_DUEL_GET_OPPONENTS = 900066,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_GET_ACTIVITY_CDTIME", Value=120004)]
+        CS_LOGIC_CMD_GET_ACTIVITY_CDTIME = CS_LOGIC_CMD_ACTIVITY_GET_CD_TIME,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_GET_CARDDATA_ONE", Value=30013)]
+        CS_LOGIC_CMD_GET_CARDDATA_ONE = CS_LOGIC_CMD_CARD_DATA_ONE,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_GM", Value=40001)]
+        CS_LOGIC_CMD_GM = CS_LOGIC_CMD_GM_EXECUTE,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_GUILD_ESCORT_BUY_ESCORTTIMES", Value=480012)]
+        CS_LOGIC_CMD_GUILD_ESCORT_BUY_ESCORTTIMES = CS_LOGIC_CMD_GUILD_ESCORT_BUY_ESCORT_TIMES,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_GUILD_PWORLD_GET_DATA", Value=350001)]
+        CS_LOGIC_CMD_GUILD_PWORLD_GET_DATA = CS_LOGIC_CMD_GUILD_PWORLD_DATA,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_GWAR_DUEL_FIGHT_OVER", Value=450106)]
+        CS_LOGIC_CMD_GWAR_DUEL_FIGHT_OVER = CS_LOGIC_CMD_GWAR_DUEL_FIGTH_OVER,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_GWAR_DUEL_GET_OPPONENTS", Value=450105)]
+        CS_LOGIC_CMD_GWAR_DUEL_GET_OPPONENTS = CS_LOGIC_CMD_GWAR_DUEL_GET_OPPONENT,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_MALL_BUY", Value=900067)]
         CS_LOGIC_CMD_MALL_BUY = 900067,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_MALL_INFO", Value=900068)]
         CS_LOGIC_CMD_MALL_INFO = 900068,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_PVE_TEAM_LOCK", Value=900069)]
-        CS_LOGIC_CMD_PVE_TEAM_LOCK = 900069,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_PVE_TEAM_UNLOCK", Value=900070)]
-        CS_LOGIC_CMD_PVE_TEAM_UNLOCK = 900070,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_PVP_CHANLLENGE_REQ", Value=900071)]
-        CS_LOGIC_CMD_PVP_CHANLLENGE_REQ = 900071,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_PVE_TEAM_LOCK", Value=540126)]
+        CS_LOGIC_CMD_PVE_TEAM_LOCK = CS_LOGIC_CMD_TEAM_PVE_LOCK,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_PVE_TEAM_UNLOCK", Value=540129)]
+        CS_LOGIC_CMD_PVE_TEAM_UNLOCK = CS_LOGIC_CMD_TEAM_PVE_UNLOCK,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_PVP_CHANLLENGE_REQ", Value=471001)]
+        CS_LOGIC_CMD_PVP_CHANLLENGE_REQ = CS_LOGIC_CMD_PVP_CHANLLENGE,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_RECHARGE", Value=900072)]
         CS_LOGIC_CMD_RECHARGE = 900072,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_REINIT", Value=900073)]
         CS_LOGIC_CMD_REINIT = 900073,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_ROLEISONLINE", Value=900074)]
-        CS_LOGIC_CMD_ROLEISONLINE = 900074,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_SHOP_PAY_UPDATE", Value=900075)]
-        CS_LOGIC_CMD_SHOP_PAY_UPDATE = 900075,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_TASK_INFO_GET", Value=900076)]
-        CS_LOGIC_CMD_TASK_INFO_GET = 900076,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_TWORLD_WORLD_INVITE", Value=900077)]
-        CS_LOGIC_CMD_TWORLD_WORLD_INVITE = 900077,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_ROLEISONLINE", Value=11001)]
+        CS_LOGIC_CMD_ROLEISONLINE = CS_LOGIC_CMD_ROLE_IS_ONLINE,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_SHOP_PAY_UPDATE", Value=170002)]
+        CS_LOGIC_CMD_SHOP_PAY_UPDATE = CS_LOGIC_CMD_SHOP_PAYUPDATA,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_TASK_INFO_GET", Value=150001)]
+        CS_LOGIC_CMD_TASK_INFO_GET = CS_LOGIC_CMD_TASK_INFO,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_TWORLD_WORLD_INVITE", Value=440014)]
+        CS_LOGIC_CMD_TWORLD_WORLD_INVITE = CS_LOGIC_CMD_TWORLD_INVITE_WORLD,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_VIEW_MOUNT_STATE", Value=900078)]
         CS_LOGIC_CMD_VIEW_MOUNT_STATE = 900078,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_REQ_ROLE_ATKCHECK", Value=900079)]
-        CS_REQ_ROLE_ATKCHECK = 900079,
-        [global::ProtoBuf.ProtoEnum(Name=@"Cs_Cmd_GuildPworldFinishReq", Value=900080)]
-        Cs_Cmd_GuildPworldFinishReq = 900080,
-        [global::ProtoBuf.ProtoEnum(Name=@"Cs_Cmd_PworldQuitReq", Value=900081)]
-        Cs_Cmd_PworldQuitReq = 900081,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_REQ_ROLE_ATKCHECK", Value=700001)]
+        CS_REQ_ROLE_ATKCHECK = CS_LOGIC_CMD_ROLECHECK_ATK,
+        [global::ProtoBuf.ProtoEnum(Name=@"Cs_Cmd_GuildPworldFinishReq", Value=350004)]
+        Cs_Cmd_GuildPworldFinishReq = CS_LOGIC_CMD_GUILD_PWORLD_FINISH,
+        [global::ProtoBuf.ProtoEnum(Name=@"Cs_Cmd_PworldQuitReq", Value=50009)]
+        Cs_Cmd_PworldQuitReq = CS_LOGIC_CMD_PWORLD_QUIT,
         [global::ProtoBuf.ProtoEnum(Name=@"ENU_CS_CHALLENGE_START", Value=900082)]
         ENU_CS_CHALLENGE_START = 900082,
-        [global::ProtoBuf.ProtoEnum(Name=@"EQMT_BAG_AUTOCOMPOSE_REQ", Value=900083)]
-        EQMT_BAG_AUTOCOMPOSE_REQ = 900083,
-        [global::ProtoBuf.ProtoEnum(Name=@"EQMT_BAG_COMPOSE_REQ", Value=900084)]
-        EQMT_BAG_COMPOSE_REQ = 900084,
-        [global::ProtoBuf.ProtoEnum(Name=@"MSG_BAG_CMD_COMPOSE_REQ", Value=900085)]
-        MSG_BAG_CMD_COMPOSE_REQ = 900085,
+        [global::ProtoBuf.ProtoEnum(Name=@"EQMT_BAG_AUTOCOMPOSE_REQ", Value=20009)]
+        EQMT_BAG_AUTOCOMPOSE_REQ = CS_LOGIC_CMD_BAG_AUTO_COMPOSE,
+        [global::ProtoBuf.ProtoEnum(Name=@"EQMT_BAG_COMPOSE_REQ", Value=20004)]
+        EQMT_BAG_COMPOSE_REQ = CS_LOGIC_CMD_BAG_COMPOSE,
+        [global::ProtoBuf.ProtoEnum(Name=@"MSG_BAG_CMD_COMPOSE_REQ", Value=20004)]
+        MSG_BAG_CMD_COMPOSE_REQ = CS_LOGIC_CMD_BAG_COMPOSE,
         [global::ProtoBuf.ProtoEnum(Name=@"MSG_WEAR", Value=900086)]
         MSG_WEAR = 900086,
         [global::ProtoBuf.ProtoEnum(Name=@"SC_CHANLLENGE_PLAYER_RAGE", Value=900087)]
@@ -1450,29 +1450,29 @@ namespace tortador
         SC_LOGIC_CMD_BG_NOTICE_TEAM_PVP_INFO_RSP = 900088,
         [global::ProtoBuf.ProtoEnum(Name=@"SC_LOGIC_CMD_LIMIT_SYS", Value=900089)]
         SC_LOGIC_CMD_LIMIT_SYS = 900089,
-        [global::ProtoBuf.ProtoEnum(Name=@"SC_LOGIC_CMD_VERSION", Value=900090)]
-        SC_LOGIC_CMD_VERSION = 900090,
+        [global::ProtoBuf.ProtoEnum(Name=@"SC_LOGIC_CMD_VERSION", Value=220002)]
+        SC_LOGIC_CMD_VERSION = CS_LOGIC_CMD_NOTICE_VERSION_PUSH,
         [global::ProtoBuf.ProtoEnum(Name=@"SC_LOGIC_CMD_WEAPON_REQ", Value=900091)]
         SC_LOGIC_CMD_WEAPON_REQ = 900091,
         [global::ProtoBuf.ProtoEnum(Name=@"SC_LOGIC_CMD_WORLDFISH_DATA", Value=900092)]
         SC_LOGIC_CMD_WORLDFISH_DATA = 900092,
-        [global::ProtoBuf.ProtoEnum(Name=@"SC_LOGIC_CUSTOMERSERVICETAG", Value=900093)]
-        SC_LOGIC_CUSTOMERSERVICETAG = 900093,
+        [global::ProtoBuf.ProtoEnum(Name=@"SC_LOGIC_CUSTOMERSERVICETAG", Value=220003)]
+        SC_LOGIC_CUSTOMERSERVICETAG = CS_LOGIC_CMD_NOTICE_CUSTOMER_PUSH,
         [global::ProtoBuf.ProtoEnum(Name=@"SC_PVP_CMD_BATTLE_PLAYER_RAGE_PUSH", Value=900094)]
         SC_PVP_CMD_BATTLE_PLAYER_RAGE_PUSH = 900094,
-        [global::ProtoBuf.ProtoEnum(Name=@"TORTADOR_FRIENDADD", Value=900095)]
-        TORTADOR_FRIENDADD = 900095,
-        [global::ProtoBuf.ProtoEnum(Name=@"_MID_CS_ACTIVITY_GET_CD_TIME", Value=900096)]
-        _MID_CS_ACTIVITY_GET_CD_TIME = 900096,
+        [global::ProtoBuf.ProtoEnum(Name=@"TORTADOR_FRIENDADD", Value=250002)]
+        TORTADOR_FRIENDADD = CS_LOGIC_CMD_FRIENDS_ADD,
+        [global::ProtoBuf.ProtoEnum(Name=@"_MID_CS_ACTIVITY_GET_CD_TIME", Value=120004)]
+        _MID_CS_ACTIVITY_GET_CD_TIME = CS_LOGIC_CMD_ACTIVITY_GET_CD_TIME,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_GUILD_BOSS_QUIT", Value=900097)]
         CS_LOGIC_CMD_GUILD_BOSS_QUIT = 900097,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_INIT_NET", Value=900098)]
         CS_LOGIC_CMD_INIT_NET = 900098,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_PVP_CMD_BATTLE_ENTER", Value=900099)]
-        CS_PVP_CMD_BATTLE_ENTER = 900099,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_PVP_CMD_BATTLE_ENTER", Value=474001)]
+        CS_PVP_CMD_BATTLE_ENTER = CS_BATTLE_ENTER,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_PVP_CMD_PVE_HRAM_SELF", Value=900100)]
         CS_PVP_CMD_PVE_HRAM_SELF = 900100,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_PVP_CMD_PVE_SKILL_MOVE", Value=900101)]
-        CS_PVP_CMD_PVE_SKILL_MOVE = 900101
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_PVP_CMD_PVE_SKILL_MOVE", Value=540013)]
+        CS_PVP_CMD_PVE_SKILL_MOVE = CS_LOGIC_CMD_PVE_SKILL_MOVE
     }
 }
