@@ -123,12 +123,12 @@ public enum EquipPos
     MainWeapon = 9,
     SecondaryWeapon = 10,
     Max = 11,
-    NONE = 12,
+    NONE = None,
     POS_RING = 13,
     POS_WEAPON = 14,
-    WEAPON = 15,
-    mainWeapon = 16,
-    secondWeapon = 17,
+    WEAPON = MainWeapon,
+    mainWeapon = MainWeapon,
+    secondWeapon = SecondaryWeapon,
 }
 
 public enum EquipType

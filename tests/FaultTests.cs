@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Xunit;
+using UnityEngine;
+
+/// <summary>Rules of the parts written beside the first commit that its callers rest on.</summary>
+public class FaultTests
+{
+    // Leaving a battle clears the buffs: ClearBuff raises BuffClearFightLeave, whose own handler is
+    // ClearBuff; the event is not dispatched again while it is being dispatched.
+    [Fact]
+    public void BattleExitClearsBuffsWithoutReenteringItsEvent()
+    {
+        SystemTests.WithGameRoot(() =>
+        {
+            CBuffSys buff = new GameObject("t16buff").AddComponent<CBuffSys>();
+            buff.InitBuff();
+            int raised = 0;
+            EventSys.Instance.AddHander(EEventType.BuffClearFightLeave, (id, p1, p2) => raised++);
+            buff.ClearBuff();
+            Assert.Equal(1, raised);
+        });
+    }
+
+    // A handler that throws in SysUpdate leaves the later events of the queue for the next frame,
+    // and each event is dispatched once.
+    [Fact]
+    public void ThrownHandlerLeavesLaterEventsDispatchedOnce()
+    {
+        EventSys prev = EventSys.Instance;
+        EventSys ev = new GameObject("t16ev").AddComponent<EventSys>();
+        int thrown = 0, later = 0;
+        ev.AddHander(EEventType.UI_Msg_RefreshMainUI, (id, p1, p2) => { thrown++; throw new InvalidOperationException(); });
+        ev.AddHander(EEventType.SysResetEvt5AM, (id, p1, p2) => later++);
+        ev.AddEvent(EEventType.UI_Msg_RefreshMainUI);
+        ev.AddEvent(EEventType.SysResetEvt5AM);
+        Assert.Throws<InvalidOperationException>(() => ev.SysUpdate());
+        ev.SysUpdate();
+        ev.SysUpdate();
+        Assert.Equal(1, thrown);
+        Assert.Equal(1, later);
+        UnityEngine.Object.DestroyImmediate(ev.gameObject);
+        EventSys.Instance = prev;
+    }
+
+    // The callers enter the Juxian hub, the world boss and the team wait by the first commit's
+    // values; SceneManager's names for them are the same scenes, with an enter handler each.
+    [Fact]
+    public void SceneNamesOfSceneManagerAreTheCallersScenes()
+    {
+        SystemTests.WithGameRoot(() =>
+        {
+            SceneManager sm = new GameObject("t16scene").AddComponent<SceneManager>();
+            sm.Init();
+            var handlers = (System.Collections.IDictionary)typeof(SceneManager).GetField("m_onReqEnterSceneSuc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sm);
+            Assert.Equal(SceneType.JuXianZhuang, SceneType.JuxianZhuang);
+            Assert.Equal(SceneType.WorldBoss, SceneType.Worldboss);
+            Assert.Equal(SceneType.PveTeamWait, SceneType.PvETeam);
+            foreach (SceneType s in new[] { SceneType.JuxianZhuang, SceneType.Worldboss, SceneType.PvETeam, SceneType.GuildWarAttackCity, SceneType.GuildWarBattle, SceneType.PveMap })
+                Assert.True(handlers.Contains((int)s), s.ToString());
+        });
+    }
+
+    // Worn gear, tagged 80 by the equipment screen, takes the equipment path of the tips: its
+    // strengthen, wash and refine buttons show, and strengthen opens its screen with the gear.
+    [Fact]
+    public void WornGearTipsUpgradeOpensStrengthen()
+    {
+        int port;
+        HostSession host = HostTests.StartHost(out port);
+        try
+        {
+            StringWriter output = new StringWriter();
+            HostTests.EnterServer(host, output);
+            HostTests.CreateRole(host, output);
+            // The role's worn knife, wrapped as WeaponMainUIWindow.OnEquipClicked wraps it.
+            WeaponBagItem worn = new WeaponBagItem();
+            worn.m_equip = new EquipData(809000, 1, 0);
+            worn.m_type = 80;
+            EquipTipsUIWindow.SetTipsInfo(worn);
+            TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.equip_tips_ui_window, true);
+            host.Frames(2);
+            WindowRoot tips = TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.equip_tips_ui_window);
+            foreach (string btn in new[] { "upgradebtn", "washbtn", "refinebtn" })
+                Assert.True(tips.GetTrans(btn, true).gameObject.activeSelf, btn);
+            host.Run("click UIRoot/equip_tips_ui_window/upgradebtn", output);
+            host.Frames(2);
+            Assert.True(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.qianghua_new_ui_window));
+            Assert.Same(worn, QiangHuaNewUIWindow.m_item);
+            Assert.Equal("", output.ToString());
+        }
+        finally
+        {
+            HostTests.Stop(host);
+        }
+    }
+
+    // Guild rows are named member_<rid>; a click on a part of a row finds the row by that prefix.
+    [Fact]
+    public void ClickedPartFindsItsRowByNamePrefix()
+    {
+        List<GameObject> before = EngineTests.SetupWorld();
+        GameObject row = new GameObject("member_42");
+        row.transform.parent = new GameObject("grid").transform;
+        GameObject ico = new GameObject("ico");
+        ico.transform.parent = row.transform;
+        WindowRoot win = new GameObject("t16win").AddComponent<WindowRoot>();
+        Assert.Equal("member_42", win.GetParTransName(ico, "member_"));
+        Assert.Equal("", win.GetParTransName(ico, "approval_"));
+        EngineTests.DestroyNewRoots(before);
+    }
+}
