@@ -136,7 +136,9 @@ public class StoreSys : ISystem
     }
 
     /// <summary>
-    /// Builds the store of the type from its table row: the fixed items, priced in the first coin.
+    /// Builds the store of the type from its table row: the fixed items, priced in the first coin,
+    /// or the items the server chose (info.items); info gives the bought flags, the refreshes made
+    /// and the times.
     /// </summary>
     public void InitData(EnumStoreType type, ShopInfo info)
     {
@@ -148,16 +150,24 @@ public class StoreSys : ISystem
         Store store = new Store();
         store.m_shop = row;
         store.m_shopInfo = info;
-        for (int i = 0; i < row.fixiterm.Count; i++)
+        bool fromServer = info != null && info.items.Count > 0;
+        int count = fromServer ? info.items.Count : row.fixiterm.Count;
+        for (int i = 0; i < count; i++)
         {
             StoreItem item = new StoreItem();
             item.m_index = i + 1;
             item.m_shopID = row.ID.shop;
-            item.m_item = GetItem(row.fixiterm[i].ID);
-            item.m_num = row.fixiterm[i].num;
+            item.m_item = GetItem(fromServer ? info.items[i].id : row.fixiterm[i].ID);
+            item.m_num = fromServer ? info.items[i].num : row.fixiterm[i].num;
             item.m_currencyItem = row.coinid.Count > 0 ? GetItem(row.coinid[0]) : null;
             item.m_price = item.m_item != null ? item.m_item.price * item.m_num : 0;
+            item.m_hasBought = info != null && i < info.bought.Count && info.bought[i];
             store.m_storeItemList.Add(item);
+        }
+        if (info != null)
+        {
+            store.m_refreshTime = info.refresh_times;
+            store.m_dispearTime = info.disappear_time;
         }
         m_storeDic[type] = store;
         m_dirtyDic.Remove(type);
