@@ -197,8 +197,8 @@ public enum SystemMsgType
     SystemMsg_TeamFuben = 2,
     SystemMsg_rtPvp = 3,
     SystemMsg_Func = 4,
-    GUILD = 5,
-    MSG_TEAMFUBEN = 6,
+    GUILD = SystemMsg_Guild,
+    MSG_TEAMFUBEN = SystemMsg_TeamFuben,
     Emotion = 7,
 }
 
@@ -581,9 +581,9 @@ public enum SceneObjectIDType
 
     Pet = 7,           //灵宠ID
     Mount = 8,         //坐骑Id,
-    OtherPlayer = 9,
-    SOIT_PALYER = 10,
-    SOIT_SELF = 11,
+    OtherPlayer = Player,
+    SOIT_PALYER = Player,
+    SOIT_SELF = Self,
 }
 
 public enum SceneTriggerTime
