@@ -1360,14 +1360,14 @@ namespace tortador
         CS_CMD_guildListReq = CS_LOGIC_CMD_GUILD_LIST,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_CMD_rankShowInfoReq", Value=90001)]
         CS_CMD_rankShowInfoReq = CS_LOGIC_CMD_RANK_SHOWINFO,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_ALLCHAT_DATA_REQ", Value=900045)]
-        CS_LOGIC_CMD_ALLCHAT_DATA_REQ = 900045,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_ALLCHAT_DATA_REQ", Value=160000)]
+        CS_LOGIC_CMD_ALLCHAT_DATA_REQ = CS_LOGIC_CMD_CHAT_INFO,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_BAGGIFT_USE", Value=20007)]
         CS_LOGIC_CMD_BAGGIFT_USE = CS_LOGIC_CMD_BAG_GIFT_USE,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_CARD_STARUP", Value=30009)]
         CS_LOGIC_CMD_CARD_STARUP = CS_LOGIC_CMD_CARD_STAR_UP,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_CHARGEINFO_REQ", Value=900048)]
-        CS_LOGIC_CMD_CHARGEINFO_REQ = 900048,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_CHARGEINFO_REQ", Value=130001)]
+        CS_LOGIC_CMD_CHARGEINFO_REQ = CS_LOGIC_CMD_DIAMOND_UIINFO,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_CHAT_REQ", Value=900049)]
         CS_LOGIC_CMD_CHAT_REQ = 900049,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_DIAMOND_BUY_CB_LOG", Value=130010)]
@@ -1376,8 +1376,8 @@ namespace tortador
         CS_LOGIC_CMD_EQUIP_ADVANCE_EQUIP = CS_LOGIC_CMD_EQUIP_ADVANCE,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_EXPEDITION_GETREWARD", Value=190006)]
         CS_LOGIC_CMD_EXPEDITION_GETREWARD = CS_LOGIC_CMD_EXPEDITION_GET_REWARD,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_FISH_START_EX", Value=900053)]
-        CS_LOGIC_CMD_FISH_START_EX = 900053,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_FISH_START_EX", Value=290002)]
+        CS_LOGIC_CMD_FISH_START_EX = CS_LOGIC_CMD_FISH_START,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_FISH_SWEEPDATA", Value=290008)]
         CS_LOGIC_CMD_FISH_SWEEPDATA = CS_LOGIC_CMD_FISH_SWEEP,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_LOGIC_CMD_FLOWER_SENDFLOWERS_OPPRECEIVE", Value=420004)]
@@ -1470,8 +1470,8 @@ namespace tortador
         CS_LOGIC_CMD_INIT_NET = 900098,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_PVP_CMD_BATTLE_ENTER", Value=474001)]
         CS_PVP_CMD_BATTLE_ENTER = CS_BATTLE_ENTER,
-        [global::ProtoBuf.ProtoEnum(Name=@"CS_PVP_CMD_PVE_HRAM_SELF", Value=900100)]
-        CS_PVP_CMD_PVE_HRAM_SELF = 900100,
+        [global::ProtoBuf.ProtoEnum(Name=@"CS_PVP_CMD_PVE_HRAM_SELF", Value=540004)]
+        CS_PVP_CMD_PVE_HRAM_SELF = CS_LOGIC_CMD_PVE_HARM,
         [global::ProtoBuf.ProtoEnum(Name=@"CS_PVP_CMD_PVE_SKILL_MOVE", Value=540013)]
         CS_PVP_CMD_PVE_SKILL_MOVE = CS_LOGIC_CMD_PVE_SKILL_MOVE
     }
