@@ -45,28 +45,8 @@ public class FaultTests
         EventSys.Instance = prev;
     }
 
-    // The callers enter the Juxian hub, the world boss and the team wait by the first commit's
-    // values; SceneManager's names for them are the same scenes, with an enter handler each.
-    [Fact]
-    public void SceneNamesOfSceneManagerAreTheCallersScenes()
-    {
-        SystemTests.WithGameRoot(() =>
-        {
-            SceneManager sm = new GameObject("t16scene").AddComponent<SceneManager>();
-            sm.Init();
-            var handlers = (System.Collections.IDictionary)typeof(SceneManager).GetField("m_onReqEnterSceneSuc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sm);
-            Assert.Equal(SceneType.JuXianZhuang, SceneType.JuxianZhuang);
-            Assert.Equal(SceneType.WorldBoss, SceneType.Worldboss);
-            Assert.Equal(SceneType.PveTeamWait, SceneType.PvETeam);
-            foreach (SceneType s in new[] { SceneType.JuxianZhuang, SceneType.Worldboss, SceneType.PvETeam, SceneType.GuildWarAttackCity, SceneType.GuildWarBattle, SceneType.PveMap })
-                Assert.True(handlers.Contains((int)s), s.ToString());
-        });
-    }
-
-    // Worn gear, tagged 80 by the equipment screen, takes the equipment path of the tips: its
-    // strengthen, wash and refine buttons show, and strengthen opens its screen with the gear.
-    [Fact]
-    public void WornGearTipsUpgradeOpensStrengthen()
+    // A new role in the main city, on the server stand-in, for the test.
+    static void InMainCity(Action<HostSession, StringWriter> test)
     {
         int port;
         HostSession host = HostTests.StartHost(out port);
@@ -75,6 +55,41 @@ public class FaultTests
             StringWriter output = new StringWriter();
             HostTests.EnterServer(host, output);
             HostTests.CreateRole(host, output);
+            test(host, output);
+        }
+        finally
+        {
+            HostTests.Stop(host);
+        }
+    }
+
+    // The callers enter the world boss and the team wait by the first commit's values; the enter
+    // request carries that scene number (SceneManager tests its own names for the same scenes).
+    [Fact]
+    public void SceneEnterRequestCarriesTheCallersSceneNumber()
+    {
+        InMainCity((host, output) =>
+        {
+            var waiting = (System.Collections.IDictionary)typeof(CNetSys).GetField("m_dealers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(CNetSys.Instance);
+            foreach (SceneType scene in new[] { SceneType.WorldBoss, SceneType.PveTeamWait })
+            {
+                SceneManager.Instance.Enter(scene);
+                int screen = -1;
+                foreach (CDealerCBOP d in waiting.Values)
+                    if (d.m_req.head.cmd == tortador.CS_CMD.CS_LOGIC_CMD_ENTER_VIEW) screen = d.m_req.body.viewEnterReq.screen;
+                Assert.Equal((int)scene, screen);
+                waiting.Clear();
+            }
+        });
+    }
+
+    // Worn gear, tagged 80 by the equipment screen, takes the equipment path of the tips: its
+    // strengthen, wash and refine buttons show, and strengthen opens its screen with the gear.
+    [Fact]
+    public void WornGearTipsUpgradeOpensStrengthen()
+    {
+        InMainCity((host, output) =>
+        {
             // The role's worn knife, wrapped as WeaponMainUIWindow.OnEquipClicked wraps it.
             WeaponBagItem worn = new WeaponBagItem();
             worn.m_equip = new EquipData(809000, 1, 0);
@@ -90,11 +105,7 @@ public class FaultTests
             Assert.True(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.qianghua_new_ui_window));
             Assert.Same(worn, QiangHuaNewUIWindow.m_item);
             Assert.Equal("", output.ToString());
-        }
-        finally
-        {
-            HostTests.Stop(host);
-        }
+        });
     }
 
     // Guild rows are named member_<rid>; a click on a part of a row finds the row by that prefix.
