@@ -123,12 +123,12 @@ public enum EquipPos
     MainWeapon = 9,
     SecondaryWeapon = 10,
     Max = 11,
-    NONE = 12,
+    NONE = None,
     POS_RING = 13,
     POS_WEAPON = 14,
-    WEAPON = 15,
-    mainWeapon = 16,
-    secondWeapon = 17,
+    WEAPON = MainWeapon,
+    mainWeapon = MainWeapon,
+    secondWeapon = SecondaryWeapon,
 }
 
 public enum EquipType
@@ -197,8 +197,8 @@ public enum SystemMsgType
     SystemMsg_TeamFuben = 2,
     SystemMsg_rtPvp = 3,
     SystemMsg_Func = 4,
-    GUILD = 5,
-    MSG_TEAMFUBEN = 6,
+    GUILD = SystemMsg_Guild,
+    MSG_TEAMFUBEN = SystemMsg_TeamFuben,
     Emotion = 7,
 }
 
@@ -439,7 +439,7 @@ public enum ITEM_TYPE
 	TYPE_NUM = 93,
 	ITEM_TYPE_FASHION_FRAG = 94,
 	ITEM_TYPE_FROZEN_RUNE = 95,
-	ITEM_TYPE_GEMSTONE = 96,
+	ITEM_TYPE_GEMSTONE = TYPE_Gems,
 	ITEM_TYPE_NEWGEM = 97,
 	ITEM_TYPE_PEIDAI = 98,
 	ITEM_TYPE_ROLE = 99,
@@ -448,24 +448,24 @@ public enum ITEM_TYPE
 	ITEM_TYPE_RUNE_COMPOSITION = 102,
 	ITEM_TYPE_SKILL_RUNE = 103,
 	ITEM_TYPE_WING_DEBRIS = 104,
-	ITEM_TYPE_WING_SIGN = 105,
+	ITEM_TYPE_WING_SIGN = TYPE_WingSign,
 	ITEM_TYPE_WING_SIGN_BOLUOBIAO = 106,
 	IT_AVATAR = 107,
 	IT_CHANGE_WEAPON_AVATAR_GIFT = 108,
 	IT_COMPOSE = 109,
 	IT_DECORATE = 110,
-	IT_FORCE_BOX = 111,
-	IT_FUWEN = 112,
-	IT_FUWEN_FRAGMENT = 113,
-	IT_FUWEN_SUIT_MATERIAL = 114,
-	IT_GEM_CHIP = 115,
-	IT_GIFT = 116,
-	IT_MAIN_WEAPON_EQUIP = 117,
+	IT_FORCE_BOX = TYPE_RandomBag,
+	IT_FUWEN = TYPE_FuWen,
+	IT_FUWEN_FRAGMENT = TYPE_FuWenFragment,
+	IT_FUWEN_SUIT_MATERIAL = TYPE_CombineMaterail,
+	IT_GEM_CHIP = TYPE_GemsPatch,
+	IT_GIFT = TYPE_FixBag,
+	IT_MAIN_WEAPON_EQUIP = TYPE_Weapon,
 	IT_OTHER = 118,
-	IT_PET_EQUIP = 119,
-	IT_WINGSIGN = 120,
+	IT_PET_EQUIP = TYPE_PetEquip,
+	IT_WINGSIGN = TYPE_WingSign,
 	Important = 121,
-	PetEquipment = 122,
+	PetEquipment = TYPE_PetEquip,
 }
 public enum SnatchType
 {
@@ -581,9 +581,9 @@ public enum SceneObjectIDType
 
     Pet = 7,           //灵宠ID
     Mount = 8,         //坐骑Id,
-    OtherPlayer = 9,
-    SOIT_PALYER = 10,
-    SOIT_SELF = 11,
+    OtherPlayer = Player,
+    SOIT_PALYER = Player,
+    SOIT_SELF = Self,
 }
 
 public enum SceneTriggerTime
@@ -646,14 +646,14 @@ public enum SceneType
     PveTeamRunningEnd = 200,   //组队副本进行中结束值
 
     Max = 201,
-    ESLandLoadingScene = 202,
-    GuildWarAttackCity = 203,
-    GuildWarBattle = 204,
-    JuxianZhuang = 205,
-    PvETeam = 206,
-    PveMap = 207,
-    PvpWorldBossAlone = 208,
-    Worldboss = 209,
+    ESLandLoadingScene = TigerVsDragonWait,
+    GuildWarAttackCity = GuildWar_AttackCity,
+    GuildWarBattle = GuildWar_Battle,
+    JuxianZhuang = JuXianZhuang,
+    PvETeam = PveTeamWait,
+    PveMap = PrepareScene,
+    PvpWorldBossAlone = TigerVsDragonWait,
+    Worldboss = WorldBoss,
 }
 
 public enum SceneBornType
