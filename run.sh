@@ -6,7 +6,7 @@ cd "$(dirname "$0")"
 dotnet build Game.slnx -v q -nologo >/dev/null
 port=$(python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])')
 mkdir -p data
-mono stubs/GameServer/bin/Debug/net48/GameServer.exe "$port" > data/server.log 2>&1 &
+mono stubs/GameServer/bin/Debug/net48/GameServer.exe "$port" stubs/GameServer/newrole.txt > data/server.log 2>&1 &
 server=$!
 trap 'kill $server 2>/dev/null' EXIT
 for i in $(seq 50); do grep -q "listening" data/server.log 2>/dev/null && break; sleep 0.1; done

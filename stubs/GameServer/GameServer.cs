@@ -6,12 +6,14 @@ using System.Net.Sockets;
 using System.Threading;
 using ProtoBuf;
 
-// Usage: GameServer PORT. PORT: login server, PORT+1: logic server (see CNetSys.Init).
+// Usage: GameServer PORT [SETTINGS]. PORT: login server, PORT+1: logic server (see CNetSys.Init).
+// SETTINGS: a new role's start (newrole.txt, see Replies.ReadSettings).
 public static class GameServer
 {
     public static int Main(string[] args)
     {
         int port = args.Length > 0 ? int.Parse(args[0]) : 8000;
+        if (args.Length > 1) Replies.ReadSettings(args[1]);
         Listen(port, ServeLogin);
         Listen(port + 1, ServeLogic);
         Console.WriteLine("listening on " + port);
@@ -57,7 +59,7 @@ public static class GameServer
         return buf;
     }
 
-    static void Send(Stream s, object msg)
+    internal static void Send(Stream s, object msg)
     {
         MemoryStream ms = new MemoryStream();
         Serializer.NonGeneric.Serialize(ms, msg);
@@ -94,14 +96,21 @@ public static class GameServer
         byte[] pkt = Recv(s);
         if (pkt == null) return;
         MemoryStream msg = FirstPacket(pkt, out uid);
-        Replies.Session session = new Replies.Session(uid);
+        Replies.Session session = new Replies.Session(uid, s);
+        try { Serve(session, uid, msg, s); }
+        finally { session.Close(); }
+    }
+
+    static void Serve(Replies.Session session, ulong uid, MemoryStream msg, NetworkStream s)
+    {
+        byte[] pkt;
         while (msg != null)
         {
             try
             {
                 tortador.CSPackage req = Serializer.Deserialize<tortador.CSPackage>(msg);
                 Console.WriteLine("uid " + uid + " <- " + req.head.cmd + " seq " + req.head.seq);
-                Send(s, session.Reply(req));
+                session.Send(session.Reply(req));
             }
             catch (Exception e)
             {

@@ -1,9 +1,26 @@
 // Stand-in for the game's server (not the real server): the replies, from a small in-memory record per account and role.
+//
+// How an area adds a request: a file of its own, stubs/GameServer/<Area>.cs, holding
+//     static partial class Replies
+//     {
+//         partial class Role { public int m_myField; }                    // what the area keeps per role
+//         partial class Session
+//         {
+//             // Found by its name, the CS_CMD member it answers; role is null before the role is made.
+//             void CS_LOGIC_CMD_SOME_REQ(Role role, CSPackageBody body, SCPackage rsp) { ... }
+//         }
+//     }
+// The method changes the record the simplest way the request says and fills rsp.body with what the
+// client's handler reads (rsp.head.errno for a refusal). Shared helpers: Take/Give (Bag.cs) for items and
+// currencies with the bag push and the "not enough" errno; Push/PushAll for a message to a role's open
+// connection; FindRole by name or rid. No shared list is edited.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 using tortador;
 
-public static class Replies
+public static partial class Replies
 {
     class Account
     {
@@ -11,21 +28,17 @@ public static class Replies
         public string m_pwd;
     }
 
-    class Role
-    {
-        public long m_rid;
-        public string m_name;
-        public int m_model;
-        public int m_rtime;
-    }
-
     static object ms_lock = new object();
     static Dictionary<string, Account> ms_accounts = new Dictionary<string, Account>();
     // Key "uid:sid": one role per account and zone.
     static Dictionary<string, Role> ms_roles = new Dictionary<string, Role>();
+    // The open logic connection of each role, by rid.
+    static Dictionary<long, Session> ms_online = new Dictionary<long, Session>();
     // Key "uid:sid:cmd:type": the client's key-value stores.
     static Dictionary<string, string> ms_store = new Dictionary<string, string>();
     static int ms_openDate = Now();
+    // The Session methods named after a CS_CMD member.
+    static Dictionary<CS_CMD, MethodInfo> ms_handlers = FindHandlers();
 
     // Replies whose handlers read these body fields without a null check get them empty.
     static Dictionary<CS_CMD, string[]> ms_emptyParts = new Dictionary<CS_CMD, string[]>
@@ -45,6 +58,61 @@ public static class Replies
     static int Now()
     {
         return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+    }
+
+    static Dictionary<CS_CMD, MethodInfo> FindHandlers()
+    {
+        Dictionary<CS_CMD, MethodInfo> handlers = new Dictionary<CS_CMD, MethodInfo>();
+        foreach (MethodInfo m in typeof(Session).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+        {
+            if (Enum.IsDefined(typeof(CS_CMD), m.Name))
+            {
+                handlers[(CS_CMD)Enum.Parse(typeof(CS_CMD), m.Name)] = m;
+            }
+        }
+        return handlers;
+    }
+
+    // The role with this name, or null.
+    static Role FindRole(string name)
+    {
+        foreach (Role role in ms_roles.Values)
+        {
+            if (role.m_name == name) return role;
+        }
+        return null;
+    }
+
+    // The role with this rid, or null.
+    static Role FindRole(long rid)
+    {
+        foreach (Role role in ms_roles.Values)
+        {
+            if (role.m_rid == rid) return role;
+        }
+        return null;
+    }
+
+    // Sends a push (seq 0, errno 0) to the role's open connection; false when the role is not online.
+    static bool Push(long rid, CS_CMD cmd, SCPackageBody body)
+    {
+        Session session;
+        if (!ms_online.TryGetValue(rid, out session)) return false;
+        SCPackage push = new SCPackage();
+        push.head = new SCPackageHead();
+        push.head.cmd = cmd;
+        push.body = body;
+        session.Send(push);
+        return true;
+    }
+
+    // Sends a push to every role that is online.
+    static void PushAll(CS_CMD cmd, SCPackageBody body)
+    {
+        foreach (long rid in new List<long>(ms_online.Keys))
+        {
+            Push(rid, cmd, body);
+        }
     }
 
     // Login server: CS_LOGIN_CMD_VERIFY gives the token; an account is made at its first login.
@@ -88,19 +156,41 @@ public static class Replies
     }
 
     // One logic connection: the account from its token, the zone from CS_LOGIC_CMD_CLIENT_INFO.
-    public class Session
+    public partial class Session
     {
         ulong m_uid;
         int m_sid = 1;
+        Stream m_stream;
+        long m_rid;
 
-        public Session(ulong uid)
+        public Session(ulong uid, Stream stream)
         {
             m_uid = uid;
+            m_stream = stream;
         }
 
         string Key
         {
             get { return m_uid + ":" + m_sid; }
+        }
+
+        // A reply or a push on this connection; pushes come from other connections' threads too.
+        public void Send(SCPackage msg)
+        {
+            lock (m_stream)
+            {
+                GameServer.Send(m_stream, msg);
+            }
+        }
+
+        // The connection closed: its role is no longer online.
+        public void Close()
+        {
+            lock (ms_lock)
+            {
+                Session open;
+                if (ms_online.TryGetValue(m_rid, out open) && open == this) ms_online.Remove(m_rid);
+            }
         }
 
         public SCPackage Reply(CSPackage req)
@@ -116,7 +206,7 @@ public static class Replies
             {
                 foreach (string p in parts)
                 {
-                    System.Reflection.PropertyInfo pi = typeof(SCPackageBody).GetProperty(p);
+                    PropertyInfo pi = typeof(SCPackageBody).GetProperty(p);
                     pi.SetValue(rsp.body, Activator.CreateInstance(pi.PropertyType), null);
                 }
             }
@@ -146,59 +236,31 @@ public static class Replies
                     case CS_CMD.CS_LOGIC_CMD_NEW_USER:
                         if (role == null && body.newUserReq != null)
                         {
-                            role = new Role();
-                            role.m_rid = (long)m_uid * 1000 + m_sid;
-                            role.m_name = body.newUserReq.nickName;
-                            role.m_model = body.newUserReq.model;
-                            role.m_rtime = Now();
+                            role = NewRole((long)m_uid * 1000 + m_sid, body.newUserReq.nickName, body.newUserReq.model);
                             ms_roles[Key] = role;
                         }
                         rsp.body.accInfoRsp = AccInfo(role);
                         break;
-                    case CS_CMD.CS_LOGIC_CMD_INFO:
-                        // Stamina at its cap (SnatchSys.MAX_LILIANVALUE) and the stored guide progress (store type 2).
-                        rsp.body.pworldDataRsp.power = new Power { num = 100, maxNum = 100 };
-                        rsp.body.snatchInfoRsp.power = new Power { num = 100, maxNum = 100 };
-                        string guide;
-                        ms_store.TryGetValue(Key + ":1:2", out guide);
-                        rsp.body.clientstoreGetRsp = new SCClientStoreGetRsp { value = guide ?? "" };
-                        break;
-                    case CS_CMD.CS_LOGIC_CMD_DYNAMIC_SHEET:
-                        // Base64 of "{}" zlib-deflated (ResourceSys.DeCompressByte64): no dynamic table.
-                        rsp.body.dynamicSheet = new SCDynamicSheet();
-                        rsp.body.dynamicSheet.content = "eJyrrgUAAXUA+Q==";
-                        break;
-                    case CS_CMD.CS_LOGIC_CMD_CLIENT_STORE_SET:
-                        if (body.clientstoreSetReq != null)
+                    default:
+                        MethodInfo handler;
+                        if (ms_handlers.TryGetValue(req.head.cmd, out handler))
                         {
-                            ms_store[Key + ":1:" + body.clientstoreSetReq.type] = body.clientstoreSetReq.value;
-                        }
-                        break;
-                    case CS_CMD.CS_LOGIC_CMD_CLIENT_STORE_GET:
-                        string value;
-                        ms_store.TryGetValue(Key + ":1:" + (body.clientstoreGetReq != null ? body.clientstoreGetReq.type : 0), out value);
-                        rsp.body.clientstoreGetRsp = new SCClientStoreGetRsp();
-                        rsp.body.clientstoreGetRsp.value = value ?? "";
-                        break;
-                    case CS_CMD.CS_LOGIC_CMD_CLIENT_PLAYER_STORE_SET:
-                        if (body.clientPlayerStoreSetReq != null)
-                        {
-                            ms_store[Key + ":2:" + body.clientPlayerStoreSetReq.type] = body.clientPlayerStoreSetReq.value;
-                        }
-                        break;
-                    case CS_CMD.CS_LOGIC_CMD_CLIENT_PLAYER_STORE_GET:
-                        rsp.body.clientPlayerStoreGetRsp = new SCClientPlayerStoreGetRsp();
-                        foreach (KeyValuePair<string, string> kv in ms_store)
-                        {
-                            if (kv.Key.StartsWith(Key + ":2:"))
+                            try
                             {
-                                CSClientPlayerStoreSetReq item = new CSClientPlayerStoreSetReq();
-                                item.type = int.Parse(kv.Key.Substring(Key.Length + 3));
-                                item.value = kv.Value;
-                                rsp.body.clientPlayerStoreGetRsp.list.Add(item);
+                                handler.Invoke(this, new object[] { role, body, rsp });
+                            }
+                            catch (TargetInvocationException e)
+                            {
+                                Console.WriteLine("uid " + m_uid + " " + req.head.cmd + " failed: " + e.InnerException);
+                                rsp.head.errno = CS_ERRNO.COMMON_ERROR;
                             }
                         }
                         break;
+                }
+                if (role != null && m_rid != role.m_rid)
+                {
+                    m_rid = role.m_rid;
+                    ms_online[m_rid] = this;
                 }
             }
             return rsp;
@@ -211,12 +273,71 @@ public static class Replies
             info.rid = role.m_rid;
             info.name = role.m_name;
             info.model = role.m_model;
-            info.level = 1;
+            info.level = role.m_level;
+            info.exp = role.m_exp;
             info.rtime = role.m_rtime;
             info.stime = Now();
             info.smtime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             info.open_date = (uint)ms_openDate;
             return info;
+        }
+
+        // The login stage: the main info, the dynamic table and the client's key-value stores.
+        void CS_LOGIC_CMD_INFO(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            // Stamina (item 100010) at most its cap (SnatchSys.MAX_LILIANVALUE) and the stored guide progress (store type 2).
+            int power = role != null ? Count(role, StaminaId) : 100;
+            rsp.body.pworldDataRsp.power = new Power { num = power, maxNum = 100 };
+            rsp.body.snatchInfoRsp.power = new Power { num = power, maxNum = 100 };
+            string guide;
+            ms_store.TryGetValue(Key + ":1:2", out guide);
+            rsp.body.clientstoreGetRsp = new SCClientStoreGetRsp { value = guide ?? "" };
+        }
+
+        void CS_LOGIC_CMD_DYNAMIC_SHEET(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            // Base64 of "{}" zlib-deflated (ResourceSys.DeCompressByte64): no dynamic table.
+            rsp.body.dynamicSheet = new SCDynamicSheet();
+            rsp.body.dynamicSheet.content = "eJyrrgUAAXUA+Q==";
+        }
+
+        void CS_LOGIC_CMD_CLIENT_STORE_SET(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (body.clientstoreSetReq != null)
+            {
+                ms_store[Key + ":1:" + body.clientstoreSetReq.type] = body.clientstoreSetReq.value;
+            }
+        }
+
+        void CS_LOGIC_CMD_CLIENT_STORE_GET(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            string value;
+            ms_store.TryGetValue(Key + ":1:" + (body.clientstoreGetReq != null ? body.clientstoreGetReq.type : 0), out value);
+            rsp.body.clientstoreGetRsp = new SCClientStoreGetRsp();
+            rsp.body.clientstoreGetRsp.value = value ?? "";
+        }
+
+        void CS_LOGIC_CMD_CLIENT_PLAYER_STORE_SET(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (body.clientPlayerStoreSetReq != null)
+            {
+                ms_store[Key + ":2:" + body.clientPlayerStoreSetReq.type] = body.clientPlayerStoreSetReq.value;
+            }
+        }
+
+        void CS_LOGIC_CMD_CLIENT_PLAYER_STORE_GET(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.clientPlayerStoreGetRsp = new SCClientPlayerStoreGetRsp();
+            foreach (KeyValuePair<string, string> kv in ms_store)
+            {
+                if (kv.Key.StartsWith(Key + ":2:"))
+                {
+                    CSClientPlayerStoreSetReq item = new CSClientPlayerStoreSetReq();
+                    item.type = int.Parse(kv.Key.Substring(Key.Length + 3));
+                    item.value = kv.Value;
+                    rsp.body.clientPlayerStoreGetRsp.list.Add(item);
+                }
+            }
         }
     }
 }
