@@ -27,7 +27,7 @@ public static partial class Replies
     static Dictionary<int, int> ms_prices = new Dictionary<int, int>();
 
     // Reads the settings file: "level N", "item ID COUNT" (one a line) and "table PATH" (the item table,
-    // relative to the file). Lines starting with # are comments.
+    // relative to the file). Lines starting with # are comments. Null: level 1, an empty bag, no prices.
     public static void ReadSettings(string path)
     {
         lock (ms_lock)
@@ -35,7 +35,7 @@ public static partial class Replies
             ms_startLevel = 1;
             ms_startItems.Clear();
             ms_prices.Clear();
-            foreach (string line in File.ReadAllLines(path))
+            foreach (string line in path != null ? File.ReadAllLines(path) : new string[0])
             {
                 string[] w = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (w.Length < 2 || w[0].StartsWith("#")) continue;
