@@ -1,5 +1,7 @@
 using System.IO;
+using System.Net.Sockets;
 using System.Threading;
+using ProtoBuf;
 using tortador;
 using Xunit;
 
@@ -41,6 +43,44 @@ public class ServerRecordTests
         {
             HostTests.Stop(host);
             Replies.ReadSettings(null);
+        }
+    }
+
+    // A request on a raw logic connection; the first carries NetToken's header (uid 8, ts 4, ver 2,
+    // index 2, token length 2) before the message, as CNetConnection sends it.
+    static void Send(Stream s, CS_CMD cmd, CSPackageBody body, ulong uid)
+    {
+        MemoryStream ms = new MemoryStream();
+        if (uid != 0)
+        {
+            for (int i = 7; i >= 0; i--) ms.WriteByte((byte)(uid >> (8 * i)));
+            ms.Write(new byte[10], 0, 10);
+        }
+        Serializer.Serialize(ms, new CSPackage { head = new CSPackageHead { cmd = cmd, seq = 1 }, body = body });
+        s.Write(new[] { (byte)(ms.Length >> 8), (byte)ms.Length }, 0, 2);
+        s.Write(ms.ToArray(), 0, (int)ms.Length);
+    }
+
+    [Fact]
+    public void WorldChatOfAnotherConnectionReachesTheHostsChat()
+    {
+        int port;
+        HostSession host = HostTests.StartHost(out port);
+        try
+        {
+            StringWriter output = new StringWriter();
+            HostTests.EnterServer(host, output);
+            HostTests.CreateRole(host, output);
+            using (TcpClient other = new TcpClient("127.0.0.1", port + 1))
+            {
+                Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "other", model = 1 } }, 99001);
+                Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_CHAT_WORLD, new CSPackageBody { chatWorld = new CSChatWorldReq { type = 1, msg = "hello" } }, 0);
+                Assert.True(HostTests.Wait(host, () => CChatSys.Instance.GetChatDataList(ChatMessageType.World).Exists(m => m.m_senderName == "other" && m.m_content == "hello")));
+            }
+        }
+        finally
+        {
+            HostTests.Stop(host);
         }
     }
 }
