@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Net.Sockets;
 using System.Threading;
@@ -5,18 +6,13 @@ using ProtoBuf;
 using tortador;
 using Xunit;
 
-// The server stand-in's role record: a new role's start from its settings file, the bag on the wire.
+// The server stand-in's role record: a new role's start from its settings file, the bag on the wire,
+// pushes passed between connections.
 public class ServerRecordTests
 {
-    static string Settings
+    // A new role in the main city of a host on a server stand-in of its own.
+    static void InMainCity(Action<HostSession, StringWriter> job)
     {
-        get { return Path.Combine(HostSession.FindAssets(), "../../stubs/GameServer/newrole.txt"); }
-    }
-
-    [Fact]
-    public void SellingFromTheBagTakesTheItemAndGivesItsPrice()
-    {
-        Replies.ReadSettings(Settings);
         int port;
         HostSession host = HostTests.StartHost(out port);
         try
@@ -24,24 +20,40 @@ public class ServerRecordTests
             StringWriter output = new StringWriter();
             HostTests.EnterServer(host, output);
             HostTests.CreateRole(host, output);
-            Assert.Equal(21, CAccMgr.Instance.Level);
-            PackSys pack = PackSys.Instance;
-            Assert.Equal(5, pack.GetItemByID(600001).num);
-            Assert.Equal(50000, pack.GetMoney());
-            Assert.Equal(2000, pack.GetDiamond());
-
-            TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, true);
-            host.Frames(5);
-            host.Run("click UIRoot/pack_ui_window/max_btn_sell", output);
-            host.Frames(5);
-            Thread.Sleep(400);
-            host.Run("click UIRoot/SaleItem__ui_window/btn_sell", output);
-            Assert.True(HostTests.Wait(host, () => pack.GetMoney() == 50050), output.ToString());
-            Assert.Equal(4, pack.GetItemByID(600001).num);
+            job(host, output);
         }
         finally
         {
             HostTests.Stop(host);
+        }
+    }
+
+    [Fact]
+    public void SellingFromTheBagTakesTheItemAndGivesItsPrice()
+    {
+        Replies.ReadSettings(Path.Combine(HostSession.FindAssets(), "../../stubs/GameServer/newrole.txt"));
+        try
+        {
+            InMainCity((host, output) =>
+            {
+                Assert.Equal(21, CAccMgr.Instance.Level);
+                PackSys pack = PackSys.Instance;
+                Assert.Equal(5, pack.GetItemByID(600001).num);
+                Assert.Equal(50000, pack.GetMoney());
+                Assert.Equal(2000, pack.GetDiamond());
+
+                TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, true);
+                host.Frames(5);
+                host.Run("click UIRoot/pack_ui_window/max_btn_sell", output);
+                host.Frames(5);
+                Thread.Sleep(400);
+                host.Run("click UIRoot/SaleItem__ui_window/btn_sell", output);
+                Assert.True(HostTests.Wait(host, () => pack.GetMoney() == 50050), output.ToString());
+                Assert.Equal(4, pack.GetItemByID(600001).num);
+            });
+        }
+        finally
+        {
             Replies.ReadSettings(null);
         }
     }
@@ -64,23 +76,14 @@ public class ServerRecordTests
     [Fact]
     public void WorldChatOfAnotherConnectionReachesTheHostsChat()
     {
-        int port;
-        HostSession host = HostTests.StartHost(out port);
-        try
+        InMainCity((host, output) =>
         {
-            StringWriter output = new StringWriter();
-            HostTests.EnterServer(host, output);
-            HostTests.CreateRole(host, output);
-            using (TcpClient other = new TcpClient("127.0.0.1", port + 1))
+            using (TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
             {
                 Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "other", model = 1 } }, 99001);
                 Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_CHAT_WORLD, new CSPackageBody { chatWorld = new CSChatWorldReq { type = 1, msg = "hello" } }, 0);
                 Assert.True(HostTests.Wait(host, () => CChatSys.Instance.GetChatDataList(ChatMessageType.World).Exists(m => m.m_senderName == "other" && m.m_content == "hello")));
             }
-        }
-        finally
-        {
-            HostTests.Stop(host);
-        }
+        });
     }
 }
