@@ -11,7 +11,9 @@
 //         }
 //     }
 // The method changes the record the simplest way the request says and fills rsp.body with what the
-// client's handler reads (rsp.head.errno for a refusal). Shared helpers: Take/Give (Bag.cs) for items and
+// client's handler reads (rsp.head.errno for a refusal). Where several areas fill one reply (the main
+// info, CS_LOGIC_CMD_INFO), each adds a method named after the member, "__" and its area, e.g.
+// CS_LOGIC_CMD_INFO__Equip; these run after the plain one, by name. Shared helpers: Take/Give (Bag.cs) for items and
 // currencies with the bag push and the "not enough" errno; Push/PushAll for a message to a role's open
 // connection; FindRole by name or rid. No shared list is edited.
 using System;
@@ -37,8 +39,8 @@ public static partial class Replies
     // Key "uid:sid:cmd:type": the client's key-value stores.
     static Dictionary<string, string> ms_store = new Dictionary<string, string>();
     static int ms_openDate = Now();
-    // The Session methods named after a CS_CMD member.
-    static Dictionary<CS_CMD, MethodInfo> ms_handlers = FindHandlers();
+    // The Session methods named after a CS_CMD member (then "__" and an area), in the order they run.
+    static Dictionary<CS_CMD, List<MethodInfo>> ms_handlers = FindHandlers();
 
     // Replies whose handlers read these body fields without a null check get them empty.
     static Dictionary<CS_CMD, string[]> ms_emptyParts = new Dictionary<CS_CMD, string[]>
@@ -60,14 +62,19 @@ public static partial class Replies
         return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
     }
 
-    static Dictionary<CS_CMD, MethodInfo> FindHandlers()
+    static Dictionary<CS_CMD, List<MethodInfo>> FindHandlers()
     {
-        Dictionary<CS_CMD, MethodInfo> handlers = new Dictionary<CS_CMD, MethodInfo>();
-        foreach (MethodInfo m in typeof(Session).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+        Dictionary<CS_CMD, List<MethodInfo>> handlers = new Dictionary<CS_CMD, List<MethodInfo>>();
+        List<MethodInfo> methods = new List<MethodInfo>(typeof(Session).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly));
+        methods.Sort((a, b) => string.CompareOrdinal(a.Name, b.Name));
+        foreach (MethodInfo m in methods)
         {
-            if (Enum.IsDefined(typeof(CS_CMD), m.Name))
+            string name = m.Name.Split(new[] { "__" }, StringSplitOptions.None)[0];
+            if (Enum.IsDefined(typeof(CS_CMD), name))
             {
-                handlers[(CS_CMD)Enum.Parse(typeof(CS_CMD), m.Name)] = m;
+                CS_CMD cmd = (CS_CMD)Enum.Parse(typeof(CS_CMD), name);
+                if (!handlers.ContainsKey(cmd)) handlers[cmd] = new List<MethodInfo>();
+                handlers[cmd].Add(m);
             }
         }
         return handlers;
@@ -242,12 +249,15 @@ public static partial class Replies
                         rsp.body.accInfoRsp = AccInfo(role);
                         break;
                     default:
-                        MethodInfo handler;
-                        if (ms_handlers.TryGetValue(req.head.cmd, out handler))
+                        List<MethodInfo> handlers;
+                        if (ms_handlers.TryGetValue(req.head.cmd, out handlers))
                         {
                             try
                             {
-                                handler.Invoke(this, new object[] { role, body, rsp });
+                                foreach (MethodInfo handler in handlers)
+                                {
+                                    handler.Invoke(this, new object[] { role, body, rsp });
+                                }
                             }
                             catch (TargetInvocationException e)
                             {
