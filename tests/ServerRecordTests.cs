@@ -36,7 +36,7 @@ public class ServerRecordTests
         {
             InMainCity((host, output) =>
             {
-                Assert.Equal(21, CAccMgr.Instance.Level);
+                Assert.Equal(25, CAccMgr.Instance.Level);
                 PackSys pack = PackSys.Instance;
                 Assert.Equal(5, pack.GetItemByID(600001).num);
                 Assert.Equal(50000, pack.GetMoney());

@@ -34,6 +34,7 @@ public static partial class Replies
         {
             ms_startLevel = 1;
             ms_startItems.Clear();
+            ms_startCards.Clear();
             ms_prices.Clear();
             foreach (string line in path != null ? File.ReadAllLines(path) : new string[0])
             {
@@ -41,6 +42,7 @@ public static partial class Replies
                 if (w.Length < 2 || w[0].StartsWith("#")) continue;
                 if (w[0] == "level") ms_startLevel = int.Parse(w[1]);
                 else if (w[0] == "item") ms_startItems.Add(new[] { int.Parse(w[1]), int.Parse(w[2]) });
+                else if (w[0] == "card") ms_startCards.Add(int.Parse(w[1]));
                 else if (w[0] == "table") ReadPrices(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), w[1]));
             }
         }

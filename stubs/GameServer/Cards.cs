@@ -1,0 +1,109 @@
+// Stand-in for the game's server (not the real server): cards (heroes), skills, formation, constellation
+// and looks (wings, clothes, weapon avatars, titles), kept in the role's record.
+using System.Collections.Generic;
+using tortador;
+
+public static partial class Replies
+{
+    partial class Role
+    {
+        // The cards owned (a new role's from the settings' "card ID" lines) and the fight teams.
+        public List<CardInfo_one> m_cards = StartCards();
+        public List<CardTeam_one> m_teams = new List<CardTeam_one>();
+        // The formation: its level, one level per slot (1-based), the slot to raise next (0: none).
+        public int m_phalanxLevel = 1;
+        public List<int> m_phalanxSpaces = new List<int> { 1, 1 };
+        public int m_phalanxLowSpace;
+        // Looks: the clothes worn (0: the model's own), those owned, their strengthen level; the wings' level.
+        public int m_avatar;
+        public List<int> m_avatarOwn = new List<int>();
+        public int m_avatarPosLevel = 1;
+        public int m_wingLevel = 1;
+        public int m_wingExp;
+    }
+
+    static List<int> ms_startCards = new List<int>();
+
+    static List<CardInfo_one> StartCards()
+    {
+        List<CardInfo_one> cards = new List<CardInfo_one>();
+        foreach (int id in ms_startCards)
+        {
+            cards.Add(new CardInfo_one { id = id, star_level = 1 });
+        }
+        return cards;
+    }
+
+    // A card's star-up spends one of this item and 100 gold (ResCardStarUpList's cost).
+    const int CardStarItemId = 600005;
+    // The item the formation and its slots spend, one a level.
+    const int PhalanxItemId = 600002;
+
+    partial class Session
+    {
+        SCPhalanxDataRsp PhalanxData(Role role)
+        {
+            SCPhalanxDataRsp data = new SCPhalanxDataRsp();
+            data.level = role.m_phalanxLevel;
+            data.low_space = role.m_phalanxLowSpace;
+            foreach (int level in role.m_phalanxSpaces)
+            {
+                data.spaces.Add(new phalanxSpace { card = new CardInfo_one(), level = level });
+            }
+            return data;
+        }
+
+        SCCardData_one_Rsp CardData(Role role)
+        {
+            SCCardData_one_Rsp data = new SCCardData_one_Rsp();
+            data.cards.AddRange(role.m_cards);
+            data.teams.AddRange(role.m_teams);
+            return data;
+        }
+
+        CardInfo_one FindCard(Role role, int id)
+        {
+            return role.m_cards.Find(c => c.id == id);
+        }
+
+        void CS_LOGIC_CMD_CWS_INFO__Cards(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.cardData_one_Rsp = CardData(role);
+        }
+
+        void CS_LOGIC_CMD_GET_CARDDATA_ONE(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.cardData_one_Rsp = CardData(role);
+        }
+
+        void CS_LOGIC_CMD_CARD_STARUP(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CardInfo_one card = FindCard(role, body.cardStarUp.id);
+            if (!Change(role, rsp, CardStarItemId, -1, GoldId, -100)) return;
+            card.star_level++;
+            rsp.body.cardStarUpRsp = new SCCardStarUpRsp { id = card.id, star_level = card.star_level };
+        }
+
+        void CS_LOGIC_CMD_INFO__Cards(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.phalanxDataRsp = PhalanxData(role);
+            rsp.body.avatarGetRsp = AvatarData(role);
+        }
+
+        SCAvatarGetRsp AvatarData(Role role)
+        {
+            SCAvatarGetRsp data = new SCAvatarGetRsp();
+            data.avatar = role.m_avatar;
+            data.own.AddRange(role.m_avatarOwn);
+            data.pos_lev = role.m_avatarPosLevel;
+            data.wing_lev = role.m_wingLevel;
+            data.wing_exp = role.m_wingExp;
+            return data;
+        }
+
+        void CS_LOGIC_CMD_PHALANX_DATA(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.phalanxDataRsp = PhalanxData(role);
+        }
+    }
+}
