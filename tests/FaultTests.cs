@@ -45,30 +45,12 @@ public class FaultTests
         EventSys.Instance = prev;
     }
 
-    // A new role in the main city, on the server stand-in, for the test.
-    static void InMainCity(Action<HostSession, StringWriter> test)
-    {
-        int port;
-        HostSession host = HostTests.StartHost(out port);
-        try
-        {
-            StringWriter output = new StringWriter();
-            HostTests.EnterServer(host, output);
-            HostTests.CreateRole(host, output);
-            test(host, output);
-        }
-        finally
-        {
-            HostTests.Stop(host);
-        }
-    }
-
     // The callers enter the world boss and the team wait by the first commit's values; the enter
     // request carries that scene number (SceneManager tests its own names for the same scenes).
     [Fact]
     public void SceneEnterRequestCarriesTheCallersSceneNumber()
     {
-        InMainCity((host, output) =>
+        HostTests.InMainCity((host, output) =>
         {
             var waiting = (System.Collections.IDictionary)typeof(CNetSys).GetField("m_dealers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(CNetSys.Instance);
             foreach (SceneType scene in new[] { SceneType.WorldBoss, SceneType.PveTeamWait })
@@ -88,7 +70,7 @@ public class FaultTests
     [Fact]
     public void WornGearTipsUpgradeOpensStrengthen()
     {
-        InMainCity((host, output) =>
+        HostTests.InMainCity((host, output) =>
         {
             // The role's worn knife, wrapped as WeaponMainUIWindow.OnEquipClicked wraps it.
             WeaponBagItem worn = new WeaponBagItem();

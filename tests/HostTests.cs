@@ -168,6 +168,24 @@ public class HostTests
         return name;
     }
 
+    // A new role in the main city, on the server stand-in, for the test.
+    internal static void InMainCity(Action<HostSession, StringWriter> test)
+    {
+        int port;
+        HostSession host = StartHost(out port);
+        try
+        {
+            StringWriter output = new StringWriter();
+            EnterServer(host, output);
+            CreateRole(host, output);
+            test(host, output);
+        }
+        finally
+        {
+            Stop(host);
+        }
+    }
+
     [Fact]
     public void ChosenServerWithoutRoleOpensCreateRole()
     {

@@ -5,22 +5,10 @@ using Xunit;
 // main city meets them.
 public class LuaFunctionTests
 {
-    // A new role in the main city, its Lua systems loaded.
-    static HostSession StartInMainCity()
-    {
-        int port;
-        HostSession host = HostTests.StartHost(out port);
-        StringWriter output = new StringWriter();
-        HostTests.EnterServer(host, output);
-        HostTests.CreateRole(host, output);
-        return host;
-    }
-
     [Fact]
     public void MagicWeaponChosenForTheCardSystemSetBeforeIt()
     {
-        HostSession host = StartInMainCity();
-        try
+        HostTests.InMainCity((host, output) =>
         {
             tortador.DetailInfo data = new tortador.DetailInfo { fabao = new tortador.FabaosInfo { cur_dress = 5 } };
             data.fabao.sys_info.Add(new tortador.FabaoSysFollows { sys_id = (int)CCardSys.CardTeamType.ECTT_Arena, fabao_id = 9 });
@@ -28,18 +16,13 @@ public class LuaFunctionTests
             // The arena team is chosen: its magic weapon is the one used from then on.
             CCardSys.Instance.UpdateCurrentFightCard(CCardSys.CardTeamType.ECTT_Arena);
             Assert.Equal(9, GameStateTool.ChooseUseMagicWeapon(data));
-        }
-        finally
-        {
-            HostTests.Stop(host);
-        }
+        });
     }
 
     [Fact]
     public void WeaponAndRoleScreensOpenAndAttributesAddUpWithoutMissingLuaFunctions()
     {
-        HostSession host = StartInMainCity();
-        try
+        HostTests.InMainCity((host, output) =>
         {
             TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
             StringWriter log = new StringWriter();
@@ -59,10 +42,6 @@ public class LuaFunctionTests
             }
             finally { System.Console.SetOut(stdout); }
             Assert.DoesNotMatch("Exception|Object reference|not exists", log.ToString());
-        }
-        finally
-        {
-            HostTests.Stop(host);
-        }
+        });
     }
 }

@@ -10,31 +10,13 @@ using Xunit;
 // pushes passed between connections.
 public class ServerRecordTests
 {
-    // A new role in the main city of a host on a server stand-in of its own.
-    static void InMainCity(Action<HostSession, StringWriter> job)
-    {
-        int port;
-        HostSession host = HostTests.StartHost(out port);
-        try
-        {
-            StringWriter output = new StringWriter();
-            HostTests.EnterServer(host, output);
-            HostTests.CreateRole(host, output);
-            job(host, output);
-        }
-        finally
-        {
-            HostTests.Stop(host);
-        }
-    }
-
     [Fact]
     public void SellingFromTheBagTakesTheItemAndGivesItsPrice()
     {
         Replies.ReadSettings(Path.Combine(HostSession.FindAssets(), "../../stubs/GameServer/newrole.txt"));
         try
         {
-            InMainCity((host, output) =>
+            HostTests.InMainCity((host, output) =>
             {
                 Assert.Equal(21, CAccMgr.Instance.Level);
                 PackSys pack = PackSys.Instance;
@@ -76,7 +58,7 @@ public class ServerRecordTests
     [Fact]
     public void WorldChatOfAnotherConnectionReachesTheHostsChat()
     {
-        InMainCity((host, output) =>
+        HostTests.InMainCity((host, output) =>
         {
             using (TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
             {
