@@ -105,5 +105,22 @@ public static partial class Replies
         {
             rsp.body.phalanxDataRsp = PhalanxData(role);
         }
+
+        // The formation's next level adds a level-1 slot, as the client adds it.
+        void CS_LOGIC_CMD_PHALANX_LEVEL_UP(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (!Change(role, rsp, PhalanxItemId, -1)) return;
+            role.m_phalanxLevel++;
+            role.m_phalanxSpaces.Add(1);
+            rsp.body.phalanxLevelUpRsp = new SCPhalanxLevelUpRsp { level = role.m_phalanxLevel, low_space = role.m_phalanxLowSpace };
+        }
+
+        void CS_LOGIC_CMD_PHALANX_SPACE_UP(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            int id = body.phalanxSpaceUpReq.space_id;
+            if (!Change(role, rsp, PhalanxItemId, -1)) return;
+            role.m_phalanxSpaces[id - 1]++;
+            rsp.body.phalanxSpaceUpRsp = new SCPhalanxSpaceUpRsp { space_id = id, level = role.m_phalanxSpaces[id - 1], low_space = role.m_phalanxLowSpace };
+        }
     }
 }

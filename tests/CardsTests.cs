@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using System.Threading;
+using Xunit;
+
+// Cards, skills, formation, constellation and looks, driven through their windows in the main city of
+// a new role that starts as newrole.txt says (level 25, cards 101 and 102, the items these jobs spend).
+public class CardsTests
+{
+    static void InMainCity(Action<HostSession, StringWriter> test)
+    {
+        Replies.ReadSettings(Path.Combine(HostSession.FindAssets(), "../../stubs/GameServer/newrole.txt"));
+        try
+        {
+            HostTests.InMainCity(test);
+        }
+        finally
+        {
+            Replies.ReadSettings(null);
+        }
+    }
+
+    static string Label(string path)
+    {
+        return HostSession.Find(path).GetComponent<UILabel>().text;
+    }
+
+    // The card list holds the owned cards; a star-up from the card's info spends its stone and shows two stars.
+    [Fact]
+    public void CardListShowsOwnedCardsAndStarUpRaisesOne()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:CCardSys_OpenCardSysWindow()", output);
+            Assert.Equal(new[] { 101, 102 }, CCardSys.Instance.GetEnableCardList().ConvertAll(c => c.m_id).ToArray());
+            host.Run("click UIRoot/CardSys_ui_window/cardScrollView/ItemParent/101_cardSysItem", output);
+            Assert.Equal("s", Label("UIRoot/cardInfo_ui_window/cardStar"));
+
+            host.Run("click UIRoot/cardInfo_ui_window/enableRoot/sx/btn_sx", output);
+            host.Run("click UIRoot/error_ui_window/okbtn", output);
+            Assert.True(HostTests.Wait(host, () => CCardSys.Instance.GetEnableCardByID(101).m_starLevel == 2), output.ToString());
+            Assert.Equal("ss", Label("UIRoot/cardInfo_ui_window/cardStar"));
+            Assert.Equal(9, PackSys.Instance.GetItemByID(600005).num);
+            Assert.True(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.New_CardStarUpSuc_ui_window));
+        });
+    }
+
+    // The formation window's upgrade spends a formation stone and shows the next level with one more slot.
+    [Fact]
+    public void FormationUpgradeShowsNextLevel()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.phalanx_ui_window, true, 0, \"\")", output);
+            Assert.Equal("formation 1", Label("UIRoot/phalanx_ui_window/title/label1"));
+            host.Run("click UIRoot/phalanx_ui_window/upgradeBtn", output);
+            Assert.True(HostTests.Wait(host, () => PhalanxSys.Instance.GetCurPhalanxLevel() == 2), output.ToString());
+            Assert.Equal("formation 2", Label("UIRoot/phalanx_ui_window/title/label1"));
+            Assert.Equal("3", Label("UIRoot/phalanx_ui_window/title/num"));
+            Assert.Equal(9, PackSys.Instance.GetItemByID(600002).num);
+        });
+    }
+}
