@@ -200,7 +200,7 @@ public class GameStateTests
             File.WriteAllText(updated + "ResRandomNameList.json", "{\"list\":[{\"ID\":1,\"element\":[\"Upd\"]}]}");
             ResourceSys res = GameRoot.GetGameSystem<ResourceSys>();
             Assert.Equal("Upd", ((zenrelin.ResRandomName)res.GetEntry<zenrelin.ResRandomNameList>(1)).element[0]);
-            Assert.Empty(res.GetTable<zenrelin.ResShopList>());
+            Assert.Empty(res.GetTable<zenrelin.ResBannedChatWordsList>());
             Assert.Equal(2, ((zenrelin.ResRandomNameRule)res.GetEntry<zenrelin.ResRandomNameRuleList>(2u)).type);
             Assert.Equal(1, ((zenrelin.ResRandomNameRule)res.GetEntry<zenrelin.ResRandomNameRuleList>(1L)).type);
         }

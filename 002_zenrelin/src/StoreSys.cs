@@ -47,9 +47,10 @@ public class StoreSys : ISystem
         public bool m_hasNetErr;
         public List<StoreItem> m_storeItemList = new List<StoreItem>();
 
+        // index from 1, as the cells are named and m_index counts.
         public StoreItem GetStoreItem(int index)
         {
-            return index >= 0 && index < m_storeItemList.Count ? m_storeItemList[index] : null;
+            return index >= 1 && index <= m_storeItemList.Count ? m_storeItemList[index - 1] : null;
         }
 
         public void HandBuyItem(int index)

@@ -230,7 +230,7 @@ public static partial class Replies
                         }
                         break;
                     case CS_CMD.CS_LOGIC_CMD_INIT_NET:
-                        rsp.body.clientSwitch = new SCClientSwitch();
+                        rsp.body.clientSwitch = new SCClientSwitch { hasPay = true };
                         if (role == null)
                         {
                             rsp.head.errno = CS_ERRNO.ERRNO_NO_CREATE_USER;
