@@ -1,0 +1,134 @@
+// Stand-in for the game's server (not the real server): the PvE modes' records and replies (the tower,
+// the beauty and money activities, the expedition, the snatch, the world boss).
+using System.Collections.Generic;
+using tortador;
+
+public static partial class Replies
+{
+    // What a won fight of a mode gives: one stone (600001, the reward of the modes' table rows), the same
+    // for every floor and level (no drop tables).
+    const int PveModeReward = 600001;
+
+    partial class Role
+    {
+        // The tower: the floor to fight next of each tier (type 1 normal .. 4) and the best floor cleared.
+        public Dictionary<int, int> m_towerLayer = new Dictionary<int, int> { { 1, 1 } };
+        public int m_towerBest;
+        public int m_towerUsedResets;
+        // The activities (ActivityType: 1 gold, 2 exp, 3-5 the beauty, 7 equipment): the fights left today.
+        public Dictionary<int, int> m_activityTimes = new Dictionary<int, int> { { 1, 2 }, { 2, 2 }, { 3, 2 }, { 4, 2 }, { 5, 2 }, { 7, 2 } };
+        // The expedition (map type 1): the stages fought (mapID, status 1 won, rewardStatus 1 taken) and the hp left.
+        public List<ExpeditionMap> m_expeditionMaps = new List<ExpeditionMap>();
+        public float m_expeditionHp = 1;
+    }
+
+    partial class Session
+    {
+        SCTowerDataRsp TowerData(Role role)
+        {
+            SCTowerDataRsp data = new SCTowerDataRsp();
+            data.history_layer = role.m_towerBest;
+            data.curr_layer = role.m_towerLayer[1];
+            data.free_times = 1;
+            data.used_times = role.m_towerUsedResets;
+            foreach (KeyValuePair<int, int> tier in role.m_towerLayer)
+            {
+                data.info.Add(new TowerInfo { type = tier.Key, curr_layer = tier.Value });
+            }
+            return data;
+        }
+
+        // The fights left of each activity, no cooldown.
+        SCActivityGetCDtimeRsp ActivityTimes(Role role)
+        {
+            SCActivityGetCDtimeRsp times = new SCActivityGetCDtimeRsp();
+            foreach (KeyValuePair<int, int> a in role.m_activityTimes)
+            {
+                times.CDTimes.Add(new ActivityCD { type = a.Key, times = a.Value });
+            }
+            return times;
+        }
+
+        void CS_LOGIC_CMD_INFO__PveModes(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (role == null) return;
+            rsp.body.towerDataRsp = TowerData(role);
+            rsp.body.activityGetCDtimeRsp = ActivityTimes(role);
+            rsp.body.expeditionDataRsp = ExpeditionData(role);
+        }
+
+        SCExpeditionDataRsp ExpeditionData(Role role)
+        {
+            ExpeditionData data = new ExpeditionData { map_type = 1, hp = role.m_expeditionHp };
+            data.maps.AddRange(role.m_expeditionMaps);
+            SCExpeditionDataRsp rsp = new SCExpeditionDataRsp { hp = role.m_expeditionHp };
+            rsp.expeditions.Add(data);
+            return rsp;
+        }
+
+        void CS_LOGIC_CMD_EXPEDITION_DATA(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.expeditionDataRsp = ExpeditionData(role);
+        }
+
+        // A stage's opponent: no player, its boss (the monster of the stage's map, ResMonsterList 26001).
+        void CS_LOGIC_CMD_EXPEDITION_OPPONENT_INFO(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.expeditionOpponentInfoRsp = new SCExpeditionOpponentInfoRsp { mapID = body.expeditionOpponentInfoReq.mapID };
+            rsp.body.expeditionOpponentInfoRsp.boss.Add(new ExpeditionBoss { id = 26001, batch = 1, pass = 1 });
+        }
+
+        void CS_LOGIC_CMD_ACTIVITY_GET_CD_TIME(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.activityGetCDtimeRsp = ActivityTimes(role);
+        }
+
+        void CS_LOGIC_CMD_TOWER_DATA(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.towerDataRsp = TowerData(role);
+        }
+
+        void CS_LOGIC_CMD_TOWER_START(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (body.towerStartReq == null || !role.m_towerLayer.ContainsKey(body.towerStartReq.type)
+                || role.m_towerLayer[body.towerStartReq.type] != body.towerStartReq.layer)
+            {
+                rsp.head.errno = CS_ERRNO.ERRNOR_TOWER_LAYER_ERROR;
+            }
+        }
+
+        // A won floor: the next floor and its reward; a lost one leaves the floor.
+        void CS_LOGIC_CMD_TOWER_FINISH(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CSTowerFinishReq req = body.towerFinishReq;
+            rsp.body.towerFinishRsp = new SCTowerFinishRsp { type = req.type, curr_layer = role.m_towerLayer[req.type] };
+            if (req.status != 1 || req.layer != role.m_towerLayer[req.type]) return;
+            role.m_towerLayer[req.type] = req.layer + 1;
+            if (req.layer > role.m_towerBest) role.m_towerBest = req.layer;
+            rsp.body.towerFinishRsp.curr_layer = req.layer + 1;
+            Change(role, rsp, PveModeReward, 1);
+        }
+
+        // A sweep clears the floors up to the best one, each giving its reward.
+        void CS_LOGIC_CMD_TOWER_SWEEP(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CSTowerSweepReq req = body.towerSweepReq;
+            int from = role.m_towerLayer[req.type];
+            int to = System.Math.Min(req.dst_layer, role.m_towerBest);
+            if (to >= from)
+            {
+                role.m_towerLayer[req.type] = to + 1;
+                Change(role, rsp, PveModeReward, to - from + 1);
+            }
+            rsp.body.towerSweepRsp = new SCTowerSweepRsp { type = req.type, curr_layer = role.m_towerLayer[req.type] };
+        }
+
+        // A reset puts the tier 50 floors back (at least to its first floor).
+        void CS_LOGIC_CMD_TOWER_RESET_LAYER(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            int type = body.towerResetlayerReq.type;
+            role.m_towerUsedResets++;
+            role.m_towerLayer[type] = System.Math.Max(1, role.m_towerLayer[type] - 50);
+        }
+    }
+}

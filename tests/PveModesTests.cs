@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The PvE modes from the main city's buildings, on the server stand-in's record.</summary>
+public class PveModesTests
+{
+    // A new role of newrole.txt (level 21) in the main city; what the game logs during the job has no exception.
+    static void InMainCity(Action<HostSession, StringWriter> job)
+    {
+        Replies.ReadSettings(Path.Combine(HostSession.FindAssets(), "../../stubs/GameServer/newrole.txt"));
+        try
+        {
+            ServerRecordTests.InMainCity((host, output) =>
+            {
+                StringWriter log = new StringWriter();
+                TextWriter stdout = Console.Out;
+                Console.SetOut(log);
+                try { job(host, output); } finally { Console.SetOut(stdout); }
+                Assert.DoesNotMatch("Exception", log.ToString());
+            });
+        }
+        finally
+        {
+            Replies.ReadSettings(null);
+        }
+    }
+
+    // The tower building opens the tower on the record's floor; its fight loads the floor's level, and
+    // the end the battle signals (the floor's monsters dead, the victory played) opens the win window
+    // with the next floor and the floor's reward in the bag; its exit goes back to the main city.
+    [Fact]
+    public void TowerFloorFromTheMainCityToItsWinWindow()
+    {
+        InMainCity((host, output) =>
+        {
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            host.Run("click mainCity3D_ui_window/tongtiantaBtn", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.tongtianta_ui_window)));
+            Assert.Equal("1", HostSession.Find("UIRoot/tongtianta_ui_window/mid/value").GetComponent<UILabel>().text);
+            Thread.Sleep(400); // a person's next tap, after the window's click slot
+            bool fight = false;
+            EventSys.Instance.AddHander(EEventType.EnterStateFinish, (e, p1, p2) => fight |= (EGameStateType)p1 == EGameStateType.GameState);
+            host.Run("click UIRoot/tongtianta_ui_window/btm_fight", output);
+            Assert.True(HostTests.Wait(host, () => fight), "fight");
+            Assert.Equal(GameType.TYPE_Tower, GameState.GetGameType());
+
+            EventSys.Instance.AddEventNow(EEventType.TowerFightFinish, true, false);
+            Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(600001).num == 6));
+            Assert.Equal(2, TowerSys.Instance.GetCurLevel());
+            TowerSys.Instance.m_playVictoryEnd = true;
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.tongtianta_win_ui_window)), "win window");
+            Thread.Sleep(400);
+            host.Run("click UIRoot/tongtianta_win_ui_window/Exit_btn", output);
+            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState));
+        });
+    }
+
+    // The money and beauty buildings open their screens on the record's fights left (the cooldown reply).
+    [Fact]
+    public void ActivityScreensShowTheFightsLeft()
+    {
+        InMainCity((host, output) =>
+        {
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            CMoneyActivitySys sys = CMoneyActivitySys.Instance;
+            host.Run("click mainCity3D_ui_window/nanbeiBtn", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.money_main_ui_window) && sys.CheckIsRequstCDTimeFromNet()));
+            Assert.Equal(2, sys.getActivityFightTimeByType(ActivityType.Activity_Gold));
+            host.Run("click mainCity3D_ui_window/pataBtn", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.beauty_ui_window)));
+            Assert.Equal(2, sys.getActivityFightTimeByType(ActivityType.Activity_ProectGirlOne));
+            Assert.Equal("", output.ToString());
+        });
+    }
+}
