@@ -55,7 +55,7 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
     public void StoreBuyTakesThePriceAndGivesTheGoods()
     {
         PackSys pack = PackSys.Instance;
-        int gold = pack.GetMoney(), potions = pack.GetItemByID(600002).num;
+        int gold = pack.GetMoney(), potions = pack.GetItemByID(610001).num;
         Tap("mainCity3D_ui_window/storeLv1Root/storeLv1Btn");
         Assert.True(Open(TortaDorWindowEnum.store_ui_window), m_output.ToString());
         Assert.Equal("100", HostSession.Find("UIRoot/store_ui_window/canDragScrollView/ItemParent/2_storeItem/price").GetComponent<UILabel>().text);
@@ -63,7 +63,7 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         Tap("UIRoot/store_ui_window/canDragScrollView/ItemParent/2_storeItem");
         Assert.True(Open(TortaDorWindowEnum.itemBuy_ui_window));
         Tap("UIRoot/itemBuy_ui_window/BuyBtn");
-        Assert.True(HostTests.Wait(m_host, () => pack.GetItemByID(600002).num == potions + 5), m_output.ToString());
+        Assert.True(HostTests.Wait(m_host, () => pack.GetItemByID(610001).num == potions + 5), m_output.ToString());
         Assert.Equal(gold - 100, pack.GetMoney());
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.store_ui_window, false);
     }

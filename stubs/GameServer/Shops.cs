@@ -9,8 +9,8 @@ public static partial class Replies
     // Each store's goods (id, num pairs), priced in its coin at the item's price times the number.
     static Dictionary<int, int[]> ms_shopGoods = new Dictionary<int, int[]>
     {
-        { 1, new[] { 600002, 1, 600002, 5 } },
-        { 2, new[] { 600002, 10 } },
+        { 1, new[] { 610001, 1, 610001, 5 } },
+        { 2, new[] { 610001, 10 } },
     };
     static Dictionary<int, int> ms_shopCoin = new Dictionary<int, int> { { 1, GoldId }, { 2, DiamondId } };
     // A paid refresh costs the next of these (the shop row's changecons), in the store's coin.
