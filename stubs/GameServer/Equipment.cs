@@ -1,0 +1,169 @@
+// Stand-in for the game's server (not the real server): the role's gear (worn and in the bag) and what
+// the equipment screens ask of it: wearing, taking off, strengthening, washing, refining, composing,
+// gift bags, gems, runes and ornaments.
+using System.Collections.Generic;
+using tortador;
+
+public static partial class Replies
+{
+    partial class Role
+    {
+        // Worn gear by slot (EquipPos) and gear in the bag, each bag piece with its case id.
+        public Dictionary<int, UEquip> m_worn = new Dictionary<int, UEquip>();
+        public List<UEquip> m_gear = new List<UEquip>();
+        public int m_lastCase;
+    }
+
+    // The wash stone (ResEquipWashList washid); a wash takes one for each line of the piece (washnum 1).
+    const int WashStoneId = 700020;
+
+    // Gear ids are 8xxxxx in the client's item table: the start's gear goes from the bag to the gear list.
+    static bool IsGear(int id)
+    {
+        return id >= 800000 && id < 900000;
+    }
+
+    // A new piece has two wash lines, life and attack, unwashed.
+    static UEquip NewGear(Role role, int id)
+    {
+        UEquip ue = new UEquip { equip_id = id, case_id = ++role.m_lastCase };
+        ue.wash_attr.Add(new WashAttr { name = "maxHP" });
+        ue.wash_attr.Add(new WashAttr { name = "attack" });
+        return ue;
+    }
+
+    // The piece with this id and case id: worn gear has case id 0 on the client. Null when there is none.
+    static UEquip FindGear(Role role, int id, int caseId)
+    {
+        foreach (UEquip ue in caseId == 0 ? role.m_worn.Values : (IEnumerable<UEquip>)role.m_gear)
+        {
+            if (ue.equip_id == id && ue.case_id == caseId) return ue;
+        }
+        return null;
+    }
+
+    partial class Session
+    {
+        // The bag holds no gear: gear is the equipment info's (the start's gear leaves the bag here).
+        void CS_LOGIC_CMD_BAG_DATA_REQ__Equipment(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            StartGear(role);
+            rsp.body.bagDataRsp.items.RemoveAll(item => IsGear(item.id));
+        }
+
+        static void StartGear(Role role)
+        {
+            foreach (int id in new List<int>(role.m_bag.Keys))
+            {
+                if (!IsGear(id)) continue;
+                for (int i = 0; i < role.m_bag[id]; i++) role.m_gear.Add(NewGear(role, id));
+                role.m_bag.Remove(id);
+            }
+        }
+
+        // The gear part of the main info (EquipSys.OnReqEquipData); the knife's weapon type (1) is open.
+        void CS_LOGIC_CMD_INFO__Equipment(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (role == null) return;
+            StartGear(role);
+            foreach (KeyValuePair<int, UEquip> worn in role.m_worn)
+            {
+                UEquip ue = worn.Value;
+                Equip e = new Equip { equip_id = ue.equip_id, pos = worn.Key, strength_level = ue.strength_level, exp = ue.exp,
+                    refine_level = ue.refine_level, refine_exp = ue.refine_exp, grade = ue.grade, need_save = ue.need_save };
+                e.wash_attr.AddRange(ue.wash_attr);
+                rsp.body.equipInfoRsp.equips.Add(e);
+            }
+            rsp.body.equipInfoRsp.unequips.AddRange(role.m_gear);
+            rsp.body.equipInfoRsp.active_weapon.Add(1);
+        }
+
+        // Wearing: the piece leaves the bag for its slot; what the slot held goes to the bag under the case id the reply carries.
+        void CS_LOGIC_CMD_EQUIP_CLOTH(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            UEquip ue = FindGear(role, body.equipEquipsReq.id.equip_id, body.equipEquipsReq.id.case_id);
+            if (ue == null)
+            {
+                rsp.head.errno = CS_ERRNO.COMMON_ERROR;
+                return;
+            }
+            rsp.body.equipCaseIdRsp = new SCEquipCaseIdRsp();
+            if (role.m_worn.ContainsKey(body.equipEquipsReq.pos)) rsp.body.equipCaseIdRsp.case_id = TakeOff(role, body.equipEquipsReq.pos);
+            role.m_gear.Remove(ue);
+            ue.case_id = 0;
+            role.m_worn[body.equipEquipsReq.pos] = ue;
+        }
+
+        // Taking off: the slot's piece goes to the bag under a new case id.
+        void CS_LOGIC_CMD_EQUIP_DOWN(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (!role.m_worn.ContainsKey(body.equipDownReq.pos))
+            {
+                rsp.head.errno = CS_ERRNO.COMMON_ERROR;
+                return;
+            }
+            rsp.body.equipCaseIdRsp = new SCEquipCaseIdRsp { case_id = TakeOff(role, body.equipDownReq.pos) };
+        }
+
+        static int TakeOff(Role role, int pos)
+        {
+            UEquip ue = role.m_worn[pos];
+            role.m_worn.Remove(pos);
+            ue.case_id = ++role.m_lastCase;
+            role.m_gear.Add(ue);
+            return ue.case_id;
+        }
+
+        // Strengthening: the materials (items and bag gear) go, the piece rises one level.
+        void CS_LOGIC_CMD_EQUIP_STRENGTH(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CSEquipStrengthReq req = body.equipStrengthReq;
+            UEquip ue = FindGear(role, req.equip_id, req.case_id);
+            List<int> take = new List<int>();
+            foreach (BagItem item in req.items)
+            {
+                take.Add(item.id);
+                take.Add(-item.num);
+            }
+            if (ue == null || !Change(role, rsp, take.ToArray())) return;
+            foreach (EquipId id in req.equips) role.m_gear.Remove(FindGear(role, id.equip_id, id.case_id));
+            rsp.body.equipStrengthRsp = new SCEquipStrengthRsp { case_id = req.case_id, level = ++ue.strength_level };
+        }
+
+        // Washing: a wash stone a line goes; each unlocked line's candidate is one star and 10 points above it, kept until saved.
+        void CS_LOGIC_CMD_EQUIP_WASH(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            UEquip ue = FindGear(role, body.equipWashReq.id, body.equipWashReq.case_id);
+            if (ue == null || !Change(role, rsp, WashStoneId, -ue.wash_attr.Count)) return;
+            foreach (WashAttr line in ue.wash_attr)
+            {
+                line.locked = body.equipWashReq.locked_attr.Contains(line.name);
+                line.wash_star = line.locked ? line.star : line.star + 1;
+                line.wash_value = line.locked ? line.value : line.value + 10;
+            }
+            ue.need_save = true;
+            rsp.body.equipWashRsp = new SCEquipWashRsp { case_id = ue.case_id };
+            rsp.body.equipWashRsp.wash_attr.AddRange(ue.wash_attr);
+        }
+
+        // Saving (or dropping) the candidate lines of the last wash.
+        void CS_LOGIC_CMD_EQUIP_SAVE_WASH(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            UEquip ue = FindGear(role, body.equipSaveWashReq.id, body.equipSaveWashReq.case_id);
+            if (ue == null) return;
+            foreach (WashAttr line in ue.wash_attr)
+            {
+                if (body.equipSaveWashReq.is_save && ue.need_save)
+                {
+                    line.star = line.wash_star;
+                    line.value = line.wash_value;
+                }
+                line.wash_star = 0;
+                line.wash_value = 0;
+            }
+            ue.need_save = false;
+            rsp.body.equipSaveWashRsp = new SCEquipSaveWashRsp { grade = ue.grade };
+            rsp.body.equipSaveWashRsp.wash_attr.AddRange(ue.wash_attr);
+        }
+    }
+}
