@@ -363,6 +363,7 @@ public partial class GuildSys : ISystem
             {
                 HandleErrorWindow.m_titleStr = TextData.GetText(EnumText.ET_Guild311);
                 HandleErrorWindow.m_contentID = 100486;
+                HandleErrorWindow.m_okCallBack = (p1, p2) => SendDisbandGuild(OnDisbandOrQuitGuild);
                 TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.error_ui_window, true);
             }
         }

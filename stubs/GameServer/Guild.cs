@@ -1,0 +1,383 @@
+// Stand-in for the game's server (not the real server): the guilds, a record per guild (id, name, level,
+// exp, notice, leader, members with their job 1 leader / 2 general / 3 member, applicants, log) and a
+// role's treasure tower and mine counts; pushes reach the members' connections.
+using System.Collections.Generic;
+using tortador;
+
+public static partial class Replies
+{
+    // The costs, as the client's constants table says (ResConstantList 220002, 220003, 220009, 220011).
+    const int GuildCreateGold = 20000;
+    const int GuildCreateDiamond = 500;
+    const int GuildDiceTimes = 5;
+    const int GuildDiceCost = 20;
+    // What one dig of the mine gives (the first vein's gold).
+    const int GuildMineGold = 1000;
+
+    class Guild
+    {
+        public int m_id;
+        public string m_name;
+        public int m_level = 1;
+        public int m_exp;
+        public string m_notice = "";
+        public long m_leader;
+        public int m_fight;
+        public int m_audit = 1;
+        public int m_recruitTime;
+        // rid to job, in the order they joined.
+        public Dictionary<long, int> m_jobs = new Dictionary<long, int>();
+        public List<long> m_applicants = new List<long>();
+        public List<GuildLog> m_logs = new List<GuildLog>();
+    }
+
+    partial class Role
+    {
+        public int m_diceUsed;
+        public int m_diceBought;
+        public int m_diceGrid = 1;
+        public int m_mineUsed;
+    }
+
+    static Dictionary<int, Guild> ms_guilds = new Dictionary<int, Guild>();
+
+    // The role's guild, or null.
+    static Guild GuildOf(Role role)
+    {
+        foreach (Guild g in ms_guilds.Values)
+        {
+            if (role != null && g.m_jobs.ContainsKey(role.m_rid)) return g;
+        }
+        return null;
+    }
+
+    static SCGuildMineInfoRsp GuildMineInfo(Role role)
+    {
+        Guild g = GuildOf(role);
+        return new SCGuildMineInfoRsp { gid = g != null ? g.m_id : 0, info = new GuildMineInfo { job = g != null ? g.m_jobs[role.m_rid] : 0 } };
+    }
+
+    static GuildListItem GuildItem(Guild g)
+    {
+        Role leader = FindRole(g.m_leader);
+        return new GuildListItem { id = g.m_id, name = g.m_name, level = g.m_level, member_num = g.m_jobs.Count, leader = g.m_leader, leader_name = leader.m_name, leader_level = leader.m_level, leader_avatar = leader.m_model };
+    }
+
+    // A log line (GuildLogType) for the guild and a push of it to the members.
+    static void GuildLog(Guild g, GuildLogType op, string name1, string name2)
+    {
+        GuildLog log = new GuildLog { ID = g.m_logs.Count + 1, op = (int)op, time = Now(), name_1 = name1, name_2 = name2 ?? "" };
+        g.m_logs.Add(log);
+        GuildPush(g, CS_CMD.CS_LOGIC_CMD_GUILD_LOG_PUSH, new SCPackageBody { guildLogPush = new SCGuildLogPush { item = log } });
+    }
+
+    // Sends a push to every member of the guild that is online.
+    static void GuildPush(Guild g, CS_CMD cmd, SCPackageBody body)
+    {
+        foreach (long rid in new List<long>(g.m_jobs.Keys))
+        {
+            Push(rid, cmd, body);
+        }
+    }
+
+    // A role joins: it learns its guild as the mine-info push, the members learn the newcomer.
+    static void GuildJoin(Guild g, Role role)
+    {
+        g.m_applicants.Remove(role.m_rid);
+        g.m_jobs[role.m_rid] = 3;
+        GuildPush(g, CS_CMD.CS_LOGIC_CMD_GUILD_NEWER_PUSH, new SCPackageBody { guildNewerPush = new SCGuildNewerPush { newer = GuildMemberOf(g, role.m_rid) } });
+        GuildLog(g, GuildLogType.newer, role.m_name, null);
+        Push(role.m_rid, CS_CMD.CS_LOGIC_CMD_GUILD_MINE_INFO, new SCPackageBody { guildMineInfoRsp = GuildMineInfo(role) });
+    }
+
+    static GuildMember GuildMemberOf(Guild g, long rid)
+    {
+        Role r = FindRole(rid);
+        return new GuildMember { rid = rid, name = r.m_name, level = r.m_level, avatar = r.m_model, job = g.m_jobs[rid], logout_time = 0 };
+    }
+
+    // A member leaves (quit or kicked): the members, the leaver too, learn it by the push named.
+    static void GuildLeave(Guild g, long rid, CS_CMD cmd, GuildLogType op)
+    {
+        SCPackageBody push = new SCPackageBody();
+        if (cmd == CS_CMD.CS_LOGIC_CMD_GUILD_KICKED_PUSH) push.guildKickedPush = new SCGuildKickedPush { rid = rid };
+        else push.guildQuitPush = new SCGuildQuitPush { rid = rid };
+        GuildPush(g, cmd, push);
+        g.m_jobs.Remove(rid);
+        GuildLog(g, op, FindRole(rid).m_name, null);
+    }
+
+    partial class Session
+    {
+        void CS_LOGIC_CMD_INFO__Guild(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.guildMineInfoRsp = GuildMineInfo(role);
+        }
+
+        void CS_LOGIC_CMD_GUILD_MINE_INFO(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.guildMineInfoRsp = GuildMineInfo(role);
+        }
+
+        void CS_LOGIC_CMD_GUILD_LIST(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            List<Guild> all = new List<Guild>(ms_guilds.Values);
+            for (int i = body.guildListReq.off; i < all.Count && i < body.guildListReq.off + body.guildListReq.num; i++)
+            {
+                rsp.body.guildListRsp.items.Add(GuildItem(all[i]));
+            }
+            rsp.body.guildListRsp.g_num = all.Count;
+        }
+
+        void CS_LOGIC_CMD_GUILD_SEARCH(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.guildSearchRsp = new SCGuildSearchRsp();
+            foreach (Guild g in ms_guilds.Values)
+            {
+                if (g.m_name.Contains(body.guildSearchReq.name)) rsp.body.guildSearchRsp.items.Add(GuildItem(g));
+            }
+        }
+
+        // Cost 1 pays gold, 2 diamonds; the maker leads.
+        void CS_LOGIC_CMD_GUILD_CREATE(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            bool gold = body.guildCreateReq.cost == 1;
+            if (GuildOf(role) != null || !Change(role, rsp, gold ? GoldId : DiamondId, gold ? -GuildCreateGold : -GuildCreateDiamond)) return;
+            Guild g = new Guild { m_id = ms_guilds.Count + 1, m_name = body.guildCreateReq.name, m_leader = role.m_rid };
+            g.m_jobs[role.m_rid] = 1;
+            ms_guilds[g.m_id] = g;
+        }
+
+        void CS_LOGIC_CMD_GUILD_INFO(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Guild g = GuildOf(role);
+            Role leader = FindRole(g.m_leader);
+            rsp.body.guildInfoRsp = new SCGuildInfoRsp
+            {
+                id = g.m_id, name = g.m_name, level = g.m_level, exp = g.m_exp, notice = g.m_notice, newer_fight = g.m_fight, audit = g.m_audit,
+                recruit_time = g.m_recruitTime, member_num = g.m_jobs.Count, leader = g.m_leader, leader_name = leader.m_name,
+                leader_level = leader.m_level, leader_avatar = leader.m_model, rank = g.m_id
+            };
+        }
+
+        void CS_LOGIC_CMD_GUILD_MEMBERS(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Guild g = GuildOf(role);
+            rsp.body.guildMembersRsp = new SCGuildMembersRsp();
+            foreach (long rid in g.m_jobs.Keys)
+            {
+                rsp.body.guildMembersRsp.members.Add(GuildMemberOf(g, rid));
+            }
+        }
+
+        void CS_LOGIC_CMD_GUILD_PREVIEW(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Guild g = ms_guilds[body.guildPreviewReq.gid];
+            rsp.body.guildPreviewRsp = new SCGuildPreviewRsp { name = g.m_name, level = g.m_level, exp = g.m_exp, notice = g.m_notice, member_num = g.m_jobs.Count, rank = g.m_id };
+            foreach (long rid in g.m_jobs.Keys)
+            {
+                Role r = FindRole(rid);
+                rsp.body.guildPreviewRsp.members.Add(new GuildPreviewMember { rid = rid, name = r.m_name, level = r.m_level, avatar = r.m_model, job = g.m_jobs[rid] });
+            }
+        }
+
+        void CS_LOGIC_CMD_GUILD_APPLY_INFO(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Guild g = ms_guilds[body.guildApplyInfoReq.gid];
+            rsp.body.guildApplyInfoRsp = new SCGuildApplyInfoRsp { notice = g.m_notice, fight = g.m_fight };
+        }
+
+        // A guild that audits keeps the application (gid 0 in the reply) and tells its leader and generals;
+        // one that does not takes the role at once.
+        void CS_LOGIC_CMD_GUILD_APPLY(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Guild g = ms_guilds[body.guildApplyReq.gid];
+            rsp.body.guildApplyRsp = new SCGuildApplyRsp();
+            if (g.m_audit == 0)
+            {
+                GuildJoin(g, role);
+                rsp.body.guildApplyRsp.gid = g.m_id;
+                return;
+            }
+            if (!g.m_applicants.Contains(role.m_rid)) g.m_applicants.Add(role.m_rid);
+            GuildApplicant applicant = new GuildApplicant { rid = role.m_rid, name = role.m_name, level = role.m_level, avatar = role.m_model, atime = Now() };
+            foreach (KeyValuePair<long, int> m in g.m_jobs)
+            {
+                if (m.Value < 3) Push(m.Key, CS_CMD.CS_LOGIC_CMD_GUILD_APPLICANT_PUSH, new SCPackageBody { guildApplicantPush = new SCGuildApplicantPush { applicant = applicant } });
+            }
+        }
+
+        // The first guild joins the role.
+        void CS_LOGIC_CMD_GUILD_ONE_KEY_ADD(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.guildOneKeyAddRsp = new SCGuildOneKeyAddRsp();
+            foreach (Guild g in ms_guilds.Values)
+            {
+                GuildJoin(g, role);
+                rsp.body.guildOneKeyAddRsp.gid = g.m_id;
+                rsp.body.guildOneKeyAddRsp.name = g.m_name;
+                return;
+            }
+        }
+
+        void CS_LOGIC_CMD_GUILD_APPLICANTS(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.guildApplicantsRsp = new SCGuildApplicantsRsp();
+            foreach (long rid in GuildOf(role).m_applicants)
+            {
+                Role r = FindRole(rid);
+                rsp.body.guildApplicantsRsp.applicants.Add(new GuildApplicant { rid = rid, name = r.m_name, level = r.m_level, avatar = r.m_model });
+            }
+        }
+
+        void CS_LOGIC_CMD_GUILD_ACCEPT(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            GuildJoin(GuildOf(role), FindRole(body.guildAcceptReq.rid));
+        }
+
+        void CS_LOGIC_CMD_GUILD_REJECT_ALL(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            GuildOf(role).m_applicants.Clear();
+        }
+
+        void CS_LOGIC_CMD_GUILD_PROMOT(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Guild g = GuildOf(role);
+            bool up = body.guildPromoteReq.job < g.m_jobs[body.guildPromoteReq.rid];
+            g.m_jobs[body.guildPromoteReq.rid] = body.guildPromoteReq.job;
+            GuildLog(g, up ? GuildLogType.promote_up : GuildLogType.promote_down, FindRole(body.guildPromoteReq.rid).m_name, null);
+        }
+
+        // The leader hands over: the new leader takes job 1, the old one 3.
+        void CS_LOGIC_CMD_GUILD_TRANSFER(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Guild g = GuildOf(role);
+            g.m_jobs[role.m_rid] = 3;
+            g.m_jobs[body.guildTransferReq.rid] = 1;
+            g.m_leader = body.guildTransferReq.rid;
+            GuildPush(g, CS_CMD.CS_LOGIC_CMD_GUILD_TRANSFER_PUSH, new SCPackageBody { guildTransferPush = new SCGuildTransferPush { rid = body.guildTransferReq.rid } });
+            GuildLog(g, GuildLogType.transferLeader, role.m_name, FindRole(body.guildTransferReq.rid).m_name);
+        }
+
+        void CS_LOGIC_CMD_GUILD_KICK_MEMBER(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            GuildLeave(GuildOf(role), body.guildKickMemberReq.rid, CS_CMD.CS_LOGIC_CMD_GUILD_KICKED_PUSH, GuildLogType.be_kick);
+        }
+
+        void CS_LOGIC_CMD_GUILD_QUIT(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            GuildLeave(GuildOf(role), role.m_rid, CS_CMD.CS_LOGIC_CMD_GUILD_QUIT_PUSH, GuildLogType.quit);
+        }
+
+        void CS_LOGIC_CMD_GUILD_DISSOLVE(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Guild g = GuildOf(role);
+            GuildPush(g, CS_CMD.CS_LOGIC_CMD_GUILD_DISSOLVE_PUSH, new SCPackageBody());
+            ms_guilds.Remove(g.m_id);
+        }
+
+        void CS_LOGIC_CMD_GUILD_SET_NOTICE(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Guild g = GuildOf(role);
+            g.m_notice = body.guildSetNoticeReq.notice;
+            GuildPush(g, CS_CMD.CS_LOGIC_CMD_GUILD_NOTICE_PUSH, new SCPackageBody { guildNoticePush = new SCGuildNoticePush { notice = g.m_notice } });
+        }
+
+        void CS_LOGIC_CMD_GUILD_SET_ADD_CONDITION(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Guild g = GuildOf(role);
+            g.m_fight = body.guildSetAddConditionReq.fight;
+            g.m_audit = body.guildSetAddConditionReq.audit;
+        }
+
+        // The recruit notice goes to every role online.
+        void CS_LOGIC_CMD_GUILD_RECRUIT(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Guild g = GuildOf(role);
+            g.m_recruitTime = Now();
+            PushAll(CS_CMD.CS_LOGIC_CMD_GUILD_RECRUIT_PUSH, new SCPackageBody { guildRecuritPush = new SCGuildRecuritPush { id = g.m_id, name = g.m_name, notice = g.m_notice, fight = g.m_fight } });
+        }
+
+        void CS_LOGIC_CMD_GUILD_READ_LOG(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.guildReadLogRsp = new SCGuildReadLogRsp();
+            rsp.body.guildReadLogRsp.logs.AddRange(GuildOf(role).m_logs);
+        }
+
+        // The treasure tower: the day's rolls, the grid the role stands on (1-based), the four floor boxes and
+        // the 14 grids' rewards (ResCangbaogeList 1).
+        void CS_LOGIC_CMD_GUILD_DICE_DATA(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            SCGuildDiceDataRsp dice = new SCGuildDiceDataRsp { times = role.m_diceUsed, surplus_times = GuildDiceTimes + role.m_diceBought - role.m_diceUsed, layer = 1, level = GuildOf(role).m_level, currGrid = role.m_diceGrid };
+            dice.rewardStatus.AddRange(new[] { 0, 0, 0, 0 });
+            for (int i = 0; i < 14; i++)
+            {
+                dice.diceGridInfos.Add(1);
+                dice.diceGridRewardStatus.Add(0);
+            }
+            rsp.body.guildDiceDataRsp = dice;
+        }
+
+        // A roll moves the role by the count of rolls made so far (1 to 6 in turn).
+        void CS_LOGIC_CMD_GUILD_DICE_START(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (role.m_diceUsed >= GuildDiceTimes + role.m_diceBought)
+            {
+                rsp.head.errno = CS_ERRNO.COMMON_ERROR;
+                return;
+            }
+            int num = role.m_diceUsed % 6 + 1;
+            role.m_diceUsed++;
+            role.m_diceGrid += num;
+            rsp.body.guildDiceStartRsp = new SCGuildDiceStartRsp { num = num };
+        }
+
+        void CS_LOGIC_CMD_GUILD_DICE_BUY_TIMES(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (Change(role, rsp, DiamondId, -GuildDiceCost * body.guildDicebuytimesReq.times)) role.m_diceBought += body.guildDicebuytimesReq.times;
+        }
+
+        void CS_LOGIC_CMD_GUILD_MINE_DATA(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.guildMineDataRsp = new SCGuildMineDataRsp { used_times = role.m_mineUsed };
+        }
+
+        // A dig of the first vein gives its gold, never a strike.
+        void CS_LOGIC_CMD_GUILD_MINE_START(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_mineUsed++;
+            Change(role, rsp, GoldId, GuildMineGold);
+            rsp.body.guildMineStartRsp = new SCGuildMineStartRsp();
+            rsp.body.guildMineStartRsp.items.Add(new CSItem { id = GoldId, num = GuildMineGold });
+        }
+
+        // The booty: nothing to share yet.
+        void CS_LOGIC_CMD_GUILD_ZLP_INFO(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.guildZlpInfoRsp = new SCGuildZlpInfoRsp();
+        }
+
+        // The guild dungeon: the day's fights, no city taken or under attack yet.
+        void CS_LOGIC_CMD_GUILD_PWORLD_DATA(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.guildPworldDataRsp = new SCGuildPworldDataRsp { times = 0, surplus_times = 3 };
+        }
+
+        // The war: no time set by the game master.
+        void CS_LOGIC_CMD_GWAR_GM_TIME(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.gwarGMTimeRep = new SCGWarGMTime();
+        }
+
+        // The war's screens (this week's or last week's): no guild has fought.
+        void CS_LOGIC_CMD_GWAR_CLIENT_UI(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.gwarSiegeRankRsp = new SCGWarSiegeRank();
+            rsp.body.gwarSiegeGRankRsp = new SCGWarSiegeGRank();
+            rsp.body.gwarDuelFinalistRsp = new SCGWarDuelFinalist();
+            rsp.body.gwarDuelStatusRsp = new SCGWarDuelStatus();
+            rsp.body.gwarDuelResultRep = new SCGWarDuelResult();
+            rsp.body.gwarDuelPairsRep = new SCGWarDuelPairs();
+        }
+    }
+}

@@ -1,0 +1,225 @@
+using System;
+using System.IO;
+using System.Net.Sockets;
+using tortador;
+using Xunit;
+
+// One main city for the guild's jobs: a host whose role leads the guild it makes from the guild
+// building, and other roles on raw connections to the same server stand-in.
+public class GuildFixture : IDisposable
+{
+    public HostSession m_host;
+    public StringWriter m_output = new StringWriter();
+    // The gold the last guild made through the create window took.
+    public int m_createCost;
+
+    public GuildFixture()
+    {
+        Replies.ReadSettings(Path.Combine(HostSession.FindAssets(), "../../stubs/GameServer/newrole.txt"));
+        int port;
+        m_host = HostTests.StartHost(out port);
+        HostTests.EnterServer(m_host, m_output);
+        HostTests.CreateRole(m_host, m_output);
+    }
+
+    public void Dispose()
+    {
+        HostTests.Stop(m_host);
+        Replies.ReadSettings(null);
+    }
+}
+
+public class GuildTests : IClassFixture<GuildFixture>
+{
+    GuildFixture m_f;
+    HostSession m_host;
+
+    public GuildTests(GuildFixture f)
+    {
+        m_f = f;
+        m_host = f.m_host;
+    }
+
+    GuildSysData Data
+    {
+        get { return GuildSys.Instance.m_data; }
+    }
+
+    // A tap, then the frames of the windows' click slot.
+    void Click(string path)
+    {
+        m_host.Run("click " + path, m_f.m_output);
+        m_host.Frames(12);
+    }
+
+    bool Wait(Func<bool> done)
+    {
+        return HostTests.Wait(m_host, done);
+    }
+
+    bool Open(TortaDorWindowEnum window)
+    {
+        return Wait(() => TortaDorWindowMgr.Instance.CheckWindowOpen(window));
+    }
+
+    // The guild building's label opens the guild's menu, or the guild list, where a typed name and
+    // the gold button make the guild whose menu follows.
+    void InGuild()
+    {
+        TortaDorWindowMgr.Instance.ReturnToMainCity();
+        m_host.Frames(12);
+        int gold = PackSys.Instance.GetMoney();
+        Click("UIRoot/mainCity2D_ui_window/gonghui");
+        if (!GuildSys.Instance.CheckHasJoinGuild())
+        {
+            Assert.True(Open(TortaDorWindowEnum.guild_main_ui_window), m_f.m_output.ToString());
+            Click("UIRoot/guild_main_ui_window/createBtn");
+            Assert.True(Open(TortaDorWindowEnum.guild_create_ui_window));
+            m_host.Run("type UIRoot/guild_create_ui_window/body/content/input Lions", m_f.m_output);
+            Click("UIRoot/guild_create_ui_window/gold/btn_gold");
+            Assert.True(Wait(() => Data.m_guildInfo != null && PackSys.Instance.GetMoney() != gold), m_f.m_output.ToString());
+            m_f.m_createCost = gold - PackSys.Instance.GetMoney();
+        }
+        Assert.True(Wait(() => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.guild_menu_ui_window) && Data.m_guildInfo != null), m_f.m_output.ToString());
+    }
+
+    // Another role, made on a raw connection, sends a request about the guild.
+    long OtherRole(TcpClient other, ulong uid, string name, CS_CMD cmd, CSPackageBody body)
+    {
+        ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = name, model = 1 } }, uid);
+        ServerRecordTests.Send(other.GetStream(), cmd, body, 0);
+        return (long)uid * 1000 + 1;
+    }
+
+    TcpClient Connect()
+    {
+        return new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1);
+    }
+
+    void MemberWindow()
+    {
+        Click("UIRoot/guild_menu_ui_window/menu/member");
+        Assert.True(Open(TortaDorWindowEnum.guild_member_ui_window));
+    }
+
+    // A member row opens the manage window; its button N and the tips window's confirm act on the member.
+    void OpMember(long rid, int button)
+    {
+        Click("UIRoot/guild_member_ui_window/member_scroll_view_root/ItemParent/member_" + rid + "/name");
+        Assert.True(Open(TortaDorWindowEnum.guild_member_manage_ui_window));
+        Click("UIRoot/guild_member_manage_ui_window/btn" + button + "/btn");
+        Assert.True(Open(TortaDorWindowEnum.guild_tips_ui_window));
+        Click("UIRoot/guild_tips_ui_window/btn2/confirm2Btn");
+    }
+
+    [Fact]
+    public void CreatedGuildShowsItsNameInTheMenuAndTakesItsGold()
+    {
+        InGuild();
+        Assert.Equal("Lions", HostSession.Find("UIRoot/guild_menu_ui_window/guildTitle/guildName").GetComponent<UILabel>().text);
+        Assert.Equal(20000, m_f.m_createCost);
+        Assert.Equal(1, Data.m_selfInfo.job);
+    }
+
+    [Fact]
+    public void ApplicationIsApprovedByTheLeader()
+    {
+        InGuild();
+        using (TcpClient other = Connect())
+        {
+            long rid = OtherRole(other, 99101, "Brenna", CS_CMD.CS_LOGIC_CMD_GUILD_APPLY, new CSPackageBody { guildApplyReq = new CSGuildApplyReq { gid = Data.m_guildID } });
+            Assert.True(Wait(() => Data.m_guildApplicants != null && Data.m_guildApplicants.Exists(a => a.rid == rid)), "the leader learns the application");
+            MemberWindow();
+            Click("UIRoot/guild_member_ui_window/member_window/yeqian/check");
+            Click("UIRoot/guild_member_ui_window/approval_scroll_view_root/ItemParent/approval_" + rid + "/btn_pass");
+            Assert.True(Wait(() => Data.m_guildMembers.Exists(m => m.rid == rid && m.job == 3)), m_f.m_output.ToString());
+            Assert.DoesNotContain(Data.m_guildApplicants, a => a.rid == rid);
+        }
+    }
+
+    [Fact]
+    public void LeaderPromotesThenKicksAMember()
+    {
+        InGuild();
+        using (TcpClient other = Connect())
+        {
+            long rid = OtherRole(other, 99102, "Corin", CS_CMD.CS_LOGIC_CMD_GUILD_ONE_KEY_ADD, new CSPackageBody());
+            Assert.True(Wait(() => Data.m_guildMembers != null && Data.m_guildMembers.Exists(m => m.rid == rid)), "the one-key join reaches the leader");
+            MemberWindow();
+            OpMember(rid, 1);
+            Assert.True(Wait(() => Data.m_guildMembers.Exists(m => m.rid == rid && m.job == 2)), "promoted to general");
+            OpMember(rid, 0);
+            Assert.True(Wait(() => !Data.m_guildMembers.Exists(m => m.rid == rid)), "kicked");
+        }
+    }
+
+    [Fact]
+    public void LeaderSetsTheNotice()
+    {
+        InGuild();
+        Click("UIRoot/guild_menu_ui_window/noticeboard/edit");
+        Assert.True(Open(TortaDorWindowEnum.guild_announce_ui_window));
+        m_host.Run("type UIRoot/guild_announce_ui_window/input Welcome", m_f.m_output);
+        Click("UIRoot/guild_announce_ui_window/confirmBtn");
+        Assert.True(Wait(() => Data.m_guildInfo.notice == "Welcome"));
+        Assert.Equal("Welcome", HostSession.Find("UIRoot/guild_menu_ui_window/noticeboard/notice").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void LeaderDisbandsTheGuildFromItsMenu()
+    {
+        InGuild();
+        Click("UIRoot/guild_menu_ui_window/menu/exit");
+        Assert.True(Open(TortaDorWindowEnum.error_ui_window));
+        Click("UIRoot/error_ui_window/okbtn");
+        Assert.True(Wait(() => !GuildSys.Instance.CheckHasJoinGuild() && !TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.guild_menu_ui_window)));
+    }
+
+    [Fact]
+    public void TreasureTowerRollTakesARoll()
+    {
+        InGuild();
+        Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_0/item_1");
+        Assert.True(Open(TortaDorWindowEnum.guild_treasuretower_ui_window));
+        int left = Data.m_diceData.surplus_times;
+        Assert.True(left > 0);
+        Click("UIRoot/guild_treasuretower_ui_window/animation_ui_root1/main/play_btn/rollBtn");
+        Assert.True(Wait(() => Data.m_diceData.surplus_times == left - 1));
+        Assert.Equal((left - 1).ToString(), HostSession.Find("UIRoot/guild_treasuretower_ui_window/animation_ui_root1/main/play_btn/times/timeslabel").GetComponent<UILabel>().text);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_treasuretower_ui_window, false);
+    }
+
+    [Fact]
+    public void MineDigShowsItsReward()
+    {
+        InGuild();
+        Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_0/item_3");
+        Assert.True(Open(TortaDorWindowEnum.guild_mine_ui_window));
+        Click("UIRoot/guild_mine_ui_window/option/item1/ok_btn");
+        Assert.True(Open(TortaDorWindowEnum.wancheng_ui_window), m_f.m_output.ToString());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.wancheng_ui_window, false);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_mine_ui_window, false);
+    }
+
+    [Fact]
+    public void GuildDungeonOpensFromTheMenu()
+    {
+        InGuild();
+        Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_2/item_1");
+        Assert.True(Open(TortaDorWindowEnum.guild_fuben_main_ui_window));
+        Assert.True(GuildSys.Instance.CheckIsRequestNetData());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_fuben_main_ui_window, false);
+    }
+
+    [Fact]
+    public void GuildWarAndLastWeekRankOpen()
+    {
+        InGuild();
+        Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_1/item_1");
+        Assert.True(Open(TortaDorWindowEnum.guildwar_main_ui_window));
+        TortaDorWindowMgr.Instance.ReturnToMainCity();
+        Click("UIRoot/mainCity2D_ui_window/gonghuizhanji");
+        Assert.True(Open(TortaDorWindowEnum.guildwar_lastweek_ui_window));
+        TortaDorWindowMgr.Instance.ReturnToMainCity();
+    }
+}
