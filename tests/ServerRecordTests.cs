@@ -26,6 +26,10 @@ public class ServerRecordTests
 
                 TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, true);
                 host.Frames(5);
+                // The stone's cell, as a person picks it among the start's items.
+                System.Collections.Generic.List<zenrelin.ResItem> shown = (System.Collections.Generic.List<zenrelin.ResItem>)typeof(PackWindow).GetField("fillList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .GetValue(TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.pack_ui_window));
+                host.Run("click UIRoot/pack_ui_window/ScrollView/packItem_" + shown.FindIndex(item => item.ID == 600001), output);
                 host.Run("click UIRoot/pack_ui_window/max_btn_sell", output);
                 host.Frames(5);
                 Thread.Sleep(400);

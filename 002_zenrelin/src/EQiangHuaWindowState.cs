@@ -1,8 +1,8 @@
 /// <summary>
-/// Tabs of the strengthen window.
+/// Tabs of the strengthen window, by the number of their "tabN" button (tab1 strengthen, tab4 wash).
 /// </summary>
 public enum EQiangHuaWindowState
 {
-    ALIVE,
-    REFINE,
+    ALIVE = 2,
+    REFINE = 3,
 }

@@ -42,6 +42,18 @@ public static partial class Replies
         return null;
     }
 
+    // The (id, -num) pairs that take these items, for Change.
+    static int[] Pairs(List<BagItem> items)
+    {
+        List<int> take = new List<int>();
+        foreach (BagItem item in items)
+        {
+            take.Add(item.id);
+            take.Add(-item.num);
+        }
+        return take.ToArray();
+    }
+
     partial class Session
     {
         // The bag holds no gear: gear is the equipment info's (the start's gear leaves the bag here).
@@ -119,13 +131,7 @@ public static partial class Replies
         {
             CSEquipStrengthReq req = body.equipStrengthReq;
             UEquip ue = FindGear(role, req.equip_id, req.case_id);
-            List<int> take = new List<int>();
-            foreach (BagItem item in req.items)
-            {
-                take.Add(item.id);
-                take.Add(-item.num);
-            }
-            if (ue == null || !Change(role, rsp, take.ToArray())) return;
+            if (ue == null || !Change(role, rsp, Pairs(req.items))) return;
             foreach (EquipId id in req.equips) role.m_gear.Remove(FindGear(role, id.equip_id, id.case_id));
             rsp.body.equipStrengthRsp = new SCEquipStrengthRsp { case_id = req.case_id, level = ++ue.strength_level };
         }
@@ -164,6 +170,16 @@ public static partial class Replies
             ue.need_save = false;
             rsp.body.equipSaveWashRsp = new SCEquipSaveWashRsp { grade = ue.grade };
             rsp.body.equipSaveWashRsp.wash_attr.AddRange(ue.wash_attr);
+        }
+
+        // Refining: the stones the request names go, the piece rises one refine level.
+        void CS_CMD_EQUIP_REFINE(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            UEquip ue = FindGear(role, body.equipRefineReq.id, body.equipRefineReq.case_id);
+            if (ue == null || !Change(role, rsp, Pairs(body.equipRefineReq.items))) return;
+            ue.refine_level++;
+            ue.refine_exp = 0;
+            rsp.body.equipRefineRsp = new SCEquipRefineRsp { is_success = 1, case_id = ue.case_id };
         }
     }
 }
