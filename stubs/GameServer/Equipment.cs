@@ -2,6 +2,8 @@
 // the equipment screens ask of it: wearing, taking off, strengthening, washing, refining, composing,
 // gift bags, gems, runes and ornaments.
 using System.Collections.Generic;
+using System.IO;
+using LitJson;
 using tortador;
 
 public static partial class Replies
@@ -180,6 +182,35 @@ public static partial class Replies
             ue.refine_level++;
             ue.refine_exp = 0;
             rsp.body.equipRefineRsp = new SCEquipRefineRsp { is_success = 1, case_id = ue.case_id };
+        }
+
+        // Composing: the recipe's pieces (ResComposeList, beside the item table) go, the product comes; one or num times.
+        void EQMT_BAG_COMPOSE_REQ(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Compose(role, rsp, body.bagComposeReq.id, 1);
+        }
+
+        void EQMT_BAG_AUTOCOMPOSE_REQ(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Compose(role, rsp, body.autoBagComposeReq.id, body.autoBagComposeReq.num);
+        }
+
+        static void Compose(Role role, SCPackage rsp, int id, int times)
+        {
+            JsonData list = JsonMapper.ToObject(File.ReadAllText(Path.Combine(Path.GetDirectoryName(ms_tables), "ResComposeList.json")))["list"];
+            for (int i = 0; i < list.Count; i++)
+            {
+                if ((int)list[i]["ID"] != id) continue;
+                List<int> change = new List<int> { id, times };
+                for (int c = 0; c < list[i]["cost"].Count; c++)
+                {
+                    change.Add((int)list[i]["cost"][c]["id"]);
+                    change.Add(-(int)list[i]["cost"][c]["num"] * times);
+                }
+                Change(role, rsp, change.ToArray());
+                return;
+            }
+            rsp.head.errno = CS_ERRNO.COMMON_ERROR;
         }
     }
 }
