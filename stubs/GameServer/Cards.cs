@@ -10,6 +10,9 @@ public static partial class Replies
         // The cards owned (a new role's from the settings' "card ID" lines) and the fight teams.
         public List<CardInfo_one> m_cards = StartCards();
         public List<CardTeam_one> m_teams = new List<CardTeam_one>();
+        // Skill levels by skill id (the blade's six skills of ResComBoList at level 1) and the points to spend.
+        public Dictionary<int, int> m_skills = new Dictionary<int, int> { { 910001, 1 }, { 910002, 1 }, { 910003, 1 }, { 910004, 1 }, { 910005, 1 }, { 910006, 1 } };
+        public int m_skillPoint = 10;
         // The formation: its level, one level per slot (1-based), the slot to raise next (0: none).
         public int m_phalanxLevel = 1;
         public List<int> m_phalanxSpaces = new List<int> { 1, 1 };
@@ -69,6 +72,41 @@ public static partial class Replies
         void CS_LOGIC_CMD_CWS_INFO__Cards(Role role, CSPackageBody body, SCPackage rsp)
         {
             rsp.body.cardData_one_Rsp = CardData(role);
+            foreach (KeyValuePair<int, int> skill in role.m_skills)
+            {
+                rsp.body.SkillDataRsp.skill_data_Rsp.Add(new SkillInfo { id = skill.Key, lev = skill.Value });
+            }
+        }
+
+        SCSkillUpdataUIRsp SkillPoints(Role role)
+        {
+            return new SCSkillUpdataUIRsp { skillpoint = role.m_skillPoint };
+        }
+
+        void CS_LOGIC_CMD_SKILL_UPDATAUI(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.SkillUpdataUIRsp = SkillPoints(role);
+        }
+
+        // The skill screen reads the gold tree's shakes left (another area may fill them).
+        void CS_CMD_GOLDTREE_UIINFO__Cards(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (rsp.body.UIinfoRsp == null) rsp.body.UIinfoRsp = new SCUIinfoRsp();
+        }
+
+        // A level spends a point and 100 gold (ResPlayerSkillLevelUpList's cost).
+        void CS_LOGIC_CMD_SKILL_LEVUP(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            int id = body.LevUpSkillRep.id;
+            if (role.m_skillPoint < 1)
+            {
+                rsp.head.errno = CS_ERRNO.ERRNO_SKILL_LACKPOINT;
+                return;
+            }
+            if (!Change(role, rsp, GoldId, -100)) return;
+            role.m_skillPoint--;
+            role.m_skills[id]++;
+            rsp.body.SkillLevUpRsp = new SCLevupSkillRsp { id = id, lev = role.m_skills[id] };
         }
 
         void CS_LOGIC_CMD_GET_CARDDATA_ONE(Role role, CSPackageBody body, SCPackage rsp)
@@ -88,6 +126,9 @@ public static partial class Replies
         {
             rsp.body.phalanxDataRsp = PhalanxData(role);
             rsp.body.avatarGetRsp = AvatarData(role);
+            rsp.body.SkillUpdataUIRsp = SkillPoints(role);
+            // The blade (weapon 1), whose skills these are, is unlocked.
+            if (!rsp.body.equipInfoRsp.active_weapon.Contains(1)) rsp.body.equipInfoRsp.active_weapon.Add(1);
         }
 
         SCAvatarGetRsp AvatarData(Role role)
