@@ -95,4 +95,48 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.lottery_sec_ui_window, false);
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.lottery_ui_window, false);
     }
+
+    [Fact]
+    public void VipPagesShowEachLevelsRights()
+    {
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, true);
+        Assert.True(Open(TortaDorWindowEnum.vip_ui_window));
+        // Level 0 shows the first level's page, whose next is level 2.
+        Assert.Equal("VIP2", HostSession.Find("UIRoot/vip_ui_window/label_vip_next").GetComponent<UILabel>().text);
+        Tap("UIRoot/vip_ui_window/nextBtn");
+        Assert.Equal(2, HostSession.Find("UIRoot/vip_ui_window/vipInfoRoot/ItemParent").transform.childCount);
+        Assert.False(HostSession.Find("UIRoot/vip_ui_window/nextBtn").activeSelf);
+        Assert.True(HostSession.Find("UIRoot/vip_ui_window/preBtn").activeSelf);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, false);
+    }
+
+    // The pack's buy button asks the server whether it can be bought, then (a standalone player has no
+    // purchase branch in DiamondChargeWindow.HandleBuy) nothing is paid and no diamonds come.
+    [Fact]
+    public void RechargeListsThePacksAndAddsNoDiamonds()
+    {
+        int diamonds = PackSys.Instance.GetDiamond();
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, true);
+        Tap("UIRoot/vip_ui_window/btn_charge");
+        Assert.True(Open(TortaDorWindowEnum.charge__ui_window), m_output.ToString());
+        Assert.Equal("300", HostSession.Find("UIRoot/charge__ui_window/scroll/ItemParent/DiamondItem1/ico_diamond1/Label").GetComponent<UILabel>().text);
+
+        StringWriter log = new StringWriter();
+        TextWriter stdout = Console.Out;
+        Console.SetOut(log);
+        try
+        {
+            Tap("UIRoot/charge__ui_window/scroll/ItemParent/DiamondItem1/btn_buy");
+            Assert.True(HostTests.Wait(m_host, () => log.ToString().Contains("rec CS_LOGIC_CMD_PLAYER_CAN_BUY")));
+            m_host.Frames(30);
+        }
+        finally
+        {
+            Console.SetOut(stdout);
+        }
+        Assert.DoesNotContain("DIAMOND_ORDER", log.ToString());
+        Assert.Equal(diamonds, PackSys.Instance.GetDiamond());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.charge__ui_window, false);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, false);
+    }
 }
