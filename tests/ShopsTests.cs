@@ -69,12 +69,15 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
     }
 
     [Fact]
-    public void LotteryDrawsFreeThenWithGoldThenTenWithDiamonds()
+    public void LotteryDrawsFreeThenWithGoldThenWithDiamondsAndInTheSoulBox()
     {
         PackSys pack = PackSys.Instance;
         int gold = pack.GetMoney(), diamonds = pack.GetDiamond(), stones = pack.GetItemByID(600001).num;
         Tap("mainCity3D_ui_window/jiuguanBtn");
         Assert.True(Open(TortaDorWindowEnum.lottery_ui_window), m_output.ToString());
+        // The week's hot pet (casketInfo.weekId) is shown at the first open.
+        Assert.True(Open(TortaDorWindowEnum.lottery_weekhot_ui_window));
+        Assert.Equal("fox", HostSession.Find("UIRoot/lottery_weekhot_ui_window/title/lable").GetComponent<UILabel>().text);
         Tap("UIRoot/lottery_ui_window/btn_gold");
         Assert.True(Open(TortaDorWindowEnum.lottery_sec_ui_window));
 
@@ -92,7 +95,14 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         Tap("UIRoot/lottery_sec_ui_window/tentimes_card/draw_ten");
         Assert.True(HostTests.Wait(m_host, () => pack.GetDiamond() == diamonds - 900), m_output.ToString());
         Assert.Equal(stones + 12, pack.GetItemByID(600001).num);
+
+        // The soul box's draw is ten diamond draws at its price.
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.lottery_sec_ui_window, false);
+        Tap("UIRoot/lottery_ui_window/SoulBoxBtn");
+        Assert.Equal("900", HostSession.Find("UIRoot/soulbox_ui_window/diamond_root/label_spenddiamond").GetComponent<UILabel>().text);
+        Tap("UIRoot/soulbox_ui_window/startBtn");
+        Assert.True(HostTests.Wait(m_host, () => pack.GetDiamond() == diamonds - 1800), m_output.ToString());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.soulbox_ui_window, false);
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.lottery_ui_window, false);
     }
 

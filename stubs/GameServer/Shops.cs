@@ -89,7 +89,9 @@ public static partial class Replies
         void CS_LOGIC_CMD_DRAW_INFO(Role role, CSPackageBody body, SCPackage rsp)
         {
             rsp.body.drawInfo = DrawInfo(role);
-            rsp.body.casketInfo = new SCCasketInfoRsp();
+            // The soul box's week-hot: pet 1 (ResPetList), with the stone as the day's item.
+            rsp.body.casketInfo = new SCCasketInfoRsp { weekId = 1 };
+            rsp.body.casketInfo.dayIds.Add(DrawItemId);
         }
 
         // The charge page: no pack bought yet, no month cards.
