@@ -52,7 +52,7 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
     }
 
     [Fact]
-    public void StoreBuyTakesThePriceAndGivesTheGoods()
+    public void StoreBuyTakesThePriceAndGivesTheGoodsOrSendsToChargeWhenShort()
     {
         PackSys pack = PackSys.Instance;
         int gold = pack.GetMoney(), potions = pack.GetItemByID(600002).num;
@@ -65,6 +65,18 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         Tap("UIRoot/itemBuy_ui_window/BuyBtn");
         Assert.True(HostTests.Wait(m_host, () => pack.GetItemByID(600002).num == potions + 5), m_output.ToString());
         Assert.Equal(gold - 100, pack.GetMoney());
+
+        // The next store sells 200 potions for 4000 diamonds: too many, so buying opens the charge page instead.
+        int diamonds = pack.GetDiamond();
+        Tap("UIRoot/store_ui_window/rightBtn");
+        Assert.True(HostTests.Wait(m_host, () => HostSession.Find("UIRoot/store_ui_window/canDragScrollView/ItemParent/1_storeItem/num").GetComponent<UILabel>().text == "200"));
+        Tap("UIRoot/store_ui_window/canDragScrollView/ItemParent/1_storeItem");
+        Tap("UIRoot/itemBuy_ui_window/BuyBtn");
+        Assert.True(Open(TortaDorWindowEnum.charge__ui_window), m_output.ToString());
+        m_host.Frames(10);
+        Assert.Equal(diamonds, pack.GetDiamond());
+        Assert.Equal(potions + 5, pack.GetItemByID(600002).num);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.charge__ui_window, false);
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.store_ui_window, false);
     }
 

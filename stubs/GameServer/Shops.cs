@@ -10,7 +10,7 @@ public static partial class Replies
     static Dictionary<int, int[]> ms_shopGoods = new Dictionary<int, int[]>
     {
         { 1, new[] { 600002, 1, 600002, 5 } },
-        { 2, new[] { 600002, 10 } },
+        { 2, new[] { 600002, 200 } },
     };
     static Dictionary<int, int> ms_shopCoin = new Dictionary<int, int> { { 1, GoldId }, { 2, DiamondId } };
     // A paid refresh costs the next of these (the shop row's changecons), in the store's coin.
