@@ -161,4 +161,29 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.charge__ui_window, false);
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, false);
     }
+
+    // A gift bought in the store opens from the bag (btn_more, pricebag_ui_window): its contents come.
+    [Fact]
+    public void GiftFromTheBagOpensIntoItsContents()
+    {
+        PackSys pack = PackSys.Instance;
+        int stones = pack.GetItemByID(600001).num;
+        Tap("mainCity3D_ui_window/storeLv1Root/storeLv1Btn");
+        Assert.True(Open(TortaDorWindowEnum.store_ui_window));
+        Tap("UIRoot/store_ui_window/canDragScrollView/ItemParent/3_storeItem");
+        Tap("UIRoot/itemBuy_ui_window/BuyBtn");
+        Assert.True(HostTests.Wait(m_host, () => pack.GetItemByID(700001).num == 1), m_output.ToString());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.store_ui_window, false);
+
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, true);
+        m_host.Frames(5);
+        Tap("UIRoot/pack_ui_window/ScrollView/packItem_0");
+        Tap("UIRoot/pack_ui_window/btn_more");
+        Assert.True(Open(TortaDorWindowEnum.pricebag_ui_window));
+        Assert.Equal("stone", HostSession.Find("UIRoot/pricebag_ui_window/itemScrollRoot/0/name").GetComponent<UILabel>().text);
+        Tap("UIRoot/pricebag_ui_window/okbtn");
+        Assert.True(HostTests.Wait(m_host, () => pack.GetItemByID(600001).num == stones + 3), m_output.ToString());
+        Assert.Equal(0, pack.GetItemByID(700001).num);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, false);
+    }
 }

@@ -9,10 +9,12 @@ public static partial class Replies
     // Each store's goods (id, num pairs), priced in its coin at the item's price times the number.
     static Dictionary<int, int[]> ms_shopGoods = new Dictionary<int, int[]>
     {
-        { 1, new[] { 600002, 1, 600002, 5 } },
+        { 1, new[] { 600002, 1, 600002, 5, 700001, 1 } },
         { 2, new[] { 600002, 200 } },
     };
     static Dictionary<int, int> ms_shopCoin = new Dictionary<int, int> { { 1, GoldId }, { 2, DiamondId } };
+    // A gift's contents (id, num), as ResAwarditemList gives them.
+    static Dictionary<int, int[]> ms_giftContents = new Dictionary<int, int[]> { { 700001, new[] { 600001, 3 } } };
     // A paid refresh costs the next of these (the shop row's changecons), in the store's coin.
     static int[] ms_refreshCost = { 10, 20, 50 };
 
@@ -98,6 +100,13 @@ public static partial class Replies
         void CS_LOGIC_CMD_CHARGEINFO_REQ(Role role, CSPackageBody body, SCPackage rsp)
         {
             rsp.body.DiamondUIinfoRsp = new SCDiamondUIinfoRsp();
+        }
+
+        // Opening a gift from the bag: one gift goes, its contents (ResAwarditemList) come.
+        void CS_LOGIC_CMD_BAG_GIFT_USE(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            int[] content = ms_giftContents[body.bagGiftUseReq.id];
+            Change(role, rsp, body.bagGiftUseReq.id, -body.bagGiftUseReq.num, content[0], content[1] * body.bagGiftUseReq.num);
         }
 
         void CS_LOGIC_CMD_INFO__Shops(Role role, CSPackageBody body, SCPackage rsp)
