@@ -52,7 +52,7 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
     }
 
     [Fact]
-    public void StoreBuyTakesThePriceAndGivesTheGoods()
+    public void StoreBuyTakesThePriceAndGivesTheGoodsOrSendsToChargeWhenShort()
     {
         PackSys pack = PackSys.Instance;
         int gold = pack.GetMoney(), potions = pack.GetItemByID(610001).num;
@@ -65,16 +65,31 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         Tap("UIRoot/itemBuy_ui_window/BuyBtn");
         Assert.True(HostTests.Wait(m_host, () => pack.GetItemByID(610001).num == potions + 5), m_output.ToString());
         Assert.Equal(gold - 100, pack.GetMoney());
+
+        // The next store sells 200 potions for 4000 diamonds: too many, so buying opens the charge page instead.
+        int diamonds = pack.GetDiamond();
+        Tap("UIRoot/store_ui_window/rightBtn");
+        Assert.True(HostTests.Wait(m_host, () => HostSession.Find("UIRoot/store_ui_window/canDragScrollView/ItemParent/1_storeItem/num").GetComponent<UILabel>().text == "200"));
+        Tap("UIRoot/store_ui_window/canDragScrollView/ItemParent/1_storeItem");
+        Tap("UIRoot/itemBuy_ui_window/BuyBtn");
+        Assert.True(Open(TortaDorWindowEnum.charge__ui_window), m_output.ToString());
+        m_host.Frames(10);
+        Assert.Equal(diamonds, pack.GetDiamond());
+        Assert.Equal(potions + 5, pack.GetItemByID(610001).num);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.charge__ui_window, false);
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.store_ui_window, false);
     }
 
     [Fact]
-    public void LotteryDrawsFreeThenWithGoldThenTenWithDiamonds()
+    public void LotteryDrawsFreeThenWithGoldThenWithDiamondsAndInTheSoulBox()
     {
         PackSys pack = PackSys.Instance;
         int gold = pack.GetMoney(), diamonds = pack.GetDiamond(), stones = pack.GetItemByID(600001).num;
         Tap("mainCity3D_ui_window/jiuguanBtn");
         Assert.True(Open(TortaDorWindowEnum.lottery_ui_window), m_output.ToString());
+        // The week's hot pet (casketInfo.weekId) is shown at the first open.
+        Assert.True(Open(TortaDorWindowEnum.lottery_weekhot_ui_window));
+        Assert.Equal("fox", HostSession.Find("UIRoot/lottery_weekhot_ui_window/title/lable").GetComponent<UILabel>().text);
         Tap("UIRoot/lottery_ui_window/btn_gold");
         Assert.True(Open(TortaDorWindowEnum.lottery_sec_ui_window));
 
@@ -92,7 +107,83 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         Tap("UIRoot/lottery_sec_ui_window/tentimes_card/draw_ten");
         Assert.True(HostTests.Wait(m_host, () => pack.GetDiamond() == diamonds - 900), m_output.ToString());
         Assert.Equal(stones + 12, pack.GetItemByID(600001).num);
+
+        // The soul box's draw is ten diamond draws at its price.
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.lottery_sec_ui_window, false);
+        Tap("UIRoot/lottery_ui_window/SoulBoxBtn");
+        Assert.Equal("900", HostSession.Find("UIRoot/soulbox_ui_window/diamond_root/label_spenddiamond").GetComponent<UILabel>().text);
+        Tap("UIRoot/soulbox_ui_window/startBtn");
+        Assert.True(HostTests.Wait(m_host, () => pack.GetDiamond() == diamonds - 1800), m_output.ToString());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.soulbox_ui_window, false);
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.lottery_ui_window, false);
+    }
+
+    [Fact]
+    public void VipPagesShowEachLevelsRights()
+    {
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, true);
+        Assert.True(Open(TortaDorWindowEnum.vip_ui_window));
+        // Level 0 shows the first level's page, whose next is level 2.
+        Assert.Equal("VIP2", HostSession.Find("UIRoot/vip_ui_window/label_vip_next").GetComponent<UILabel>().text);
+        Tap("UIRoot/vip_ui_window/nextBtn");
+        Assert.Equal(2, HostSession.Find("UIRoot/vip_ui_window/vipInfoRoot/ItemParent").transform.childCount);
+        Assert.False(HostSession.Find("UIRoot/vip_ui_window/nextBtn").activeSelf);
+        Assert.True(HostSession.Find("UIRoot/vip_ui_window/preBtn").activeSelf);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, false);
+    }
+
+    // The pack's buy button asks the server whether it can be bought, then (a standalone player has no
+    // purchase branch in DiamondChargeWindow.HandleBuy) nothing is paid and no diamonds come.
+    [Fact]
+    public void RechargeListsThePacksAndAddsNoDiamonds()
+    {
+        int diamonds = PackSys.Instance.GetDiamond();
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, true);
+        Tap("UIRoot/vip_ui_window/btn_charge");
+        Assert.True(Open(TortaDorWindowEnum.charge__ui_window), m_output.ToString());
+        Assert.Equal("300", HostSession.Find("UIRoot/charge__ui_window/scroll/ItemParent/DiamondItem1/ico_diamond1/Label").GetComponent<UILabel>().text);
+
+        StringWriter log = new StringWriter();
+        TextWriter stdout = Console.Out;
+        Console.SetOut(log);
+        try
+        {
+            Tap("UIRoot/charge__ui_window/scroll/ItemParent/DiamondItem1/btn_buy");
+            Assert.True(HostTests.Wait(m_host, () => log.ToString().Contains("rec CS_LOGIC_CMD_PLAYER_CAN_BUY")));
+            m_host.Frames(30);
+        }
+        finally
+        {
+            Console.SetOut(stdout);
+        }
+        Assert.DoesNotContain("DIAMOND_ORDER", log.ToString());
+        Assert.Equal(diamonds, PackSys.Instance.GetDiamond());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.charge__ui_window, false);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, false);
+    }
+
+    // A gift bought in the store opens from the bag (btn_more, pricebag_ui_window): its contents come.
+    [Fact]
+    public void GiftFromTheBagOpensIntoItsContents()
+    {
+        PackSys pack = PackSys.Instance;
+        int stones = pack.GetItemByID(600001).num;
+        Tap("mainCity3D_ui_window/storeLv1Root/storeLv1Btn");
+        Assert.True(Open(TortaDorWindowEnum.store_ui_window));
+        Tap("UIRoot/store_ui_window/canDragScrollView/ItemParent/3_storeItem");
+        Tap("UIRoot/itemBuy_ui_window/BuyBtn");
+        Assert.True(HostTests.Wait(m_host, () => pack.GetItemByID(700001).num == 1), m_output.ToString());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.store_ui_window, false);
+
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, true);
+        m_host.Frames(5);
+        Tap("UIRoot/pack_ui_window/ScrollView/packItem_0");
+        Tap("UIRoot/pack_ui_window/btn_more");
+        Assert.True(Open(TortaDorWindowEnum.pricebag_ui_window));
+        Assert.Equal("stone", HostSession.Find("UIRoot/pricebag_ui_window/itemScrollRoot/0/name").GetComponent<UILabel>().text);
+        Tap("UIRoot/pricebag_ui_window/okbtn");
+        Assert.True(HostTests.Wait(m_host, () => pack.GetItemByID(600001).num == stones + 3), m_output.ToString());
+        Assert.Equal(0, pack.GetItemByID(700001).num);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, false);
     }
 }
