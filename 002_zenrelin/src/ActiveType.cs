@@ -3,5 +3,5 @@
 /// </summary>
 public enum ActiveType
 {
-    Expedition,
+    Expedition = 6, // the expedition's VIP bonus (VipActivityAward key 6, as ExpeditionSaoDangWindow asks it)
 }

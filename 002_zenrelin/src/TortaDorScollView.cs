@@ -298,11 +298,11 @@ public class TortaDorScollView
         }
     }
 
-    // Callers set the first row's start before any item is shown, so there is always one.
+    // Callers set the first row's start of each item kind before any item is shown, so there is always one a kind.
     public List<Vector3> getItemStartPos()
     {
         List<Vector3> ls = new List<Vector3>(m_itemStartPosList);
-        if (ls.Count == 0) ls.Add(Vector3.zero);
+        while (ls.Count < Mathf.Max(1, m_constructList.Count)) ls.Add(Vector3.zero);
         return ls;
     }
 

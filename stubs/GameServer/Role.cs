@@ -25,6 +25,8 @@ public static partial class Replies
     static List<int[]> ms_startItems = new List<int[]>();
     // The price of each item, from the client's item table (ResItemsList) the settings file names.
     static Dictionary<int, int> ms_prices = new Dictionary<int, int>();
+    // The client's item table; the tables whose rows an area's replies read lie beside it.
+    static string ms_tables;
 
     // Reads the settings file: "level N", "item ID COUNT" (one a line) and "table PATH" (the item table,
     // relative to the file). Lines starting with # are comments. Null: level 1, an empty bag, no prices.
@@ -41,7 +43,7 @@ public static partial class Replies
                 if (w.Length < 2 || w[0].StartsWith("#")) continue;
                 if (w[0] == "level") ms_startLevel = int.Parse(w[1]);
                 else if (w[0] == "item") ms_startItems.Add(new[] { int.Parse(w[1]), int.Parse(w[2]) });
-                else if (w[0] == "table") ReadPrices(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), w[1]));
+                else if (w[0] == "table") ReadPrices(ms_tables = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), w[1]));
             }
         }
     }

@@ -1,6 +1,7 @@
 // Stand-in for the game's variant of NGUI's UIButtonMessage (not NGUI): on click (or press) calls
 // functionName with the pressed object on target, or on the nearest object up the tree that has such a
-// method (a window's HandleWidgetClick); presses and releases go to HandleWidgetPressed/HandleWidgetRelease.
+// method (a window's HandleWidgetClick); a button set to fire on press or release (a long press, a voice
+// button) also sends its presses and releases to HandleWidgetPressed/HandleWidgetRelease.
 using System.Reflection;
 using UnityEngine;
 
@@ -22,7 +23,7 @@ public class UIButtonMessage : MonoBehaviour
 
     void OnPress(bool isPressed)
     {
-        if (!enabled) return;
+        if (!enabled || trigger == Trigger.OnClick) return;
         Send(isPressed ? "HandleWidgetPressed" : "HandleWidgetRelease", new PressObject { m_GameObject = gameObject });
         if ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease)) Send(functionName, gameObject);
     }
