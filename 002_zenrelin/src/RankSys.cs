@@ -46,7 +46,12 @@ public class RankSys : ISystem
             case RankEnum.TYPE_TEAM_PVE: state = WindowUI.CharWindowType.RankMultiPlayerPveWindow; break;
             default: state = WindowUI.CharWindowType.RankWindow; break;
         }
-        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.rank_ui_window, RessType.RT_Window, true, (int)state);
+        // The window draws its first tab from the stored data (HandleRankWindow.InitRankItem), so it is asked first.
+        ReqRankData(type, () =>
+        {
+            UITempDataPool.InsetData(EnumUITempData.ETD_RankData, GetDataByType(type));
+            TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.rank_ui_window, RessType.RT_Window, true, (int)state);
+        });
     }
 
     /// <summary>

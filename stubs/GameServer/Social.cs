@@ -231,5 +231,18 @@ public static partial class Replies
             }
             if (Change(role, rsp, TableItems("ResActiveRewardList", body.taskActiveReward.id, "reward"))) role.m_activeAwards.Add(body.taskActiveReward.id);
         }
+
+        // Every role by level, the highest first, whatever the list asked for.
+        void CS_LOGIC_CMD_RANK_SHOWINFO(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            List<Role> roles = new List<Role>(ms_roles.Values);
+            roles.Sort((a, b) => b.m_level - a.m_level);
+            rsp.body.RankShowInfoRsp = new SCRankShowInfoRsp();
+            foreach (Role r in roles)
+            {
+                rsp.body.RankShowInfoRsp.infos.Add(new RankInfo { rank = rsp.body.RankShowInfoRsp.infos.Count + 1, rid = r.m_rid, name = r.m_name, level = r.m_level, avatar = r.m_model, zid = m_sid });
+                if (r == role) rsp.body.RankShowInfoRsp.my_rank = rsp.body.RankShowInfoRsp.infos.Count;
+            }
+        }
     }
 }
