@@ -4,5 +4,5 @@
 public enum EnumUISideType
 {
     EST_EnemyType,
-    EST_SelfType,
+    EST_SelfType = 2,
 }

@@ -110,7 +110,8 @@ public static class GameServer
             {
                 tortador.CSPackage req = Serializer.Deserialize<tortador.CSPackage>(msg);
                 Console.WriteLine("uid " + uid + " <- " + req.head.cmd + " seq " + req.head.seq);
-                session.Send(session.Reply(req));
+                tortador.SCPackage rsp = session.Reply(req);
+                if (rsp.body != null) session.Send(rsp); // a handler sets no body for a request the client sends without awaiting a reply
             }
             catch (Exception e)
             {

@@ -1,0 +1,219 @@
+// Stand-in for the game's server (not the real server): the arena ladder, its duels' results and the
+// record of each role's duels; the challenge, the Juxian hall's view and fishing (PVP area).
+using System.Collections.Generic;
+using tortador;
+
+public static partial class Replies
+{
+    // The arena ladder, best rank first: the roles that opened the arena, below three stand-in rows.
+    class ArenaEntry
+    {
+        public long m_rid;
+        public string m_name;
+        public int m_level;
+    }
+
+    static List<ArenaEntry> ms_ladder = new List<ArenaEntry>
+    {
+        new ArenaEntry { m_rid = 1, m_name = "Arena guard 1", m_level = 1 },
+        new ArenaEntry { m_rid = 2, m_name = "Arena guard 2", m_level = 1 },
+        new ArenaEntry { m_rid = 3, m_name = "Arena guard 3", m_level = 1 },
+    };
+
+    const int ArenaTimes = 5;
+    const int ArenaCD = 300;
+    const int ArenaResetCost = 10;
+    const int ArenaBuyCost = 20;
+
+    partial class Role
+    {
+        public int m_arenaSpent;
+        public int m_arenaBought;
+        public int m_arenaCDEnd;
+        public List<Record> m_arenaRecords = new List<Record>();
+        // The view (scene) the role stands in, 0 outside; its place and status there, as the client sends them.
+        public int m_viewScreen;
+        public int m_viewX, m_viewY, m_viewZ, m_viewStatus;
+    }
+
+    // How a role shows in a view: on foot, in the clothes of its profession, with the plain knife.
+    static SCActivityViewEnterNotify ViewEntry(Role role)
+    {
+        SCActivityViewEnterNotify e = new SCActivityViewEnterNotify();
+        e.rid = role.m_rid;
+        e.name = role.m_name;
+        e.level = role.m_level;
+        e.x = role.m_viewX;
+        e.y = role.m_viewY;
+        e.z = role.m_viewZ;
+        e.status = role.m_viewStatus;
+        e.avatar = role.m_model * 1000 + 101;
+        e.weapon = 809000;
+        e.pet = new PetsInfo();
+        e.horse = new detailHorse { horse_hided = 1 };
+        e.guildName = "";
+        e.zname = "";
+        return e;
+    }
+
+    // Sends a push to the other roles online in the role's view.
+    static void PushView(Role role, CS_CMD cmd, SCPackageBody body)
+    {
+        foreach (Role other in ms_roles.Values)
+        {
+            if (other != role && other.m_viewScreen == role.m_viewScreen) Push(other.m_rid, cmd, body);
+        }
+    }
+
+    // The role's place on the ladder (0 based), putting it at the end the first time.
+    static int LadderIndex(Role role)
+    {
+        int index = ms_ladder.FindIndex(e => e.m_rid == role.m_rid);
+        if (index >= 0) return index;
+        ms_ladder.Add(new ArenaEntry { m_rid = role.m_rid, m_name = role.m_name });
+        return ms_ladder.Count - 1;
+    }
+
+    static Opponent ArenaOpponent(int index)
+    {
+        ArenaEntry e = ms_ladder[index];
+        Role role = FindRole(e.m_rid);
+        Opponent o = new Opponent();
+        o.rid = e.m_rid;
+        o.rank = index + 1;
+        o.name = role != null ? role.m_name : e.m_name;
+        o.level = role != null ? role.m_level : e.m_level;
+        o.fight = 1;
+        o.avtar = 1101;
+        o.guildName = "";
+        return o;
+    }
+
+    // What a fight reads of a role: its main weapon, no wing, clothes or pet.
+    static DetailInfo Detail()
+    {
+        DetailInfo info = new DetailInfo();
+        info.wing = new WingInfo();
+        info.avatar = new Avatar();
+        info.pet = new PetsInfo();
+        info.new_equips.Add(new Equip { pos = (int)EquipPos.MainWeapon, equip_id = 809000 });
+        return info;
+    }
+
+    partial class Session
+    {
+        // The own rank, tries and cooldown, the three places above it (below it at the top) and the record.
+        void CS_LOGIC_CMD_ARENA_DATA(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            int index = LadderIndex(role);
+            SCArenaDataRsp data = new SCArenaDataRsp();
+            data.currRank = index + 1;
+            data.historyRank = index + 1;
+            data.times = ArenaTimes + role.m_arenaBought - role.m_arenaSpent;
+            data.buy_times = role.m_arenaBought;
+            data.CDTime = System.Math.Max(0, role.m_arenaCDEnd - Now());
+            int first = System.Math.Max(0, System.Math.Min(index - 3, ms_ladder.Count - 4));
+            for (int i = first; i < ms_ladder.Count && data.opponent.Count < 3; i++)
+            {
+                if (i != index) data.opponent.Add(ArenaOpponent(i));
+            }
+            data.records.AddRange(role.m_arenaRecords);
+            rsp.body.arenaDataRsp = data;
+        }
+
+        void CS_LOGIC_CMD_ARENA_OPPONENT_INFO(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            int index = ms_ladder.FindIndex(e => e.m_rid == body.arenaOpponentInfoReq.rid);
+            rsp.body.arenaOpponentInfoRsp = new SCArenaOpponentInfoRsp();
+            rsp.body.arenaOpponentInfoRsp.detailInfo = Detail();
+            rsp.body.arenaOpponentInfoRsp.basicInfo = index >= 0 ? ArenaOpponent(index) : new Opponent { name = "", guildName = "" };
+        }
+
+        // A duel spends a try and starts the cooldown.
+        void CS_LOGIC_CMD_ARENA_START(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (ArenaTimes + role.m_arenaBought - role.m_arenaSpent <= 0)
+            {
+                rsp.head.errno = CS_ERRNO.ERRNO_ARENA_CHALLENGETIMES_LIMIT;
+                return;
+            }
+            role.m_arenaSpent++;
+            role.m_arenaCDEnd = Now() + ArenaCD;
+            rsp.body.arenaStartRsp = new SCArenaStartRsp();
+            rsp.body.arenaStartRsp.detailInfo = Detail();
+        }
+
+        // Status 1 (the opponent fell) is a win: a winner ranked below takes the opponent's place.
+        void CS_LOGIC_CMD_ARENA_FINISH(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            int index = LadderIndex(role);
+            int other = ms_ladder.FindIndex(e => e.m_rid == body.arenaFinishReq.rid);
+            Record record = new Record();
+            record.type = 1;
+            record.status = body.arenaFinishReq.status;
+            record.time = Now();
+            record.avtar = 1101;
+            record.oldrank = index + 1;
+            record.opponentName = other >= 0 ? ArenaOpponent(other).name : "";
+            record.opponentLevel = other >= 0 ? ArenaOpponent(other).level : 0;
+            if (body.arenaFinishReq.status == 1 && other >= 0 && other < index)
+            {
+                ArenaEntry e = ms_ladder[other];
+                ms_ladder[other] = ms_ladder[index];
+                ms_ladder[index] = e;
+                index = other;
+            }
+            record.newrank = index + 1;
+            role.m_arenaRecords.Insert(0, record);
+            rsp.body.arenaFinishRsp = new SCArenaFinishRsp();
+        }
+
+        // The top three of the ladder, for the Juxian hall's statues.
+        void CS_LOGIC_CMD_ARENA_TOPTHREE_INFO(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.arenaTopthreeInfoRsp = new SCArenaTopthreeInfoRsp();
+        }
+
+        // Entering a view: the roles already there, the role itself among them; they see it enter.
+        void CS_LOGIC_CMD_ENTER_VIEW__Pvp(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_viewScreen = body.viewEnterReq.screen;
+            role.m_viewX = body.viewEnterReq.x;
+            role.m_viewY = body.viewEnterReq.y;
+            role.m_viewStatus = 0;
+            rsp.body.viewEnterRsp = new SCActivityViewEnter();
+            foreach (Role other in ms_roles.Values)
+            {
+                if (other.m_viewScreen == role.m_viewScreen && ms_online.ContainsKey(other.m_rid) || other == role) rsp.body.viewEnterRsp.list.Add(ViewEntry(other));
+            }
+            PushView(role, CS_CMD.CS_LOGIC_CMD_ENTER_NOTIFY, new SCPackageBody { viewEnterNotifyRsp = ViewEntry(role) });
+        }
+
+        // Moves and leaves are sent without awaiting a reply (no body: none is sent); the others see them.
+        void CS_LOGIC_CMD_MOVE__Pvp(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_viewX = body.viewMoveReq.x;
+            role.m_viewY = body.viewMoveReq.y;
+            role.m_viewZ = body.viewMoveReq.z;
+            PushView(role, CS_CMD.CS_LOGIC_CMD_MOVE, new SCPackageBody { viewMoveRsp = new SCActivityViewMove { rid = role.m_rid, x = role.m_viewX, y = role.m_viewY, z = role.m_viewZ } });
+            rsp.body = null;
+        }
+
+        void CS_LOGIC_CMD_LEAVE_VIEW__Pvp(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            PushView(role, CS_CMD.CS_LOGIC_CMD_LEAVE_VIEW, new SCPackageBody { viewLeaveRsp = new SCActivityViewLeave { rid = role.m_rid } });
+            role.m_viewScreen = 0;
+            rsp.body = null;
+        }
+
+        void CS_LOGIC_CMD_ARENA_RESET_CD(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (Change(role, rsp, DiamondId, -ArenaResetCost)) role.m_arenaCDEnd = 0;
+        }
+
+        void CS_LOGIC_CMD_ARENA_BUY_TIMES(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (Change(role, rsp, DiamondId, -ArenaBuyCost)) role.m_arenaBought++;
+        }
+    }
+}

@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Net.Sockets;
+using System.Threading;
+using tortador;
+using UnityEngine;
+using Xunit;
+
+// The arena and the Juxian hall, from the main city of a new role, through the server stand-in.
+public class PvpTests
+{
+    static string Label(string path)
+    {
+        return HostSession.Find(path).GetComponent<UILabel>().text;
+    }
+
+    [Fact]
+    public void ArenaShowsRankAndOpponentsTheirDetailsAndADuelEntersTheArena()
+    {
+        ServerRecordTests.InMainCity((host, output) =>
+        {
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            host.Run("click mainCity3D_ui_window/pvpRoot/pvpBtn", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_main_ui_window)), output.ToString());
+            SCArenaDataRsp data = GameRoot.GetGameSystem<PVPSys>().m_data[0];
+            Assert.Equal(data.currRank.ToString(), Label("UIRoot/pvp_main_ui_window/self_info/cur_value"));
+            Assert.Equal("5/5", Label("UIRoot/pvp_main_ui_window/self_info/times_value"));
+            Assert.Equal(3, data.opponent.Count);
+            Assert.Equal(data.opponent[2].name, Label("UIRoot/pvp_main_ui_window/hero_card_2/name"));
+            Assert.True(data.opponent[2].rank < data.currRank);
+
+            // An opponent's picture asks for its details and opens the arena's detail window.
+            host.Run("click UIRoot/pvp_main_ui_window/hero_pic_2", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.jingji_sec_ui_window)), output.ToString());
+            Assert.False(mgr.CheckWindowOpen(TortaDorWindowEnum.check_main_ui_window));
+            mgr.SetWindowStatus(TortaDorWindowEnum.jingji_sec_ui_window, false);
+
+            Thread.Sleep(400);
+            host.Run("click UIRoot/pvp_main_ui_window/duel_btn_2", output);
+            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.PVPState), "duel");
+            Assert.Equal(data.opponent[2].rid, GameRoot.GetGameSystem<PVPSys>().GetEnemyInfo().base_data.rid);
+        });
+    }
+
+    [Fact]
+    public void JuxianHallShowsAnotherRoleEnteringMovingAndLeaving()
+    {
+        ServerRecordTests.InMainCity((host, output) =>
+        {
+            host.Run("click mainCity3D_ui_window/juxianzhuanRoot/juxianzhuanBtn", output);
+            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.JuXianZhuangState
+                && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.juxianzhuang_ui_window)), output.ToString());
+            ulong uid = 99000 + (ulong)new System.Random().Next(999);
+            long rid = (long)uid * 1000 + 1;
+            using (TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
+            {
+                Stream s = other.GetStream();
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "other", model = 1 } }, uid);
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_ENTER_VIEW, new CSPackageBody { viewEnterReq = new CSActivityViewEnter { screen = (int)SceneType.JuXianZhuang } }, 0);
+                Assert.True(HostTests.Wait(host, () => SceneManager.Instance.GetObjectByRid(rid) != null), output.ToString());
+                host.Frames(5);
+                Assert.Equal("other", Label("UIRoot/juxianzhuang_ui_window/nameroot/Player_" + rid + "/uname"));
+
+                Transform seen = SceneManager.Instance.GetObjectByRid(rid).transform;
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_MOVE, new CSPackageBody { viewMoveReq = new CSActivityViewMove { x = 300, y = 400 } }, 0);
+                Assert.True(HostTests.Wait(host, () => Vector3.Distance(seen.position, new Vector3(3, seen.position.y, 4)) < 0.5f), "move " + seen.position);
+
+                bool left = false;
+                EventSys.Instance.AddHander(EEventType.PlayerLeaveScene, (e, p1, p2) => left |= ((SceneObjectID)p1).rid == rid);
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_LEAVE_VIEW, new CSPackageBody { viewLeaveReq = new CSActivityViewLeave() }, 0);
+                Assert.True(HostTests.Wait(host, () => left), "leave");
+            }
+        });
+    }
+}
