@@ -37,7 +37,8 @@ public class PvpTests
 
             Thread.Sleep(400);
             host.Run("click UIRoot/pvp_main_ui_window/duel_btn_2", output);
-            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.PVPState), "duel");
+            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.PVPState
+                && GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Normal), "duel " + GameState.GetLevelStateType());
             Assert.Equal(data.opponent[2].rid, GameRoot.GetGameSystem<PVPSys>().GetEnemyInfo().base_data.rid);
         });
     }

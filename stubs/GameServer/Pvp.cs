@@ -89,13 +89,14 @@ public static partial class Replies
         return o;
     }
 
-    // What a fight reads of a role: its main weapon, no wing, clothes or pet.
+    // What a fight reads of a role: its main weapon; every other part (wing, clothes, pet, ...) empty.
     static DetailInfo Detail()
     {
         DetailInfo info = new DetailInfo();
-        info.wing = new WingInfo();
-        info.avatar = new Avatar();
-        info.pet = new PetsInfo();
+        foreach (System.Reflection.PropertyInfo p in typeof(DetailInfo).GetProperties())
+        {
+            if (p.CanWrite && p.PropertyType.IsClass && p.PropertyType != typeof(string) && p.GetValue(info, null) == null) p.SetValue(info, System.Activator.CreateInstance(p.PropertyType), null);
+        }
         info.new_equips.Add(new Equip { pos = (int)EquipPos.MainWeapon, equip_id = 809000 });
         return info;
     }
