@@ -20,6 +20,8 @@ public static partial class Replies
         // The expedition (map type 1): the stages fought (mapID, status 1 won, rewardStatus 1 taken) and the hp left.
         public List<ExpeditionMap> m_expeditionMaps = new List<ExpeditionMap>();
         public float m_expeditionHp = 1;
+        // The snatch: the fragment (ResComposeList item) of the fight started.
+        public int m_snatchItem;
     }
 
     partial class Session
@@ -55,6 +57,24 @@ public static partial class Replies
             rsp.body.towerDataRsp = TowerData(role);
             rsp.body.activityGetCDtimeRsp = ActivityTimes(role);
             rsp.body.expeditionDataRsp = ExpeditionData(role);
+        }
+
+        // An activity's fight (ResActivityList ID 1TTLL: type TT, level LL): the drops' random seeds.
+        void CS_LOGIC_CMD_ACTIVITY_START(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.activityStartRsp = new SCActivityStartRsp();
+            rsp.body.activityStartRsp.random.AddRange(new[] { 1, 2, 3 });
+        }
+
+        // A won activity fight spends one of the type's fights and gives its reward (status 0: accepted).
+        void CS_LOGIC_CMD_ACTIVITY_FINISH(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CSActivityFinishReq req = body.activityFinishReq;
+            rsp.body.activityFinishRsp = new SCActivityFinishRsp { mapID = req.mapID };
+            if (req.status != 1) return;
+            role.m_activityTimes[req.mapID / 100 % 100]--;
+            rsp.body.activityFinishRsp.dropItems.Add(new CSItem { id = PveModeReward, num = 1 });
+            Change(role, rsp, PveModeReward, 1);
         }
 
         SCExpeditionDataRsp ExpeditionData(Role role)
@@ -129,6 +149,32 @@ public static partial class Replies
             int type = body.towerResetlayerReq.type;
             role.m_towerUsedResets++;
             role.m_towerLayer[type] = System.Math.Max(1, role.m_towerLayer[type] - 50);
+        }
+
+        // The snatch's opponents: the other roles on the server.
+        void CS_LOGIC_CMD_SNATCH_SEARCH(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.snatchSearchRsp = new SCSnatchSearchRsp();
+            foreach (Role other in ms_roles.Values)
+            {
+                if (other == role) continue;
+                rsp.body.snatchSearchRsp.players.Add(new SnatchPlayer { rid = other.m_rid, name = other.m_name, level = other.m_level, avatar = other.m_model });
+            }
+        }
+
+        void CS_LOGIC_CMD_SNATCH_START(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_snatchItem = body.snatchStartReq.id;
+            rsp.body.snatchStartRsp = new SCSnatchStartRsp { detailInfo = new DetailInfo() };
+        }
+
+        // A won snatch gets the fragment.
+        void CS_LOGIC_CMD_SNATCH_FINISH(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.snatchFinishRsp = new SCSnatchFinishRsp { isGot = body.snatchFinishReq.status == 1 };
+            if (!rsp.body.snatchFinishRsp.isGot) return;
+            rsp.body.snatchFinishRsp.items.Add(new CSItem { id = role.m_snatchItem, num = 1 });
+            Change(role, rsp, role.m_snatchItem, 1);
         }
     }
 }
