@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
+using tortador;
 using Xunit;
 
 /// <summary>The PvE modes from the main city's buildings, on the server stand-in's record.</summary>
@@ -73,6 +75,28 @@ public class PveModesTests
             Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.beauty_ui_window)));
             Assert.Equal(2, sys.getActivityFightTimeByType(ActivityType.Activity_ProectGirlOne));
             Assert.Equal("", output.ToString());
+        });
+    }
+
+    // The snatch building lists the recipe's fragments; a fragment's search lists the other roles as
+    // opponents (here a role made on a connection of its own).
+    [Fact]
+    public void SnatchSearchListsTheOtherRoles()
+    {
+        InMainCity((host, output) =>
+        {
+            using (TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
+            {
+                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "other", model = 1 } }, 99002);
+                host.Run("click mainCity3D_ui_window/weaponStrongBtn", output);
+                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.qiangduo_gem_ui_window)));
+                Thread.Sleep(400);
+                host.Run("click UIRoot/qiangduo_gem_ui_window/suipian1", output);
+                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.qiangduo_sec_ui_window)));
+                Assert.Equal(26101, SnatchSys.Instance.SnatchItemId);
+                Assert.Contains(SnatchSys.Instance.EnemysList, e => e.record.name == "other");
+                Assert.DoesNotContain(SnatchSys.Instance.EnemysList, e => e.record.rid == CAccMgr.Instance.RID);
+            }
         });
     }
 }

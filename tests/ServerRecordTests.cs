@@ -60,7 +60,7 @@ public class ServerRecordTests
 
     // A request on a raw logic connection; the first carries NetToken's header (uid 8, ts 4, ver 2,
     // index 2, token length 2) before the message, as CNetConnection sends it.
-    static void Send(Stream s, CS_CMD cmd, CSPackageBody body, ulong uid)
+    internal static void Send(Stream s, CS_CMD cmd, CSPackageBody body, ulong uid)
     {
         MemoryStream ms = new MemoryStream();
         if (uid != 0)
