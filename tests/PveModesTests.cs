@@ -99,4 +99,17 @@ public class PveModesTests
             }
         });
     }
+
+    // The team dungeon's building enters its waiting scene on the stand-in's scene entry.
+    [Fact]
+    public void TeamDungeonEntersItsWaitingScene()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("click mainCity3D_ui_window/mijingxunbaoBtn", output);
+            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.JuXianZhuangState
+                && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.pve_team_wait_ui_window)));
+            Assert.Equal((int)SceneType.PveTeamWait, SceneManager.Instance.m_curSceneType);
+        });
+    }
 }

@@ -176,5 +176,14 @@ public static partial class Replies
             rsp.body.snatchFinishRsp.items.Add(new CSItem { id = role.m_snatchItem, num = 1 });
             Change(role, rsp, role.m_snatchItem, 1);
         }
+
+        // Entering the world boss's or the team dungeon's waiting scene: the role alone, at the origin.
+        void CS_LOGIC_CMD_ENTER_VIEW__PveModes(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            int screen = body.viewEnterReq.screen;
+            if (screen != (int)SceneType.WorldBoss && screen != (int)SceneType.PveTeamWait) return;
+            rsp.body.viewEnterRsp = new SCActivityViewEnter();
+            rsp.body.viewEnterRsp.list.Add(new SCActivityViewEnterNotify { rid = role.m_rid, name = role.m_name, level = role.m_level });
+        }
     }
 }
