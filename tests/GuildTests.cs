@@ -10,7 +10,7 @@ public class GuildFixture : IDisposable
 {
     public HostSession m_host;
     public StringWriter m_output = new StringWriter();
-    // The gold the last guild made through the create window took.
+    // The diamonds the last guild made through the create window took.
     public int m_createCost;
 
     public GuildFixture()
@@ -63,12 +63,12 @@ public class GuildTests : IClassFixture<GuildFixture>
     }
 
     // The guild building's label opens the guild's menu, or the guild list, where a typed name and
-    // the gold button make the guild whose menu follows.
+    // the diamond button make the guild whose menu follows.
     void InGuild()
     {
         TortaDorWindowMgr.Instance.ReturnToMainCity();
         m_host.Frames(12);
-        int gold = PackSys.Instance.GetMoney();
+        int diamonds = PackSys.Instance.GetDiamond();
         Click("UIRoot/mainCity2D_ui_window/gonghui");
         if (!GuildSys.Instance.CheckHasJoinGuild())
         {
@@ -76,18 +76,29 @@ public class GuildTests : IClassFixture<GuildFixture>
             Click("UIRoot/guild_main_ui_window/createBtn");
             Assert.True(Open(TortaDorWindowEnum.guild_create_ui_window));
             m_host.Run("type UIRoot/guild_create_ui_window/body/content/input Lions", m_f.m_output);
-            Click("UIRoot/guild_create_ui_window/gold/btn_gold");
-            Assert.True(Wait(() => Data.m_guildInfo != null && PackSys.Instance.GetMoney() != gold), m_f.m_output.ToString());
-            m_f.m_createCost = gold - PackSys.Instance.GetMoney();
+            Click("UIRoot/guild_create_ui_window/diamond/btn_diamond");
+            Assert.True(Wait(() => Data.m_guildInfo != null && PackSys.Instance.GetDiamond() != diamonds), m_f.m_output.ToString());
+            m_f.m_createCost = diamonds - PackSys.Instance.GetDiamond();
         }
         Assert.True(Wait(() => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.guild_menu_ui_window) && Data.m_guildInfo != null), m_f.m_output.ToString());
     }
 
-    // Another role, made on a raw connection, sends a request about the guild.
+    // Another role, made on a raw connection, sends a request about the guild and reads up to its reply.
     long OtherRole(TcpClient other, ulong uid, string name, CS_CMD cmd, CSPackageBody body)
     {
         ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = name, model = 1 } }, uid);
         ServerRecordTests.Send(other.GetStream(), cmd, body, 0);
+        SCPackage rsp;
+        do
+        {
+            byte[] len = new byte[2];
+            other.GetStream().Read(len, 0, 2);
+            byte[] pkt = new byte[len[0] << 8 | len[1]];
+            for (int n = 0; n < pkt.Length; ) n += other.GetStream().Read(pkt, n, pkt.Length - n);
+            rsp = ProtoBuf.Serializer.Deserialize<SCPackage>(new MemoryStream(pkt));
+        }
+        while (rsp.head.cmd != cmd);
+        Assert.Equal(CS_ERRNO.COMMON_SUCCESS, rsp.head.errno);
         return (long)uid * 1000 + 1;
     }
 
@@ -113,11 +124,11 @@ public class GuildTests : IClassFixture<GuildFixture>
     }
 
     [Fact]
-    public void CreatedGuildShowsItsNameInTheMenuAndTakesItsGold()
+    public void CreatedGuildShowsItsNameInTheMenuAndTakesItsDiamonds()
     {
         InGuild();
-        Assert.Equal("Lions", HostSession.Find("UIRoot/guild_menu_ui_window/guildTitle/guildName").GetComponent<UILabel>().text);
-        Assert.Equal(20000, m_f.m_createCost);
+        Assert.Equal(Data.m_guildInfo.name, HostSession.Find("UIRoot/guild_menu_ui_window/guildTitle/guildName").GetComponent<UILabel>().text);
+        Assert.Equal(500, m_f.m_createCost);
         Assert.Equal(1, Data.m_selfInfo.job);
     }
 
@@ -166,6 +177,45 @@ public class GuildTests : IClassFixture<GuildFixture>
     }
 
     [Fact]
+    public void LeaderRenamesTheGuildForDiamonds()
+    {
+        InGuild();
+        int diamonds = PackSys.Instance.GetDiamond();
+        Click("UIRoot/guild_menu_ui_window/noticeboard/rename");
+        Assert.True(Open(TortaDorWindowEnum.guild_rename_ui_window));
+        m_host.Run("type UIRoot/guild_rename_ui_window/input_name Tigers", m_f.m_output);
+        Click("UIRoot/guild_rename_ui_window/surebtn1");
+        Assert.True(Open(TortaDorWindowEnum.error_ui_window));
+        Click("UIRoot/error_ui_window/okbtn");
+        Assert.True(Wait(() => Data.m_guildInfo.name == "Tigers" && PackSys.Instance.GetDiamond() == diamonds - 500), m_f.m_output.ToString());
+    }
+
+    [Fact]
+    public void MemberQuitsTheGuildItJoinedInOneKey()
+    {
+        InGuild();
+        Click("UIRoot/guild_menu_ui_window/menu/exit");
+        Click("UIRoot/error_ui_window/okbtn");
+        Assert.True(Wait(() => !GuildSys.Instance.CheckHasJoinGuild()));
+        using (TcpClient other = Connect())
+        {
+            OtherRole(other, 99103, "Dara", CS_CMD.CS_LOGIC_CMD_GUILD_CREATE, new CSPackageBody { guildCreateReq = new CSGuildCreateReq { cost = 2, name = "Owls" } });
+            TortaDorWindowMgr.Instance.ReturnToMainCity();
+            Click("UIRoot/mainCity2D_ui_window/gonghui");
+            Assert.True(Open(TortaDorWindowEnum.guild_main_ui_window));
+            Click("UIRoot/guild_main_ui_window/addallBtn");
+            Assert.True(Open(TortaDorWindowEnum.guild_tips_ui_window));
+            Click("UIRoot/guild_tips_ui_window/btn1/confirm1Btn");
+            Assert.True(Wait(() => Data.m_guildInfo != null && Data.m_guildInfo.name == "Owls" && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.guild_menu_ui_window)), m_f.m_output.ToString());
+            Assert.Equal(3, Data.m_selfInfo.job);
+            Click("UIRoot/guild_menu_ui_window/menu/exit");
+            Assert.True(Open(TortaDorWindowEnum.guild_tips_ui_window));
+            Click("UIRoot/guild_tips_ui_window/btn2/confirm2Btn");
+            Assert.True(Wait(() => !GuildSys.Instance.CheckHasJoinGuild()));
+        }
+    }
+
+    [Fact]
     public void LeaderDisbandsTheGuildFromItsMenu()
     {
         InGuild();
@@ -202,13 +252,30 @@ public class GuildTests : IClassFixture<GuildFixture>
     }
 
     [Fact]
-    public void GuildDungeonOpensFromTheMenu()
+    public void BootyApplicationQueuesTheRole()
+    {
+        InGuild();
+        Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_2/item_3");
+        Assert.True(Open(TortaDorWindowEnum.guild_booty_ui_window));
+        Assert.True(Wait(() => Data.m_bootyData != null && Data.m_bootyData.Count > 0));
+        Click("UIRoot/guild_booty_ui_window/booty_scroll_view_root/ItemParent/booty_0/item_0/apply");
+        Assert.True(Wait(() => GuildSys.Instance.IsSelfAppliedBooty() == Data.m_bootyData[0].itemid));
+    }
+
+    [Fact]
+    public void GuildDungeonCityOpensToItsStages()
     {
         InGuild();
         Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_2/item_1");
         Assert.True(Open(TortaDorWindowEnum.guild_fuben_main_ui_window));
-        Assert.True(GuildSys.Instance.CheckIsRequestNetData());
-        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_fuben_main_ui_window, false);
+        string city = "UIRoot/guild_fuben_main_ui_window/scroll_view_root/ItemParent/0_guild_fuben_main_item/0_city";
+        Click(city);
+        Assert.True(Open(TortaDorWindowEnum.error_ui_window));
+        Click("UIRoot/error_ui_window/okbtn");
+        Assert.True(Wait(() => GuildSys.Instance.getCurAttackCity().Contains(1)), m_f.m_output.ToString());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.error_ui_window, false);
+        Click(city);
+        Assert.True(Open(TortaDorWindowEnum.guild_fuben_sec_ui_window));
     }
 
     [Fact]

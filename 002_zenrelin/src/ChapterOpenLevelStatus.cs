@@ -1,8 +1,8 @@
 /// <summary>
-/// State of a guild dungeon city.
+/// State of a guild dungeon city, as the server numbers it (1 opened and under attack, 2 taken).
 /// </summary>
 public enum ChapterOpenLevelStatus
 {
-    acheived,
-    curAchieve,
+    acheived = 1,
+    curAchieve = 2,
 }

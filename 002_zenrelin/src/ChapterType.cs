@@ -3,7 +3,7 @@
 /// </summary>
 public enum ChapterType
 {
-    mc_chapterCityNum,
-    mc_cityStartStage,
-    mc_maxCityNum,
+    mc_chapterCityNum = 3,
+    mc_cityStartStage = 1,
+    mc_maxCityNum = 2,
 }

@@ -11,6 +11,9 @@ public static partial class Replies
     const int GuildCreateDiamond = 500;
     const int GuildDiceTimes = 5;
     const int GuildDiceCost = 20;
+    // A rename takes the rename card or these diamonds (HandleGuildReNameWindow).
+    const int GuildRenameCardId = 100270;
+    const int GuildRenameDiamond = 500;
     // What one dig of the mine gives (the first vein's gold).
     const int GuildMineGold = 1000;
 
@@ -29,6 +32,10 @@ public static partial class Replies
         public Dictionary<long, int> m_jobs = new Dictionary<long, int>();
         public List<long> m_applicants = new List<long>();
         public List<GuildLog> m_logs = new List<GuildLog>();
+        // The dungeon cities the leader opened.
+        public List<int> m_cities = new List<int>();
+        // The booty by item id: the guild's stock and who applied for it.
+        public Dictionary<int, ZlpInfo> m_booty = new Dictionary<int, ZlpInfo>();
     }
 
     partial class Role
@@ -40,6 +47,7 @@ public static partial class Replies
     }
 
     static Dictionary<int, Guild> ms_guilds = new Dictionary<int, Guild>();
+    static int ms_lastGuildId;
 
     // The role's guild, or null.
     static Guild GuildOf(Role role)
@@ -143,7 +151,7 @@ public static partial class Replies
         {
             bool gold = body.guildCreateReq.cost == 1;
             if (GuildOf(role) != null || !Change(role, rsp, gold ? GoldId : DiamondId, gold ? -GuildCreateGold : -GuildCreateDiamond)) return;
-            Guild g = new Guild { m_id = ms_guilds.Count + 1, m_name = body.guildCreateReq.name, m_leader = role.m_rid };
+            Guild g = new Guild { m_id = ++ms_lastGuildId, m_name = body.guildCreateReq.name, m_leader = role.m_rid };
             g.m_jobs[role.m_rid] = 1;
             ms_guilds[g.m_id] = g;
         }
@@ -207,17 +215,19 @@ public static partial class Replies
             }
         }
 
-        // The first guild joins the role.
+        // The newest guild takes the role (gid 0 when there is none).
         void CS_LOGIC_CMD_GUILD_ONE_KEY_ADD(Role role, CSPackageBody body, SCPackage rsp)
         {
             rsp.body.guildOneKeyAddRsp = new SCGuildOneKeyAddRsp();
+            Guild newest = null;
             foreach (Guild g in ms_guilds.Values)
             {
-                GuildJoin(g, role);
-                rsp.body.guildOneKeyAddRsp.gid = g.m_id;
-                rsp.body.guildOneKeyAddRsp.name = g.m_name;
-                return;
+                if (newest == null || g.m_id > newest.m_id) newest = g;
             }
+            if (newest == null) return;
+            GuildJoin(newest, role);
+            rsp.body.guildOneKeyAddRsp.gid = newest.m_id;
+            rsp.body.guildOneKeyAddRsp.name = newest.m_name;
         }
 
         void CS_LOGIC_CMD_GUILD_APPLICANTS(Role role, CSPackageBody body, SCPackage rsp)
@@ -351,16 +361,57 @@ public static partial class Replies
             rsp.body.guildMineStartRsp.items.Add(new CSItem { id = GoldId, num = GuildMineGold });
         }
 
-        // The booty: nothing to share yet.
         void CS_LOGIC_CMD_GUILD_ZLP_INFO(Role role, CSPackageBody body, SCPackage rsp)
         {
             rsp.body.guildZlpInfoRsp = new SCGuildZlpInfoRsp();
+            rsp.body.guildZlpInfoRsp.items.AddRange(GuildOf(role).m_booty.Values);
         }
 
-        // The guild dungeon: the day's fights, no city taken or under attack yet.
+        // An application for a booty item puts the role in its queue.
+        void CS_LOGIC_CMD_GUILD_ZLP_REQ(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Guild g = GuildOf(role);
+            ZlpInfo booty;
+            if (!g.m_booty.TryGetValue(body.guildZlpSqReq.itemid, out booty)) g.m_booty[body.guildZlpSqReq.itemid] = booty = new ZlpInfo { itemid = body.guildZlpSqReq.itemid };
+            if (!booty.reqRole.Contains(role.m_rid)) booty.reqRole.Add(role.m_rid);
+        }
+
+        // The leader hands one of the stock to an applicant.
+        void CS_LOGIC_CMD_GUILD_ZLP_FEN(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            ZlpInfo booty = GuildOf(role).m_booty[body.guildZlpFenReq.itemid];
+            if (booty.num <= 0) return;
+            booty.num--;
+            booty.reqRole.Remove(body.guildZlpFenReq.rid);
+            Change(FindRole(body.guildZlpFenReq.rid), rsp, booty.itemid, 1);
+        }
+
+        // A new name for the guild, paid by the rename card or diamonds; the members learn it by the push.
+        void CS_LOGIC_CMD_GUILD_RENAME(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Guild g = GuildOf(role);
+            if (!Change(role, rsp, body.guildRenameReq.isItem ? GuildRenameCardId : DiamondId, body.guildRenameReq.isItem ? -1 : -GuildRenameDiamond)) return;
+            g.m_name = body.guildRenameReq.name;
+            GuildPush(g, CS_CMD.CS_LOGIC_CMD_GUILD_RENAME_PUSH, new SCPackageBody { guildRenamePushRsp = new SCGuildRenamePushRsp { newname = g.m_name } });
+        }
+
+        // The guild dungeon: the day's fights and the cities under attack.
         void CS_LOGIC_CMD_GUILD_PWORLD_DATA(Role role, CSPackageBody body, SCPackage rsp)
         {
             rsp.body.guildPworldDataRsp = new SCGuildPworldDataRsp { times = 0, surplus_times = 3 };
+            foreach (int city in GuildOf(role).m_cities)
+            {
+                rsp.body.guildPworldDataRsp.citys.Add(new AttackCity { cityID = city });
+            }
+        }
+
+        // The leader opens a city; the members learn it as the city's reset push.
+        void CS_LOGIC_CMD_GUILD_PWORLD_OPEN_CITY(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Guild g = GuildOf(role);
+            if (!g.m_cities.Contains(body.guildPworldOpencityReq.cityID)) g.m_cities.Add(body.guildPworldOpencityReq.cityID);
+            rsp.body.guildPworldOpencityRsp = new SCGuildPworldOpencityRsp();
+            GuildPush(g, CS_CMD.CS_LOGIC_CMD_GUILD_PWORLD_RESET_CITY_PUSH, new SCPackageBody { guildPworldResetcityPushRsp = new SCGuildPworldResetcityPushRsp { cityID = body.guildPworldOpencityReq.cityID } });
         }
 
         // The war: no time set by the game master.
