@@ -279,14 +279,20 @@ public class GuildTests : IClassFixture<GuildFixture>
     }
 
     [Fact]
-    public void GuildWarAndLastWeekRankOpen()
+    public void GuildWarItsRankAndRewardsAndLastWeekRankOpen()
     {
         InGuild();
         Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_1/item_1");
         Assert.True(Open(TortaDorWindowEnum.guildwar_main_ui_window));
+        Click("UIRoot/guildwar_main_ui_window/award");
+        Assert.True(Open(TortaDorWindowEnum.guildwar_reward_ui_window));
+        Click("UIRoot/guildwar_main_ui_window/damageRankBtn");
+        Assert.True(Open(TortaDorWindowEnum.guildwar_rank_ui_window));
         TortaDorWindowMgr.Instance.ReturnToMainCity();
         Click("UIRoot/mainCity2D_ui_window/gonghuizhanji");
         Assert.True(Open(TortaDorWindowEnum.guildwar_lastweek_ui_window));
+        Click("UIRoot/guildwar_lastweek_ui_window/anchor_left/rankBtn");
+        Assert.True(Open(TortaDorWindowEnum.guildwar_lastweek_rank_ui_window));
         TortaDorWindowMgr.Instance.ReturnToMainCity();
     }
 }
