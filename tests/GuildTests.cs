@@ -10,8 +10,9 @@ public class GuildFixture : IDisposable
 {
     public HostSession m_host;
     public StringWriter m_output = new StringWriter();
-    // The diamonds the last guild made through the create window took.
+    // What the last guild made through the create window took, in gold or diamonds.
     public int m_createCost;
+    public bool m_createdWithGold;
 
     public GuildFixture()
     {
@@ -63,12 +64,11 @@ public class GuildTests : IClassFixture<GuildFixture>
     }
 
     // The guild building's label opens the guild's menu, or the guild list, where a typed name and
-    // the diamond button make the guild whose menu follows.
+    // the gold button (the diamond one once the gold is short) make the guild whose menu follows.
     void InGuild()
     {
         TortaDorWindowMgr.Instance.ReturnToMainCity();
         m_host.Frames(12);
-        int diamonds = PackSys.Instance.GetDiamond();
         Click("UIRoot/mainCity2D_ui_window/gonghui");
         if (!GuildSys.Instance.CheckHasJoinGuild())
         {
@@ -76,9 +76,12 @@ public class GuildTests : IClassFixture<GuildFixture>
             Click("UIRoot/guild_main_ui_window/createBtn");
             Assert.True(Open(TortaDorWindowEnum.guild_create_ui_window));
             m_host.Run("type UIRoot/guild_create_ui_window/body/content/input Lions", m_f.m_output);
-            Click("UIRoot/guild_create_ui_window/diamond/btn_diamond");
-            Assert.True(Wait(() => Data.m_guildInfo != null && PackSys.Instance.GetDiamond() != diamonds), m_f.m_output.ToString());
-            m_f.m_createCost = diamonds - PackSys.Instance.GetDiamond();
+            m_f.m_createdWithGold = PackSys.Instance.GetMoney() >= 20000;
+            Func<int> paid = () => m_f.m_createdWithGold ? PackSys.Instance.GetMoney() : PackSys.Instance.GetDiamond();
+            int before = paid();
+            Click(m_f.m_createdWithGold ? "UIRoot/guild_create_ui_window/gold/btn_gold" : "UIRoot/guild_create_ui_window/diamond/btn_diamond");
+            Assert.True(Wait(() => Data.m_guildInfo != null && paid() != before), m_f.m_output.ToString());
+            m_f.m_createCost = before - paid();
         }
         Assert.True(Wait(() => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.guild_menu_ui_window) && Data.m_guildInfo != null), m_f.m_output.ToString());
     }
@@ -124,11 +127,11 @@ public class GuildTests : IClassFixture<GuildFixture>
     }
 
     [Fact]
-    public void CreatedGuildShowsItsNameInTheMenuAndTakesItsDiamonds()
+    public void CreatedGuildShowsItsNameInTheMenuAndTakesItsPrice()
     {
         InGuild();
         Assert.Equal(Data.m_guildInfo.name, HostSession.Find("UIRoot/guild_menu_ui_window/guildTitle/guildName").GetComponent<UILabel>().text);
-        Assert.Equal(500, m_f.m_createCost);
+        Assert.Equal(m_f.m_createdWithGold ? 20000 : 500, m_f.m_createCost);
         Assert.Equal(1, Data.m_selfInfo.job);
     }
 
@@ -162,6 +165,36 @@ public class GuildTests : IClassFixture<GuildFixture>
             OpMember(rid, 0);
             Assert.True(Wait(() => !Data.m_guildMembers.Exists(m => m.rid == rid)), "kicked");
         }
+    }
+
+    [Fact]
+    public void LeaderOpensTheGuildPublishesAndHandsItOver()
+    {
+        InGuild();
+        MemberWindow();
+        Click("UIRoot/guild_member_ui_window/member_window_1/setBtn");
+        Assert.True(Open(TortaDorWindowEnum.guild_recruit_ui_window));
+        HostSession.Find("UIRoot/guild_recruit_ui_window/checkbox").GetComponent<UIToggle>().value = true;
+        Click("UIRoot/guild_recruit_ui_window/saveBtn");
+        Assert.True(Wait(() => Data.m_guildInfo.audit == 0), "joining needs no approval");
+        Click("UIRoot/guild_member_ui_window/member_window_1/publishBtn");
+        Assert.True(Open(TortaDorWindowEnum.guild_join_ui_window));
+        Click("UIRoot/guild_join_ui_window/applyBtn");
+        Assert.True(Wait(() => Data.m_guildInfo.recruit_time > 0 && !TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.guild_join_ui_window)), "published");
+        using (TcpClient other = Connect())
+        {
+            long rid = OtherRole(other, 99104, "Edda", CS_CMD.CS_LOGIC_CMD_GUILD_APPLY, new CSPackageBody { guildApplyReq = new CSGuildApplyReq { gid = Data.m_guildID } });
+            Assert.True(Wait(() => Data.m_guildMembers.Exists(m => m.rid == rid)), "the application joins at once");
+            MemberWindow();
+            OpMember(rid, 2);
+            Assert.True(Wait(() => Data.m_selfInfo.job == 3 && Data.m_guildMembers.Exists(m => m.rid == rid && m.job == 1)), "the guild is handed over");
+        }
+        // The former leader leaves, so the next job makes a guild of its own.
+        TortaDorWindowMgr.Instance.ReturnToMainCity();
+        Click("UIRoot/mainCity2D_ui_window/gonghui");
+        Click("UIRoot/guild_menu_ui_window/menu/exit");
+        Click("UIRoot/guild_tips_ui_window/btn2/confirm2Btn");
+        Assert.True(Wait(() => !GuildSys.Instance.CheckHasJoinGuild()));
     }
 
     [Fact]

@@ -258,7 +258,7 @@ public static partial class Replies
             GuildLog(g, up ? GuildLogType.promote_up : GuildLogType.promote_down, FindRole(body.guildPromoteReq.rid).m_name, null);
         }
 
-        // The leader hands over: the new leader takes job 1, the old one 3.
+        // The leader hands over: the new leader takes job 1, the old one 3, which it learns as the mine-info push.
         void CS_LOGIC_CMD_GUILD_TRANSFER(Role role, CSPackageBody body, SCPackage rsp)
         {
             Guild g = GuildOf(role);
@@ -267,6 +267,7 @@ public static partial class Replies
             g.m_leader = body.guildTransferReq.rid;
             GuildPush(g, CS_CMD.CS_LOGIC_CMD_GUILD_TRANSFER_PUSH, new SCPackageBody { guildTransferPush = new SCGuildTransferPush { rid = body.guildTransferReq.rid } });
             GuildLog(g, GuildLogType.transferLeader, role.m_name, FindRole(body.guildTransferReq.rid).m_name);
+            Push(role.m_rid, CS_CMD.CS_LOGIC_CMD_GUILD_MINE_INFO, new SCPackageBody { guildMineInfoRsp = GuildMineInfo(role) });
         }
 
         void CS_LOGIC_CMD_GUILD_KICK_MEMBER(Role role, CSPackageBody body, SCPackage rsp)
