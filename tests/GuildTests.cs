@@ -10,8 +10,9 @@ public class GuildFixture : IDisposable
 {
     public HostSession m_host;
     public StringWriter m_output = new StringWriter();
-    // The gold the last guild made through the create window took.
+    // What the last guild made through the create window took, in gold or diamonds.
     public int m_createCost;
+    public bool m_createdWithGold;
 
     public GuildFixture()
     {
@@ -63,12 +64,11 @@ public class GuildTests : IClassFixture<GuildFixture>
     }
 
     // The guild building's label opens the guild's menu, or the guild list, where a typed name and
-    // the gold button make the guild whose menu follows.
+    // the gold button (the diamond one once the gold is short) make the guild whose menu follows.
     void InGuild()
     {
         TortaDorWindowMgr.Instance.ReturnToMainCity();
         m_host.Frames(12);
-        int gold = PackSys.Instance.GetMoney();
         Click("UIRoot/mainCity2D_ui_window/gonghui");
         if (!GuildSys.Instance.CheckHasJoinGuild())
         {
@@ -76,18 +76,32 @@ public class GuildTests : IClassFixture<GuildFixture>
             Click("UIRoot/guild_main_ui_window/createBtn");
             Assert.True(Open(TortaDorWindowEnum.guild_create_ui_window));
             m_host.Run("type UIRoot/guild_create_ui_window/body/content/input Lions", m_f.m_output);
-            Click("UIRoot/guild_create_ui_window/gold/btn_gold");
-            Assert.True(Wait(() => Data.m_guildInfo != null && PackSys.Instance.GetMoney() != gold), m_f.m_output.ToString());
-            m_f.m_createCost = gold - PackSys.Instance.GetMoney();
+            m_f.m_createdWithGold = PackSys.Instance.GetMoney() >= 20000;
+            Func<int> paid = () => m_f.m_createdWithGold ? PackSys.Instance.GetMoney() : PackSys.Instance.GetDiamond();
+            int before = paid();
+            Click(m_f.m_createdWithGold ? "UIRoot/guild_create_ui_window/gold/btn_gold" : "UIRoot/guild_create_ui_window/diamond/btn_diamond");
+            Assert.True(Wait(() => Data.m_guildInfo != null && paid() != before), m_f.m_output.ToString());
+            m_f.m_createCost = before - paid();
         }
         Assert.True(Wait(() => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.guild_menu_ui_window) && Data.m_guildInfo != null), m_f.m_output.ToString());
     }
 
-    // Another role, made on a raw connection, sends a request about the guild.
+    // Another role, made on a raw connection, sends a request about the guild and reads up to its reply.
     long OtherRole(TcpClient other, ulong uid, string name, CS_CMD cmd, CSPackageBody body)
     {
         ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = name, model = 1 } }, uid);
         ServerRecordTests.Send(other.GetStream(), cmd, body, 0);
+        SCPackage rsp;
+        do
+        {
+            byte[] len = new byte[2];
+            other.GetStream().Read(len, 0, 2);
+            byte[] pkt = new byte[len[0] << 8 | len[1]];
+            for (int n = 0; n < pkt.Length; ) n += other.GetStream().Read(pkt, n, pkt.Length - n);
+            rsp = ProtoBuf.Serializer.Deserialize<SCPackage>(new MemoryStream(pkt));
+        }
+        while (rsp.head.cmd != cmd);
+        Assert.Equal(CS_ERRNO.COMMON_SUCCESS, rsp.head.errno);
         return (long)uid * 1000 + 1;
     }
 
@@ -113,11 +127,11 @@ public class GuildTests : IClassFixture<GuildFixture>
     }
 
     [Fact]
-    public void CreatedGuildShowsItsNameInTheMenuAndTakesItsGold()
+    public void CreatedGuildShowsItsNameInTheMenuAndTakesItsPrice()
     {
         InGuild();
-        Assert.Equal("Lions", HostSession.Find("UIRoot/guild_menu_ui_window/guildTitle/guildName").GetComponent<UILabel>().text);
-        Assert.Equal(20000, m_f.m_createCost);
+        Assert.Equal(Data.m_guildInfo.name, HostSession.Find("UIRoot/guild_menu_ui_window/guildTitle/guildName").GetComponent<UILabel>().text);
+        Assert.Equal(m_f.m_createdWithGold ? 20000 : 500, m_f.m_createCost);
         Assert.Equal(1, Data.m_selfInfo.job);
     }
 
@@ -154,6 +168,36 @@ public class GuildTests : IClassFixture<GuildFixture>
     }
 
     [Fact]
+    public void LeaderOpensTheGuildPublishesAndHandsItOver()
+    {
+        InGuild();
+        MemberWindow();
+        Click("UIRoot/guild_member_ui_window/member_window_1/setBtn");
+        Assert.True(Open(TortaDorWindowEnum.guild_recruit_ui_window));
+        HostSession.Find("UIRoot/guild_recruit_ui_window/checkbox").GetComponent<UIToggle>().value = true;
+        Click("UIRoot/guild_recruit_ui_window/saveBtn");
+        Assert.True(Wait(() => Data.m_guildInfo.audit == 0), "joining needs no approval");
+        Click("UIRoot/guild_member_ui_window/member_window_1/publishBtn");
+        Assert.True(Open(TortaDorWindowEnum.guild_join_ui_window));
+        Click("UIRoot/guild_join_ui_window/applyBtn");
+        Assert.True(Wait(() => Data.m_guildInfo.recruit_time > 0 && !TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.guild_join_ui_window)), "published");
+        using (TcpClient other = Connect())
+        {
+            long rid = OtherRole(other, 99104, "Edda", CS_CMD.CS_LOGIC_CMD_GUILD_APPLY, new CSPackageBody { guildApplyReq = new CSGuildApplyReq { gid = Data.m_guildID } });
+            Assert.True(Wait(() => Data.m_guildMembers.Exists(m => m.rid == rid)), "the application joins at once");
+            MemberWindow();
+            OpMember(rid, 2);
+            Assert.True(Wait(() => Data.m_selfInfo.job == 3 && Data.m_guildMembers.Exists(m => m.rid == rid && m.job == 1)), "the guild is handed over");
+        }
+        // The former leader leaves, so the next job makes a guild of its own.
+        TortaDorWindowMgr.Instance.ReturnToMainCity();
+        Click("UIRoot/mainCity2D_ui_window/gonghui");
+        Click("UIRoot/guild_menu_ui_window/menu/exit");
+        Click("UIRoot/guild_tips_ui_window/btn2/confirm2Btn");
+        Assert.True(Wait(() => !GuildSys.Instance.CheckHasJoinGuild()));
+    }
+
+    [Fact]
     public void LeaderSetsTheNotice()
     {
         InGuild();
@@ -163,6 +207,45 @@ public class GuildTests : IClassFixture<GuildFixture>
         Click("UIRoot/guild_announce_ui_window/confirmBtn");
         Assert.True(Wait(() => Data.m_guildInfo.notice == "Welcome"));
         Assert.Equal("Welcome", HostSession.Find("UIRoot/guild_menu_ui_window/noticeboard/notice").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void LeaderRenamesTheGuildForDiamonds()
+    {
+        InGuild();
+        int diamonds = PackSys.Instance.GetDiamond();
+        Click("UIRoot/guild_menu_ui_window/noticeboard/rename");
+        Assert.True(Open(TortaDorWindowEnum.guild_rename_ui_window));
+        m_host.Run("type UIRoot/guild_rename_ui_window/input_name Tigers", m_f.m_output);
+        Click("UIRoot/guild_rename_ui_window/surebtn1");
+        Assert.True(Open(TortaDorWindowEnum.error_ui_window));
+        Click("UIRoot/error_ui_window/okbtn");
+        Assert.True(Wait(() => Data.m_guildInfo.name == "Tigers" && PackSys.Instance.GetDiamond() == diamonds - 500), m_f.m_output.ToString());
+    }
+
+    [Fact]
+    public void MemberQuitsTheGuildItJoinedInOneKey()
+    {
+        InGuild();
+        Click("UIRoot/guild_menu_ui_window/menu/exit");
+        Click("UIRoot/error_ui_window/okbtn");
+        Assert.True(Wait(() => !GuildSys.Instance.CheckHasJoinGuild()));
+        using (TcpClient other = Connect())
+        {
+            OtherRole(other, 99103, "Dara", CS_CMD.CS_LOGIC_CMD_GUILD_CREATE, new CSPackageBody { guildCreateReq = new CSGuildCreateReq { cost = 2, name = "Owls" } });
+            TortaDorWindowMgr.Instance.ReturnToMainCity();
+            Click("UIRoot/mainCity2D_ui_window/gonghui");
+            Assert.True(Open(TortaDorWindowEnum.guild_main_ui_window));
+            Click("UIRoot/guild_main_ui_window/addallBtn");
+            Assert.True(Open(TortaDorWindowEnum.guild_tips_ui_window));
+            Click("UIRoot/guild_tips_ui_window/btn1/confirm1Btn");
+            Assert.True(Wait(() => Data.m_guildInfo != null && Data.m_guildInfo.name == "Owls" && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.guild_menu_ui_window)), m_f.m_output.ToString());
+            Assert.Equal(3, Data.m_selfInfo.job);
+            Click("UIRoot/guild_menu_ui_window/menu/exit");
+            Assert.True(Open(TortaDorWindowEnum.guild_tips_ui_window));
+            Click("UIRoot/guild_tips_ui_window/btn2/confirm2Btn");
+            Assert.True(Wait(() => !GuildSys.Instance.CheckHasJoinGuild()));
+        }
     }
 
     [Fact]
@@ -202,24 +285,47 @@ public class GuildTests : IClassFixture<GuildFixture>
     }
 
     [Fact]
-    public void GuildDungeonOpensFromTheMenu()
+    public void BootyApplicationQueuesTheRole()
+    {
+        InGuild();
+        Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_2/item_3");
+        Assert.True(Open(TortaDorWindowEnum.guild_booty_ui_window));
+        Assert.True(Wait(() => Data.m_bootyData != null && Data.m_bootyData.Count > 0));
+        Click("UIRoot/guild_booty_ui_window/booty_scroll_view_root/ItemParent/booty_0/item_0/apply");
+        Assert.True(Wait(() => GuildSys.Instance.IsSelfAppliedBooty() == Data.m_bootyData[0].itemid));
+    }
+
+    [Fact]
+    public void GuildDungeonCityOpensToItsStages()
     {
         InGuild();
         Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_2/item_1");
         Assert.True(Open(TortaDorWindowEnum.guild_fuben_main_ui_window));
-        Assert.True(GuildSys.Instance.CheckIsRequestNetData());
-        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_fuben_main_ui_window, false);
+        string city = "UIRoot/guild_fuben_main_ui_window/scroll_view_root/ItemParent/0_guild_fuben_main_item/0_city";
+        Click(city);
+        Assert.True(Open(TortaDorWindowEnum.error_ui_window));
+        Click("UIRoot/error_ui_window/okbtn");
+        Assert.True(Wait(() => GuildSys.Instance.getCurAttackCity().Contains(1)), m_f.m_output.ToString());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.error_ui_window, false);
+        Click(city);
+        Assert.True(Open(TortaDorWindowEnum.guild_fuben_sec_ui_window));
     }
 
     [Fact]
-    public void GuildWarAndLastWeekRankOpen()
+    public void GuildWarItsRankAndRewardsAndLastWeekRankOpen()
     {
         InGuild();
         Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_1/item_1");
         Assert.True(Open(TortaDorWindowEnum.guildwar_main_ui_window));
+        Click("UIRoot/guildwar_main_ui_window/award");
+        Assert.True(Open(TortaDorWindowEnum.guildwar_reward_ui_window));
+        Click("UIRoot/guildwar_main_ui_window/damageRankBtn");
+        Assert.True(Open(TortaDorWindowEnum.guildwar_rank_ui_window));
         TortaDorWindowMgr.Instance.ReturnToMainCity();
         Click("UIRoot/mainCity2D_ui_window/gonghuizhanji");
         Assert.True(Open(TortaDorWindowEnum.guildwar_lastweek_ui_window));
+        Click("UIRoot/guildwar_lastweek_ui_window/anchor_left/rankBtn");
+        Assert.True(Open(TortaDorWindowEnum.guildwar_lastweek_rank_ui_window));
         TortaDorWindowMgr.Instance.ReturnToMainCity();
     }
 }
