@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Threading;
+using UnityEngine;
 using Xunit;
 
 // Stores, lottery, VIP and recharge as a user reaches them from the main city, through the server
@@ -185,5 +186,17 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         Assert.True(HostTests.Wait(m_host, () => pack.GetItemByID(600001).num == stones + 3), m_output.ToString());
         Assert.Equal(0, pack.GetItemByID(700001).num);
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, false);
+    }
+
+    // Short of gold, the not-enough window (opened from Lua) lists the ways to get it (ResCurrencyguideList).
+    [Fact]
+    public void NotEnoughGoldListsWhereToGetIt()
+    {
+        m_host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.money_notenough_ui_window, true, 100000, \"\")", m_output);
+        Assert.True(Open(TortaDorWindowEnum.money_notenough_ui_window), m_output.ToString());
+        Transform cells = HostSession.Find("UIRoot/money_notenough_ui_window/scroll_view_root/ItemParent").transform;
+        Assert.Equal("2", cells.Find("1_money_notenough_item/bg3/label").GetComponent<UILabel>().text);
+        Assert.Equal("1", cells.Find("0_money_notenough_item/bg3/label").GetComponent<UILabel>().text);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.money_notenough_ui_window, false);
     }
 }
