@@ -66,6 +66,11 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         Tap("UIRoot/itemBuy_ui_window/BuyBtn");
         Assert.True(HostTests.Wait(m_host, () => pack.GetItemByID(600002).num == potions + 5), m_output.ToString());
         Assert.Equal(gold - 100, pack.GetMoney());
+        // A paid refresh, once confirmed, takes its price (10 gold the first time).
+        Tap("UIRoot/store_ui_window/btn_refresh");
+        Tap("UIRoot/error_ui_window/okbtn");
+        Assert.True(HostTests.Wait(m_host, () => pack.GetMoney() == gold - 110), m_output.ToString());
+        Assert.True(HostTests.Wait(m_host, () => HostSession.Find("UIRoot/store_ui_window/label_refresh_value").GetComponent<UILabel>().text == "20"));
 
         // The next store sells 200 potions for 4000 diamonds: too many, so buying opens the charge page instead.
         int diamonds = pack.GetDiamond();
