@@ -135,6 +135,10 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         Assert.Equal(2, HostSession.Find("UIRoot/vip_ui_window/vipInfoRoot/ItemParent").transform.childCount);
         Assert.False(HostSession.Find("UIRoot/vip_ui_window/nextBtn").activeSelf);
         Assert.True(HostSession.Find("UIRoot/vip_ui_window/preBtn").activeSelf);
+        // The gift of a level not reached leads to the charge page.
+        Tap("UIRoot/vip_ui_window/price_enter");
+        Assert.True(Open(TortaDorWindowEnum.charge__ui_window), m_output.ToString());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.charge__ui_window, false);
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, false);
     }
 
