@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Threading;
+using UnityEngine;
 using Xunit;
 
 // Stores, lottery, VIP and recharge as a user reaches them from the main city, through the server
@@ -65,6 +66,11 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         Tap("UIRoot/itemBuy_ui_window/BuyBtn");
         Assert.True(HostTests.Wait(m_host, () => pack.GetItemByID(610001).num == potions + 5), m_output.ToString());
         Assert.Equal(gold - 100, pack.GetMoney());
+        // A paid refresh, once confirmed, takes its price (10 gold the first time).
+        Tap("UIRoot/store_ui_window/btn_refresh");
+        Tap("UIRoot/error_ui_window/okbtn");
+        Assert.True(HostTests.Wait(m_host, () => pack.GetMoney() == gold - 110), m_output.ToString());
+        Assert.True(HostTests.Wait(m_host, () => HostSession.Find("UIRoot/store_ui_window/label_refresh_value").GetComponent<UILabel>().text == "20"));
 
         // The next store sells 200 potions for 4000 diamonds: too many, so buying opens the charge page instead.
         int diamonds = pack.GetDiamond();
@@ -129,6 +135,10 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         Assert.Equal(2, HostSession.Find("UIRoot/vip_ui_window/vipInfoRoot/ItemParent").transform.childCount);
         Assert.False(HostSession.Find("UIRoot/vip_ui_window/nextBtn").activeSelf);
         Assert.True(HostSession.Find("UIRoot/vip_ui_window/preBtn").activeSelf);
+        // The gift of a level not reached leads to the charge page.
+        Tap("UIRoot/vip_ui_window/price_enter");
+        Assert.True(Open(TortaDorWindowEnum.charge__ui_window), m_output.ToString());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.charge__ui_window, false);
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, false);
     }
 
@@ -185,5 +195,17 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         Assert.True(HostTests.Wait(m_host, () => pack.GetItemByID(600001).num == stones + 3), m_output.ToString());
         Assert.Equal(0, pack.GetItemByID(700001).num);
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, false);
+    }
+
+    // Short of gold, the not-enough window (opened from Lua) lists the ways to get it (ResCurrencyguideList).
+    [Fact]
+    public void NotEnoughGoldListsWhereToGetIt()
+    {
+        m_host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.money_notenough_ui_window, true, 100000, \"\")", m_output);
+        Assert.True(Open(TortaDorWindowEnum.money_notenough_ui_window), m_output.ToString());
+        Transform cells = HostSession.Find("UIRoot/money_notenough_ui_window/scroll_view_root/ItemParent").transform;
+        Assert.Equal("2", cells.Find("1_money_notenough_item/bg3/label").GetComponent<UILabel>().text);
+        Assert.Equal("1", cells.Find("0_money_notenough_item/bg3/label").GetComponent<UILabel>().text);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.money_notenough_ui_window, false);
     }
 }
