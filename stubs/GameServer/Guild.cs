@@ -16,6 +16,9 @@ public static partial class Replies
     const int GuildRenameDiamond = 500;
     // What one dig of the mine gives (the first vein's gold).
     const int GuildMineGold = 1000;
+    // The treasure tower: 14 grids a floor; a grid gives 100 of item 600001, a floor's box 10 (ResCangbaogeList 1 and 2).
+    const int GuildDiceGrids = 14;
+    const int GuildDiceItem = 600001;
 
     class Guild
     {
@@ -42,7 +45,10 @@ public static partial class Replies
     {
         public int m_diceUsed;
         public int m_diceBought;
-        public int m_diceGrid = 1;
+        public int m_diceSteps;
+        public int m_diceGifts;
+        // The four floor boxes: 1 once the floor is passed, 2 once taken.
+        public int[] m_diceBoxes = new int[4];
         public int m_mineUsed;
     }
 
@@ -315,13 +321,14 @@ public static partial class Replies
             rsp.body.guildReadLogRsp.logs.AddRange(GuildOf(role).m_logs);
         }
 
-        // The treasure tower: the day's rolls, the grid the role stands on (1-based), the four floor boxes and
-        // the 14 grids' rewards (ResCangbaogeList 1).
+        // The treasure tower: the day's rolls, the floor and grid (1-based) the role stands on, the four floor
+        // boxes and the 14 grids' rewards (ResCangbaogeList 1).
         void CS_LOGIC_CMD_GUILD_DICE_DATA(Role role, CSPackageBody body, SCPackage rsp)
         {
-            SCGuildDiceDataRsp dice = new SCGuildDiceDataRsp { times = role.m_diceUsed, surplus_times = GuildDiceTimes + role.m_diceBought - role.m_diceUsed, layer = 1, level = GuildOf(role).m_level, currGrid = role.m_diceGrid };
-            dice.rewardStatus.AddRange(new[] { 0, 0, 0, 0 });
-            for (int i = 0; i < 14; i++)
+            SCGuildDiceDataRsp dice = new SCGuildDiceDataRsp { times = role.m_diceUsed, surplus_times = GuildDiceTimes + role.m_diceBought + role.m_diceGifts - role.m_diceUsed, gift_times = role.m_diceGifts,
+                layer = role.m_diceSteps / GuildDiceGrids + 1, level = GuildOf(role).m_level, currGrid = role.m_diceSteps % GuildDiceGrids + 1 };
+            dice.rewardStatus.AddRange(role.m_diceBoxes);
+            for (int i = 0; i < GuildDiceGrids; i++)
             {
                 dice.diceGridInfos.Add(1);
                 dice.diceGridRewardStatus.Add(0);
@@ -329,18 +336,40 @@ public static partial class Replies
             rsp.body.guildDiceDataRsp = dice;
         }
 
-        // A roll moves the role by the count of rolls made so far (1 to 6 in turn).
+        // A roll moves the role by the count of rolls made so far (1 to 6 in turn); the grid it lands on
+        // gives its reward times the floor's factor (220020-220023), a floor's first grid a roll more, and a
+        // floor passed opens its box.
         void CS_LOGIC_CMD_GUILD_DICE_START(Role role, CSPackageBody body, SCPackage rsp)
         {
-            if (role.m_diceUsed >= GuildDiceTimes + role.m_diceBought)
+            if (role.m_diceUsed >= GuildDiceTimes + role.m_diceBought + role.m_diceGifts)
             {
                 rsp.head.errno = CS_ERRNO.COMMON_ERROR;
                 return;
             }
             int num = role.m_diceUsed % 6 + 1;
             role.m_diceUsed++;
-            role.m_diceGrid += num;
+            role.m_diceSteps += num;
+            for (int floor = 1; floor <= role.m_diceSteps / GuildDiceGrids && floor <= 4; floor++)
+            {
+                if (role.m_diceBoxes[floor - 1] == 0) role.m_diceBoxes[floor - 1] = 1;
+            }
+            if (role.m_diceSteps % GuildDiceGrids == 0) role.m_diceGifts++;
+            else Change(role, rsp, GuildDiceItem, (int)(100 * new[] { 1f, 1.5f, 2f, 3f }[System.Math.Min(role.m_diceSteps / GuildDiceGrids, 3)]));
             rsp.body.guildDiceStartRsp = new SCGuildDiceStartRsp { num = num };
+        }
+
+        void CS_LOGIC_CMD_GUILD_DICE_GET_REWARD(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            int layer = body.guildDicegetrewardReq.layer;
+            if (role.m_diceBoxes[layer - 1] != 1)
+            {
+                rsp.head.errno = CS_ERRNO.COMMON_ERROR;
+                return;
+            }
+            role.m_diceBoxes[layer - 1] = 2;
+            Change(role, rsp, GuildDiceItem, 10);
+            rsp.body.guildDiceRewardRsp = new SCGuildDiceRewardRsp();
+            rsp.body.guildDiceRewardRsp.items.Add(new CSItem { id = GuildDiceItem, num = 10 });
         }
 
         void CS_LOGIC_CMD_GUILD_DICE_BUY_TIMES(Role role, CSPackageBody body, SCPackage rsp)
