@@ -296,7 +296,7 @@ public class GuildTests : IClassFixture<GuildFixture>
     }
 
     [Fact]
-    public void GuildDungeonCityOpensToItsStages()
+    public void GuildDungeonCityOpensToItsStagesAndRank()
     {
         InGuild();
         Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_2/item_1");
@@ -309,6 +309,10 @@ public class GuildTests : IClassFixture<GuildFixture>
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.error_ui_window, false);
         Click(city);
         Assert.True(Open(TortaDorWindowEnum.guild_fuben_sec_ui_window));
+        Click("UIRoot/guild_fuben_sec_ui_window/btn_start1");
+        Assert.True(Open(TortaDorWindowEnum.guild_fuben_third_ui_window));
+        Click("UIRoot/guild_fuben_third_ui_window/btn_destroyrank");
+        Assert.True(Wait(() => GuildSys.Instance.getGuildFuBenRankNetData() != null && GuildSys.Instance.getGuildFuBenRankNetData().Count == 3), m_f.m_output.ToString());
     }
 
     [Fact]

@@ -444,6 +444,17 @@ public static partial class Replies
             GuildPush(g, CS_CMD.CS_LOGIC_CMD_GUILD_PWORLD_RESET_CITY_PUSH, new SCPackageBody { guildPworldResetcityPushRsp = new SCGuildPworldResetcityPushRsp { cityID = body.guildPworldOpencityReq.cityID } });
         }
 
+        // A city's damage rank: its three maps (ResGongHuiMapList ids city*1000+stage), no fight recorded.
+        void CS_LOGIC_CMD_GUILD_PWORLD_RANK(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            int city = body.guildPworldRankReq.cityID;
+            rsp.body.guildPworldRankRsp = new SCGuildPworldRankRsp { cityID = city };
+            for (int stage = 1; stage <= 3; stage++)
+            {
+                rsp.body.guildPworldRankRsp.MapRecords.Add(new GuildPworldRecord { mapID = city * 1000 + stage });
+            }
+        }
+
         // The war: no time set by the game master.
         void CS_LOGIC_CMD_GWAR_GM_TIME(Role role, CSPackageBody body, SCPackage rsp)
         {
