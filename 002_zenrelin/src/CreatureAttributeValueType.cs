@@ -37,9 +37,9 @@ public enum CreatureAttributeValueType
     CaculateTotal           = 25,   //排序后的总属性
     CardBurnSoulAttribute = 26,//武将附灵
     WeaponAvatarAdd = 27, //神兵衣橱,
-    Base = 28,
-    BuffAdd = 29,
-    FinalValue = 30,
+    Base = Original,
+    BuffAdd = BuffEffect,
+    FinalValue = TotalScale,
     LevelAdd = 31,
     SpecialAdd = 32,
 }

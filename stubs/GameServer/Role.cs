@@ -42,6 +42,7 @@ public static partial class Replies
                 if (w[0] == "level") ms_startLevel = int.Parse(w[1]);
                 else if (w[0] == "item") ms_startItems.Add(new[] { int.Parse(w[1]), int.Parse(w[2]) });
                 else if (w[0] == "table") ReadPrices(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), w[1]));
+                else if (w[0] == "dungeon") ReadDungeon(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), w[1]));
             }
         }
     }
