@@ -10,35 +10,31 @@ public class DungeonTests
     public void LevelOneOfChapterOneSpendsStaminaAndEntersItsBattle()
     {
         Replies.ReadSettings(Path.Combine(HostSession.FindAssets(), "../../stubs/GameServer/newrole.txt"));
-        int port;
-        HostSession host = HostTests.StartHost(out port);
         try
         {
-            StringWriter output = new StringWriter();
-            HostTests.EnterServer(host, output);
-            HostTests.CreateRole(host, output);
-            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            ServerRecordTests.InMainCity((host, output) =>
+            {
+                TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+                host.Run("click mainCity3D_ui_window/fubenRoot/fubenBtn", output);
+                Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.fuben_ui_window)), output.ToString());
+                host.Frames(5);
+                host.Run("click UIRoot/fuben_ui_window/scroll_view_root/FuBenItem1/Level1/btn", output);
+                Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.fuben_level_ui_window)), output.ToString());
+                Assert.Equal(10101, CFuBenSys.Instance.getCurFightLevelId());
+                Thread.Sleep(400);
 
-            host.Run("click mainCity3D_ui_window/fubenRoot/fubenBtn", output);
-            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.fuben_ui_window)), output.ToString());
-            host.Frames(5);
-            host.Run("click UIRoot/fuben_ui_window/scroll_view_root/FuBenItem1/Level1/btn", output);
-            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.fuben_level_ui_window)), output.ToString());
-            Assert.Equal(10101, CFuBenSys.Instance.getCurFightLevelId());
-            Thread.Sleep(400);
-
-            host.Run("click UIRoot/fuben_level_ui_window/btn_level_up", output);
-            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.GameState
-                && GameState.GetLevelStateType() == GameState.ELevelStateType.Level_MonsterStandBy), output.ToString());
-            Assert.Equal(94, PhysicalPower.CreateInstance().getPhysical());
-            Assert.Equal(GameType.TYPE_FuBen, GameState.GetGameType());
-            Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.play_ui_window));
-            Assert.Equal(2, GameTargetManager.CreateInstance().getMonsterRemainNum(PointType.PT_Monster));
-            Assert.True(CPlayer.GetSelf().m_currentHP > 0);
+                host.Run("click UIRoot/fuben_level_ui_window/btn_level_up", output);
+                Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.GameState
+                    && GameState.GetLevelStateType() == GameState.ELevelStateType.Level_MonsterStandBy), output.ToString());
+                Assert.Equal(94, PhysicalPower.CreateInstance().getPhysical());
+                Assert.Equal(GameType.TYPE_FuBen, GameState.GetGameType());
+                Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.play_ui_window));
+                Assert.Equal(2, GameTargetManager.CreateInstance().getMonsterRemainNum(PointType.PT_Monster));
+                Assert.True(CPlayer.GetSelf().m_currentHP > 0);
+            });
         }
         finally
         {
-            HostTests.Stop(host);
             Replies.ReadSettings(null);
         }
     }

@@ -11,7 +11,7 @@ using Xunit;
 public class ServerRecordTests
 {
     // A new role in the main city of a host on a server stand-in of its own.
-    static void InMainCity(Action<HostSession, StringWriter> job)
+    internal static void InMainCity(Action<HostSession, StringWriter> job)
     {
         int port;
         HostSession host = HostTests.StartHost(out port);
