@@ -60,4 +60,21 @@ public class CardsTests
             Assert.Equal(9, PackSys.Instance.GetItemByID(600002).num);
         });
     }
+
+    // Refining the first beast of the constellation window spends a prestige and raises its level.
+    [Fact]
+    public void ConstellationRefineRaisesTheBeastsLevel()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.constellation_main_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/constellation_main_ui_window/scroll_view_grid/constellation_1", output);
+            host.Frames(60);
+            Assert.Equal(1, ConstellationSys.Instance.GetConstellationTotalLevel());
+            host.Run("click UIRoot/constellation_main_ui_window/btn_once", output);
+            Assert.True(HostTests.Wait(host, () => ConstellationSys.Instance.GetConstellationTotalLevel() == 2), output.ToString());
+            Assert.Equal(9, PackSys.Instance.GetItemByID(100120).num);
+            Assert.NotNull(HostSession.Find("UIRoot/constellation_main_ui_window/exp_tip_root/constellation_exp_tip(Clone)"));
+        });
+    }
 }

@@ -23,6 +23,9 @@ public static partial class Replies
         public int m_avatarPosLevel = 1;
         public int m_wingLevel = 1;
         public int m_wingExp;
+        // The constellation being refined (the first beast) and its level.
+        public int m_artifactId = 1;
+        public int m_artifactLevel = 1;
     }
 
     static List<int> ms_startCards = new List<int>();
@@ -39,6 +42,7 @@ public static partial class Replies
 
     // A card's star-up spends one of this item and 100 gold (ResCardStarUpList's cost).
     const int CardStarItemId = 600005;
+    const int PrestigeId = 100120;
     // The item the formation and its slots spend, one a level.
     const int PhalanxItemId = 600002;
 
@@ -127,8 +131,17 @@ public static partial class Replies
             rsp.body.phalanxDataRsp = PhalanxData(role);
             rsp.body.avatarGetRsp = AvatarData(role);
             rsp.body.SkillUpdataUIRsp = SkillPoints(role);
+            rsp.body.artifactInfoRsp = new SCArtifactInfoRsp { id = role.m_artifactId, lev = role.m_artifactLevel };
             // The blade (weapon 1), whose skills these are, is unlocked.
             if (!rsp.body.equipInfoRsp.active_weapon.Contains(1)) rsp.body.equipInfoRsp.active_weapon.Add(1);
+        }
+
+        // A refining spends one prestige and 100 gold (ResConstellationModelList's cost) and gives a level.
+        void CS_LOGIC_CMD_ARTIFACT_REFINING(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (!Change(role, rsp, PrestigeId, -1, GoldId, -100)) return;
+            role.m_artifactLevel++;
+            rsp.body.artifactRefiningRsp = new SCArtifactRefiningRsp { id = role.m_artifactId, lev = role.m_artifactLevel };
         }
 
         SCAvatarGetRsp AvatarData(Role role)
