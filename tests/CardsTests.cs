@@ -77,4 +77,19 @@ public class CardsTests
             Assert.NotNull(HostSession.Find("UIRoot/constellation_main_ui_window/exp_tip_root/constellation_exp_tip(Clone)"));
         });
     }
+
+    // Choosing owned clothes in the clothes window and wearing them shows them in the bottom frame.
+    [Fact]
+    public void WearingClothesShowsThemWorn()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.clothes_main_ui_window, true, 0, \"\")", output);
+            Assert.Equal("clothes 2101", Label("UIRoot/clothes_main_ui_window/bottom_frame/name"));
+            host.Run("click UIRoot/clothes_main_ui_window/scroll_view_root/ItemParent/0_clothesShowItem", output);
+            host.Run("click UIRoot/clothes_main_ui_window/btn_equip", output);
+            Assert.True(HostTests.Wait(host, () => CClothesSys.Instance.getCurClothesItem().ID == 2103), output.ToString());
+            Assert.Equal("clothes 2103", Label("UIRoot/clothes_main_ui_window/bottom_frame/name"));
+        });
+    }
 }

@@ -17,9 +17,9 @@ public static partial class Replies
         public int m_phalanxLevel = 1;
         public List<int> m_phalanxSpaces = new List<int> { 1, 1 };
         public int m_phalanxLowSpace;
-        // Looks: the clothes worn (0: the model's own), those owned, their strengthen level; the wings' level.
+        // Looks: the clothes worn (0: the model's own), those owned (2103, of model 2), their strengthen level; the wings' level.
         public int m_avatar;
-        public List<int> m_avatarOwn = new List<int>();
+        public List<int> m_avatarOwn = new List<int> { 2103 };
         public int m_avatarPosLevel = 1;
         public int m_wingLevel = 1;
         public int m_wingExp;
@@ -142,6 +142,11 @@ public static partial class Replies
             if (!Change(role, rsp, PrestigeId, -1, GoldId, -100)) return;
             role.m_artifactLevel++;
             rsp.body.artifactRefiningRsp = new SCArtifactRefiningRsp { id = role.m_artifactId, lev = role.m_artifactLevel };
+        }
+
+        void CS_LOGIC_CMD_AVATAR_SET(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_avatar = body.avatarSetReq.avatar;
         }
 
         SCAvatarGetRsp AvatarData(Role role)
