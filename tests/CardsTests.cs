@@ -92,4 +92,19 @@ public class CardsTests
             Assert.Equal("clothes 2103", Label("UIRoot/clothes_main_ui_window/bottom_frame/name"));
         });
     }
+
+    // The title window's active title is set from its tab: it is worn and its wear button goes.
+    [Fact]
+    public void SettingATitleWearsIt()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.title_main_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/title_main_ui_window/tab1", output);
+            Assert.True(HostSession.Find("UIRoot/title_main_ui_window/actived_root/btn_equip").activeSelf);
+            host.Run("click UIRoot/title_main_ui_window/actived_root/btn_equip", output);
+            Assert.True(HostTests.Wait(host, () => CPlayerTitleSys.Instance.GetCurEquipTitle() != null && CPlayerTitleSys.Instance.GetCurEquipTitle().m_resData.ID == 1), output.ToString());
+            Assert.False(HostSession.Find("UIRoot/title_main_ui_window/actived_root/btn_equip").activeSelf);
+        });
+    }
 }

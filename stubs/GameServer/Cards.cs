@@ -26,6 +26,8 @@ public static partial class Replies
         // The constellation being refined (the first beast) and its level.
         public int m_artifactId = 1;
         public int m_artifactLevel = 1;
+        // The title worn (0: none); title 1 is active.
+        public int m_title;
     }
 
     static List<int> ms_startCards = new List<int>();
@@ -131,6 +133,8 @@ public static partial class Replies
             rsp.body.phalanxDataRsp = PhalanxData(role);
             rsp.body.avatarGetRsp = AvatarData(role);
             rsp.body.SkillUpdataUIRsp = SkillPoints(role);
+            rsp.body.titleInfoRsp.actived.Add(new activeTitle { id = 1 });
+            rsp.body.titleInfoRsp.current = role.m_title;
             rsp.body.artifactInfoRsp = new SCArtifactInfoRsp { id = role.m_artifactId, lev = role.m_artifactLevel };
             // The blade (weapon 1), whose skills these are, is unlocked.
             if (!rsp.body.equipInfoRsp.active_weapon.Contains(1)) rsp.body.equipInfoRsp.active_weapon.Add(1);
@@ -147,6 +151,11 @@ public static partial class Replies
         void CS_LOGIC_CMD_AVATAR_SET(Role role, CSPackageBody body, SCPackage rsp)
         {
             role.m_avatar = body.avatarSetReq.avatar;
+        }
+
+        void CS_CMD_TITLE_SET_REQ(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (body.titleSetReq != null) role.m_title = body.titleSetReq.id;
         }
 
         SCAvatarGetRsp AvatarData(Role role)
