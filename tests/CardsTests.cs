@@ -60,4 +60,51 @@ public class CardsTests
             Assert.Equal(9, PackSys.Instance.GetItemByID(600002).num);
         });
     }
+
+    // Refining the first beast of the constellation window spends a prestige and raises its level.
+    [Fact]
+    public void ConstellationRefineRaisesTheBeastsLevel()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.constellation_main_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/constellation_main_ui_window/scroll_view_grid/constellation_1", output);
+            host.Frames(60);
+            Assert.Equal(1, ConstellationSys.Instance.GetConstellationTotalLevel());
+            host.Run("click UIRoot/constellation_main_ui_window/btn_once", output);
+            Assert.True(HostTests.Wait(host, () => ConstellationSys.Instance.GetConstellationTotalLevel() == 2), output.ToString());
+            Assert.Equal(9, PackSys.Instance.GetItemByID(100120).num);
+            Assert.NotNull(HostSession.Find("UIRoot/constellation_main_ui_window/exp_tip_root/constellation_exp_tip(Clone)"));
+        });
+    }
+
+    // Choosing owned clothes in the clothes window and wearing them shows them in the bottom frame.
+    [Fact]
+    public void WearingClothesShowsThemWorn()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.clothes_main_ui_window, true, 0, \"\")", output);
+            Assert.Equal("clothes 2101", Label("UIRoot/clothes_main_ui_window/bottom_frame/name"));
+            host.Run("click UIRoot/clothes_main_ui_window/scroll_view_root/ItemParent/0_clothesShowItem", output);
+            host.Run("click UIRoot/clothes_main_ui_window/btn_equip", output);
+            Assert.True(HostTests.Wait(host, () => CClothesSys.Instance.getCurClothesItem().ID == 2103), output.ToString());
+            Assert.Equal("clothes 2103", Label("UIRoot/clothes_main_ui_window/bottom_frame/name"));
+        });
+    }
+
+    // The title window's active title is set from its tab: it is worn and its wear button goes.
+    [Fact]
+    public void SettingATitleWearsIt()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.title_main_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/title_main_ui_window/tab1", output);
+            Assert.True(HostSession.Find("UIRoot/title_main_ui_window/actived_root/btn_equip").activeSelf);
+            host.Run("click UIRoot/title_main_ui_window/actived_root/btn_equip", output);
+            Assert.True(HostTests.Wait(host, () => CPlayerTitleSys.Instance.GetCurEquipTitle() != null && CPlayerTitleSys.Instance.GetCurEquipTitle().m_resData.ID == 1), output.ToString());
+            Assert.False(HostSession.Find("UIRoot/title_main_ui_window/actived_root/btn_equip").activeSelf);
+        });
+    }
 }

@@ -17,12 +17,17 @@ public static partial class Replies
         public int m_phalanxLevel = 1;
         public List<int> m_phalanxSpaces = new List<int> { 1, 1 };
         public int m_phalanxLowSpace;
-        // Looks: the clothes worn (0: the model's own), those owned, their strengthen level; the wings' level.
+        // Looks: the clothes worn (0: the model's own), those owned (2103, of model 2), their strengthen level; the wings' level.
         public int m_avatar;
-        public List<int> m_avatarOwn = new List<int>();
+        public List<int> m_avatarOwn = new List<int> { 2103 };
         public int m_avatarPosLevel = 1;
         public int m_wingLevel = 1;
         public int m_wingExp;
+        // The constellation being refined (the first beast) and its level.
+        public int m_artifactId = 1;
+        public int m_artifactLevel = 1;
+        // The title worn (0: none); title 1 is active.
+        public int m_title;
     }
 
     static List<int> ms_startCards = new List<int>();
@@ -39,6 +44,7 @@ public static partial class Replies
 
     // A card's star-up spends one of this item and 100 gold (ResCardStarUpList's cost).
     const int CardStarItemId = 600005;
+    const int PrestigeId = 100120;
     // The item the formation and its slots spend, one a level.
     const int PhalanxItemId = 600002;
 
@@ -127,8 +133,29 @@ public static partial class Replies
             rsp.body.phalanxDataRsp = PhalanxData(role);
             rsp.body.avatarGetRsp = AvatarData(role);
             rsp.body.SkillUpdataUIRsp = SkillPoints(role);
+            rsp.body.titleInfoRsp.actived.Add(new activeTitle { id = 1 });
+            rsp.body.titleInfoRsp.current = role.m_title;
+            rsp.body.artifactInfoRsp = new SCArtifactInfoRsp { id = role.m_artifactId, lev = role.m_artifactLevel };
             // The blade (weapon 1), whose skills these are, is unlocked.
             if (!rsp.body.equipInfoRsp.active_weapon.Contains(1)) rsp.body.equipInfoRsp.active_weapon.Add(1);
+        }
+
+        // A refining spends one prestige and 100 gold (ResConstellationModelList's cost) and gives a level.
+        void CS_LOGIC_CMD_ARTIFACT_REFINING(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (!Change(role, rsp, PrestigeId, -1, GoldId, -100)) return;
+            role.m_artifactLevel++;
+            rsp.body.artifactRefiningRsp = new SCArtifactRefiningRsp { id = role.m_artifactId, lev = role.m_artifactLevel };
+        }
+
+        void CS_LOGIC_CMD_AVATAR_SET(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_avatar = body.avatarSetReq.avatar;
+        }
+
+        void CS_CMD_TITLE_SET_REQ(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (body.titleSetReq != null) role.m_title = body.titleSetReq.id;
         }
 
         SCAvatarGetRsp AvatarData(Role role)
