@@ -100,7 +100,8 @@ public class PveModesTests
         });
     }
 
-    // The team dungeon's building enters its waiting scene on the stand-in's scene entry.
+    // The team dungeon's building enters its waiting scene on the stand-in's scene entry; its battle
+    // button lists the server's teams.
     [Fact]
     public void TeamDungeonEntersItsWaitingScene()
     {
@@ -110,6 +111,9 @@ public class PveModesTests
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.JuXianZhuangState
                 && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.pve_team_wait_ui_window)));
             Assert.Equal((int)SceneType.PveTeamWait, SceneManager.Instance.m_curSceneType);
+            Thread.Sleep(400);
+            host.Run("click UIRoot/pve_team_wait_ui_window/war_btn", output);
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.pve_team_teammain_ui_window)));
         });
     }
 }

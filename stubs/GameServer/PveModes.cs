@@ -9,6 +9,14 @@ public static partial class Replies
     // for every floor and level (no drop tables).
     const int PveModeReward = 600001;
 
+    // The team dungeon's teams, of every role.
+    static List<TeamPVETeamInfo> ms_pveTeams = new List<TeamPVETeamInfo>();
+
+    static TeamPVEMember PveTeamMember(Role role)
+    {
+        return new TeamPVEMember { rid = role.m_rid, name = role.m_name, level = role.m_level, avatar = role.m_model };
+    }
+
     partial class Role
     {
         // The tower: the floor to fight next of each tier (type 1 normal .. 4) and the best floor cleared.
@@ -184,6 +192,37 @@ public static partial class Replies
             if (screen != (int)SceneType.WorldBoss && screen != (int)SceneType.PveTeamWait) return;
             rsp.body.viewEnterRsp = new SCActivityViewEnter();
             rsp.body.viewEnterRsp.list.Add(new SCActivityViewEnterNotify { rid = role.m_rid, name = role.m_name, level = role.m_level });
+        }
+
+        void CS_LOGIC_CMD_TEAM_PVE_LIST(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.teamPVEList = new SCTeamPVEList();
+            foreach (TeamPVETeamInfo team in ms_pveTeams)
+            {
+                rsp.body.teamPVEList.list.Add(new TeamPVETeamAbsInfo { teamID = team.teamID, difficul = team.difficul, leader = team.members[0], memberNum = team.members.Count });
+            }
+        }
+
+        // A new team led by the role.
+        void CS_LOGIC_CMD_TEAM_PVE_CREATE(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            TeamPVETeamInfo team = new TeamPVETeamInfo { teamID = ms_pveTeams.Count + 1, difficul = body.teamPVECreate.difficul, leader = role.m_rid };
+            team.members.Add(PveTeamMember(role));
+            ms_pveTeams.Add(team);
+            rsp.body.teamPVECreate = new SCTeamPVECreate { teamInfo = team };
+        }
+
+        // Joining a team by its number.
+        void CS_LOGIC_CMD_TEAM_PVE_JOIN(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            TeamPVETeamInfo team = ms_pveTeams.Find(t => t.teamID == body.teamPVEJoin.teamID);
+            if (team == null)
+            {
+                rsp.head.errno = CS_ERRNO.ERRNO_TEAM_PVE_TEAM_NOT_EXIST;
+                return;
+            }
+            team.members.Add(PveTeamMember(role));
+            rsp.body.teamPVEJoin = new SCTeamPVEJoin { teamInfo = team };
         }
     }
 }
