@@ -60,9 +60,10 @@ public class PveModesTests
         });
     }
 
-    // The money and beauty buildings open their screens on the record's fights left (the cooldown reply).
+    // The money and beauty buildings open their screens on the record's fights left (the cooldown
+    // reply); a beauty level's fight loads its level.
     [Fact]
-    public void ActivityScreensShowTheFightsLeft()
+    public void ActivityScreensShowTheFightsLeftAndStartALevel()
     {
         InMainCity((host, output) =>
         {
@@ -74,6 +75,16 @@ public class PveModesTests
             host.Run("click mainCity3D_ui_window/pataBtn", output);
             Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.beauty_ui_window)));
             Assert.Equal(2, sys.getActivityFightTimeByType(ActivityType.Activity_ProectGirlOne));
+            bool fight = false;
+            EventSys.Instance.AddHander(EEventType.EnterStateFinish, (e, p1, p2) => fight |= (EGameStateType)p1 == EGameStateType.GameState);
+            foreach (string click in new[] { "beauty_ui_window/item1/btn_protect_girl1", "beauty_second_ui_window/beauty_item0", "beauty_third_ui_window/btn_fight" })
+            {
+                Thread.Sleep(400);
+                host.Run("click UIRoot/" + click, output);
+                host.Frames(10);
+            }
+            Assert.True(HostTests.Wait(host, () => fight), "fight");
+            Assert.Equal(GameType.TYPE_BeautyGirl1, GameState.GetGameType());
             Assert.Equal("", output.ToString());
         });
     }
