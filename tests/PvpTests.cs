@@ -15,7 +15,7 @@ public class PvpTests
     }
 
     [Fact]
-    public void ArenaShowsRankAndOpponentsTheirDetailsAndADuelEntersTheArena()
+    public void ArenaShowsRankAndOpponentsTheirDetailsAndADuelRunsToItsResult()
     {
         ServerRecordTests.InMainCity((host, output) =>
         {
@@ -40,6 +40,12 @@ public class PvpTests
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.PVPState
                 && GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Normal), "duel " + GameState.GetLevelStateType());
             Assert.Equal(data.opponent[2].rid, GameRoot.GetGameSystem<PVPSys>().GetEnemyInfo().base_data.rid);
+
+            // Neither falls (the fighters find no combos), so the duel's 90 s clock ends it as a loss.
+            for (int i = 0; i < 3000 && !mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window); i++) host.Frames(1);
+            Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window), "result");
+            host.Run("click UIRoot/pvp_result_ui_window/Exit_btn", output);
+            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "back");
         });
     }
 

@@ -988,7 +988,7 @@ public enum EEventType {
     ON_FRIGHT_STATE_BEGIN_FAIL = 100290,
     Pause = 100291,
     PlayCutSceneAnim = 100292,
-    PlayerInsecn = 100293,
+    PlayerInsecn = PlayerInScene, // the in-scene event CPlayer listens to under this name (raised as PlayerInScene)
     Prepare_PeerlessEnd = 100294,
     Prepare_PeerlessTime = 100295,
     QTEAttacked = 100296,
