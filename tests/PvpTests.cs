@@ -79,4 +79,24 @@ public class PvpTests
             }
         });
     }
+
+    [Fact]
+    public void ChallengeGoesToTheOtherRoleAndItsRefusalShowsOnTheChallengersSide()
+    {
+        ServerRecordTests.InMainCity((host, output) =>
+        {
+            ulong uid = 98000 + (ulong)new System.Random().Next(999);
+            long rid = (long)uid * 1000 + 1;
+            using (TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
+            {
+                Stream s = other.GetStream();
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "other", model = 1 } }, uid);
+                Thread.Sleep(200);
+                CSoloPvpSys.Instance.ReqSingleChallengeInvite(rid, "other");
+                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.error_ui_window)), "sent");
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_PVP_CHANLLENGE_REPLY, new CSPackageBody { PVPChanllengeReply = new CSPVPChanllengeReply { rid = CAccMgr.Instance.RID, accept = 2 } }, 0);
+                Assert.True(HostTests.Wait(host, () => Label("UIRoot/error_ui_window/content") == TextData.GetText(173003, "other")), "refused");
+            }
+        });
+    }
 }

@@ -34,6 +34,8 @@ public static partial class Replies
         // The view (scene) the role stands in, 0 outside; its place and status there, as the client sends them.
         public int m_viewScreen;
         public int m_viewX, m_viewY, m_viewZ, m_viewStatus;
+        // The role whose challenge this role was last sent.
+        public long m_challenger;
     }
 
     // How a role shows in a view: on foot, in the clothes of its profession, with the plain knife.
@@ -205,6 +207,31 @@ public static partial class Replies
             PushView(role, CS_CMD.CS_LOGIC_CMD_LEAVE_VIEW, new SCPackageBody { viewLeaveRsp = new SCActivityViewLeave { rid = role.m_rid } });
             role.m_viewScreen = 0;
             rsp.body = null;
+        }
+
+        // A challenge goes to the other role's connection; the answer goes back to the challenger: a
+        // refusal (2, or 3 when it cannot take one) as rejected, an acceptance as accepted.
+        void CS_LOGIC_CMD_PVP_CHANLLENGE_REQ(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Role other = FindRole(body.PVPChanllengeReq.rid);
+            SCPackageBody push = new SCPackageBody { PVPChanllengePush = new SCPVPChanllengePush { rid = role.m_rid, name = role.m_name, level = role.m_level, fight = 1 } };
+            if (other == null || !Push(other.m_rid, CS_CMD.CS_LOGIC_CMD_PVP_CHANLLENGE_PUSH, push))
+            {
+                rsp.head.errno = CS_ERRNO.COMMON_ERROR;
+                return;
+            }
+            other.m_challenger = role.m_rid;
+        }
+
+        void CS_LOGIC_CMD_PVP_CHANLLENGE_REPLY(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (role.m_challenger != body.PVPChanllengeReply.rid) return;
+            role.m_challenger = 0;
+            if (body.PVPChanllengeReply.accept != 1)
+            {
+                Push(body.PVPChanllengeReply.rid, CS_CMD.CS_LOGIC_CMD_PVP_CHANLLENGE_REJECTED,
+                    new SCPackageBody { PVPChanllengeReject = new SCPVPChanllengeRejected { rid = role.m_rid, reply = body.PVPChanllengeReply.accept } });
+            }
         }
 
         void CS_LOGIC_CMD_ARENA_RESET_CD(Role role, CSPackageBody body, SCPackage rsp)
