@@ -172,9 +172,9 @@ public static partial class Replies
         }
 
         // The top three of the ladder, for the Juxian hall's statues.
-        void CS_LOGIC_CMD_ARENA_TOPTHREE_INFO(Role role, CSPackageBody body, SCPackage rsp)
+        void CS_LOGIC_CMD_ARENA_TOPTHREE_INFO__Pvp(Role role, CSPackageBody body, SCPackage rsp)
         {
-            rsp.body.arenaTopthreeInfoRsp = new SCArenaTopthreeInfoRsp();
+            if (rsp.body.arenaTopthreeInfoRsp == null) rsp.body.arenaTopthreeInfoRsp = new SCArenaTopthreeInfoRsp();
         }
 
         // Entering a view: the roles already there, the role itself among them; they see it enter.
