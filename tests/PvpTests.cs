@@ -15,7 +15,7 @@ public class PvpTests
     }
 
     [Fact]
-    public void ArenaShowsRankAndOpponentsTheirDetailsAndADuelEntersTheArena()
+    public void ArenaShowsRankAndOpponentsTheirDetailsAndADuelRunsToItsResult()
     {
         HostTests.InMainCity((host, output) =>
         {
@@ -40,6 +40,12 @@ public class PvpTests
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.PVPState
                 && GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Normal), "duel " + GameState.GetLevelStateType());
             Assert.Equal(data.opponent[2].rid, GameRoot.GetGameSystem<PVPSys>().GetEnemyInfo().base_data.rid);
+
+            // Neither falls (the fighters find no combos), so the duel's 90 s clock ends it as a loss.
+            for (int i = 0; i < 3000 && !mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window); i++) host.Frames(1);
+            Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window), "result");
+            host.Run("click UIRoot/pvp_result_ui_window/Exit_btn", output);
+            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "back");
         });
     }
 
@@ -70,6 +76,26 @@ public class PvpTests
                 EventSys.Instance.AddHander(EEventType.PlayerLeaveScene, (e, p1, p2) => left |= ((SceneObjectID)p1).rid == rid);
                 ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_LEAVE_VIEW, new CSPackageBody { viewLeaveReq = new CSActivityViewLeave() }, 0);
                 Assert.True(HostTests.Wait(host, () => left), "leave");
+            }
+        });
+    }
+
+    [Fact]
+    public void ChallengeGoesToTheOtherRoleAndItsRefusalShowsOnTheChallengersSide()
+    {
+        HostTests.InMainCity((host, output) =>
+        {
+            ulong uid = 98000 + (ulong)new System.Random().Next(999);
+            long rid = (long)uid * 1000 + 1;
+            using (TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
+            {
+                Stream s = other.GetStream();
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "other", model = 1 } }, uid);
+                Thread.Sleep(200);
+                CSoloPvpSys.Instance.ReqSingleChallengeInvite(rid, "other");
+                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.error_ui_window)), "sent");
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_PVP_CHANLLENGE_REPLY, new CSPackageBody { PVPChanllengeReply = new CSPVPChanllengeReply { rid = CAccMgr.Instance.RID, accept = 2 } }, 0);
+                Assert.True(HostTests.Wait(host, () => Label("UIRoot/error_ui_window/content") == TextData.GetText(173003, "other")), "refused");
             }
         });
     }
