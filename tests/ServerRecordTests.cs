@@ -11,7 +11,7 @@ using Xunit;
 public class ServerRecordTests
 {
     // A new role in the main city of a host on a server stand-in of its own.
-    static void InMainCity(Action<HostSession, StringWriter> job)
+    internal static void InMainCity(Action<HostSession, StringWriter> job)
     {
         int port;
         HostSession host = HostTests.StartHost(out port);
@@ -60,7 +60,7 @@ public class ServerRecordTests
 
     // A request on a raw logic connection; the first carries NetToken's header (uid 8, ts 4, ver 2,
     // index 2, token length 2) before the message, as CNetConnection sends it.
-    static void Send(Stream s, CS_CMD cmd, CSPackageBody body, ulong uid)
+    internal static void Send(Stream s, CS_CMD cmd, CSPackageBody body, ulong uid)
     {
         MemoryStream ms = new MemoryStream();
         if (uid != 0)

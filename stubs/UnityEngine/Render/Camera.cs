@@ -7,7 +7,7 @@ namespace UnityEngine
     {
         static readonly List<Camera> s_all = new List<Camera>();
         public Camera() { s_all.Add(this); }
-        public static Camera main { get { foreach (var c in s_all) if (c && c.enabled && c.gameObject.activeInHierarchy && c.gameObject.CompareTag("MainCamera")) return c; return null; } }
+        public static Camera main { get { foreach (var c in s_all) if (c && c.enabled && c.gameObject != null && c.gameObject.activeInHierarchy && c.gameObject.CompareTag("MainCamera")) return c; return null; } }
         public static Camera mainCamera { get { return main; } }
         public static Camera current { get { return main; } }
         public float fieldOfView { get; set; } = 60f;

@@ -1,0 +1,144 @@
+using System;
+using System.IO;
+using System.Net.Sockets;
+using System.Threading;
+using tortador;
+using Xunit;
+
+// The social jobs of a new role (the server stand-in's settings file: level 21, a rename card, its
+// mails and tasks), with another player on a raw connection where one is needed.
+public class SocialTests
+{
+    static void InMainCity(Action<HostSession, StringWriter> job)
+    {
+        Replies.ReadSettings(Path.Combine(HostSession.FindAssets(), "../../stubs/GameServer/newrole.txt"));
+        try
+        {
+            ServerRecordTests.InMainCity(job);
+        }
+        finally
+        {
+            Replies.ReadSettings(null);
+        }
+    }
+
+    // Another player: a role made on a raw logic connection, which then sends the given request.
+    static TcpClient OtherPlayer(ulong uid, string name)
+    {
+        TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1);
+        ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = name, model = 1 } }, uid);
+        Thread.Sleep(200);
+        return other;
+    }
+
+    [Fact]
+    public void ChatButtonOpensTheChatAndTheLinesOfBothPlayersShow()
+    {
+        InMainCity((host, output) =>
+        {
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            host.Run("click UIRoot/main_chat_ui_window/btn_more", output);
+            Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.chat_ui_window), "the main city's chat button opens the chat");
+            host.Run("type UIRoot/chat_ui_window/chat_root/msg_input_root/msg_input hello other", output);
+            host.Run("click UIRoot/chat_ui_window/chat_root/btn_send", output);
+            using (TcpClient other = OtherPlayer(99101, "chatter"))
+            {
+                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_CHAT_PRIVATE, new CSPackageBody { chatPrivate = new CSChatPrivateReq { type = 1, rid = CAccMgr.Instance.RID, msg = "hi back" } }, 0);
+                Assert.True(HostTests.Wait(host, () => CChatSys.Instance.GetChatDataList(ChatMessageType.World).Exists(m => m.m_senderName == CAccMgr.Instance.Name && m.m_content == "hello other")
+                    && CChatSys.Instance.GetChatDataList(ChatMessageType.World).Exists(m => m.m_senderName == "chatter" && m.m_content == "hi back")), output.ToString());
+            }
+        });
+    }
+
+    [Fact]
+    public void ReadingAMailAndTakingAllFillTheBag()
+    {
+        InMainCity((host, output) =>
+        {
+            PackSys pack = PackSys.Instance;
+            TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.Email_ui_window, true);
+            host.Run("click UIRoot/Email_ui_window/scroll_view_root/ItemParent/EmailItem0", output);
+            host.Run("click UIRoot/Email_notice_ui_window/btn_yes", output);
+            Assert.True(HostTests.Wait(host, () => pack.GetItemByID(600001).num == 6), output.ToString());
+            Thread.Sleep(400);
+            host.Run("click UIRoot/Email_ui_window/btn_getAll", output);
+            Assert.True(HostTests.Wait(host, () => pack.GetMoney() == 51000), output.ToString());
+            Assert.False(CEmailSys.Instance.checkRedPoint());
+        });
+    }
+
+    [Fact]
+    public void AnAcceptedFriendGetsFlowers()
+    {
+        InMainCity((host, output) =>
+        {
+            using (TcpClient other = OtherPlayer(99102, "florist"))
+            {
+                long rid = 99102L * 1000 + 1;
+                HandFriendAddWindow.AddFriends(rid);
+                host.Frames(10);
+                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_FRIENDS_RESPOND, new CSPackageBody { friendsRespond = new CSFriendsInviteRespond { rids = { CAccMgr.Instance.RID }, respond = 1 } }, 0);
+                Assert.True(HostTests.Wait(host, () => FriendSys.getInstance().GetFriendList().Exists(f => f.name == "florist")), output.ToString());
+
+                TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.Friend_ui_window, true);
+                host.Run("click UIRoot/Friend_ui_window/line/ScrollView/FriendItem0/menuico/flower", output);
+                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.sendflowers_ui_window)), output.ToString());
+                host.Run("click UIRoot/sendflowers_ui_window/item1/btn_choose1", output);
+                host.Run("click UIRoot/sendflowers_sec_ui_window/confirm_btn", output);
+                Assert.True(HostTests.Wait(host, () => CSendFlowersSys.Instance.CheckIsSend(rid)), output.ToString());
+            }
+        });
+    }
+
+    [Fact]
+    public void RankListOpensWithItsRowsAndARowShowsThePlayer()
+    {
+        InMainCity((host, output) =>
+        {
+            RankSys.Instance.OpenRankWindow(RankEnum.TYPE_LEVEL);
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.rank_ui_window)), output.ToString());
+            int row = RankSys.Instance.GetDataByType(RankEnum.TYPE_LEVEL).my_rank - 1;
+            host.Run("click UIRoot/rank_ui_window/rankItemScrollView/" + row + "_" + CAccMgr.Instance.RID + "_rankItem1", output);
+            Assert.True(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.watch_people_ui_window), output.ToString());
+            Assert.Equal(CAccMgr.Instance.Name, HostSession.Find("UIRoot/watch_people_ui_window/txt_name").GetComponent<UILabel>().text);
+        });
+    }
+
+    [Fact]
+    public void RenameSpendsTheCardAndShowsTheNewName()
+    {
+        InMainCity((host, output) =>
+        {
+            PortraitSys.Instance.ShowPortraitInfoWindow(true);
+            host.Run("click UIRoot/myid_ui_window/btn_rename", output);
+            host.Run("type UIRoot/rename_ui_window/Window1_Myself/ReName_root/input_name Cedric", output);
+            host.Run("click UIRoot/rename_ui_window/Window1_Myself/surebtn1", output);
+            host.Run("click UIRoot/error_ui_window/okbtn", output);
+            Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(100150).num == 0), output.ToString());
+            Assert.Equal("Cedric", CAccMgr.Instance.Name);
+            Assert.Equal("Cedric", HostSession.Find("UIRoot/myid_ui_window/player_info/playerNameLabel").GetComponent<UILabel>().text);
+        });
+    }
+
+    [Fact]
+    public void FinishedTaskAndActivityMilestoneGiveTheirRewards()
+    {
+        InMainCity((host, output) =>
+        {
+            PackSys pack = PackSys.Instance;
+            TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.task_ui_window, true);
+            host.Run("click UIRoot/task_ui_window/menu/task", output);
+            host.Run("click UIRoot/task_ui_window/task_scroll_root/ItemParent/0/info/btns/btn_receive", output);
+            host.Frames(200);
+            host.Run("click UIRoot/wancheng_ui_window/bgBtn", output);
+            Assert.True(HostTests.Wait(host, () => pack.GetMoney() == 50500), output.ToString());
+            Thread.Sleep(400);
+            host.Run("click UIRoot/task_ui_window/menu/daily", output);
+            host.Run("click UIRoot/task_ui_window/Activeness_Root/grade_1/reward", output);
+            host.Frames(200);
+            host.Run("click UIRoot/wancheng_ui_window/bgBtn", output);
+            Assert.True(HostTests.Wait(host, () => pack.GetDiamond() == 2010), output.ToString());
+            Assert.True(TaskSys.Instance.CheckActReceived(1));
+        });
+    }
+}
