@@ -86,6 +86,7 @@ public class SocialTests
                 host.Run("click UIRoot/sendflowers_ui_window/item1/btn_choose1", output);
                 host.Run("click UIRoot/sendflowers_sec_ui_window/confirm_btn", output);
                 Assert.True(HostTests.Wait(host, () => CSendFlowersSys.Instance.CheckIsSend(rid)), output.ToString());
+                Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetMoney() == 50000 - 1000 + 100), output.ToString());
             }
         });
     }

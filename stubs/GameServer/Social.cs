@@ -39,17 +39,24 @@ public static partial class Replies
         return mails;
     }
 
-    // The (id, num) pairs of a column of a row of a client table (beside the item table), e.g. a task's reward.
-    static int[] TableItems(string list, int id, string column)
+    // A row of a client table (beside the item table) by its ID, or null.
+    static JsonData TableRow(string list, int id)
     {
-        List<int> items = new List<int>();
         JsonData rows = ms_tables == null ? null : JsonMapper.ToObject(File.ReadAllText(Path.Combine(Path.GetDirectoryName(ms_tables), list + ".json")))["list"];
         for (int i = 0; rows != null && i < rows.Count; i++)
         {
-            if ((int)rows[i]["ID"] != id) continue;
-            for (int j = 0; j < rows[i][column].Count; j++) items.AddRange(new[] { (int)rows[i][column][j]["id"], (int)rows[i][column][j]["num"] });
+            if ((int)rows[i]["ID"] == id) return rows[i];
         }
-        return items.ToArray();
+        return null;
+    }
+
+    // The (id, num) pairs of a column of a table row, e.g. a task's reward.
+    static List<int> TableItems(string list, int id, string column)
+    {
+        List<int> items = new List<int>();
+        JsonData row = TableRow(list, id);
+        for (int j = 0; row != null && j < row[column].Count; j++) items.AddRange(new[] { (int)row[column][j]["id"], (int)row[column][j]["num"] });
+        return items;
     }
 
     static FriendInfo Friend(Role role)
@@ -191,12 +198,17 @@ public static partial class Replies
             rsp.body.sendflowersOppreceiveRsp.info.AddRange(other.m_flowers);
         }
 
-        // Flowers: the other role's record and charm (flower ID as charm), pushed to it.
+        // Flowers (ResSendFlowersList): the sender pays their cost and takes their items, the other role
+        // gets their charm and the record, pushed to it.
         void CS_CMD_SENDFLOWERS_SEND_REQ(Role role, CSPackageBody body, SCPackage rsp)
         {
             CSSendflowersSendReq req = body.sendflowersSendReq;
             Role other = FindRole(req.sender_rid);
-            other.m_charm += req.flower_id;
+            JsonData flower = TableRow("ResSendFlowersList", req.flower_id);
+            List<int> items = TableItems("ResSendFlowersList", req.flower_id, "item");
+            items.InsertRange(0, new[] { (int)flower["costid"], -(int)flower["costnum"] });
+            if (!Change(role, rsp, items.ToArray())) return;
+            other.m_charm += (int)flower["CharmValue"];
             other.m_flowers.Add(new OppFlowerRecvInfo { rid = role.m_rid, name = role.m_name, flower_id = req.flower_id, time = Now() });
             if (!role.m_flowersSent.Contains(other.m_rid)) role.m_flowersSent.Add(other.m_rid);
             SCPackageBody push = new SCPackageBody();
@@ -218,7 +230,7 @@ public static partial class Replies
                 rsp.head.errno = CS_ERRNO.ERRNO_TASK_NO_FINISH;
                 return;
             }
-            if (Change(role, rsp, TableItems("ResTaskList", body.taskCommit.id, "reward"))) role.m_tasksDone.Remove(body.taskCommit.id);
+            if (Change(role, rsp, TableItems("ResTaskList", body.taskCommit.id, "reward").ToArray())) role.m_tasksDone.Remove(body.taskCommit.id);
         }
 
         // An activity milestone's reward (ResActiveRewardList), taken once.
@@ -229,7 +241,7 @@ public static partial class Replies
                 rsp.head.errno = CS_ERRNO.ERRNO_TASK_REWARD_ALREADY_PICK;
                 return;
             }
-            if (Change(role, rsp, TableItems("ResActiveRewardList", body.taskActiveReward.id, "reward"))) role.m_activeAwards.Add(body.taskActiveReward.id);
+            if (Change(role, rsp, TableItems("ResActiveRewardList", body.taskActiveReward.id, "reward").ToArray())) role.m_activeAwards.Add(body.taskActiveReward.id);
         }
 
         // Every role by level, the highest first, whatever the list asked for.
