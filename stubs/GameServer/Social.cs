@@ -16,6 +16,7 @@ public static partial class Replies
         public List<long> m_friends = new List<long>();
         // Roles that asked to be this role's friend.
         public List<long> m_invitors = new List<long>();
+        public List<long> m_blacklist = new List<long>();
         public int m_charm;
         public List<OppFlowerRecvInfo> m_flowers = new List<OppFlowerRecvInfo>();
         public List<long> m_flowersSent = new List<long>();
@@ -79,6 +80,7 @@ public static partial class Replies
             rsp.body.MailInfoRsp.mails.AddRange(role.m_mails);
             foreach (long rid in role.m_friends) rsp.body.friendsInfo.friends.Add(Friend(FindRole(rid)));
             foreach (long rid in role.m_invitors) rsp.body.friendsInfo.invitors.Add(Friend(FindRole(rid)));
+            foreach (long rid in role.m_blacklist) rsp.body.friendsInfo.blacklist.Add(Friend(FindRole(rid)));
             rsp.body.sendflowersDataRsp.curcharm_value = role.m_charm;
             rsp.body.sendflowersDataRsp.curday_sendlist.AddRange(role.m_flowersSent);
             rsp.body.taskInfo.accepted.AddRange(role.m_tasks);
@@ -179,6 +181,18 @@ public static partial class Replies
             SCPackageBody push = new SCPackageBody();
             push.friendsDeleted = new SCFriendsDeleted { rid = role.m_rid };
             Push(other.m_rid, CS_CMD.CS_LOGIC_CMD_FRIENDS_DELETED, push);
+        }
+
+        // The blacklist: the role added is sent back, as FriendSys.AddBlackList reads it.
+        void CS_LOGIC_CMD_FRIENDS_BLACK(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (!role.m_blacklist.Contains(body.friendsBlack.rid)) role.m_blacklist.Add(body.friendsBlack.rid);
+            rsp.body.friendsBlacked = new SCFriendsBlacked { info = Friend(FindRole(body.friendsBlack.rid)) };
+        }
+
+        void CS_LOGIC_CMD_FRIENDS_UNBLACK(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_blacklist.Remove(body.friendsUnblack.rid);
         }
 
         void CS_LOGIC_CMD_ROLEISONLINE(Role role, CSPackageBody body, SCPackage rsp)
