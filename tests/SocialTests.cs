@@ -115,8 +115,7 @@ public class SocialTests
             host.Run("type UIRoot/rename_ui_window/Window1_Myself/ReName_root/input_name Cedric", output);
             host.Run("click UIRoot/rename_ui_window/Window1_Myself/surebtn1", output);
             host.Run("click UIRoot/error_ui_window/okbtn", output);
-            Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(100150).num == 0), output.ToString());
-            Assert.Equal("Cedric", CAccMgr.Instance.Name);
+            Assert.True(HostTests.Wait(host, () => CAccMgr.Instance.Name == "Cedric" && PackSys.Instance.GetItemByID(100150).num == 0), output.ToString());
             Assert.Equal("Cedric", HostSession.Find("UIRoot/myid_ui_window/player_info/playerNameLabel").GetComponent<UILabel>().text);
         });
     }
