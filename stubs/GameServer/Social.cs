@@ -16,6 +16,7 @@ public static partial class Replies
         public List<long> m_friends = new List<long>();
         // Roles that asked to be this role's friend.
         public List<long> m_invitors = new List<long>();
+        public List<long> m_blacklist = new List<long>();
         public int m_charm;
         public List<OppFlowerRecvInfo> m_flowers = new List<OppFlowerRecvInfo>();
         public List<long> m_flowersSent = new List<long>();
@@ -39,17 +40,24 @@ public static partial class Replies
         return mails;
     }
 
-    // The (id, num) pairs of a column of a row of a client table (beside the item table), e.g. a task's reward.
-    static int[] TableItems(string list, int id, string column)
+    // A row of a client table (beside the item table) by its ID, or null.
+    static JsonData TableRow(string list, int id)
     {
-        List<int> items = new List<int>();
         JsonData rows = ms_tables == null ? null : JsonMapper.ToObject(File.ReadAllText(Path.Combine(Path.GetDirectoryName(ms_tables), list + ".json")))["list"];
         for (int i = 0; rows != null && i < rows.Count; i++)
         {
-            if ((int)rows[i]["ID"] != id) continue;
-            for (int j = 0; j < rows[i][column].Count; j++) items.AddRange(new[] { (int)rows[i][column][j]["id"], (int)rows[i][column][j]["num"] });
+            if ((int)rows[i]["ID"] == id) return rows[i];
         }
-        return items.ToArray();
+        return null;
+    }
+
+    // The (id, num) pairs of a column of a table row, e.g. a task's reward.
+    static List<int> TableItems(string list, int id, string column)
+    {
+        List<int> items = new List<int>();
+        JsonData row = TableRow(list, id);
+        for (int j = 0; row != null && j < row[column].Count; j++) items.AddRange(new[] { (int)row[column][j]["id"], (int)row[column][j]["num"] });
+        return items;
     }
 
     static FriendInfo Friend(Role role)
@@ -72,6 +80,7 @@ public static partial class Replies
             rsp.body.MailInfoRsp.mails.AddRange(role.m_mails);
             foreach (long rid in role.m_friends) rsp.body.friendsInfo.friends.Add(Friend(FindRole(rid)));
             foreach (long rid in role.m_invitors) rsp.body.friendsInfo.invitors.Add(Friend(FindRole(rid)));
+            foreach (long rid in role.m_blacklist) rsp.body.friendsInfo.blacklist.Add(Friend(FindRole(rid)));
             rsp.body.sendflowersDataRsp.curcharm_value = role.m_charm;
             rsp.body.sendflowersDataRsp.curday_sendlist.AddRange(role.m_flowersSent);
             rsp.body.taskInfo.accepted.AddRange(role.m_tasks);
@@ -174,6 +183,18 @@ public static partial class Replies
             Push(other.m_rid, CS_CMD.CS_LOGIC_CMD_FRIENDS_DELETED, push);
         }
 
+        // The blacklist: the role added is sent back, as FriendSys.AddBlackList reads it.
+        void CS_LOGIC_CMD_FRIENDS_BLACK(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (!role.m_blacklist.Contains(body.friendsBlack.rid)) role.m_blacklist.Add(body.friendsBlack.rid);
+            rsp.body.friendsBlacked = new SCFriendsBlacked { info = Friend(FindRole(body.friendsBlack.rid)) };
+        }
+
+        void CS_LOGIC_CMD_FRIENDS_UNBLACK(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_blacklist.Remove(body.friendsUnblack.rid);
+        }
+
         void CS_LOGIC_CMD_ROLEISONLINE(Role role, CSPackageBody body, SCPackage rsp)
         {
             rsp.body.roleIsOnline = new SCRoleIsOnline();
@@ -191,12 +212,17 @@ public static partial class Replies
             rsp.body.sendflowersOppreceiveRsp.info.AddRange(other.m_flowers);
         }
 
-        // Flowers: the other role's record and charm (flower ID as charm), pushed to it.
+        // Flowers (ResSendFlowersList): the sender pays their cost and takes their items, the other role
+        // gets their charm and the record, pushed to it.
         void CS_CMD_SENDFLOWERS_SEND_REQ(Role role, CSPackageBody body, SCPackage rsp)
         {
             CSSendflowersSendReq req = body.sendflowersSendReq;
             Role other = FindRole(req.sender_rid);
-            other.m_charm += req.flower_id;
+            JsonData flower = TableRow("ResSendFlowersList", req.flower_id);
+            List<int> items = TableItems("ResSendFlowersList", req.flower_id, "item");
+            items.InsertRange(0, new[] { (int)flower["costid"], -(int)flower["costnum"] });
+            if (!Change(role, rsp, items.ToArray())) return;
+            other.m_charm += (int)flower["CharmValue"];
             other.m_flowers.Add(new OppFlowerRecvInfo { rid = role.m_rid, name = role.m_name, flower_id = req.flower_id, time = Now() });
             if (!role.m_flowersSent.Contains(other.m_rid)) role.m_flowersSent.Add(other.m_rid);
             SCPackageBody push = new SCPackageBody();
@@ -218,7 +244,7 @@ public static partial class Replies
                 rsp.head.errno = CS_ERRNO.ERRNO_TASK_NO_FINISH;
                 return;
             }
-            if (Change(role, rsp, TableItems("ResTaskList", body.taskCommit.id, "reward"))) role.m_tasksDone.Remove(body.taskCommit.id);
+            if (Change(role, rsp, TableItems("ResTaskList", body.taskCommit.id, "reward").ToArray())) role.m_tasksDone.Remove(body.taskCommit.id);
         }
 
         // An activity milestone's reward (ResActiveRewardList), taken once.
@@ -229,7 +255,7 @@ public static partial class Replies
                 rsp.head.errno = CS_ERRNO.ERRNO_TASK_REWARD_ALREADY_PICK;
                 return;
             }
-            if (Change(role, rsp, TableItems("ResActiveRewardList", body.taskActiveReward.id, "reward"))) role.m_activeAwards.Add(body.taskActiveReward.id);
+            if (Change(role, rsp, TableItems("ResActiveRewardList", body.taskActiveReward.id, "reward").ToArray())) role.m_activeAwards.Add(body.taskActiveReward.id);
         }
 
         // Every role by level, the highest first, whatever the list asked for.
