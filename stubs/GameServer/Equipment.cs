@@ -14,6 +14,8 @@ public static partial class Replies
         public Dictionary<int, UEquip> m_worn = new Dictionary<int, UEquip>();
         public List<UEquip> m_gear = new List<UEquip>();
         public int m_lastCase;
+        // Gem pages: the gem in each opened hole (0 for none), hole 1 first; page 1's first hole is open at the start.
+        public Dictionary<int, List<int>> m_gemPages = new Dictionary<int, List<int>> { { 1, new List<int> { 0 } } };
     }
 
     // The wash stone (ResEquipWashList washid); a wash takes one for each line of the piece (washnum 1).
@@ -90,6 +92,12 @@ public static partial class Replies
             }
             rsp.body.equipInfoRsp.unequips.AddRange(role.m_gear);
             rsp.body.equipInfoRsp.active_weapon.Add(1);
+            foreach (KeyValuePair<int, List<int>> page in role.m_gemPages)
+            {
+                GemPage gp = new GemPage { page = page.Key };
+                gp.ids.AddRange(page.Value);
+                rsp.body.gemInfoRsp.pages.Add(gp);
+            }
         }
 
         // Wearing: the piece leaves the bag for its slot; what the slot held goes to the bag under the case id the reply carries.
@@ -211,6 +219,38 @@ public static partial class Replies
                 return;
             }
             rsp.head.errno = CS_ERRNO.COMMON_ERROR;
+        }
+
+        // Opening a gem hole: the page gets an empty hole up to the index.
+        void CS_LOGIC_CMD_GEM_OPEN_HOLE(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            GemHoles(role, body.gemOpenHoleReq.page, body.gemOpenHoleReq.index);
+        }
+
+        // Inlaying: the gem leaves the bag for the hole; a gem the hole held goes back to the bag.
+        void CS_LOGIC_CMD_GEM_EQUIP(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CSGemEquipReq req = body.gemEquipReq;
+            List<int> holes = GemHoles(role, req.page, req.index);
+            if (!Change(role, rsp, req.id, -1)) return;
+            if (holes[req.index - 1] != 0) Change(role, rsp, holes[req.index - 1], 1);
+            holes[req.index - 1] = req.id;
+        }
+
+        // Removing: the hole's gem goes back to the bag.
+        void CS_LOGIC_CMD_GEM_UNEQUIP(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            List<int> holes = GemHoles(role, body.gemUnEquipReq.page, body.gemUnEquipReq.index);
+            if (holes[body.gemUnEquipReq.index - 1] != 0) Change(role, rsp, holes[body.gemUnEquipReq.index - 1], 1);
+            holes[body.gemUnEquipReq.index - 1] = 0;
+        }
+
+        static List<int> GemHoles(Role role, int page, int index)
+        {
+            List<int> holes;
+            if (!role.m_gemPages.TryGetValue(page, out holes)) role.m_gemPages[page] = holes = new List<int>();
+            while (holes.Count < index) holes.Add(0);
+            return holes;
         }
     }
 }
