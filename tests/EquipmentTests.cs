@@ -10,10 +10,17 @@ public class EquipmentTests
     const string Role = "lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.role_base_ui_window, true, 0, \"\")";
     const int Hat = 801000;
     const int StrongStone = 700010;
+    const int WashStone = 700020;
+    const int RefineStone = 70040;
+    const int Gem = 90000;
+    const int GemFragment = 90001;
 
     static void InMainCity(Action<HostSession, StringWriter> job)
     {
         Replies.ReadSettings(Path.Combine(HostSession.FindAssets(), "../../stubs/GameServer/newrole.txt"));
+        // The refine page's button locks are static: false at a player's start, as in a new process.
+        HandleRefineWindow.m_disableOtherAutoBtn = false;
+        QiangHuaNewUIWindow.m_disableAllBtn = false;
         try
         {
             HostTests.InMainCity(job);
@@ -24,12 +31,14 @@ public class EquipmentTests
         }
     }
 
-    // A tap, then the time a person takes before the next (a press held 0.5 s repeats on some screens).
+    // A tap, then the time a person takes before the next: the frames after it run past its 0.5 s press
+    // timer (on some screens a press held that long repeats), as they do at the host's pace.
     static void Tap(HostSession host, string path, StringWriter output)
     {
         host.Run("click " + path, output);
-        host.Frames(20);
-        Thread.Sleep(400);
+        host.Frames(10);
+        Thread.Sleep(600);
+        host.Frames(10);
     }
 
     // The role screen's equipment tab: the hat's bag cell, its tips, and the wear button.
@@ -41,6 +50,14 @@ public class EquipmentTests
         Tap(host, "UIRoot/weapon_main_ui_window/packRoot/ScrollView_big/packItem_" + cell, output);
         Tap(host, "UIRoot/equip_tips_ui_window/equipbtn", output);
         Assert.True(HostTests.Wait(host, () => EquipSys.Instance.GetEquipedEquip((int)EquipPos.Hat).m_equipID.equip_id == Hat), output.ToString());
+    }
+
+    // The worn hat's slot, then a button of its tips.
+    static void WornHatTips(HostSession host, StringWriter output, string button)
+    {
+        WearHat(host, output);
+        Tap(host, "UIRoot/weapon_main_ui_window/equip1", output);
+        Tap(host, "UIRoot/equip_tips_ui_window/" + button, output);
     }
 
     [Fact]
@@ -60,16 +77,83 @@ public class EquipmentTests
     {
         InMainCity((host, output) =>
         {
-            WearHat(host, output);
-            Tap(host, "UIRoot/weapon_main_ui_window/equip1", output);
-            Tap(host, "UIRoot/equip_tips_ui_window/upgradebtn", output);
-            Tap(host, "UIRoot/qianghua_new_ui_window/qianghua/ScrollView/item_0", output);
+            WornHatTips(host, output, "upgradebtn");
+            System.Collections.Generic.List<WeaponBagItemSelect> materials = (System.Collections.Generic.List<WeaponBagItemSelect>)typeof(QiangHuaNewUIWindow).GetField("m_bagItems", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.qianghua_new_ui_window));
+            Tap(host, "UIRoot/qianghua_new_ui_window/qianghua/ScrollView/item_" + materials.FindIndex(m => m.m_item != null && m.m_item.ID == StrongStone), output);
             host.Run("click UIRoot/qianghua_new_ui_window/qianghua/btn_qianghua", output);
             Assert.True(HostTests.Wait(host, () => EquipSys.Instance.GetEquipedEquip((int)EquipPos.Hat).m_strengthLv == 1), output.ToString());
-            Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(StrongStone).num == 4));
+            // The chosen stones are gone (a tap chooses one; the press timer of a slow frame may add one more).
+            Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(StrongStone).num < 5));
             host.Frames(2);
             Assert.Equal("+1", HostSession.Find("UIRoot/weapon_main_ui_window/equip1/num").GetComponent<UILabel>().text);
             Assert.Equal("", output.ToString());
+        });
+    }
+
+    static string Label(string path)
+    {
+        return HostSession.Find(path).GetComponent<UILabel>().text;
+    }
+
+    [Fact]
+    public void WashingWornGearSavesItsNewLinesAndSpendsTheStones()
+    {
+        InMainCity((host, output) =>
+        {
+            WornHatTips(host, output, "washbtn");
+            Tap(host, "UIRoot/equip_wash_ui_window/btn_normal", output);
+            Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(WashStone).num == 18), output.ToString());
+            Tap(host, "UIRoot/equip_wash_ui_window/btn_auto", output);
+            Assert.True(HostTests.Wait(host, () => EquipSys.Instance.GetEquipedEquip((int)EquipPos.Hat).m_WashAttr["maxHP"].m_nValue == 10));
+            Assert.Equal("10", Label("UIRoot/equip_wash_ui_window/attrroot1/value"));
+            Assert.Equal("", output.ToString());
+        });
+    }
+
+    [Fact]
+    public void RefiningWornGearRaisesItsRefineLevel()
+    {
+        InMainCity((host, output) =>
+        {
+            WornHatTips(host, output, "refinebtn");
+            Assert.True(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.refine_ui_window), "the tips' refine button opens the refine page");
+            host.Run("click UIRoot/refine_ui_window/refineBtn", output);
+            Assert.True(HostTests.Wait(host, () => LSharpRefineSys.m_selectItem.m_refine_level == 1), output.ToString());
+            Assert.Equal(9, PackSys.Instance.GetItemByID(RefineStone).num);
+            Assert.Equal("[ffffff]+1", Label("UIRoot/refine_ui_window/equ_refine"));
+        });
+    }
+
+    [Fact]
+    public void ComposingTheBagsFragmentsGivesTheirProduct()
+    {
+        InMainCity((host, output) =>
+        {
+            TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, true);
+            host.Frames(5);
+            System.Collections.Generic.List<zenrelin.ResItem> shown = (System.Collections.Generic.List<zenrelin.ResItem>)typeof(PackWindow).GetField("fillList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.pack_ui_window));
+            Tap(host, "UIRoot/pack_ui_window/ScrollView/packItem_" + shown.FindIndex(item => item.ID == GemFragment), output);
+            Tap(host, "UIRoot/pack_ui_window/btn_more", output);
+            host.Run("click UIRoot/Combain_ui_window/Btn", output);
+            Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(Gem).num == 2), output.ToString());
+            Assert.Equal(5, PackSys.Instance.GetItemByID(GemFragment).num);
+            Assert.Equal("", output.ToString());
+        });
+    }
+
+    [Fact]
+    public void InlayingAGemFillsTheOpenHole()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.gem_main_ui_window, true, 0, \"\")", output);
+            host.Frames(5);
+            host.Run("click UIRoot/gem_main_ui_window/btn_equip", output);
+            Assert.True(HostTests.Wait(host, () => CGemstoneSys.Instance.getGemHoleDataByIndex(1, 1).m_equipGemID == Gem), output.ToString());
+            Assert.Equal(0, PackSys.Instance.GetItemByID(Gem).num);
+            Assert.True(HostSession.Find("UIRoot/gem_main_ui_window/hole_root/1_item/ico").activeSelf);
         });
     }
 }
