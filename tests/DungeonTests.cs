@@ -24,6 +24,10 @@ public class DungeonTests
                 Thread.Sleep(400);
 
                 host.Run("click UIRoot/fuben_level_ui_window/btn_level_up", output);
+                Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.cardSelect_ui_window)), output.ToString());
+                host.Run("click UIRoot/cardSelect_ui_window/btn_fight", output);
+                Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.error_ui_window)), output.ToString());
+                host.Run("click UIRoot/error_ui_window/nobtn", output);
                 Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.GameState
                     && GameState.GetLevelStateType() == GameState.ELevelStateType.Level_MonsterStandBy), output.ToString());
                 Assert.Equal(94, PhysicalPower.CreateInstance().getPhysical());
