@@ -9,7 +9,7 @@ using Xunit;
 /// <summary>The PvE modes from the main city's buildings, on the server stand-in's record.</summary>
 public class PveModesTests
 {
-    // A new role of newrole.txt (level 21) in the main city; what the game logs during the job has no exception.
+    // A new role of newrole.txt in the main city; what the game logs during the job has no exception.
     static void InMainCity(Action<HostSession, StringWriter> job)
     {
         Replies.ReadSettings(Path.Combine(HostSession.FindAssets(), "../../stubs/GameServer/newrole.txt"));
@@ -30,6 +30,15 @@ public class PveModesTests
         }
     }
 
+    // A role that owns cards chooses them first (cardSelect_ui_window): it fights with the empty places.
+    static void FightWithoutCards(HostSession host, StringWriter output)
+    {
+        if (!HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.cardSelect_ui_window))) return;
+        Thread.Sleep(400);
+        host.Run("click UIRoot/cardSelect_ui_window/btn_fight", output);
+        host.Run("click UIRoot/error_ui_window/nobtn", output);
+    }
+
     // The tower building opens the tower on the record's floor; its fight loads the floor's level, and
     // the end the battle signals (the floor's monsters dead, the victory played) opens the win window
     // with the next floor and the floor's reward in the bag; its exit goes back to the main city.
@@ -46,6 +55,7 @@ public class PveModesTests
             bool fight = false;
             EventSys.Instance.AddHander(EEventType.EnterStateFinish, (e, p1, p2) => fight |= (EGameStateType)p1 == EGameStateType.GameState);
             host.Run("click UIRoot/tongtianta_ui_window/btm_fight", output);
+            FightWithoutCards(host, output);
             Assert.True(HostTests.Wait(host, () => fight), "fight");
             Assert.Equal(GameType.TYPE_Tower, GameState.GetGameType());
 
@@ -83,6 +93,7 @@ public class PveModesTests
                 host.Run("click UIRoot/" + click, output);
                 host.Frames(10);
             }
+            FightWithoutCards(host, output);
             Assert.True(HostTests.Wait(host, () => fight), "fight");
             Assert.Equal(GameType.TYPE_BeautyGirl1, GameState.GetGameType());
             Assert.Equal("", output.ToString());
