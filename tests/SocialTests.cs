@@ -41,7 +41,7 @@ public class SocialTests
             Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.chat_ui_window), "the main city's chat button opens the chat");
             host.Run("type UIRoot/chat_ui_window/chat_root/msg_input_root/msg_input hello other", output);
             host.Run("click UIRoot/chat_ui_window/chat_root/btn_send", output);
-            using (TcpClient other = OtherPlayer(99101, "chatter"))
+            using (TcpClient other = OtherPlayer(99201, "chatter"))
             {
                 ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_CHAT_PRIVATE, new CSPackageBody { chatPrivate = new CSChatPrivateReq { type = 1, rid = CAccMgr.Instance.RID, msg = "hi back" } }, 0);
                 Assert.True(HostTests.Wait(host, () => CChatSys.Instance.GetChatDataList(ChatMessageType.World).Exists(m => m.m_senderName == CAccMgr.Instance.Name && m.m_content == "hello other")
@@ -72,9 +72,9 @@ public class SocialTests
     {
         InMainCity((host, output) =>
         {
-            using (TcpClient other = OtherPlayer(99102, "florist"))
+            using (TcpClient other = OtherPlayer(99202, "florist"))
             {
-                long rid = 99102L * 1000 + 1;
+                long rid = 99202L * 1000 + 1;
                 HandFriendAddWindow.AddFriends(rid);
                 host.Frames(10);
                 ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_FRIENDS_RESPOND, new CSPackageBody { friendsRespond = new CSFriendsInviteRespond { rids = { CAccMgr.Instance.RID }, respond = 1 } }, 0);
