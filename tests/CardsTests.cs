@@ -9,7 +9,7 @@ public class CardsTests
 {
     static void InMainCity(Action<HostSession, StringWriter> test)
     {
-        Replies.ReadSettings(Path.Combine(HostSession.FindAssets(), "../../stubs/GameServer/newrole.txt"));
+        Replies.ReadSettings(HostTests.NewRoleSettings);
         try
         {
             HostTests.InMainCity(test);

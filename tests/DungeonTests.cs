@@ -9,7 +9,7 @@ public class DungeonTests
     [Fact]
     public void LevelOneOfChapterOneSpendsStaminaAndEntersItsBattle()
     {
-        Replies.ReadSettings(Path.Combine(HostSession.FindAssets(), "../../stubs/GameServer/newrole.txt"));
+        Replies.ReadSettings(HostTests.NewRoleSettings);
         try
         {
             HostTests.InMainCity((host, output) =>

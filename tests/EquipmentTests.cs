@@ -17,7 +17,7 @@ public class EquipmentTests
 
     static void InMainCity(Action<HostSession, StringWriter> job)
     {
-        Replies.ReadSettings(Path.Combine(HostSession.FindAssets(), "../../stubs/GameServer/newrole.txt"));
+        Replies.ReadSettings(HostTests.NewRoleSettings);
         // The refine page's button locks are static: false at a player's start, as in a new process.
         HandleRefineWindow.m_disableOtherAutoBtn = false;
         QiangHuaNewUIWindow.m_disableAllBtn = false;

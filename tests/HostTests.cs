@@ -10,6 +10,9 @@ using Xunit;
 // and frame loop, the game's pre_config.cf pointing it at that port.
 public class HostTests
 {
+    // The server stand-in's settings file: a new role's level and bag.
+    internal static readonly string NewRoleSettings = Path.Combine(HostSession.FindAssets(), "../../stubs/GameServer/newrole.txt");
+
     internal static int FreePortPair()
     {
         for (int i = 0; ; i++)

@@ -12,7 +12,7 @@ public class PveModesTests
     // A new role of newrole.txt in the main city; what the game logs during the job has no exception.
     static void InMainCity(Action<HostSession, StringWriter> job)
     {
-        Replies.ReadSettings(Path.Combine(HostSession.FindAssets(), "../../stubs/GameServer/newrole.txt"));
+        Replies.ReadSettings(HostTests.NewRoleSettings);
         try
         {
             HostTests.InMainCity((host, output) =>

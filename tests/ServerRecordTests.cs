@@ -13,7 +13,7 @@ public class ServerRecordTests
     [Fact]
     public void SellingFromTheBagTakesTheItemAndGivesItsPrice()
     {
-        Replies.ReadSettings(Path.Combine(HostSession.FindAssets(), "../../stubs/GameServer/newrole.txt"));
+        Replies.ReadSettings(HostTests.NewRoleSettings);
         try
         {
             HostTests.InMainCity((host, output) =>

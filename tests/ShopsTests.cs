@@ -16,7 +16,7 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
 
         public MainCity()
         {
-            Replies.ReadSettings(Path.Combine(HostSession.FindAssets(), "../../stubs/GameServer/newrole.txt"));
+            Replies.ReadSettings(HostTests.NewRoleSettings);
             int port;
             m_host = HostTests.StartHost(out port);
             HostTests.EnterServer(m_host, m_output);

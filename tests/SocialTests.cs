@@ -11,7 +11,7 @@ public class SocialTests
 {
     static void InMainCity(Action<HostSession, StringWriter> job)
     {
-        Replies.ReadSettings(Path.Combine(HostSession.FindAssets(), "../../stubs/GameServer/newrole.txt"));
+        Replies.ReadSettings(HostTests.NewRoleSettings);
         try
         {
             HostTests.InMainCity(job);
