@@ -60,8 +60,7 @@ public class PveModesTests
             Assert.Equal(GameType.TYPE_Tower, GameState.GetGameType());
 
             EventSys.Instance.AddEventNow(EEventType.TowerFightFinish, true, false);
-            Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(600001).num == 6));
-            Assert.Equal(2, TowerSys.Instance.GetCurLevel());
+            Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(600001).num == 6 && TowerSys.Instance.GetCurLevel() == 2));
             TowerSys.Instance.m_playVictoryEnd = true;
             Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.tongtianta_win_ui_window)), "win window");
             Thread.Sleep(400);
