@@ -62,8 +62,7 @@ public class SocialTests
             Assert.True(HostTests.Wait(host, () => pack.GetItemByID(600001).num == 6), output.ToString());
             Thread.Sleep(400);
             host.Run("click UIRoot/Email_ui_window/btn_getAll", output);
-            Assert.True(HostTests.Wait(host, () => pack.GetMoney() == 51000), output.ToString());
-            Assert.False(CEmailSys.Instance.checkRedPoint());
+            Assert.True(HostTests.Wait(host, () => pack.GetMoney() == 51000 && !CEmailSys.Instance.checkRedPoint()), output.ToString());
         });
     }
 
@@ -137,8 +136,7 @@ public class SocialTests
             host.Run("click UIRoot/task_ui_window/Activeness_Root/grade_1/reward", output);
             host.Frames(200);
             host.Run("click UIRoot/wancheng_ui_window/bgBtn", output);
-            Assert.True(HostTests.Wait(host, () => pack.GetDiamond() == 2010), output.ToString());
-            Assert.True(TaskSys.Instance.CheckActReceived(1));
+            Assert.True(HostTests.Wait(host, () => pack.GetDiamond() == 2010 && TaskSys.Instance.CheckActReceived(1)), output.ToString());
         });
     }
 }
