@@ -44,4 +44,22 @@ public class LuaFunctionTests
             Assert.DoesNotMatch("Exception|Object reference|not exists", log.ToString());
         });
     }
+
+    // The blade's card (its instantiated name) opens the skill screen on the third card; an arrow
+    // lands the list on the card above, which becomes the chosen one.
+    [Fact]
+    public void WeaponCardOpensTheSkillScreenWhereTheArrowChoosesTheCardLandedOn()
+    {
+        HostTests.InMainCity((host, output) =>
+        {
+            TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.first_skill_ui_window, true);
+            host.Run("click UIRoot/first_skill_ui_window/scroll_view_root/ItemParent/weapon_card(Clone)", output);
+            Assert.True(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.second_skill_ui_window), output.ToString());
+            string cards = "UIRoot/second_skill_ui_window/skillScrollRoot/ItemParent/skill_card_";
+            Assert.True(HostSession.Find(cards + "3/hight_light").activeSelf);
+            host.Run("click UIRoot/second_skill_ui_window/topBtn", output);
+            Assert.True(HostSession.Find(cards + "2/hight_light").activeSelf);
+            Assert.False(HostSession.Find(cards + "3/hight_light").activeSelf);
+        });
+    }
 }

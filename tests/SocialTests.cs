@@ -128,7 +128,7 @@ public class SocialTests
             PackSys pack = PackSys.Instance;
             TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.task_ui_window, true);
             host.Run("click UIRoot/task_ui_window/menu/task", output);
-            host.Run("click UIRoot/task_ui_window/task_scroll_root/ItemParent/0/info/btns/btn_receive", output);
+            host.Run("click UIRoot/task_ui_window/task_scroll_root/ItemParent/task_card(Clone)/info/btns/btn_receive", output);
             host.Frames(200);
             host.Run("click UIRoot/wancheng_ui_window/bgBtn", output);
             Assert.True(HostTests.Wait(host, () => pack.GetMoney() == 50500), output.ToString());

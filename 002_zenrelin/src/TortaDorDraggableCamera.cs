@@ -5,6 +5,8 @@ using UnityEngine;
 /// </summary>
 public class TortaDorDraggableCamera : UIDraggableCamera
 {
+    public TortaDorScollView m_scrollView;
+
     public void JumpTo(GameObject target)
     {
         if (target == null)
@@ -13,5 +15,9 @@ public class TortaDorDraggableCamera : UIDraggableCamera
         }
         Vector3 p = transform.parent == null ? target.transform.position : transform.parent.InverseTransformPoint(target.transform.position);
         transform.localPosition = new Vector3(p.x, p.y, transform.localPosition.z);
+        if (m_scrollView != null)
+        {
+            m_scrollView.OnItemLanded(target.transform);
+        }
     }
 }

@@ -34,10 +34,13 @@ public class TortaDorScollView
     TortaDorDraggableCamera m_dragCamera;
     float m_focus;
     int m_lastCount;
+    bool m_showOnLandOnly;
 
+    // depth 1 is a list shown one item at a time (skill cards, pages): its callback runs for the item the camera lands on only.
     public TortaDorScollView(Transform root, GameObject item, Vector2 scale, ScrollViewDirection direction = ScrollViewDirection.SVD_Vertical, int sideNumbers = 1, ItemShowCallBack itemShowFunc = null, Transform dragRoot = null, bool noClickWhileDrag = true, int depth = 0)
         : this(root, new List<CScrollConstruct> { new CScrollConstruct(item, scale, sideNumbers, itemShowFunc) }, direction, dragRoot, noClickWhileDrag)
     {
+        m_showOnLandOnly = depth == 1;
     }
 
     public TortaDorScollView(Transform root, GameObject item, Vector2 scale, ScrollViewDirection direction, int sideNumbers, ItemShowCallBack itemShowFunc, int depth)
@@ -134,7 +137,6 @@ public class TortaDorScollView
                     GameObject go = (GameObject)Object.Instantiate(c.m_gb);
                     go.transform.parent = m_itemParentTrans;
                     go.transform.localScale = Vector3.one;
-                    go.name = i.ToString();
                     pool.Add(go.transform);
                 }
                 Transform t = pool[i];
@@ -158,7 +160,7 @@ public class TortaDorScollView
                 {
                     get.m_callBack(t, i);
                 }
-                if (c.m_itemShowFunc != null)
+                if (c.m_itemShowFunc != null && !m_showOnLandOnly)
                 {
                     c.m_itemShowFunc(t, get.m_index, i);
                 }
@@ -198,6 +200,7 @@ public class TortaDorScollView
             go.AddComponent<Camera>();
             go.AddComponent<BoxCollider>();
             m_dragCamera = go.AddComponent<TortaDorDraggableCamraNumRow>();
+            m_dragCamera.m_scrollView = this;
         }
         return m_dragCamera;
     }
@@ -210,6 +213,22 @@ public class TortaDorScollView
     public void SetDragCamera(Transform cameraTrans)
     {
         m_dragCamera = TortaDorTools.GetOrAddComponent<TortaDorDraggableCamera>(cameraTrans.gameObject);
+        m_dragCamera.m_scrollView = this;
+    }
+
+    /// <summary>
+    /// The camera has landed on item: its construct's callback shows it as the current one.
+    /// </summary>
+    public void OnItemLanded(Transform item)
+    {
+        foreach (KeyValuePair<int, List<Transform>> pair in m_itemDic)
+        {
+            int index = pair.Value.IndexOf(item);
+            if (index >= 0 && m_constructList[pair.Key].m_itemShowFunc != null)
+            {
+                m_constructList[pair.Key].m_itemShowFunc(item, pair.Key, index);
+            }
+        }
     }
 
     public void ResetCameraPos()
