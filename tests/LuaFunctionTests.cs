@@ -62,4 +62,27 @@ public class LuaFunctionTests
             Assert.False(HostSession.Find(cards + "3/hight_light").activeSelf);
         });
     }
+
+    // At level 40 pets, rides and magic weapons are open: the main city enters once their Lua
+    // systems' requests are answered.
+    [Fact]
+    public void MainCityWaitsForThePetRideAndMagicWeaponRequestsAnswers()
+    {
+        string settings = Path.GetTempFileName();
+        File.WriteAllText(settings, "level 40\n");
+        Replies.ReadSettings(settings);
+        try
+        {
+            HostTests.InMainCity((host, output) =>
+            {
+                Assert.Equal(40, CAccMgr.Instance.Level);
+                Assert.True(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.mainCity2D_ui_window));
+            });
+        }
+        finally
+        {
+            Replies.ReadSettings(null);
+            File.Delete(settings);
+        }
+    }
 }

@@ -60,3 +60,8 @@ end
 function ActivityData.CheckHasChunjiehongbao()
     return this.m_hasChunjiehongbao
 end
+
+-- Asks for the open activities, then raises eventType (the activity pop-up builds its list on it).
+function ActivityData.ReqDataCallbackEvent(eventType)
+    LuaSysRoot.ReqThenRaise("activity_info", eventType)
+end

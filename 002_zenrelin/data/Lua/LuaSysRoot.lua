@@ -14,3 +14,16 @@ function LuaSysRoot.SumAttr(entries, keys)
     end
     return total
 end
+
+-- Sends a client Lua request (CS_LOGIC_CMD_CLIENT_LUA: the request's name and its arguments as a Lua
+-- table's text) and, on the reply, raises eventType for the C# side that waits on it.
+function LuaSysRoot.ReqThenRaise(cmd, eventType)
+    local req = tortador.CSClientLuaReq.New()
+    req.cmd = cmd
+    req.body = "{}"
+    local body = tortador.CSPackageBody.New()
+    body.clientLuaReq = req
+    WindowRoot.SendNetRequest(tortador.CS_CMD.CS_LOGIC_CMD_CLIENT_LUA, body, function(msg)
+        WrapSys.Instance:EventSys_AddEvent(eventType, nil, nil)
+    end, nil, false)
+end

@@ -88,3 +88,8 @@ end
 function MagicWeaponSys.CheckMagicWeaponISActive(mwID)
     return this.m_weapons[mwID] ~= nil
 end
+
+-- Asks for the role's magic weapons; the main city waits for the answer (LuaNetCallBack) when they are open.
+function MagicWeaponSys.ReqMagicWeaponInfos()
+    LuaSysRoot.ReqThenRaise("magic_weapon_info", EEventType.LuaNetCallBack)
+end

@@ -90,3 +90,8 @@ function PetSys.CheckFullEquip()
     end
     return any
 end
+
+-- Asks for the role's pets; the main city waits for the answer (LuaNetCallBack) when pets are open.
+function PetSys.SendPetNetReq()
+    LuaSysRoot.ReqThenRaise("pet_info", EEventType.LuaNetCallBack)
+end

@@ -80,3 +80,8 @@ end
 function Data.GetTotalAttr()
     return LuaSysRoot.SumAttr(this.m_horses, ATTR_KEYS)
 end
+
+-- Asks for the role's rides; the main city waits for the answer (LuaNetCallBack) when rides are open.
+function Call.RequestRideSysInfo()
+    LuaSysRoot.ReqThenRaise("ride_info", EEventType.LuaNetCallBack)
+end
