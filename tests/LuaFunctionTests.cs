@@ -37,6 +37,12 @@ public class LuaFunctionTests
                 mgr.SetWindowStatus(TortaDorWindowEnum.role_base_ui_window, true);
                 host.Frames(5);
                 Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.role_base_ui_window));
+                // Its tabs of the looks, the wings and the titles.
+                foreach (string tab in new[] { "step2", "step3", "step5" })
+                {
+                    host.Run("click UIRoot/role_base_ui_window/tab/" + tab, output);
+                }
+                Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.title_enter_ui_window));
                 // What the second skill screen and every battle's EnterCheck add up first.
                 CAttributeDataMgr.AddSelfAttribute(false);
             }
