@@ -1,10 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Xunit;
 
 // Cards, skills, formation, constellation and looks, driven through their windows in the main city of
-// a new role that starts as newrole.txt says (level 25, cards 101 and 102, the items these jobs spend).
+// a new role that starts as newrole.txt says (level 25, cards 101, 102 and 103, the items these jobs spend).
 public class CardsTests
 {
     static void InMainCity(Action<HostSession, StringWriter> test)
@@ -32,7 +33,7 @@ public class CardsTests
         InMainCity((host, output) =>
         {
             host.Run("lua WrapSys.Instance:CCardSys_OpenCardSysWindow()", output);
-            Assert.Equal(new[] { 101, 102 }, CCardSys.Instance.GetEnableCardList().ConvertAll(c => c.m_id).ToArray());
+            Assert.Equal(new[] { 101, 102, 103 }, CCardSys.Instance.GetEnableCardList().ConvertAll(c => c.m_id).OrderBy(id => id));
             host.Run("click UIRoot/CardSys_ui_window/cardScrollView/ItemParent/101_cardSysItem", output);
             Assert.Equal("s", Label("UIRoot/cardInfo_ui_window/cardStar"));
 
@@ -105,6 +106,59 @@ public class CardsTests
             host.Run("click UIRoot/title_main_ui_window/actived_root/btn_equip", output);
             Assert.True(HostTests.Wait(host, () => CPlayerTitleSys.Instance.GetCurEquipTitle() != null && CPlayerTitleSys.Instance.GetCurEquipTitle().m_resData.ID == 1), output.ToString());
             Assert.False(HostSession.Find("UIRoot/title_main_ui_window/actived_root/btn_equip").activeSelf);
+        });
+    }
+
+    // Card 102 (five stars) takes a wake-up step in its wake-up window, card 103 (woken, soul type 1) a soul step:
+    // each spends its stone and the window shows the step's bonus as the current one.
+    [Fact]
+    public void WakeUpAndSoulStepsShowTheirBonus()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:CCardSys_OpenCardSysWindow()", output);
+            host.Run("click UIRoot/CardSys_ui_window/cardScrollView/ItemParent/102_cardSysItem", output);
+            host.Run("click UIRoot/cardInfo_ui_window/btn_wakeup", output);
+            host.Run("click UIRoot/cardwake_ui_window/btn_wake", output);
+            Assert.True(HostTests.Wait(host, () => CCardSys.Instance.GetEnableCardByID(102).m_wakeUpInputTime == 1 && PackSys.Instance.GetItemByID(600006).num == 9), output.ToString());
+            Assert.StartsWith("[ffe1ad][NO LABEL]2306101%", Label("UIRoot/cardwake_ui_window/left/attr_label/label0"));
+
+            host.Run("click UIRoot/CardSys_ui_window/cardScrollView/ItemParent/103_cardSysItem", output);
+            host.Run("click UIRoot/cardInfo_ui_window/btn_soul", output);
+            Assert.Equal("1[NO LABEL]3234(0/10)", Label("UIRoot/lianhun_ui_window/right/jieduan1"));
+            host.Run("click UIRoot/lianhun_ui_window/right/btn_soul", output);
+            Assert.True(HostTests.Wait(host, () => CCardSys.Instance.GetEnableCardByID(103).m_soulTime == 1 && PackSys.Instance.GetItemByID(600007).num == 9), output.ToString());
+            Assert.Equal("1[NO LABEL]3234(1/10)", Label("UIRoot/lianhun_ui_window/right/jieduan1"));
+        });
+    }
+
+    // The relation of cards 101 and 102, both owned, is made from its item: one star, one relation made.
+    [Fact]
+    public void MakingACardRelationGivesItsFirstStar()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.fujiang_bro_ui_window, true, 0, \"\")", output);
+            Assert.Equal("[f6b202]0/1", Label("UIRoot/fujiang_bro_ui_window/txt_left_title_name/txt_num"));
+            host.Run("click UIRoot/fujiang_bro_ui_window/scroll_view_root/ItemParent/fujiang_brother_item0/btn_active", output);
+            Assert.True(HostTests.Wait(host, () => Label("UIRoot/fujiang_bro_ui_window/scroll_view_root/ItemParent/fujiang_brother_item0/star_root/txt_star_level") == "s"), output.ToString());
+            Assert.Equal("[f6b202]1/1", Label("UIRoot/fujiang_bro_ui_window/txt_left_title_name/txt_num"));
+        });
+    }
+
+    // The role screen's weapon-look tab lists the blade's two owned looks; wearing the chosen one shows it worn.
+    [Fact]
+    public void WearingAWeaponLookShowsItWorn()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.role_base_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/role_base_ui_window/tab/step6", output);
+            Assert.Equal("[NO LABEL]2509", Label("UIRoot/huanhua_main_ui_window/common_window/Label"));
+            host.Run("click UIRoot/huanhua_main_ui_window/right/btn_huanhua", output);
+            Assert.True(HostTests.Wait(host, () => WeaponAvatarSys.Instance.GetWearIdByType(1) == 1002), output.ToString());
+            Assert.Equal("1002", Label("UIRoot/huanhua_main_ui_window/common_window/Label"));
+            Assert.True(HostSession.Find("UIRoot/huanhua_main_ui_window/scroll/waItem_0/weared").activeSelf);
         });
     }
 }

@@ -22,6 +22,8 @@ public class TortaDorLimitScrollView : MonoBehaviour
     LimitScrollViewDirection m_direction;
     List<Transform> m_itemList = new List<Transform>();
     int m_selectIndex = -1;
+    // Set while the select calls run: a call that selects again only keeps the index.
+    bool m_selecting;
     int m_focusIndex;
     UIScrollBar m_scrollBar;
     UIDraggableCamera m_dragCamera;
@@ -101,6 +103,12 @@ public class TortaDorLimitScrollView : MonoBehaviour
         get { return m_selectIndex; }
         set
         {
+            if (m_selecting)
+            {
+                m_selectIndex = value;
+                return;
+            }
+            m_selecting = true;
             if (m_selectIndex >= 0 && m_selectIndex < m_itemList.Count && m_unSelectCall != null)
             {
                 m_unSelectCall(m_itemList[m_selectIndex], m_selectIndex);
@@ -110,6 +118,7 @@ public class TortaDorLimitScrollView : MonoBehaviour
             {
                 m_selectCall(m_itemList[value], value);
             }
+            m_selecting = false;
         }
     }
 

@@ -26,18 +26,31 @@ public static partial class Replies
         // The constellation being refined (the first beast) and its level.
         public int m_artifactId = 1;
         public int m_artifactLevel = 1;
+        // The card relations made, by relation id: their star.
+        public Dictionary<int, int> m_fetters = new Dictionary<int, int>();
         // The title worn (0: none); title 1 is active.
         public int m_title;
+        // The blade's (weapon type 1) looks owned up to this level and the one worn (0: none).
+        public int m_weaponAvatarLevel = 2;
+        public int m_weaponAvatarUse;
     }
 
-    static List<int> ms_startCards = new List<int>();
+    // The settings' "card ID [STAR [WAKE SOUL]]" lines, split.
+    static List<string[]> ms_startCards = new List<string[]>();
 
     static List<CardInfo_one> StartCards()
     {
         List<CardInfo_one> cards = new List<CardInfo_one>();
-        foreach (int id in ms_startCards)
+        foreach (string[] w in ms_startCards)
         {
-            cards.Add(new CardInfo_one { id = id, star_level = 1 });
+            CardInfo_one card = new CardInfo_one { id = int.Parse(w[1]), star_level = w.Length > 2 ? int.Parse(w[2]) : 1 };
+            if (w.Length > 4)
+            {
+                card.jiang_type = int.Parse(w[3]);
+                card.soul_type = int.Parse(w[4]);
+                card.soul_adv = 1;
+            }
+            cards.Add(card);
         }
         return cards;
     }
@@ -45,6 +58,9 @@ public static partial class Replies
     // A card's star-up spends one of this item and 100 gold (ResCardStarUpList's cost).
     const int CardStarItemId = 600005;
     const int PrestigeId = 100120;
+    // A card's wake-up step spends one of this item, its wake-up (after ten steps) two; a soul step spends one soul stone.
+    const int WakeItemId = 600006;
+    const int SoulItemId = 600007;
     // The item the formation and its slots spend, one a level.
     const int PhalanxItemId = 600002;
 
@@ -128,14 +144,53 @@ public static partial class Replies
             rsp.body.cardStarUpRsp = new SCCardStarUpRsp { id = card.id, star_level = card.star_level };
         }
 
+        // A step (inputs 0 to 9) adds one input; the wake-up itself raises the card's wake level, inputs again from 0.
+        void CS_LOGIC_CMD_CARD_ZHULING(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CardInfo_one card = FindCard(role, body.cardZhuLing.cid);
+            if (!Change(role, rsp, WakeItemId, body.cardZhuLing.wakeup ? -2 : -1)) return;
+            if (body.cardZhuLing.wakeup)
+            {
+                card.jiang_type++;
+                card.jiang_adv = 0;
+            }
+            else card.jiang_adv++;
+        }
+
+        // A soul step adds one to the grade's ten; after the tenth the next step opens the next grade.
+        void CS_LOGIC_CMD_CARD_BURN_SOUL_UP(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CardInfo_one card = FindCard(role, body.cardBurnSoulUp.cid);
+            if (!Change(role, rsp, SoulItemId, -1)) return;
+            if (card.soul_level >= 10)
+            {
+                card.soul_adv++;
+                card.soul_level = 0;
+            }
+            card.soul_level++;
+            rsp.body.cardBurnSoulUpRsp = new SCCardBurnSoulUpRsp { cid = card.id, adv = card.soul_adv, level = card.soul_level };
+        }
+
+        // A relation is made (or raised) to the star asked.
+        void CS_LOGIC_CMD_FETTER_ACTIVE(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_fetters[body.fetterActiveReq.active_fetter.id] = body.fetterActiveReq.active_fetter.star;
+        }
+
         void CS_LOGIC_CMD_INFO__Cards(Role role, CSPackageBody body, SCPackage rsp)
         {
+            foreach (KeyValuePair<int, int> fetter in role.m_fetters)
+            {
+                rsp.body.fetterinfoRsp.fetters.Add(new FetterInfo { id = fetter.Key, star = fetter.Value });
+            }
             rsp.body.phalanxDataRsp = PhalanxData(role);
             rsp.body.avatarGetRsp = AvatarData(role);
             rsp.body.SkillUpdataUIRsp = SkillPoints(role);
             rsp.body.titleInfoRsp.actived.Add(new activeTitle { id = 1 });
             rsp.body.titleInfoRsp.current = role.m_title;
             rsp.body.artifactInfoRsp = new SCArtifactInfoRsp { id = role.m_artifactId, lev = role.m_artifactLevel };
+            rsp.body.weaponAvatarDataRsp.free.Add(new WeaponAvatarTypeLevelPair { type = 1, level = role.m_weaponAvatarLevel });
+            if (role.m_weaponAvatarUse > 0) rsp.body.weaponAvatarDataRsp.use.Add(new WeaponAvatarTypeLevelPair { type = 1, level = role.m_weaponAvatarUse });
             // The blade (weapon 1), whose skills these are, is unlocked.
             if (!rsp.body.equipInfoRsp.active_weapon.Contains(1)) rsp.body.equipInfoRsp.active_weapon.Add(1);
         }
@@ -151,6 +206,12 @@ public static partial class Replies
         void CS_LOGIC_CMD_AVATAR_SET(Role role, CSPackageBody body, SCPackage rsp)
         {
             role.m_avatar = body.avatarSetReq.avatar;
+        }
+
+        // Wears the blade's look of this level (no set request: takes it off).
+        void CS_LOGIC_CMD_WEAPON_AVATAR_SET(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_weaponAvatarUse = body.weaponAvatarSetReq != null ? body.weaponAvatarSetReq.level : 0;
         }
 
         void CS_CMD_TITLE_SET_REQ(Role role, CSPackageBody body, SCPackage rsp)

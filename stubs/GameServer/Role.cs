@@ -44,7 +44,7 @@ public static partial class Replies
                 if (w.Length < 2 || w[0].StartsWith("#")) continue;
                 if (w[0] == "level") ms_startLevel = int.Parse(w[1]);
                 else if (w[0] == "item") ms_startItems.Add(new[] { int.Parse(w[1]), int.Parse(w[2]) });
-                else if (w[0] == "card") ms_startCards.Add(int.Parse(w[1]));
+                else if (w[0] == "card") ms_startCards.Add(w);
                 else if (w[0] == "table") ReadPrices(ms_tables = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), w[1]));
                 else if (w[0] == "dungeon") ReadDungeon(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), w[1]));
             }
