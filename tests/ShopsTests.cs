@@ -142,34 +142,39 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, false);
     }
 
-    // The pack's buy button asks the server whether it can be bought, then (a standalone player has no
-    // purchase branch in DiamondChargeWindow.HandleBuy) nothing is paid and no diamonds come.
+    // The top bar's diamond button (a tap its window checks first) opens the charge page; a pack bought
+    // through the game's own purchase (CIAPSys.BuyIAP, as the Lua pack windows call it) asks the debug
+    // platform's server order, which is refused: the error shows, no diamonds come.
     [Fact]
-    public void RechargeListsThePacksAndAddsNoDiamonds()
+    public void RechargeFromTheTopBarIsRefusedAndAddsNoDiamonds()
     {
         int diamonds = PackSys.Instance.GetDiamond();
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, true);
-        Tap("UIRoot/vip_ui_window/btn_charge");
+        Tap("UIRoot/vip_ui_window/topBarRoot(Clone)/diamond/add_gold_btn");
         Assert.True(Open(TortaDorWindowEnum.charge__ui_window), m_output.ToString());
         Assert.Equal("300", HostSession.Find("UIRoot/charge__ui_window/scroll/ItemParent/DiamondItem1/ico_diamond1/Label").GetComponent<UILabel>().text);
 
-        StringWriter log = new StringWriter();
-        TextWriter stdout = Console.Out;
-        Console.SetOut(log);
-        try
-        {
-            Tap("UIRoot/charge__ui_window/scroll/ItemParent/DiamondItem1/btn_buy");
-            Assert.True(HostTests.Wait(m_host, () => log.ToString().Contains("rec CS_LOGIC_CMD_PLAYER_CAN_BUY")));
-            m_host.Frames(30);
-        }
-        finally
-        {
-            Console.SetOut(stdout);
-        }
-        Assert.DoesNotContain("DIAMOND_ORDER", log.ToString());
+        m_host.Run("lua WrapSys.Instance:CIAPSys_BuyIAP(3)", m_output);
+        Assert.True(Open(TortaDorWindowEnum.error_ui_window), m_output.ToString());
+        Assert.EndsWith(((int)tortador.CS_ERRNO.ERRNO_PAY_ORDER_ERROR).ToString(), HostSession.Find("UIRoot/error_ui_window/content").GetComponent<UILabel>().text);
+        m_host.Frames(30);
         Assert.Equal(diamonds, PackSys.Instance.GetDiamond());
+        Tap("UIRoot/error_ui_window/okbtn");
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.charge__ui_window, false);
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, false);
+    }
+
+    // Short of stamina, the not-enough window (100010) offers the stamina purchase: diamonds go, stamina comes.
+    [Fact]
+    public void NotEnoughStaminaBuysStaminaWithDiamonds()
+    {
+        int diamonds = PackSys.Instance.GetDiamond(), stamina = PhysicalPower.CreateInstance().getPhysical();
+        m_host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.money_notenough_ui_window, true, 100010, \"\")", m_output);
+        Assert.True(Open(TortaDorWindowEnum.BuyDiamond_ui_window), m_output.ToString());
+        Tap("UIRoot/BuyDiamond_ui_window/Buy/Btn");
+        Assert.True(HostTests.Wait(m_host, () => PackSys.Instance.GetDiamond() == diamonds - 50), m_output.ToString());
+        Assert.True(HostTests.Wait(m_host, () => PhysicalPower.CreateInstance().getPhysical() == stamina + 120));
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.BuyDiamond_ui_window, false);
     }
 
     // A gift bought in the store opens from the bag (btn_more, pricebag_ui_window): its contents come.

@@ -1115,7 +1115,8 @@ public class WindowRoot : TortaDorMonoBehaviour
 
     /// <summary>
     /// False for a second click on the same button less than CLICK_INTERVAL after the first;
-    /// is_refreshTime false checks without taking the click.
+    /// is_refreshTime false neither takes the click nor is refused by the one taken, so a base
+    /// window's check (the top bar's) passes the tap its subclass took.
     /// </summary>
     protected virtual bool CheckBtnCanClick(GameObject go, bool is_refreshTime = true)
     {
@@ -1124,7 +1125,7 @@ public class WindowRoot : TortaDorMonoBehaviour
             return false;
         }
         float now = Time.realtimeSinceStartup;
-        if (go == ms_lastClickObj && now - ms_lastClickTime < CLICK_INTERVAL && now >= ms_lastClickTime)
+        if (is_refreshTime && go == ms_lastClickObj && now - ms_lastClickTime < CLICK_INTERVAL && now >= ms_lastClickTime)
         {
             return false;
         }
