@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -199,6 +201,35 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         Tap("UIRoot/pricebag_ui_window/okbtn");
         Assert.True(HostTests.Wait(m_host, () => pack.GetItemByID(600001).num == stones + 3), m_output.ToString());
         Assert.Equal(0, pack.GetItemByID(700001).num);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, false);
+    }
+
+    // A weapon bag bought in the store opens from the bag's bags tab into its choice (price_select_ui_window):
+    // the chosen weapon joins the gear, the bag goes.
+    [Fact]
+    public void WeaponBagFromTheBagGivesTheChosenWeapon()
+    {
+        int knives = EquipSys.Instance.GetUnEquipedEquipNum(809000);
+        Tap("mainCity3D_ui_window/storeLv1Root/storeLv1Btn");
+        Assert.True(Open(TortaDorWindowEnum.store_ui_window));
+        Tap("UIRoot/store_ui_window/canDragScrollView/ItemParent/4_storeItem");
+        Tap("UIRoot/itemBuy_ui_window/BuyBtn");
+        Assert.True(HostTests.Wait(m_host, () => PackSys.Instance.GetItemByID(700002).num == 1), m_output.ToString());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.store_ui_window, false);
+
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, true);
+        m_host.Frames(5);
+        Tap("UIRoot/pack_ui_window/Container/tab/tab4/btn");
+        List<zenrelin.ResItem> cells = (List<zenrelin.ResItem>)typeof(PackWindow).GetField("fillList", BindingFlags.NonPublic | BindingFlags.Instance)
+            .GetValue(TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.pack_ui_window));
+        Tap("UIRoot/pack_ui_window/ScrollView/packItem_" + cells.FindIndex(item => item.ID == 700002));
+        Tap("UIRoot/pack_ui_window/btn_more");
+        Assert.True(Open(TortaDorWindowEnum.price_select_ui_window), m_output.ToString());
+        Assert.Equal("knife", HostSession.Find("UIRoot/price_select_ui_window/scrollRoot/clothes_show_item0/name").GetComponent<UILabel>().text);
+        Tap("UIRoot/price_select_ui_window/scrollRoot/clothes_show_item0");
+        Tap("UIRoot/price_select_ui_window/selectReqBtn");
+        Assert.True(HostTests.Wait(m_host, () => EquipSys.Instance.GetUnEquipedEquipNum(809000) == knives + 1), m_output.ToString());
+        Assert.True(HostTests.Wait(m_host, () => PackSys.Instance.GetItemByID(700002).num == 0));
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, false);
     }
 

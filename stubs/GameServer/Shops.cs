@@ -9,7 +9,7 @@ public static partial class Replies
     // Each store's goods (id, num pairs), priced in its coin at the item's price times the number.
     static Dictionary<int, int[]> ms_shopGoods = new Dictionary<int, int[]>
     {
-        { 1, new[] { 610001, 1, 610001, 5, 700001, 1 } },
+        { 1, new[] { 610001, 1, 610001, 5, 700001, 1, 700002, 1 } },
         { 2, new[] { 610001, 200 } },
     };
     static Dictionary<int, int> ms_shopCoin = new Dictionary<int, int> { { 1, GoldId }, { 2, DiamondId } };
@@ -102,9 +102,24 @@ public static partial class Replies
             rsp.body.DiamondUIinfoRsp = new SCDiamondUIinfoRsp();
         }
 
-        // Opening a gift from the bag: one gift goes, its contents (ResAwarditemList) come.
+        // Opening a gift from the bag: one gift goes, its contents (ResAwarditemList) come; a weapon bag
+        // (price_select_ui_window) gives the chosen weapon to the gear, pushed as a new piece.
         void CS_LOGIC_CMD_BAG_GIFT_USE(Role role, CSPackageBody body, SCPackage rsp)
         {
+            CSBagGiftUseReq req = body.bagGiftUseReq;
+            if (req.weapon != 0)
+            {
+                if (!Change(role, rsp, req.id, -req.num)) return;
+                SCPackageBody push = new SCPackageBody { equipGetPush = new SCEquipGetPush() };
+                for (int i = 0; i < req.num; i++)
+                {
+                    UEquip ue = NewGear(role, req.weapon);
+                    role.m_gear.Add(ue);
+                    push.equipGetPush.items.Add(new EquipItem { equip_id = ue.equip_id, case_id = ue.case_id });
+                }
+                Push(role.m_rid, CS_CMD.SC_LOGIC_CMD_EQUIP_GET_PUSH, push);
+                return;
+            }
             int[] content = ms_giftContents[body.bagGiftUseReq.id];
             Change(role, rsp, body.bagGiftUseReq.id, -body.bagGiftUseReq.num, content[0], content[1] * body.bagGiftUseReq.num);
         }
