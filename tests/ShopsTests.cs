@@ -166,17 +166,20 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, false);
     }
 
-    // Short of stamina, the not-enough window (100010) offers the stamina purchase: diamonds go, stamina comes.
+    // The top bar's stamina button opens the stamina purchase (the not-enough window for 100010):
+    // diamonds go, stamina comes.
     [Fact]
-    public void NotEnoughStaminaBuysStaminaWithDiamonds()
+    public void TopBarStaminaButtonBuysStaminaWithDiamonds()
     {
         int diamonds = PackSys.Instance.GetDiamond(), stamina = PhysicalPower.CreateInstance().getPhysical();
-        m_host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.money_notenough_ui_window, true, 100010, \"\")", m_output);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, true);
+        Tap("UIRoot/vip_ui_window/topBarRoot(Clone)/physic_power/add_wood_btn");
         Assert.True(Open(TortaDorWindowEnum.BuyDiamond_ui_window), m_output.ToString());
         Tap("UIRoot/BuyDiamond_ui_window/Buy/Btn");
         Assert.True(HostTests.Wait(m_host, () => PackSys.Instance.GetDiamond() == diamonds - 50), m_output.ToString());
         Assert.True(HostTests.Wait(m_host, () => PhysicalPower.CreateInstance().getPhysical() == stamina + 120));
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.BuyDiamond_ui_window, false);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, false);
     }
 
     // A gift bought in the store opens from the bag (btn_more, pricebag_ui_window): its contents come.

@@ -1329,9 +1329,13 @@ public class WindowRoot : TortaDorMonoBehaviour
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.yaoqianshu_ui_window, true, 0);
     }
 
+    /// <summary>
+    /// The stamina purchase, as the windows' own HandleAddWood opens it: the not-enough window for
+    /// stamina (100010) opens BuyDiamond_ui_window.
+    /// </summary>
     public void HandleAddWood()
     {
-        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.physicPower_ui_window, true, 0);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.money_notenough_ui_window, true, (int)CMoneyNotEnoughSys.LackItemIds.physical_power);
     }
 
     void ShowResGuideByConst(EnumConstants ec)
