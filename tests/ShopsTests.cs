@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -142,33 +144,41 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, false);
     }
 
-    // The pack's buy button asks the server whether it can be bought, then (a standalone player has no
-    // purchase branch in DiamondChargeWindow.HandleBuy) nothing is paid and no diamonds come.
+    // The top bar's diamond button (a tap its window checks first) opens the charge page; a pack bought
+    // through the game's own purchase (CIAPSys.BuyIAP, as the Lua pack windows call it) asks the debug
+    // platform's server order, which is refused: the error shows, no diamonds come.
     [Fact]
-    public void RechargeListsThePacksAndAddsNoDiamonds()
+    public void RechargeFromTheTopBarIsRefusedAndAddsNoDiamonds()
     {
         int diamonds = PackSys.Instance.GetDiamond();
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, true);
-        Tap("UIRoot/vip_ui_window/btn_charge");
+        Tap("UIRoot/vip_ui_window/topBarRoot(Clone)/diamond/add_gold_btn");
         Assert.True(Open(TortaDorWindowEnum.charge__ui_window), m_output.ToString());
         Assert.Equal("300", HostSession.Find("UIRoot/charge__ui_window/scroll/ItemParent/DiamondItem1/ico_diamond1/Label").GetComponent<UILabel>().text);
 
-        StringWriter log = new StringWriter();
-        TextWriter stdout = Console.Out;
-        Console.SetOut(log);
-        try
-        {
-            Tap("UIRoot/charge__ui_window/scroll/ItemParent/DiamondItem1/btn_buy");
-            Assert.True(HostTests.Wait(m_host, () => log.ToString().Contains("rec CS_LOGIC_CMD_PLAYER_CAN_BUY")));
-            m_host.Frames(30);
-        }
-        finally
-        {
-            Console.SetOut(stdout);
-        }
-        Assert.DoesNotContain("DIAMOND_ORDER", log.ToString());
+        m_host.Run("lua WrapSys.Instance:CIAPSys_BuyIAP(3)", m_output);
+        Assert.True(Open(TortaDorWindowEnum.error_ui_window), m_output.ToString());
+        Assert.EndsWith(((int)tortador.CS_ERRNO.ERRNO_PAY_ORDER_ERROR).ToString(), HostSession.Find("UIRoot/error_ui_window/content").GetComponent<UILabel>().text);
+        m_host.Frames(30);
         Assert.Equal(diamonds, PackSys.Instance.GetDiamond());
+        Tap("UIRoot/error_ui_window/okbtn");
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.charge__ui_window, false);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, false);
+    }
+
+    // The top bar's stamina button opens the stamina purchase (the not-enough window for 100010):
+    // diamonds go, stamina comes.
+    [Fact]
+    public void TopBarStaminaButtonBuysStaminaWithDiamonds()
+    {
+        int diamonds = PackSys.Instance.GetDiamond(), stamina = PhysicalPower.CreateInstance().getPhysical();
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, true);
+        Tap("UIRoot/vip_ui_window/topBarRoot(Clone)/physic_power/add_wood_btn");
+        Assert.True(Open(TortaDorWindowEnum.BuyDiamond_ui_window), m_output.ToString());
+        Tap("UIRoot/BuyDiamond_ui_window/Buy/Btn");
+        Assert.True(HostTests.Wait(m_host, () => PackSys.Instance.GetDiamond() == diamonds - 50), m_output.ToString());
+        Assert.True(HostTests.Wait(m_host, () => PhysicalPower.CreateInstance().getPhysical() == stamina + 120));
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.BuyDiamond_ui_window, false);
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, false);
     }
 
@@ -194,6 +204,35 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         Tap("UIRoot/pricebag_ui_window/okbtn");
         Assert.True(HostTests.Wait(m_host, () => pack.GetItemByID(600001).num == stones + 3), m_output.ToString());
         Assert.Equal(0, pack.GetItemByID(700001).num);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, false);
+    }
+
+    // A weapon bag bought in the store opens from the bag's bags tab into its choice (price_select_ui_window):
+    // the chosen weapon joins the gear, the bag goes.
+    [Fact]
+    public void WeaponBagFromTheBagGivesTheChosenWeapon()
+    {
+        int knives = EquipSys.Instance.GetUnEquipedEquipNum(809000);
+        Tap("mainCity3D_ui_window/storeLv1Root/storeLv1Btn");
+        Assert.True(Open(TortaDorWindowEnum.store_ui_window));
+        Tap("UIRoot/store_ui_window/canDragScrollView/ItemParent/4_storeItem");
+        Tap("UIRoot/itemBuy_ui_window/BuyBtn");
+        Assert.True(HostTests.Wait(m_host, () => PackSys.Instance.GetItemByID(700002).num == 1), m_output.ToString());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.store_ui_window, false);
+
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, true);
+        m_host.Frames(5);
+        Tap("UIRoot/pack_ui_window/Container/tab/tab4/btn");
+        List<zenrelin.ResItem> cells = (List<zenrelin.ResItem>)typeof(PackWindow).GetField("fillList", BindingFlags.NonPublic | BindingFlags.Instance)
+            .GetValue(TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.pack_ui_window));
+        Tap("UIRoot/pack_ui_window/ScrollView/packItem_" + cells.FindIndex(item => item.ID == 700002));
+        Tap("UIRoot/pack_ui_window/btn_more");
+        Assert.True(Open(TortaDorWindowEnum.price_select_ui_window), m_output.ToString());
+        Assert.Equal("knife", HostSession.Find("UIRoot/price_select_ui_window/scrollRoot/clothes_show_item0/name").GetComponent<UILabel>().text);
+        Tap("UIRoot/price_select_ui_window/scrollRoot/clothes_show_item0");
+        Tap("UIRoot/price_select_ui_window/selectReqBtn");
+        Assert.True(HostTests.Wait(m_host, () => EquipSys.Instance.GetUnEquipedEquipNum(809000) == knives + 1), m_output.ToString());
+        Assert.True(HostTests.Wait(m_host, () => PackSys.Instance.GetItemByID(700002).num == 0));
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, false);
     }
 
