@@ -41,11 +41,21 @@ public class PvpTests
                 && GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Normal), "duel " + GameState.GetLevelStateType());
             Assert.Equal(data.opponent[2].rid, GameRoot.GetGameSystem<PVPSys>().GetEnemyInfo().base_data.rid);
 
-            // Neither falls (the fighters find no combos), so the duel's 90 s clock ends it as a loss.
+            // The level 25 role fells the level 1 guard: a win takes the guard's place on the ladder.
             for (int i = 0; i < 3000 && !mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window); i++) host.Frames(1);
             Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window), "result");
+            Assert.True(HostSession.Find("UIRoot/pvp_result_ui_window/rankChange").activeSelf, "win");
+            Assert.Equal(data.opponent[2].rank.ToString(), Label("UIRoot/pvp_result_ui_window/win_rank"));
             host.Run("click UIRoot/pvp_result_ui_window/Exit_btn", output);
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "back");
+
+            // The arena opened again shows the new rank, the try spent and the duel in the record.
+            host.Run("click mainCity3D_ui_window/pvpRoot/pvpBtn", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_main_ui_window)
+                && GameRoot.GetGameSystem<PVPSys>().m_data[0] != data), "reopen");
+            Assert.Equal(data.opponent[2].rank.ToString(), Label("UIRoot/pvp_main_ui_window/self_info/cur_value"));
+            Assert.Equal("4/5", Label("UIRoot/pvp_main_ui_window/self_info/times_value"));
+            Assert.Equal(data.opponent[2].rank, GameRoot.GetGameSystem<PVPSys>().m_data[0].records[0].newrank);
         });
     }
 
