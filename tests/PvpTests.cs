@@ -109,4 +109,40 @@ public class PvpTests
             }
         });
     }
+
+    [Fact]
+    public void AcceptedChallengeIsFoughtOnTheBattlePortUntilASideFalls()
+    {
+        HostTests.InMainCity((host, output) =>
+        {
+            ulong uid = 115000 + (ulong)new System.Random().Next(99);
+            long rid = (long)uid * 1000 + 1;
+            using (TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
+            {
+                Stream s = other.GetStream();
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "other", model = 1 } }, uid);
+                Thread.Sleep(200);
+                CSoloPvpSys.Instance.ReqSingleChallengeInvite(rid, "other");
+                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.error_ui_window)), "sent");
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_PVP_CHANLLENGE_REPLY, new CSPackageBody { PVPChanllengeReply = new CSPVPChanllengeReply { rid = CAccMgr.Instance.RID, accept = 1 } }, 0);
+
+                // The acceptance takes the host to the battle port and the fight's level, where it reports ready.
+                Assert.True(HostTests.Wait(host, () => RealTimePVPSys.Instance.CheckIsSolo() && RealTimePVPSys.Instance.m_player != null
+                    && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.rtpvp_ui_window)), output.ToString());
+                using (TcpClient battle = new TcpClient("127.0.0.1", Replies.BattlePort))
+                {
+                    Stream b = battle.GetStream();
+                    ServerRecordTests.Send(b, CS_CMD.CS_CHANLLENGE_READY, new CSPackageBody { chanllengeReady = new CSChanllengeReady { hp = 1000, pos = new Possition() } }, uid);
+                    Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/rtpvp_ui_window/count_root").activeSelf), "both ready");
+
+                    // The other side's blow, reported with the host at 0 HP, reaches the host and ends the fight.
+                    CSChanllengeNormalAttackDamage hit = new CSChanllengeNormalAttackDamage { skill = new PvpSkillInfo() };
+                    hit.damages.Add(new DamageInfo { targetRid = CAccMgr.Instance.RID, hpChanged = 1000, curHP = 0 });
+                    ServerRecordTests.Send(b, CS_CMD.CS_CHANLLENGE_NORMAL_ATTACK_DAMAGE, new CSPackageBody { chanllengeNormalAttackDamage = hit }, 0);
+                    Assert.True(HostTests.Wait(host, () => !CSoloPvpSys.Instance.m_isInFight), "result");
+                    Assert.Equal(Creature.CreatureGameState.CGS_Death, RealTimePVPSys.Instance.m_player.CreatureState);
+                }
+            }
+        });
+    }
 }

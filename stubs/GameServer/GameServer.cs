@@ -16,13 +16,15 @@ public static class GameServer
         if (args.Length > 1) Replies.ReadSettings(args[1]);
         Listen(port, ServeLogin);
         Listen(port + 1, ServeLogic);
+        Replies.BattlePort = Listen(0, Replies.Session.ServeBattle);
         Console.WriteLine("listening on " + port);
         Console.Out.Flush();
         Thread.Sleep(Timeout.Infinite);
         return 0;
     }
 
-    static void Listen(int port, Action<NetworkStream> serve)
+    // Returns the port listened on (a free one for 0).
+    static int Listen(int port, Action<NetworkStream> serve)
     {
         TcpListener l = new TcpListener(IPAddress.Loopback, port);
         l.Start();
@@ -40,10 +42,11 @@ public static class GameServer
                 }) { IsBackground = true }.Start();
             }
         }) { IsBackground = true }.Start();
+        return ((IPEndPoint)l.LocalEndpoint).Port;
     }
 
     // A packet: big-endian UInt16 body length, then the body (NetTcpClient/NetBinaryWriter).
-    static byte[] Recv(Stream s)
+    internal static byte[] Recv(Stream s)
     {
         byte[] head = ReadAll(s, 2);
         return head == null ? null : ReadAll(s, (head[0] << 8) | head[1]);
@@ -72,7 +75,7 @@ public static class GameServer
     }
 
     // The first packet: NetToken.Pack (uid 8, ts 4, ver 2, index 2, token length 2 + bytes), then the first message.
-    static MemoryStream FirstPacket(byte[] pkt, out ulong uid)
+    internal static MemoryStream FirstPacket(byte[] pkt, out ulong uid)
     {
         uid = 0;
         for (int i = 0; i < 8; i++) uid = (uid << 8) | pkt[i];
@@ -101,7 +104,7 @@ public static class GameServer
         finally { session.Close(); }
     }
 
-    static void Serve(Replies.Session session, ulong uid, MemoryStream msg, NetworkStream s)
+    internal static void Serve(Replies.Session session, ulong uid, MemoryStream msg, NetworkStream s)
     {
         byte[] pkt;
         while (msg != null)

@@ -210,7 +210,7 @@ public static partial class Replies
         }
 
         // A challenge goes to the other role's connection; the answer goes back to the challenger: a
-        // refusal (2, or 3 when it cannot take one) as rejected, an acceptance as accepted.
+        // refusal (2, or 3 when it cannot take one) as rejected, an acceptance as accepted (Battle.cs).
         void CS_LOGIC_CMD_PVP_CHANLLENGE_REQ(Role role, CSPackageBody body, SCPackage rsp)
         {
             Role other = FindRole(body.PVPChanllengeReq.rid);
@@ -231,6 +231,10 @@ public static partial class Replies
             {
                 Push(body.PVPChanllengeReply.rid, CS_CMD.CS_LOGIC_CMD_PVP_CHANLLENGE_REJECTED,
                     new SCPackageBody { PVPChanllengeReject = new SCPVPChanllengeRejected { rid = role.m_rid, reply = body.PVPChanllengeReply.accept } });
+            }
+            else if (FindRole(body.PVPChanllengeReply.rid) != null)
+            {
+                rsp.body.PVPChanllengeReply = StartFight(FindRole(body.PVPChanllengeReply.rid), role);
             }
         }
 
