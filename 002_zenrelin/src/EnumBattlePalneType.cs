@@ -3,5 +3,5 @@
 /// </summary>
 public enum EnumBattlePalneType
 {
-    MonsterPoint,
+    MonsterPoint = 1,
 }

@@ -172,6 +172,7 @@ public class ExpeditionSys:ISystem
         }
         OnReqExpeditionDataSuc(msg, null);
         ReqOpponentInfo();
+        ReqShopData(null);
     }
 
     #endregion 活动数据处理

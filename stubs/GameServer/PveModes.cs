@@ -99,11 +99,46 @@ public static partial class Replies
             rsp.body.expeditionDataRsp = ExpeditionData(role);
         }
 
-        // A stage's opponent: no player, its boss (the monster of the stage's map, ResMonsterList 26001).
+        // A stage's opponent: no player, its boss (the monster of the stage's map, ResMonsterList 26002)
+        // and the stage's buff (1; the window closes on none).
         void CS_LOGIC_CMD_EXPEDITION_OPPONENT_INFO(Role role, CSPackageBody body, SCPackage rsp)
         {
-            rsp.body.expeditionOpponentInfoRsp = new SCExpeditionOpponentInfoRsp { mapID = body.expeditionOpponentInfoReq.mapID };
-            rsp.body.expeditionOpponentInfoRsp.boss.Add(new ExpeditionBoss { id = 26001, batch = 1, pass = 1 });
+            rsp.body.expeditionOpponentInfoRsp = new SCExpeditionOpponentInfoRsp { mapID = body.expeditionOpponentInfoReq.mapID, buff = 1 };
+            rsp.body.expeditionOpponentInfoRsp.boss.Add(new ExpeditionBoss { id = 26002, batch = 1, pass = 1 });
+        }
+
+        // A stage's fight: nothing changes until its end.
+        void CS_LOGIC_CMD_EXPEDITION_START(Role role, CSPackageBody body, SCPackage rsp)
+        {
+        }
+
+        // A won stage is recorded fought (status 1) with the hp left; the reply's status 0 accepts the end.
+        void CS_LOGIC_CMD_EXPEDITION_FINISH(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CSExpeditionFinishReq req = body.expeditionFinishReq;
+            rsp.body.expeditionFinishRsp = new SCExpeditionFinishRsp();
+            if (req.status != 1) return;
+            role.m_expeditionHp = req.hp;
+            if (role.m_expeditionMaps.Find(m => m.mapID == req.mapID) == null)
+            {
+                role.m_expeditionMaps.Add(new ExpeditionMap { mapID = req.mapID, status = 1 });
+            }
+        }
+
+        // The cards called in a stage stay called: nothing kept.
+        void CS_LOGIC_CMD_EXPEDITION_SUMMON(Role role, CSPackageBody body, SCPackage rsp)
+        {
+        }
+
+        // A won stage's box: its reward, once.
+        void CS_LOGIC_CMD_EXPEDITION_GETREWARD(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            ExpeditionMap map = role.m_expeditionMaps.Find(m => m.mapID == body.expeditionGetRewardReq.mapID);
+            rsp.body.expeditionGetRewardRsp = new SCExpeditionGetRewardRsp();
+            if (map == null || map.status != 1 || map.rewardStatus == 1) return;
+            map.rewardStatus = 1;
+            rsp.body.expeditionGetRewardRsp.items.Add(new CSItem { id = PveModeReward, num = 1 });
+            Change(role, rsp, PveModeReward, 1);
         }
 
         void CS_LOGIC_CMD_ACTIVITY_GET_CD_TIME(Role role, CSPackageBody body, SCPackage rsp)
