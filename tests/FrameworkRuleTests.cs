@@ -78,9 +78,8 @@ public class FrameworkRuleTests
         GameRoot game = GameStateTests.StartGame();
         try
         {
-            Directory.CreateDirectory(ResourceSys.m_updatePath);
-            File.WriteAllText(ResourceSys.m_updatePath + "ResConstellationList.json", "{\"list\":[{\"ID\":0,\"spiritc\":1},{\"ID\":1,\"spiritc\":2}]}");
-            File.WriteAllText(ResourceSys.m_updatePath + "ResConstellationModelList.json", "{\"list\":[{\"ID\":0,\"attack\":1,\"score\":1},{\"ID\":100,\"attack\":10,\"score\":10}]}");
+            SystemTests.Table("ResConstellationList", "{'ID':0,'spiritc':1},{'ID':1,'spiritc':2}");
+            SystemTests.Table("ResConstellationModelList", "{'ID':0,'attack':1,'score':1},{'ID':100,'attack':10,'score':10}");
             AttributeSet set = new AttributeSet();
             Assert.Equal(13, EzRandomRobot.CaculateConstellation(new tortador.ArtifactInfo { id = 1, lev = 0 }, set));
             Assert.Equal(13, set.attack);

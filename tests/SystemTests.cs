@@ -573,11 +573,15 @@ public class SystemTests
         return sys;
     }
 
-    // Table rows in the game's updated-table folder ('...' quotes allowed).
-    static void Table(string list, string rows)
+    // Table rows in the game's updated-table folder ('...' quotes allowed), read again after the
+    // start's table load (which may have read the shipped rows).
+    internal static void Table(string list, string rows)
     {
+        FieldInfo loaded = typeof(CLoadThread).GetField("m_hasInit", BindingFlags.NonPublic | BindingFlags.Static);
+        for (DateTime end = DateTime.Now.AddSeconds(10); !(bool)loaded.GetValue(null) && DateTime.Now < end; ) Thread.Sleep(10);
         Directory.CreateDirectory(ResourceSys.m_updatePath);
         File.WriteAllText(ResourceSys.m_updatePath + list + ".json", "{\"list\":[" + rows.Replace('\'', '"') + "]}");
+        ResourceSys.Instance.RemoveMap(typeof(ResourceSys).Assembly.GetType("zenrelin." + list));
     }
 
     static SCPackage Msg(CS_CMD cmd)
