@@ -1,13 +1,15 @@
 using System.IO;
 using System.Threading;
+using UnityEngine;
 using Xunit;
 
-// The dungeon from the main city: a chapter's level chosen, its stamina spent by PWORLD_START and its
-// battle entered from the level's map file.
+// The dungeon from the main city: a chapter's level chosen, its stamina spent by PWORLD_START, its
+// battle entered from the level's map file and won by the auto fight, PWORLD_FINISH's level end, and
+// back in the main city the next level open.
 public class DungeonTests
 {
     [Fact]
-    public void LevelOneOfChapterOneSpendsStaminaAndEntersItsBattle()
+    public void LevelOneOfChapterOneIsWonByAutoFightAndOpensLevelTwo()
     {
         Replies.ReadSettings(HostTests.NewRoleSettings);
         try
@@ -21,6 +23,7 @@ public class DungeonTests
                 host.Run("click UIRoot/fuben_ui_window/scroll_view_root/FuBenItem1/Level1/btn", output);
                 Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.fuben_level_ui_window)), output.ToString());
                 Assert.Equal(10101, CFuBenSys.Instance.getCurFightLevelId());
+                Assert.False(CFuBenSys.Instance.checkLevelCanFightByLevelId(10102));
                 Thread.Sleep(400);
 
                 host.Run("click UIRoot/fuben_level_ui_window/btn_level_up", output);
@@ -33,8 +36,25 @@ public class DungeonTests
                 Assert.Equal(94, PhysicalPower.CreateInstance().getPhysical());
                 Assert.Equal(GameType.TYPE_FuBen, GameState.GetGameType());
                 Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.play_ui_window));
-                Assert.Equal(2, GameTargetManager.CreateInstance().getMonsterRemainNum(PointType.PT_Monster));
-                Assert.True(CPlayer.GetSelf().m_currentHP > 0);
+                Assert.Equal(3, GameTargetManager.CreateInstance().getMonsterRemainNum(PointType.PT_Monster));
+                Vector3 start = GameTargetManager.CreateInstance().GetPlayer().transform.position;
+
+                // The hero walks through the pass's door (which wakes the wave), kills the two
+                // monsters and their chief, and the victory sends PWORLD_FINISH.
+                host.Run("click UIRoot/play_ui_window/Autobtn", output);
+                Assert.True(HostTests.Wait(host, () => GameState.GetLevelStateType() != GameState.ELevelStateType.Level_MonsterStandBy), output.ToString());
+                Assert.True(GameTargetManager.CreateInstance().GetPlayer().transform.position.z > start.z + 2f);
+                Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.LevelEnd_ui_window)
+                    && HostSession.Find("UIRoot/LevelEnd_ui_window/3star").activeSelf), output.ToString());
+                Assert.Equal(GameState.ELevelStateType.Level_Complete, GameState.GetLevelStateType());
+                Assert.Equal(0, GameTargetManager.CreateInstance().getMonsterRemainNum(PointType.PT_Monster));
+                Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/LevelEnd_ui_window/Gain_exp/txt_exp_value").GetComponent<UILabel>().text == "100"), output.ToString());
+
+                host.Run("click UIRoot/LevelEnd_ui_window/Exit_btn", output);
+                Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), output.ToString());
+                Assert.True(CFuBenSys.Instance.getLevelDataById(10101).m_isOpen);
+                Assert.True(CFuBenSys.Instance.checkLevelCanFightByLevelId(10102));
+                Assert.Equal(94, PhysicalPower.CreateInstance().getPhysical());
             });
         }
         finally

@@ -129,7 +129,7 @@ public static partial class Replies
             for (int i = 0; i < 3; i++)
             {
                 map.star[i].status = 1;
-                finish.starCond.Add(new starReward { typeID = i + 1, status = 1, items = new CSItem() });
+                finish.starCond.Add(new starReward { typeID = i + 1, curr = 1, status = 2, items = new CSItem() });
             }
             finish.dropItems.AddRange(LevelDrops(req.mapID));
             finish.exp = LevelExp;

@@ -1,4 +1,6 @@
 // Stand-in for Unity (not Unity): Animator and its controllers; keeps the values set on it and animates nothing.
+// The controllers are missing art: each state is a clip of one second, looping where the view data's
+// [AnimatorLoops] entry names the state (ViewData.Loops).
 using System.Collections.Generic;
 namespace UnityEngine
 {
@@ -8,7 +10,7 @@ namespace UnityEngine
         internal float m_time;
         public float normalizedTime { get { return m_time; } }
         public float length { get { return 1f; } }
-        public bool loop { get { return false; } }
+        public bool loop { get { return ViewData.Loops(m_hash); } }
         public bool IsName(string name) { return Animator.StringToHash(name) == m_hash || Animator.StringToHash(name.Substring(name.LastIndexOf('.') + 1)) == m_hash; }
     }
     public struct AnimationInfo

@@ -52,9 +52,11 @@ namespace UnityEngine
                 if (Live(mb) && mb.m_onEnabled && !mb.m_started) { mb.m_started = true; Call(mb, "Start", null); }
             foreach (var mb in mbs) if (Live(mb) && mb.m_started && mb.m_onEnabled) Call(mb, "FixedUpdate", null);
             Resume(mbs, Phase.Fixed);
+            Physics.Step();
             foreach (var mb in mbs) if (Live(mb) && mb.m_started && mb.m_onEnabled) Call(mb, "Update", null);
             foreach (var mb in mbs) RunInvokes(mb);
             Resume(mbs, Phase.Update);
+            NavMeshAgent.Step();
             foreach (var mb in mbs) if (Live(mb) && mb.m_started && mb.m_onEnabled) Call(mb, "LateUpdate", null);
             Resume(s_behaviours.ToArray(), Phase.EndOfFrame);
             var due = s_pendingDestroy.FindAll(p => p.Value <= Time.time);

@@ -4,7 +4,9 @@
 // Application.streamingAssetsPath: a "[name]" line starts a prefab's or a level's entry; each line under it
 // is a child path (a level's paths start at a scene root object), then after ":" the components it carries,
 // "tag=TAG", and "Type.member=PATH", a link from that component to the object (or its component of the
-// member's type) at PATH from the prefab's root or the scene root.
+// member's type) at PATH from the prefab's root or the scene root, or for a member that holds a plain value
+// (a flag, a number) "Type.member=VALUE", such as a collider's "BoxCollider.isTrigger=true". The entry
+// "[AnimatorLoops]" lists the animator states whose clips loop (the controllers are missing art too).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -44,6 +46,13 @@ namespace UnityEngine
                 List<string[]> r;
                 return s_views.TryGetValue(name, out r) ? r : null;
             }
+        }
+
+        /// <summary>Whether an animator state's clip loops: the states the [AnimatorLoops] entry lists.</summary>
+        internal static bool Loops(int state)
+        {
+            List<string[]> entry = Entry("AnimatorLoops");
+            return entry != null && entry.Exists(line => Animator.StringToHash(line[0]) == state);
         }
 
         /// <summary>Builds a prefab's view into its placeholder.</summary>
@@ -90,18 +99,19 @@ namespace UnityEngine
                     Type type = StandInPlayer.FindType(member[0]);
                     if (type == null) throw new ArgumentException("views.txt: no type " + member[0]);
                     Component c = go.FindComponent(type) ?? go.AddComponent(type);
-                    if (member.Length > 1) Link(c, member[1], find(pair[1]).gameObject);
+                    if (member.Length > 1) Link(c, member[1], pair[1], find);
                 }
             }
         }
 
-        static void Link(Component c, string name, GameObject target)
+        static void Link(Component c, string name, string text, Func<string, Transform> find)
         {
             const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
             FieldInfo f = c.GetType().GetField(name, all);
             PropertyInfo p = f == null ? c.GetType().GetProperty(name, all) : null;
             Type type = f != null ? f.FieldType : p.PropertyType;
-            object value = type == typeof(GameObject) ? (object)target : target.GetComponent(type);
+            object value = type.IsPrimitive ? Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture)
+                : type == typeof(GameObject) ? (object)find(text).gameObject : find(text).gameObject.GetComponent(type);
             if (f != null) f.SetValue(c, value); else p.SetValue(c, value, null);
         }
     }
