@@ -9,8 +9,12 @@ public class EquipmentTests
 {
     const string Role = "lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.role_base_ui_window, true, 0, \"\")";
     const int Hat = 801000;
+    const int Shoes = 808001;
+    const int Blade = 809001;
+    const int Fan = 809002;
     const int StrongStone = 700010;
     const int WashStone = 700020;
+    const int AwakeStone = 700030;
     const int RefineStone = 70040;
     const int Gem = 90000;
     const int GemFragment = 90001;
@@ -41,15 +45,20 @@ public class EquipmentTests
         host.Frames(10);
     }
 
-    // The role screen's equipment tab: the hat's bag cell, its tips, and the wear button.
-    static void WearHat(HostSession host, StringWriter output)
+    // The role screen's equipment tab: the piece's bag cell, its tips, and the wear button for the slot.
+    static void Wear(HostSession host, StringWriter output, int id, string button, EquipPos pos)
     {
         host.Run(Role, output);
         host.Frames(5);
-        int cell = CWeaponBagItemViewMgr.m_currentView.m_bagItems.FindIndex(w => w.m_equip != null && w.m_equip.m_equipID.equip_id == Hat);
+        int cell = CWeaponBagItemViewMgr.m_currentView.m_bagItems.FindIndex(w => w.m_equip != null && w.m_equip.m_equipID.equip_id == id);
         Tap(host, "UIRoot/weapon_main_ui_window/packRoot/ScrollView_big/packItem_" + cell, output);
-        Tap(host, "UIRoot/equip_tips_ui_window/equipbtn", output);
-        Assert.True(HostTests.Wait(host, () => EquipSys.Instance.GetEquipedEquip((int)EquipPos.Hat).m_equipID.equip_id == Hat), output.ToString());
+        Tap(host, "UIRoot/equip_tips_ui_window/" + button, output);
+        Assert.True(HostTests.Wait(host, () => EquipSys.Instance.GetEquipedEquip((int)pos).m_equipID.equip_id == id), output.ToString());
+    }
+
+    static void WearHat(HostSession host, StringWriter output)
+    {
+        Wear(host, output, Hat, "equipbtn", EquipPos.Hat);
     }
 
     // The worn hat's slot, then a button of its tips.
@@ -68,6 +77,20 @@ public class EquipmentTests
             WearHat(host, output);
             Assert.Equal(-1, CWeaponBagItemViewMgr.m_currentView.m_bagItems.FindIndex(w => w.m_equip != null && w.m_equip.m_equipID.equip_id == Hat));
             Assert.True(HostSession.Find("UIRoot/weapon_main_ui_window/equip1/ico").activeSelf);
+            Assert.Equal("", output.ToString());
+        });
+    }
+
+    [Fact]
+    public void SwappingWeaponsTradesTheMainAndSecondWeapon()
+    {
+        InMainCity((host, output) =>
+        {
+            Wear(host, output, Blade, "equip1btn", EquipPos.MainWeapon);
+            Wear(host, output, Fan, "equip2btn", EquipPos.SecondaryWeapon);
+            host.Run("click UIRoot/weapon_main_ui_window/switchWeaponBtn", output);
+            Assert.True(HostTests.Wait(host, () => EquipSys.Instance.GetEquipedEquip((int)EquipPos.MainWeapon).m_equipID.equip_id == Fan), output.ToString());
+            Assert.Equal(Blade, EquipSys.Instance.GetEquipedEquip((int)EquipPos.SecondaryWeapon).m_equipID.equip_id);
             Assert.Equal("", output.ToString());
         });
     }
@@ -97,13 +120,29 @@ public class EquipmentTests
     }
 
     [Fact]
+    public void AwakeningWornGearTurnsItIntoItsNextPieceAndShowsTheAdvance()
+    {
+        InMainCity((host, output) =>
+        {
+            WornHatTips(host, output, "awakebtn");
+            host.Run("click UIRoot/qianghua_new_ui_window/juexing/content_right/btn_awake", output);
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.New_EquipAdvUp_ui_window)), output.ToString());
+            Assert.Equal(801001, EquipSys.Instance.GetEquipedEquip((int)EquipPos.Hat).m_equipID.equip_id);
+            Assert.Equal(0, PackSys.Instance.GetItemByID(AwakeStone).num);
+            Assert.Equal("[3fd93f]awoken hat", Label("UIRoot/New_EquipAdvUp_ui_window/upIcon/EquipName"));
+            Assert.Equal("", output.ToString());
+        });
+    }
+
+    [Fact]
     public void WashingWornGearSavesItsNewLinesAndSpendsTheStones()
     {
         InMainCity((host, output) =>
         {
             WornHatTips(host, output, "washbtn");
             Tap(host, "UIRoot/equip_wash_ui_window/btn_normal", output);
-            Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(WashStone).num == 18), output.ToString());
+            // The stones' bag push comes first; the save button saves only after the wash reply's lines.
+            Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(WashStone).num == 18 && EquipWashSys.Instance.m_selectItem.m_bWashNeedSave), output.ToString());
             Tap(host, "UIRoot/equip_wash_ui_window/btn_auto", output);
             Assert.True(HostTests.Wait(host, () => EquipSys.Instance.GetEquipedEquip((int)EquipPos.Hat).m_WashAttr["maxHP"].m_nValue == 10));
             Assert.Equal("10", Label("UIRoot/equip_wash_ui_window/attrroot1/value"));
@@ -154,6 +193,24 @@ public class EquipmentTests
             Assert.True(HostTests.Wait(host, () => CGemstoneSys.Instance.getGemHoleDataByIndex(1, 1).m_equipGemID == Gem), output.ToString());
             Assert.Equal(0, PackSys.Instance.GetItemByID(Gem).num);
             Assert.True(HostSession.Find("UIRoot/gem_main_ui_window/hole_root/1_item/ico").activeSelf);
+        });
+    }
+
+    // The rune screen opens on its last slot, the shoes (the scroll list stand-in reports each slot as shown in turn).
+    [Fact]
+    public void SettingARuneFromTheRuneBagFillsTheSlotsHole()
+    {
+        InMainCity((host, output) =>
+        {
+            Wear(host, output, Shoes, "equipbtn", EquipPos.Shoe);
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.rune_main_ui_window, true, 0, \"\")", output);
+            host.Frames(5);
+            Tap(host, "UIRoot/rune_main_ui_window/right_root/right_scroll_view_root/bagItem_0", output);
+            host.Run("click UIRoot/equip_tips_ui_window/equipbtn", output);
+            Assert.True(HostTests.Wait(host, () => CFuWenSys.Instance.GetEquipedHoleNumByPos(EquipPos.Shoe) == 1), output.ToString());
+            host.Frames(2);
+            Assert.Equal("[ffffff]life rune", Label("UIRoot/rune_main_ui_window/left_root/rune1/txt_name"));
+            Assert.Equal("", output.ToString());
         });
     }
 }

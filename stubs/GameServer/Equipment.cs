@@ -16,6 +16,8 @@ public static partial class Replies
         public int m_lastCase;
         // Gem pages: the gem in each opened hole (0 for none), hole 1 first; page 1's first hole is open at the start.
         public Dictionary<int, List<int>> m_gemPages = new Dictionary<int, List<int>> { { 1, new List<int> { 0 } } };
+        // Runes, each with its case id: in the bag (pos 0) or in a slot's hole (pos, index: the rune's type).
+        public List<fuwenPosInfo> m_runes = new List<fuwenPosInfo>();
     }
 
     // The wash stone (ResEquipWashList washid); a wash takes one for each line of the piece (washnum 1).
@@ -25,6 +27,13 @@ public static partial class Replies
     static bool IsGear(int id)
     {
         return id >= 800000 && id < 900000;
+    }
+
+    // Runes are the item table's type 20 (ITEM_TYPE.TYPE_FuWen); the rune screen has them from the main info, not the bag.
+    static bool IsRune(int id)
+    {
+        JsonData row = TableRow("ResItemsList", id);
+        return row != null && row.Keys.Contains("type") && (int)row["type"] == (int)ITEM_TYPE.TYPE_FuWen;
     }
 
     // A new piece has two wash lines, life and attack, unwashed.
@@ -64,7 +73,7 @@ public static partial class Replies
         void CS_LOGIC_CMD_BAG_DATA_REQ__Equipment(Role role, CSPackageBody body, SCPackage rsp)
         {
             StartGear(role);
-            rsp.body.bagDataRsp.items.RemoveAll(item => IsGear(item.id));
+            rsp.body.bagDataRsp.items.RemoveAll(item => IsGear(item.id) || IsRune(item.id));
         }
 
         static void StartGear(Role role)
@@ -73,6 +82,12 @@ public static partial class Replies
             {
                 if (!IsGear(id)) continue;
                 for (int i = 0; i < role.m_bag[id]; i++) role.m_gear.Add(NewGear(role, id));
+                role.m_bag.Remove(id);
+            }
+            foreach (int id in new List<int>(role.m_bag.Keys))
+            {
+                if (!IsRune(id)) continue;
+                for (int i = 0; i < role.m_bag[id]; i++) role.m_runes.Add(new fuwenPosInfo { fuwen_id = id, case_id = ++role.m_lastCase });
                 role.m_bag.Remove(id);
             }
         }
@@ -91,13 +106,16 @@ public static partial class Replies
                 rsp.body.equipInfoRsp.equips.Add(e);
             }
             rsp.body.equipInfoRsp.unequips.AddRange(role.m_gear);
-            rsp.body.equipInfoRsp.active_weapon.Add(1);
+            rsp.body.equipInfoRsp.active_weapon.AddRange(new[] { 1, 2 });
             foreach (KeyValuePair<int, List<int>> page in role.m_gemPages)
             {
                 GemPage gp = new GemPage { page = page.Key };
                 gp.ids.AddRange(page.Value);
                 rsp.body.gemInfoRsp.pages.Add(gp);
             }
+            rsp.body.fuwenInfoRsp = new SCfuwenInfoRsp();
+            rsp.body.fuwenInfoRsp.equipInfo.AddRange(role.m_runes.FindAll(r => r.pos != 0));
+            rsp.body.fuwenInfoRsp.unequipInfo.AddRange(role.m_runes.FindAll(r => r.pos == 0));
         }
 
         // Wearing: the piece leaves the bag for its slot; what the slot held goes to the bag under the case id the reply carries.
@@ -136,6 +154,18 @@ public static partial class Replies
             return ue.case_id;
         }
 
+        // Swapping weapons: the main and the second weapon change slots.
+        void CS_LOGIC_CMD_EQUIP_SWAP_WEAPON(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            UEquip main, second;
+            role.m_worn.TryGetValue((int)EquipPos.MainWeapon, out main);
+            role.m_worn.TryGetValue((int)EquipPos.SecondaryWeapon, out second);
+            role.m_worn.Remove((int)EquipPos.MainWeapon);
+            role.m_worn.Remove((int)EquipPos.SecondaryWeapon);
+            if (second != null) role.m_worn[(int)EquipPos.MainWeapon] = second;
+            if (main != null) role.m_worn[(int)EquipPos.SecondaryWeapon] = main;
+        }
+
         // Strengthening: the materials (items and bag gear) go, the piece rises one level.
         void CS_LOGIC_CMD_EQUIP_STRENGTH(Role role, CSPackageBody body, SCPackage rsp)
         {
@@ -144,6 +174,40 @@ public static partial class Replies
             if (ue == null || !Change(role, rsp, Pairs(req.items))) return;
             foreach (EquipId id in req.equips) role.m_gear.Remove(FindGear(role, id.equip_id, id.case_id));
             rsp.body.equipStrengthRsp = new SCEquipStrengthRsp { case_id = req.case_id, level = ++ue.strength_level };
+        }
+
+        // Awakening: the materials of the piece's row (ResItemsList equip: bag gear by its id, or items) go, the piece becomes the row's getequip.
+        void CS_LOGIC_CMD_EQUIP_AWAKE(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            UEquip ue = FindGear(role, body.equipAwakeReq.id.equip_id, body.equipAwakeReq.id.case_id);
+            JsonData row = ue == null ? null : TableRow("ResItemsList", ue.equip_id);
+            if (row == null)
+            {
+                rsp.head.errno = CS_ERRNO.COMMON_ERROR;
+                return;
+            }
+            List<int> cost = TableItems("ResItemsList", ue.equip_id, "equip");
+            List<int> items = new List<int>();
+            List<UEquip> gear = new List<UEquip>();
+            for (int i = 0; i < cost.Count; i += 2)
+            {
+                List<UEquip> found = role.m_gear.FindAll(g => g.equip_id == cost[i] && g != ue);
+                if (!IsGear(cost[i])) items.AddRange(new[] { cost[i], -cost[i + 1] });
+                else if (found.Count < cost[i + 1])
+                {
+                    rsp.head.errno = CS_ERRNO.ERRNO_ITEM_LESS;
+                    return;
+                }
+                else gear.AddRange(found.GetRange(0, cost[i + 1]));
+            }
+            if (!Change(role, rsp, items.ToArray())) return;
+            rsp.body.equipAwakeRsp = new SCEquipAwakeRsp { case_id = ue.case_id };
+            foreach (UEquip g in gear)
+            {
+                role.m_gear.Remove(g);
+                rsp.body.equipAwakeRsp.del_equips.Add(new EquipId { equip_id = g.equip_id, case_id = g.case_id });
+            }
+            ue.equip_id = (int)row["getequip"];
         }
 
         // Washing: a wash stone a line goes; each unlocked line's candidate is one star and 10 points above it, kept until saved.
@@ -221,6 +285,21 @@ public static partial class Replies
             rsp.head.errno = CS_ERRNO.COMMON_ERROR;
         }
 
+        // Smelting: the chosen items go; each gives its row's deequipid, deequipnum apiece (ResItemsList).
+        void CS_LOGIC_CMD_SHOP_RONGLUINFO(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            List<int> change = new List<int>();
+            rsp.body.ShopRongluRsp = new SCShopRongluRsp();
+            foreach (soulstone stone in body.ShopRongluReq.soulstones)
+            {
+                JsonData row = TableRow("ResItemsList", stone.itemid);
+                soulinfo got = new soulinfo { itemid = (int)row["deequipid"], itemnum = (int)row["deequipnum"] * stone.itemnum };
+                change.AddRange(new[] { stone.itemid, -stone.itemnum, got.itemid, got.itemnum });
+                rsp.body.ShopRongluRsp.soulinfos.Add(got);
+            }
+            Change(role, rsp, change.ToArray());
+        }
+
         // Opening a gem hole: the page gets an empty hole up to the index.
         void CS_LOGIC_CMD_GEM_OPEN_HOLE(Role role, CSPackageBody body, SCPackage rsp)
         {
@@ -251,6 +330,38 @@ public static partial class Replies
             if (!role.m_gemPages.TryGetValue(page, out holes)) role.m_gemPages[page] = holes = new List<int>();
             while (holes.Count < index) holes.Add(0);
             return holes;
+        }
+
+        // Setting runes: each named bag rune goes to its slot's hole; a rune the hole held goes back to the bag.
+        void CS_LOGIC_CMD_FUWEN_EQUIP_UP_REQ(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            foreach (equipUpInfo up in body.fuwenEquipUpReq.equipUp)
+            {
+                fuwenPosInfo rune = role.m_runes.Find(r => r.pos == 0 && r.fuwen_id == up.fuwen_id && r.case_id == up.case_id);
+                if (rune == null)
+                {
+                    rsp.head.errno = CS_ERRNO.ERRNO_ITEM_LESS;
+                    return;
+                }
+                RunesDown(role, up.pos, up.index, false);
+                rune.pos = up.pos;
+                rune.index = up.index;
+            }
+        }
+
+        // Taking runes off: the slot's rune of that type (or all its runes) go back to the bag.
+        void CS_LOGIC_CMD_FUWEN_EQUIP_DOWN_REQ(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            RunesDown(role, body.fuwenEquipDownReq.pos, body.fuwenEquipDownReq.index, body.fuwenEquipDownReq.is_all == 1);
+        }
+
+        static void RunesDown(Role role, int pos, int index, bool all)
+        {
+            foreach (fuwenPosInfo r in role.m_runes.FindAll(r => r.pos == pos && (all || r.index == index)))
+            {
+                r.pos = 0;
+                r.index = 0;
+            }
         }
     }
 }
