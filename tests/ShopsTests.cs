@@ -236,6 +236,23 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, false);
     }
 
+    // The new role's time-limited pack (the server's package list) lies in the role screen's gear bag; its
+    // window (pricebag_ui_window) opens it: it leaves the gear bag, its two stones come.
+    [Fact]
+    public void TimeLimitedPackFromTheGearBagOpensIntoItsContents()
+    {
+        int stones = PackSys.Instance.GetItemByID(600001).num;
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.role_base_ui_window, true);
+        m_host.Frames(5);
+        Predicate<WeaponBagItem> pack = cell => cell.m_item != null && cell.m_item.ID == 700003;
+        Tap("UIRoot/weapon_main_ui_window/packRoot/ScrollView_big/packItem_" + CWeaponBagItemViewMgr.m_currentView.m_bagItems.FindIndex(pack));
+        Assert.True(Open(TortaDorWindowEnum.pricebag_ui_window), m_output.ToString());
+        Tap("UIRoot/pricebag_ui_window/okbtn");
+        Assert.True(HostTests.Wait(m_host, () => PackSys.Instance.GetItemByID(600001).num == stones + 2), m_output.ToString());
+        Assert.True(HostTests.Wait(m_host, () => AwardItemSys.Instance.GetAwardItemGetTime(700003) == 0));
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.role_base_ui_window, false);
+    }
+
     // Short of gold, the not-enough window (opened from Lua) lists the ways to get it (ResCurrencyguideList).
     [Fact]
     public void NotEnoughGoldListsWhereToGetIt()

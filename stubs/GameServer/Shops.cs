@@ -26,8 +26,19 @@ public static partial class Replies
     const int DiamondDrawCD = 86400;
     const int DrawItemId = 600001;
 
+    // The time-limited pack a new role holds (the server's package list, AwardItemSys: shown in the role
+    // screen's gear bag, opened by CS_LOGIC_CMD_PACKAGE_OPEN): no time limit, two stones.
+    const int TimePackId = 700003;
+    static packInfo TimePack()
+    {
+        packInfo pack = new packInfo { id = TimePackId, maintitle = "pack", timeout = -1 };
+        pack.item.Add(new CSItem { id = DrawItemId, num = 2 });
+        return pack;
+    }
+
     partial class Role
     {
+        public List<getPackInfo> m_packs;
         // Shop id to its bought flags and refreshes made.
         public Dictionary<int, List<bool>> m_shopBought = new Dictionary<int, List<bool>>();
         public Dictionary<int, int> m_shopRefreshes = new Dictionary<int, int>();
@@ -126,7 +137,27 @@ public static partial class Replies
 
         void CS_LOGIC_CMD_INFO__Shops(Role role, CSPackageBody body, SCPackage rsp)
         {
-            if (role != null) CS_LOGIC_CMD_DRAW_INFO(role, body, rsp);
+            if (role == null) return;
+            CS_LOGIC_CMD_DRAW_INFO(role, body, rsp);
+            if (role.m_packs == null) role.m_packs = new List<getPackInfo> { new getPackInfo { id = TimePackId, gettime = Now() } };
+            rsp.body.packInfoRsp = new SCpackInfoRsp();
+            rsp.body.packInfoRsp.packs.Add(TimePack());
+            rsp.body.packInfoRsp.mypacks.AddRange(role.m_packs);
+        }
+
+        // Opening a time-limited pack (by id and get time): it leaves the list (SC_LOGIC_CMD_PACKAGE_PUSH cmd 2),
+        // its contents come.
+        void CS_LOGIC_CMD_PACKAGE_OPEN(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            getPackInfo own = role.m_packs == null ? null : role.m_packs.Find(p => p.id == body.packOpenReq.pack.id && p.gettime == body.packOpenReq.pack.gettime);
+            if (own == null)
+            {
+                rsp.head.errno = CS_ERRNO.ERRNO_ITEM_LESS;
+                return;
+            }
+            role.m_packs.Remove(own);
+            foreach (CSItem item in TimePack().item) Change(role, rsp, item.id, item.num);
+            Push(role.m_rid, CS_CMD.SC_LOGIC_CMD_PACKAGE_PUSH, new SCPackageBody { packPush = new SCpackPush { cmd = 2, pack = own } });
         }
 
         // A draw: free when its cooldown is over (gold: while free draws remain), else paid, ten at 0.9 of
