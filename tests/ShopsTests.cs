@@ -157,8 +157,9 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         Assert.Equal("300", HostSession.Find("UIRoot/charge__ui_window/scroll/ItemParent/DiamondItem1/ico_diamond1/Label").GetComponent<UILabel>().text);
 
         m_host.Run("lua WrapSys.Instance:CIAPSys_BuyIAP(3)", m_output);
-        Assert.True(Open(TortaDorWindowEnum.error_ui_window), m_output.ToString());
-        Assert.EndsWith(((int)tortador.CS_ERRNO.ERRNO_PAY_ORDER_ERROR).ToString(), HostSession.Find("UIRoot/error_ui_window/content").GetComponent<UILabel>().text);
+        string refused = ((int)tortador.CS_ERRNO.ERRNO_PAY_ORDER_ERROR).ToString();
+        Assert.True(HostTests.Wait(m_host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.error_ui_window)
+            && HostSession.Find("UIRoot/error_ui_window/content").GetComponent<UILabel>().text.EndsWith(refused)), m_output.ToString());
         m_host.Frames(30);
         Assert.Equal(diamonds, PackSys.Instance.GetDiamond());
         Tap("UIRoot/error_ui_window/okbtn");
