@@ -95,19 +95,27 @@ public class PvpTests
     {
         HostTests.InMainCity((host, output) =>
         {
-            ulong uid = 98000 + (ulong)new System.Random().Next(999);
-            long rid = (long)uid * 1000 + 1;
-            using (TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
-            {
-                Stream s = other.GetStream();
-                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "other", model = 1 } }, uid);
-                Thread.Sleep(200);
-                CSoloPvpSys.Instance.ReqSingleChallengeInvite(rid, "other");
-                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.error_ui_window)), "sent");
-                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_PVP_CHANLLENGE_REPLY, new CSPackageBody { PVPChanllengeReply = new CSPVPChanllengeReply { rid = CAccMgr.Instance.RID, accept = 2 } }, 0);
-                Assert.True(HostTests.Wait(host, () => Label("UIRoot/error_ui_window/content") == TextData.GetText(173003, "other")), "refused");
-            }
+            Challenge(host, 98000 + (ulong)new System.Random().Next(999), 2, () =>
+                Assert.True(HostTests.Wait(host, () => Label("UIRoot/error_ui_window/content") == TextData.GetText(173003, "other")), "refused"));
         });
+    }
+
+    // The host challenges a new role of another connection (uid), which answers (accept: 1 yes, 2 no); then
+    // the test goes on while that connection is open.
+    static void Challenge(HostSession host, ulong uid, int accept, Action then)
+    {
+        using (TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
+        {
+            Stream s = other.GetStream();
+            ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "other", model = 1 } }, uid);
+            Thread.Sleep(200);
+            // The invite's reply (the server has it) gives the waiting window its cancel.
+            HandleErrorWindow.m_noCallBack = null;
+            CSoloPvpSys.Instance.ReqSingleChallengeInvite((long)uid * 1000 + 1, "other");
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.error_ui_window) && HandleErrorWindow.m_noCallBack != null), "sent");
+            ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_PVP_CHANLLENGE_REPLY, new CSPackageBody { PVPChanllengeReply = new CSPVPChanllengeReply { rid = CAccMgr.Instance.RID, accept = accept } }, 0);
+            then();
+        }
     }
 
     [Fact]
@@ -116,16 +124,8 @@ public class PvpTests
         HostTests.InMainCity((host, output) =>
         {
             ulong uid = 115000 + (ulong)new System.Random().Next(99);
-            long rid = (long)uid * 1000 + 1;
-            using (TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
+            Challenge(host, uid, 1, () =>
             {
-                Stream s = other.GetStream();
-                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "other", model = 1 } }, uid);
-                Thread.Sleep(200);
-                CSoloPvpSys.Instance.ReqSingleChallengeInvite(rid, "other");
-                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.error_ui_window)), "sent");
-                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_PVP_CHANLLENGE_REPLY, new CSPackageBody { PVPChanllengeReply = new CSPVPChanllengeReply { rid = CAccMgr.Instance.RID, accept = 1 } }, 0);
-
                 // The acceptance takes the host to the battle port and the fight's level, where it reports ready.
                 Assert.True(HostTests.Wait(host, () => RealTimePVPSys.Instance.CheckIsSolo() && RealTimePVPSys.Instance.m_player != null
                     && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.rtpvp_ui_window)), output.ToString());
@@ -142,7 +142,23 @@ public class PvpTests
                     Assert.True(HostTests.Wait(host, () => !CSoloPvpSys.Instance.m_isInFight), "result");
                     Assert.Equal(Creature.CreatureGameState.CGS_Death, RealTimePVPSys.Instance.m_player.CreatureState);
                 }
-            }
+            });
+        });
+    }
+
+    [Fact]
+    public void TigerVsDragonMatchesTheRoleFightsOnTheBattlePortAndAwardsTheWin()
+    {
+        HostTests.InMainCity((host, output) =>
+        {
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            host.Run("lua WrapSys.TigerVsDrgon_Enter()", output);
+            // No one else waits: the role's side wins once ready, the result gives way to the award.
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.tiger_vs_dragon_award_ui_window)), output.ToString());
+            Assert.True(CTigerVsDragonSys.Instance.m_BattleResult.m_win);
+            Assert.Equal("1000", Label("UIRoot/tiger_vs_dragon_award_ui_window/itemNum"));
+            host.Run("click UIRoot/tiger_vs_dragon_award_ui_window/btn_go", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.tiger_vs_dragon_end_ui_window)), "end");
         });
     }
 }

@@ -167,7 +167,8 @@ public class TortaDorWindowMgr : TortaDorMonoBehaviour
         {
             return true;
         }
-        GameObject go = ResourceMgr.GetInstantiateAsset(ressType, name, ressStorgeType) as GameObject;
+        // Kept by the window manager: not among the copies a battle's clear tool destroys.
+        GameObject go = ResourceMgr.GetInstantiateAsset(ressType, name, ressStorgeType, false, true) as GameObject;
         if (go == null)
         {
             Debug.LogError("TortaDorWindowMgr: no prefab for window " + name);

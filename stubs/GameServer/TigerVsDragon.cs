@@ -45,6 +45,9 @@ public static partial class Replies
                 Push(r.m_rid, CS_CMD.SC_LOGIC_CMD_TEAM_PVP_FINISH_PUSH, new SCPackageBody { teamPvpFinishPush = new SCTeamPvpFinishPush { item = new CSItem { id = GoldId, num = 1000 } } });
             }
             if (r.m_battle != null) r.m_battle.Send(new SCPackage { head = new SCPackageHead { cmd = CS_CMD.SC_PVP_CMD_BATTLE_RESULT_PUSH }, body = new SCPackageBody { battleResultPush = result } });
+            // The stand-in's event has one round: it is over, with the role's record.
+            bool won = r == winner;
+            Push(r.m_rid, CS_CMD.CS_LOGIC_CMD_TEAM_PVP_INFO_WAR_END_PUSH, new SCPackageBody { teamPvpWarEndPush = new SCTeamPvpWarEndPush { layer = won ? 2 : 1, win_num = won ? 1 : 0, lose_num = won ? 0 : 1, max_con_win_num = won ? 1 : 0 } });
             r.m_fightWith = 0;
             r.m_tvd = false;
         }
