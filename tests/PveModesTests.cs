@@ -122,19 +122,32 @@ public class PveModesTests
     }
 
     // The team dungeon's building enters its waiting scene on the stand-in's scene entry; its battle
-    // button lists the server's teams.
+    // button lists the server's teams, a new team (ResPveList's difficulty 1) opens the team window,
+    // and a role of another connection joining it shows there as a second member.
     [Fact]
-    public void TeamDungeonEntersItsWaitingScene()
+    public void TeamDungeonTeamIsCreatedAndJoined()
     {
         InMainCity((host, output) =>
         {
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
             host.Run("click mainCity3D_ui_window/mijingxunbaoBtn", output);
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.JuXianZhuangState
-                && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.pve_team_wait_ui_window)));
+                && mgr.CheckWindowOpen(TortaDorWindowEnum.pve_team_wait_ui_window)));
             Assert.Equal((int)SceneType.PveTeamWait, SceneManager.Instance.m_curSceneType);
-            Thread.Sleep(400);
-            host.Run("click UIRoot/pve_team_wait_ui_window/war_btn", output);
-            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.pve_team_teammain_ui_window)));
+            foreach (string click in new[] { "pve_team_wait_ui_window/war_btn", "pve_team_teammain_ui_window/btn_creat", "pve_team_creatteam_ui_window/btn_sure" })
+            {
+                Thread.Sleep(400);
+                host.Run("click UIRoot/" + click, output);
+                host.Frames(10);
+            }
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pve_team_myteam_ui_window)));
+            using (TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
+            {
+                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "member", model = 1 } }, 116000);
+                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_TEAM_PVE_JOIN, new CSPackageBody { teamPVEJoin = new CSTeamPVEJoin { difficul = 1 } }, 0);
+                string second = "UIRoot/pve_team_myteam_ui_window/scroll_view_root/ItemParent/pve_team_myteam_member_item1/name";
+                Assert.True(HostTests.Wait(host, () => HostSession.Find(second) != null && HostSession.Find(second).GetComponent<UILabel>().text.Contains("member")));
+            }
         });
     }
 }

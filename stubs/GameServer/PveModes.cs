@@ -9,6 +9,12 @@ public static partial class Replies
     // for every floor and level (no drop tables).
     const int PveModeReward = 600001;
 
+    // The world boss: one for the whole server, on all day (start at midnight, 24 hours), its hp and each
+    // role's damage; a killed boss comes back whole for the next fight.
+    const long WorldBossMaxHp = 1;
+    static long ms_worldBossHp = WorldBossMaxHp;
+    static Dictionary<long, long> ms_worldBossDamage = new Dictionary<long, long>();
+
     // The team dungeon's teams, of every role.
     static List<TeamPVETeamInfo> ms_pveTeams = new List<TeamPVETeamInfo>();
 
@@ -65,6 +71,44 @@ public static partial class Replies
             rsp.body.towerDataRsp = TowerData(role);
             rsp.body.activityGetCDtimeRsp = ActivityTimes(role);
             rsp.body.expeditionDataRsp = ExpeditionData(role);
+            rsp.body.worldbossInfoRsp = WorldBossInfo();
+        }
+
+        SCWorldBossInfoRsp WorldBossInfo()
+        {
+            return new SCWorldBossInfoRsp { boss_lv = 1, start_time = 0, end_time = 24 * 3600, cur_boss_hp = ms_worldBossHp, max_hp = WorldBossMaxHp };
+        }
+
+        void CS_LOGIC_CMD_WORLDBOSS_INFO(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.worldbossInfoRsp = WorldBossInfo();
+        }
+
+        // A role's damage: the boss's hp goes to every role (the hp push); the killing damage ends the
+        // fight for all who struck it, each with its rank by damage and the reward (one stone) in the bag.
+        void CS_LOGIC_CMD_WORLDBOSS_DAMAGE(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            long damage;
+            ms_worldBossDamage.TryGetValue(role.m_rid, out damage);
+            ms_worldBossDamage[role.m_rid] = damage + body.worldbossdamageReq.damage;
+            ms_worldBossHp = System.Math.Max(0, ms_worldBossHp - body.worldbossdamageReq.damage);
+            PushAll(CS_CMD.CS_LOGIC_CMD_WORLDBOSS_HPSYN, new SCPackageBody { worldbossHpsynRsp = new SCWorldBossHPsynRsp { left_hp = ms_worldBossHp } });
+            if (ms_worldBossHp > 0) return;
+            List<KeyValuePair<long, long>> ranks = new List<KeyValuePair<long, long>>(ms_worldBossDamage);
+            ranks.Sort((a, b) => b.Value.CompareTo(a.Value));
+            SCWorldBossEndRsp end = new SCWorldBossEndRsp { isSuccess = true, last_shotname = role.m_name };
+            for (int i = 0; i < ranks.Count; i++)
+            {
+                end.ranks.Add(new world_rank { rank = i + 1, name = FindRole(ranks[i].Key).m_name, damage = (int)ranks[i].Value });
+            }
+            foreach (KeyValuePair<long, long> r in ranks)
+            {
+                Change(FindRole(r.Key), rsp, PveModeReward, 1);
+                Push(r.Key, CS_CMD.CS_LOGIC_CMD_WORLDBOSS_NOTIFYRANK, new SCPackageBody { worldbossrankRsp = new SCWorldBossRankRsp { my_rank = end.ranks[ranks.IndexOf(r)] } });
+                Push(r.Key, CS_CMD.CS_LOGIC_CMD_WORLDBOSS_END, new SCPackageBody { worldbossEndRsp = end });
+            }
+            ms_worldBossDamage.Clear();
+            ms_worldBossHp = WorldBossMaxHp;
         }
 
         // An activity's fight (ResActivityList ID 1TTLL: type TT, level LL): the drops' random seeds.
@@ -247,16 +291,23 @@ public static partial class Replies
             rsp.body.teamPVECreate = new SCTeamPVECreate { teamInfo = team };
         }
 
-        // Joining a team by its number.
+        // Joining a team by its number (0: the first of the difficulty with room, the matching); its
+        // members hear of the new one.
         void CS_LOGIC_CMD_TEAM_PVE_JOIN(Role role, CSPackageBody body, SCPackage rsp)
         {
-            TeamPVETeamInfo team = ms_pveTeams.Find(t => t.teamID == body.teamPVEJoin.teamID);
+            CSTeamPVEJoin req = body.teamPVEJoin;
+            TeamPVETeamInfo team = ms_pveTeams.Find(t => req.teamID != 0 ? t.teamID == req.teamID : t.difficul == req.difficul && t.members.Count < 3);
             if (team == null)
             {
                 rsp.head.errno = CS_ERRNO.ERRNO_TEAM_PVE_TEAM_NOT_EXIST;
                 return;
             }
-            team.members.Add(PveTeamMember(role));
+            TeamPVEMember member = PveTeamMember(role);
+            foreach (TeamPVEMember other in team.members)
+            {
+                Push(other.rid, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_JOIN_NOTIFY, new SCPackageBody { teamPVEJoinNotify = new SCTeamPVEJoinNotify { member = member } });
+            }
+            team.members.Add(member);
             rsp.body.teamPVEJoin = new SCTeamPVEJoin { teamInfo = team };
         }
     }
