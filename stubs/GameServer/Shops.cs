@@ -38,6 +38,7 @@ public static partial class Replies
 
     partial class Role
     {
+        // The time-limited packs held (id, get time); the start's one is made at the first main info.
         public List<getPackInfo> m_packs;
         // Shop id to its bought flags and refreshes made.
         public Dictionary<int, List<bool>> m_shopBought = new Dictionary<int, List<bool>>();
