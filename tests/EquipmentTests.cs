@@ -205,6 +205,8 @@ public class EquipmentTests
             Wear(host, output, Shoes, "equipbtn", EquipPos.Shoe);
             host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.rune_main_ui_window, true, 0, \"\")", output);
             host.Frames(5);
+            // The window opens on its fourth slot (the cloak); the shoes' slot is the last.
+            Tap(host, "UIRoot/rune_main_ui_window/top_root/top_scroll_view_root/ItemParent/topItem_9/icoTop", output);
             Tap(host, "UIRoot/rune_main_ui_window/right_root/right_scroll_view_root/bagItem_0", output);
             host.Run("click UIRoot/equip_tips_ui_window/equipbtn", output);
             Assert.True(HostTests.Wait(host, () => CFuWenSys.Instance.GetEquipedHoleNumByPos(EquipPos.Shoe) == 1), output.ToString());

@@ -42,6 +42,19 @@ public class PveModesTests
     // The tower building opens the tower on the record's floor; its fight loads the floor's level, and
     // the end the battle signals (the floor's monsters dead, the victory played) opens the win window
     // with the next floor and the floor's reward in the bag; its exit goes back to the main city.
+    // Taps each window's button in turn, once its window is open, a person's pace apart.
+    static void ClickEach(HostSession host, StringWriter output, params string[] clicks)
+    {
+        foreach (string click in clicks)
+        {
+            TortaDorWindowEnum window = (TortaDorWindowEnum)Enum.Parse(typeof(TortaDorWindowEnum), click.Split('/')[0]);
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(window)), click);
+            Thread.Sleep(400);
+            host.Run("click UIRoot/" + click, output);
+            host.Frames(10);
+        }
+    }
+
     [Fact]
     public void TowerFloorFromTheMainCityToItsWinWindow()
     {
@@ -86,12 +99,7 @@ public class PveModesTests
             Assert.Equal(2, sys.getActivityFightTimeByType(ActivityType.Activity_ProectGirlOne));
             bool fight = false;
             EventSys.Instance.AddHander(EEventType.EnterStateFinish, (e, p1, p2) => fight |= (EGameStateType)p1 == EGameStateType.GameState);
-            foreach (string click in new[] { "beauty_ui_window/item1/btn_protect_girl1", "beauty_second_ui_window/beauty_item0", "beauty_third_ui_window/btn_fight" })
-            {
-                Thread.Sleep(400);
-                host.Run("click UIRoot/" + click, output);
-                host.Frames(10);
-            }
+            ClickEach(host, output, "beauty_ui_window/item1/btn_protect_girl1", "beauty_second_ui_window/beauty_item0", "beauty_third_ui_window/btn_fight");
             FightWithoutCards(host, output);
             Assert.True(HostTests.Wait(host, () => fight), "fight");
             Assert.Equal(GameType.TYPE_BeautyGirl1, GameState.GetGameType());
@@ -134,12 +142,7 @@ public class PveModesTests
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.JuXianZhuangState
                 && mgr.CheckWindowOpen(TortaDorWindowEnum.pve_team_wait_ui_window)));
             Assert.Equal((int)SceneType.PveTeamWait, SceneManager.Instance.m_curSceneType);
-            foreach (string click in new[] { "pve_team_wait_ui_window/war_btn", "pve_team_teammain_ui_window/btn_creat", "pve_team_creatteam_ui_window/btn_sure" })
-            {
-                Thread.Sleep(400);
-                host.Run("click UIRoot/" + click, output);
-                host.Frames(10);
-            }
+            ClickEach(host, output, "pve_team_wait_ui_window/war_btn", "pve_team_teammain_ui_window/btn_creat", "pve_team_creatteam_ui_window/btn_sure");
             Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pve_team_myteam_ui_window)));
             using (TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
             {
