@@ -16,6 +16,7 @@ public class EquipmentTests
     const int WashStone = 700020;
     const int AwakeStone = 700030;
     const int RefineStone = 70040;
+    const int RefineOre = 70041;
     const int Gem = 90000;
     const int GemFragment = 90001;
 
@@ -210,6 +211,41 @@ public class EquipmentTests
             Assert.True(HostTests.Wait(host, () => CFuWenSys.Instance.GetEquipedHoleNumByPos(EquipPos.Shoe) == 1), output.ToString());
             host.Frames(2);
             Assert.Equal("[ffffff]life rune", Label("UIRoot/rune_main_ui_window/left_root/rune1/txt_name"));
+            Assert.Equal("", output.ToString());
+        });
+    }
+
+    // The smelting screen's second tab (the refine stone's), its picks filled, smelted after the confirmation.
+    [Fact]
+    public void SmeltingTheChosenOresGivesTheirRefineStones()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.ronglianlu_ui_window, true, 1, \"\")", output);
+            host.Frames(5);
+            Tap(host, "UIRoot/ronglianlu_ui_window/btn_auto", output);
+            Tap(host, "UIRoot/ronglianlu_ui_window/btn_fenjie", output);
+            Assert.Equal("[ffe1ad]refine stone x 6", Label("UIRoot/error_ui_window/content"));
+            host.Run("click UIRoot/error_ui_window/okbtn", output);
+            Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(RefineStone).num == 16), output.ToString());
+            Assert.Equal(0, PackSys.Instance.GetItemByID(RefineOre).num);
+            Assert.True(HostTests.Wait(host, () => Label("UIRoot/ronglianlu_ui_window/root/left_root/got/num") == "16"));
+            Assert.Equal("", output.ToString());
+        });
+    }
+
+    // The ornament screen opens on its first ornament; strengthening it takes its level's gold.
+    [Fact]
+    public void StrengtheningAnOrnamentRaisesItsLevelForItsGold()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.ornament_main_ui_window, true, 0, \"\")", output);
+            host.Frames(5);
+            host.Run("click UIRoot/ornament_main_ui_window/btn_final", output);
+            Assert.True(HostTests.Wait(host, () => WeaponSys.CreateInstance().GetWeaponByID(1001).equiplevel == 1 && PackSys.Instance.GetMoney() == 49900), output.ToString());
+            Assert.True(HostTests.Wait(host, () => Label("UIRoot/ornament_main_ui_window/equip1/num") == "+1"));
+            Assert.Equal("[ffffff]necklace+1", Label("UIRoot/ornament_main_ui_window/weapon_name"));
             Assert.Equal("", output.ToString());
         });
     }

@@ -148,13 +148,13 @@ public class TortaDorLimitScrollView : MonoBehaviour
     }
 
     /// <summary>
-    /// Fills the shown items again, after their data changed.
+    /// Fills the shown items again (those of a shown list), after their data changed.
     /// </summary>
     public void ChecEventVersion()
     {
         for (int i = 0; i < m_itemList.Count && m_initItemCall != null; i++)
         {
-            if (m_itemList[i].gameObject.activeSelf)
+            if (m_itemList[i].gameObject.activeInHierarchy)
             {
                 m_initItemCall(m_itemList[i], i);
             }

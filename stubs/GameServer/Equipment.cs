@@ -18,6 +18,8 @@ public static partial class Replies
         public Dictionary<int, List<int>> m_gemPages = new Dictionary<int, List<int>> { { 1, new List<int> { 0 } } };
         // Runes, each with its case id: in the bag (pos 0) or in a slot's hole (pos, index: the rune's type).
         public List<fuwenPosInfo> m_runes = new List<fuwenPosInfo>();
+        // The six ornaments (ResWeaponList 1001-1006) by id, each with its strengthen level.
+        public Dictionary<int, int> m_ornaments = new Dictionary<int, int> { { 1001, 0 }, { 1002, 0 }, { 1003, 0 }, { 1004, 0 }, { 1005, 0 }, { 1006, 0 } };
     }
 
     // The wash stone (ResEquipWashList washid); a wash takes one for each line of the piece (washnum 1).
@@ -362,6 +364,39 @@ public static partial class Replies
                 r.pos = 0;
                 r.index = 0;
             }
+        }
+
+        // The ornaments of the login's second info (WeaponSys.InitData).
+        void CS_LOGIC_CMD_CWS_INFO__Equipment(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (role == null) return;
+            foreach (KeyValuePair<int, int> o in role.m_ornaments) rsp.body.shipin_Info.infos.Add(new ShiPinInfo { id = o.Key, lev = o.Value });
+        }
+
+        // Strengthening an ornament: the gold of its level's ResWeaponStrongList row goes, it rises one level.
+        void CS_LOGIC_CMD_SHIPIN_STRENGT(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            int id = body.spStrength.id;
+            JsonData weapon = role.m_ornaments.ContainsKey(id) ? KeyedRow("ResWeaponList", "equip", id, "level", 0) : null;
+            JsonData strong = weapon == null ? null : KeyedRow("ResWeaponStrongList", "type", (int)weapon["type"], "id", role.m_ornaments[id]);
+            if (strong == null)
+            {
+                rsp.head.errno = CS_ERRNO.COMMON_ERROR;
+                return;
+            }
+            if (!Change(role, rsp, GoldId, -(int)strong["cost"])) return;
+            rsp.body.sp_strengthRsp = new SCShiPinStrengthRsp { infos = new ShiPinInfo { id = id, lev = ++role.m_ornaments[id] } };
+        }
+
+        // A row of a client table whose ID has two parts.
+        static JsonData KeyedRow(string list, string key1, int value1, string key2, int value2)
+        {
+            JsonData rows = JsonMapper.ToObject(File.ReadAllText(Path.Combine(Path.GetDirectoryName(ms_tables), list + ".json")))["list"];
+            for (int i = 0; i < rows.Count; i++)
+            {
+                if ((int)rows[i]["ID"][key1] == value1 && (int)rows[i]["ID"][key2] == value2) return rows[i];
+            }
+            return null;
         }
     }
 }
