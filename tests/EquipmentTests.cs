@@ -115,6 +115,13 @@ public class EquipmentTests
         });
     }
 
+    // A window the main menu's Lua opens, as its button would.
+    static void Open(HostSession host, StringWriter output, string window, int state)
+    {
+        host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum." + window + ", true, " + state + ", \"\")", output);
+        host.Frames(5);
+    }
+
     static string Label(string path)
     {
         return HostSession.Find(path).GetComponent<UILabel>().text;
@@ -188,8 +195,7 @@ public class EquipmentTests
     {
         InMainCity((host, output) =>
         {
-            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.gem_main_ui_window, true, 0, \"\")", output);
-            host.Frames(5);
+            Open(host, output, "gem_main_ui_window", 0);
             host.Run("click UIRoot/gem_main_ui_window/btn_equip", output);
             Assert.True(HostTests.Wait(host, () => CGemstoneSys.Instance.getGemHoleDataByIndex(1, 1).m_equipGemID == Gem), output.ToString());
             Assert.Equal(0, PackSys.Instance.GetItemByID(Gem).num);
@@ -204,8 +210,7 @@ public class EquipmentTests
         InMainCity((host, output) =>
         {
             Wear(host, output, Shoes, "equipbtn", EquipPos.Shoe);
-            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.rune_main_ui_window, true, 0, \"\")", output);
-            host.Frames(5);
+            Open(host, output, "rune_main_ui_window", 0);
             Tap(host, "UIRoot/rune_main_ui_window/right_root/right_scroll_view_root/bagItem_0", output);
             host.Run("click UIRoot/equip_tips_ui_window/equipbtn", output);
             Assert.True(HostTests.Wait(host, () => CFuWenSys.Instance.GetEquipedHoleNumByPos(EquipPos.Shoe) == 1), output.ToString());
@@ -221,8 +226,7 @@ public class EquipmentTests
     {
         InMainCity((host, output) =>
         {
-            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.ronglianlu_ui_window, true, 1, \"\")", output);
-            host.Frames(5);
+            Open(host, output, "ronglianlu_ui_window", 1);
             Tap(host, "UIRoot/ronglianlu_ui_window/btn_auto", output);
             Tap(host, "UIRoot/ronglianlu_ui_window/btn_fenjie", output);
             Assert.Equal("[ffe1ad]refine stone x 6", Label("UIRoot/error_ui_window/content"));
@@ -240,8 +244,7 @@ public class EquipmentTests
     {
         InMainCity((host, output) =>
         {
-            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.ornament_main_ui_window, true, 0, \"\")", output);
-            host.Frames(5);
+            Open(host, output, "ornament_main_ui_window", 0);
             host.Run("click UIRoot/ornament_main_ui_window/btn_final", output);
             Assert.True(HostTests.Wait(host, () => WeaponSys.CreateInstance().GetWeaponByID(1001).equiplevel == 1 && PackSys.Instance.GetMoney() == 49900), output.ToString());
             Assert.True(HostTests.Wait(host, () => Label("UIRoot/ornament_main_ui_window/equip1/num") == "+1"));
