@@ -161,4 +161,23 @@ public class PvpTests
             Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.tiger_vs_dragon_end_ui_window)), "end");
         });
     }
+
+    [Fact]
+    public void FishingButtonWalksTheRoleIntoTheFishingAreaWhereTheFishingWindowOpensAndTheRodIsCast()
+    {
+        HostTests.InMainCity((host, output) =>
+        {
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            host.Run("click mainCity3D_ui_window/juxianzhuanRoot/juxianzhuanBtn", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.juxianzhuang_ui_window)), output.ToString());
+            host.Frames(30);
+            host.Run("click UIRoot/juxianzhuang_ui_window/fish_btn", output);
+            // The walk ends in the fishing area, whose trigger asks for fishing (CS_CMD_FISH_GET).
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.fishing_ui_window)), "fishing");
+            Assert.True(SceneManager.Instance.IsFish);
+            Assert.Equal(5, SceneManager.Instance.GetFishData().surplus_times);
+            host.Run("click UIRoot/fishing_ui_window/play", output);
+            Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/fishing_ui_window/fishing_play_window").activeSelf), "cast");
+        });
+    }
 }

@@ -24,6 +24,8 @@ public static partial class Replies
     const int ArenaCD = 300;
     const int ArenaResetCost = 10;
     const int ArenaBuyCost = 20;
+    const int FishTimes = 5;
+    const int FishCatch = 10001;
 
     partial class Role
     {
@@ -36,6 +38,8 @@ public static partial class Replies
         public int m_viewX, m_viewY, m_viewZ, m_viewStatus;
         // The role whose challenge this role was last sent.
         public long m_challenger;
+        // The fishing tries the role has used.
+        public int m_fishUsed;
     }
 
     // How a role shows in a view: on foot, in the clothes of its profession, with the plain knife.
@@ -236,6 +240,32 @@ public static partial class Replies
             {
                 rsp.body.PVPChanllengeReply = StartFight(FindRole(body.PVPChanllengeReply.rid), role);
             }
+        }
+
+        // The role's fishing: its tries left, its rod (the first) and its task: a carp for the bonus 1.
+        void SC_LOGIC_CMD_WORLDFISH_DATA(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.fishDataRsp = new SCFishDataRsp { curr_rod = 1, surplus_times = FishTimes - role.m_fishUsed, used_times = role.m_fishUsed, target = new FishTarget { ID = FishCatch, num = 1, rewardID = 1 } };
+            rsp.body.fishDataRsp.rodIDs.Add(1);
+        }
+
+        void CS_LOGIC_CMD_FISH_DATA(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            SC_LOGIC_CMD_WORLDFISH_DATA(role, body, rsp);
+        }
+
+        // A cast spends a try.
+        void CS_LOGIC_CMD_FISH_START_EX(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (role.m_fishUsed >= FishTimes) rsp.head.errno = CS_ERRNO.COMMON_ERROR;
+            else role.m_fishUsed++;
+        }
+
+        // The catch: always the task's carp (ResFishTaskList 10001), its 100 gold into the bag.
+        void CS_LOGIC_CMD_FISH_FINISH(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.fishFinishRsp = new SCFishFinishRsp { fishID = FishCatch };
+            Change(role, rsp, GoldId, 100);
         }
 
         void CS_LOGIC_CMD_ARENA_RESET_CD(Role role, CSPackageBody body, SCPackage rsp)
