@@ -39,9 +39,23 @@ public class PveModesTests
         host.Run("click UIRoot/error_ui_window/nobtn", output);
     }
 
-    // The tower building opens the tower on the record's floor; its fight loads the floor's level, and
-    // the end the battle signals (the floor's monsters dead, the victory played) opens the win window
-    // with the next floor and the floor's reward in the bag; its exit goes back to the main city.
+    // A mode's fight button: its level loads (past the card choice), and the auto fight is turned on.
+    static void Fight(HostSession host, StringWriter output, string button, GameType type)
+    {
+        bool fight = false;
+        EventSys.Instance.AddHander(EEventType.EnterStateFinish, (e, p1, p2) => fight |= (EGameStateType)p1 == EGameStateType.GameState);
+        host.Run("click " + button, output);
+        FightWithoutCards(host, output);
+        Assert.True(HostTests.Wait(host, () => fight), "fight");
+        Assert.Equal(type, GameState.GetGameType());
+        host.Frames(100);
+        host.Run("click UIRoot/play_ui_window/Autobtn", output);
+        Assert.True(HostTests.Wait(host, () => GameState.GetLevelStateType() != GameState.ELevelStateType.Level_MonsterStandBy), "door");
+    }
+
+    // The tower building opens the tower on the record's floor; its fight loads the floor's level, where
+    // the auto fight walks the hero through the door and kills the floor's wave: the win window opens
+    // with the next floor and the floor's reward in the bag, and its exit goes back to the main city.
     [Fact]
     public void TowerFloorFromTheMainCityToItsWinWindow()
     {
@@ -52,16 +66,8 @@ public class PveModesTests
             Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.tongtianta_ui_window)));
             Assert.Equal("1", HostSession.Find("UIRoot/tongtianta_ui_window/mid/value").GetComponent<UILabel>().text);
             Thread.Sleep(400); // a person's next tap, after the window's click slot
-            bool fight = false;
-            EventSys.Instance.AddHander(EEventType.EnterStateFinish, (e, p1, p2) => fight |= (EGameStateType)p1 == EGameStateType.GameState);
-            host.Run("click UIRoot/tongtianta_ui_window/btm_fight", output);
-            FightWithoutCards(host, output);
-            Assert.True(HostTests.Wait(host, () => fight), "fight");
-            Assert.Equal(GameType.TYPE_Tower, GameState.GetGameType());
-
-            EventSys.Instance.AddEventNow(EEventType.TowerFightFinish, true, false);
-            Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(600001).num == 6 && TowerSys.Instance.GetCurLevel() == 2));
-            TowerSys.Instance.m_playVictoryEnd = true;
+            Fight(host, output, "UIRoot/tongtianta_ui_window/btm_fight", GameType.TYPE_Tower);
+            Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(600001).num == 6 && TowerSys.Instance.GetCurLevel() == 2), "floor won");
             Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.tongtianta_win_ui_window)), "win window");
             Thread.Sleep(400);
             host.Run("click UIRoot/tongtianta_win_ui_window/Exit_btn", output);
@@ -70,7 +76,8 @@ public class PveModesTests
     }
 
     // The money and beauty buildings open their screens on the record's fights left (the cooldown
-    // reply); a beauty level's fight loads its level.
+    // reply); a beauty level's fight loads its level, whose wave the auto fight kills: the level's reward
+    // comes to the bag.
     [Fact]
     public void ActivityScreensShowTheFightsLeftAndStartALevel()
     {
@@ -84,17 +91,15 @@ public class PveModesTests
             host.Run("click mainCity3D_ui_window/pataBtn", output);
             Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.beauty_ui_window)));
             Assert.Equal(2, sys.getActivityFightTimeByType(ActivityType.Activity_ProectGirlOne));
-            bool fight = false;
-            EventSys.Instance.AddHander(EEventType.EnterStateFinish, (e, p1, p2) => fight |= (EGameStateType)p1 == EGameStateType.GameState);
-            foreach (string click in new[] { "beauty_ui_window/item1/btn_protect_girl1", "beauty_second_ui_window/beauty_item0", "beauty_third_ui_window/btn_fight" })
+            foreach (string click in new[] { "beauty_ui_window/item1/btn_protect_girl1", "beauty_second_ui_window/beauty_item0" })
             {
                 Thread.Sleep(400);
                 host.Run("click UIRoot/" + click, output);
                 host.Frames(10);
             }
-            FightWithoutCards(host, output);
-            Assert.True(HostTests.Wait(host, () => fight), "fight");
-            Assert.Equal(GameType.TYPE_BeautyGirl1, GameState.GetGameType());
+            Thread.Sleep(400);
+            Fight(host, output, "UIRoot/beauty_third_ui_window/btn_fight", GameType.TYPE_BeautyGirl1);
+            Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(600001).num == 6), "level won");
             Assert.Equal("", output.ToString());
         });
     }
@@ -122,8 +127,8 @@ public class PveModesTests
     }
 
     // The team dungeon's building enters its waiting scene on the stand-in's scene entry; its battle
-    // button lists the server's teams, a new team (ResPveList's difficulty 1) opens the team window,
-    // and a role of another connection joining it shows there as a second member.
+    // button lists the server's teams, a new team (ResPveList's difficulties) opens the team window,
+    // and a role of another connection matched into it (team 0, any difficulty) shows there.
     [Fact]
     public void TeamDungeonTeamIsCreatedAndJoined()
     {
@@ -134,19 +139,21 @@ public class PveModesTests
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.JuXianZhuangState
                 && mgr.CheckWindowOpen(TortaDorWindowEnum.pve_team_wait_ui_window)));
             Assert.Equal((int)SceneType.PveTeamWait, SceneManager.Instance.m_curSceneType);
-            foreach (string click in new[] { "pve_team_wait_ui_window/war_btn", "pve_team_teammain_ui_window/btn_creat", "pve_team_creatteam_ui_window/btn_sure" })
+            // Each tap waits for the window it opens (the list and the new team wait on the server's reply).
+            string[][] steps = { new[] { "pve_team_wait_ui_window/war_btn", "pve_team_teammain_ui_window" },
+                new[] { "pve_team_teammain_ui_window/btn_creat", "pve_team_creatteam_ui_window" }, new[] { "pve_team_creatteam_ui_window/btn_sure", "pve_team_myteam_ui_window" } };
+            foreach (string[] step in steps)
             {
                 Thread.Sleep(400);
-                host.Run("click UIRoot/" + click, output);
-                host.Frames(10);
+                host.Run("click UIRoot/" + step[0], output);
+                Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen((TortaDorWindowEnum)Enum.Parse(typeof(TortaDorWindowEnum), step[1]))), step[1]);
             }
-            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pve_team_myteam_ui_window)));
             using (TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
             {
                 ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "member", model = 1 } }, 116000);
-                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_TEAM_PVE_JOIN, new CSPackageBody { teamPVEJoin = new CSTeamPVEJoin { difficul = 1 } }, 0);
-                string second = "UIRoot/pve_team_myteam_ui_window/scroll_view_root/ItemParent/pve_team_myteam_member_item1/name";
-                Assert.True(HostTests.Wait(host, () => HostSession.Find(second) != null && HostSession.Find(second).GetComponent<UILabel>().text.Contains("member")));
+                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_TEAM_PVE_JOIN, new CSPackageBody { teamPVEJoin = new CSTeamPVEJoin() }, 0);
+                Assert.True(HostTests.Wait(host, () => Array.Exists(HostSession.Find("UIRoot/pve_team_myteam_ui_window/scroll_view_root/ItemParent").GetComponentsInChildren<UILabel>(),
+                    l => l.text.Contains("member"))), "second member: " + string.Join("|", Array.ConvertAll(HostSession.Find("UIRoot/pve_team_myteam_ui_window/scroll_view_root/ItemParent").GetComponentsInChildren<UILabel>(), l => l.text)));
             }
         });
     }

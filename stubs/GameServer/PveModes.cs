@@ -143,12 +143,12 @@ public static partial class Replies
             rsp.body.expeditionDataRsp = ExpeditionData(role);
         }
 
-        // A stage's opponent: no player, its boss (the monster of the stage's map, ResMonsterList 26002)
+        // A stage's opponent: no player, its boss (the chief of the stage's map, ResMonsterList 1002)
         // and the stage's buff (1; the window closes on none).
         void CS_LOGIC_CMD_EXPEDITION_OPPONENT_INFO(Role role, CSPackageBody body, SCPackage rsp)
         {
             rsp.body.expeditionOpponentInfoRsp = new SCExpeditionOpponentInfoRsp { mapID = body.expeditionOpponentInfoReq.mapID, buff = 1 };
-            rsp.body.expeditionOpponentInfoRsp.boss.Add(new ExpeditionBoss { id = 26002, batch = 1, pass = 1 });
+            rsp.body.expeditionOpponentInfoRsp.boss.Add(new ExpeditionBoss { id = 1002, batch = 1, pass = 1 });
         }
 
         // A stage's fight: nothing changes until its end.
@@ -291,15 +291,16 @@ public static partial class Replies
             rsp.body.teamPVECreate = new SCTeamPVECreate { teamInfo = team };
         }
 
-        // Joining a team by its number (0: the first of the difficulty with room, the matching); its
+        // Joining a team by its number (0: the first of the difficulty, or of any with 0, with room:
+        // the matching); its
         // members hear of the new one.
         void CS_LOGIC_CMD_TEAM_PVE_JOIN(Role role, CSPackageBody body, SCPackage rsp)
         {
             CSTeamPVEJoin req = body.teamPVEJoin;
-            TeamPVETeamInfo team = ms_pveTeams.Find(t => req.teamID != 0 ? t.teamID == req.teamID : t.difficul == req.difficul && t.members.Count < 3);
+            TeamPVETeamInfo team = ms_pveTeams.Find(t => req.teamID != 0 ? t.teamID == req.teamID : (req.difficul == 0 || t.difficul == req.difficul) && t.members.Count < 3);
             if (team == null)
             {
-                rsp.head.errno = CS_ERRNO.ERRNO_TEAM_PVE_TEAM_NOT_EXIST;
+                rsp.head.errno = req.teamID == 0 ? CS_ERRNO.ERRNO_TEAM_PVE_NOT_TEAM : CS_ERRNO.ERRNO_TEAM_PVE_TEAM_NOT_EXIST;
                 return;
             }
             TeamPVEMember member = PveTeamMember(role);
