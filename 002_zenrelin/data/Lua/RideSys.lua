@@ -81,6 +81,12 @@ function Data.GetTotalAttr()
     return LuaSysRoot.SumAttr(this.m_horses, ATTR_KEYS)
 end
 
+-- Another player's rides (their horseOne list): a horse's attributes come from the ride feature's own
+-- tables by its id, level and star, which are not here, so they add nothing.
+function Data.GetOtherPlayerHorseTotalAttr(horses)
+    return LuaSysRoot.SumAttr({}, ATTR_KEYS)
+end
+
 -- Asks for the role's rides; the main city waits for the answer (LuaNetCallBack) when rides are open.
 function Call.RequestRideSysInfo()
     LuaSysRoot.ReqThenRaise("ride_info", EEventType.LuaNetCallBack)
