@@ -46,6 +46,34 @@ public class CardsTests
         });
     }
 
+    // Card 104, not owned, is summoned from its info (cardGet_ui_window shows it); card 101's equipment is composed
+    // from its pieces and worn by the auto-wear button, then the card advances (New_EquipAdvUp_ui_window).
+    [Fact]
+    public void SummonWearAndAdvanceCards()
+    {
+        InMainCity((host, output) =>
+        {
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            host.Run("lua WrapSys.Instance:CCardSys_OpenCardSysWindow()", output);
+            host.Run("click UIRoot/CardSys_ui_window/cardScrollView/ItemParent/104_cardSysItem", output);
+            host.Run("click UIRoot/cardInfo_ui_window/btn_zhaohun", output);
+            host.Run("click UIRoot/error_ui_window/okbtn", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.cardGet_ui_window)), output.ToString());
+            Assert.NotNull(CCardSys.Instance.GetEnableCardByID(104));
+
+            host.Run("click UIRoot/CardSys_ui_window/cardScrollView/ItemParent/101_cardSysItem", output);
+            Assert.NotNull(HostSession.Find("UIRoot/cardInfo_ui_window/cardEquipRoot/cardEquip0/700100_3_1_cardEquip"));
+            host.Run("click UIRoot/cardInfo_ui_window/btn_AE", output);
+            Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/cardInfo_ui_window/cardEquipRoot/cardEquip0/700100_0_1_cardEquip") != null && PackSys.Instance.GetItemByID(700101).num == 0), output.ToString());
+            // The auto-wear takes clicks again once its last wear's pause is over.
+            System.Reflection.FieldInfo autoEquip = typeof(HandleCardInfoWindow).GetField("m_autoEquip", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            Assert.True(HostTests.Wait(host, () => !(bool)autoEquip.GetValue(mgr.GetWindowRoot(TortaDorWindowEnum.cardInfo_ui_window))));
+            host.Run("click UIRoot/cardInfo_ui_window/btn_jj", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.New_EquipAdvUp_ui_window)), output.ToString());
+            Assert.Equal(1, CCardSys.Instance.GetEnableCardByID(101).m_advLevel);
+        });
+    }
+
     // The formation window's upgrade spends a formation stone and shows the next level with one more slot.
     [Fact]
     public void FormationUpgradeShowsNextLevel()

@@ -136,6 +136,31 @@ public static partial class Replies
             rsp.body.cardData_one_Rsp = CardData(role);
         }
 
+        // A card not owned is summoned at one star for its first star's cost (ResCardStarUpList).
+        void CS_LOGIC_CMD_CARD_SUMMON(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (!Change(role, rsp, CardStarItemId, -1, GoldId, -100)) return;
+            CardInfo_one card = new CardInfo_one { id = body.cardSummon.id, star_level = 1 };
+            role.m_cards.Add(card);
+            rsp.body.cardSummonRsp = new SCCardSummonRsp { card = card };
+        }
+
+        // The equipment leaves the bag for the card's slot (1-based).
+        void CS_LOGIC_CMD_CARD_WEAR(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CardInfo_one card = FindCard(role, body.cardWear.id);
+            if (!Change(role, rsp, body.cardWear.eid, -1)) return;
+            card.equips.Add(new equipinfo { index = body.cardWear.index, equip = body.cardWear.eid });
+        }
+
+        // An advance takes the card's worn equipment and raises its advance level.
+        void CS_LOGIC_CMD_CARD_ADV(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CardInfo_one card = FindCard(role, body.cardAdv.id);
+            card.equips.Clear();
+            card.adv_level++;
+        }
+
         void CS_LOGIC_CMD_CARD_STARUP(Role role, CSPackageBody body, SCPackage rsp)
         {
             CardInfo_one card = FindCard(role, body.cardStarUp.id);
