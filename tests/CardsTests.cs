@@ -189,4 +189,35 @@ public class CardsTests
             Assert.True(HostSession.Find("UIRoot/huanhua_main_ui_window/scroll/waItem_0/weared").activeSelf);
         });
     }
+
+    // The blade's card opens the second skill screen on its chosen skill; a level-up spends a point and 100 gold
+    // and shows the next level.
+    [Fact]
+    public void SkillLevelUpShowsTheNextLevel()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.first_skill_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/first_skill_ui_window/scroll_view_root/ItemParent/weapon_card(Clone)", output);
+            Assert.Equal("[ffe1ad] [f6b202]Lv.1", Label("UIRoot/second_skill_ui_window/bg_title/label_title"));
+            host.Run("click UIRoot/second_skill_ui_window/levelup_btn", output);
+            Assert.True(HostTests.Wait(host, () => Label("UIRoot/second_skill_ui_window/bg_title/label_title") == "[ffe1ad] [f6b202]Lv.2" && PackSys.Instance.GetMoney() == 49900), output.ToString());
+            Assert.Equal("[711505]9/0", Label("UIRoot/second_skill_ui_window/right_root/btn_root/remain_point_value"));
+        });
+    }
+
+    // The role screen's wings tab strengthens the wings: a feather gives a level's experience, one more star.
+    [Fact]
+    public void StrengtheningTheWingsRaisesTheirLevel()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.role_base_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/role_base_ui_window/tab/step3", output);
+            Assert.Equal("fs", Label("UIRoot/swings_main_ui_window/detail_window/star_num"));
+            host.Run("click UIRoot/swings_main_ui_window/btn_strong", output);
+            Assert.True(HostTests.Wait(host, () => CClothesSys.Instance.m_curWearWingID.level == 2 && PackSys.Instance.GetItemByID(600004).num == 9), output.ToString());
+            Assert.Equal("fsfs", Label("UIRoot/swings_main_ui_window/detail_window/star_num"));
+        });
+    }
 }

@@ -61,6 +61,10 @@ public static partial class Replies
     // A card's wake-up step spends one of this item, its wake-up (after ten steps) two; a soul step spends one soul stone.
     const int WakeItemId = 600006;
     const int SoulItemId = 600007;
+    // A wings' strengthening spends one feather for ten experience, a wing level's worth (ResWingList); the
+    // clothes' strengthening one clothes stone for a level (ResAvatarUpgradeList).
+    const int WingItemId = 600004;
+    const int ClothesStoneId = 600003;
     // The item the formation and its slots spend, one a level.
     const int PhalanxItemId = 600002;
 
@@ -237,6 +241,29 @@ public static partial class Replies
         void CS_LOGIC_CMD_WEAPON_AVATAR_SET(Role role, CSPackageBody body, SCPackage rsp)
         {
             role.m_weaponAvatarUse = body.weaponAvatarSetReq != null ? body.weaponAvatarSetReq.level : 0;
+        }
+
+        // Avatar type 2: the wings gain experience, a level at ten; other types: the clothes' level.
+        void CS_LOGIC_CMD_AVATAR_STRENGTH(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            bool wings = body.avatarStrengthReq.avatar_type == 2;
+            if (!Change(role, rsp, wings ? WingItemId : ClothesStoneId, -1)) return;
+            SCAvatarStrengthRsp data = new SCAvatarStrengthRsp { avatar_type = body.avatarStrengthReq.avatar_type, explst = new wing_Explst() };
+            if (wings)
+            {
+                data.explst.exps.Add(new wing_Expinfo { exp = 10 });
+                role.m_wingExp += 10;
+                if (role.m_wingExp >= 10)
+                {
+                    role.m_wingLevel++;
+                    role.m_wingExp = 0;
+                }
+            }
+            else role.m_avatarPosLevel++;
+            data.wing_lev = role.m_wingLevel;
+            data.wing_exp = role.m_wingExp;
+            data.avatar_pos_lev = role.m_avatarPosLevel;
+            rsp.body.avatarStrengthRsp = data;
         }
 
         void CS_CMD_TITLE_SET_REQ(Role role, CSPackageBody body, SCPackage rsp)
