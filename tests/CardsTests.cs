@@ -220,4 +220,18 @@ public class CardsTests
             Assert.Equal("fsfs", Label("UIRoot/swings_main_ui_window/detail_window/star_num"));
         });
     }
+
+    // Choosing card 102 for the dungeon's fight team puts it in the first place and keeps the team.
+    [Fact]
+    public void ChosenCardJoinsTheFightTeam()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.cardSelect_ui_window, true, 1, \"\")", output);
+            host.Run("click UIRoot/cardSelect_ui_window/state0ScrollView/ItemParent/102_cardSelectItem", output);
+            Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/cardSelect_ui_window/selectHeroRoot/0Hero/selectRoot").activeSelf), output.ToString());
+            Assert.Equal(new[] { 102 }, CCardSys.Instance.m_cardTeamList[(int)CCardSys.CardTeamType.ECTT_Fuben]);
+            Assert.True(HostSession.Find("UIRoot/cardSelect_ui_window/state0ScrollView/ItemParent/102_cardSelectItem/select_blk").activeSelf);
+        });
+    }
 }

@@ -200,6 +200,15 @@ public static partial class Replies
             rsp.body.cardBurnSoulUpRsp = new SCCardBurnSoulUpRsp { cid = card.id, adv = card.soul_adv, level = card.soul_level };
         }
 
+        // The fight team of this type is the cards sent, in their order.
+        void CS_CMD_CARD_CHANGE_TEAM_MEMBER(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_teams.RemoveAll(t => t.team_id == body.CardChangeTeamMember.tid);
+            CardTeam_one team = new CardTeam_one { team_id = body.CardChangeTeamMember.tid };
+            team.members.AddRange(body.CardChangeTeamMember.cids);
+            role.m_teams.Add(team);
+        }
+
         // A relation is made (or raised) to the star asked.
         void CS_LOGIC_CMD_FETTER_ACTIVE(Role role, CSPackageBody body, SCPackage rsp)
         {
