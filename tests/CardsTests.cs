@@ -107,7 +107,8 @@ public class CardsTests
         });
     }
 
-    // Choosing owned clothes in the clothes window and wearing them shows them in the bottom frame.
+    // Choosing owned clothes in the clothes window and wearing them shows them in the bottom frame; a strengthening
+    // spends a clothes stone for the next level.
     [Fact]
     public void WearingClothesShowsThemWorn()
     {
@@ -119,10 +120,15 @@ public class CardsTests
             host.Run("click UIRoot/clothes_main_ui_window/btn_equip", output);
             Assert.True(HostTests.Wait(host, () => CClothesSys.Instance.getCurClothesItem().ID == 2103), output.ToString());
             Assert.Equal("clothes 2103", Label("UIRoot/clothes_main_ui_window/bottom_frame/name"));
+
+            host.Run("click UIRoot/clothes_main_ui_window/btn_strong_index", output);
+            host.Run("click UIRoot/clothes_main_ui_window/btn_strong", output);
+            Assert.True(HostTests.Wait(host, () => Label("UIRoot/clothes_main_ui_window/bottom_frame/Label_lv") == "LV.2" && PackSys.Instance.GetItemByID(600003).num == 9), output.ToString());
         });
     }
 
-    // The title window's active title is set from its tab: it is worn and its wear button goes.
+    // The title window's active title is set from its tab: it is worn and its wear button goes; the hide button
+    // hides the worn title (its tick shows).
     [Fact]
     public void SettingATitleWearsIt()
     {
@@ -134,6 +140,11 @@ public class CardsTests
             host.Run("click UIRoot/title_main_ui_window/actived_root/btn_equip", output);
             Assert.True(HostTests.Wait(host, () => CPlayerTitleSys.Instance.GetCurEquipTitle() != null && CPlayerTitleSys.Instance.GetCurEquipTitle().m_resData.ID == 1), output.ToString());
             Assert.False(HostSession.Find("UIRoot/title_main_ui_window/actived_root/btn_equip").activeSelf);
+
+            Assert.False(HostSession.Find("UIRoot/title_main_ui_window/hide_select").activeSelf);
+            host.Run("click UIRoot/title_main_ui_window/btn_hide", output);
+            Assert.True(HostTests.Wait(host, () => CPlayerTitleSys.Instance.m_hideShowTitle), output.ToString());
+            Assert.True(HostSession.Find("UIRoot/title_main_ui_window/hide_select").activeSelf);
         });
     }
 

@@ -28,8 +28,9 @@ public static partial class Replies
         public int m_artifactLevel = 1;
         // The card relations made, by relation id: their star.
         public Dictionary<int, int> m_fetters = new Dictionary<int, int>();
-        // The title worn (0: none); title 1 is active.
+        // The title worn (0: none); title 1 is active; 1: the worn title hidden.
         public int m_title;
+        public int m_titleHide;
         // The blade's (weapon type 1) looks owned up to this level and the one worn (0: none).
         public int m_weaponAvatarLevel = 2;
         public int m_weaponAvatarUse;
@@ -226,6 +227,7 @@ public static partial class Replies
             rsp.body.SkillUpdataUIRsp = SkillPoints(role);
             rsp.body.titleInfoRsp.actived.Add(new activeTitle { id = 1 });
             rsp.body.titleInfoRsp.current = role.m_title;
+            rsp.body.titleInfoRsp.hide = role.m_titleHide;
             rsp.body.artifactInfoRsp = new SCArtifactInfoRsp { id = role.m_artifactId, lev = role.m_artifactLevel };
             rsp.body.weaponAvatarDataRsp.free.Add(new WeaponAvatarTypeLevelPair { type = 1, level = role.m_weaponAvatarLevel });
             if (role.m_weaponAvatarUse > 0) rsp.body.weaponAvatarDataRsp.use.Add(new WeaponAvatarTypeLevelPair { type = 1, level = role.m_weaponAvatarUse });
@@ -278,6 +280,11 @@ public static partial class Replies
         void CS_CMD_TITLE_SET_REQ(Role role, CSPackageBody body, SCPackage rsp)
         {
             if (body.titleSetReq != null) role.m_title = body.titleSetReq.id;
+        }
+
+        void CS_LOGIC_CMD_TITLE_HIDE(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_titleHide = body.titleHideReq.hide;
         }
 
         SCAvatarGetRsp AvatarData(Role role)
