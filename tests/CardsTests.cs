@@ -149,7 +149,8 @@ public class CardsTests
     }
 
     // Card 102 (five stars) takes a wake-up step in its wake-up window, card 103 (woken, soul type 1) a soul step:
-    // each spends its stone and the window shows the step's bonus as the current one.
+    // each spends its stone and the window shows the step's bonus as the current one; card 103's famous room lists
+    // the role among those who woke it three times.
     [Fact]
     public void WakeUpAndSoulStepsShowTheirBonus()
     {
@@ -168,6 +169,10 @@ public class CardsTests
             host.Run("click UIRoot/lianhun_ui_window/right/btn_soul", output);
             Assert.True(HostTests.Wait(host, () => CCardSys.Instance.GetEnableCardByID(103).m_soulTime == 1 && PackSys.Instance.GetItemByID(600007).num == 9), output.ToString());
             Assert.Equal("1[NO LABEL]3234(1/10)", Label("UIRoot/lianhun_ui_window/right/jieduan1"));
+
+            host.Run("click UIRoot/cardInfo_ui_window/btn_mjt", output);
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.cardmjt_ui_window)), output.ToString());
+            Assert.Contains(CCardSys.Instance.GetCurShowFamoutCardRoom(3), t => t.name == CAccMgr.Instance.Name);
         });
     }
 
@@ -212,8 +217,8 @@ public class CardsTests
             host.Run("click UIRoot/first_skill_ui_window/scroll_view_root/ItemParent/weapon_card(Clone)", output);
             Assert.Equal("[ffe1ad] [f6b202]Lv.1", Label("UIRoot/second_skill_ui_window/bg_title/label_title"));
             host.Run("click UIRoot/second_skill_ui_window/levelup_btn", output);
-            Assert.True(HostTests.Wait(host, () => Label("UIRoot/second_skill_ui_window/bg_title/label_title") == "[ffe1ad] [f6b202]Lv.2" && PackSys.Instance.GetMoney() == 49900), output.ToString());
-            Assert.Equal("[711505]9/0", Label("UIRoot/second_skill_ui_window/right_root/btn_root/remain_point_value"));
+            Assert.True(HostTests.Wait(host, () => Label("UIRoot/second_skill_ui_window/bg_title/label_title") == "[ffe1ad] [f6b202]Lv.2" && PackSys.Instance.GetMoney() == 49900
+                && Label("UIRoot/second_skill_ui_window/right_root/btn_root/remain_point_value") == "[711505]9/0"), output.ToString());
         });
     }
 

@@ -201,6 +201,21 @@ public static partial class Replies
             rsp.body.cardBurnSoulUpRsp = new SCCardBurnSoulUpRsp { cid = card.id, adv = card.soul_adv, level = card.soul_level };
         }
 
+        // The famous room of a card: each role that has woken it once, twice, three times, in the tabs 1 to 3.
+        void CS_LOGIC_CMD_CARD_MJTANG(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.cardMJTangRsp = new SCCardMJTangRsp();
+            for (int sort = 1; sort <= 3; sort++)
+            {
+                foreach (Role other in ms_roles.Values)
+                {
+                    CardInfo_one card = FindCard(other, body.MJTang.cid);
+                    if (card == null || card.jiang_type < sort) continue;
+                    rsp.body.cardMJTangRsp.j_tang.Add(new card_tang { avatar_id = other.m_model, name = other.m_name, rank = rsp.body.cardMJTangRsp.j_tang.Count + 1, tang_type = sort, rid = other.m_rid, cid = card.id, level = other.m_level });
+                }
+            }
+        }
+
         // The fight team of this type is the cards sent, in their order.
         void CS_CMD_CARD_CHANGE_TEAM_MEMBER(Role role, CSPackageBody body, SCPackage rsp)
         {
