@@ -148,7 +148,7 @@ public class CardsTests
         });
     }
 
-    // Card 102 (five stars) takes a wake-up step in its wake-up window, card 103 (woken, soul type 1) a soul step:
+    // Card 101's gallery shows its first wake-up; card 102 (five stars) takes a wake-up step in its wake-up window, card 103 (woken, soul type 1) a soul step:
     // each spends its stone and the window shows the step's bonus as the current one; card 103's famous room lists
     // the role among those who woke it three times.
     [Fact]
@@ -157,6 +157,9 @@ public class CardsTests
         InMainCity((host, output) =>
         {
             host.Run("lua WrapSys.Instance:CCardSys_OpenCardSysWindow()", output);
+            host.Run("click UIRoot/CardSys_ui_window/cardScrollView/ItemParent/101_cardSysItem", output);
+            host.Run("click UIRoot/cardInfo_ui_window/btn_tujian", output);
+            Assert.Equal("[ffffff]woken 1", Label("UIRoot/cardtujian_ui_window/cardName"));
             host.Run("click UIRoot/CardSys_ui_window/cardScrollView/ItemParent/102_cardSysItem", output);
             host.Run("click UIRoot/cardInfo_ui_window/btn_wakeup", output);
             host.Run("click UIRoot/cardwake_ui_window/btn_wake", output);
