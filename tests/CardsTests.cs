@@ -46,6 +46,34 @@ public class CardsTests
         });
     }
 
+    // Card 104, not owned, is summoned from its info (cardGet_ui_window shows it); card 101's equipment is composed
+    // from its pieces and worn by the auto-wear button, then the card advances (New_EquipAdvUp_ui_window).
+    [Fact]
+    public void SummonWearAndAdvanceCards()
+    {
+        InMainCity((host, output) =>
+        {
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            host.Run("lua WrapSys.Instance:CCardSys_OpenCardSysWindow()", output);
+            host.Run("click UIRoot/CardSys_ui_window/cardScrollView/ItemParent/104_cardSysItem", output);
+            host.Run("click UIRoot/cardInfo_ui_window/btn_zhaohun", output);
+            host.Run("click UIRoot/error_ui_window/okbtn", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.cardGet_ui_window)), output.ToString());
+            Assert.NotNull(CCardSys.Instance.GetEnableCardByID(104));
+
+            host.Run("click UIRoot/CardSys_ui_window/cardScrollView/ItemParent/101_cardSysItem", output);
+            Assert.NotNull(HostSession.Find("UIRoot/cardInfo_ui_window/cardEquipRoot/cardEquip0/700100_3_1_cardEquip"));
+            host.Run("click UIRoot/cardInfo_ui_window/btn_AE", output);
+            Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/cardInfo_ui_window/cardEquipRoot/cardEquip0/700100_0_1_cardEquip") != null && PackSys.Instance.GetItemByID(700101).num == 0), output.ToString());
+            // The auto-wear takes clicks again once its last wear's pause is over.
+            System.Reflection.FieldInfo autoEquip = typeof(HandleCardInfoWindow).GetField("m_autoEquip", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            Assert.True(HostTests.Wait(host, () => !(bool)autoEquip.GetValue(mgr.GetWindowRoot(TortaDorWindowEnum.cardInfo_ui_window))));
+            host.Run("click UIRoot/cardInfo_ui_window/btn_jj", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.New_EquipAdvUp_ui_window)), output.ToString());
+            Assert.Equal(1, CCardSys.Instance.GetEnableCardByID(101).m_advLevel);
+        });
+    }
+
     // The formation window's upgrade spends a formation stone and shows the next level with one more slot.
     [Fact]
     public void FormationUpgradeShowsNextLevel()
@@ -79,7 +107,8 @@ public class CardsTests
         });
     }
 
-    // Choosing owned clothes in the clothes window and wearing them shows them in the bottom frame.
+    // Choosing owned clothes in the clothes window and wearing them shows them in the bottom frame; a strengthening
+    // spends a clothes stone for the next level.
     [Fact]
     public void WearingClothesShowsThemWorn()
     {
@@ -91,10 +120,15 @@ public class CardsTests
             host.Run("click UIRoot/clothes_main_ui_window/btn_equip", output);
             Assert.True(HostTests.Wait(host, () => CClothesSys.Instance.getCurClothesItem().ID == 2103), output.ToString());
             Assert.Equal("clothes 2103", Label("UIRoot/clothes_main_ui_window/bottom_frame/name"));
+
+            host.Run("click UIRoot/clothes_main_ui_window/btn_strong_index", output);
+            host.Run("click UIRoot/clothes_main_ui_window/btn_strong", output);
+            Assert.True(HostTests.Wait(host, () => Label("UIRoot/clothes_main_ui_window/bottom_frame/Label_lv") == "LV.2" && PackSys.Instance.GetItemByID(600003).num == 9), output.ToString());
         });
     }
 
-    // The title window's active title is set from its tab: it is worn and its wear button goes.
+    // The title window's active title is set from its tab: it is worn and its wear button goes; the hide button
+    // hides the worn title (its tick shows).
     [Fact]
     public void SettingATitleWearsIt()
     {
@@ -106,17 +140,26 @@ public class CardsTests
             host.Run("click UIRoot/title_main_ui_window/actived_root/btn_equip", output);
             Assert.True(HostTests.Wait(host, () => CPlayerTitleSys.Instance.GetCurEquipTitle() != null && CPlayerTitleSys.Instance.GetCurEquipTitle().m_resData.ID == 1), output.ToString());
             Assert.False(HostSession.Find("UIRoot/title_main_ui_window/actived_root/btn_equip").activeSelf);
+
+            Assert.False(HostSession.Find("UIRoot/title_main_ui_window/hide_select").activeSelf);
+            host.Run("click UIRoot/title_main_ui_window/btn_hide", output);
+            Assert.True(HostTests.Wait(host, () => CPlayerTitleSys.Instance.m_hideShowTitle), output.ToString());
+            Assert.True(HostSession.Find("UIRoot/title_main_ui_window/hide_select").activeSelf);
         });
     }
 
-    // Card 102 (five stars) takes a wake-up step in its wake-up window, card 103 (woken, soul type 1) a soul step:
-    // each spends its stone and the window shows the step's bonus as the current one.
+    // Card 101's gallery shows its first wake-up; card 102 (five stars) takes a wake-up step in its wake-up window, card 103 (woken, soul type 1) a soul step:
+    // each spends its stone and the window shows the step's bonus as the current one; card 103's famous room lists
+    // the role among those who woke it three times.
     [Fact]
     public void WakeUpAndSoulStepsShowTheirBonus()
     {
         InMainCity((host, output) =>
         {
             host.Run("lua WrapSys.Instance:CCardSys_OpenCardSysWindow()", output);
+            host.Run("click UIRoot/CardSys_ui_window/cardScrollView/ItemParent/101_cardSysItem", output);
+            host.Run("click UIRoot/cardInfo_ui_window/btn_tujian", output);
+            Assert.Equal("[ffffff]woken 1", Label("UIRoot/cardtujian_ui_window/cardName"));
             host.Run("click UIRoot/CardSys_ui_window/cardScrollView/ItemParent/102_cardSysItem", output);
             host.Run("click UIRoot/cardInfo_ui_window/btn_wakeup", output);
             host.Run("click UIRoot/cardwake_ui_window/btn_wake", output);
@@ -129,6 +172,10 @@ public class CardsTests
             host.Run("click UIRoot/lianhun_ui_window/right/btn_soul", output);
             Assert.True(HostTests.Wait(host, () => CCardSys.Instance.GetEnableCardByID(103).m_soulTime == 1 && PackSys.Instance.GetItemByID(600007).num == 9), output.ToString());
             Assert.Equal("1[NO LABEL]3234(1/10)", Label("UIRoot/lianhun_ui_window/right/jieduan1"));
+
+            host.Run("click UIRoot/cardInfo_ui_window/btn_mjt", output);
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.cardmjt_ui_window)), output.ToString());
+            Assert.Contains(CCardSys.Instance.GetCurShowFamoutCardRoom(3), t => t.name == CAccMgr.Instance.Name);
         });
     }
 
@@ -159,6 +206,51 @@ public class CardsTests
             Assert.True(HostTests.Wait(host, () => WeaponAvatarSys.Instance.GetWearIdByType(1) == 1002), output.ToString());
             Assert.Equal("1002", Label("UIRoot/huanhua_main_ui_window/common_window/Label"));
             Assert.True(HostSession.Find("UIRoot/huanhua_main_ui_window/scroll/waItem_0/weared").activeSelf);
+        });
+    }
+
+    // The blade's card opens the second skill screen on its chosen skill; a level-up spends a point and 100 gold
+    // and shows the next level.
+    [Fact]
+    public void SkillLevelUpShowsTheNextLevel()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.first_skill_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/first_skill_ui_window/scroll_view_root/ItemParent/weapon_card(Clone)", output);
+            Assert.Equal("[ffe1ad] [f6b202]Lv.1", Label("UIRoot/second_skill_ui_window/bg_title/label_title"));
+            host.Run("click UIRoot/second_skill_ui_window/levelup_btn", output);
+            Assert.True(HostTests.Wait(host, () => Label("UIRoot/second_skill_ui_window/bg_title/label_title") == "[ffe1ad] [f6b202]Lv.2" && PackSys.Instance.GetMoney() == 49900
+                && Label("UIRoot/second_skill_ui_window/right_root/btn_root/remain_point_value") == "[711505]9/0"), output.ToString());
+        });
+    }
+
+    // The role screen's wings tab strengthens the wings: a feather gives a level's experience, one more star.
+    [Fact]
+    public void StrengtheningTheWingsRaisesTheirLevel()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.role_base_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/role_base_ui_window/tab/step3", output);
+            Assert.Equal("fs", Label("UIRoot/swings_main_ui_window/detail_window/star_num"));
+            host.Run("click UIRoot/swings_main_ui_window/btn_strong", output);
+            Assert.True(HostTests.Wait(host, () => CClothesSys.Instance.m_curWearWingID.level == 2 && PackSys.Instance.GetItemByID(600004).num == 9), output.ToString());
+            Assert.Equal("fsfs", Label("UIRoot/swings_main_ui_window/detail_window/star_num"));
+        });
+    }
+
+    // Choosing card 102 for the dungeon's fight team puts it in the first place and keeps the team.
+    [Fact]
+    public void ChosenCardJoinsTheFightTeam()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.cardSelect_ui_window, true, 1, \"\")", output);
+            host.Run("click UIRoot/cardSelect_ui_window/state0ScrollView/ItemParent/102_cardSelectItem", output);
+            Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/cardSelect_ui_window/selectHeroRoot/0Hero/selectRoot").activeSelf), output.ToString());
+            Assert.Equal(new[] { 102 }, CCardSys.Instance.m_cardTeamList[(int)CCardSys.CardTeamType.ECTT_Fuben]);
+            Assert.True(HostSession.Find("UIRoot/cardSelect_ui_window/state0ScrollView/ItemParent/102_cardSelectItem/select_blk").activeSelf);
         });
     }
 }

@@ -28,8 +28,9 @@ public static partial class Replies
         public int m_artifactLevel = 1;
         // The card relations made, by relation id: their star.
         public Dictionary<int, int> m_fetters = new Dictionary<int, int>();
-        // The title worn (0: none); title 1 is active.
+        // The title worn (0: none); title 1 is active; 1: the worn title hidden.
         public int m_title;
+        public int m_titleHide;
         // The blade's (weapon type 1) looks owned up to this level and the one worn (0: none).
         public int m_weaponAvatarLevel = 2;
         public int m_weaponAvatarUse;
@@ -61,6 +62,10 @@ public static partial class Replies
     // A card's wake-up step spends one of this item, its wake-up (after ten steps) two; a soul step spends one soul stone.
     const int WakeItemId = 600006;
     const int SoulItemId = 600007;
+    // A wings' strengthening spends one feather for ten experience, a wing level's worth (ResWingList); the
+    // clothes' strengthening one clothes stone for a level (ResAvatarUpgradeList).
+    const int WingItemId = 600004;
+    const int ClothesStoneId = 600003;
     // The item the formation and its slots spend, one a level.
     const int PhalanxItemId = 600002;
 
@@ -136,6 +141,31 @@ public static partial class Replies
             rsp.body.cardData_one_Rsp = CardData(role);
         }
 
+        // A card not owned is summoned at one star for its first star's cost (ResCardStarUpList).
+        void CS_LOGIC_CMD_CARD_SUMMON(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (!Change(role, rsp, CardStarItemId, -1, GoldId, -100)) return;
+            CardInfo_one card = new CardInfo_one { id = body.cardSummon.id, star_level = 1 };
+            role.m_cards.Add(card);
+            rsp.body.cardSummonRsp = new SCCardSummonRsp { card = card };
+        }
+
+        // The equipment leaves the bag for the card's slot (1-based).
+        void CS_LOGIC_CMD_CARD_WEAR(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CardInfo_one card = FindCard(role, body.cardWear.id);
+            if (!Change(role, rsp, body.cardWear.eid, -1)) return;
+            card.equips.Add(new equipinfo { index = body.cardWear.index, equip = body.cardWear.eid });
+        }
+
+        // An advance takes the card's worn equipment and raises its advance level.
+        void CS_LOGIC_CMD_CARD_ADV(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CardInfo_one card = FindCard(role, body.cardAdv.id);
+            card.equips.Clear();
+            card.adv_level++;
+        }
+
         void CS_LOGIC_CMD_CARD_STARUP(Role role, CSPackageBody body, SCPackage rsp)
         {
             CardInfo_one card = FindCard(role, body.cardStarUp.id);
@@ -171,6 +201,30 @@ public static partial class Replies
             rsp.body.cardBurnSoulUpRsp = new SCCardBurnSoulUpRsp { cid = card.id, adv = card.soul_adv, level = card.soul_level };
         }
 
+        // The famous room of a card: each role that has woken it once, twice, three times, in the tabs 1 to 3.
+        void CS_LOGIC_CMD_CARD_MJTANG(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.cardMJTangRsp = new SCCardMJTangRsp();
+            for (int sort = 1; sort <= 3; sort++)
+            {
+                foreach (Role other in ms_roles.Values)
+                {
+                    CardInfo_one card = FindCard(other, body.MJTang.cid);
+                    if (card == null || card.jiang_type < sort) continue;
+                    rsp.body.cardMJTangRsp.j_tang.Add(new card_tang { avatar_id = other.m_model, name = other.m_name, rank = rsp.body.cardMJTangRsp.j_tang.Count + 1, tang_type = sort, rid = other.m_rid, cid = card.id, level = other.m_level });
+                }
+            }
+        }
+
+        // The fight team of this type is the cards sent, in their order.
+        void CS_CMD_CARD_CHANGE_TEAM_MEMBER(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_teams.RemoveAll(t => t.team_id == body.CardChangeTeamMember.tid);
+            CardTeam_one team = new CardTeam_one { team_id = body.CardChangeTeamMember.tid };
+            team.members.AddRange(body.CardChangeTeamMember.cids);
+            role.m_teams.Add(team);
+        }
+
         // A relation is made (or raised) to the star asked.
         void CS_LOGIC_CMD_FETTER_ACTIVE(Role role, CSPackageBody body, SCPackage rsp)
         {
@@ -188,6 +242,7 @@ public static partial class Replies
             rsp.body.SkillUpdataUIRsp = SkillPoints(role);
             rsp.body.titleInfoRsp.actived.Add(new activeTitle { id = 1 });
             rsp.body.titleInfoRsp.current = role.m_title;
+            rsp.body.titleInfoRsp.hide = role.m_titleHide;
             rsp.body.artifactInfoRsp = new SCArtifactInfoRsp { id = role.m_artifactId, lev = role.m_artifactLevel };
             rsp.body.weaponAvatarDataRsp.free.Add(new WeaponAvatarTypeLevelPair { type = 1, level = role.m_weaponAvatarLevel });
             if (role.m_weaponAvatarUse > 0) rsp.body.weaponAvatarDataRsp.use.Add(new WeaponAvatarTypeLevelPair { type = 1, level = role.m_weaponAvatarUse });
@@ -214,9 +269,37 @@ public static partial class Replies
             role.m_weaponAvatarUse = body.weaponAvatarSetReq != null ? body.weaponAvatarSetReq.level : 0;
         }
 
+        // Avatar type 2: the wings gain experience, a level at ten; other types: the clothes' level.
+        void CS_LOGIC_CMD_AVATAR_STRENGTH(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            bool wings = body.avatarStrengthReq.avatar_type == 2;
+            if (!Change(role, rsp, wings ? WingItemId : ClothesStoneId, -1)) return;
+            SCAvatarStrengthRsp data = new SCAvatarStrengthRsp { avatar_type = body.avatarStrengthReq.avatar_type, explst = new wing_Explst() };
+            if (wings)
+            {
+                data.explst.exps.Add(new wing_Expinfo { exp = 10 });
+                role.m_wingExp += 10;
+                if (role.m_wingExp >= 10)
+                {
+                    role.m_wingLevel++;
+                    role.m_wingExp = 0;
+                }
+            }
+            else role.m_avatarPosLevel++;
+            data.wing_lev = role.m_wingLevel;
+            data.wing_exp = role.m_wingExp;
+            data.avatar_pos_lev = role.m_avatarPosLevel;
+            rsp.body.avatarStrengthRsp = data;
+        }
+
         void CS_CMD_TITLE_SET_REQ(Role role, CSPackageBody body, SCPackage rsp)
         {
             if (body.titleSetReq != null) role.m_title = body.titleSetReq.id;
+        }
+
+        void CS_LOGIC_CMD_TITLE_HIDE(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_titleHide = body.titleHideReq.hide;
         }
 
         SCAvatarGetRsp AvatarData(Role role)
