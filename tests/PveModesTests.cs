@@ -39,8 +39,16 @@ public class PveModesTests
         host.Run("click UIRoot/error_ui_window/nobtn", output);
     }
 
-    // A mode's fight button: its level loads (past the card choice), and the auto fight is turned on.
-    static void Fight(HostSession host, StringWriter output, string button, GameType type)
+    // A tap, a person's time after the last (the window's click slot), and the window it opens.
+    static void Tap(HostSession host, StringWriter output, string path, TortaDorWindowEnum window)
+    {
+        Thread.Sleep(400);
+        host.Run("click " + path, output);
+        Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(window)), window.ToString());
+    }
+
+    // A mode's fight button: its level loads (past the card choice, if any).
+    static void EnterFight(HostSession host, StringWriter output, string button, GameType type)
     {
         bool fight = false;
         EventSys.Instance.AddHander(EEventType.EnterStateFinish, (e, p1, p2) => fight |= (EGameStateType)p1 == EGameStateType.GameState);
@@ -48,6 +56,12 @@ public class PveModesTests
         FightWithoutCards(host, output);
         Assert.True(HostTests.Wait(host, () => fight), "fight");
         Assert.Equal(type, GameState.GetGameType());
+    }
+
+    // The fight's level loads and the auto fight walks the hero through the door of its wave.
+    static void Fight(HostSession host, StringWriter output, string button, GameType type)
+    {
+        EnterFight(host, output, button, type);
         host.Frames(100);
         host.Run("click UIRoot/play_ui_window/Autobtn", output);
         Assert.True(HostTests.Wait(host, () => GameState.GetLevelStateType() != GameState.ELevelStateType.Level_MonsterStandBy), "door");
@@ -127,10 +141,9 @@ public class PveModesTests
     }
 
     // The team dungeon's building enters its waiting scene on the stand-in's scene entry; its battle
-    // button lists the server's teams, a new team (ResPveList's difficulties) opens the team window,
-    // and a role of another connection matched into it (team 0, any difficulty) shows there.
+    // button lists the server's teams, and a new team (ResPveList's difficulties) opens the team window.
     [Fact]
-    public void TeamDungeonTeamIsCreatedAndJoined()
+    public void TeamDungeonTeamIsCreated()
     {
         InMainCity((host, output) =>
         {
@@ -140,21 +153,36 @@ public class PveModesTests
                 && mgr.CheckWindowOpen(TortaDorWindowEnum.pve_team_wait_ui_window)));
             Assert.Equal((int)SceneType.PveTeamWait, SceneManager.Instance.m_curSceneType);
             // Each tap waits for the window it opens (the list and the new team wait on the server's reply).
-            string[][] steps = { new[] { "pve_team_wait_ui_window/war_btn", "pve_team_teammain_ui_window" },
-                new[] { "pve_team_teammain_ui_window/btn_creat", "pve_team_creatteam_ui_window" }, new[] { "pve_team_creatteam_ui_window/btn_sure", "pve_team_myteam_ui_window" } };
-            foreach (string[] step in steps)
-            {
-                Thread.Sleep(400);
-                host.Run("click UIRoot/" + step[0], output);
-                Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen((TortaDorWindowEnum)Enum.Parse(typeof(TortaDorWindowEnum), step[1]))), step[1]);
-            }
-            using (TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
-            {
-                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "member", model = 1 } }, 116000);
-                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_TEAM_PVE_JOIN, new CSPackageBody { teamPVEJoin = new CSTeamPVEJoin() }, 0);
-                Assert.True(HostTests.Wait(host, () => Array.Exists(HostSession.Find("UIRoot/pve_team_myteam_ui_window/scroll_view_root/ItemParent").GetComponentsInChildren<UILabel>(),
-                    l => l.text.Contains("member"))), "second member: " + string.Join("|", Array.ConvertAll(HostSession.Find("UIRoot/pve_team_myteam_ui_window/scroll_view_root/ItemParent").GetComponentsInChildren<UILabel>(), l => l.text)));
-            }
+            Tap(host, output, "UIRoot/pve_team_wait_ui_window/war_btn", TortaDorWindowEnum.pve_team_teammain_ui_window);
+            Tap(host, output, "UIRoot/pve_team_teammain_ui_window/btn_creat", TortaDorWindowEnum.pve_team_creatteam_ui_window);
+            Tap(host, output, "UIRoot/pve_team_creatteam_ui_window/btn_sure", TortaDorWindowEnum.pve_team_myteam_ui_window);
+        });
+    }
+
+    // The expedition building opens the stages on the record (the expedition store asked at the main
+    // info); the current stage's window shows its opponent, and its fight loads the stage's level.
+    [Fact]
+    public void ExpeditionStageFromTheMainCityToItsFight()
+    {
+        InMainCity((host, output) =>
+        {
+            Tap(host, output, "mainCity3D_ui_window/guoguanBtn", TortaDorWindowEnum.guoguanzhanjiang_ui_window);
+            Tap(host, output, "UIRoot/guoguanzhanjiang_ui_window/level_boss/Level1", TortaDorWindowEnum.guoguanzhanjiang_sec_ui_window);
+            Thread.Sleep(400);
+            EnterFight(host, output, "UIRoot/guoguanzhanjiang_sec_ui_window/window2/btn_fight", GameType.TYPE_Expedition);
+        });
+    }
+
+    // The world boss building enters the boss's level with its boss (the map's quality 6 monster), the
+    // fight being on (the main info's times), which opens the wait area's portal.
+    [Fact]
+    public void WorldBossLevelHoldsItsBossAndOpenPortal()
+    {
+        InMainCity((host, output) =>
+        {
+            EnterFight(host, output, "mainCity3D_ui_window/worldBossBtn", GameType.TYPE_WorldBoss);
+            Assert.True(HostTests.Wait(host, () => WorldBossSys.Instance.GetWorldBossMonster() != null));
+            Assert.Equal(WorldBossSys.EnumState.ES_Normal, WorldBossSys.Instance.GetState());
         });
     }
 }

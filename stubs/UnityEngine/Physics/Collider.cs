@@ -68,8 +68,7 @@ namespace UnityEngine
 
         // Run by the frame loop after FixedUpdate. A trigger collider and another collider, one of them a
         // CharacterController or under a Rigidbody, whose world boxes come to overlap: OnTriggerEnter(other)
-        // to the trigger's scripts and OnTriggerEnter(trigger) to the other's, OnTriggerStay each step they stay
-        // overlapping; when they part, OnTriggerExit.
+        // to the trigger's scripts and OnTriggerEnter(trigger) to the other's; when they part, OnTriggerExit.
         internal static void Step()
         {
             Collider[] all;
@@ -90,7 +89,7 @@ namespace UnityEngine
                     if (tb.min.x <= ob.max.x && ob.min.x <= tb.max.x && tb.min.y <= ob.max.y && ob.min.y <= tb.max.y && tb.min.z <= ob.max.z && ob.min.z <= tb.max.z)
                         now.Add(new KeyValuePair<Collider, Collider>(all[t], all[o]));
                 }
-            foreach (var p in now) Send(p, s_inside.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter");
+            foreach (var p in now) if (!s_inside.Contains(p)) Send(p, "OnTriggerEnter");
             foreach (var p in s_inside) if (!now.Contains(p) && Live(p.Key) && Live(p.Value)) Send(p, "OnTriggerExit");
             s_inside.Clear();
             s_inside.UnionWith(now);
