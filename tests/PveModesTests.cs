@@ -91,7 +91,7 @@ public class PveModesTests
 
     // The money and beauty buildings open their screens on the record's fights left (the cooldown
     // reply); a beauty level's fight loads its level, whose wave the auto fight kills: the level's reward
-    // comes to the bag.
+    // comes to the bag, the level's end window opens (the auto fight turned off) and its exit goes back.
     [Fact]
     public void ActivityScreensShowTheFightsLeftAndStartALevel()
     {
@@ -114,6 +114,10 @@ public class PveModesTests
             Thread.Sleep(400);
             Fight(host, output, "UIRoot/beauty_third_ui_window/btn_fight", GameType.TYPE_BeautyGirl1);
             Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(600001).num == 6), "level won");
+            Tap(host, output, "UIRoot/play_ui_window/Autobtn", TortaDorWindowEnum.LevelEnd_ui_window);
+            Thread.Sleep(400);
+            host.Run("click UIRoot/LevelEnd_ui_window/Exit_btn", output);
+            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
             Assert.Equal("", output.ToString());
         });
     }
