@@ -127,8 +127,22 @@ public class CardsTests
         });
     }
 
+    // Clothes 2105, owned but not active, are activated from the wear button: they join the activated ones.
+    [Fact]
+    public void ActivatingClothes()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.clothes_main_ui_window, true, 0, \"\")", output);
+            Assert.False(CClothesSys.Instance.GetActivatedAvatarLs().Contains(2105));
+            host.Run("click UIRoot/clothes_main_ui_window/scroll_view_root/ItemParent/" + CClothesSys.Instance.getClothesIdList().IndexOf(2105) + "_clothesShowItem", output);
+            host.Run("click UIRoot/clothes_main_ui_window/btn_equip", output);
+            Assert.True(HostTests.Wait(host, () => CClothesSys.Instance.GetActivatedAvatarLs().Contains(2105)), output.ToString());
+        });
+    }
+
     // The title window's active title is set from its tab: it is worn and its wear button goes; the hide button
-    // hides the worn title (its tick shows).
+    // hides the worn title (its tick shows). The second tab's title (level 25 reached) is activated: owned, its button goes.
     [Fact]
     public void SettingATitleWearsIt()
     {
@@ -145,6 +159,12 @@ public class CardsTests
             host.Run("click UIRoot/title_main_ui_window/btn_hide", output);
             Assert.True(HostTests.Wait(host, () => CPlayerTitleSys.Instance.m_hideShowTitle), output.ToString());
             Assert.True(HostSession.Find("UIRoot/title_main_ui_window/hide_select").activeSelf);
+
+            host.Run("click UIRoot/title_main_ui_window/tab2", output);
+            Assert.True(HostSession.Find("UIRoot/title_main_ui_window/actived_root/btn_activate").activeSelf);
+            host.Run("click UIRoot/title_main_ui_window/actived_root/btn_activate", output);
+            Assert.True(HostTests.Wait(host, () => CPlayerTitleSys.Instance.GetTitleDataByID(2).m_isGet), output.ToString());
+            Assert.False(HostSession.Find("UIRoot/title_main_ui_window/actived_root/btn_activate").activeSelf);
         });
     }
 

@@ -20,6 +20,8 @@ public static partial class Replies
         // Looks: the clothes worn (0: the model's own), those owned (2103, of model 2), their strengthen level; the wings' level.
         public int m_avatar;
         public List<int> m_avatarOwn = new List<int> { 2103 };
+        // Clothes owned but not activated yet (2105, of model 2).
+        public List<int> m_avatarUnactive = new List<int> { 2105 };
         public int m_avatarPosLevel = 1;
         public int m_wingLevel = 1;
         public int m_wingExp;
@@ -28,8 +30,9 @@ public static partial class Replies
         public int m_artifactLevel = 1;
         // The card relations made, by relation id: their star.
         public Dictionary<int, int> m_fetters = new Dictionary<int, int>();
-        // The title worn (0: none); title 1 is active; 1: the worn title hidden.
+        // The title worn (0: none); the titles active (title 1 from the start) with their time; 1: the worn title hidden.
         public int m_title;
+        public List<activeTitle> m_titlesActive = new List<activeTitle> { new activeTitle { id = 1 } };
         public int m_titleHide;
         // The blade's (weapon type 1) looks owned up to this level and the one worn (0: none).
         public int m_weaponAvatarLevel = 2;
@@ -240,7 +243,7 @@ public static partial class Replies
             rsp.body.phalanxDataRsp = PhalanxData(role);
             rsp.body.avatarGetRsp = AvatarData(role);
             rsp.body.SkillUpdataUIRsp = SkillPoints(role);
-            rsp.body.titleInfoRsp.actived.Add(new activeTitle { id = 1 });
+            rsp.body.titleInfoRsp.actived.AddRange(role.m_titlesActive);
             rsp.body.titleInfoRsp.current = role.m_title;
             rsp.body.titleInfoRsp.hide = role.m_titleHide;
             rsp.body.artifactInfoRsp = new SCArtifactInfoRsp { id = role.m_artifactId, lev = role.m_artifactLevel };
@@ -261,6 +264,12 @@ public static partial class Replies
         void CS_LOGIC_CMD_AVATAR_SET(Role role, CSPackageBody body, SCPackage rsp)
         {
             role.m_avatar = body.avatarSetReq.avatar;
+        }
+
+        void CS_LOGIC_CMD_AVATAR_ACTIVE(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_avatarUnactive.Remove(body.avatarActiveReq.id);
+            role.m_avatarOwn.Add(body.avatarActiveReq.id);
         }
 
         // Wears the blade's look of this level (no set request: takes it off).
@@ -292,6 +301,14 @@ public static partial class Replies
             rsp.body.avatarStrengthRsp = data;
         }
 
+        // A title whose condition the client has checked becomes active from now.
+        void CS_CMD_TITLE_ACTIVE_REQ(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            activeTitle title = new activeTitle { id = body.titleActiveReq.id, gettime = Now() };
+            role.m_titlesActive.Add(title);
+            rsp.body.titleActiveRsp = new SCTitleActiveRsp { gettime = title.gettime };
+        }
+
         void CS_CMD_TITLE_SET_REQ(Role role, CSPackageBody body, SCPackage rsp)
         {
             if (body.titleSetReq != null) role.m_title = body.titleSetReq.id;
@@ -307,6 +324,7 @@ public static partial class Replies
             SCAvatarGetRsp data = new SCAvatarGetRsp();
             data.avatar = role.m_avatar;
             data.own.AddRange(role.m_avatarOwn);
+            data.unactive.AddRange(role.m_avatarUnactive);
             data.pos_lev = role.m_avatarPosLevel;
             data.wing_lev = role.m_wingLevel;
             data.wing_exp = role.m_wingExp;
