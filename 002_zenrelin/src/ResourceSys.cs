@@ -93,7 +93,7 @@ public class ResourceSys : ISystem
             IList rows = (IList)type.GetProperty("list").GetValue(ReadList(type), null);
             foreach (IExtensible row in rows)
             {
-                table[changeKey(RowID(row))] = row;
+                table[changeKey(RowID(row) ?? rows.IndexOf(row) + 1)] = row;
             }
             if (m_initTableCallBack != null)
             {
@@ -104,11 +104,11 @@ public class ResourceSys : ISystem
         }
     }
 
-    // A row's key: its ID (id in a few tables).
+    // A row's key: its ID (id in a few tables); a row with neither (ResFishbonusList) is keyed by its place, from 1.
     static object RowID(IExtensible row)
     {
         PropertyInfo p = row.GetType().GetProperty("ID") ?? row.GetType().GetProperty("id");
-        return p.GetValue(row, null);
+        return p == null ? null : p.GetValue(row, null);
     }
 
     public IExtensible GetEntry<T>(object key) where T : IExtensible
