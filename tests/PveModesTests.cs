@@ -174,7 +174,9 @@ public class PveModesTests
     }
 
     // The world boss building enters the boss's level with its boss (the map's quality 6 monster), the
-    // fight being on (the main info's times), which opens the wait area's portal.
+    // fight being on (the main info's times), which opens the wait area's portal; the auto fight takes the
+    // hero (tagged Player) through it to the boss, whose death ends the fight with the ranks and the reward
+    // (worldBossVictory_ui_window); its return goes to the wait area, whose back button to the main city.
     [Fact]
     public void WorldBossLevelHoldsItsBossAndOpenPortal()
     {
@@ -183,6 +185,18 @@ public class PveModesTests
             EnterFight(host, output, "mainCity3D_ui_window/worldBossBtn", GameType.TYPE_WorldBoss);
             Assert.True(HostTests.Wait(host, () => WorldBossSys.Instance.GetWorldBossMonster() != null));
             Assert.Equal(WorldBossSys.EnumState.ES_Normal, WorldBossSys.Instance.GetState());
+            host.Frames(100);
+            host.Run("click UIRoot/play_ui_window/Autobtn", output);
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.worldBossVictory_ui_window)
+                && PackSys.Instance.GetItemByID(600001).num == 6), "end window");
+            Assert.True(WorldBossSys.Instance.GetResult().isSuccess);
+            Assert.Equal(1, WorldBossSys.Instance.GetSelfRank().m_rank);
+            Thread.Sleep(400);
+            host.Run("click UIRoot/worldBossVictory_ui_window/btn_return", output);
+            Assert.True(HostTests.Wait(host, () => !TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.worldBossVictory_ui_window)), "wait area");
+            Thread.Sleep(400);
+            host.Run("click UIRoot/worldbossWait_ui_window/back_btn", output);
+            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
         });
     }
 }
