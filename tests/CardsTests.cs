@@ -10,15 +10,7 @@ public class CardsTests
 {
     static void InMainCity(Action<HostSession, StringWriter> test)
     {
-        Replies.ReadSettings(HostTests.NewRoleSettings);
-        try
-        {
-            HostTests.InMainCity(test);
-        }
-        finally
-        {
-            Replies.ReadSettings(null);
-        }
+        HostTests.InMainCityWithSettings(test);
     }
 
     static string Label(string path)

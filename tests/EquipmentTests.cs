@@ -22,18 +22,10 @@ public class EquipmentTests
 
     static void InMainCity(Action<HostSession, StringWriter> job)
     {
-        Replies.ReadSettings(HostTests.NewRoleSettings);
         // The refine page's button locks are static: false at a player's start, as in a new process.
         HandleRefineWindow.m_disableOtherAutoBtn = false;
         QiangHuaNewUIWindow.m_disableAllBtn = false;
-        try
-        {
-            HostTests.InMainCity(job);
-        }
-        finally
-        {
-            Replies.ReadSettings(null);
-        }
+        HostTests.InMainCityWithSettings(job);
     }
 
     // A tap, then the time a person takes before the next: the frames after it run past its 0.5 s press

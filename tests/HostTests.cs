@@ -172,6 +172,20 @@ public class HostTests
     }
 
     // A new role in the main city, on the server stand-in, for the test.
+    // The main city of a new role that starts from the server stand-in's settings file (newrole.txt).
+    internal static void InMainCityWithSettings(Action<HostSession, StringWriter> test)
+    {
+        Replies.ReadSettings(NewRoleSettings);
+        try
+        {
+            InMainCity(test);
+        }
+        finally
+        {
+            Replies.ReadSettings(null);
+        }
+    }
+
     internal static void InMainCity(Action<HostSession, StringWriter> test)
     {
         int port;

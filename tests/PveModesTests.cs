@@ -12,22 +12,14 @@ public class PveModesTests
     // A new role of newrole.txt in the main city; what the game logs during the job has no exception.
     static void InMainCity(Action<HostSession, StringWriter> job)
     {
-        Replies.ReadSettings(HostTests.NewRoleSettings);
-        try
+        HostTests.InMainCityWithSettings((host, output) =>
         {
-            HostTests.InMainCity((host, output) =>
-            {
-                StringWriter log = new StringWriter();
-                TextWriter stdout = Console.Out;
-                Console.SetOut(log);
-                try { job(host, output); } finally { Console.SetOut(stdout); }
-                Assert.DoesNotMatch("Exception", log.ToString());
-            });
-        }
-        finally
-        {
-            Replies.ReadSettings(null);
-        }
+            StringWriter log = new StringWriter();
+            TextWriter stdout = Console.Out;
+            Console.SetOut(log);
+            try { job(host, output); } finally { Console.SetOut(stdout); }
+            Assert.DoesNotMatch("Exception", log.ToString());
+        });
     }
 
     // A role that owns cards chooses them first (cardSelect_ui_window): it fights with the empty places.

@@ -11,15 +11,7 @@ public class SocialTests
 {
     static void InMainCity(Action<HostSession, StringWriter> job)
     {
-        Replies.ReadSettings(HostTests.NewRoleSettings);
-        try
-        {
-            HostTests.InMainCity(job);
-        }
-        finally
-        {
-            Replies.ReadSettings(null);
-        }
+        HostTests.InMainCityWithSettings(job);
     }
 
     // Another player: a role made on a raw logic connection, which then sends the given request.
