@@ -11,55 +11,47 @@ public class DungeonTests
     [Fact]
     public void LevelOneOfChapterOneIsWonByAutoFightAndOpensLevelTwo()
     {
-        Replies.ReadSettings(HostTests.NewRoleSettings);
-        try
+        HostTests.InMainCityWithSettings((host, output) =>
         {
-            HostTests.InMainCity((host, output) =>
-            {
-                TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
-                host.Run("click mainCity3D_ui_window/fubenRoot/fubenBtn", output);
-                Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.fuben_ui_window)), output.ToString());
-                host.Frames(5);
-                host.Run("click UIRoot/fuben_ui_window/scroll_view_root/FuBenItem1/Level1/btn", output);
-                Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.fuben_level_ui_window)), output.ToString());
-                Assert.Equal(10101, CFuBenSys.Instance.getCurFightLevelId());
-                Assert.False(CFuBenSys.Instance.checkLevelCanFightByLevelId(10102));
-                Thread.Sleep(400);
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            host.Run("click mainCity3D_ui_window/fubenRoot/fubenBtn", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.fuben_ui_window)), output.ToString());
+            host.Frames(5);
+            host.Run("click UIRoot/fuben_ui_window/scroll_view_root/FuBenItem1/Level1/btn", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.fuben_level_ui_window)), output.ToString());
+            Assert.Equal(10101, CFuBenSys.Instance.getCurFightLevelId());
+            Assert.False(CFuBenSys.Instance.checkLevelCanFightByLevelId(10102));
+            Thread.Sleep(400);
 
-                host.Run("click UIRoot/fuben_level_ui_window/btn_level_up", output);
-                Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.cardSelect_ui_window)), output.ToString());
-                host.Run("click UIRoot/cardSelect_ui_window/btn_fight", output);
-                Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.error_ui_window)), output.ToString());
-                host.Run("click UIRoot/error_ui_window/nobtn", output);
-                Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.GameState
-                    && GameState.GetLevelStateType() == GameState.ELevelStateType.Level_MonsterStandBy), output.ToString());
-                Assert.Equal(94, PhysicalPower.CreateInstance().getPhysical());
-                Assert.Equal(GameType.TYPE_FuBen, GameState.GetGameType());
-                Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.play_ui_window));
-                Assert.Equal(3, GameTargetManager.CreateInstance().getMonsterRemainNum(PointType.PT_Monster));
-                Vector3 start = GameTargetManager.CreateInstance().GetPlayer().transform.position;
+            host.Run("click UIRoot/fuben_level_ui_window/btn_level_up", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.cardSelect_ui_window)), output.ToString());
+            host.Run("click UIRoot/cardSelect_ui_window/btn_fight", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.error_ui_window)), output.ToString());
+            host.Run("click UIRoot/error_ui_window/nobtn", output);
+            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.GameState
+                && GameState.GetLevelStateType() == GameState.ELevelStateType.Level_MonsterStandBy), output.ToString());
+            Assert.Equal(94, PhysicalPower.CreateInstance().getPhysical());
+            Assert.Equal(GameType.TYPE_FuBen, GameState.GetGameType());
+            Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.play_ui_window));
+            Assert.Equal(3, GameTargetManager.CreateInstance().getMonsterRemainNum(PointType.PT_Monster));
+            Vector3 start = GameTargetManager.CreateInstance().GetPlayer().transform.position;
 
-                // The hero walks through the pass's door (which wakes the wave), kills the two
-                // monsters and their chief, and the victory sends PWORLD_FINISH.
-                host.Run("click UIRoot/play_ui_window/Autobtn", output);
-                Assert.True(HostTests.Wait(host, () => GameState.GetLevelStateType() != GameState.ELevelStateType.Level_MonsterStandBy), output.ToString());
-                Assert.True(GameTargetManager.CreateInstance().GetPlayer().transform.position.z > start.z + 2f);
-                Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.LevelEnd_ui_window)
-                    && HostSession.Find("UIRoot/LevelEnd_ui_window/3star").activeSelf), output.ToString());
-                Assert.Equal(GameState.ELevelStateType.Level_Complete, GameState.GetLevelStateType());
-                Assert.Equal(0, GameTargetManager.CreateInstance().getMonsterRemainNum(PointType.PT_Monster));
-                Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/LevelEnd_ui_window/Gain_exp/txt_exp_value").GetComponent<UILabel>().text == "100"), output.ToString());
+            // The hero walks through the pass's door (which wakes the wave), kills the two
+            // monsters and their chief, and the victory sends PWORLD_FINISH.
+            host.Run("click UIRoot/play_ui_window/Autobtn", output);
+            Assert.True(HostTests.Wait(host, () => GameState.GetLevelStateType() != GameState.ELevelStateType.Level_MonsterStandBy), output.ToString());
+            Assert.True(GameTargetManager.CreateInstance().GetPlayer().transform.position.z > start.z + 2f);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.LevelEnd_ui_window)
+                && HostSession.Find("UIRoot/LevelEnd_ui_window/3star").activeSelf), output.ToString());
+            Assert.Equal(GameState.ELevelStateType.Level_Complete, GameState.GetLevelStateType());
+            Assert.Equal(0, GameTargetManager.CreateInstance().getMonsterRemainNum(PointType.PT_Monster));
+            Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/LevelEnd_ui_window/Gain_exp/txt_exp_value").GetComponent<UILabel>().text == "100"), output.ToString());
 
-                host.Run("click UIRoot/LevelEnd_ui_window/Exit_btn", output);
-                Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), output.ToString());
-                Assert.True(CFuBenSys.Instance.getLevelDataById(10101).m_isOpen);
-                Assert.True(CFuBenSys.Instance.checkLevelCanFightByLevelId(10102));
-                Assert.Equal(94, PhysicalPower.CreateInstance().getPhysical());
-            });
-        }
-        finally
-        {
-            Replies.ReadSettings(null);
-        }
+            host.Run("click UIRoot/LevelEnd_ui_window/Exit_btn", output);
+            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), output.ToString());
+            Assert.True(CFuBenSys.Instance.getLevelDataById(10101).m_isOpen);
+            Assert.True(CFuBenSys.Instance.checkLevelCanFightByLevelId(10102));
+            Assert.Equal(94, PhysicalPower.CreateInstance().getPhysical());
+        });
     }
 }

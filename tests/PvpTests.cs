@@ -165,46 +165,38 @@ public class PvpTests
     [Fact]
     public void FishingButtonWalksTheRoleIntoTheFishingAreaWhereACastAndFiveTapsCatchTheCarp()
     {
-        Replies.ReadSettings(HostTests.NewRoleSettings); // the role's gold, as the session's
-        try
+        HostTests.InMainCityWithSettings((host, output) => // the role's gold, as the session's
         {
-            HostTests.InMainCity((host, output) =>
-            {
-                TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
-                host.Run("click mainCity3D_ui_window/juxianzhuanRoot/juxianzhuanBtn", output);
-                Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.juxianzhuang_ui_window)), output.ToString());
-                host.Frames(30);
-                host.Run("click UIRoot/juxianzhuang_ui_window/fish_btn", output);
-                // The walk ends in the fishing area, whose trigger asks for fishing (CS_CMD_FISH_GET).
-                Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.fishing_ui_window)), "fishing");
-                Assert.True(SceneManager.Instance.IsFish);
-                Assert.Equal(5, SceneManager.Instance.GetFishData().surplus_times);
-                long gold = PackSys.CreateInstance().GetMoney();
-                host.Run("click UIRoot/fishing_ui_window/play", output);
-                Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/fishing_ui_window/fishing_play_window").activeSelf), "cast");
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            host.Run("click mainCity3D_ui_window/juxianzhuanRoot/juxianzhuanBtn", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.juxianzhuang_ui_window)), output.ToString());
+            host.Frames(30);
+            host.Run("click UIRoot/juxianzhuang_ui_window/fish_btn", output);
+            // The walk ends in the fishing area, whose trigger asks for fishing (CS_CMD_FISH_GET).
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.fishing_ui_window)), "fishing");
+            Assert.True(SceneManager.Instance.IsFish);
+            Assert.Equal(5, SceneManager.Instance.GetFishData().surplus_times);
+            long gold = PackSys.CreateInstance().GetMoney();
+            host.Run("click UIRoot/fishing_ui_window/play", output);
+            Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/fishing_ui_window/fishing_play_window").activeSelf), "cast");
 
-                // Each fish is tapped on the first frame it is within 7 of the marker (the row moves 14.2 a frame;
-                // perfect is within 15): a perfect, whose effect shows.
-                Transform row = HostSession.Find("UIRoot/fishing_ui_window/btn_rod/row").transform;
-                float marker = HostSession.Find("UIRoot/fishing_ui_window/fishico_point").transform.localPosition.x;
-                for (int n = 1; n <= 5; n++)
-                {
-                    Transform fish = row.Find("ico" + n);
-                    for (int i = 0; i < 300 && fish.localPosition.x + row.localPosition.x < marker - 7; i++) host.Frames(1);
-                    Thread.Sleep(350); // a finger's taps on one button more than WindowRoot's click interval apart
-                    host.Run("click UIRoot/fishing_ui_window/btn_pointing", output);
-                    Assert.False(fish.gameObject.activeSelf);
-                    Assert.True(HostSession.Find("UIRoot/fishing_ui_window/fx_diaoyu_wanmei_ui").activeSelf, "perfect " + n);
-                }
-                // The fifth ends the cast: FISH_FINISH gives the carp, its gold into the bag, shown in the tips.
-                Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/fishing_ui_window/fishing_tips_window").activeSelf), "catch");
-                Assert.Contains("carp", Label("UIRoot/fishing_ui_window/fish/label"));
-                Assert.Equal(gold + 100, PackSys.CreateInstance().GetMoney());
-            });
-        }
-        finally
-        {
-            Replies.ReadSettings(null);
-        }
+            // Each fish is tapped on the first frame it is within 7 of the marker (the row moves 14.2 a frame;
+            // perfect is within 15): a perfect, whose effect shows.
+            Transform row = HostSession.Find("UIRoot/fishing_ui_window/btn_rod/row").transform;
+            float marker = HostSession.Find("UIRoot/fishing_ui_window/fishico_point").transform.localPosition.x;
+            for (int n = 1; n <= 5; n++)
+            {
+                Transform fish = row.Find("ico" + n);
+                for (int i = 0; i < 300 && fish.localPosition.x + row.localPosition.x < marker - 7; i++) host.Frames(1);
+                Thread.Sleep(350); // a finger's taps on one button more than WindowRoot's click interval apart
+                host.Run("click UIRoot/fishing_ui_window/btn_pointing", output);
+                Assert.False(fish.gameObject.activeSelf);
+                Assert.True(HostSession.Find("UIRoot/fishing_ui_window/fx_diaoyu_wanmei_ui").activeSelf, "perfect " + n);
+            }
+            // The fifth ends the cast: FISH_FINISH gives the carp, its gold into the bag, shown in the tips.
+            Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/fishing_ui_window/fishing_tips_window").activeSelf), "catch");
+            Assert.Contains("carp", Label("UIRoot/fishing_ui_window/fish/label"));
+            Assert.Equal(gold + 100, PackSys.CreateInstance().GetMoney());
+        });
     }
 }

@@ -13,35 +13,27 @@ public class ServerRecordTests
     [Fact]
     public void SellingFromTheBagTakesTheItemAndGivesItsPrice()
     {
-        Replies.ReadSettings(HostTests.NewRoleSettings);
-        try
+        HostTests.InMainCityWithSettings((host, output) =>
         {
-            HostTests.InMainCity((host, output) =>
-            {
-                Assert.Equal(25, CAccMgr.Instance.Level);
-                PackSys pack = PackSys.Instance;
-                Assert.Equal(5, pack.GetItemByID(600001).num);
-                Assert.Equal(50000, pack.GetMoney());
-                Assert.Equal(2000, pack.GetDiamond());
+            Assert.Equal(25, CAccMgr.Instance.Level);
+            PackSys pack = PackSys.Instance;
+            Assert.Equal(5, pack.GetItemByID(600001).num);
+            Assert.Equal(50000, pack.GetMoney());
+            Assert.Equal(2000, pack.GetDiamond());
 
-                TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, true);
-                host.Frames(5);
-                // The stone's cell, as a person picks it among the start's items.
-                System.Collections.Generic.List<zenrelin.ResItem> shown = (System.Collections.Generic.List<zenrelin.ResItem>)typeof(PackWindow).GetField("fillList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .GetValue(TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.pack_ui_window));
-                host.Run("click UIRoot/pack_ui_window/ScrollView/packItem_" + shown.FindIndex(item => item.ID == 600001), output);
-                host.Run("click UIRoot/pack_ui_window/max_btn_sell", output);
-                host.Frames(5);
-                Thread.Sleep(400);
-                host.Run("click UIRoot/SaleItem__ui_window/btn_sell", output);
-                Assert.True(HostTests.Wait(host, () => pack.GetMoney() == 50050), output.ToString());
-                Assert.Equal(4, pack.GetItemByID(600001).num);
-            });
-        }
-        finally
-        {
-            Replies.ReadSettings(null);
-        }
+            TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, true);
+            host.Frames(5);
+            // The stone's cell, as a person picks it among the start's items.
+            System.Collections.Generic.List<zenrelin.ResItem> shown = (System.Collections.Generic.List<zenrelin.ResItem>)typeof(PackWindow).GetField("fillList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.pack_ui_window));
+            host.Run("click UIRoot/pack_ui_window/ScrollView/packItem_" + shown.FindIndex(item => item.ID == 600001), output);
+            host.Run("click UIRoot/pack_ui_window/max_btn_sell", output);
+            host.Frames(5);
+            Thread.Sleep(400);
+            host.Run("click UIRoot/SaleItem__ui_window/btn_sell", output);
+            Assert.True(HostTests.Wait(host, () => pack.GetMoney() == 50050), output.ToString());
+            Assert.Equal(4, pack.GetItemByID(600001).num);
+        });
     }
 
     // A request on a raw logic connection; the first carries NetToken's header (uid 8, ts 4, ver 2,
