@@ -283,6 +283,8 @@ public class SystemTests
     {
         WithGameRoot(() =>
         {
+            // Made anew, so its handlers join this game's events (an earlier host's game may have made it).
+            typeof(PveTeamRunMgr).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             PveTeamRunMgr teams = PveTeamRunMgr.Instance;
             teams.Init();
             EventSys.Instance.AddEventNow(EEventType.PveTeamSys_LeaderEnter, 10L, 1);
