@@ -152,16 +152,28 @@ public class PveModesTests
     }
 
     // The expedition building opens the stages on the record (the expedition store asked at the main
-    // info); the current stage's window shows its opponent, and its fight loads the stage's level.
+    // info); the current stage's window shows its opponent, and its fight loads the stage's level, where
+    // the auto fight walks the hero through the door of its first pass and kills the wave and the stage's
+    // boss: the stage is won, the result window's exit goes back to the main city, and the stage's box
+    // brings its reward to the bag.
     [Fact]
-    public void ExpeditionStageFromTheMainCityToItsFight()
+    public void ExpeditionStageFromTheMainCityToItsBox()
     {
         InMainCity((host, output) =>
         {
             Tap(host, output, "mainCity3D_ui_window/guoguanBtn", TortaDorWindowEnum.guoguanzhanjiang_ui_window);
             Tap(host, output, "UIRoot/guoguanzhanjiang_ui_window/level_boss/Level1", TortaDorWindowEnum.guoguanzhanjiang_sec_ui_window);
             Thread.Sleep(400);
-            EnterFight(host, output, "UIRoot/guoguanzhanjiang_sec_ui_window/window2/btn_fight", GameType.TYPE_Expedition);
+            Fight(host, output, "UIRoot/guoguanzhanjiang_sec_ui_window/window2/btn_fight", GameType.TYPE_Expedition);
+            Assert.True(HostTests.Wait(host, () => ExpeditionSys.Instance.GetCurrentMaps().maps.Exists(m => m.mapID == 1 && m.status == 1)), "stage won");
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window)), "end window");
+            Thread.Sleep(400);
+            host.Run("click UIRoot/pvp_result_ui_window/Exit_btn", output);
+            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
+            Tap(host, output, "mainCity3D_ui_window/guoguanBtn", TortaDorWindowEnum.guoguanzhanjiang_ui_window);
+            Thread.Sleep(400);
+            host.Run("click UIRoot/guoguanzhanjiang_ui_window/level_pricebox/Level1", output);
+            Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(600001).num == 6), "box");
         });
     }
 

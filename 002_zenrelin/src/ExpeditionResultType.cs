@@ -3,6 +3,6 @@
 /// </summary>
 public enum ExpeditionResultType
 {
-    ERT_TeamFuBen,
-    ERT_Win,
+    ERT_TeamFuBen = 100,
+    ERT_Win = 10,
 }

@@ -148,7 +148,7 @@ public static partial class Replies
         void CS_LOGIC_CMD_EXPEDITION_OPPONENT_INFO(Role role, CSPackageBody body, SCPackage rsp)
         {
             rsp.body.expeditionOpponentInfoRsp = new SCExpeditionOpponentInfoRsp { mapID = body.expeditionOpponentInfoReq.mapID, buff = 1 };
-            rsp.body.expeditionOpponentInfoRsp.boss.Add(new ExpeditionBoss { id = 1002, batch = 1, pass = 1 });
+            rsp.body.expeditionOpponentInfoRsp.boss.Add(new ExpeditionBoss { id = 1002, batch = 1, pass = 2 });
         }
 
         // A stage's fight: nothing changes until its end.
