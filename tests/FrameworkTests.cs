@@ -9,13 +9,19 @@ public class FrameworkTests
 {
     List<object> got = new List<object>();
 
+    class Listener : MonoBehaviour
+    {
+        public int calls;
+        public void OnEvent(EEventType id, object p1, object p2) { calls++; }
+    }
+
     void OnEvent(EEventType id, object p1, object p2)
     {
         got.Add(p1);
     }
 
     [Fact]
-    public void EventsNowAtOnceQueuedOnUpdateAndRemovedByTarget()
+    public void EventsNowAtOnceQueuedOnUpdateAndRemovedByTargetOrDestruction()
     {
         EventSys prev = EventSys.Instance;
         EventSys sys = new GameObject("ev").AddComponent<EventSys>();
@@ -28,6 +34,12 @@ public class FrameworkTests
         sys.RemoveHander(this);
         sys.AddEventNow(EEventType.EnterStateFinish, 3);
         Assert.Equal(2, got.Count);
+        // A destroyed behaviour that kept its handler (as a level's MoveCameraEvent does) is not called.
+        Listener listener = new GameObject("listener").AddComponent<Listener>();
+        sys.AddHander(EEventType.MoveCamera, listener.OnEvent);
+        UnityEngine.Object.DestroyImmediate(listener.gameObject);
+        sys.AddEventNow(EEventType.MoveCamera, "idle", false);
+        Assert.Equal(0, listener.calls);
         UnityEngine.Object.DestroyImmediate(sys.gameObject);
         EventSys.Instance = prev;
     }

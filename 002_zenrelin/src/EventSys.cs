@@ -95,6 +95,13 @@ public class EventSys : ISystem
         {
             for (int i = 0; i < handlers.Length; i++)
             {
+                // A destroyed behaviour's handlers (a level's camera that did not remove its own) are dropped.
+                UnityEngine.Object owner = handlers[i].Target as UnityEngine.Object;
+                if (!ReferenceEquals(owner, null) && owner == null)
+                {
+                    list.Remove(handlers[i]);
+                    continue;
+                }
                 handlers[i](eventId, param1, param2);
             }
         }
