@@ -203,4 +203,28 @@ public class PveModesTests
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
         });
     }
+
+    // The guild menu's escort (in a guild the role makes) opens the escort window on the role's record
+    // (GUILD_ESCORT_DATA), with the server's guilds as its roads; a bought grab (GUILD_ESCORT_BUY_TIMES)
+    // adds one to the grabs left that the window shows and takes its price (ResBuytimesList sys 13).
+    [Fact]
+    public void EscortWindowFromTheGuildMenuBuysAGrab()
+    {
+        InMainCity((host, output) =>
+        {
+            Tap(host, output, "UIRoot/mainCity2D_ui_window/gonghui", TortaDorWindowEnum.guild_main_ui_window);
+            Tap(host, output, "UIRoot/guild_main_ui_window/createBtn", TortaDorWindowEnum.guild_create_ui_window);
+            host.Run("type UIRoot/guild_create_ui_window/body/content/input Carters", output);
+            Tap(host, output, "UIRoot/guild_create_ui_window/gold/btn_gold", TortaDorWindowEnum.guild_menu_ui_window);
+            Tap(host, output, "UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_0/item_2", TortaDorWindowEnum.yayun_main_ui_window);
+            int road = YunBiaoSys.Instance.GetData().guildRankInfo.FindIndex(g => g.name == "Carters") + 3;
+            Assert.Equal("<Carters>", HostSession.Find("UIRoot/yayun_main_ui_window/guandao_down/road" + road + "/guildname").GetComponent<UILabel>().text);
+            int diamonds = PackSys.Instance.GetDiamond();
+            Tap(host, output, "UIRoot/yayun_main_ui_window/addQiangJieTims", TortaDorWindowEnum.BuyDiamond_ui_window);
+            Thread.Sleep(400);
+            host.Run("click UIRoot/BuyDiamond_ui_window/Buy/Btn", output);
+            UILabel grabs = HostSession.Find("UIRoot/yayun_main_ui_window/my_rebot_time").GetComponent<UILabel>();
+            Assert.True(HostTests.Wait(host, () => grabs.text == "4/3" && YunBiaoSys.Instance.MyRobBuyTime == 1 && PackSys.Instance.GetDiamond() == diamonds - 20), grabs.text);
+        });
+    }
 }

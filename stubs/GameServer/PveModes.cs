@@ -313,3 +313,67 @@ public static partial class Replies
         }
     }
 }
+
+// The guild escort: a record per role (escorts and grabs left and bought today, the carriage's grade).
+// No first-commit code sends the escort's start (YunBiaoSys.ReqStart has no caller), so no carriage is
+// ever on the road: the carriage lists are empty and no request makes a record line.
+public static partial class Replies
+{
+    // Escorts and grabs a day (the grabs as ResConstantList 80114 says) and the price in diamonds of a
+    // bought one (ResBuytimesList sys 16 and sys 13, num 1).
+    const int EscortTimes = 2;
+    const int EscortGrabTimes = 3;
+    const int EscortTimesPrice = 20;
+    const int EscortGrabPrice = 20;
+
+    partial class Role
+    {
+        public int m_escortLeft = EscortTimes;
+        public int m_escortBought;
+        public int m_grabLeft = EscortGrabTimes;
+        public int m_grabBought;
+        public int m_carriageType = 1;
+    }
+
+    partial class Session
+    {
+        // The role's counts, in the main info.
+        void CS_LOGIC_CMD_INFO__Escort(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (role == null) return;
+            rsp.body.guildEscortOnlineDataRsp = new SCGuildEscortOnlineDataRsp { surplus_escort_times = role.m_escortLeft, buy_escort_times = role.m_escortBought, surplus_grab_times = role.m_grabLeft, buy_times = role.m_grabBought };
+        }
+
+        // The role's record, its guild's level and the server's guilds as the roads (ranked as made).
+        void CS_LOGIC_CMD_GUILD_ESCORT_DATA(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Guild guild = GuildOf(role);
+            SCGuildEscortDataRsp data = new SCGuildEscortDataRsp { surplus_escort_times = role.m_escortLeft, buy_escort_times = role.m_escortBought, surplus_grab_times = role.m_grabLeft, buy_times = role.m_grabBought, carriage_type = role.m_carriageType, guild_level = guild != null ? guild.m_level : 1 };
+            foreach (Guild g in ms_guilds.Values)
+            {
+                data.guildRankInfo.Add(new GuildRankInfo { id = g.m_id, name = g.m_name, rank = data.guildRankInfo.Count + 1 });
+            }
+            rsp.body.guildEscortDataRsp = data;
+        }
+
+        // The carriages on a road: none.
+        void CS_LOGIC_CMD_GUILD_ESCORT_CARRIAGE_INFO(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.guildEscortCarriageInfoRsp = new SCGuildEscortCarriageInfoRsp();
+        }
+
+        void CS_LOGIC_CMD_GUILD_ESCORT_BUY_TIMES(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (!Change(role, rsp, DiamondId, -EscortGrabPrice)) return;
+            role.m_grabBought++;
+            role.m_grabLeft++;
+        }
+
+        void CS_LOGIC_CMD_GUILD_ESCORT_BUY_ESCORTTIMES(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (!Change(role, rsp, DiamondId, -EscortTimesPrice)) return;
+            role.m_escortBought++;
+            role.m_escortLeft++;
+        }
+    }
+}
