@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using tortador;
@@ -134,11 +135,20 @@ public class PveModesTests
 
     // The team dungeon's building enters its waiting scene on the stand-in's scene entry; its battle
     // button lists the server's teams, and a new team (ResPveList's difficulties) opens the team window.
+    // The leader alone starts the run: the start push's tasks send the hero through the wait door into
+    // the running map, where the quest giver's task is accepted; the hero walks to the war's portal,
+    // the war is won (its reward in the bag, the stage's result window), the return walks the hero
+    // back to the quest giver (the run's result window), whose leave goes back to the waiting scene
+    // and its back button to the main city.
     [Fact]
-    public void TeamDungeonTeamIsCreated()
+    public void TeamDungeonTeamRunsToItsResult()
     {
         InMainCity((host, output) =>
         {
+            // PveTeamDataMgr hears the team pushes on the game that made it, and the running map counts
+            // its updates in that game's time: both made anew for this host's game.
+            typeof(PveTeamSys).Assembly.GetType("PveTeamDataMgr").GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(CPveTeamRuningMap).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
             host.Run("click mainCity3D_ui_window/mijingxunbaoBtn", output);
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.JuXianZhuangState
@@ -148,6 +158,24 @@ public class PveModesTests
             Tap(host, output, "UIRoot/pve_team_wait_ui_window/war_btn", TortaDorWindowEnum.pve_team_teammain_ui_window);
             Tap(host, output, "UIRoot/pve_team_teammain_ui_window/btn_creat", TortaDorWindowEnum.pve_team_creatteam_ui_window);
             Tap(host, output, "UIRoot/pve_team_creatteam_ui_window/btn_sure", TortaDorWindowEnum.pve_team_myteam_ui_window);
+            Thread.Sleep(400);
+            host.Run("click UIRoot/pve_team_myteam_ui_window/btn_go", output);
+            // The quest giver's task asks to be accepted (the message box with its callback).
+            Assert.True(HostTests.Wait(host, () => CPveTeamRuningMap.Instance.CheckInRunningMap() && HandleErrorWindow.m_okCallBack != null), "quest giver");
+            Tap(host, output, "UIRoot/error_ui_window/okbtn", TortaDorWindowEnum.pve_team_result_ui_window);
+            Assert.Equal(PveTeamTaskData.EnumPveTeamTaskStatus.EPTS_Success, PveTeamTaskData.Instance.GetLastOverTask().m_status);
+            Assert.Equal(6, PackSys.Instance.GetItemByID(600001).num);
+            Thread.Sleep(400);
+            host.Run("click UIRoot/pve_team_result_ui_window/btn_return", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pve_team_result_ui_window)
+                && HostSession.Find("UIRoot/pve_team_result_ui_window/btn_leave").activeSelf), "run's result");
+            Thread.Sleep(400);
+            host.Run("click UIRoot/pve_team_result_ui_window/btn_leave", output);
+            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.JuXianZhuangState
+                && mgr.CheckWindowOpen(TortaDorWindowEnum.pve_team_wait_ui_window)), "waiting scene");
+            Thread.Sleep(400);
+            host.Run("click UIRoot/pve_team_wait_ui_window/back_btn", output);
+            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
         });
     }
 

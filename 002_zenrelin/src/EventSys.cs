@@ -95,6 +95,9 @@ public class EventSys : ISystem
         {
             for (int i = 0; i < handlers.Length; i++)
             {
+                // A destroyed object's handlers (a left scene's) are skipped, as Unity's null rule has it.
+                UnityEngine.Object owner = handlers[i].Target as UnityEngine.Object;
+                if (!ReferenceEquals(owner, null) && owner == null) continue;
                 handlers[i](eventId, param1, param2);
             }
         }

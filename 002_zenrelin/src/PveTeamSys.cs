@@ -45,6 +45,14 @@ public class PveTeamSys : ISystem
         Clear();
     }
 
+    /// <summary>
+    /// The running map's walk and war go on each frame.
+    /// </summary>
+    public override void SysUpdate()
+    {
+        CPveTeamRuningMap.Instance.Update();
+    }
+
     public void Clear()
     {
         m_player = null;
@@ -113,7 +121,7 @@ public class PveTeamSys : ISystem
     public void EnterRunningMap()
     {
         m_leaderEnterRunningMap = PveTeamDataMgr.Instance.IsLeader();
-        SceneManager.Instance.Enter(PveTeamDataMgr.Instance.m_sceenID);
+        CPveTeamRuningMap.Instance.Enter();
     }
 
     public bool CheckLeaderEnterRunningMap()
@@ -138,6 +146,7 @@ public class PveTeamSys : ISystem
         body.teamPVETaskStart.idx = war.m_index;
         CNetSys.Instance.SendNetMsg(CS_CMD.CS_LOGIC_CMD_TEAM_PVE_TASK_START, body, null);
         SendLeaderSync(EnumTeamMessage.ETM_EnterWar, war.m_index.ToString());
+        EventSys.Instance.AddEventNow(EEventType.PveTeamSys_EnterWar, war.m_index);
     }
 
     /// <summary>

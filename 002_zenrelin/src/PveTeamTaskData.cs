@@ -86,10 +86,11 @@ public class PveTeamTaskData
             item.m_taskID = tasks[i].id;
             item.m_mapID = tasks[i].map;
             item.m_status = (EnumPveTeamTaskStatus)tasks[i].status;
+            // The quest giver's row is ID 0 (its camera height, its door).
+            item.m_taskData = ResourceSys.Instance.GetEntry<ResPveTeamMapList>(item.m_taskID) as ResPveTeamMap;
             if (item.m_taskID != 0)
             {
                 item.m_index = ++m_taskNum;
-                item.m_taskData = ResourceSys.Instance.GetEntry<ResPveTeamMapList>(item.m_taskID) as ResPveTeamMap;
                 if (item.m_taskData != null)
                 {
                     item.m_title = item.m_taskData.name;

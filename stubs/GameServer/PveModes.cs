@@ -18,6 +18,29 @@ public static partial class Replies
     // The team dungeon's teams, of every role.
     static List<TeamPVETeamInfo> ms_pveTeams = new List<TeamPVETeamInfo>();
 
+    // A started team's run: the quest giver (task 0), the war 1001 (ResPveTeamMapList) and the quest
+    // giver again, all on running map 1 (ResPveTeamRunningList); a task's status 1 running, 2 won.
+    static List<TeamPVETask> PveTeamTasks()
+    {
+        return new List<TeamPVETask> { new TeamPVETask { id = 0, map = 1 }, new TeamPVETask { id = 1001, map = 1 }, new TeamPVETask { id = 0, map = 1 } };
+    }
+
+    static Dictionary<int, List<TeamPVETask>> ms_pveTeamTasks = new Dictionary<int, List<TeamPVETask>>();
+
+    static TeamPVETeamInfo PveTeamOf(Role role)
+    {
+        return ms_pveTeams.Find(t => t.members.Exists(m => m.rid == role.m_rid));
+    }
+
+    // Sends a push to each member of the team but the role (null: to all).
+    static void PushPveTeam(TeamPVETeamInfo team, Role role, CS_CMD cmd, SCPackageBody body)
+    {
+        foreach (TeamPVEMember member in team.members)
+        {
+            if (role == null || member.rid != role.m_rid) Push(member.rid, cmd, body);
+        }
+    }
+
     static TeamPVEMember PveTeamMember(Role role)
     {
         return new TeamPVEMember { rid = role.m_rid, name = role.m_name, level = role.m_level, avatar = role.m_model };
@@ -310,6 +333,60 @@ public static partial class Replies
             }
             team.members.Add(member);
             rsp.body.teamPVEJoin = new SCTeamPVEJoin { teamInfo = team };
+        }
+
+        // The leader's start: the team runs, and its members get the run's tasks.
+        void CS_LOGIC_CMD_TEAM_PVE_START(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            TeamPVETeamInfo team = PveTeamOf(role);
+            team.status = 1;
+            ms_pveTeamTasks[team.teamID] = PveTeamTasks();
+            SCTeamPVEStartNotify start = new SCTeamPVEStartNotify { teamID = team.teamID, stime = Now() };
+            start.task.AddRange(ms_pveTeamTasks[team.teamID]);
+            PushPveTeam(team, null, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_START_NOTIFY, new SCPackageBody { teamPVEStartNotify = start });
+        }
+
+        // A member leaves its team; a team left empty is gone.
+        void CS_LOGIC_CMD_TEAM_PVE_QUIT(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            TeamPVETeamInfo team = PveTeamOf(role);
+            if (team == null) return;
+            team.members.RemoveAll(m => m.rid == role.m_rid);
+            if (team.members.Count == 0) ms_pveTeams.Remove(team);
+        }
+
+        // The leader's messages go to the other members as they are.
+        void CS_LOGIC_CMD_TEAM_PVE_MEMBER_SYNC(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            PushPveTeam(PveTeamOf(role), role, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_MEMBER_SYNC, new SCPackageBody { teamPVEMemberSync = body.teamPVEMemberSync });
+        }
+
+        // The leader at a war's portal: the war (task idx, counted without the quest giver) runs for all.
+        void CS_LOGIC_CMD_TEAM_PVE_TASK_START(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            TeamPVETeamInfo team = PveTeamOf(role);
+            int idx = body.teamPVETaskStart.idx;
+            ms_pveTeamTasks[team.teamID].FindAll(t => t.id != 0)[idx - 1].status = 1;
+            PushPveTeam(team, null, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_TASK_START_NOTIFY, new SCPackageBody { teamPVETaskStartNotify = new SCTeamPVETaskStartNotify { teamID = team.teamID, idx = idx, stime = Now() } });
+        }
+
+        // A member leaving the running map's view through the running war's portal: the stand-in
+        // holds no war (no monsters, no fight), so the war is won at once; each member gets the
+        // result and its reward (one stone).
+        void CS_LOGIC_CMD_LEAVE_VIEW__PveModes(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            TeamPVETeamInfo team = PveTeamOf(role);
+            List<TeamPVETask> tasks;
+            if (team == null || !ms_pveTeamTasks.TryGetValue(team.teamID, out tasks)) return;
+            List<TeamPVETask> wars = tasks.FindAll(t => t.id != 0);
+            int idx = wars.FindIndex(t => t.status == 1) + 1;
+            if (idx == 0) return;
+            wars[idx - 1].status = 2;
+            foreach (TeamPVEMember member in team.members)
+            {
+                Change(FindRole(member.rid), rsp, PveModeReward, 1);
+                Push(member.rid, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_TASK_RESULT_NOTIFY, new SCPackageBody { teamPVETaskResultNotify = new SCTeamPVETaskResultNotify { result = true, idx = idx } });
+            }
         }
     }
 }
