@@ -1,5 +1,5 @@
 // Stand-in for the game's server (not the real server): the PvE modes' records and replies (the tower,
-// the beauty and money activities, the expedition, the snatch, the world boss).
+// the beauty and money activities, the expedition, the snatch, the world boss, the team dungeon).
 using System.Collections.Generic;
 using tortador;
 
@@ -305,10 +305,10 @@ public static partial class Replies
             }
         }
 
-        // A new team led by the role.
+        // A new team led by the role (numbered after the last).
         void CS_LOGIC_CMD_TEAM_PVE_CREATE(Role role, CSPackageBody body, SCPackage rsp)
         {
-            TeamPVETeamInfo team = new TeamPVETeamInfo { teamID = ms_pveTeams.Count + 1, difficul = body.teamPVECreate.difficul, leader = role.m_rid };
+            TeamPVETeamInfo team = new TeamPVETeamInfo { teamID = ms_pveTeams.Count == 0 ? 1 : ms_pveTeams[ms_pveTeams.Count - 1].teamID + 1, difficul = body.teamPVECreate.difficul, leader = role.m_rid };
             team.members.Add(PveTeamMember(role));
             ms_pveTeams.Add(team);
             rsp.body.teamPVECreate = new SCTeamPVECreate { teamInfo = team };
@@ -352,7 +352,9 @@ public static partial class Replies
             TeamPVETeamInfo team = PveTeamOf(role);
             if (team == null) return;
             team.members.RemoveAll(m => m.rid == role.m_rid);
-            if (team.members.Count == 0) ms_pveTeams.Remove(team);
+            if (team.members.Count > 0) return;
+            ms_pveTeams.Remove(team);
+            ms_pveTeamTasks.Remove(team.teamID);
         }
 
         // The leader's messages go to the other members as they are.
