@@ -95,7 +95,7 @@ public class EventSys : ISystem
         {
             for (int i = 0; i < handlers.Length; i++)
             {
-                // A destroyed behaviour's handlers (a level's camera that did not remove its own) are dropped.
+                // A destroyed behaviour's handlers (a left level's, that did not remove its own) are dropped.
                 UnityEngine.Object owner = handlers[i].Target as UnityEngine.Object;
                 if (!ReferenceEquals(owner, null) && owner == null)
                 {

@@ -1,5 +1,5 @@
 // Stand-in for the game's server (not the real server): the PvE modes' records and replies (the tower,
-// the beauty and money activities, the expedition, the snatch, the world boss).
+// the beauty and money activities, the expedition, the snatch, the world boss, the team dungeon).
 using System.Collections.Generic;
 using tortador;
 
@@ -17,6 +17,29 @@ public static partial class Replies
 
     // The team dungeon's teams, of every role.
     static List<TeamPVETeamInfo> ms_pveTeams = new List<TeamPVETeamInfo>();
+
+    // A started team's run: the quest giver (task 0), the war 1001 (ResPveTeamMapList) and the quest
+    // giver again, all on running map 1 (ResPveTeamRunningList); a task's status 1 running, 2 won.
+    static List<TeamPVETask> PveTeamTasks()
+    {
+        return new List<TeamPVETask> { new TeamPVETask { id = 0, map = 1 }, new TeamPVETask { id = 1001, map = 1 }, new TeamPVETask { id = 0, map = 1 } };
+    }
+
+    static Dictionary<int, List<TeamPVETask>> ms_pveTeamTasks = new Dictionary<int, List<TeamPVETask>>();
+
+    static TeamPVETeamInfo PveTeamOf(Role role)
+    {
+        return ms_pveTeams.Find(t => t.members.Exists(m => m.rid == role.m_rid));
+    }
+
+    // Sends a push to each member of the team but the role (null: to all).
+    static void PushPveTeam(TeamPVETeamInfo team, Role role, CS_CMD cmd, SCPackageBody body)
+    {
+        foreach (TeamPVEMember member in team.members)
+        {
+            if (role == null || member.rid != role.m_rid) Push(member.rid, cmd, body);
+        }
+    }
 
     static TeamPVEMember PveTeamMember(Role role)
     {
@@ -282,10 +305,10 @@ public static partial class Replies
             }
         }
 
-        // A new team led by the role.
+        // A new team led by the role (numbered after the last).
         void CS_LOGIC_CMD_TEAM_PVE_CREATE(Role role, CSPackageBody body, SCPackage rsp)
         {
-            TeamPVETeamInfo team = new TeamPVETeamInfo { teamID = ms_pveTeams.Count + 1, difficul = body.teamPVECreate.difficul, leader = role.m_rid };
+            TeamPVETeamInfo team = new TeamPVETeamInfo { teamID = ms_pveTeams.Count == 0 ? 1 : ms_pveTeams[ms_pveTeams.Count - 1].teamID + 1, difficul = body.teamPVECreate.difficul, leader = role.m_rid };
             team.members.Add(PveTeamMember(role));
             ms_pveTeams.Add(team);
             rsp.body.teamPVECreate = new SCTeamPVECreate { teamInfo = team };
@@ -310,6 +333,62 @@ public static partial class Replies
             }
             team.members.Add(member);
             rsp.body.teamPVEJoin = new SCTeamPVEJoin { teamInfo = team };
+        }
+
+        // The leader's start: the team runs, and its members get the run's tasks.
+        void CS_LOGIC_CMD_TEAM_PVE_START(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            TeamPVETeamInfo team = PveTeamOf(role);
+            team.status = 1;
+            ms_pveTeamTasks[team.teamID] = PveTeamTasks();
+            SCTeamPVEStartNotify start = new SCTeamPVEStartNotify { teamID = team.teamID, stime = Now() };
+            start.task.AddRange(ms_pveTeamTasks[team.teamID]);
+            PushPveTeam(team, null, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_START_NOTIFY, new SCPackageBody { teamPVEStartNotify = start });
+        }
+
+        // A member leaves its team; a team left empty is gone.
+        void CS_LOGIC_CMD_TEAM_PVE_QUIT(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            TeamPVETeamInfo team = PveTeamOf(role);
+            if (team == null) return;
+            team.members.RemoveAll(m => m.rid == role.m_rid);
+            if (team.members.Count > 0) return;
+            ms_pveTeams.Remove(team);
+            ms_pveTeamTasks.Remove(team.teamID);
+        }
+
+        // The leader's messages go to the other members as they are.
+        void CS_LOGIC_CMD_TEAM_PVE_MEMBER_SYNC(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            PushPveTeam(PveTeamOf(role), role, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_MEMBER_SYNC, new SCPackageBody { teamPVEMemberSync = body.teamPVEMemberSync });
+        }
+
+        // The leader at a war's portal: the war (task idx, counted without the quest giver) runs for all.
+        void CS_LOGIC_CMD_TEAM_PVE_TASK_START(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            TeamPVETeamInfo team = PveTeamOf(role);
+            int idx = body.teamPVETaskStart.idx;
+            ms_pveTeamTasks[team.teamID].FindAll(t => t.id != 0)[idx - 1].status = 1;
+            PushPveTeam(team, null, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_TASK_START_NOTIFY, new SCPackageBody { teamPVETaskStartNotify = new SCTeamPVETaskStartNotify { teamID = team.teamID, idx = idx, stime = Now() } });
+        }
+
+        // A member leaving the running map's view through the running war's portal: the stand-in
+        // holds no war (no monsters, no fight), so the war is won at once; each member gets the
+        // result and its reward (one stone).
+        void CS_LOGIC_CMD_LEAVE_VIEW__PveModes(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            TeamPVETeamInfo team = PveTeamOf(role);
+            List<TeamPVETask> tasks;
+            if (team == null || !ms_pveTeamTasks.TryGetValue(team.teamID, out tasks)) return;
+            List<TeamPVETask> wars = tasks.FindAll(t => t.id != 0);
+            int idx = wars.FindIndex(t => t.status == 1) + 1;
+            if (idx == 0) return;
+            wars[idx - 1].status = 2;
+            foreach (TeamPVEMember member in team.members)
+            {
+                Change(FindRole(member.rid), rsp, PveModeReward, 1);
+                Push(member.rid, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_TASK_RESULT_NOTIFY, new SCPackageBody { teamPVETaskResultNotify = new SCTeamPVETaskResultNotify { result = true, idx = idx } });
+            }
         }
     }
 }
