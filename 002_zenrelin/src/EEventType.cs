@@ -1005,7 +1005,7 @@ public enum EEventType {
     UI_MSG_REQUEST_PLAY_HAS_FLOWER99 = 100307,
     UI_Msg_AddAttackElements = 100308,
     UI_Msg_BossNum = 100309,
-    UI_Msg_CameraState = 100310,
+    UI_Msg_CameraState = UI_Msg_IfStopCameraMove,
     UI_Msg_CardPageRefreshList = 100311,
     UI_Msg_GuildFuBenVipChanged = 100312,
     UI_Msg_SetFloatLMessage = 100313,

@@ -1878,7 +1878,7 @@ public class GameStateTool
 
 					InitMonsterCommom(md, item, false, i);
 				}
-				else if(item.m_pointType == (int)PointType.PT_NPC_Fight)
+				else if(item.m_pointType == (int)PointType.PT_NPC_Fight || item.m_pointType == (int)PointType.PT_PlayerMonster)
 				{
 					InitPlayerMonster(item);
 				}

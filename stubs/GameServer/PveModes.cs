@@ -245,14 +245,14 @@ public static partial class Replies
             foreach (Role other in ms_roles.Values)
             {
                 if (other == role) continue;
-                rsp.body.snatchSearchRsp.players.Add(new SnatchPlayer { rid = other.m_rid, name = other.m_name, level = other.m_level, avatar = other.m_model });
+                rsp.body.snatchSearchRsp.players.Add(new SnatchPlayer { rid = other.m_rid, name = other.m_name, level = other.m_level, avatar = other.m_model * 1000 + 101 });
             }
         }
 
         void CS_LOGIC_CMD_SNATCH_START(Role role, CSPackageBody body, SCPackage rsp)
         {
             role.m_snatchItem = body.snatchStartReq.id;
-            rsp.body.snatchStartRsp = new SCSnatchStartRsp { detailInfo = new DetailInfo() };
+            rsp.body.snatchStartRsp = new SCSnatchStartRsp { detailInfo = Detail() };
         }
 
         // A won snatch gets the fragment.

@@ -6,6 +6,7 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject m_go;
+        internal bool m_made; // made by a placeholder's GetComponent, not added by the code
         public GameObject gameObject { get { return m_go; } }
         public Transform transform { get { return m_go == null ? null : m_go.transform; } }
         public override string name { get { return m_go == null ? base.name : m_go.name; } set { if (m_go != null) m_go.name = value; else base.name = value; } }

@@ -87,8 +87,16 @@ namespace UnityEngine
         public Component GetComponent(Type t)
         {
             Component c = FindComponent(t);
-            if (c == null && m_placeholder && !t.IsAbstract && !t.IsInterface && typeof(Component).IsAssignableFrom(t)) c = AddComponent(t);
+            if (c == null && m_placeholder && !t.IsAbstract && !t.IsInterface && typeof(Component).IsAssignableFrom(t) && !AddedKin(t)) { c = AddComponent(t); c.m_made = true; }
             return c;
+        }
+        // A prefab carries one script of a kind: the code's own component of t's base class (a script class
+        // below MonoBehaviour's subclasses, such as a kind of creature or of fight logic) means no t.
+        bool AddedKin(Type t)
+        {
+            Type b = t.BaseType;
+            if (!typeof(MonoBehaviour).IsAssignableFrom(b) || b == typeof(MonoBehaviour) || b.BaseType == typeof(MonoBehaviour)) return false;
+            return m_components.Exists(c => !c.m_destroyed && !c.m_made && b.IsInstanceOfType(c));
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(string type) { var t = StandInPlayer.FindType(type); return t == null ? null : GetComponent(t); }
@@ -211,6 +219,7 @@ namespace UnityEngine
                 if (c.m_destroyed) continue;
                 Component n = c is Transform ? new Transform() : (Component)Activator.CreateInstance(c.GetType(), true);
                 go.AddRaw(n);
+                n.m_made = c.m_made;
                 map[c] = n;
             }
             Transform st = transform, dt = go.transform;
