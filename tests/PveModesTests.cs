@@ -111,9 +111,12 @@ public class PveModesTests
     }
 
     // The snatch building lists the recipe's fragments; a fragment's search lists the other roles as
-    // opponents (here a role made on a connection of its own).
+    // opponents (here a role made on a connection of its own). The fight against one loads its level,
+    // where the auto fight walks the hero through the door to the opponent's copy and fells it: the
+    // finish reply gives the fragment (in the bag), the victory window shows it got, a card is turned and
+    // the window's background goes back to the main city.
     [Fact]
-    public void SnatchSearchListsTheOtherRoles()
+    public void SnatchFromTheSearchToTheFragmentInTheBag()
     {
         InMainCity((host, output) =>
         {
@@ -128,6 +131,19 @@ public class PveModesTests
                 Assert.Equal(26101, SnatchSys.Instance.SnatchItemId);
                 Assert.Contains(SnatchSys.Instance.EnemysList, e => e.record.name == "other");
                 Assert.DoesNotContain(SnatchSys.Instance.EnemysList, e => e.record.rid == CAccMgr.Instance.RID);
+                Thread.Sleep(400);
+                Fight(host, output, "UIRoot/qiangduo_sec_ui_window/EnemysInfo/ItemParent/EnemyInfo_0/Info/fightgobtn", GameType.TYPE_Snatch);
+                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.qiangduo_victory_ui_window)
+                    && SnatchVictoryWindow.m_SnatchData.isGot && PackSys.Instance.GetItemByID(26101).num == 1), "victory");
+                Thread.Sleep(400);
+                host.Run("click UIRoot/qiangduo_victory_ui_window/okbtn", output);
+                Thread.Sleep(400);
+                host.Run("click UIRoot/qiangduo_victory_ui_window/card1", output);
+                UILabel note = HostSession.Find("UIRoot/qiangduo_victory_ui_window/jiesuan2/note").GetComponent<UILabel>();
+                Assert.True(HostTests.Wait(host, () => note.text == TextData.GetText(400293)), "cards turned");
+                Thread.Sleep(400);
+                host.Run("click UIRoot/qiangduo_victory_ui_window/bg", output);
+                Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
             }
         });
     }

@@ -1,7 +1,7 @@
 /// <summary>
-/// Results of a snatch fight.
+/// Results of a snatch fight: the victory window's state (1 shows the victory; the losses open it with 2).
 /// </summary>
 public enum EnumQiangDuoEndType
 {
-    EQDET_Victory,
+    EQDET_Victory = 1,
 }

@@ -107,9 +107,13 @@ public static class TortaDorTools
         return Vector3.Distance(a, b);
     }
 
+    /// <summary>
+    /// Distance to the monster's edge: its CharacterController's radius (times its size, the z scale) off.
+    /// </summary>
     public static float Get2MonsterDis(Vector3 pos, Transform monster)
     {
-        return Get2DDistance(pos, monster.position, AxleType.y);
+        CharacterController cc = monster.GetComponent<CharacterController>();
+        return Get2DDistance(pos, monster.position, AxleType.y) - (cc != null ? cc.radius * monster.localScale.z : 0);
     }
 
     public static float Get2MonsterDis(Transform trans, Transform monster)

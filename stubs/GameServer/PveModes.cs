@@ -238,7 +238,7 @@ public static partial class Replies
             role.m_towerLayer[type] = System.Math.Max(1, role.m_towerLayer[type] - 50);
         }
 
-        // The snatch's opponents: the other roles on the server.
+        // The snatch's opponents: the other roles on the server (avatar: their model's first clothes, as ResAvatarList keys them).
         void CS_LOGIC_CMD_SNATCH_SEARCH(Role role, CSPackageBody body, SCPackage rsp)
         {
             rsp.body.snatchSearchRsp = new SCSnatchSearchRsp();
@@ -249,6 +249,8 @@ public static partial class Replies
             }
         }
 
+        // The fight against an opponent: what the fight reads of it (the arena's Detail: its main weapon, no
+        // cards, so the client loads activity_snatch_0).
         void CS_LOGIC_CMD_SNATCH_START(Role role, CSPackageBody body, SCPackage rsp)
         {
             role.m_snatchItem = body.snatchStartReq.id;
