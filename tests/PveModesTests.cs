@@ -114,7 +114,8 @@ public class PveModesTests
     // opponents (here a role made on a connection of its own). The fight against one loads its level,
     // where the auto fight walks the hero through the door to the opponent's copy and fells it: the
     // finish reply gives the fragment (in the bag), the victory window shows it got, a card is turned and
-    // the window's background goes back to the main city.
+    // the window's background goes back to the main city, where the snatch building's peace token buys
+    // the avoid time.
     [Fact]
     public void SnatchFromTheSearchToTheFragmentInTheBag()
     {
@@ -144,6 +145,13 @@ public class PveModesTests
                 Thread.Sleep(400);
                 host.Run("click UIRoot/qiangduo_victory_ui_window/bg", output);
                 Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
+                // The peace token bought with diamonds (ResConstantList 800109) gives the avoid time (800027 hours).
+                int diamonds = PackSys.Instance.GetItemByID(100030).num;
+                Tap(host, output, "mainCity3D_ui_window/weaponStrongBtn", TortaDorWindowEnum.qiangduo_gem_ui_window);
+                Tap(host, output, "UIRoot/qiangduo_gem_ui_window/mianzhanbtn", TortaDorWindowEnum.qiangduo_tips_ui_window);
+                Thread.Sleep(400);
+                host.Run("click UIRoot/qiangduo_tips_ui_window/okbtn", output);
+                Assert.True(HostTests.Wait(host, () => SnatchSys.Instance.AvoidTime > 0 && PackSys.Instance.GetItemByID(100030).num == diamonds - 50), "peace");
             }
         });
     }

@@ -266,6 +266,15 @@ public static partial class Replies
             Change(role, rsp, role.m_snatchItem, 1);
         }
 
+        // The peace token: a token (isItem, item 100160) or the diamonds of ResConstantList 800109 buy the
+        // snatch's avoid time (the client adds its 800027 hours itself).
+        const int SnatchAvoidDiamonds = 50;
+        void CS_LOGIC_CMD_SNATCH_BUY_AVOID(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (body.snatchBuyAoidReq.isItem) Change(role, rsp, 100160, -1);
+            else Change(role, rsp, DiamondId, -SnatchAvoidDiamonds);
+        }
+
         // Entering the world boss's or the team dungeon's waiting scene: the role alone, at the origin.
         void CS_LOGIC_CMD_ENTER_VIEW__PveModes(Role role, CSPackageBody body, SCPackage rsp)
         {
