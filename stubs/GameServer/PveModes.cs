@@ -261,21 +261,23 @@ public static partial class Replies
             role.m_towerLayer[type] = System.Math.Max(1, role.m_towerLayer[type] - 50);
         }
 
-        // The snatch's opponents: the other roles on the server.
+        // The snatch's opponents: the other roles on the server (avatar: their model's first clothes, as ResAvatarList keys them).
         void CS_LOGIC_CMD_SNATCH_SEARCH(Role role, CSPackageBody body, SCPackage rsp)
         {
             rsp.body.snatchSearchRsp = new SCSnatchSearchRsp();
             foreach (Role other in ms_roles.Values)
             {
                 if (other == role) continue;
-                rsp.body.snatchSearchRsp.players.Add(new SnatchPlayer { rid = other.m_rid, name = other.m_name, level = other.m_level, avatar = other.m_model });
+                rsp.body.snatchSearchRsp.players.Add(new SnatchPlayer { rid = other.m_rid, name = other.m_name, level = other.m_level, avatar = other.m_model * 1000 + 101 });
             }
         }
 
+        // The fight against an opponent: what the fight reads of it (the arena's Detail: its main weapon, no
+        // cards, so the client loads activity_snatch_0).
         void CS_LOGIC_CMD_SNATCH_START(Role role, CSPackageBody body, SCPackage rsp)
         {
             role.m_snatchItem = body.snatchStartReq.id;
-            rsp.body.snatchStartRsp = new SCSnatchStartRsp { detailInfo = new DetailInfo() };
+            rsp.body.snatchStartRsp = new SCSnatchStartRsp { detailInfo = Detail() };
         }
 
         // A won snatch gets the fragment.
@@ -285,6 +287,15 @@ public static partial class Replies
             if (!rsp.body.snatchFinishRsp.isGot) return;
             rsp.body.snatchFinishRsp.items.Add(new CSItem { id = role.m_snatchItem, num = 1 });
             Change(role, rsp, role.m_snatchItem, 1);
+        }
+
+        // The peace token: a token (isItem, item 100160) or the diamonds of ResConstantList 800109 buy the
+        // snatch's avoid time (the client adds its 800027 hours itself).
+        const int SnatchAvoidDiamonds = 50;
+        void CS_LOGIC_CMD_SNATCH_BUY_AVOID(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (body.snatchBuyAoidReq.isItem) Change(role, rsp, 100160, -1);
+            else Change(role, rsp, DiamondId, -SnatchAvoidDiamonds);
         }
 
         // Entering the world boss's or the team dungeon's waiting scene: the role alone, at the origin.
