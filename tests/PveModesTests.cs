@@ -157,6 +157,34 @@ public class PveModesTests
         });
     }
 
+    // A role (on a connection of its own) snatches a fragment from the host's role: the record's line comes
+    // with the snatch info's push; the snatch building's records list it, and its revenge asks the
+    // snatcher's revenge info, whose fragment the revenge window shows; the revenge's fight (the snatch's
+    // level) wins the fragment.
+    [Fact]
+    public void SnatchRevengeFromTheRecordsToTheFragment()
+    {
+        InMainCity((host, output) =>
+        {
+            using (TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
+            {
+                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "robber", model = 1 } }, 116100);
+                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_SNATCH_START, new CSPackageBody { snatchStartReq = new CSSnatchStartReq { rid = CAccMgr.Instance.RID, isPlayer = true, id = 26101 } }, 0);
+                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_SNATCH_FINISH, new CSPackageBody { snatchFinishReq = new CSSnatchFinishReq { status = 1 } }, 0);
+                Assert.True(HostTests.Wait(host, () => SnatchSys.Instance.HasRecord()), "record");
+                Tap(host, output, "mainCity3D_ui_window/weaponStrongBtn", TortaDorWindowEnum.qiangduo_gem_ui_window);
+                Tap(host, output, "UIRoot/qiangduo_gem_ui_window/recordbtn", TortaDorWindowEnum.qiangduo_sec_ui_window);
+                Tap(host, output, "UIRoot/qiangduo_sec_ui_window/EnemysInfo/ItemParent/EnemyInfo_0/Record/revengebtn", TortaDorWindowEnum.qiangduo_revenge_ui_window);
+                Assert.Equal("robber", HostSession.Find("UIRoot/qiangduo_revenge_ui_window/hero_name").GetComponent<UILabel>().text);
+                Assert.Equal(new[] { 26101 }, SnatchSys.Instance.CurEnemy.items);
+                Thread.Sleep(400);
+                Fight(host, output, "UIRoot/qiangduo_revenge_ui_window/playbtn", GameType.TYPE_Snatch);
+                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.qiangduo_victory_ui_window)
+                    && SnatchVictoryWindow.m_SnatchData.isGot && PackSys.Instance.GetItemByID(26101).num == 1), "victory");
+            }
+        });
+    }
+
     // The team dungeon's building enters its waiting scene on the stand-in's scene entry; its battle
     // button lists the server's teams, and a new team (ResPveList's difficulties) opens the team window.
     // The leader alone starts the run: the start push's tasks send the hero through the wait door into

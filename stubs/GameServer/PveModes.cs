@@ -57,8 +57,13 @@ public static partial class Replies
         // The expedition (map type 1): the stages fought (mapID, status 1 won, rewardStatus 1 taken) and the hp left.
         public List<ExpeditionMap> m_expeditionMaps = new List<ExpeditionMap>();
         public float m_expeditionHp = 1;
-        // The snatch: the fragment (ResComposeList item) of the fight started.
+        // The snatch: the fragment (ResComposeList item) and the opponent (rid, 0 a robot) of the fight started;
+        // the snatches won against the role (snatcher, fragment, time) and the time of the last one the client
+        // keeps (SNATCH_DEL_RECORD).
         public int m_snatchItem;
+        public long m_snatchFrom;
+        public List<SnatchRecord> m_snatchedBy = new List<SnatchRecord>();
+        public int m_snatchKept;
     }
 
     partial class Session
@@ -95,6 +100,7 @@ public static partial class Replies
             rsp.body.activityGetCDtimeRsp = ActivityTimes(role);
             rsp.body.expeditionDataRsp = ExpeditionData(role);
             rsp.body.worldbossInfoRsp = WorldBossInfo();
+            SnatchRecords(role, rsp.body.snatchInfoRsp);
         }
 
         SCWorldBossInfoRsp WorldBossInfo()
@@ -277,16 +283,46 @@ public static partial class Replies
         void CS_LOGIC_CMD_SNATCH_START(Role role, CSPackageBody body, SCPackage rsp)
         {
             role.m_snatchItem = body.snatchStartReq.id;
+            role.m_snatchFrom = body.snatchStartReq.isPlayer ? body.snatchStartReq.rid : 0;
             rsp.body.snatchStartRsp = new SCSnatchStartRsp { detailInfo = Detail() };
         }
 
-        // A won snatch gets the fragment.
+        // A won snatch gets the fragment; the role snatched from gets a line in its records (pushed, if online).
         void CS_LOGIC_CMD_SNATCH_FINISH(Role role, CSPackageBody body, SCPackage rsp)
         {
             rsp.body.snatchFinishRsp = new SCSnatchFinishRsp { isGot = body.snatchFinishReq.status == 1 };
             if (!rsp.body.snatchFinishRsp.isGot) return;
             rsp.body.snatchFinishRsp.items.Add(new CSItem { id = role.m_snatchItem, num = 1 });
             Change(role, rsp, role.m_snatchItem, 1);
+            Role other = FindRole(role.m_snatchFrom);
+            if (other == null) return;
+            other.m_snatchedBy.Add(new SnatchRecord { rid = role.m_rid, name = role.m_name, level = role.m_level, avatar = role.m_model * 1000 + 101, id = role.m_snatchItem, result = true, time = Now() });
+            SCPackageBody push = new SCPackageBody { snatchInfoRsp = new SCSnatchInfoRsp { power = new Power { num = Count(other, StaminaId), maxNum = 100 } } };
+            SnatchRecords(other, push.snatchInfoRsp);
+            Push(other.m_rid, CS_CMD.CS_LOGIC_CMD_SNATCH_INFO, push);
+        }
+
+        // The records of snatches against the role that the client does not keep yet.
+        static void SnatchRecords(Role role, SCSnatchInfoRsp info)
+        {
+            info.record.AddRange(role.m_snatchedBy.FindAll(r => r.time > role.m_snatchKept));
+        }
+
+        // The client keeps the records up to this time.
+        void CS_LOGIC_CMD_SNATCH_DEL_RECORD(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_snatchKept = body.snatchDelRecordReq.time;
+        }
+
+        // The revenge on a snatcher: what the fight reads of it (the arena's main weapon, no cards) and the
+        // fragments it took from the role, one of which the revenge fight is for.
+        void CS_LOGIC_CMD_SNATCH_REVENGE_INFO(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.snatchRevengeInfoRsp = new SCSnatchRevengeInfoRsp { defendWeapon = Detail().new_equips[0].equip_id };
+            foreach (SnatchRecord r in role.m_snatchedBy)
+            {
+                if (r.rid == body.snatchRevengeInfoReq.rid && !rsp.body.snatchRevengeInfoRsp.items.Contains(r.id)) rsp.body.snatchRevengeInfoRsp.items.Add(r.id);
+            }
         }
 
         // The peace token: a token (isItem, item 100160) or the diamonds of ResConstantList 800109 buy the
