@@ -26,7 +26,7 @@ public static partial class Replies
     // How a role shows to its opponent: as in a view, in the clothes of its profession.
     static Opponent FightOpponent(Role role)
     {
-        return new Opponent { rid = role.m_rid, name = role.m_name, level = role.m_level, fight = 1, avtar = role.m_model * 1000 + 101, guildName = "" };
+        return new Opponent { rid = role.m_rid, name = role.m_name, level = role.m_level, fight = 1, avtar = role.Avatar(), guildName = "" };
     }
 
     // Both sides of the fight: the inviter is team 1 (index 1001), the invitee team 2 (2001), as the client places them.

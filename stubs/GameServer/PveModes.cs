@@ -267,14 +267,14 @@ public static partial class Replies
             role.m_towerLayer[type] = System.Math.Max(1, role.m_towerLayer[type] - 50);
         }
 
-        // The snatch's opponents: the other roles on the server (avatar: their model's first clothes, as ResAvatarList keys them).
+        // The snatch's opponents: the other roles on the server.
         void CS_LOGIC_CMD_SNATCH_SEARCH(Role role, CSPackageBody body, SCPackage rsp)
         {
             rsp.body.snatchSearchRsp = new SCSnatchSearchRsp();
             foreach (Role other in ms_roles.Values)
             {
                 if (other == role) continue;
-                rsp.body.snatchSearchRsp.players.Add(new SnatchPlayer { rid = other.m_rid, name = other.m_name, level = other.m_level, avatar = other.m_model * 1000 + 101 });
+                rsp.body.snatchSearchRsp.players.Add(new SnatchPlayer { rid = other.m_rid, name = other.m_name, level = other.m_level, avatar = other.Avatar() });
             }
         }
 
@@ -296,7 +296,7 @@ public static partial class Replies
             Change(role, rsp, role.m_snatchItem, 1);
             Role other = FindRole(role.m_snatchFrom);
             if (other == null) return;
-            other.m_snatchedBy.Add(new SnatchRecord { rid = role.m_rid, name = role.m_name, level = role.m_level, avatar = role.m_model * 1000 + 101, id = role.m_snatchItem, result = true, time = Now() });
+            other.m_snatchedBy.Add(new SnatchRecord { rid = role.m_rid, name = role.m_name, level = role.m_level, avatar = role.Avatar(), id = role.m_snatchItem, result = true, time = Now() });
             SCPackageBody push = new SCPackageBody { snatchInfoRsp = new SCSnatchInfoRsp { power = new Power { num = Count(other, StaminaId), maxNum = 100 } } };
             SnatchRecords(other, push.snatchInfoRsp);
             Push(other.m_rid, CS_CMD.CS_LOGIC_CMD_SNATCH_INFO, push);

@@ -53,7 +53,7 @@ public static partial class Replies
         e.y = role.m_viewY;
         e.z = role.m_viewZ;
         e.status = role.m_viewStatus;
-        e.avatar = role.m_model * 1000 + 101;
+        e.avatar = role.Avatar();
         e.weapon = 809000;
         e.pet = new PetsInfo();
         e.horse = new detailHorse { horse_hided = 1 };

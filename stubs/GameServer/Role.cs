@@ -18,6 +18,9 @@ public static partial class Replies
         public int m_exp;
         // Item id to count, currencies too (gold 100000, stamina 100010, diamonds 100030), as PackSys counts them.
         public Dictionary<int, int> m_bag = new Dictionary<int, int>();
+
+        // How the role shows to others: its profession's first clothes, as ResAvatarList keys them.
+        public int Avatar() { return m_model * 1000 + 101; }
     }
 
     // A new role's start; level 1 and an empty bag without a settings file.

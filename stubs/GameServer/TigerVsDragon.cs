@@ -19,7 +19,7 @@ public static partial class Replies
 
     static TeamPvpMatchInfo TvdMember(Role role)
     {
-        return new TeamPvpMatchInfo { rid = role.m_rid, name = role.m_name, level = role.m_level, fight = 1, avatar = role.m_model * 1000 + 101, zname = "" };
+        return new TeamPvpMatchInfo { rid = role.m_rid, name = role.m_name, level = role.m_level, fight = 1, avatar = role.Avatar(), zname = "" };
     }
 
     static UnitDetailInfo TvdUnit(Role role)
