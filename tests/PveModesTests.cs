@@ -27,16 +27,21 @@ public class PveModesTests
     static void FightWithoutCards(HostSession host, StringWriter output)
     {
         if (!HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.cardSelect_ui_window))) return;
-        Thread.Sleep(400);
-        host.Run("click UIRoot/cardSelect_ui_window/btn_fight", output);
+        Click(host, output, "UIRoot/cardSelect_ui_window/btn_fight");
         host.Run("click UIRoot/error_ui_window/nobtn", output);
     }
 
-    // A tap, a person's time after the last (the window's click slot), and the window it opens.
-    static void Tap(HostSession host, StringWriter output, string path, TortaDorWindowEnum window)
+    // A tap, a person's time after the last (the window's click slot).
+    static void Click(HostSession host, StringWriter output, string path)
     {
         Thread.Sleep(400);
         host.Run("click " + path, output);
+    }
+
+    // A tap and the window it opens.
+    static void Tap(HostSession host, StringWriter output, string path, TortaDorWindowEnum window)
+    {
+        Click(host, output, path);
         Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(window)), window.ToString());
     }
 
@@ -45,7 +50,7 @@ public class PveModesTests
     {
         bool fight = false;
         EventSys.Instance.AddHander(EEventType.EnterStateFinish, (e, p1, p2) => fight |= (EGameStateType)p1 == EGameStateType.GameState);
-        host.Run("click " + button, output);
+        Click(host, output, button);
         FightWithoutCards(host, output);
         Assert.True(HostTests.Wait(host, () => fight), "fight");
         Assert.Equal(type, GameState.GetGameType());
@@ -72,12 +77,10 @@ public class PveModesTests
             host.Run("click mainCity3D_ui_window/tongtiantaBtn", output);
             Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.tongtianta_ui_window)));
             Assert.Equal("1", HostSession.Find("UIRoot/tongtianta_ui_window/mid/value").GetComponent<UILabel>().text);
-            Thread.Sleep(400); // a person's next tap, after the window's click slot
             Fight(host, output, "UIRoot/tongtianta_ui_window/btm_fight", GameType.TYPE_Tower);
             Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(600001).num == 6 && TowerSys.Instance.GetCurLevel() == 2), "floor won");
             Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.tongtianta_win_ui_window)), "win window");
-            Thread.Sleep(400);
-            host.Run("click UIRoot/tongtianta_win_ui_window/Exit_btn", output);
+            Click(host, output, "UIRoot/tongtianta_win_ui_window/Exit_btn");
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState));
         });
     }
@@ -100,12 +103,10 @@ public class PveModesTests
             Assert.Equal(2, sys.getActivityFightTimeByType(ActivityType.Activity_ProectGirlOne));
             Tap(host, output, "UIRoot/beauty_ui_window/item1/btn_protect_girl1", TortaDorWindowEnum.beauty_second_ui_window);
             Tap(host, output, "UIRoot/beauty_second_ui_window/beauty_item0", TortaDorWindowEnum.beauty_third_ui_window);
-            Thread.Sleep(400);
             Fight(host, output, "UIRoot/beauty_third_ui_window/btn_fight", GameType.TYPE_BeautyGirl1);
             Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(600001).num == 6), "level won");
             Tap(host, output, "UIRoot/play_ui_window/Autobtn", TortaDorWindowEnum.LevelEnd_ui_window);
-            Thread.Sleep(400);
-            host.Run("click UIRoot/LevelEnd_ui_window/Exit_btn", output);
+            Click(host, output, "UIRoot/LevelEnd_ui_window/Exit_btn");
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
             Assert.Equal("", output.ToString());
         });
@@ -127,31 +128,24 @@ public class PveModesTests
                 ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "other", model = 1 } }, 99002);
                 host.Run("click mainCity3D_ui_window/weaponStrongBtn", output);
                 Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.qiangduo_gem_ui_window)));
-                Thread.Sleep(400);
-                host.Run("click UIRoot/qiangduo_gem_ui_window/suipian1", output);
-                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.qiangduo_sec_ui_window)));
+                Tap(host, output, "UIRoot/qiangduo_gem_ui_window/suipian1", TortaDorWindowEnum.qiangduo_sec_ui_window);
                 Assert.Equal(26101, SnatchSys.Instance.SnatchItemId);
                 Assert.Contains(SnatchSys.Instance.EnemysList, e => e.record.name == "other");
                 Assert.DoesNotContain(SnatchSys.Instance.EnemysList, e => e.record.rid == CAccMgr.Instance.RID);
-                Thread.Sleep(400);
                 Fight(host, output, "UIRoot/qiangduo_sec_ui_window/EnemysInfo/ItemParent/EnemyInfo_0/Info/fightgobtn", GameType.TYPE_Snatch);
                 Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.qiangduo_victory_ui_window)
                     && SnatchVictoryWindow.m_SnatchData.isGot && PackSys.Instance.GetItemByID(26101).num == 1), "victory");
-                Thread.Sleep(400);
-                host.Run("click UIRoot/qiangduo_victory_ui_window/okbtn", output);
-                Thread.Sleep(400);
-                host.Run("click UIRoot/qiangduo_victory_ui_window/card1", output);
+                Click(host, output, "UIRoot/qiangduo_victory_ui_window/okbtn");
+                Click(host, output, "UIRoot/qiangduo_victory_ui_window/card1");
                 UILabel note = HostSession.Find("UIRoot/qiangduo_victory_ui_window/jiesuan2/note").GetComponent<UILabel>();
                 Assert.True(HostTests.Wait(host, () => note.text == TextData.GetText(400293)), "cards turned");
-                Thread.Sleep(400);
-                host.Run("click UIRoot/qiangduo_victory_ui_window/bg", output);
+                Click(host, output, "UIRoot/qiangduo_victory_ui_window/bg");
                 Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
                 // The peace token bought with diamonds (ResConstantList 800109) gives the avoid time (800027 hours).
                 int diamonds = PackSys.Instance.GetItemByID(100030).num;
                 Tap(host, output, "mainCity3D_ui_window/weaponStrongBtn", TortaDorWindowEnum.qiangduo_gem_ui_window);
                 Tap(host, output, "UIRoot/qiangduo_gem_ui_window/mianzhanbtn", TortaDorWindowEnum.qiangduo_tips_ui_window);
-                Thread.Sleep(400);
-                host.Run("click UIRoot/qiangduo_tips_ui_window/okbtn", output);
+                Click(host, output, "UIRoot/qiangduo_tips_ui_window/okbtn");
                 Assert.True(HostTests.Wait(host, () => SnatchSys.Instance.AvoidTime > 0 && PackSys.Instance.GetItemByID(100030).num == diamonds - 50), "peace");
             }
         });
@@ -177,7 +171,6 @@ public class PveModesTests
                 Tap(host, output, "UIRoot/qiangduo_sec_ui_window/EnemysInfo/ItemParent/EnemyInfo_0/Record/revengebtn", TortaDorWindowEnum.qiangduo_revenge_ui_window);
                 Assert.Equal("robber", HostSession.Find("UIRoot/qiangduo_revenge_ui_window/hero_name").GetComponent<UILabel>().text);
                 Assert.Equal(new[] { 26101 }, SnatchSys.Instance.CurEnemy.items);
-                Thread.Sleep(400);
                 Fight(host, output, "UIRoot/qiangduo_revenge_ui_window/playbtn", GameType.TYPE_Snatch);
                 Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.qiangduo_victory_ui_window)
                     && SnatchVictoryWindow.m_SnatchData.isGot && PackSys.Instance.GetItemByID(26101).num == 1), "victory");
@@ -210,23 +203,19 @@ public class PveModesTests
             Tap(host, output, "UIRoot/pve_team_wait_ui_window/war_btn", TortaDorWindowEnum.pve_team_teammain_ui_window);
             Tap(host, output, "UIRoot/pve_team_teammain_ui_window/btn_creat", TortaDorWindowEnum.pve_team_creatteam_ui_window);
             Tap(host, output, "UIRoot/pve_team_creatteam_ui_window/btn_sure", TortaDorWindowEnum.pve_team_myteam_ui_window);
-            Thread.Sleep(400);
-            host.Run("click UIRoot/pve_team_myteam_ui_window/btn_go", output);
+            Click(host, output, "UIRoot/pve_team_myteam_ui_window/btn_go");
             // The quest giver's task asks to be accepted (the message box with its callback).
             Assert.True(HostTests.Wait(host, () => CPveTeamRuningMap.Instance.CheckInRunningMap() && HandleErrorWindow.m_okCallBack != null), "quest giver");
             Tap(host, output, "UIRoot/error_ui_window/okbtn", TortaDorWindowEnum.pve_team_result_ui_window);
             Assert.Equal(PveTeamTaskData.EnumPveTeamTaskStatus.EPTS_Success, PveTeamTaskData.Instance.GetLastOverTask().m_status);
             Assert.Equal(6, PackSys.Instance.GetItemByID(600001).num);
-            Thread.Sleep(400);
-            host.Run("click UIRoot/pve_team_result_ui_window/btn_return", output);
+            Click(host, output, "UIRoot/pve_team_result_ui_window/btn_return");
             Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pve_team_result_ui_window)
                 && HostSession.Find("UIRoot/pve_team_result_ui_window/btn_leave").activeSelf), "run's result");
-            Thread.Sleep(400);
-            host.Run("click UIRoot/pve_team_result_ui_window/btn_leave", output);
+            Click(host, output, "UIRoot/pve_team_result_ui_window/btn_leave");
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.JuXianZhuangState
                 && mgr.CheckWindowOpen(TortaDorWindowEnum.pve_team_wait_ui_window)), "waiting scene");
-            Thread.Sleep(400);
-            host.Run("click UIRoot/pve_team_wait_ui_window/back_btn", output);
+            Click(host, output, "UIRoot/pve_team_wait_ui_window/back_btn");
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
         });
     }
@@ -243,16 +232,13 @@ public class PveModesTests
         {
             Tap(host, output, "mainCity3D_ui_window/guoguanBtn", TortaDorWindowEnum.guoguanzhanjiang_ui_window);
             Tap(host, output, "UIRoot/guoguanzhanjiang_ui_window/level_boss/Level1", TortaDorWindowEnum.guoguanzhanjiang_sec_ui_window);
-            Thread.Sleep(400);
             Fight(host, output, "UIRoot/guoguanzhanjiang_sec_ui_window/window2/btn_fight", GameType.TYPE_Expedition);
             Assert.True(HostTests.Wait(host, () => ExpeditionSys.Instance.GetCurrentMaps().maps.Exists(m => m.mapID == 1 && m.status == 1)), "stage won");
             Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window)), "end window");
-            Thread.Sleep(400);
-            host.Run("click UIRoot/pvp_result_ui_window/Exit_btn", output);
+            Click(host, output, "UIRoot/pvp_result_ui_window/Exit_btn");
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
             Tap(host, output, "mainCity3D_ui_window/guoguanBtn", TortaDorWindowEnum.guoguanzhanjiang_ui_window);
-            Thread.Sleep(400);
-            host.Run("click UIRoot/guoguanzhanjiang_ui_window/level_pricebox/Level1", output);
+            Click(host, output, "UIRoot/guoguanzhanjiang_ui_window/level_pricebox/Level1");
             Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(600001).num == 6), "box");
         });
     }
@@ -275,11 +261,9 @@ public class PveModesTests
                 && PackSys.Instance.GetItemByID(600001).num == 6), "end window");
             Assert.True(WorldBossSys.Instance.GetResult().isSuccess);
             Assert.Equal(1, WorldBossSys.Instance.GetSelfRank().m_rank);
-            Thread.Sleep(400);
-            host.Run("click UIRoot/worldBossVictory_ui_window/btn_return", output);
+            Click(host, output, "UIRoot/worldBossVictory_ui_window/btn_return");
             Assert.True(HostTests.Wait(host, () => !TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.worldBossVictory_ui_window)), "wait area");
-            Thread.Sleep(400);
-            host.Run("click UIRoot/worldbossWait_ui_window/back_btn", output);
+            Click(host, output, "UIRoot/worldbossWait_ui_window/back_btn");
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
         });
     }
@@ -301,8 +285,7 @@ public class PveModesTests
             Assert.Equal("<Carters>", HostSession.Find("UIRoot/yayun_main_ui_window/guandao_down/road" + road + "/guildname").GetComponent<UILabel>().text);
             int diamonds = PackSys.Instance.GetDiamond();
             Tap(host, output, "UIRoot/yayun_main_ui_window/addQiangJieTims", TortaDorWindowEnum.BuyDiamond_ui_window);
-            Thread.Sleep(400);
-            host.Run("click UIRoot/BuyDiamond_ui_window/Buy/Btn", output);
+            Click(host, output, "UIRoot/BuyDiamond_ui_window/Buy/Btn");
             UILabel grabs = HostSession.Find("UIRoot/yayun_main_ui_window/my_rebot_time").GetComponent<UILabel>();
             Assert.True(HostTests.Wait(host, () => grabs.text == "4/3" && YunBiaoSys.Instance.MyRobBuyTime == 1 && PackSys.Instance.GetDiamond() == diamonds - 20), grabs.text);
         });
