@@ -32,7 +32,7 @@ public class PveModesTests
     }
 
     // A tap, a person's time after the last (the window's click slot).
-    static void Click(HostSession host, StringWriter output, string path)
+    internal static void Click(HostSession host, StringWriter output, string path)
     {
         Thread.Sleep(400);
         host.Run("click " + path, output);

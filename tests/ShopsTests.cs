@@ -88,6 +88,31 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.store_ui_window, false);
     }
 
+    // A good bought is covered (coverBg) once the black store that opens over the store (the bag holds
+    // type-8 goods) is closed; a second purchase of it is refused and takes nothing.
+    [Fact]
+    public void BoughtGoodIsCoveredAndNotSoldAgain()
+    {
+        PackSys pack = PackSys.Instance;
+        int potions = pack.GetItemByID(610001).num;
+        Tap("mainCity3D_ui_window/storeLv1Root/storeLv1Btn");
+        Assert.True(Open(TortaDorWindowEnum.blackstore_ui_window), m_output.ToString());
+        Tap("UIRoot/blackstore_ui_window/btn_close");
+        Tap("UIRoot/store_ui_window/canDragScrollView/ItemParent/1_storeItem");
+        Tap("UIRoot/itemBuy_ui_window/BuyBtn");
+        Assert.True(HostTests.Wait(m_host, () => pack.GetItemByID(610001).num == potions + 1), m_output.ToString());
+        Assert.True(HostTests.Wait(m_host, () => HostSession.Find("UIRoot/store_ui_window/canDragScrollView/ItemParent/1_storeItem/coverBg").activeSelf));
+
+        int gold = pack.GetMoney();
+        Tap("UIRoot/store_ui_window/canDragScrollView/ItemParent/1_storeItem");
+        Tap("UIRoot/itemBuy_ui_window/BuyBtn");
+        Assert.True(HostTests.Wait(m_host, () => HostSession.Find("UIRoot/error_ui_window/content").GetComponent<UILabel>().text.EndsWith(
+            ((int)tortador.CS_ERRNO.ERRNO_ITEM_BUYTIMES_LIMIT).ToString())), m_output.ToString());
+        Assert.Equal(gold, pack.GetMoney());
+        Assert.Equal(potions + 1, pack.GetItemByID(610001).num);
+        Tap("UIRoot/error_ui_window/okbtn");
+    }
+
     [Fact]
     public void LotteryDrawsFreeThenWithGoldThenWithDiamondsAndInTheSoulBox()
     {
@@ -164,22 +189,6 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         Assert.Equal(diamonds, PackSys.Instance.GetDiamond());
         Tap("UIRoot/error_ui_window/okbtn");
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.charge__ui_window, false);
-        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, false);
-    }
-
-    // The top bar's stamina button opens the stamina purchase (the not-enough window for 100010):
-    // diamonds go, stamina comes.
-    [Fact]
-    public void TopBarStaminaButtonBuysStaminaWithDiamonds()
-    {
-        int diamonds = PackSys.Instance.GetDiamond(), stamina = PhysicalPower.CreateInstance().getPhysical();
-        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, true);
-        Tap("UIRoot/vip_ui_window/topBarRoot(Clone)/physic_power/add_wood_btn");
-        Assert.True(Open(TortaDorWindowEnum.BuyDiamond_ui_window), m_output.ToString());
-        Tap("UIRoot/BuyDiamond_ui_window/Buy/Btn");
-        Assert.True(HostTests.Wait(m_host, () => PackSys.Instance.GetDiamond() == diamonds - 50), m_output.ToString());
-        Assert.True(HostTests.Wait(m_host, () => PhysicalPower.CreateInstance().getPhysical() == stamina + 120));
-        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.BuyDiamond_ui_window, false);
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, false);
     }
 

@@ -49,4 +49,46 @@ public class StoreTests
             CIAPSys.Instance = prev;
         }
     }
+
+    // The top bar's stamina button opens the stamina purchase (the not-enough window for 100010): three
+    // in a row, each at its price (ResBuytimesList sys 3: 50, then 100), each giving 120 stamina.
+    [Fact]
+    public void StaminaIsBoughtThreeTimesInARow()
+    {
+        HostTests.InMainCityWithSettings((host, output) =>
+        {
+            int diamonds = PackSys.Instance.GetDiamond(), stamina = PhysicalPower.CreateInstance().getPhysical();
+            TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, true);
+            PveModesTests.Click(host, output, "UIRoot/vip_ui_window/topBarRoot(Clone)/physic_power/add_wood_btn");
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.BuyDiamond_ui_window)), output.ToString());
+            int[] spent = { 50, 150, 250 };
+            for (int i = 0; i < 3; i++)
+            {
+                PveModesTests.Click(host, output, "UIRoot/BuyDiamond_ui_window/Buy/Btn");
+                Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetDiamond() == diamonds - spent[i]), output.ToString());
+                Assert.True(HostTests.Wait(host, () => PhysicalPower.CreateInstance().getbyTime() == i + 1), output.ToString());
+            }
+            Assert.Equal(stamina + 360, PhysicalPower.CreateInstance().getPhysical());
+        });
+    }
+
+    // A role with no diamonds (the stand-in's plain start) draws ten: the draw is refused with its
+    // errno, nothing is taken and no stone comes.
+    [Fact]
+    public void DrawWithTooLittleMoneyIsRefused()
+    {
+        HostTests.InMainCity((host, output) =>
+        {
+            TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.lottery_ui_window, true);
+            PveModesTests.Click(host, output, "UIRoot/lottery_ui_window/btn_diamond");
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.lottery_sec_ui_window)), output.ToString());
+            PveModesTests.Click(host, output, "UIRoot/lottery_sec_ui_window/tentimes_card/draw_ten");
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.error_ui_window)
+                && HostSession.Find("UIRoot/error_ui_window/content").GetComponent<UILabel>().text.EndsWith(
+                ((int)tortador.CS_ERRNO.ERRNO_DIAMOND_LESS).ToString())), output.ToString());
+            Assert.True(LotterySys.Instance.m_hasNetError);
+            Assert.Equal(0, PackSys.Instance.GetItemByID(600001).num);
+            Assert.False(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.lotteryResult_ui_window));
+        });
+    }
 }

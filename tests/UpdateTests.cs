@@ -29,6 +29,8 @@ public class UpdateTests
                 // The Table module 3.2.1 is newer than the resource version 3.2.0: the update asks to fetch it.
                 Assert.True(HostTests.Wait(host, () => HandleErrorWindow.m_okCallBack != null), "the update asks to download");
                 Assert.Contains("3.2.1", HostSession.Find("UIRoot/error_ui_window/content").GetComponent<UILabel>().text);
+                // A forced download (state 109) offers OK only.
+                Assert.False(HostSession.Find("UIRoot/error_ui_window/nobtn").activeSelf);
                 host.Run("click UIRoot/error_ui_window/okbtn", output);
                 Assert.True(HostTests.Wait(host, () => GameRoot.Instance != null
                     && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.login_ui_window)), "the login screen follows the update");
@@ -52,6 +54,9 @@ public class UpdateTests
                     && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.login_ui_window)), "the login screen");
                 Assert.True(UpdateSys.m_isUpdateSuc);
                 Assert.False(File.Exists(persistent + "/Table3.2.1_.zip"));
+                // The login screen shows the downloaded table's version; the "update done" line goes.
+                Assert.Equal("ver:3.2.0 3.2.1", HostSession.Find("UIRoot/login_ui_window/VersionLbl").GetComponent<UILabel>().text);
+                Assert.True(HostTests.Wait(host, () => !TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.error_ui_window)));
             }
             finally
             {

@@ -1,7 +1,7 @@
 /// <summary>
-/// Item bag types.
+/// Item bag types (ResItem.type): 8 is what the black store (HandleStorePopupWindow) sells.
 /// </summary>
 public enum EnumBagType
 {
-    EBT_BlackMarket,
+    EBT_BlackMarket = 8,
 }

@@ -1,8 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Message box. Callers set the static fields and open error_ui_window; state
-/// ErrorWarningConfirm.Null shows only "okbtn", any other state also "nobtn". Each button closes
+/// Message box. Callers set the static fields and open error_ui_window; the state picks the buttons
+/// as the first commit's HandleSecErrorWindow does: ErrorWarningConfirm.Null, 106 (kicked off) and
+/// the forced update 109 (110 in Arabic) show only "okbtn"; 107, the update's status line, shows
+/// none and goes a second later; any other state shows "okbtn" and "nobtn". Each button closes
 /// the box, then calls its callback. With m_countdown set, the count is shown in "countdown" and
 /// at 0 m_CountDownCB runs and the box closes. The fields are cleared when the box closes.
 /// </summary>
@@ -34,6 +36,8 @@ public class HandleErrorWindow : WindowRoot
     public static CallBack m_noCallBack;
     public static CallBack m_CountDownCB;
 
+    int m_state;
+
     public override void InitWindow(bool open = true, int state = 0)
     {
         InitCamera(open, false);
@@ -47,9 +51,11 @@ public class HandleErrorWindow : WindowRoot
 
     void InitWindowDetail(int state)
     {
+        m_state = state;
         SetLabel(GetTrans("title"), m_titleStr);
         SetLabel(GetTrans("content"), m_contentID != 0 ? TextData.GetText(m_contentID) : m_contentStr);
-        SetActive(GetTrans("nobtn"), state != (int)ErrorWarningConfirm.Null);
+        SetActive(GetTrans("okbtn"), state != 107);
+        SetActive(GetTrans("nobtn"), state != (int)ErrorWarningConfirm.Null && state != 106 && state != 107 && state != 109 && state != 110);
         if (m_yesTextID != 0)
         {
             SetLabel(GetTrans(GetTrans("okbtn"), "label"), TextData.GetText(m_yesTextID));
@@ -66,6 +72,11 @@ public class HandleErrorWindow : WindowRoot
     protected override void UpdatePerSecond()
     {
         base.UpdatePerSecond();
+        if (m_state == 107)
+        {
+            Close(null);
+            return;
+        }
         if (m_countdown <= 0)
         {
             return;

@@ -36,8 +36,6 @@ public class TortadorVersion
 
     TortadorVersion()
     {
-        m_versions[(int)VersionType.App] = Constants.APP_VERSION;
-        m_versions[(int)VersionType.Resource] = Constants.RESS_VERSION;
         m_versions[(int)VersionType.PackageVersion] = Constants.APP_VERSION;
         string path = Application.streamingAssetsPath + "/TortadorVersion.cf";
         if (!File.Exists(path))
@@ -181,8 +179,16 @@ public class TortadorVersion
         return m_platform == ENUM_SDK_PLATFORM.ESP_MSDK_dfzr && m_channel == 0;
     }
 
+    /// <summary>
+    /// The app and resource versions are Constants' (which GameRoot.PrintConfig reads from the
+    /// updated ResClientImportValueList) until the update sets them.
+    /// </summary>
     public string GetVersion(VersionType type)
     {
+        if (m_versions[(int)type] == null && (type == VersionType.App || type == VersionType.Resource))
+        {
+            return type == VersionType.App ? Constants.APP_VERSION : Constants.RESS_VERSION;
+        }
         return m_versions[(int)type];
     }
 

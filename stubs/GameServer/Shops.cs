@@ -89,7 +89,7 @@ public static partial class Replies
             rsp.body.ShopPayUpdateRsp = new SCShopPayUpdateRsp { shop = Shop(role, shopid) };
         }
 
-        // Buying goods number index (from 1): its price goes, the goods come.
+        // Buying goods number index (from 1): its price goes, the goods come; goods already bought are refused.
         void CS_LOGIC_CMD_SHOP_BUYITEM(Role role, CSPackageBody body, SCPackage rsp)
         {
             int shopid = body.ShopBuyItemReq.shopid, i = body.ShopBuyItemReq.index - 1;
@@ -97,6 +97,11 @@ public static partial class Replies
             int id = goods[i * 2], num = goods[i * 2 + 1], price;
             ms_prices.TryGetValue(id, out price);
             Shop(role, shopid);
+            if (role.m_shopBought[shopid][i])
+            {
+                rsp.head.errno = CS_ERRNO.ERRNO_ITEM_BUYTIMES_LIMIT;
+                return;
+            }
             if (Change(role, rsp, ms_shopCoin[shopid], -price * num, id, num)) role.m_shopBought[shopid][i] = true;
         }
 
