@@ -77,8 +77,10 @@ public class StoreTests
     [Fact]
     public void DrawWithTooLittleMoneyIsRefused()
     {
+        Replies.ReadSettings(null);
         HostTests.InMainCity((host, output) =>
         {
+            int stones = PackSys.Instance.GetItemByID(600001).num;
             TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.lottery_ui_window, true);
             PveModesTests.Click(host, output, "UIRoot/lottery_ui_window/btn_diamond");
             Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.lottery_sec_ui_window)), output.ToString());
@@ -87,7 +89,7 @@ public class StoreTests
                 && HostSession.Find("UIRoot/error_ui_window/content").GetComponent<UILabel>().text.EndsWith(
                 ((int)tortador.CS_ERRNO.ERRNO_DIAMOND_LESS).ToString())), output.ToString());
             Assert.True(LotterySys.Instance.m_hasNetError);
-            Assert.Equal(0, PackSys.Instance.GetItemByID(600001).num);
+            Assert.Equal(stones, PackSys.Instance.GetItemByID(600001).num);
             Assert.False(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.lotteryResult_ui_window));
         });
     }
