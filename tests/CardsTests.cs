@@ -5,7 +5,7 @@ using System.Threading;
 using Xunit;
 
 // Cards, skills, formation, constellation and looks, driven through their windows in the main city of
-// a new role that starts as newrole.txt says (level 25, cards 101, 102 and 103, the items these jobs spend).
+// a new role that starts as newrole.txt says (level 25, cards 101, 102, 103 and 105, the items these jobs spend).
 public class CardsTests
 {
     static void InMainCity(Action<HostSession, StringWriter> test)
@@ -18,6 +18,17 @@ public class CardsTests
         return HostSession.Find(path).GetComponent<UILabel>().text;
     }
 
+    // A card's soul button from the card list (the soul choice or, once chosen, the soul window), these taps, then
+    // the confirmation's OK.
+    static void FromSoul(HostSession host, StringWriter output, int card, params string[] taps)
+    {
+        host.Run("lua WrapSys.Instance:CCardSys_OpenCardSysWindow()", output);
+        host.Run("click UIRoot/CardSys_ui_window/cardScrollView/ItemParent/" + card + "_cardSysItem", output);
+        host.Run("click UIRoot/cardInfo_ui_window/btn_soul", output);
+        foreach (string tap in taps) host.Run("click UIRoot/" + tap, output);
+        host.Run("click UIRoot/error_ui_window/okbtn", output);
+    }
+
     // The card list holds the owned cards; a star-up from the card's info spends its stone and shows two stars.
     [Fact]
     public void CardListShowsOwnedCardsAndStarUpRaisesOne()
@@ -25,7 +36,7 @@ public class CardsTests
         InMainCity((host, output) =>
         {
             host.Run("lua WrapSys.Instance:CCardSys_OpenCardSysWindow()", output);
-            Assert.Equal(new[] { 101, 102, 103 }, CCardSys.Instance.GetEnableCardList().ConvertAll(c => c.m_id).OrderBy(id => id));
+            Assert.Equal(new[] { 101, 102, 103, 105 }, CCardSys.Instance.GetEnableCardList().ConvertAll(c => c.m_id).OrderBy(id => id));
             host.Run("click UIRoot/CardSys_ui_window/cardScrollView/ItemParent/101_cardSysItem", output);
             Assert.Equal("s", Label("UIRoot/cardInfo_ui_window/cardStar"));
 
@@ -188,6 +199,31 @@ public class CardsTests
             host.Run("click UIRoot/cardInfo_ui_window/btn_mjt", output);
             Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.cardmjt_ui_window)), output.ToString());
             Assert.Contains(CCardSys.Instance.GetCurShowFamoutCardRoom(3), t => t.name == CAccMgr.Instance.Name);
+        });
+    }
+
+    // Card 105, woken three times with no soul type, opens the soul choice; the right side (type 2) is chosen and
+    // its soul window follows.
+    [Fact]
+    public void ChoosingTheSoulOfAWokenCard()
+    {
+        InMainCity((host, output) =>
+        {
+            FromSoul(host, output, 105, "select_xianmo_ui_window/right", "select_xianmo_ui_window/btn");
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.lianhun_ui_window)), output.ToString());
+            Assert.Equal(2, CCardSys.Instance.GetEnableCardByID(105).m_soulType);
+            Assert.False(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.select_xianmo_ui_window));
+        });
+    }
+
+    // Card 103's soul (type 1) is turned to type 2 from its soul window's turn button; the card list reloads it so.
+    [Fact]
+    public void TransferringACardsSoul()
+    {
+        InMainCity((host, output) =>
+        {
+            FromSoul(host, output, 103, "lianhun_ui_window/btn_turn", "transfer_ui_window/btn");
+            Assert.True(HostTests.Wait(host, () => !TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.transfer_ui_window) && CCardSys.Instance.GetEnableCardByID(103).m_soulType == 2), output.ToString());
         });
     }
 

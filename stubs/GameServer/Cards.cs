@@ -204,6 +204,28 @@ public static partial class Replies
             rsp.body.cardBurnSoulUpRsp = new SCCardBurnSoulUpRsp { cid = card.id, adv = card.soul_adv, level = card.soul_level };
         }
 
+        // The soul type chosen for a card woken three times: its first grade, no step yet.
+        void CS_CMD_CARD_BURN_SOUL_CHOICE(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CardInfo_one card = FindCard(role, body.cardBurnSoulChoice.cid);
+            card.soul_type = body.cardBurnSoulChoice.type;
+            card.soul_adv = 1;
+            card.soul_level = 0;
+        }
+
+        // The soul turns to the other type (1 or 2), at its grade and steps.
+        void CS_CARD_BURN_SOUL_SWITCH_REQ(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CardInfo_one card = FindCard(role, body.cardBurnSoulSwitch.cid);
+            card.soul_type = 3 - card.soul_type;
+            rsp.body.cardBurnSoulSwitchRsp = new SCCardBurnSoulSwitchRsp { cid = card.id, type = card.soul_type };
+        }
+
+        void CS_CARD_DATA_ONE_REQ(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.cardData_one_Rsp = CardData(role);
+        }
+
         // The famous room of a card: each role that has woken it once, twice, three times, in the tabs 1 to 3.
         void CS_LOGIC_CMD_CARD_MJTANG(Role role, CSPackageBody body, SCPackage rsp)
         {
