@@ -269,7 +269,29 @@ public class CardsTests
             Assert.Equal("[ffe1ad] [f6b202]Lv.1", Label("UIRoot/second_skill_ui_window/bg_title/label_title"));
             host.Run("click UIRoot/second_skill_ui_window/levelup_btn", output);
             Assert.True(HostTests.Wait(host, () => Label("UIRoot/second_skill_ui_window/bg_title/label_title") == "[ffe1ad] [f6b202]Lv.2" && PackSys.Instance.GetMoney() == 49900
-                && Label("UIRoot/second_skill_ui_window/right_root/btn_root/remain_point_value") == "[711505]9/0"), output.ToString());
+                && Label("UIRoot/second_skill_ui_window/right_root/btn_root/remain_point_value").StartsWith("[711505]9/20(")), output.ToString());
+        });
+    }
+
+    // After its level-up to Lv.2 (the advance's lock level) the blade's chosen skill advances: a point, 100 gold and a
+    // stone spent, the advance shown; then a point is bought below the VIP cap of 20.
+    [Fact]
+    public void SkillAdvanceAndBuyingAPoint()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.first_skill_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/first_skill_ui_window/scroll_view_root/ItemParent/weapon_card(Clone)", output);
+            host.Run("click UIRoot/second_skill_ui_window/levelup_btn", output);
+            Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/second_skill_ui_window/right_root/normal/advup_root").activeSelf), output.ToString());
+            host.Run("click UIRoot/second_skill_ui_window/advup_btn", output);
+            Assert.True(HostTests.Wait(host, () => PSkillSys.Instance.GetSkillById(910003).m_adv == 1 && PackSys.Instance.GetItemByID(600001).num == 4
+                && PSkillSys.Instance.m_remainSkillPoint == 8), output.ToString());
+
+            host.Run("click UIRoot/second_skill_ui_window/add_point_btn", output);
+            host.Run("click UIRoot/error_ui_window/okbtn", output);
+            Assert.True(HostTests.Wait(host, () => PSkillSys.Instance.m_buyTimes == 1), output.ToString());
+            Assert.StartsWith("[711505]9/20(", Label("UIRoot/second_skill_ui_window/right_root/btn_root/remain_point_value"));
         });
     }
 

@@ -13,6 +13,9 @@ public static partial class Replies
         // Skill levels by skill id (the blade's six skills of ResComBoList at level 1) and the points to spend.
         public Dictionary<int, int> m_skills = new Dictionary<int, int> { { 910001, 1 }, { 910002, 1 }, { 910003, 1 }, { 910004, 1 }, { 910005, 1 }, { 910006, 1 } };
         public int m_skillPoint = 10;
+        // Skill advances by skill id (none: 0) and the points bought.
+        public Dictionary<int, int> m_skillAdvs = new Dictionary<int, int>();
+        public int m_pointsBought;
         // The formation: its level, one level per slot (1-based), the slot to raise next (0: none).
         public int m_phalanxLevel = 1;
         public List<int> m_phalanxSpaces = new List<int> { 1, 1 };
@@ -59,6 +62,9 @@ public static partial class Replies
         return cards;
     }
 
+    // A skill advance spends one of this item; the skill points show in the bag as this item.
+    const int SkillAdvItemId = 600001;
+    const int SkillPointId = 110000;
     // A card's star-up spends one of this item and 100 gold (ResCardStarUpList's cost).
     const int CardStarItemId = 600005;
     const int PrestigeId = 100120;
@@ -104,7 +110,9 @@ public static partial class Replies
             rsp.body.cardData_one_Rsp = CardData(role);
             foreach (KeyValuePair<int, int> skill in role.m_skills)
             {
-                rsp.body.SkillDataRsp.skill_data_Rsp.Add(new SkillInfo { id = skill.Key, lev = skill.Value });
+                int adv;
+                role.m_skillAdvs.TryGetValue(skill.Key, out adv);
+                rsp.body.SkillDataRsp.skill_data_Rsp.Add(new SkillInfo { id = skill.Key, lev = skill.Value, adv = adv });
             }
         }
 
@@ -137,6 +145,35 @@ public static partial class Replies
             role.m_skillPoint--;
             role.m_skills[id]++;
             rsp.body.SkillLevUpRsp = new SCLevupSkillRsp { id = id, lev = role.m_skills[id] };
+        }
+
+        // An advance spends a point, 100 gold and a stone (NewResPassiveSkillDescList's cost; with use_diamond, the
+        // stone's diamonds, never paid here).
+        void CS_LOGIC_CMD_SKILL_ADV(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            int id = body.AdvSkillRep.id;
+            if (role.m_skillPoint < 1)
+            {
+                rsp.head.errno = CS_ERRNO.ERRNO_SKILL_LACKPOINT;
+                return;
+            }
+            if (!Change(role, rsp, GoldId, -100, SkillAdvItemId, body.AdvSkillRep.use_diamond ? 0 : -1)) return;
+            role.m_skillPoint--;
+            int adv;
+            role.m_skillAdvs.TryGetValue(id, out adv);
+            role.m_skillAdvs[id] = adv + 1;
+            rsp.body.SkillAdvRsp = new SCAdvSkillRsp { id = id, lev = adv + 1 };
+        }
+
+        // A point bought (its diamonds never paid) comes as the skill point's bag push.
+        void CS_LOGIC_CMD_SKILL_BUYPOINT(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_skillPoint++;
+            role.m_pointsBought++;
+            SCPackageBody push = new SCPackageBody { bagChangePush = new SCBagChangePush() };
+            push.bagChangePush.items.Add(new BagItem { id = SkillPointId, num = role.m_skillPoint });
+            Push(role.m_rid, CS_CMD.CS_LOGIC_CMD_BAG_CHANGE_PUSH, push);
+            rsp.body.skillbuypointRsp = new SCSkillBuyPointRsp { skillpoint = role.m_skillPoint, point_buycount = role.m_pointsBought };
         }
 
         void CS_LOGIC_CMD_GET_CARDDATA_ONE(Role role, CSPackageBody body, SCPackage rsp)
