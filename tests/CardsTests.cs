@@ -125,8 +125,28 @@ public class CardsTests
             Assert.Equal("clothes 2103", Label("UIRoot/clothes_main_ui_window/bottom_frame/name"));
 
             host.Run("click UIRoot/clothes_main_ui_window/btn_strong_index", output);
-            host.Run("click UIRoot/clothes_main_ui_window/btn_strong", output);
-            Assert.True(HostTests.Wait(host, () => Label("UIRoot/clothes_main_ui_window/bottom_frame/Label_lv") == "LV.2" && PackSys.Instance.GetItemByID(600003).num == 9), output.ToString());
+            // The third strengthening reads the fourth level's cost.
+            for (int level = 2; level <= 4; level++)
+            {
+                host.Run("click UIRoot/clothes_main_ui_window/btn_strong", output);
+                Assert.True(HostTests.Wait(host, () => Label("UIRoot/clothes_main_ui_window/bottom_frame/Label_lv") == "LV." + level && PackSys.Instance.GetItemByID(600003).num == 11 - level), output.ToString());
+            }
+        });
+    }
+
+    // Clothes 2103, owned and of the star-up kind (star 1), chosen, take a star from the star-up tab for a clothes stone.
+    [Fact]
+    public void StarringUpClothes()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.clothes_main_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/clothes_main_ui_window/scroll_view_root/ItemParent/0_clothesShowItem", output);
+            host.Run("click UIRoot/clothes_main_ui_window/btn_adv_index", output);
+            Assert.Equal("[ffe1ad]clothes stone [05d300]10[ffe1ad]/1", Label("UIRoot/clothes_main_ui_window/adv_window/matRoot/mat1/num"));
+            host.Run("click UIRoot/clothes_main_ui_window/btn_adv", output);
+            Assert.True(HostTests.Wait(host, () => CClothesSys.Instance.GetClothesAdvLevelByID(2103) == 2), output.ToString());
+            Assert.Equal("[ffe1ad]clothes stone [05d300]9[ffe1ad]/1", Label("UIRoot/clothes_main_ui_window/adv_window/matRoot/mat1/num"));
         });
     }
 

@@ -26,6 +26,8 @@ public static partial class Replies
         // Clothes owned but not activated yet (2105, of model 2).
         public List<int> m_avatarUnactive = new List<int> { 2105 };
         public int m_avatarPosLevel = 1;
+        // The star of clothes of the star-up kind, by id (2103 from star 1).
+        public Dictionary<int, int> m_avatarStars = new Dictionary<int, int> { { 2103, 1 } };
         public int m_wingLevel = 1;
         public int m_wingExp;
         // The constellation being refined (the first beast) and its level.
@@ -360,6 +362,15 @@ public static partial class Replies
             rsp.body.avatarStrengthRsp = data;
         }
 
+        // A star-up spends a clothes stone (ResAvatarStarUpList's cost) and gives the clothes a star.
+        void CS_LOGIC_CMD_AVATAR_STARUP(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            int id = body.avatarStarupReq.ID;
+            if (!Change(role, rsp, ClothesStoneId, -1)) return;
+            role.m_avatarStars[id]++;
+            rsp.body.avatarStarupRsp = new SCAvatarStarupRsp { star_level = role.m_avatarStars[id] };
+        }
+
         // A title whose condition the client has checked becomes active from now.
         void CS_CMD_TITLE_ACTIVE_REQ(Role role, CSPackageBody body, SCPackage rsp)
         {
@@ -385,6 +396,10 @@ public static partial class Replies
             data.own.AddRange(role.m_avatarOwn);
             data.unactive.AddRange(role.m_avatarUnactive);
             data.pos_lev = role.m_avatarPosLevel;
+            foreach (KeyValuePair<int, int> star in role.m_avatarStars)
+            {
+                data.star_level.Add(new avatarStarLevel { id = star.Key, level = star.Value });
+            }
             data.wing_lev = role.m_wingLevel;
             data.wing_exp = role.m_wingExp;
             return data;
