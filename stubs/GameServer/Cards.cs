@@ -29,6 +29,9 @@ public static partial class Replies
         // The star of clothes of the star-up kind, by id (2103 from star 1).
         public Dictionary<int, int> m_avatarStars = new Dictionary<int, int> { { 2103, 1 } };
         public int m_wingLevel = 1;
+        // The wing signs in the sign bag (sign 950001 from the start) and those engraved (position, hole, sign).
+        public List<int> m_signBag = new List<int> { 950001 };
+        public List<destinyPosInfo> m_signs = new List<destinyPosInfo>();
         public int m_wingExp;
         // The constellation being refined (the first beast) and its level.
         public int m_artifactId = 1;
@@ -302,6 +305,11 @@ public static partial class Replies
                 rsp.body.fetterinfoRsp.fetters.Add(new FetterInfo { id = fetter.Key, star = fetter.Value });
             }
             rsp.body.phalanxDataRsp = PhalanxData(role);
+            rsp.body.destinyInfoRsp.equip_info.AddRange(role.m_signs);
+            foreach (int sign in role.m_signBag)
+            {
+                rsp.body.destinyInfoRsp.bag_info.Add(new destinyPosInfo { destiny_id = sign });
+            }
             rsp.body.avatarGetRsp = AvatarData(role);
             rsp.body.SkillUpdataUIRsp = SkillPoints(role);
             rsp.body.titleInfoRsp.actived.AddRange(role.m_titlesActive);
@@ -371,6 +379,31 @@ public static partial class Replies
             rsp.body.avatarStarupRsp = new SCAvatarStarupRsp { star_level = role.m_avatarStars[id] };
         }
 
+        // A sign leaves the bag for the hole; the sign the hole held goes back to the bag.
+        void CS_LOGIC_CMD_WING_ENGRAVING(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CSWingEngravingReq req = body.wingEngravingReq;
+            TakeOffSigns(role, s => s.pos == req.pos && s.index == req.index);
+            role.m_signBag.Remove(req.destiny_id);
+            role.m_signs.Add(new destinyPosInfo { pos = req.pos, index = req.index, destiny_id = req.destiny_id });
+        }
+
+        // Type 1: every sign of the position goes back to the bag; otherwise the hole's.
+        void CS_LOGIC_CMD_WING_UNENGRAVING(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CSWingUnEngravingReq req = body.wingUnEngravingReq;
+            TakeOffSigns(role, s => s.pos == req.pos && (req.type == 1 || s.index == req.index));
+        }
+
+        void TakeOffSigns(Role role, System.Predicate<destinyPosInfo> match)
+        {
+            foreach (destinyPosInfo sign in role.m_signs.FindAll(match))
+            {
+                role.m_signBag.Add(sign.destiny_id);
+            }
+            role.m_signs.RemoveAll(match);
+        }
+
         // A title whose condition the client has checked becomes active from now.
         void CS_CMD_TITLE_ACTIVE_REQ(Role role, CSPackageBody body, SCPackage rsp)
         {
@@ -408,6 +441,11 @@ public static partial class Replies
         void CS_LOGIC_CMD_PHALANX_DATA(Role role, CSPackageBody body, SCPackage rsp)
         {
             rsp.body.phalanxDataRsp = PhalanxData(role);
+            rsp.body.destinyInfoRsp.equip_info.AddRange(role.m_signs);
+            foreach (int sign in role.m_signBag)
+            {
+                rsp.body.destinyInfoRsp.bag_info.Add(new destinyPosInfo { destiny_id = sign });
+            }
         }
 
         // The formation's next level adds a level-1 slot, as the client adds it.
