@@ -352,6 +352,25 @@ public class CardsTests
         });
     }
 
+    // The formation's card choice (the tag match's card window) sets cards 101 and 102 in its two slots.
+    [Fact]
+    public void SettingCardsInTheFormation()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.phalanx_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/phalanx_ui_window/btn2", output);
+            host.Run("click UIRoot/chelunzhan_sec_ui_window/state1ScrollView/ItemParent/101_cardSelectItem", output);
+            host.Run("click UIRoot/chelunzhan_sec_ui_window/state1ScrollView/ItemParent/102_cardSelectItem", output);
+            host.Run("click UIRoot/chelunzhan_sec_ui_window/btn_one_set", output);
+            // The formation window redraws on the card change's event.
+            Assert.True(HostTests.Wait(host, () => Label("UIRoot/phalanx_ui_window/item2/fujiang/star") == "*****"), output.ToString());
+            Assert.False(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.chelunzhan_sec_ui_window));
+            Assert.Equal(101, PhalanxSys.Instance.GetPhalanxPos(1).card.id);
+            Assert.Equal(102, PhalanxSys.Instance.GetPhalanxPos(2).card.id);
+        });
+    }
+
     // Choosing card 102 for the dungeon's fight team puts it in the first place and keeps the team.
     [Fact]
     public void ChosenCardJoinsTheFightTeam()

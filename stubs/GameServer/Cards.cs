@@ -20,6 +20,8 @@ public static partial class Replies
         public int m_phalanxLevel = 1;
         public List<int> m_phalanxSpaces = new List<int> { 1, 1 };
         public int m_phalanxLowSpace;
+        // The card set in each slot, by slot (1-based).
+        public Dictionary<int, int> m_phalanxCards = new Dictionary<int, int>();
         // Looks: the clothes worn (0: the model's own), those owned (2103, of model 2), their strengthen level; the wings' level.
         public int m_avatar;
         public List<int> m_avatarOwn = new List<int> { 2103 };
@@ -90,11 +92,31 @@ public static partial class Replies
             SCPhalanxDataRsp data = new SCPhalanxDataRsp();
             data.level = role.m_phalanxLevel;
             data.low_space = role.m_phalanxLowSpace;
-            foreach (int level in role.m_phalanxSpaces)
-            {
-                data.spaces.Add(new phalanxSpace { card = new CardInfo_one(), level = level });
-            }
+            data.spaces.AddRange(PhalanxSpaces(role));
             return data;
+        }
+
+        List<phalanxSpace> PhalanxSpaces(Role role)
+        {
+            List<phalanxSpace> spaces = new List<phalanxSpace>();
+            for (int i = 0; i < role.m_phalanxSpaces.Count; i++)
+            {
+                int card;
+                role.m_phalanxCards.TryGetValue(i + 1, out card);
+                spaces.Add(new phalanxSpace { card = FindCard(role, card) ?? new CardInfo_one(), level = role.m_phalanxSpaces[i] });
+            }
+            return spaces;
+        }
+
+        // Each slot sent takes its card (0: none).
+        void CS_LOGIC_CMD_PHALANX_SET_CARD(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            foreach (setCardArgs set in body.phalanxSetCardReq.sets)
+            {
+                role.m_phalanxCards[set.space_id] = set.card_id;
+            }
+            rsp.body.phalanxSetCardRsp = new SCPhalanxSetCardRsp();
+            rsp.body.phalanxSetCardRsp.spaces.AddRange(PhalanxSpaces(role));
         }
 
         SCCardData_one_Rsp CardData(Role role)
