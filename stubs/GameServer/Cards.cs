@@ -62,7 +62,7 @@ public static partial class Replies
             {
                 card.jiang_type = int.Parse(w[3]);
                 card.soul_type = int.Parse(w[4]);
-                card.soul_adv = 1;
+                card.soul_adv = card.soul_type > 0 ? 1 : 0;
             }
             cards.Add(card);
         }
