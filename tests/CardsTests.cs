@@ -5,7 +5,7 @@ using System.Threading;
 using Xunit;
 
 // Cards, skills, formation, constellation and looks, driven through their windows in the main city of
-// a new role that starts as newrole.txt says (level 25, cards 101, 102 and 103, the items these jobs spend).
+// a new role that starts as newrole.txt says (level 25, cards 101, 102, 103 and 105, the items these jobs spend).
 public class CardsTests
 {
     static void InMainCity(Action<HostSession, StringWriter> test)
@@ -18,6 +18,17 @@ public class CardsTests
         return HostSession.Find(path).GetComponent<UILabel>().text;
     }
 
+    // A card's soul button from the card list (the soul choice or, once chosen, the soul window), these taps, then
+    // the confirmation's OK.
+    static void FromSoul(HostSession host, StringWriter output, int card, params string[] taps)
+    {
+        host.Run("lua WrapSys.Instance:CCardSys_OpenCardSysWindow()", output);
+        host.Run("click UIRoot/CardSys_ui_window/cardScrollView/ItemParent/" + card + "_cardSysItem", output);
+        host.Run("click UIRoot/cardInfo_ui_window/btn_soul", output);
+        foreach (string tap in taps) host.Run("click UIRoot/" + tap, output);
+        host.Run("click UIRoot/error_ui_window/okbtn", output);
+    }
+
     // The card list holds the owned cards; a star-up from the card's info spends its stone and shows two stars.
     [Fact]
     public void CardListShowsOwnedCardsAndStarUpRaisesOne()
@@ -25,7 +36,7 @@ public class CardsTests
         InMainCity((host, output) =>
         {
             host.Run("lua WrapSys.Instance:CCardSys_OpenCardSysWindow()", output);
-            Assert.Equal(new[] { 101, 102, 103 }, CCardSys.Instance.GetEnableCardList().ConvertAll(c => c.m_id).OrderBy(id => id));
+            Assert.Equal(new[] { 101, 102, 103, 105 }, CCardSys.Instance.GetEnableCardList().ConvertAll(c => c.m_id).OrderBy(id => id));
             host.Run("click UIRoot/CardSys_ui_window/cardScrollView/ItemParent/101_cardSysItem", output);
             Assert.Equal("s", Label("UIRoot/cardInfo_ui_window/cardStar"));
 
@@ -114,8 +125,28 @@ public class CardsTests
             Assert.Equal("clothes 2103", Label("UIRoot/clothes_main_ui_window/bottom_frame/name"));
 
             host.Run("click UIRoot/clothes_main_ui_window/btn_strong_index", output);
-            host.Run("click UIRoot/clothes_main_ui_window/btn_strong", output);
-            Assert.True(HostTests.Wait(host, () => Label("UIRoot/clothes_main_ui_window/bottom_frame/Label_lv") == "LV.2" && PackSys.Instance.GetItemByID(600003).num == 9), output.ToString());
+            // The third strengthening reads the fourth level's cost.
+            for (int level = 2; level <= 4; level++)
+            {
+                host.Run("click UIRoot/clothes_main_ui_window/btn_strong", output);
+                Assert.True(HostTests.Wait(host, () => Label("UIRoot/clothes_main_ui_window/bottom_frame/Label_lv") == "LV." + level && PackSys.Instance.GetItemByID(600003).num == 11 - level), output.ToString());
+            }
+        });
+    }
+
+    // Clothes 2103, owned and of the star-up kind (star 1), chosen, take a star from the star-up tab for a clothes stone.
+    [Fact]
+    public void StarringUpClothes()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.clothes_main_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/clothes_main_ui_window/scroll_view_root/ItemParent/0_clothesShowItem", output);
+            host.Run("click UIRoot/clothes_main_ui_window/btn_adv_index", output);
+            Assert.Equal("[ffe1ad]clothes stone [05d300]10[ffe1ad]/1", Label("UIRoot/clothes_main_ui_window/adv_window/matRoot/mat1/num"));
+            host.Run("click UIRoot/clothes_main_ui_window/btn_adv", output);
+            Assert.True(HostTests.Wait(host, () => CClothesSys.Instance.GetClothesAdvLevelByID(2103) == 2), output.ToString());
+            Assert.Equal("[ffe1ad]clothes stone [05d300]9[ffe1ad]/1", Label("UIRoot/clothes_main_ui_window/adv_window/matRoot/mat1/num"));
         });
     }
 
@@ -191,6 +222,31 @@ public class CardsTests
         });
     }
 
+    // Card 105, woken three times with no soul type, opens the soul choice; the right side (type 2) is chosen and
+    // its soul window follows.
+    [Fact]
+    public void ChoosingTheSoulOfAWokenCard()
+    {
+        InMainCity((host, output) =>
+        {
+            FromSoul(host, output, 105, "select_xianmo_ui_window/right", "select_xianmo_ui_window/btn");
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.lianhun_ui_window)), output.ToString());
+            Assert.Equal(2, CCardSys.Instance.GetEnableCardByID(105).m_soulType);
+            Assert.False(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.select_xianmo_ui_window));
+        });
+    }
+
+    // Card 103's soul (type 1) is turned to type 2 from its soul window's turn button; the card list reloads it so.
+    [Fact]
+    public void TransferringACardsSoul()
+    {
+        InMainCity((host, output) =>
+        {
+            FromSoul(host, output, 103, "lianhun_ui_window/btn_turn", "transfer_ui_window/btn");
+            Assert.True(HostTests.Wait(host, () => !TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.transfer_ui_window) && CCardSys.Instance.GetEnableCardByID(103).m_soulType == 2), output.ToString());
+        });
+    }
+
     // The relation of cards 101 and 102, both owned, is made from its item: one star, one relation made.
     [Fact]
     public void MakingACardRelationGivesItsFirstStar()
@@ -233,7 +289,29 @@ public class CardsTests
             Assert.Equal("[ffe1ad] [f6b202]Lv.1", Label("UIRoot/second_skill_ui_window/bg_title/label_title"));
             host.Run("click UIRoot/second_skill_ui_window/levelup_btn", output);
             Assert.True(HostTests.Wait(host, () => Label("UIRoot/second_skill_ui_window/bg_title/label_title") == "[ffe1ad] [f6b202]Lv.2" && PackSys.Instance.GetMoney() == 49900
-                && Label("UIRoot/second_skill_ui_window/right_root/btn_root/remain_point_value") == "[711505]9/0"), output.ToString());
+                && Label("UIRoot/second_skill_ui_window/right_root/btn_root/remain_point_value").StartsWith("[711505]9/20(")), output.ToString());
+        });
+    }
+
+    // After its level-up to Lv.2 (the advance's lock level) the blade's chosen skill advances: a point, 100 gold and a
+    // stone spent, the advance shown; then a point is bought below the VIP cap of 20.
+    [Fact]
+    public void SkillAdvanceAndBuyingAPoint()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.first_skill_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/first_skill_ui_window/scroll_view_root/ItemParent/weapon_card(Clone)", output);
+            host.Run("click UIRoot/second_skill_ui_window/levelup_btn", output);
+            Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/second_skill_ui_window/right_root/normal/advup_root").activeSelf), output.ToString());
+            host.Run("click UIRoot/second_skill_ui_window/advup_btn", output);
+            Assert.True(HostTests.Wait(host, () => PSkillSys.Instance.GetSkillById(910003).m_adv == 1 && PackSys.Instance.GetItemByID(600001).num == 4
+                && PSkillSys.Instance.m_remainSkillPoint == 8), output.ToString());
+
+            host.Run("click UIRoot/second_skill_ui_window/add_point_btn", output);
+            host.Run("click UIRoot/error_ui_window/okbtn", output);
+            Assert.True(HostTests.Wait(host, () => PSkillSys.Instance.m_buyTimes == 1), output.ToString());
+            Assert.StartsWith("[711505]9/20(", Label("UIRoot/second_skill_ui_window/right_root/btn_root/remain_point_value"));
         });
     }
 
@@ -249,6 +327,47 @@ public class CardsTests
             host.Run("click UIRoot/swings_main_ui_window/btn_strong", output);
             Assert.True(HostTests.Wait(host, () => CClothesSys.Instance.m_curWearWingID.level == 2 && PackSys.Instance.GetItemByID(600004).num == 9), output.ToString());
             Assert.Equal("fsfs", Label("UIRoot/swings_main_ui_window/detail_window/star_num"));
+        });
+    }
+
+    // The wings' sign tab engraves the bag's sign into the first hole from its tips and takes it off again with the
+    // remove-all button; the bond window lists the bond of the sign's relation (cards 101 and 102).
+    [Fact]
+    public void EngravingAndRemovingAWingSign()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.role_base_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/role_base_ui_window/tab/step3", output);
+            host.Run("click UIRoot/swings_main_ui_window/btn_type_sign", output);
+            host.Run("click UIRoot/swings_main_ui_window/bag_scroll_view_root/bagItem_0", output);
+            host.Run("click UIRoot/equip_tips_ui_window/equipbtn", output);
+            UnityEngine.GameObject hole = HostSession.Find("UIRoot/swings_main_ui_window/sign_window/wingSignRoot/equip_1/item_root");
+            Assert.True(HostTests.Wait(host, () => hole.activeSelf && CWingSignSys.Instance.m_dataManager.m_bagDic.Count == 0), output.ToString());
+            host.Run("click UIRoot/swings_main_ui_window/btn_xiexia", output);
+            Assert.True(HostTests.Wait(host, () => !hole.activeSelf && CWingSignSys.Instance.m_dataManager.m_bagDic.Count == 1), output.ToString());
+
+            host.Run("click UIRoot/swings_main_ui_window/btn_jiban", output);
+            Assert.Equal("bond 1", Label("UIRoot/jiban_ui_window/ScorllViewRoot/ItemParent/heroJiabanItem(Clone)/TitleLable"));
+        });
+    }
+
+    // The formation's card choice (the tag match's card window) sets cards 101 and 102 in its two slots.
+    [Fact]
+    public void SettingCardsInTheFormation()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.phalanx_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/phalanx_ui_window/btn2", output);
+            host.Run("click UIRoot/chelunzhan_sec_ui_window/state1ScrollView/ItemParent/101_cardSelectItem", output);
+            host.Run("click UIRoot/chelunzhan_sec_ui_window/state1ScrollView/ItemParent/102_cardSelectItem", output);
+            host.Run("click UIRoot/chelunzhan_sec_ui_window/btn_one_set", output);
+            // The formation window redraws on the card change's event.
+            Assert.True(HostTests.Wait(host, () => Label("UIRoot/phalanx_ui_window/item2/fujiang/star") == "*****"), output.ToString());
+            Assert.False(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.chelunzhan_sec_ui_window));
+            Assert.Equal(101, PhalanxSys.Instance.GetPhalanxPos(1).card.id);
+            Assert.Equal(102, PhalanxSys.Instance.GetPhalanxPos(2).card.id);
         });
     }
 

@@ -13,17 +13,27 @@ public static partial class Replies
         // Skill levels by skill id (the blade's six skills of ResComBoList at level 1) and the points to spend.
         public Dictionary<int, int> m_skills = new Dictionary<int, int> { { 910001, 1 }, { 910002, 1 }, { 910003, 1 }, { 910004, 1 }, { 910005, 1 }, { 910006, 1 } };
         public int m_skillPoint = 10;
+        // Skill advances by skill id (none: 0) and the points bought.
+        public Dictionary<int, int> m_skillAdvs = new Dictionary<int, int>();
+        public int m_pointsBought;
         // The formation: its level, one level per slot (1-based), the slot to raise next (0: none).
         public int m_phalanxLevel = 1;
         public List<int> m_phalanxSpaces = new List<int> { 1, 1 };
         public int m_phalanxLowSpace;
+        // The card set in each slot, by slot (1-based).
+        public Dictionary<int, int> m_phalanxCards = new Dictionary<int, int>();
         // Looks: the clothes worn (0: the model's own), those owned (2103, of model 2), their strengthen level; the wings' level.
         public int m_avatar;
         public List<int> m_avatarOwn = new List<int> { 2103 };
         // Clothes owned but not activated yet (2105, of model 2).
         public List<int> m_avatarUnactive = new List<int> { 2105 };
         public int m_avatarPosLevel = 1;
+        // The star of clothes of the star-up kind, by id (2103 from star 1).
+        public Dictionary<int, int> m_avatarStars = new Dictionary<int, int> { { 2103, 1 } };
         public int m_wingLevel = 1;
+        // The wing signs in the sign bag (sign 950001 from the start) and those engraved (position, hole, sign).
+        public List<int> m_signBag = new List<int> { 950001 };
+        public List<destinyPosInfo> m_signs = new List<destinyPosInfo>();
         public int m_wingExp;
         // The constellation being refined (the first beast) and its level.
         public int m_artifactId = 1;
@@ -52,13 +62,16 @@ public static partial class Replies
             {
                 card.jiang_type = int.Parse(w[3]);
                 card.soul_type = int.Parse(w[4]);
-                card.soul_adv = 1;
+                card.soul_adv = card.soul_type > 0 ? 1 : 0;
             }
             cards.Add(card);
         }
         return cards;
     }
 
+    // A skill advance spends one of this item; the skill points show in the bag as this item.
+    const int SkillAdvItemId = 600001;
+    const int SkillPointId = 110000;
     // A card's star-up spends one of this item and 100 gold (ResCardStarUpList's cost).
     const int CardStarItemId = 600005;
     const int PrestigeId = 100120;
@@ -79,11 +92,31 @@ public static partial class Replies
             SCPhalanxDataRsp data = new SCPhalanxDataRsp();
             data.level = role.m_phalanxLevel;
             data.low_space = role.m_phalanxLowSpace;
-            foreach (int level in role.m_phalanxSpaces)
-            {
-                data.spaces.Add(new phalanxSpace { card = new CardInfo_one(), level = level });
-            }
+            data.spaces.AddRange(PhalanxSpaces(role));
             return data;
+        }
+
+        List<phalanxSpace> PhalanxSpaces(Role role)
+        {
+            List<phalanxSpace> spaces = new List<phalanxSpace>();
+            for (int i = 0; i < role.m_phalanxSpaces.Count; i++)
+            {
+                int card;
+                role.m_phalanxCards.TryGetValue(i + 1, out card);
+                spaces.Add(new phalanxSpace { card = FindCard(role, card) ?? new CardInfo_one(), level = role.m_phalanxSpaces[i] });
+            }
+            return spaces;
+        }
+
+        // Each slot sent takes its card (0: none).
+        void CS_LOGIC_CMD_PHALANX_SET_CARD(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            foreach (setCardArgs set in body.phalanxSetCardReq.sets)
+            {
+                role.m_phalanxCards[set.space_id] = set.card_id;
+            }
+            rsp.body.phalanxSetCardRsp = new SCPhalanxSetCardRsp();
+            rsp.body.phalanxSetCardRsp.spaces.AddRange(PhalanxSpaces(role));
         }
 
         SCCardData_one_Rsp CardData(Role role)
@@ -104,7 +137,9 @@ public static partial class Replies
             rsp.body.cardData_one_Rsp = CardData(role);
             foreach (KeyValuePair<int, int> skill in role.m_skills)
             {
-                rsp.body.SkillDataRsp.skill_data_Rsp.Add(new SkillInfo { id = skill.Key, lev = skill.Value });
+                int adv;
+                role.m_skillAdvs.TryGetValue(skill.Key, out adv);
+                rsp.body.SkillDataRsp.skill_data_Rsp.Add(new SkillInfo { id = skill.Key, lev = skill.Value, adv = adv });
             }
         }
 
@@ -137,6 +172,35 @@ public static partial class Replies
             role.m_skillPoint--;
             role.m_skills[id]++;
             rsp.body.SkillLevUpRsp = new SCLevupSkillRsp { id = id, lev = role.m_skills[id] };
+        }
+
+        // An advance spends a point, 100 gold and a stone (NewResPassiveSkillDescList's cost; with use_diamond, the
+        // stone's diamonds, never paid here).
+        void CS_LOGIC_CMD_SKILL_ADV(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            int id = body.AdvSkillRep.id;
+            if (role.m_skillPoint < 1)
+            {
+                rsp.head.errno = CS_ERRNO.ERRNO_SKILL_LACKPOINT;
+                return;
+            }
+            if (!Change(role, rsp, GoldId, -100, SkillAdvItemId, body.AdvSkillRep.use_diamond ? 0 : -1)) return;
+            role.m_skillPoint--;
+            int adv;
+            role.m_skillAdvs.TryGetValue(id, out adv);
+            role.m_skillAdvs[id] = adv + 1;
+            rsp.body.SkillAdvRsp = new SCAdvSkillRsp { id = id, lev = adv + 1 };
+        }
+
+        // A point bought (its diamonds never paid) comes as the skill point's bag push.
+        void CS_LOGIC_CMD_SKILL_BUYPOINT(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_skillPoint++;
+            role.m_pointsBought++;
+            SCPackageBody push = new SCPackageBody { bagChangePush = new SCBagChangePush() };
+            push.bagChangePush.items.Add(new BagItem { id = SkillPointId, num = role.m_skillPoint });
+            Push(role.m_rid, CS_CMD.CS_LOGIC_CMD_BAG_CHANGE_PUSH, push);
+            rsp.body.skillbuypointRsp = new SCSkillBuyPointRsp { skillpoint = role.m_skillPoint, point_buycount = role.m_pointsBought };
         }
 
         void CS_LOGIC_CMD_GET_CARDDATA_ONE(Role role, CSPackageBody body, SCPackage rsp)
@@ -204,6 +268,28 @@ public static partial class Replies
             rsp.body.cardBurnSoulUpRsp = new SCCardBurnSoulUpRsp { cid = card.id, adv = card.soul_adv, level = card.soul_level };
         }
 
+        // The soul type chosen for a card woken three times: its first grade, no step yet.
+        void CS_CMD_CARD_BURN_SOUL_CHOICE(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CardInfo_one card = FindCard(role, body.cardBurnSoulChoice.cid);
+            card.soul_type = body.cardBurnSoulChoice.type;
+            card.soul_adv = 1;
+            card.soul_level = 0;
+        }
+
+        // The soul turns to the other type (1 or 2), at its grade and steps.
+        void CS_CARD_BURN_SOUL_SWITCH_REQ(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CardInfo_one card = FindCard(role, body.cardBurnSoulSwitch.cid);
+            card.soul_type = 3 - card.soul_type;
+            rsp.body.cardBurnSoulSwitchRsp = new SCCardBurnSoulSwitchRsp { cid = card.id, type = card.soul_type };
+        }
+
+        void CS_CARD_DATA_ONE_REQ(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.cardData_one_Rsp = CardData(role);
+        }
+
         // The famous room of a card: each role that has woken it once, twice, three times, in the tabs 1 to 3.
         void CS_LOGIC_CMD_CARD_MJTANG(Role role, CSPackageBody body, SCPackage rsp)
         {
@@ -241,6 +327,11 @@ public static partial class Replies
                 rsp.body.fetterinfoRsp.fetters.Add(new FetterInfo { id = fetter.Key, star = fetter.Value });
             }
             rsp.body.phalanxDataRsp = PhalanxData(role);
+            rsp.body.destinyInfoRsp.equip_info.AddRange(role.m_signs);
+            foreach (int sign in role.m_signBag)
+            {
+                rsp.body.destinyInfoRsp.bag_info.Add(new destinyPosInfo { destiny_id = sign });
+            }
             rsp.body.avatarGetRsp = AvatarData(role);
             rsp.body.SkillUpdataUIRsp = SkillPoints(role);
             rsp.body.titleInfoRsp.actived.AddRange(role.m_titlesActive);
@@ -301,6 +392,40 @@ public static partial class Replies
             rsp.body.avatarStrengthRsp = data;
         }
 
+        // A star-up spends a clothes stone (ResAvatarStarUpList's cost) and gives the clothes a star.
+        void CS_LOGIC_CMD_AVATAR_STARUP(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            int id = body.avatarStarupReq.ID;
+            if (!Change(role, rsp, ClothesStoneId, -1)) return;
+            role.m_avatarStars[id]++;
+            rsp.body.avatarStarupRsp = new SCAvatarStarupRsp { star_level = role.m_avatarStars[id] };
+        }
+
+        // A sign leaves the bag for the hole; the sign the hole held goes back to the bag.
+        void CS_LOGIC_CMD_WING_ENGRAVING(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CSWingEngravingReq req = body.wingEngravingReq;
+            TakeOffSigns(role, s => s.pos == req.pos && s.index == req.index);
+            role.m_signBag.Remove(req.destiny_id);
+            role.m_signs.Add(new destinyPosInfo { pos = req.pos, index = req.index, destiny_id = req.destiny_id });
+        }
+
+        // Type 1: every sign of the position goes back to the bag; otherwise the hole's.
+        void CS_LOGIC_CMD_WING_UNENGRAVING(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            CSWingUnEngravingReq req = body.wingUnEngravingReq;
+            TakeOffSigns(role, s => s.pos == req.pos && (req.type == 1 || s.index == req.index));
+        }
+
+        void TakeOffSigns(Role role, System.Predicate<destinyPosInfo> match)
+        {
+            foreach (destinyPosInfo sign in role.m_signs.FindAll(match))
+            {
+                role.m_signBag.Add(sign.destiny_id);
+            }
+            role.m_signs.RemoveAll(match);
+        }
+
         // A title whose condition the client has checked becomes active from now.
         void CS_CMD_TITLE_ACTIVE_REQ(Role role, CSPackageBody body, SCPackage rsp)
         {
@@ -326,6 +451,10 @@ public static partial class Replies
             data.own.AddRange(role.m_avatarOwn);
             data.unactive.AddRange(role.m_avatarUnactive);
             data.pos_lev = role.m_avatarPosLevel;
+            foreach (KeyValuePair<int, int> star in role.m_avatarStars)
+            {
+                data.star_level.Add(new avatarStarLevel { id = star.Key, level = star.Value });
+            }
             data.wing_lev = role.m_wingLevel;
             data.wing_exp = role.m_wingExp;
             return data;
@@ -334,6 +463,11 @@ public static partial class Replies
         void CS_LOGIC_CMD_PHALANX_DATA(Role role, CSPackageBody body, SCPackage rsp)
         {
             rsp.body.phalanxDataRsp = PhalanxData(role);
+            rsp.body.destinyInfoRsp.equip_info.AddRange(role.m_signs);
+            foreach (int sign in role.m_signBag)
+            {
+                rsp.body.destinyInfoRsp.bag_info.Add(new destinyPosInfo { destiny_id = sign });
+            }
         }
 
         // The formation's next level adds a level-1 slot, as the client adds it.
