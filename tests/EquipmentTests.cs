@@ -88,21 +88,50 @@ public class EquipmentTests
         });
     }
 
+    // The strengthen window's stone chosen and its button, until the worn hat reaches the level.
+    static void Strengthen(HostSession host, StringWriter output, int level)
+    {
+        System.Collections.Generic.List<WeaponBagItemSelect> materials = (System.Collections.Generic.List<WeaponBagItemSelect>)typeof(QiangHuaNewUIWindow).GetField("m_bagItems", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .GetValue(TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.qianghua_new_ui_window));
+        Tap(host, "UIRoot/qianghua_new_ui_window/qianghua/ScrollView/item_" + materials.FindIndex(m => m.m_item != null && m.m_item.ID == StrongStone), output);
+        host.Run("click UIRoot/qianghua_new_ui_window/qianghua/btn_qianghua", output);
+        Assert.True(HostTests.Wait(host, () => EquipSys.Instance.GetEquipedEquip((int)EquipPos.Hat).m_strengthLv == level), output.ToString());
+    }
+
     [Fact]
     public void StrengtheningWornGearRaisesItsLevelAndSpendsTheStone()
     {
         InMainCity((host, output) =>
         {
             WornHatTips(host, output, "upgradebtn");
-            System.Collections.Generic.List<WeaponBagItemSelect> materials = (System.Collections.Generic.List<WeaponBagItemSelect>)typeof(QiangHuaNewUIWindow).GetField("m_bagItems", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .GetValue(TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.qianghua_new_ui_window));
-            Tap(host, "UIRoot/qianghua_new_ui_window/qianghua/ScrollView/item_" + materials.FindIndex(m => m.m_item != null && m.m_item.ID == StrongStone), output);
-            host.Run("click UIRoot/qianghua_new_ui_window/qianghua/btn_qianghua", output);
-            Assert.True(HostTests.Wait(host, () => EquipSys.Instance.GetEquipedEquip((int)EquipPos.Hat).m_strengthLv == 1), output.ToString());
+            Strengthen(host, output, 1);
             // The chosen stones are gone (a tap chooses one; the press timer of a slow frame may add one more).
             Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(StrongStone).num < 5));
             host.Frames(2);
             Assert.Equal("+1", HostSession.Find("UIRoot/weapon_main_ui_window/equip1/num").GetComponent<UILabel>().text);
+            Assert.Equal("", output.ToString());
+        });
+    }
+
+    // Past +1 each level has its row (ResEquipUpgradeList), which the piece's attributes read: at +3 its
+    // awake still shows the advance.
+    [Fact]
+    public void StrengtheningWornGearToThreeKeepsItsAwakeWorking()
+    {
+        InMainCity((host, output) =>
+        {
+            WornHatTips(host, output, "upgradebtn");
+            for (int level = 1; level <= 3; level++)
+            {
+                Strengthen(host, output, level);
+                Thread.Sleep(600);
+            }
+            host.Frames(2);
+            Assert.Equal("+3", HostSession.Find("UIRoot/weapon_main_ui_window/equip1/num").GetComponent<UILabel>().text);
+            Tap(host, "UIRoot/weapon_main_ui_window/equip1", output);
+            Tap(host, "UIRoot/equip_tips_ui_window/awakebtn", output);
+            host.Run("click UIRoot/qianghua_new_ui_window/juexing/content_right/btn_awake", output);
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.New_EquipAdvUp_ui_window)), output.ToString());
             Assert.Equal("", output.ToString());
         });
     }
