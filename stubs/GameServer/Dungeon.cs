@@ -17,6 +17,8 @@ public static partial class Replies
         // chapterID to the star boxes taken (typeID, status 1).
         public Dictionary<int, List<Badge>> m_badges = new Dictionary<int, List<Badge>>();
         public int m_powerBought;
+        // Revives bought in the level being fought.
+        public int m_revives;
     }
 
     const int SweepTicketId = 100080;
@@ -103,13 +105,31 @@ public static partial class Replies
         {
             int mapID = body.pworldStartReq.mapID;
             if (!Change(role, rsp, StaminaId, -(int)ms_levels[mapID]["consume"])) return;
+            role.m_revives = 0;
             rsp.body.pworldStartRsp = new SCPworldStartRsp();
             rsp.body.pworldStartRsp.friendInfo = new ExpeditionOpponent();
             rsp.body.pworldStartRsp.mysticInfo = new MysticInfo();
             rsp.body.pworldStartRsp.random.AddRange(new[] { 1, 2, 3 });
         }
 
-        // A won level is cleared with its three stars, its drops and exp.
+        // Whether the fight the client reports meets a level's star condition (ResMapList condition: ID the
+        // kind, value its bound), as CFightInfoSys.CheckIDIsReach judges it during the fight.
+        static bool StarMet(CSPworldFinishReq req, JsonData condition)
+        {
+            int value = int.Parse((string)condition["value"]);
+            switch ((int)condition["ID"])
+            {
+                case 1: return req.hp >= value;
+                case 2: return req.hit <= value;
+                case 3: return req.used_time <= value;
+                case 5: return req.cardNum < value;
+                case 6: return req.unique != 2;
+                case 8: return req.boss == 2;
+                default: return true;
+            }
+        }
+
+        // A won level is cleared with the star conditions its fight met (a star once met stays), its drops and exp.
         void CS_LOGIC_CMD_PWORLD_FINISH(Role role, CSPackageBody body, SCPackage rsp)
         {
             CSPworldFinishReq req = body.pworldFinishReq;
@@ -117,19 +137,21 @@ public static partial class Replies
             rsp.body.pworldFinishRsp = finish;
             finish.mapID = req.mapID;
             if (req.status != 1) return;
+            JsonData conditions = ms_levels[req.mapID]["condition"];
             Map map;
             if (!role.m_maps.TryGetValue(req.mapID, out map))
             {
                 map = new Map { mapID = req.mapID };
-                for (int i = 0; i < 3; i++) map.star.Add(new MapStar());
+                for (int i = 0; i < conditions.Count; i++) map.star.Add(new MapStar());
                 role.m_maps[req.mapID] = map;
             }
             map.status = 1;
             map.time++;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < conditions.Count; i++)
             {
-                map.star[i].status = 1;
-                finish.starCond.Add(new starReward { typeID = i + 1, curr = 1, status = 2, items = new CSItem() });
+                bool met = StarMet(req, conditions[i]);
+                if (met) map.star[i].status = 1;
+                finish.starCond.Add(new starReward { typeID = i + 1, curr = met ? 1 : 0, status = met ? 2 : 0, items = new CSItem() });
             }
             finish.dropItems.AddRange(LevelDrops(req.mapID));
             finish.exp = LevelExp;
@@ -137,8 +159,11 @@ public static partial class Replies
             Change(role, rsp, Deltas(finish.dropItems, 1).ToArray());
         }
 
+        // A revive in the level takes 20 diamonds, the second 40 (HandleLevelEndWindow.HandleReviveProcess).
         void CS_LOGIC_CMD_PWORLD_REVIVE(Role role, CSPackageBody body, SCPackage rsp)
         {
+            if (!Change(role, rsp, DiamondId, -20 * (role.m_revives + 1))) return;
+            role.m_revives++;
             rsp.body.pworldReviveRsp = new SCPworldReviveRsp();
         }
 
@@ -161,10 +186,21 @@ public static partial class Replies
             role.m_exp += LevelExp * times;
         }
 
-        // A chapter's star box: its reward (ResChapterList reward, by the box's place) once.
+        // A chapter's star box: its reward (ResChapterList reward, by the box's place) once, when every level
+        // of the box's difficulty in the chapter has all its stars (FuBenWindow.sendGetrewardReq).
         void CS_LOGIC_CMD_PWORLD_GETREWARD(Role role, CSPackageBody body, SCPackage rsp)
         {
             CSPworldGetrewardReq req = body.pworldGetrewardReq;
+            foreach (JsonData level in ms_levels.Values)
+            {
+                Map map;
+                if ((int)level["chapter"] == req.chapterID % 100 && (int)level["difficult"] == req.difficultID
+                    && (!role.m_maps.TryGetValue((int)level["ID"], out map) || map.star.Exists(s => s.status != 1)))
+                {
+                    rsp.head.errno = CS_ERRNO.COMMON_ERROR;
+                    return;
+                }
+            }
             JsonData reward = ms_chapters[req.chapterID % 100]["reward"][req.difficultID - 1];
             CSItem item = new CSItem { id = (int)reward["id"], num = (int)reward["num"] };
             if (!Change(role, rsp, item.id, item.num)) return;
