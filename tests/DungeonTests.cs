@@ -42,17 +42,23 @@ public class DungeonTests
     // shown), then the exit back to the main city.
     static void WinAndExit(HostSession host, StringWriter output)
     {
-        if (AutoAttackSys.instance.m_currentAAT == AutoAttackSys.AutoAttackType.AAT_None) host.Run("click UIRoot/play_ui_window/Autobtn", output);
+        AutoFight(host, output);
         Assert.True(HostTests.Wait(host, () => Mgr.CheckWindowOpen(TortaDorWindowEnum.LevelEnd_ui_window)
             && HostSession.Find("UIRoot/LevelEnd_ui_window/Gain_exp/txt_exp_value").GetComponent<UILabel>().text == "100"), output.ToString());
         host.Run("click UIRoot/LevelEnd_ui_window/Exit_btn", output);
         BackInCity(host, output);
     }
 
+    // The auto fight switched on, unless it is still on from an earlier level.
+    static void AutoFight(HostSession host, StringWriter output)
+    {
+        if (AutoAttackSys.instance.m_currentAAT == AutoAttackSys.AutoAttackType.AAT_None) host.Run("click UIRoot/play_ui_window/Autobtn", output);
+    }
+
     // The auto fight walks through the door, which wakes the wave, and is switched off there.
     static void WakeWaveWithoutAutoFight(HostSession host, StringWriter output)
     {
-        host.Run("click UIRoot/play_ui_window/Autobtn", output);
+        AutoFight(host, output);
         Assert.True(HostTests.Wait(host, () => GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Normal), output.ToString());
         Thread.Sleep(400);
         host.Run("click UIRoot/play_ui_window/Autobtn", output);
@@ -84,7 +90,7 @@ public class DungeonTests
 
             // The hero walks through the pass's door (which wakes the wave), kills the two
             // monsters and their chief, and the victory sends PWORLD_FINISH.
-            host.Run("click UIRoot/play_ui_window/Autobtn", output);
+            AutoFight(host, output);
             Assert.True(HostTests.Wait(host, () => GameState.GetLevelStateType() != GameState.ELevelStateType.Level_MonsterStandBy), output.ToString());
             Assert.True(GameTargetManager.CreateInstance().GetPlayer().transform.position.z > start.z + 2f);
             Assert.True(HostTests.Wait(host, () => Mgr.CheckWindowOpen(TortaDorWindowEnum.LevelEnd_ui_window)
@@ -139,7 +145,7 @@ public class DungeonTests
         HostTests.InMainCityWithSettings((host, output) =>
         {
             EnterLevel(host, output, 1);
-            host.Run("click UIRoot/play_ui_window/Autobtn", output);
+            AutoFight(host, output);
             Assert.True(HostTests.Wait(host, () => Mgr.CheckWindowOpen(TortaDorWindowEnum.LevelEnd_ui_window)
                 && HostSession.Find("UIRoot/LevelEnd_ui_window/btn_below").activeSelf), output.ToString());
             host.Run("click UIRoot/LevelEnd_ui_window/Again_btn", output);
@@ -206,7 +212,7 @@ public class DungeonTests
             WakeWaveWithoutAutoFight(host, output);
             PlayerData hero = CPlayer.GetSelf();
             Assert.True(HostTests.Wait(host, () => hero.m_currentHP < hero.m_maxHP.m_totalValue / 2), output.ToString());
-            host.Run("click UIRoot/play_ui_window/Autobtn", output);
+            AutoFight(host, output);
             Assert.True(HostTests.Wait(host, () => Mgr.CheckWindowOpen(TortaDorWindowEnum.LevelEnd_ui_window)
                 && HostSession.Find("UIRoot/LevelEnd_ui_window/2star").activeSelf), output.ToString());
             Assert.False(HostSession.Find("UIRoot/LevelEnd_ui_window/3star").activeSelf);
