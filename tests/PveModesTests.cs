@@ -290,4 +290,43 @@ public class PveModesTests
             Assert.True(HostTests.Wait(host, () => grabs.text == "4/3" && YunBiaoSys.Instance.MyRobBuyTime == 1 && PackSys.Instance.GetDiamond() == diamonds - 20), grabs.text);
         });
     }
+
+    // The tower's sweep (main_saodang_ui_window, HandleFirstSaoDangWindow) from floor 1 to the record's best
+    // floor 5: TOWER_SWEEP takes the diamonds of the one fifth floor (ResConstantList 802025) and gives the
+    // floors' rewards, the result window opens and the tower goes on at floor 6.
+    [Fact]
+    public void TowerSweepTakesItsDiamondsAndGoesOnPastTheBestFloor()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("click mainCity3D_ui_window/tongtiantaBtn", output);
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.tongtianta_ui_window)));
+            Tap(host, output, "UIRoot/tongtianta_ui_window/btn_saodang", TortaDorWindowEnum.main_saodang_ui_window);
+            Assert.Equal("x20", HostSession.Find("UIRoot/main_saodang_ui_window/TYPE_Tower/cost_root/saodang_cost").GetComponent<UILabel>().text);
+            Tap(host, output, "UIRoot/main_saodang_ui_window/BTN_TYPE_1/ok_type_1", TortaDorWindowEnum.show_saodang_ui_window);
+            Assert.True(HostTests.Wait(host, () => TowerSys.Instance.GetCurLevel() == 6), "floor");
+            Assert.Equal(1980, PackSys.Instance.GetDiamond());
+            Assert.Equal(10, PackSys.Instance.GetItemByID(600001).num);
+        });
+    }
+
+    // The gold activity's sweep (money_saodang_ui_window, HandleSaoDangMainWindow): ACTIVITY_SWEEP spends
+    // the two fights left for their diamonds (ResConstantList 80048 each) and gives their rewards, shown in
+    // the sweep's victory window.
+    [Fact]
+    public void GoldActivitySweepSpendsTheFightsLeftForDiamonds()
+    {
+        InMainCity((host, output) =>
+        {
+            CMoneyActivitySys sys = CMoneyActivitySys.Instance;
+            host.Run("click mainCity3D_ui_window/nanbeiBtn", output);
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.money_main_ui_window) && sys.CheckIsRequstCDTimeFromNet()));
+            Tap(host, output, "UIRoot/money_main_ui_window/btn_gold/saoDang", TortaDorWindowEnum.money_saodang_ui_window);
+            Assert.Equal("X20", HostSession.Find("UIRoot/money_saodang_ui_window/txt_saodang_cost").GetComponent<UILabel>().text);
+            Tap(host, output, "UIRoot/money_saodang_ui_window/ok_btn", TortaDorWindowEnum.saodang_victory_ui_window);
+            Assert.Equal(0, sys.getActivityFightTimeByType(ActivityType.Activity_Gold));
+            Assert.Equal(1980, PackSys.Instance.GetDiamond());
+            Assert.Equal(7, PackSys.Instance.GetItemByID(600001).num);
+        });
+    }
 }

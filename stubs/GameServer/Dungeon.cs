@@ -142,14 +142,16 @@ public static partial class Replies
             rsp.body.pworldReviveRsp = new SCPworldReviveRsp();
         }
 
-        // Sweeping a cleared level takes a ticket and the level's stamina each time and gives its drops and exp.
+        // Sweeping a cleared level takes a ticket (the runs no ticket covers, diamondTimes, the diamonds of
+        // ResConstantList 10024 each) and the level's stamina each time and gives its drops and exp.
         void CS_LOGIC_CMD_PWORLD_SWEEP(Role role, CSPackageBody body, SCPackage rsp)
         {
             CSPworldSweepReq req = body.pworldSweepReq;
             int times = req.sweepTimes;
             List<CSItem> drops = LevelDrops(req.mapID);
             List<int> deltas = Deltas(drops, times);
-            deltas.AddRange(new[] { SweepTicketId, -times, StaminaId, -(int)ms_levels[req.mapID]["consume"] * times });
+            deltas.AddRange(new[] { SweepTicketId, req.diamondTimes - times, DiamondId, -req.diamondTimes * ConstantValue(10024),
+                StaminaId, -(int)ms_levels[req.mapID]["consume"] * times });
             if (!Change(role, rsp, deltas.ToArray())) return;
             rsp.body.pworldSweepRsp = new SCPworldSweepRsp();
             for (int i = 0; i < times; i++)

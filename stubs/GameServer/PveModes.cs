@@ -245,7 +245,9 @@ public static partial class Replies
             Change(role, rsp, PveModeReward, 1);
         }
 
-        // A sweep clears the floors up to the best one, each giving its reward.
+        // A sweep clears the floors up to the best one, each giving its reward, for a coupon (40066) when the
+        // role holds one, otherwise the diamonds of ResConstantList 802025 each fifth floor among them (as
+        // the client's TowerSaoDangCost counts).
         void CS_LOGIC_CMD_TOWER_SWEEP(Role role, CSPackageBody body, SCPackage rsp)
         {
             CSTowerSweepReq req = body.towerSweepReq;
@@ -253,8 +255,9 @@ public static partial class Replies
             int to = System.Math.Min(req.dst_layer, role.m_towerBest);
             if (to >= from)
             {
+                int[] cost = Count(role, 40066) > 0 ? new[] { 40066, -1 } : new[] { DiamondId, -(to / 5 - (from - 1) / 5) * ConstantValue(802025) };
+                if (!Change(role, rsp, PveModeReward, to - from + 1, cost[0], cost[1])) return;
                 role.m_towerLayer[req.type] = to + 1;
-                Change(role, rsp, PveModeReward, to - from + 1);
             }
             rsp.body.towerSweepRsp = new SCTowerSweepRsp { type = req.type, curr_layer = role.m_towerLayer[req.type] };
         }

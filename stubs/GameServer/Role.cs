@@ -38,6 +38,7 @@ public static partial class Replies
         lock (ms_lock)
         {
             ms_startLevel = 1;
+            ms_startTowerBest = 0;
             ms_startItems.Clear();
             ms_startCards.Clear();
             ms_prices.Clear();
@@ -49,6 +50,7 @@ public static partial class Replies
                 else if (w[0] == "item") ms_startItems.Add(new[] { int.Parse(w[1]), int.Parse(w[2]) });
                 else if (w[0] == "card") ms_startCards.Add(w);
                 else if (w[0] == "table") ReadPrices(ms_tables = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), w[1]));
+                else if (w[0] == "tower") ms_startTowerBest = int.Parse(w[1]);
                 else if (w[0] == "dungeon") ReadDungeon(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), w[1]));
             }
         }
@@ -71,6 +73,7 @@ public static partial class Replies
         role.m_model = model;
         role.m_rtime = Now();
         role.m_level = ms_startLevel;
+        role.m_towerBest = ms_startTowerBest;
         foreach (int[] item in ms_startItems)
         {
             role.m_bag[item[0]] = item[1];

@@ -1,0 +1,39 @@
+// Stand-in for the game's server (not the real server): the sweeps' prices, as the client's constants
+// table says (ResConstantList: 10024 a dungeon run that no ticket covers, 802025 a tower floor, 80048 a
+// gold/exp/equipment activity fight, 80049 a beauty fight), and the activities' sweep.
+using tortador;
+
+public static partial class Replies
+{
+    // The best tower floor a new role has cleared ("tower N" in the settings).
+    static int ms_startTowerBest;
+
+    // A value of the client's constants table, or 0 when it has no such row.
+    static int ConstantValue(int id)
+    {
+        LitJson.JsonData row = TableRow("ResConstantList", id);
+        return row == null ? 0 : (int)row["value"];
+    }
+
+    partial class Session
+    {
+        // An activity's sweep spends the type's fights left, for its ticket (40063 gold/exp/equipment,
+        // 40064 the beauty) when the role holds one, otherwise for their diamonds, and gives each fight's
+        // reward.
+        void CS_LOGIC_CMD_ACTIVITY_SWEEP(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            int type = body.activitySweepReq.type;
+            int times;
+            role.m_activityTimes.TryGetValue(type, out times);
+            bool beauty = type >= 3 && type <= 5;
+            int ticket = beauty ? 40064 : 40063;
+            bool ok = Count(role, ticket) > 0
+                ? Change(role, rsp, ticket, -1, PveModeReward, times)
+                : Change(role, rsp, DiamondId, -times * ConstantValue(beauty ? 80049 : 80048), PveModeReward, times);
+            if (!ok) return;
+            role.m_activityTimes[type] = 0;
+            rsp.body.activitySweepRsp = new SCActivitySweepRsp();
+            rsp.body.activitySweepRsp.items.Add(new CSItem { id = PveModeReward, num = times });
+        }
+    }
+}
