@@ -131,4 +131,21 @@ public class SocialTests
             Assert.True(HostTests.Wait(host, () => pack.GetDiamond() == 2010 && TaskSys.Instance.CheckActReceived(1)), output.ToString());
         });
     }
+
+    // The role screen's activation code (code_tips_ui_window, HandlePortraitActiveCodeWindow): CHANGE_CODE
+    // refuses the unknown code, and the error window shows the refusal.
+    [Fact]
+    public void AnUnknownActivationCodeIsRefused()
+    {
+        InMainCity((host, output) =>
+        {
+            PortraitSys.Instance.ShowPortraitInfoWindow(true);
+            host.Run("click UIRoot/myid_ui_window/btn_activecode", output);
+            Assert.True(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.code_tips_ui_window));
+            host.Run("type UIRoot/code_tips_ui_window/input_code GIFT2024", output);
+            host.Run("click UIRoot/code_tips_ui_window/btn_sure", output);
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.error_ui_window)
+                && HostSession.Find("UIRoot/error_ui_window/content").GetComponent<UILabel>().text.EndsWith(((int)CS_ERRNO.ERROR_GIFT_BAG_CODE_NOT_EXIST).ToString())), output.ToString());
+        });
+    }
 }
