@@ -167,6 +167,23 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, false);
     }
 
+    // The main window's first-recharge gift (as its Lua button calls it) opens vipcharge_sec_ui_window
+    // (FristFlushGift) with the gift of ResAwarditemList 400010: its card's model and 5 stones; its charge
+    // button goes to the charge page, and nothing is paid: the role stays without a first recharge.
+    [Fact]
+    public void FirstRechargeGiftShowsTheGiftAndGoesToTheChargePage()
+    {
+        VipSys.Instance.HandleMainVipGiftBtnClick();
+        Assert.True(Open(TortaDorWindowEnum.vipcharge_sec_ui_window), m_output.ToString());
+        Assert.Equal("5", HostSession.Find("UIRoot/vipcharge_sec_ui_window/price/item2/num").GetComponent<UILabel>().text);
+        Assert.True(HostTests.Wait(m_host, () => HostSession.Find("UIRoot/vipcharge_sec_ui_window/cardModelRoot").transform.childCount == 1), "card model");
+        Tap("UIRoot/vipcharge_sec_ui_window/btn_charge");
+        Assert.True(Open(TortaDorWindowEnum.charge__ui_window), m_output.ToString());
+        Assert.False(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.vipcharge_sec_ui_window));
+        Assert.False(VipSys.Instance.IsEverFlush());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.charge__ui_window, false);
+    }
+
     // The top bar's stamina button opens the stamina purchase (the not-enough window for 100010):
     // diamonds go, stamina comes.
     [Fact]
