@@ -246,4 +246,20 @@ public class EquipmentTests
             Assert.Equal("", output.ToString());
         });
     }
+
+    // The equipment tab's detail button: the role's attribute totals in attr_tips_ui_window
+    // (HandleAttributeWindow), under the title its opener sets.
+    [Fact]
+    public void DetailButtonShowsTheRolesAttributeTotals()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run(Role, output);
+            host.Frames(5);
+            Tap(host, "UIRoot/weapon_main_ui_window/btn", output);
+            Assert.True(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.attr_tips_ui_window));
+            Assert.EndsWith("103049", Label("UIRoot/attr_tips_ui_window/title_label"));
+            Assert.Contains("103041:", Label("UIRoot/attr_tips_ui_window/scroll_view_root/ItemParent/DescItem(Clone)"));
+        });
+    }
 }
