@@ -86,4 +86,20 @@ public class DungeonTests
             Assert.Equal(34, PhysicalPower.CreateInstance().getPhysical());
         });
     }
+
+    // A chapter's star box not yet reached shows its reward (tips_fuben_ui_window, HandleRewardTipsWindow,
+    // from the chapter's ResChapterList reward) instead of taking it.
+    [Fact]
+    public void AStarBoxNotReachedShowsItsReward()
+    {
+        HostTests.InMainCityWithSettings((host, output) =>
+        {
+            host.Run("click mainCity3D_ui_window/fubenRoot/fubenBtn", output);
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.fuben_ui_window)), output.ToString());
+            Thread.Sleep(400);
+            host.Run("click UIRoot/fuben_ui_window/icon_box1", output);
+            Assert.True(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.tips_fuben_ui_window));
+            Assert.Equal("gold×100", HostSession.Find("UIRoot/tips_fuben_ui_window/item_root/tips_fuben_item0/label2").GetComponent<UILabel>().text);
+        });
+    }
 }
