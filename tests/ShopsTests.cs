@@ -271,6 +271,26 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.role_base_ui_window, false);
     }
 
+    // The new role's random bag (ResItemsList 950001, type 12) in the role screen's gear bag opens
+    // secret_case_ui_window (HandleRandomBagOpenWindow) on one of the two; its ok opens it (BAG_GIFT_USE):
+    // the bag goes, its two stones come and the reward window shows them.
+    [Fact]
+    public void RandomBagFromTheGearBagOpensIntoItsContents()
+    {
+        int stones = PackSys.Instance.GetItemByID(600001).num;
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.role_base_ui_window, true);
+        m_host.Frames(5);
+        Tap("UIRoot/weapon_main_ui_window/packRoot/ScrollView_big/packItem_" + CWeaponBagItemViewMgr.m_currentView.m_bagItems.FindIndex(cell => cell.m_item != null && cell.m_item.ID == 950001));
+        Assert.True(Open(TortaDorWindowEnum.secret_case_ui_window), m_output.ToString());
+        Assert.Equal("1/2", HostSession.Find("UIRoot/secret_case_ui_window/case_open/choose_num/num").GetComponent<UILabel>().text);
+        Tap("UIRoot/secret_case_ui_window/okbtn");
+        Assert.True(Open(TortaDorWindowEnum.wancheng_ui_window), m_output.ToString());
+        Assert.Equal(stones + 2, PackSys.Instance.GetItemByID(600001).num);
+        Assert.Equal(1, PackSys.Instance.GetItemByID(950001).num);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.wancheng_ui_window, false);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.role_base_ui_window, false);
+    }
+
     // Short of gold, the not-enough window (opened from Lua) lists the ways to get it (ResCurrencyguideList).
     [Fact]
     public void NotEnoughGoldListsWhereToGetIt()

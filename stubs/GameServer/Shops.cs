@@ -14,7 +14,7 @@ public static partial class Replies
     };
     static Dictionary<int, int> ms_shopCoin = new Dictionary<int, int> { { 1, GoldId }, { 2, DiamondId } };
     // A gift's contents (id, num), as ResAwarditemList gives them.
-    static Dictionary<int, int[]> ms_giftContents = new Dictionary<int, int[]> { { 700001, new[] { 600001, 3 } } };
+    static Dictionary<int, int[]> ms_giftContents = new Dictionary<int, int[]> { { 700001, new[] { 600001, 3 } }, { 950001, new[] { 600001, 2 } } };
     // A paid refresh costs the next of these (the shop row's changecons), in the store's coin.
     static int[] ms_refreshCost = { 10, 20, 50 };
 
@@ -133,7 +133,9 @@ public static partial class Replies
                 return;
             }
             int[] content = ms_giftContents[body.bagGiftUseReq.id];
-            Change(role, rsp, body.bagGiftUseReq.id, -body.bagGiftUseReq.num, content[0], content[1] * body.bagGiftUseReq.num);
+            if (!Change(role, rsp, body.bagGiftUseReq.id, -body.bagGiftUseReq.num, content[0], content[1] * body.bagGiftUseReq.num)) return;
+            rsp.body.bagGiftUseRsp = new SCBagGiftUseRsp();
+            rsp.body.bagGiftUseRsp.items.Add(new CSItem { id = content[0], num = content[1] * body.bagGiftUseReq.num });
         }
 
         void CS_LOGIC_CMD_INFO__Shops(Role role, CSPackageBody body, SCPackage rsp)
