@@ -218,4 +218,42 @@ public class DungeonTests
             Assert.False(HostSession.Find("UIRoot/LevelEnd_ui_window/3star").activeSelf);
         });
     }
+
+    // The won level's sweep ten with 6 tickets: the notice (notice_tips_ui_window, FuBenSaoDangSecWindow)
+    // asks for the 4 runs no ticket covers, and its yes sends PWORLD_SWEEP, which takes the tickets, 40
+    // diamonds (ResConstantList 10024 each) and 60 stamina; the sweep's window lists the runs.
+    [Fact]
+    public void SweepTenWithTooFewTicketsTakesDiamondsForTheRest()
+    {
+        HostTests.InMainCityWithSettings((host, output) =>
+        {
+            EnterLevel(host, output, 1);
+            WinAndExit(host, output);
+            OpenLevel(host, output, 1);
+            Assert.Equal(6, PackSys.Instance.GetItemByID(100080).num);
+            host.Run("click UIRoot/fuben_level_ui_window/btn_saodang_ten", output);
+            Assert.True(HostTests.Wait(host, () => Mgr.CheckWindowOpen(TortaDorWindowEnum.notice_tips_ui_window)), output.ToString());
+            Thread.Sleep(400);
+            host.Run("click UIRoot/notice_tips_ui_window/YesBtn", output);
+            Assert.True(HostTests.Wait(host, () => Mgr.CheckWindowOpen(TortaDorWindowEnum.fuben_saodang_ui_window)), output.ToString());
+            Assert.Equal(1960, Diamonds());
+            Assert.Equal(34, PhysicalPower.CreateInstance().getPhysical());
+        });
+    }
+
+    // A chapter's star box not yet reached shows its reward (tips_fuben_ui_window, HandleRewardTipsWindow,
+    // from the chapter's ResChapterList reward) instead of taking it.
+    [Fact]
+    public void AStarBoxNotReachedShowsItsReward()
+    {
+        HostTests.InMainCityWithSettings((host, output) =>
+        {
+            host.Run("click mainCity3D_ui_window/fubenRoot/fubenBtn", output);
+            Assert.True(HostTests.Wait(host, () => Mgr.CheckWindowOpen(TortaDorWindowEnum.fuben_ui_window)), output.ToString());
+            Thread.Sleep(400);
+            host.Run("click UIRoot/fuben_ui_window/icon_box1", output);
+            Assert.True(Mgr.CheckWindowOpen(TortaDorWindowEnum.tips_fuben_ui_window));
+            Assert.Equal("gold×100", HostSession.Find("UIRoot/tips_fuben_ui_window/item_root/tips_fuben_item0/label2").GetComponent<UILabel>().text);
+        });
+    }
 }

@@ -192,6 +192,23 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.vip_ui_window, false);
     }
 
+    // The main window's first-recharge gift (as its Lua button calls it) opens vipcharge_sec_ui_window
+    // (FristFlushGift) with the gift of ResAwarditemList 400010: its card's model and 5 stones; its charge
+    // button goes to the charge page, and nothing is paid: the role stays without a first recharge.
+    [Fact]
+    public void FirstRechargeGiftShowsTheGiftAndGoesToTheChargePage()
+    {
+        VipSys.Instance.HandleMainVipGiftBtnClick();
+        Assert.True(Open(TortaDorWindowEnum.vipcharge_sec_ui_window), m_output.ToString());
+        Assert.Equal("5", HostSession.Find("UIRoot/vipcharge_sec_ui_window/price/item2/num").GetComponent<UILabel>().text);
+        Assert.True(HostTests.Wait(m_host, () => HostSession.Find("UIRoot/vipcharge_sec_ui_window/cardModelRoot").transform.childCount == 1), "card model");
+        Tap("UIRoot/vipcharge_sec_ui_window/btn_charge");
+        Assert.True(Open(TortaDorWindowEnum.charge__ui_window), m_output.ToString());
+        Assert.False(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.vipcharge_sec_ui_window));
+        Assert.False(VipSys.Instance.IsEverFlush());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.charge__ui_window, false);
+    }
+
     // A gift bought in the store opens from the bag (btn_more, pricebag_ui_window): its contents come.
     [Fact]
     public void GiftFromTheBagOpensIntoItsContents()
@@ -260,6 +277,26 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         Tap("UIRoot/pricebag_ui_window/okbtn");
         Assert.True(HostTests.Wait(m_host, () => PackSys.Instance.GetItemByID(600001).num == stones + 2), m_output.ToString());
         Assert.True(HostTests.Wait(m_host, () => AwardItemSys.Instance.GetAwardItemGetTime(700003) == 0));
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.role_base_ui_window, false);
+    }
+
+    // The new role's random bag (ResItemsList 950002, type 12) in the role screen's gear bag opens
+    // secret_case_ui_window (HandleRandomBagOpenWindow) on one of the two; its ok opens it (BAG_GIFT_USE):
+    // the bag goes, its two stones come and the reward window shows them.
+    [Fact]
+    public void RandomBagFromTheGearBagOpensIntoItsContents()
+    {
+        int stones = PackSys.Instance.GetItemByID(600001).num;
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.role_base_ui_window, true);
+        m_host.Frames(5);
+        Tap("UIRoot/weapon_main_ui_window/packRoot/ScrollView_big/packItem_" + CWeaponBagItemViewMgr.m_currentView.m_bagItems.FindIndex(cell => cell.m_item != null && cell.m_item.ID == 950002));
+        Assert.True(Open(TortaDorWindowEnum.secret_case_ui_window), m_output.ToString());
+        Assert.Equal("1/2", HostSession.Find("UIRoot/secret_case_ui_window/case_open/choose_num/num").GetComponent<UILabel>().text);
+        Tap("UIRoot/secret_case_ui_window/okbtn");
+        Assert.True(Open(TortaDorWindowEnum.wancheng_ui_window), m_output.ToString());
+        Assert.Equal(stones + 2, PackSys.Instance.GetItemByID(600001).num);
+        Assert.Equal(1, PackSys.Instance.GetItemByID(950002).num);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.wancheng_ui_window, false);
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.role_base_ui_window, false);
     }
 
