@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
@@ -174,6 +175,10 @@ public class PveModesTests
                 Fight(host, output, "UIRoot/qiangduo_revenge_ui_window/playbtn", GameType.TYPE_Snatch);
                 Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.qiangduo_victory_ui_window)
                     && SnatchVictoryWindow.m_SnatchData.isGot && PackSys.Instance.GetItemByID(26101).num == 1), "victory");
+                // Snatched again, the host's role loses the fragment (its bag pushed).
+                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_SNATCH_START, new CSPackageBody { snatchStartReq = new CSSnatchStartReq { rid = CAccMgr.Instance.RID, isPlayer = true, id = 26101 } }, 0);
+                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_SNATCH_FINISH, new CSPackageBody { snatchFinishReq = new CSSnatchFinishReq { status = 1 } }, 0);
+                Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(26101).num == 0), "taken");
             }
         });
     }
@@ -190,19 +195,13 @@ public class PveModesTests
     {
         InMainCity((host, output) =>
         {
-            // PveTeamDataMgr hears the team pushes on the game that made it, and the running map counts
-            // its updates in that game's time: both made anew for this host's game.
-            typeof(PveTeamSys).Assembly.GetType("PveTeamDataMgr").GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            typeof(CPveTeamRuningMap).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
-            host.Run("click mainCity3D_ui_window/mijingxunbaoBtn", output);
-            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.JuXianZhuangState
-                && mgr.CheckWindowOpen(TortaDorWindowEnum.pve_team_wait_ui_window)));
+            InTeamDungeonWaitingScene(host, output);
             Assert.Equal((int)SceneType.PveTeamWait, SceneManager.Instance.m_curSceneType);
             // Each tap waits for the window it opens (the list and the new team wait on the server's reply).
-            Tap(host, output, "UIRoot/pve_team_wait_ui_window/war_btn", TortaDorWindowEnum.pve_team_teammain_ui_window);
             Tap(host, output, "UIRoot/pve_team_teammain_ui_window/btn_creat", TortaDorWindowEnum.pve_team_creatteam_ui_window);
             Tap(host, output, "UIRoot/pve_team_creatteam_ui_window/btn_sure", TortaDorWindowEnum.pve_team_myteam_ui_window);
+            Assert.Equal(99, PhysicalPower.CreateInstance().getPhysical());
             Click(host, output, "UIRoot/pve_team_myteam_ui_window/btn_go");
             // The quest giver's task asks to be accepted (the message box with its callback).
             Assert.True(HostTests.Wait(host, () => CPveTeamRuningMap.Instance.CheckInRunningMap() && HandleErrorWindow.m_okCallBack != null), "quest giver");
@@ -217,6 +216,106 @@ public class PveModesTests
                 && mgr.CheckWindowOpen(TortaDorWindowEnum.pve_team_wait_ui_window)), "waiting scene");
             Click(host, output, "UIRoot/pve_team_wait_ui_window/back_btn");
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
+        });
+    }
+
+    // Enters the team dungeon's waiting scene and lists its teams. PveTeamDataMgr hears the team pushes on
+    // the game that made it, and the running map counts its updates in that game's time: both made anew
+    // for this host's game.
+    static void InTeamDungeonWaitingScene(HostSession host, StringWriter output)
+    {
+        typeof(PveTeamSys).Assembly.GetType("PveTeamDataMgr").GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(CPveTeamRuningMap).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        host.Run("click mainCity3D_ui_window/mijingxunbaoBtn", output);
+        Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.JuXianZhuangState
+            && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.pve_team_wait_ui_window)));
+        Tap(host, output, "UIRoot/pve_team_wait_ui_window/war_btn", TortaDorWindowEnum.pve_team_teammain_ui_window);
+    }
+
+    // The host's team (PveTeamDataMgr.MyTeamInfo; the class is the game assembly's own).
+    static TeamPVETeamInfo MyPveTeam()
+    {
+        Type mgr = typeof(PveTeamSys).Assembly.GetType("PveTeamDataMgr");
+        return (TeamPVETeamInfo)mgr.GetProperty("MyTeamInfo").GetValue(mgr.GetProperty("Instance").GetValue(null));
+    }
+
+    // A role on a connection of its own leads a team; the host's matching (team 0) joins it and its
+    // ready reaches the team (READY_NOTIFY). The leader's start takes the member through the wait door
+    // into the running map (its scene the leader's view), the leader's messages accept the task and send
+    // it through the war's portal, and the war won (the leader leaving the running map) shows the
+    // member the stage's result with the reward in its bag.
+    [Fact]
+    public void TeamDungeonMemberMatchedFollowsTheLeaderToTheWarsResult()
+    {
+        InMainCity((host, output) =>
+        {
+            using (TcpClient leader = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
+            {
+                Stream s = leader.GetStream();
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "leader", model = 1 } }, 36001);
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_CREATE, new CSPackageBody { teamPVECreate = new CSTeamPVECreate { difficul = 1 } }, 0);
+                InTeamDungeonWaitingScene(host, output);
+                Tap(host, output, "UIRoot/pve_team_teammain_ui_window/btn_matching", TortaDorWindowEnum.pve_team_myteam_ui_window);
+                TeamPVETeamInfo team = MyPveTeam();
+                Assert.Equal(new[] { "leader", team.members[1].name }, team.members.Select(m => m.name));
+                Click(host, output, "UIRoot/pve_team_myteam_ui_window/btn_go");
+                Assert.True(HostTests.Wait(host, () => team.members[1].status == 1), "ready");
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_START, new CSPackageBody { teamPVEStart = new CSTeamPVEStart { teamID = team.teamID } }, 0);
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_MEMBER_SYNC, new CSPackageBody { teamPVEMemberSync = new CSTeamPVEMemberSync { type = (int)PveTeamSys.EnumTeamMessage.ETM_EnterRunningMap } }, 0);
+                Assert.True(HostTests.Wait(host, () => CPveTeamRuningMap.Instance.CheckInRunningMap() && PveTeamSys.Instance.GetPlayer() != null), "running map");
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_MEMBER_SYNC, new CSPackageBody { teamPVEMemberSync = new CSTeamPVEMemberSync { type = (int)PveTeamSys.EnumTeamMessage.ETM_AcceptTask } }, 0);
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_TASK_START, new CSPackageBody { teamPVETaskStart = new CSTeamPVETaskStart { idx = 1 } }, 0);
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_MEMBER_SYNC, new CSPackageBody { teamPVEMemberSync = new CSTeamPVEMemberSync { type = (int)PveTeamSys.EnumTeamMessage.ETM_EnterWar, text = "1" } }, 0);
+                Assert.True(HostTests.Wait(host, () => CPveTeamRuningMap.Instance.CheckInWarMap()), "war");
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_LEAVE_VIEW, new CSPackageBody { viewLeaveReq = new CSActivityViewLeave() }, 0);
+                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.pve_team_result_ui_window)
+                    && PackSys.Instance.GetItemByID(600001).num == 6), "war's result");
+                Assert.True(HostSession.Find("UIRoot/pve_team_result_ui_window/battle_win").activeSelf);
+            }
+        });
+    }
+
+    // The host's team hears a member matched into it from a connection of its own and the member's
+    // ready; the kick-off on the member's row puts it out of the team, and the leader alone leaves it.
+    [Fact]
+    public void TeamDungeonLeaderSeesAMemberReadyAndKicksIt()
+    {
+        InMainCity((host, output) =>
+        {
+            using (TcpClient member = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
+            {
+                InTeamDungeonWaitingScene(host, output);
+                Tap(host, output, "UIRoot/pve_team_teammain_ui_window/btn_creat", TortaDorWindowEnum.pve_team_creatteam_ui_window);
+                Tap(host, output, "UIRoot/pve_team_creatteam_ui_window/btn_sure", TortaDorWindowEnum.pve_team_myteam_ui_window);
+                TeamPVETeamInfo team = MyPveTeam();
+                Stream s = member.GetStream();
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "member", model = 1 } }, 36002);
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_JOIN, new CSPackageBody { teamPVEJoin = new CSTeamPVEJoin { difficul = 1 } }, 0);
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_READY, new CSPackageBody { teamPVEReady = new CSTeamPVEReady { teamID = team.teamID, status = 1 } }, 0);
+                Assert.True(HostTests.Wait(host, () => team.members.Count == 2 && team.members[1].status == 1), "ready");
+                Click(host, output, "UIRoot/pve_team_myteam_ui_window/scroll_view_root/ItemParent/pve_team_myteam_member_item1/btn_kickoff");
+                Assert.True(HostTests.Wait(host, () => team.members.Count == 1), "kicked");
+                Assert.Equal(CAccMgr.Instance.RID, team.leader);
+                // The leader alone leaves: the team is gone (the other tests match into none of it).
+                Click(host, output, "UIRoot/pve_team_myteam_ui_window/btn_exit");
+                Assert.True(HostTests.Wait(host, () => !TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.pve_team_myteam_ui_window)), "left");
+            }
+        });
+    }
+
+    // A top-bar window's back button closes it; the tag match's buff of the day, asked from ten seconds
+    // before the match's start second (ResConstantList 80018), is answered.
+    [Fact]
+    public void TopBarBackClosesItsWindowAndTheTagMatchBuffIsAnswered()
+    {
+        InMainCity((host, output) =>
+        {
+            Tap(host, output, "mainCity3D_ui_window/tongtiantaBtn", TortaDorWindowEnum.tongtianta_ui_window);
+            Click(host, output, "UIRoot/tongtianta_ui_window/back_btn");
+            Assert.True(HostTests.Wait(host, () => !TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.tongtianta_ui_window)), "closed");
+            CTagMatchSys.Instance.sendTagMatchTodayBuffReq();
+            Assert.True(HostTests.Wait(host, () => CTagMatchSys.Instance.m_isSendTodayBuffBeforeMatch), "buff");
+            Assert.Null(CTagMatchSys.Instance.m_todayAddBuff);
         });
     }
 
@@ -255,10 +354,19 @@ public class PveModesTests
             EnterFight(host, output, "mainCity3D_ui_window/worldBossBtn", GameType.TYPE_WorldBoss);
             Assert.True(HostTests.Wait(host, () => WorldBossSys.Instance.GetWorldBossMonster() != null));
             Assert.Equal(WorldBossSys.EnumState.ES_Normal, WorldBossSys.Instance.GetState());
+            // The boss's hp of each push (newrole.txt's worldboss 2000), falling over the hero's hits to 0.
+            System.Collections.Generic.List<long> hps = new System.Collections.Generic.List<long>();
+            EventSys.Instance.AddHander(EEventType.WorldBossUpdateHP, (e, p1, p2) =>
+            {
+                long hp = WorldBossSys.Instance.GetWorldBossMonster().m_creatureData.m_currentHP;
+                if (!hps.Contains(hp)) hps.Add(hp);
+            });
             host.Frames(100);
             host.Run("click UIRoot/play_ui_window/Autobtn", output);
             Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.worldBossVictory_ui_window)
                 && PackSys.Instance.GetItemByID(600001).num == 6), "end window");
+            Assert.True(hps.Count > 3 && hps[0] == 2000 && hps[hps.Count - 1] == 0, string.Join(",", hps));
+            Assert.Equal(hps, hps.OrderByDescending(h => h));
             Assert.True(WorldBossSys.Instance.GetResult().isSuccess);
             Assert.Equal(1, WorldBossSys.Instance.GetSelfRank().m_rank);
             Click(host, output, "UIRoot/worldBossVictory_ui_window/btn_return");

@@ -176,11 +176,11 @@ public class PveTeamSys : ISystem
     }
 
     /// <summary>
-    /// A member came into the running map: the leader sends it the task statuses.
+    /// A member came into the running map: its scene is the leader's view (entered without a request).
     /// </summary>
     public void HandleMemberEnter()
     {
-        SendLeaderSync(EnumTeamMessage.ETM_LevelStatus, PveTeamTaskData.Instance.GetLevelStatus());
+        SceneManager.Instance.Enter(CPveTeamRuningMap.Instance.GetCurrentMapID(), false);
     }
 
     public void HandleBeInvited(int teamID, int difficult, int pwd, System.Action cb)

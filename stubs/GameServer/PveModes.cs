@@ -9,11 +9,13 @@ public static partial class Replies
     // for every floor and level (no drop tables).
     const int PveModeReward = 600001;
 
-    // The world boss: one for the whole server, on all day (start at midnight, 24 hours), its hp and each
-    // role's damage; a killed boss comes back whole for the next fight.
-    const long WorldBossMaxHp = 1;
-    static long ms_worldBossHp = WorldBossMaxHp;
+    // The world boss: one for the whole server, on all day (start at midnight, 24 hours), its hp (the
+    // settings' "worldboss HP", 1 without), each role's damage and the roles in its level; a killed boss
+    // comes back whole for the next fight.
+    static long ms_worldBossMaxHp = 1;
+    static long ms_worldBossHp = ms_worldBossMaxHp;
     static Dictionary<long, long> ms_worldBossDamage = new Dictionary<long, long>();
+    static HashSet<long> ms_worldBossFighters = new HashSet<long>();
 
     // The team dungeon's teams, of every role.
     static List<TeamPVETeamInfo> ms_pveTeams = new List<TeamPVETeamInfo>();
@@ -43,7 +45,25 @@ public static partial class Replies
 
     static TeamPVEMember PveTeamMember(Role role)
     {
-        return new TeamPVEMember { rid = role.m_rid, name = role.m_name, level = role.m_level, avatar = role.m_model };
+        return new TeamPVEMember { rid = role.m_rid, name = role.m_name, level = role.m_level, avatar = role.m_model, hufu = Count(role, StaminaId) };
+    }
+
+    // A member leaves the team (reason 0 quits, 1 kicked by the leader): a team left empty is gone (the
+    // last one's client clears its own), else every member hears it, the one who left too, and a leader
+    // who leaves hands the team to the next member.
+    static void LeavePveTeam(TeamPVETeamInfo team, long rid, int reason)
+    {
+        team.members.RemoveAll(m => m.rid == rid);
+        if (team.members.Count == 0)
+        {
+            ms_pveTeams.Remove(team);
+            ms_pveTeamTasks.Remove(team.teamID);
+            return;
+        }
+        if (team.leader == rid) team.leader = team.members[0].rid;
+        SCPackageBody quit = new SCPackageBody { teamPVEQuitNotify = new SCTeamPVEQuitNotify { rid = rid, reason = reason, leader = team.leader } };
+        Push(rid, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_QUIT_NOTIFY, quit);
+        PushPveTeam(team, null, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_QUIT_NOTIFY, quit);
     }
 
     partial class Role
@@ -64,6 +84,8 @@ public static partial class Replies
         public long m_snatchFrom;
         public List<SnatchRecord> m_snatchedBy = new List<SnatchRecord>();
         public int m_snatchKept;
+        // The tag match: the cards the role set to fight.
+        public List<int> m_tagMatchCards = new List<int>();
     }
 
     partial class Session
@@ -105,7 +127,7 @@ public static partial class Replies
 
         SCWorldBossInfoRsp WorldBossInfo()
         {
-            return new SCWorldBossInfoRsp { boss_lv = 1, start_time = 0, end_time = 24 * 3600, cur_boss_hp = ms_worldBossHp, max_hp = WorldBossMaxHp };
+            return new SCWorldBossInfoRsp { boss_lv = 1, start_time = 0, end_time = 24 * 3600, cur_boss_hp = ms_worldBossHp, max_hp = ms_worldBossMaxHp };
         }
 
         void CS_LOGIC_CMD_WORLDBOSS_INFO(Role role, CSPackageBody body, SCPackage rsp)
@@ -113,15 +135,25 @@ public static partial class Replies
             rsp.body.worldbossInfoRsp = WorldBossInfo();
         }
 
-        // A role's damage: the boss's hp goes to every role (the hp push); the killing damage ends the
-        // fight for all who struck it, each with its rank by damage and the reward (one stone) in the bag.
+        // A role entering or leaving the boss's level.
+        void CS_LOGIC_CMD_WORLDBOSS_ENTERORLEAVE(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (body.worldbossenterOrLeaveRsp.enter) ms_worldBossFighters.Add(role.m_rid);
+            else ms_worldBossFighters.Remove(role.m_rid);
+        }
+
+        // A role's damage: the boss's hp goes to the roles in its level (the hp push); the killing damage
+        // ends the fight for all who struck it, each with its rank by damage and the reward (one stone).
         void CS_LOGIC_CMD_WORLDBOSS_DAMAGE(Role role, CSPackageBody body, SCPackage rsp)
         {
             long damage;
             ms_worldBossDamage.TryGetValue(role.m_rid, out damage);
             ms_worldBossDamage[role.m_rid] = damage + body.worldbossdamageReq.damage;
             ms_worldBossHp = System.Math.Max(0, ms_worldBossHp - body.worldbossdamageReq.damage);
-            PushAll(CS_CMD.CS_LOGIC_CMD_WORLDBOSS_HPSYN, new SCPackageBody { worldbossHpsynRsp = new SCWorldBossHPsynRsp { left_hp = ms_worldBossHp } });
+            foreach (long rid in ms_worldBossFighters)
+            {
+                Push(rid, CS_CMD.CS_LOGIC_CMD_WORLDBOSS_HPSYN, new SCPackageBody { worldbossHpsynRsp = new SCWorldBossHPsynRsp { left_hp = ms_worldBossHp } });
+            }
             if (ms_worldBossHp > 0) return;
             List<KeyValuePair<long, long>> ranks = new List<KeyValuePair<long, long>>(ms_worldBossDamage);
             ranks.Sort((a, b) => b.Value.CompareTo(a.Value));
@@ -137,7 +169,7 @@ public static partial class Replies
                 Push(r.Key, CS_CMD.CS_LOGIC_CMD_WORLDBOSS_END, new SCPackageBody { worldbossEndRsp = end });
             }
             ms_worldBossDamage.Clear();
-            ms_worldBossHp = WorldBossMaxHp;
+            ms_worldBossHp = ms_worldBossMaxHp;
         }
 
         // An activity's fight (ResActivityList ID 1TTLL: type TT, level LL): the drops' random seeds.
@@ -287,7 +319,8 @@ public static partial class Replies
             rsp.body.snatchStartRsp = new SCSnatchStartRsp { detailInfo = Detail() };
         }
 
-        // A won snatch gets the fragment; the role snatched from gets a line in its records (pushed, if online).
+        // A won snatch gets the fragment; the role snatched from loses it (if it holds one; its bag pushed)
+        // and gets a line in its records (pushed, if online).
         void CS_LOGIC_CMD_SNATCH_FINISH(Role role, CSPackageBody body, SCPackage rsp)
         {
             rsp.body.snatchFinishRsp = new SCSnatchFinishRsp { isGot = body.snatchFinishReq.status == 1 };
@@ -296,6 +329,7 @@ public static partial class Replies
             Change(role, rsp, role.m_snatchItem, 1);
             Role other = FindRole(role.m_snatchFrom);
             if (other == null) return;
+            if (Count(other, role.m_snatchItem) > 0) Change(other, rsp, role.m_snatchItem, -1);
             other.m_snatchedBy.Add(new SnatchRecord { rid = role.m_rid, name = role.m_name, level = role.m_level, avatar = role.Avatar(), id = role.m_snatchItem, result = true, time = Now() });
             SCPackageBody push = new SCPackageBody { snatchInfoRsp = new SCSnatchInfoRsp { power = new Power { num = Count(other, StaminaId), maxNum = 100 } } };
             SnatchRecords(other, push.snatchInfoRsp);
@@ -334,6 +368,18 @@ public static partial class Replies
             else Change(role, rsp, DiamondId, -SnatchAvoidDiamonds);
         }
 
+        // The tag match's buff of the day: none (ResTagMatchBuffList holds no buff).
+        void CS_LOGIC_CMD_WHEELWAR_GET_BUFF(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.wheelwarGetbuffRsp = new SCWheelwarGetbuffRsp();
+        }
+
+        // The tag match's card team (chelunzhan_sec_ui_window) is the role's.
+        void CS_LOGIC_CMD_WHEELWAR_SET_CARD(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            role.m_tagMatchCards = new List<int>(body.wheelwarSetcardReq.cardIDs);
+        }
+
         // Entering the world boss's or the team dungeon's waiting scene: the role alone, at the origin.
         void CS_LOGIC_CMD_ENTER_VIEW__PveModes(Role role, CSPackageBody body, SCPackage rsp)
         {
@@ -352,9 +398,11 @@ public static partial class Replies
             }
         }
 
-        // A new team led by the role (numbered after the last).
+        // A new team led by the role (numbered after the last), for its difficulty's cost (ResPveList).
         void CS_LOGIC_CMD_TEAM_PVE_CREATE(Role role, CSPackageBody body, SCPackage rsp)
         {
+            LitJson.JsonData cost = TableRow("ResPveList", body.teamPVECreate.difficul)["cost"];
+            if (!Change(role, rsp, (int)cost["id"], -(int)cost["num"])) return;
             TeamPVETeamInfo team = new TeamPVETeamInfo { teamID = ms_pveTeams.Count == 0 ? 1 : ms_pveTeams[ms_pveTeams.Count - 1].teamID + 1, difficul = body.teamPVECreate.difficul, leader = role.m_rid };
             team.members.Add(PveTeamMember(role));
             ms_pveTeams.Add(team);
@@ -393,15 +441,25 @@ public static partial class Replies
             PushPveTeam(team, null, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_START_NOTIFY, new SCPackageBody { teamPVEStartNotify = start });
         }
 
-        // A member leaves its team; a team left empty is gone.
         void CS_LOGIC_CMD_TEAM_PVE_QUIT(Role role, CSPackageBody body, SCPackage rsp)
         {
             TeamPVETeamInfo team = PveTeamOf(role);
-            if (team == null) return;
-            team.members.RemoveAll(m => m.rid == role.m_rid);
-            if (team.members.Count > 0) return;
-            ms_pveTeams.Remove(team);
-            ms_pveTeamTasks.Remove(team.teamID);
+            if (team != null) LeavePveTeam(team, role.m_rid, 0);
+        }
+
+        // The leader puts a member out of the team.
+        void CS_LOGIC_CMD_TEAM_PVE_KICKOFF(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            TeamPVETeamInfo team = PveTeamOf(role);
+            if (team != null && team.leader == role.m_rid) LeavePveTeam(team, body.teamPVEKickoff.rid, 1);
+        }
+
+        // A member ready (status 1) or not (0): the team hears it.
+        void CS_LOGIC_CMD_TEAM_PVE_READY(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            TeamPVETeamInfo team = PveTeamOf(role);
+            team.members.Find(m => m.rid == role.m_rid).status = body.teamPVEReady.status;
+            PushPveTeam(team, null, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_READY_NOTIFY, new SCPackageBody { teamPVEReadyNotify = new SCTeamPVEReadyNotify { teamID = team.teamID, rid = role.m_rid, status = body.teamPVEReady.status } });
         }
 
         // The leader's messages go to the other members as they are.

@@ -41,6 +41,7 @@ public static partial class Replies
             ms_startItems.Clear();
             ms_startCards.Clear();
             ms_prices.Clear();
+            ms_worldBossHp = ms_worldBossMaxHp = 1;
             foreach (string line in path != null ? File.ReadAllLines(path) : new string[0])
             {
                 string[] w = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
@@ -49,6 +50,7 @@ public static partial class Replies
                 else if (w[0] == "item") ms_startItems.Add(new[] { int.Parse(w[1]), int.Parse(w[2]) });
                 else if (w[0] == "card") ms_startCards.Add(w);
                 else if (w[0] == "table") ReadPrices(ms_tables = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), w[1]));
+                else if (w[0] == "worldboss") ms_worldBossHp = ms_worldBossMaxHp = long.Parse(w[1]);
                 else if (w[0] == "dungeon") ReadDungeon(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), w[1]));
             }
         }
