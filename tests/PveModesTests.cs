@@ -68,7 +68,8 @@ public class PveModesTests
 
     // The tower building opens the tower on the record's floor; its fight loads the floor's level, where
     // the auto fight walks the hero through the door and kills the floor's wave: the win window opens
-    // with the next floor and the floor's reward in the bag, and its exit goes back to the main city.
+    // with the next floor and the floor's reward in the bag, and its exit goes back to the main city;
+    // there the tower's reset puts the floor back.
     [Fact]
     public void TowerFloorFromTheMainCityToItsWinWindow()
     {
@@ -83,6 +84,12 @@ public class PveModesTests
             Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.tongtianta_win_ui_window)), "win window");
             Click(host, output, "UIRoot/tongtianta_win_ui_window/Exit_btn");
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState));
+            // The reset (its confirmation) puts the tier back to its first floor and spends a reset.
+            Tap(host, output, "mainCity3D_ui_window/tongtiantaBtn", TortaDorWindowEnum.tongtianta_ui_window);
+            Tap(host, output, "UIRoot/tongtianta_ui_window/btm_restart", TortaDorWindowEnum.error_ui_window);
+            Click(host, output, "UIRoot/error_ui_window/okbtn");
+            UILabel floor = HostSession.Find("UIRoot/tongtianta_ui_window/mid/value").GetComponent<UILabel>();
+            Assert.True(HostTests.Wait(host, () => TowerSys.Instance.GetCurLevel() == 1 && floor.text == "1"), "reset");
         });
     }
 
@@ -378,7 +385,8 @@ public class PveModesTests
 
     // The guild menu's escort (in a guild the role makes) opens the escort window on the role's record
     // (GUILD_ESCORT_DATA), with the server's guilds as its roads; a bought grab (GUILD_ESCORT_BUY_TIMES)
-    // adds one to the grabs left that the window shows and takes its price (ResBuytimesList sys 13).
+    // adds one to the grabs left that the window shows and takes its price (ResBuytimesList sys 13), and
+    // so does a bought escort (GUILD_ESCORT_BUY_ESCORTTIMES).
     [Fact]
     public void EscortWindowFromTheGuildMenuBuysAGrab()
     {
@@ -396,6 +404,11 @@ public class PveModesTests
             Click(host, output, "UIRoot/BuyDiamond_ui_window/Buy/Btn");
             UILabel grabs = HostSession.Find("UIRoot/yayun_main_ui_window/my_rebot_time").GetComponent<UILabel>();
             Assert.True(HostTests.Wait(host, () => grabs.text == "4/3" && YunBiaoSys.Instance.MyRobBuyTime == 1 && PackSys.Instance.GetDiamond() == diamonds - 20), grabs.text);
+            // A bought escort (GUILD_ESCORT_BUY_ESCORTTIMES, ResBuytimesList sys 16) after the confirmation.
+            Click(host, output, "UIRoot/BuyDiamond_ui_window/cancel/Btn");
+            Tap(host, output, "UIRoot/yayun_main_ui_window/addYaYunTimesBtn", TortaDorWindowEnum.error_ui_window);
+            Click(host, output, "UIRoot/error_ui_window/okbtn");
+            Assert.True(HostTests.Wait(host, () => YunBiaoSys.Instance.CurYaYunBuyTimes() == 1 && PackSys.Instance.GetDiamond() == diamonds - 40), "escort bought");
         });
     }
 }
