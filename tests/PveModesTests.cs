@@ -114,7 +114,10 @@ public class PveModesTests
             Fight(host, output, "UIRoot/beauty_third_ui_window/btn_fight", GameType.TYPE_BeautyGirl1);
             Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(600001).num == 6), "level won");
             Tap(host, output, "UIRoot/play_ui_window/Autobtn", TortaDorWindowEnum.LevelEnd_ui_window);
-            Click(host, output, "UIRoot/LevelEnd_ui_window/Exit_btn");
+            // A beauty level's end shows the activity's exit in place of the level's exit and again.
+            Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/LevelEnd_ui_window/ActivityExit_btn").activeSelf
+                && !HostSession.Find("UIRoot/LevelEnd_ui_window/Exit_btn").activeSelf), "activity exit");
+            Click(host, output, "UIRoot/LevelEnd_ui_window/ActivityExit_btn");
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
             Assert.Equal("", output.ToString());
         });
@@ -361,7 +364,7 @@ public class PveModesTests
             EnterFight(host, output, "mainCity3D_ui_window/worldBossBtn", GameType.TYPE_WorldBoss);
             Assert.True(HostTests.Wait(host, () => WorldBossSys.Instance.GetWorldBossMonster() != null));
             Assert.Equal(WorldBossSys.EnumState.ES_Normal, WorldBossSys.Instance.GetState());
-            // The boss's hp of each push (newrole.txt's worldboss 2000), falling over the hero's hits to 0.
+            // The boss's hp of each push (newrole.txt's worldboss 5000), falling over the hero's hits to 0.
             System.Collections.Generic.List<long> hps = new System.Collections.Generic.List<long>();
             EventSys.Instance.AddHander(EEventType.WorldBossUpdateHP, (e, p1, p2) =>
             {
@@ -372,7 +375,7 @@ public class PveModesTests
             host.Run("click UIRoot/play_ui_window/Autobtn", output);
             Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.worldBossVictory_ui_window)
                 && PackSys.Instance.GetItemByID(600001).num == 6), "end window");
-            Assert.True(hps.Count > 3 && hps[0] == 2000 && hps[hps.Count - 1] == 0, string.Join(",", hps));
+            Assert.True(hps.Count > 3 && hps[0] == 5000 && hps[hps.Count - 1] == 0, string.Join(",", hps));
             Assert.Equal(hps, hps.OrderByDescending(h => h));
             Assert.True(WorldBossSys.Instance.GetResult().isSuccess);
             Assert.Equal(1, WorldBossSys.Instance.GetSelfRank().m_rank);
