@@ -2,6 +2,8 @@
 // exp, notice, leader, members with their job 1 leader / 2 general / 3 member, applicants, log) and a
 // role's treasure tower and mine counts; pushes reach the members' connections.
 using System.Collections.Generic;
+using System.IO;
+using LitJson;
 using tortador;
 
 public static partial class Replies
@@ -19,6 +21,21 @@ public static partial class Replies
     // The treasure tower: 14 grids a floor; a grid gives 100 of item 600001, a floor's box 10 (ResCangbaogeList 1 and 2).
     const int GuildDiceGrids = 14;
     const int GuildDiceItem = 600001;
+    static float[] ms_diceFactors = { 1f, 1.5f, 2f, 3f };
+    // A floor's box (ResCangbaogeList 2), times the floor's factor.
+    static int[][] ms_diceBox = { new[] { 600001, 10 }, new[] { 610001, 1 }, new[] { GoldId, 1000 }, new[] { DiamondId, 10 } };
+    // The mine's day limit and its veins' prices in diamonds (ResGuildList 1: minelimit, mineprice).
+    const int GuildMineLimit = 5;
+    static int[] ms_minePrices = { 0, 50, 100, 200 };
+    // The guild dungeon's fights a day and a bought fight's price in diamonds (ResConstantList 220013, 220012).
+    const int GuildPworldTimes = 3;
+    const int GuildPworldBuyCost = 50;
+    // The exp a member's dig or dungeon fight gives the guild (GuildActivity Mine 4, Fuben 3), for up to the
+    // members a level holds (ResGuildList memberNum) a day.
+    const int GuildActivityExp = 10;
+    const int GuildExpMembers = 20;
+    // The dungeon's maps (ResGongHuiMapList: HP, stageReward, finishReward), read from beside the item table.
+    static Dictionary<int, JsonData> ms_guildMaps = new Dictionary<int, JsonData>();
 
     class Guild
     {
@@ -39,6 +56,11 @@ public static partial class Replies
         public List<int> m_cities = new List<int>();
         // The booty by item id: the guild's stock and who applied for it.
         public Dictionary<int, ZlpInfo> m_booty = new Dictionary<int, ZlpInfo>();
+        // The dungeon: each map's boss hp left and each member's damage on it.
+        public Dictionary<int, long> m_bossHp = new Dictionary<int, long>();
+        public Dictionary<int, Dictionary<long, long>> m_damage = new Dictionary<int, Dictionary<long, long>>();
+        // The members that gave exp today, by GuildActivity.
+        public Dictionary<int, List<long>> m_expGivers = new Dictionary<int, List<long>>();
     }
 
     partial class Role
@@ -50,6 +72,9 @@ public static partial class Replies
         // The four floor boxes: 1 once the floor is passed, 2 once taken.
         public int[] m_diceBoxes = new int[4];
         public int m_mineUsed;
+        public int m_godMine;
+        public int m_pworldUsed;
+        public int m_pworldBought;
     }
 
     static Dictionary<int, Guild> ms_guilds = new Dictionary<int, Guild>();
@@ -68,7 +93,7 @@ public static partial class Replies
     static SCGuildMineInfoRsp GuildMineInfo(Role role)
     {
         Guild g = GuildOf(role);
-        return new SCGuildMineInfoRsp { gid = g != null ? g.m_id : 0, info = new GuildMineInfo { job = g != null ? g.m_jobs[role.m_rid] : 0 } };
+        return new SCGuildMineInfoRsp { gid = g != null ? g.m_id : 0, info = new GuildMineInfo { job = g != null ? g.m_jobs[role.m_rid] : 0, god_mine = role.m_godMine } };
     }
 
     static GuildListItem GuildItem(Guild g)
@@ -102,6 +127,63 @@ public static partial class Replies
         GuildPush(g, CS_CMD.CS_LOGIC_CMD_GUILD_NEWER_PUSH, new SCPackageBody { guildNewerPush = new SCGuildNewerPush { newer = GuildMemberOf(g, role.m_rid) } });
         GuildLog(g, GuildLogType.newer, role.m_name, null);
         Push(role.m_rid, CS_CMD.CS_LOGIC_CMD_GUILD_MINE_INFO, new SCPackageBody { guildMineInfoRsp = GuildMineInfo(role) });
+    }
+
+    static JsonData GuildMap(int mapID)
+    {
+        if (ms_guildMaps.Count == 0) ReadRows(Path.Combine(Path.GetDirectoryName(ms_tables), "ResGongHuiMapList.json"), ms_guildMaps);
+        return ms_guildMaps[mapID];
+    }
+
+    static long GuildBossHp(Guild g, int mapID)
+    {
+        long hp;
+        return g.m_bossHp.TryGetValue(mapID, out hp) ? hp : (int)GuildMap(mapID)["HP"];
+    }
+
+    // A map's schedule (percent times 100, by the boss hp taken) and its city's (the three maps' mean).
+    static int GuildMapSchedule(Guild g, int mapID)
+    {
+        long hp = (int)GuildMap(mapID)["HP"];
+        return (int)((hp - GuildBossHp(g, mapID)) * 10000 / hp);
+    }
+
+    static int GuildCitySchedule(Guild g, int city)
+    {
+        int sum = 0;
+        for (int stage = 1; stage <= 3; stage++) sum += GuildMapSchedule(g, city * 1000 + stage);
+        return sum / 3;
+    }
+
+    // Rewards (a table's list of id and num) join the guild's booty stock; the members learn it by the notify.
+    static void GuildAddBooty(Guild g, JsonData rewards, int from, int to)
+    {
+        SCPackageBody push = new SCPackageBody { guildZlpInfoRsp = new SCGuildZlpInfoRsp() };
+        for (int i = from; i < to; i++)
+        {
+            int id = (int)rewards[i]["id"];
+            ZlpInfo booty;
+            if (!g.m_booty.TryGetValue(id, out booty)) g.m_booty[id] = booty = new ZlpInfo { itemid = id };
+            booty.num += (int)rewards[i]["num"];
+            if (!push.guildZlpInfoRsp.items.Contains(booty)) push.guildZlpInfoRsp.items.Add(booty);
+        }
+        if (push.guildZlpInfoRsp.items.Count > 0) GuildPush(g, CS_CMD.CS_LOGIC_CMD_GUILD_ZLP_NOTIFY, push);
+    }
+
+    // A member's activity (GuildActivity) gives the guild exp, from as many members a day as a level holds;
+    // the members learn the givers' count and the guild's exp by the pushes.
+    static void GuildAddExp(Guild g, Role role, int source)
+    {
+        List<long> givers;
+        if (!g.m_expGivers.TryGetValue(source, out givers)) g.m_expGivers[source] = givers = new List<long>();
+        if (!givers.Contains(role.m_rid))
+        {
+            if (givers.Count >= GuildExpMembers) return;
+            givers.Add(role.m_rid);
+            GuildPush(g, CS_CMD.CS_LOGIC_CMD_GUILD_ADD_EXP_VALID_PUSH, new SCPackageBody { guildAddexpvalidPushRsp = new SCGuildAddexpvalidPushRsp { valid = new AddExpValid { source = source, num = givers.Count } } });
+        }
+        g.m_exp += GuildActivityExp;
+        GuildPush(g, CS_CMD.CS_LOGIC_CMD_GUILD_LEVEL_PUSH, new SCPackageBody { guildLevelPush = new SCGuildLevelPush { level = g.m_level, exp = g.m_exp, week_exp = g.m_exp } });
     }
 
     static GuildMember GuildMemberOf(Guild g, long rid)
@@ -262,6 +344,11 @@ public static partial class Replies
             bool up = body.guildPromoteReq.job < g.m_jobs[body.guildPromoteReq.rid];
             g.m_jobs[body.guildPromoteReq.rid] = body.guildPromoteReq.job;
             GuildLog(g, up ? GuildLogType.promote_up : GuildLogType.promote_down, FindRole(body.guildPromoteReq.rid).m_name, null);
+            // The other members learn the new job (attribute 6); the promoter's client sets it from the reply.
+            foreach (long rid in g.m_jobs.Keys)
+            {
+                if (rid != role.m_rid) Push(rid, CS_CMD.CS_LOGIC_CMD_GUILD_ATTRIBUTE_PUSH, new SCPackageBody { guildAttributePush = new SCGuildAttributePush { rid = body.guildPromoteReq.rid, key = 6, svalue = "", ivalue = body.guildPromoteReq.job } });
+            }
         }
 
         // The leader hands over: the new leader takes job 1, the old one 3, which it learns as the mine-info push.
@@ -354,7 +441,7 @@ public static partial class Replies
                 if (role.m_diceBoxes[floor - 1] == 0) role.m_diceBoxes[floor - 1] = 1;
             }
             if (role.m_diceSteps % GuildDiceGrids == 0) role.m_diceGifts++;
-            else Change(role, rsp, GuildDiceItem, (int)(100 * new[] { 1f, 1.5f, 2f, 3f }[System.Math.Min(role.m_diceSteps / GuildDiceGrids, 3)]));
+            else Change(role, rsp, GuildDiceItem, (int)(100 * ms_diceFactors[System.Math.Min(role.m_diceSteps / GuildDiceGrids, 3)]));
             rsp.body.guildDiceStartRsp = new SCGuildDiceStartRsp { num = num };
         }
 
@@ -367,9 +454,13 @@ public static partial class Replies
                 return;
             }
             role.m_diceBoxes[layer - 1] = 2;
-            Change(role, rsp, GuildDiceItem, 10);
             rsp.body.guildDiceRewardRsp = new SCGuildDiceRewardRsp();
-            rsp.body.guildDiceRewardRsp.items.Add(new CSItem { id = GuildDiceItem, num = 10 });
+            foreach (int[] reward in ms_diceBox)
+            {
+                int num = (int)(reward[1] * ms_diceFactors[layer - 1]);
+                Change(role, rsp, reward[0], num);
+                rsp.body.guildDiceRewardRsp.items.Add(new CSItem { id = reward[0], num = num });
+            }
         }
 
         void CS_LOGIC_CMD_GUILD_DICE_BUY_TIMES(Role role, CSPackageBody body, SCPackage rsp)
@@ -382,11 +473,20 @@ public static partial class Replies
             rsp.body.guildMineDataRsp = new SCGuildMineDataRsp { used_times = role.m_mineUsed };
         }
 
-        // A dig of the first vein gives its gold, never a strike.
+        // A dig of a vein (miner 1-4) takes its price and gives the first vein's gold, never a strike, up to
+        // the day's limit; the guild gains exp.
         void CS_LOGIC_CMD_GUILD_MINE_START(Role role, CSPackageBody body, SCPackage rsp)
         {
+            int vein = body.guildMineStartReq.miner;
+            if (role.m_mineUsed >= GuildMineLimit)
+            {
+                rsp.head.errno = CS_ERRNO.ERRNO_GUILD_MINE_TIMES_LESS;
+                return;
+            }
+            if (!Change(role, rsp, DiamondId, -ms_minePrices[vein - 1], GoldId, GuildMineGold)) return;
             role.m_mineUsed++;
-            Change(role, rsp, GoldId, GuildMineGold);
+            if (vein == 4) role.m_godMine++;
+            GuildAddExp(GuildOf(role), role, (int)GuildActivity.Mine);
             rsp.body.guildMineStartRsp = new SCGuildMineStartRsp();
             rsp.body.guildMineStartRsp.items.Add(new CSItem { id = GoldId, num = GuildMineGold });
         }
@@ -414,6 +514,9 @@ public static partial class Replies
             booty.num--;
             booty.reqRole.Remove(body.guildZlpFenReq.rid);
             Change(FindRole(body.guildZlpFenReq.rid), rsp, booty.itemid, 1);
+            SCPackageBody push = new SCPackageBody { guildZlpInfoRsp = new SCGuildZlpInfoRsp() };
+            push.guildZlpInfoRsp.items.Add(booty);
+            GuildPush(GuildOf(role), CS_CMD.CS_LOGIC_CMD_GUILD_ZLP_NOTIFY, push);
         }
 
         // A new name for the guild, paid by the rename card or diamonds; the members learn it by the push.
@@ -428,10 +531,17 @@ public static partial class Replies
         // The guild dungeon: the day's fights and the cities under attack.
         void CS_LOGIC_CMD_GUILD_PWORLD_DATA(Role role, CSPackageBody body, SCPackage rsp)
         {
-            rsp.body.guildPworldDataRsp = new SCGuildPworldDataRsp { times = 0, surplus_times = 3 };
-            foreach (int city in GuildOf(role).m_cities)
+            Guild g = GuildOf(role);
+            rsp.body.guildPworldDataRsp = new SCGuildPworldDataRsp { times = role.m_pworldUsed, surplus_times = GuildPworldTimes + role.m_pworldBought - role.m_pworldUsed };
+            foreach (int city in g.m_cities)
             {
-                rsp.body.guildPworldDataRsp.citys.Add(new AttackCity { cityID = city });
+                AttackCity attack = new AttackCity { cityID = city, city_schedule = GuildCitySchedule(g, city) };
+                for (int map = city * 1000 + 1; map <= city * 1000 + 3; map++)
+                {
+                    long hp = GuildBossHp(g, map);
+                    attack.maps.Add(new AttackMap { mapID = map, curr_schedule = GuildMapSchedule(g, map), boss_hp = (int)hp, boss_hp64 = hp, info = new ChallengerInfo { name = "" } });
+                }
+                rsp.body.guildPworldDataRsp.citys.Add(attack);
             }
         }
 
@@ -451,7 +561,73 @@ public static partial class Replies
             rsp.body.guildPworldRankRsp = new SCGuildPworldRankRsp { cityID = city };
             for (int stage = 1; stage <= 3; stage++)
             {
-                rsp.body.guildPworldRankRsp.MapRecords.Add(new GuildPworldRecord { mapID = city * 1000 + stage });
+                GuildPworldRecord record = new GuildPworldRecord { mapID = city * 1000 + stage };
+                Dictionary<long, long> damage;
+                if (GuildOf(role).m_damage.TryGetValue(record.mapID, out damage))
+                {
+                    foreach (KeyValuePair<long, long> d in damage)
+                    {
+                        Role r = FindRole(d.Key);
+                        record.records.Add(new GuildMapRecord { rid = r.m_rid, name = r.m_name, level = r.m_level, avatar = r.m_model, damage = (int)d.Value, damage64 = d.Value });
+                    }
+                    record.records.Sort((a, b) => b.damage64.CompareTo(a.damage64));
+                }
+                rsp.body.guildPworldRankRsp.MapRecords.Add(record);
+            }
+        }
+
+        // A stage's fight, while the day's fights last: the battle's random seeds.
+        void CS_LOGIC_CMD_GUILD_PWORLD_START(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (role.m_pworldUsed >= GuildPworldTimes + role.m_pworldBought)
+            {
+                rsp.head.errno = CS_ERRNO.ERRNO_GUILD_PWORLD_TIMES_LESS;
+                return;
+            }
+            role.m_pworldUsed++;
+            rsp.body.guildPworldStartRsp = new SCGuildPworldStartRsp();
+            rsp.body.guildPworldStartRsp.random.AddRange(new[] { 1, 2, 3 });
+        }
+
+        // A fight's end: its damage (boss_hp) comes off the boss and joins the rank; each quarter of the map
+        // passed puts its stage reward in the booty stock, the city's end its finish rewards; the guild gains
+        // exp and the other members learn the schedule.
+        void CS_LOGIC_CMD_GUILD_PWORLD_FINISH(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            Guild g = GuildOf(role);
+            int map = body.guildPworldFinishReq.mapID, city = map / 1000;
+            int mapBefore = GuildMapSchedule(g, map), cityBefore = GuildCitySchedule(g, city);
+            long hp = GuildBossHp(g, map), damage = System.Math.Min(body.guildPworldFinishReq.boss_hp, hp);
+            g.m_bossHp[map] = hp - damage;
+            if (!g.m_damage.ContainsKey(map)) g.m_damage[map] = new Dictionary<long, long>();
+            long done;
+            g.m_damage[map].TryGetValue(role.m_rid, out done);
+            g.m_damage[map][role.m_rid] = done + damage;
+            int mapNow = GuildMapSchedule(g, map), cityNow = GuildCitySchedule(g, city);
+            GuildAddBooty(g, GuildMap(map)["stageReward"], mapBefore / 2500, mapNow / 2500);
+            if (cityBefore < 10000 && cityNow >= 10000) GuildAddBooty(g, GuildMap(map)["finishReward"], 0, GuildMap(map)["finishReward"].Count);
+            GuildAddExp(g, role, (int)GuildActivity.Fuben);
+            rsp.body.guildPworldFinishRsp = new SCGuildPworldFinishRsp { curr_boss_hp64 = hp - damage, curr_boss_hp = (int)(hp - damage), curr_map_schedule = mapNow, curr_city_schedule = cityNow };
+            foreach (long rid in g.m_jobs.Keys)
+            {
+                if (rid != role.m_rid) Push(rid, CS_CMD.CS_LOGIC_CMD_GUILD_PWORLD_SCHEDULE_PUSH, new SCPackageBody { guildPworldSchedulePushRsp = new SCGuildPworldSchedulePushRsp { mapID = map, boss_hp64 = hp - damage, curr_map_schedule = mapNow, curr_city_schedule = cityNow } });
+            }
+        }
+
+        void CS_LOGIC_CMD_GUILD_PWORLD_BUY_TIMES(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (Change(role, rsp, DiamondId, -GuildPworldBuyCost * body.guildPworldBuytimesReq.times)) role.m_pworldBought += body.guildPworldBuytimesReq.times;
+        }
+
+        // The members that gave the guild exp today, by activity.
+        void CS_LOGIC_CMD_GUILD_ADD_EXP_VALID(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.guildAddexpvalidRsp = new SCGuildAddexpvalidRsp();
+            Guild g = GuildOf(role);
+            if (g == null) return;
+            foreach (KeyValuePair<int, List<long>> givers in g.m_expGivers)
+            {
+                rsp.body.guildAddexpvalidRsp.valids.Add(new AddExpValid { source = givers.Key, num = givers.Value.Count });
             }
         }
 

@@ -11,8 +11,9 @@ public static partial class Replies
     {
         { 1, new[] { 610001, 1, 610001, 5, 700001, 1, 700002, 1 } },
         { 2, new[] { 610001, 200 } },
+        { 6, new[] { 610001, 1 } },
     };
-    static Dictionary<int, int> ms_shopCoin = new Dictionary<int, int> { { 1, GoldId }, { 2, DiamondId } };
+    static Dictionary<int, int> ms_shopCoin = new Dictionary<int, int> { { 1, GoldId }, { 2, DiamondId }, { 6, GoldId } };
     // A gift's contents (id, num), as ResAwarditemList gives them.
     static Dictionary<int, int[]> ms_giftContents = new Dictionary<int, int[]> { { 700001, new[] { 600001, 3 } } };
     // A paid refresh costs the next of these (the shop row's changecons), in the store's coin.
