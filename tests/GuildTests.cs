@@ -91,6 +91,13 @@ public class GuildTests : IClassFixture<GuildFixture>
     {
         ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = name, model = 1 } }, uid);
         ServerRecordTests.Send(other.GetStream(), cmd, body, 0);
+        Assert.Equal(CS_ERRNO.COMMON_SUCCESS, Read(other, cmd).head.errno);
+        return (long)uid * 1000 + 1;
+    }
+
+    // Reads a raw connection up to the next message of the command (reply or push).
+    static SCPackage Read(TcpClient other, CS_CMD cmd)
+    {
         SCPackage rsp;
         do
         {
@@ -101,8 +108,7 @@ public class GuildTests : IClassFixture<GuildFixture>
             rsp = ProtoBuf.Serializer.Deserialize<SCPackage>(new MemoryStream(pkt));
         }
         while (rsp.head.cmd != cmd);
-        Assert.Equal(CS_ERRNO.COMMON_SUCCESS, rsp.head.errno);
-        return (long)uid * 1000 + 1;
+        return rsp;
     }
 
     TcpClient Connect()
@@ -162,6 +168,10 @@ public class GuildTests : IClassFixture<GuildFixture>
             MemberWindow();
             OpMember(rid, 1);
             Assert.True(Wait(() => Data.m_guildMembers.Exists(m => m.rid == rid && m.job == 2)), "promoted to general");
+            SCGuildAttributePush seen = Read(other, CS_CMD.CS_LOGIC_CMD_GUILD_ATTRIBUTE_PUSH).body.guildAttributePush;
+            Assert.Equal(rid, seen.rid);
+            Assert.Equal(6, seen.key);
+            Assert.Equal(2, seen.ivalue);
             OpMember(rid, 0);
             Assert.True(Wait(() => !Data.m_guildMembers.Exists(m => m.rid == rid)), "kicked");
         }
@@ -258,29 +268,81 @@ public class GuildTests : IClassFixture<GuildFixture>
         Assert.True(Wait(() => !GuildSys.Instance.CheckHasJoinGuild() && !TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.guild_menu_ui_window)));
     }
 
-    [Fact]
-    public void TreasureTowerRollTakesARoll()
+    const string Tower = "UIRoot/guild_treasuretower_ui_window/animation_ui_root1/";
+
+    void OpenTower()
     {
         InGuild();
         Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_0/item_1");
         Assert.True(Open(TortaDorWindowEnum.guild_treasuretower_ui_window));
-        int left = Data.m_diceData.surplus_times;
-        Assert.True(left > 0);
-        Click("UIRoot/guild_treasuretower_ui_window/animation_ui_root1/main/play_btn/rollBtn");
-        Assert.True(Wait(() => Data.m_diceData.surplus_times == left - 1));
-        Assert.Equal((left - 1).ToString(), HostSession.Find("UIRoot/guild_treasuretower_ui_window/animation_ui_root1/main/play_btn/times/timeslabel").GetComponent<UILabel>().text);
-        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_treasuretower_ui_window, false);
     }
 
     [Fact]
-    public void MineDigShowsItsReward()
+    public void TreasureTowerRollTakesARoll()
+    {
+        OpenTower();
+        int left = Data.m_diceData.surplus_times;
+        Assert.True(left > 0);
+        Click(Tower + "main/play_btn/rollBtn");
+        Assert.True(Wait(() => Data.m_diceData.surplus_times == left - 1));
+        Assert.Equal((left - 1).ToString(), HostSession.Find(Tower + "main/play_btn/times/timeslabel").GetComponent<UILabel>().text);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_treasuretower_ui_window, false);
+    }
+
+    // A box not yet open shows its four rewards while held.
+    [Fact]
+    public void TreasureTowerBoxHeldShowsItsRewards()
+    {
+        OpenTower();
+        UnityEngine.GameObject box = HostSession.Find(Tower + "totalreward/content/floor4/lock/ico");
+        UICamera.Notify(box, "OnPress", true);
+        m_host.Frames(2);
+        Assert.True(HostSession.Find("UIRoot/guild_treasuretower_ui_window/floorrewardtips").activeSelf);
+        Assert.Equal("diamond x30", HostSession.Find("UIRoot/guild_treasuretower_ui_window/floorrewardtips/item4/label").GetComponent<UILabel>().text);
+        UICamera.Notify(box, "OnPress", false);
+        m_host.Frames(2);
+        Assert.False(HostSession.Find("UIRoot/guild_treasuretower_ui_window/floorrewardtips").activeSelf);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_treasuretower_ui_window, false);
+    }
+
+    // A roll bought for diamonds (the buy window's cancel buys one, its buy all that are left) adds to the
+    // day's rolls.
+    [Fact]
+    public void TreasureTowerBuysARoll()
+    {
+        OpenTower();
+        int left = Data.m_diceData.surplus_times, diamonds = PackSys.Instance.GetDiamond();
+        Click(Tower + "main/play_btn/buyBtn");
+        Assert.True(Open(TortaDorWindowEnum.BuyDiamond_ui_window), "buy window");
+        Click("UIRoot/BuyDiamond_ui_window/cancel/Btn");
+        Assert.True(Wait(() => Data.m_diceData.surplus_times == left + 1), m_f.m_output.ToString());
+        // The bag's change waits for the tower to close.
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_treasuretower_ui_window, false);
+        Assert.Equal(diamonds - 20, PackSys.Instance.GetDiamond());
+    }
+
+    // Digs (the first vein free, the second for 50 diamonds) up to the day's limit, which the client then
+    // refuses; each dig gives the guild exp.
+    [Fact]
+    public void MineDigsTakeTheVeinsPriceUntilTheDaysLimit()
     {
         InGuild();
         Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_0/item_3");
         Assert.True(Open(TortaDorWindowEnum.guild_mine_ui_window));
+        Assert.True(Wait(() => Data.m_mineData != null));
+        for (int dig = Data.m_mineData.used_times; dig < 5; dig++)
+        {
+            int diamonds = PackSys.Instance.GetDiamond(), exp = Data.m_guildInfo.exp, vein = dig == 0 ? 2 : 1;
+            Click("UIRoot/guild_mine_ui_window/option/item" + vein + "/ok_btn");
+            Assert.True(Wait(() => Data.m_mineData.used_times == dig + 1 && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.wancheng_ui_window)), m_f.m_output.ToString());
+            Assert.Equal(vein == 2 ? diamonds - 50 : diamonds, PackSys.Instance.GetDiamond());
+            Assert.True(Data.m_guildInfo.exp > exp);
+            Click("UIRoot/wancheng_ui_window/bgBtn");
+        }
         Click("UIRoot/guild_mine_ui_window/option/item1/ok_btn");
-        Assert.True(Open(TortaDorWindowEnum.wancheng_ui_window), m_f.m_output.ToString());
-        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.wancheng_ui_window, false);
+        Assert.True(Open(TortaDorWindowEnum.err_tips_ui_window));
+        m_host.Frames(30);
+        Assert.Equal(5, Data.m_mineData.used_times);
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_mine_ui_window, false);
     }
 
@@ -295,24 +357,153 @@ public class GuildTests : IClassFixture<GuildFixture>
         Assert.True(Wait(() => GuildSys.Instance.IsSelfAppliedBooty() == Data.m_bootyData[0].itemid));
     }
 
-    [Fact]
-    public void GuildDungeonCityOpensToItsStagesAndRank()
+    // The dungeon's first city, opened by the leader (two message boxes) if it is not yet, shows its stages.
+    void OpenCity()
     {
         InGuild();
         Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_2/item_1");
         Assert.True(Open(TortaDorWindowEnum.guild_fuben_main_ui_window));
         string city = "UIRoot/guild_fuben_main_ui_window/scroll_view_root/ItemParent/0_guild_fuben_main_item/0_city";
         Click(city);
-        Assert.True(Open(TortaDorWindowEnum.error_ui_window));
-        Click("UIRoot/error_ui_window/okbtn");
-        Assert.True(Wait(() => GuildSys.Instance.getCurAttackCity().Contains(1)), m_f.m_output.ToString());
-        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.error_ui_window, false);
-        Click(city);
+        if (!GuildSys.Instance.getCurAttackCity().Contains(1))
+        {
+            Assert.True(Open(TortaDorWindowEnum.error_ui_window));
+            Click("UIRoot/error_ui_window/okbtn");
+            Assert.True(Wait(() => GuildSys.Instance.getCurAttackCity().Contains(1)), m_f.m_output.ToString());
+            TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.error_ui_window, false);
+            Click(city);
+        }
         Assert.True(Open(TortaDorWindowEnum.guild_fuben_sec_ui_window));
+    }
+
+    [Fact]
+    public void GuildDungeonCityOpensToItsStagesAndRank()
+    {
+        OpenCity();
         Click("UIRoot/guild_fuben_sec_ui_window/btn_start1");
         Assert.True(Open(TortaDorWindowEnum.guild_fuben_third_ui_window));
         Click("UIRoot/guild_fuben_third_ui_window/btn_destroyrank");
         Assert.True(Wait(() => GuildSys.Instance.getGuildFuBenRankNetData() != null && GuildSys.Instance.getGuildFuBenRankNetData().Count == 3), m_f.m_output.ToString());
+    }
+
+    // A stage fought to its end: the auto fight kills the boss, the result window shows the stage done, its
+    // damage is in the city's rank and its quarter rewards in the booty stock, one of which the leader
+    // hands to its applicant.
+    [Fact]
+    public void GuildDungeonStageIsFoughtToItsEndAndItsBootyHandedOut()
+    {
+        OpenCity();
+        Click("UIRoot/guild_fuben_sec_ui_window/btn_start3");
+        Assert.True(Open(TortaDorWindowEnum.guild_fuben_third_ui_window));
+        Click("UIRoot/guild_fuben_third_ui_window/btn_fight");
+        Assert.True(Open(TortaDorWindowEnum.cardSelect_ui_window));
+        Click("UIRoot/cardSelect_ui_window/btn_fight");
+        Assert.True(Open(TortaDorWindowEnum.error_ui_window));
+        Click("UIRoot/error_ui_window/nobtn");
+        Assert.True(Wait(() => GameRoot.Instance.GetCurStateType() == EGameStateType.GameState && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.play_ui_window)));
+        Assert.Equal(GameType.TYPE_GuildKillBoss, GameState.GetGameType());
+        Click("UIRoot/play_ui_window/Autobtn");
+        Assert.True(Open(TortaDorWindowEnum.guild_fuben_result_ui_window) || Open(TortaDorWindowEnum.guild_fuben_result_ui_window), m_f.m_output.ToString());
+        Assert.Equal("[05d300]100%", HostSession.Find("UIRoot/guild_fuben_result_ui_window/txt_jinduValue").GetComponent<UILabel>().text);
+        Click("UIRoot/guild_fuben_result_ui_window/btn_return");
+        Assert.True(Wait(() => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState));
+
+        OpenCity();
+        Click("UIRoot/guild_fuben_sec_ui_window/btn_start1");
+        Click("UIRoot/guild_fuben_third_ui_window/btn_destroyrank");
+        Click("UIRoot/guild_fuben_rank_ui_window/3_btn_rank");
+        string row = "UIRoot/guild_fuben_rank_ui_window/scroll_view_root/ItemParent/0_guild_fuben_rank_item/";
+        Assert.True(Wait(() => HostSession.Find(row + "txt_damage") != null && HostSession.Find(row + "txt_damage").GetComponent<UILabel>().text == "[ffe1ad]1000"));
+        Assert.Equal("[ffe1ad]" + CAccMgr.Instance.Name, HostSession.Find(row + "txt_name").GetComponent<UILabel>().text);
+
+        string booty = "UIRoot/guild_booty_ui_window/booty_scroll_view_root/ItemParent/booty_0/item_0/";
+        Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_2/item_3");
+        Assert.True(Wait(() => Data.m_bootyData != null && Data.m_bootyData.Count > 0 && Data.m_bootyData[0].num >= 4));
+        Assert.True(Open(TortaDorWindowEnum.guild_booty_ui_window));
+        m_host.Frames(30);
+        int stock = Data.m_bootyData[0].num;
+        if (GuildSys.Instance.IsSelfAppliedBooty() <= 0) Click(booty + "apply");
+        Assert.True(Wait(() => GuildSys.Instance.IsSelfAppliedBooty() == Data.m_bootyData[0].itemid && HostSession.Find(booty + "checkout").activeSelf));
+        Click(booty + "checkout");
+        Assert.True(Open(TortaDorWindowEnum.guild_booty_apply_ui_window));
+        Click("UIRoot/guild_booty_apply_ui_window/scroll_view_root/ItemParent/alloc_0/btnAlloc");
+        Assert.True(Wait(() => Data.m_bootyData[0].num == stock - 1 && Data.m_bootyData[0].reqRole.Count == 0));
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_booty_apply_ui_window, false);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_booty_ui_window, false);
+    }
+
+    // The guild shop (the booty window's shop button) sells its goods for gold.
+    [Fact]
+    public void GuildShopSellsItsGoodForGold()
+    {
+        InGuild();
+        int gold = PackSys.Instance.GetMoney(), potions = PackSys.Instance.GetItemByID(610001) != null ? PackSys.Instance.GetItemByID(610001).num : 0;
+        Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_2/item_2");
+        Assert.True(Open(TortaDorWindowEnum.store_ui_window), m_f.m_output.ToString());
+        Click("UIRoot/store_ui_window/canDragScrollView/ItemParent/1_storeItem");
+        Assert.True(Open(TortaDorWindowEnum.itemBuy_ui_window));
+        Click("UIRoot/itemBuy_ui_window/BuyBtn");
+        Assert.True(Wait(() => PackSys.Instance.GetItemByID(610001) != null && PackSys.Instance.GetItemByID(610001).num == potions + 1), m_f.m_output.ToString());
+        Assert.Equal(gold - 20, PackSys.Instance.GetMoney());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.store_ui_window, false);
+    }
+
+    // A member's join is in the log the diary opens.
+    [Fact]
+    public void LogListsAMembersJoin()
+    {
+        InGuild();
+        using (TcpClient other = Connect())
+        {
+            OtherRole(other, 99106, "Gale", CS_CMD.CS_LOGIC_CMD_GUILD_ONE_KEY_ADD, new CSPackageBody());
+            Click("UIRoot/guild_menu_ui_window/menu/diary");
+            Assert.True(Open(TortaDorWindowEnum.guild_log_ui_window));
+            string row = "UIRoot/guild_log_ui_window/log_scroll_view_root/ItemParent/log_" + (Data.m_guildLogs.Count - 1) + "/name";
+            Assert.True(Wait(() => Data.m_guildLogs.Exists(l => l.name_1 == "Gale") && HostSession.Find(row) != null && HostSession.Find(row).GetComponent<UILabel>().text.Contains("Gale")), m_f.m_output.ToString());
+            TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_log_ui_window, false);
+            MemberWindow();
+            OpMember(99106001, 0);
+            Assert.True(Wait(() => !Data.m_guildMembers.Exists(m => m.rid == 99106001)));
+        }
+    }
+
+    // The rank list lists the guilds; a guild's view shows its name.
+    [Fact]
+    public void RankListShowsTheGuildWhoseViewOpens()
+    {
+        InGuild();
+        Click("UIRoot/guild_menu_ui_window/menu/rank");
+        Assert.True(Open(TortaDorWindowEnum.guild_rank_ui_window));
+        string row = "UIRoot/guild_rank_ui_window/rank_scroll_view_root/ItemParent/rank_" + Data.m_guildID;
+        Assert.True(Wait(() => HostSession.Find(row + "/name") != null && HostSession.Find(row + "/name").GetComponent<UILabel>().text.Contains(Data.m_guildInfo.name)), m_f.m_output.ToString());
+        Click(row + "/btn_view");
+        Assert.True(Open(TortaDorWindowEnum.guild_lookup_ui_window), m_f.m_output.ToString());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_lookup_ui_window, false);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_rank_ui_window, false);
+    }
+
+    // A name with a space or longer than 8 characters is refused before any request; the server refuses a
+    // guild whose gold is short.
+    [Fact]
+    public void CreationRefusesBadNamesAndTooLittleGold()
+    {
+        Assert.Equal(1, GuildSys.Instance.CheckGuildNameIsEligible("Red Fox"));
+        Assert.Equal(2, GuildSys.Instance.CheckGuildNameIsEligible("LionsOfTheNorth"));
+        Assert.Equal(2, GuildSys.Instance.CheckGuildNameIsEligible(""));
+        Assert.Equal(0, GuildSys.Instance.CheckGuildNameIsEligible("Lions"));
+        using (TcpClient other = Connect())
+        {
+            CSPackageBody create = new CSPackageBody { guildCreateReq = new CSGuildCreateReq { cost = 1, name = "Owls" } };
+            OtherRole(other, 99107, "Hale", CS_CMD.CS_LOGIC_CMD_GUILD_CREATE, create);
+            ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_GUILD_DISSOLVE, new CSPackageBody(), 0);
+            Read(other, CS_CMD.CS_LOGIC_CMD_GUILD_DISSOLVE);
+            ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_GUILD_CREATE, create, 0);
+            Assert.Equal(CS_ERRNO.COMMON_SUCCESS, Read(other, CS_CMD.CS_LOGIC_CMD_GUILD_CREATE).head.errno);
+            ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_GUILD_DISSOLVE, new CSPackageBody(), 0);
+            Read(other, CS_CMD.CS_LOGIC_CMD_GUILD_DISSOLVE);
+            ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_GUILD_CREATE, create, 0);
+            Assert.Equal(CS_ERRNO.ERRNO_GOLD_LESS, Read(other, CS_CMD.CS_LOGIC_CMD_GUILD_CREATE).head.errno);
+        }
     }
 
     [Fact]
