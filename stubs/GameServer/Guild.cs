@@ -1,6 +1,7 @@
 // Stand-in for the game's server (not the real server): the guilds, a record per guild (id, name, level,
-// exp, notice, leader, members with their job 1 leader / 2 general / 3 member, applicants, log) and a
-// role's treasure tower and mine counts; pushes reach the members' connections.
+// exp, notice, leader, members with their job 1 leader / 2 general / 3 member, applicants, log, the dungeon's
+// bosses and damage, booty) and a role's treasure tower, mine and dungeon counts; pushes reach the members'
+// connections.
 using System.Collections.Generic;
 using System.IO;
 using LitJson;
@@ -18,7 +19,8 @@ public static partial class Replies
     const int GuildRenameDiamond = 500;
     // What one dig of the mine gives (the first vein's gold).
     const int GuildMineGold = 1000;
-    // The treasure tower: 14 grids a floor; a grid gives 100 of item 600001, a floor's box 10 (ResCangbaogeList 1 and 2).
+    // The treasure tower: 14 grids a floor; a grid gives 100 of item 600001 (ResCangbaogeList 1), times the floor's
+    // factor (220020-220023).
     const int GuildDiceGrids = 14;
     const int GuildDiceItem = 600001;
     static float[] ms_diceFactors = { 1f, 1.5f, 2f, 3f };
