@@ -46,6 +46,7 @@ public class PvpTests
             Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window), "result");
             Assert.True(HostSession.Find("UIRoot/pvp_result_ui_window/rankChange").activeSelf, "win");
             Assert.Equal(data.opponent[2].rank.ToString(), Label("UIRoot/pvp_result_ui_window/win_rank"));
+            Assert.Equal(100, PackSys.Instance.GetMoney()); // the win's prize (ResArenaprize1List 1)
             host.Run("click UIRoot/pvp_result_ui_window/Exit_btn", output);
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "back");
 
@@ -56,6 +57,30 @@ public class PvpTests
             Assert.Equal(data.opponent[2].rank.ToString(), Label("UIRoot/pvp_main_ui_window/self_info/cur_value"));
             Assert.Equal("4/5", Label("UIRoot/pvp_main_ui_window/self_info/times_value"));
             Assert.Equal(data.opponent[2].rank, GameRoot.GetGameSystem<PVPSys>().m_data[0].records[0].newrank);
+        });
+    }
+
+    [Fact]
+    public void ArenaOutOfTriesRefusesTheDuelAndATryIsBought()
+    {
+        HostTests.InMainCityWithSettings((host, output) => // the diamonds a try costs
+        {
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            // The day's five duels, started as the duel button starts them.
+            int started = 0;
+            for (int i = 0; i < 5; i++) CNetSys.Instance.SendNetMsg(CS_CMD.CS_LOGIC_CMD_ARENA_START, new CSPackageBody { arenaStartReq = new CSArenaStartReq { rid = 1, rank = 1 } }, msg => started++);
+            Assert.True(HostTests.Wait(host, () => started == 5), output.ToString());
+            host.Run("click mainCity3D_ui_window/pvpRoot/pvpBtn", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_main_ui_window)), output.ToString());
+            Assert.Equal("0/5", Label("UIRoot/pvp_main_ui_window/self_info/times_value"));
+            host.Run("click UIRoot/pvp_main_ui_window/duel_btn_2", output);
+            Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.error_ui_window));
+            Assert.Equal(TextData.GetText(EnumText.ET_PVPOutOfChance), HandleErrorWindow.m_contentStr);
+            host.Run("click UIRoot/error_ui_window/okbtn", output);
+            Thread.Sleep(400);
+            host.Run("click UIRoot/pvp_main_ui_window/multi_btn", output);
+            host.Run("click UIRoot/error_ui_window/okbtn", output);
+            Assert.True(HostTests.Wait(host, () => Label("UIRoot/pvp_main_ui_window/self_info/times_value") == "1/5" && PackSys.Instance.GetDiamond() == 2000 - 20), output.ToString());
         });
     }
 

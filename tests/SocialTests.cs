@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 using tortador;
@@ -112,7 +114,103 @@ public class SocialTests
     }
 
     [Fact]
-    public void FinishedTaskAndActivityMilestoneGiveTheirRewards()
+    public void RenameToAnotherRolesNameIsRefused()
+    {
+        InMainCity((host, output) =>
+        {
+            using (TcpClient other = OtherPlayer(99203, "Taken"))
+            {
+                string name = CAccMgr.Instance.Name;
+                PortraitSys.Instance.ShowPortraitInfoWindow(true);
+                host.Run("click UIRoot/myid_ui_window/btn_rename", output);
+                host.Run("type UIRoot/rename_ui_window/Window1_Myself/ReName_root/input_name Taken", output);
+                host.Run("click UIRoot/rename_ui_window/Window1_Myself/surebtn1", output);
+                host.Run("click UIRoot/error_ui_window/okbtn", output);
+                Assert.True(HostTests.Wait(host, () => HandleErrorWindow.m_contentID == (int)CS_ERRNO.ERRNO_NAME_ALREADY_USE
+                    && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.error_ui_window)), output.ToString());
+                Assert.Equal(name, CAccMgr.Instance.Name);
+                Assert.Equal(1, PackSys.Instance.GetItemByID(100150).num);
+            }
+        });
+    }
+
+    [Fact]
+    public void AnotherRolesRowOpensItsFullProfile()
+    {
+        InMainCity((host, output) =>
+        {
+            using (TcpClient other = OtherPlayer(99204, "Dorian"))
+            {
+                long rid = 99204L * 1000 + 1;
+                RankSys.Instance.OpenRankWindow(RankEnum.TYPE_LEVEL);
+                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.rank_ui_window)), output.ToString());
+                int row = RankSys.Instance.GetDataByType(RankEnum.TYPE_LEVEL).infos.FindIndex(r => r.rid == rid);
+                host.Run("click UIRoot/rank_ui_window/rankItemScrollView/" + row + "_" + rid + "_rankItem1", output);
+                host.Run("click UIRoot/watch_people_ui_window/btn_watch", output);
+                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.check_main_ui_window)), output.ToString());
+                host.Frames(5);
+                Assert.StartsWith("[ffe1ad]Dorian [f6b202] LV.25", HostSession.Find("UIRoot/check_main_ui_window/other_name").GetComponent<UILabel>().text);
+            }
+        });
+    }
+
+    [Fact]
+    public void TowerAndCharmListsRankByTheBestFloorAndTheCharm()
+    {
+        InMainCity((host, output) =>
+        {
+            using (TcpClient other = OtherPlayer(99205, "Edda"))
+            {
+                long rid = 99205L * 1000 + 1;
+                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_TOWER_FINISH, new CSPackageBody { towerFinishReq = new CSTowerFinishReq { type = 1, layer = 1, status = 1 } }, 0);
+                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_CMD_SENDFLOWERS_SEND_REQ, new CSPackageBody { sendflowersSendReq = new CSSendflowersSendReq { flower_id = 2, sender_rid = CAccMgr.Instance.RID } }, 0);
+                Thread.Sleep(200);
+                foreach (RankEnum type in new[] { RankEnum.TYPE_TOWER, RankEnum.TYPE_CHARM })
+                {
+                    TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.rank_ui_window, false);
+                    RankSys.Instance.OpenRankWindow(type);
+                    Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.rank_ui_window)), output.ToString());
+                    // The roles by the best floor (the other's is 1) or the charm (the host's is 10), and their rows show it.
+                    bool tower = type == RankEnum.TYPE_TOWER;
+                    List<RankInfo> infos = RankSys.Instance.GetDataByType(type).infos;
+                    Assert.Equal(infos.OrderByDescending(r => tower ? r.layer : r.charm).Select(r => r.rid), infos.Select(r => r.rid));
+                    long who = tower ? rid : CAccMgr.Instance.RID;
+                    Assert.Equal(tower ? "1" : "10", HostSession.Find("UIRoot/rank_ui_window/rankItemScrollView/" + infos.FindIndex(r => r.rid == who) + "_" + who + "_rankItem1/"
+                        + (tower ? "otherItem" : "charmItem") + "/label_level").GetComponent<UILabel>().text);
+                }
+            }
+        });
+    }
+
+    [Fact]
+    public void GuildChatLineReachesTheGuildsMembers()
+    {
+        InMainCity((host, output) =>
+        {
+            using (TcpClient other = OtherPlayer(99206, "Fenna"))
+            {
+                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_GUILD_CREATE, new CSPackageBody { guildCreateReq = new CSGuildCreateReq { cost = 1, name = "Owls" } }, 0);
+                Thread.Sleep(200);
+                host.Run("click UIRoot/mainCity2D_ui_window/gonghui", output);
+                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.guild_main_ui_window)), output.ToString());
+                host.Run("click UIRoot/guild_main_ui_window/addallBtn", output);
+                Assert.True(HostTests.Wait(host, () => GuildSys.Instance.CheckHasJoinGuild()), output.ToString());
+                TortaDorWindowMgr.Instance.ReturnToMainCity();
+                host.Frames(12);
+                // The host's line from the chat's guild tab, and the other member's line, reach the host's guild chat.
+                host.Run("click UIRoot/main_chat_ui_window/btn_more", output);
+                host.Run("click UIRoot/chat_ui_window/btn_sociaty", output);
+                host.Run("type UIRoot/chat_ui_window/chat_root/msg_input_root/msg_input hello guild", output);
+                host.Run("click UIRoot/chat_ui_window/chat_root/btn_send", output);
+                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_CHAT_SOCIAL, new CSPackageBody { chatSocial = new CSChatSocialdReq { type = 1, msg = "hi all" } }, 0);
+                Assert.True(HostTests.Wait(host, () => CChatSys.Instance.GetChatDataList(ChatMessageType.Sociaty).Exists(m => m.m_senderName == CAccMgr.Instance.Name && m.m_content == "hello guild")
+                    && CChatSys.Instance.GetChatDataList(ChatMessageType.Sociaty).Exists(m => m.m_senderName == "Fenna" && m.m_content == "hi all")), output.ToString());
+            }
+        });
+    }
+
+    [Fact]
+    public void FinishedTasksAndThenTheActivityMilestoneGiveTheirRewards()
     {
         InMainCity((host, output) =>
         {
@@ -125,6 +223,12 @@ public class SocialTests
             Assert.True(HostTests.Wait(host, () => pack.GetMoney() == 50500), output.ToString());
             Thread.Sleep(400);
             host.Run("click UIRoot/task_ui_window/menu/daily", output);
+            // The daily task claimed first still counts its activeness toward the milestone.
+            host.Run("click UIRoot/task_ui_window/activeness_scroll_root/ItemParent/task_card(Clone)/info/btns/btn_receive", output);
+            host.Frames(200);
+            host.Run("click UIRoot/wancheng_ui_window/bgBtn", output);
+            Assert.True(HostTests.Wait(host, () => pack.GetMoney() == 50600), output.ToString());
+            Thread.Sleep(400);
             host.Run("click UIRoot/task_ui_window/Activeness_Root/grade_1/reward", output);
             host.Frames(200);
             host.Run("click UIRoot/wancheng_ui_window/bgBtn", output);

@@ -95,8 +95,8 @@ public static partial class Replies
         return o;
     }
 
-    // What a fight reads of a role: its main weapon; every other part (wing, clothes, pet, ...) empty.
-    static DetailInfo Detail()
+    // What a fight reads of a role: its main weapon and, of a role, its clothes; every other part (wing, pet, ...) empty.
+    static DetailInfo Detail(Role role = null)
     {
         DetailInfo info = new DetailInfo();
         foreach (System.Reflection.PropertyInfo p in typeof(DetailInfo).GetProperties())
@@ -104,6 +104,7 @@ public static partial class Replies
             if (p.CanWrite && p.PropertyType.IsClass && p.PropertyType != typeof(string) && p.GetValue(info, null) == null) p.SetValue(info, System.Activator.CreateInstance(p.PropertyType), null);
         }
         info.new_equips.Add(new Equip { pos = (int)EquipPos.MainWeapon, equip_id = 809000 });
+        if (role != null) info.avatar.id = role.Avatar();
         return info;
     }
 
@@ -131,9 +132,10 @@ public static partial class Replies
         void CS_LOGIC_CMD_ARENA_OPPONENT_INFO(Role role, CSPackageBody body, SCPackage rsp)
         {
             int index = ms_ladder.FindIndex(e => e.m_rid == body.arenaOpponentInfoReq.rid);
+            Role other = FindRole(body.arenaOpponentInfoReq.rid);
             rsp.body.arenaOpponentInfoRsp = new SCArenaOpponentInfoRsp();
-            rsp.body.arenaOpponentInfoRsp.detailInfo = Detail();
-            rsp.body.arenaOpponentInfoRsp.basicInfo = index >= 0 ? ArenaOpponent(index) : new Opponent { name = "", guildName = "" };
+            rsp.body.arenaOpponentInfoRsp.detailInfo = Detail(other);
+            rsp.body.arenaOpponentInfoRsp.basicInfo = index >= 0 ? ArenaOpponent(index) : other != null ? FightOpponent(other) : new Opponent { name = "", guildName = "" };
         }
 
         // A duel spends a try and starts the cooldown.
@@ -150,9 +152,11 @@ public static partial class Replies
             rsp.body.arenaStartRsp.detailInfo = Detail();
         }
 
-        // Status 1 (the opponent fell) is a win: a winner ranked below takes the opponent's place.
+        // Status 1 (the opponent fell) is a win: a winner ranked below takes the opponent's place. The prize of
+        // the role's level (ResArenaprize1List), a win's or a loss's, goes to the bag.
         void CS_LOGIC_CMD_ARENA_FINISH(Role role, CSPackageBody body, SCPackage rsp)
         {
+            Change(role, rsp, TableItems("ResArenaprize1List", role.m_level, body.arenaFinishReq.status == 1 ? "winitem" : "loseitem").ToArray());
             int index = LadderIndex(role);
             int other = ms_ladder.FindIndex(e => e.m_rid == body.arenaFinishReq.rid);
             Record record = new Record();
@@ -254,18 +258,26 @@ public static partial class Replies
             SC_LOGIC_CMD_WORLDFISH_DATA(role, body, rsp);
         }
 
-        // A cast spends a try.
+        // A cast spends a try; the role's fishing data, updated, is pushed to it.
         void CS_LOGIC_CMD_FISH_START_EX(Role role, CSPackageBody body, SCPackage rsp)
         {
-            if (role.m_fishUsed >= FishTimes) rsp.head.errno = CS_ERRNO.COMMON_ERROR;
-            else role.m_fishUsed++;
+            if (role.m_fishUsed >= FishTimes)
+            {
+                rsp.head.errno = CS_ERRNO.COMMON_ERROR;
+                return;
+            }
+            role.m_fishUsed++;
+            SCPackage data = new SCPackage { body = new SCPackageBody() };
+            SC_LOGIC_CMD_WORLDFISH_DATA(role, body, data);
+            Push(role.m_rid, CS_CMD.SC_LOGIC_CMD_WORLDFISH_DATA, data.body);
         }
 
-        // The catch: always the task's carp (ResFishTaskList 10001), its 100 gold into the bag.
+        // The catch: the task's carp (ResFishTaskList 10001), its 100 gold into the bag; none when no fish was hit.
         void CS_LOGIC_CMD_FISH_FINISH(Role role, CSPackageBody body, SCPackage rsp)
         {
-            rsp.body.fishFinishRsp = new SCFishFinishRsp { fishID = FishCatch };
-            Change(role, rsp, GoldId, 100);
+            bool hit = body.fishFinishReq.pretty + body.fishFinishReq.perfect > 0;
+            rsp.body.fishFinishRsp = new SCFishFinishRsp { fishID = hit ? FishCatch : 0 };
+            if (hit) Change(role, rsp, GoldId, 100);
         }
 
         void CS_LOGIC_CMD_ARENA_RESET_CD(Role role, CSPackageBody body, SCPackage rsp)

@@ -230,9 +230,14 @@ public static partial class Replies
             Push(other.m_rid, CS_CMD.CS_LOGIC_CMD_SENDFLOWERS_RECEIVE_PUSH, push);
         }
 
-        // Renaming spends a rename card (100150) or 100 diamonds.
+        // Renaming spends a rename card (100150) or 100 diamonds; a name another role has is refused.
         void CS_LOGIC_CMD_RENAME(Role role, CSPackageBody body, SCPackage rsp)
         {
+            if (FindRole(body.RenameReq.name) != null)
+            {
+                rsp.head.errno = CS_ERRNO.ERRNO_NAME_ALREADY_USE;
+                return;
+            }
             if (body.RenameReq.isItem ? Change(role, rsp, 100150, -1) : Change(role, rsp, DiamondId, -100)) role.m_name = body.RenameReq.name;
         }
 
@@ -258,15 +263,18 @@ public static partial class Replies
             if (Change(role, rsp, TableItems("ResActiveRewardList", body.taskActiveReward.id, "reward").ToArray())) role.m_activeAwards.Add(body.taskActiveReward.id);
         }
 
-        // Every role by level, the highest first, whatever the list asked for.
+        // Every role by what the list ranks (charm, the tower's best floor, else level), the highest first.
         void CS_LOGIC_CMD_RANK_SHOWINFO(Role role, CSPackageBody body, SCPackage rsp)
         {
+            int type = body.RankShowInfoReq.rank_type;
+            System.Func<Role, int> value = r => type == (int)RankEnum.TYPE_CHARM ? r.m_charm : type == (int)RankEnum.TYPE_TOWER ? r.m_towerBest : r.m_level;
             List<Role> roles = new List<Role>(ms_roles.Values);
-            roles.Sort((a, b) => b.m_level - a.m_level);
+            roles.Sort((a, b) => value(b) - value(a));
             rsp.body.RankShowInfoRsp = new SCRankShowInfoRsp();
             foreach (Role r in roles)
             {
-                rsp.body.RankShowInfoRsp.infos.Add(new RankInfo { rank = rsp.body.RankShowInfoRsp.infos.Count + 1, rid = r.m_rid, name = r.m_name, level = r.m_level, avatar = r.m_model, zid = m_sid });
+                rsp.body.RankShowInfoRsp.infos.Add(new RankInfo { rank = rsp.body.RankShowInfoRsp.infos.Count + 1, rid = r.m_rid, name = r.m_name, level = r.m_level, avatar = r.m_model, zid = m_sid,
+                    charm = r.m_charm, layer = r.m_towerBest });
                 if (r == role) rsp.body.RankShowInfoRsp.my_rank = rsp.body.RankShowInfoRsp.infos.Count;
             }
         }
