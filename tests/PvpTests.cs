@@ -187,18 +187,49 @@ public class PvpTests
         });
     }
 
+    // The hall's fishing button walks the role into the fishing area, whose trigger asks for fishing (CS_CMD_FISH_GET).
+    static void ToTheFishingPlace(HostSession host, StringWriter output)
+    {
+        TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+        host.Run("click mainCity3D_ui_window/juxianzhuanRoot/juxianzhuanBtn", output);
+        Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.juxianzhuang_ui_window)), output.ToString());
+        host.Frames(30);
+        host.Run("click UIRoot/juxianzhuang_ui_window/fish_btn", output);
+        Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.fishing_ui_window)), "fishing");
+    }
+
+    [Fact]
+    public void FishingCastsWithoutAHitCatchNothingAndCountTheTriesDownToTheRefusal()
+    {
+        HostTests.InMainCity((host, output) =>
+        {
+            ToTheFishingPlace(host, output);
+            GameObject tips = HostSession.Find("UIRoot/fishing_ui_window/fishing_tips_window");
+            for (int left = 4; left >= 0; left--)
+            {
+                Thread.Sleep(350);
+                host.Run("click UIRoot/fishing_ui_window/" + (left == 4 ? "play" : "reagain_btn"), output);
+                // Each cast's pushed data counts the try; the fish all pass untapped and the cast ends empty.
+                Assert.True(HostTests.Wait(host, () => SceneManager.Instance.GetFishData().surplus_times == left && !tips.activeSelf), "cast " + left);
+                Assert.True(HostTests.Wait(host, () => tips.activeSelf), "result " + left);
+                Assert.Contains("weed", Label("UIRoot/fishing_ui_window/fish/label"));
+            }
+            // Out of tries the result has no cast-again button; the main view's cast is refused.
+            Assert.False(HostSession.Find("UIRoot/fishing_ui_window/reagain_btn").activeSelf);
+            host.Run("click UIRoot/fishing_ui_window/last_btn", output);
+            Thread.Sleep(350);
+            host.Run("click UIRoot/fishing_ui_window/play", output);
+            Assert.True(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.err_tips_ui_window));
+            Assert.Equal(TextData.GetText(69001), HandleErrTipsWindow.m_contentStr);
+        });
+    }
+
     [Fact]
     public void FishingButtonWalksTheRoleIntoTheFishingAreaWhereACastAndFiveTapsCatchTheCarp()
     {
         HostTests.InMainCityWithSettings((host, output) => // the role's gold, as the session's
         {
-            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
-            host.Run("click mainCity3D_ui_window/juxianzhuanRoot/juxianzhuanBtn", output);
-            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.juxianzhuang_ui_window)), output.ToString());
-            host.Frames(30);
-            host.Run("click UIRoot/juxianzhuang_ui_window/fish_btn", output);
-            // The walk ends in the fishing area, whose trigger asks for fishing (CS_CMD_FISH_GET).
-            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.fishing_ui_window)), "fishing");
+            ToTheFishingPlace(host, output);
             Assert.True(SceneManager.Instance.IsFish);
             Assert.Equal(5, SceneManager.Instance.GetFishData().surplus_times);
             long gold = PackSys.CreateInstance().GetMoney();
