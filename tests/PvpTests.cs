@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using tortador;
 using UnityEngine;
@@ -168,6 +169,71 @@ public class PvpTests
                     Assert.Equal(Creature.CreatureGameState.CGS_Death, RealTimePVPSys.Instance.m_player.CreatureState);
                 }
             });
+        });
+    }
+
+    [Fact]
+    public void ChallengerSeesTheOpponentOfAnotherGameClientMove()
+    {
+        HostTests.InMainCityWithSettings((host, output) =>
+        {
+            // The opponent: a second game client (the host program), which makes its role, accepts the challenge and strikes.
+            string name = "B" + Guid.NewGuid().ToString("N").Substring(0, 6), dir = Path.Combine(Path.GetTempPath(), "t4b" + name), file = dir + ".txt";
+            StringWriter script = new StringWriter();
+            script.WriteLine("frames 150\ntype UIRoot/login_ui_window/UserName " + name + "\nclick UIRoot/login_ui_window/loginBtn\nframes 90\nclick UIRoot/Logined_ui_window/btn_enter\nframes 200");
+            script.WriteLine("click UIRoot/hero_creat_ui_window/head/item2\ntype UIRoot/hero_creat_ui_window/input_name " + name + "\nclick UIRoot/hero_creat_ui_window/chooseRoot/btn_enter\nframes 300");
+            for (int i = 0; i < 30; i++) script.WriteLine("click UIRoot/error_ui_window/okbtn\nframes 30");
+            for (int i = 0; i < 20; i++) script.WriteLine("click UIRoot/play_ui_window/attackBtn\nframes 30");
+            File.WriteAllText(file, script + "quit\n");
+            string exe = Path.Combine(HostSession.FindAssets(), "../../Host/bin/Debug/net48/Host.exe");
+            using (System.Diagnostics.Process other = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", exe + " --data " + dir + " --server " + CNetSys.Instance.getCurServer().loginPort + " " + file)
+                { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                StringBuilder log = new StringBuilder();
+                other.OutputDataReceived += (o, e) => { lock (log) log.AppendLine(e.Data); };
+                other.BeginOutputReadLine();
+                try
+                {
+                    // Its role, as the level rank list shows it once made.
+                    RankInfo row = null;
+                    for (int i = 0; i < 120 && row == null; i++)
+                    {
+                        bool answered = false;
+                        RankSys.Instance.ReqRankData(RankEnum.TYPE_LEVEL, () => answered = true);
+                        HostTests.Wait(host, () => answered);
+                        row = RankSys.Instance.GetDataByType(RankEnum.TYPE_LEVEL).infos.Find(r => r.name == name);
+                        for (int f = 0; f < 15 && row == null; f++) { host.Frames(1); Thread.Sleep(33); }
+                    }
+                    Assert.True(row != null, log.ToString());
+                    // It takes a challenge once in its main city.
+                    Func<bool> inCity = () => { lock (log) return log.ToString().Contains("Enter state MainCityState"); };
+                    for (int i = 0; i < 3 && !inCity(); i++) HostTests.Wait(host, inCity);
+                    CSoloPvpSys.Instance.ReqSingleChallengeInvite(row.rid, name);
+                    Func<bool> fighting = () => RealTimePVPSys.Instance.m_player != null && RealTimePVPSys.Instance.m_data.GetCreatureByRid(row.rid) != null;
+                    for (int i = 0; i < 3 && !fighting(); i++) HostTests.Wait(host, fighting);
+                    Assert.True(fighting(), "the opponent's figure " + output + log);
+
+                    // Its figure is its own (not the host's), and its strikes reach it as the other client sends them.
+                    Creature seen = RealTimePVPSys.Instance.m_data.GetCreatureByRid(row.rid);
+                    Assert.NotSame(RealTimePVPSys.Instance.m_player.gameObject, seen.gameObject);
+                    Assert.IsType<RTPVPPlayerController>(RealTimePVPSys.Instance.m_data.GetPlayerCtrlByRid(row.rid));
+                    System.Collections.Generic.List<Creature.CreatureGameState> states = new System.Collections.Generic.List<Creature.CreatureGameState>();
+                    for (int i = 0; i < 6000 && !states.Contains(Creature.CreatureGameState.CGS_Fight); i++)
+                    {
+                        host.Frames(1);
+                        Thread.Sleep(5);
+                        if (!states.Contains(seen.CreatureState)) states.Add(seen.CreatureState);
+                    }
+                    Assert.True(states.Contains(Creature.CreatureGameState.CGS_Fight), string.Join(" ", states));
+                    Thread.Sleep(400);
+                    host.Run("click UIRoot/play_ui_window/attackBtn", output);
+                }
+                finally
+                {
+                    if (!other.WaitForExit(120000)) other.Kill();
+                }
+                Assert.DoesNotContain("NullReferenceException", log.ToString());
+            }
         });
     }
 
