@@ -319,6 +319,17 @@ public class PvpTests
             Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/fishing_ui_window/fishing_tips_window").activeSelf), "catch");
             Assert.Contains("carp", Label("UIRoot/fishing_ui_window/fish/label"));
             Assert.Equal(gold + 100, PackSys.CreateInstance().GetMoney());
+
+            // The carp was the task's fish: its bonus (ResFishbonusList 1) is taken from the main view, and the task starts again.
+            Assert.Single(SceneManager.Instance.GetFishData().items);
+            Thread.Sleep(350);
+            host.Run("click UIRoot/fishing_ui_window/last_btn", output);
+            host.Run("click UIRoot/fishing_ui_window/getwindow/get_btn", output);
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.wancheng_ui_window)), "bonus");
+            Assert.Equal(gold + 200, PackSys.CreateInstance().GetMoney());
+            Assert.Equal(2010, PackSys.CreateInstance().GetDiamond());
+            Assert.Empty(SceneManager.Instance.GetFishData().rewardItems);
+            Assert.Empty(SceneManager.Instance.GetFishData().items);
         });
     }
 }

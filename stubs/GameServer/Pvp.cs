@@ -38,8 +38,9 @@ public static partial class Replies
         public int m_viewX, m_viewY, m_viewZ, m_viewStatus;
         // The role whose challenge this role was last sent.
         public long m_challenger;
-        // The fishing tries the role has used.
+        // The fishing tries the role has used; the task's fish caught since its reward was taken.
         public int m_fishUsed;
+        public int m_fishCaught;
     }
 
     // How a role shows in a view: on foot, in the clothes of its profession, with the plain knife.
@@ -106,6 +107,33 @@ public static partial class Replies
         info.new_equips.Add(new Equip { pos = (int)EquipPos.MainWeapon, equip_id = 809000 });
         if (role != null) info.avatar.id = role.Avatar();
         return info;
+    }
+
+    // The fishing task's bonus (ResFishbonusList's first row, which has no ID): (id, num) pairs.
+    static List<int> FishBonus()
+    {
+        List<int> items = new List<int>();
+        LitJson.JsonData row = LitJson.JsonMapper.ToObject(System.IO.File.ReadAllText(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(ms_tables), "ResFishbonusList.json")))["list"][0];
+        for (int i = 0; i < row["item"].Count; i++) items.AddRange(new[] { (int)row["item"][i]["id"], (int)row["item"][i]["num"] });
+        return items;
+    }
+
+    // The role's fishing: its tries left, its rod (the first) and its task: a carp for the bonus 1, which
+    // waits (rewardItems) once the carp is caught.
+    static SCFishDataRsp FishData(Role role)
+    {
+        SCFishDataRsp data = new SCFishDataRsp { curr_rod = 1, surplus_times = FishTimes - role.m_fishUsed, used_times = role.m_fishUsed, target = new FishTarget { ID = FishCatch, num = 1, rewardID = 1 } };
+        data.rodIDs.Add(1);
+        if (role.m_fishCaught > 0) data.items.Add(new CSItem { id = FishCatch, num = role.m_fishCaught });
+        List<int> bonus = role.m_fishCaught > 0 ? FishBonus() : new List<int>();
+        for (int i = 0; i < bonus.Count; i += 2) data.rewardItems.Add(new CSItem { id = bonus[i], num = bonus[i + 1] });
+        return data;
+    }
+
+    // The push of the role's fishing data: the client's only update of it.
+    static void PushFishData(Role role)
+    {
+        Push(role.m_rid, CS_CMD.SC_LOGIC_CMD_WORLDFISH_DATA, new SCPackageBody { fishDataRsp = FishData(role) });
     }
 
     partial class Session
@@ -246,11 +274,9 @@ public static partial class Replies
             }
         }
 
-        // The role's fishing: its tries left, its rod (the first) and its task: a carp for the bonus 1.
         void SC_LOGIC_CMD_WORLDFISH_DATA(Role role, CSPackageBody body, SCPackage rsp)
         {
-            rsp.body.fishDataRsp = new SCFishDataRsp { curr_rod = 1, surplus_times = FishTimes - role.m_fishUsed, used_times = role.m_fishUsed, target = new FishTarget { ID = FishCatch, num = 1, rewardID = 1 } };
-            rsp.body.fishDataRsp.rodIDs.Add(1);
+            rsp.body.fishDataRsp = FishData(role);
         }
 
         void CS_LOGIC_CMD_FISH_DATA(Role role, CSPackageBody body, SCPackage rsp)
@@ -267,9 +293,7 @@ public static partial class Replies
                 return;
             }
             role.m_fishUsed++;
-            SCPackage data = new SCPackage { body = new SCPackageBody() };
-            SC_LOGIC_CMD_WORLDFISH_DATA(role, body, data);
-            Push(role.m_rid, CS_CMD.SC_LOGIC_CMD_WORLDFISH_DATA, data.body);
+            PushFishData(role);
         }
 
         // The catch: the task's carp (ResFishTaskList 10001), its 100 gold into the bag; none when no fish was hit.
@@ -277,7 +301,23 @@ public static partial class Replies
         {
             bool hit = body.fishFinishReq.pretty + body.fishFinishReq.perfect > 0;
             rsp.body.fishFinishRsp = new SCFishFinishRsp { fishID = hit ? FishCatch : 0 };
-            if (hit) Change(role, rsp, GoldId, 100);
+            if (!hit) return;
+            Change(role, rsp, GoldId, 100);
+            role.m_fishCaught++;
+            PushFishData(role);
+        }
+
+        // The task's bonus (rewardID 1) once its fish is caught; the task starts again.
+        void CS_LOGIC_CMD_FISH_GET_REWARD(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (role.m_fishCaught < 1 || !Change(role, rsp, FishBonus().ToArray()))
+            {
+                rsp.head.errno = CS_ERRNO.COMMON_ERROR;
+                return;
+            }
+            role.m_fishCaught = 0;
+            rsp.body.fishGetrewardRsp = new SCFishGetrewardRsp { rewardID = 1 };
+            PushFishData(role);
         }
 
         void CS_LOGIC_CMD_ARENA_RESET_CD(Role role, CSPackageBody body, SCPackage rsp)
