@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using tortador;
 using UnityEngine;
@@ -46,6 +47,7 @@ public class PvpTests
             Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window), "result");
             Assert.True(HostSession.Find("UIRoot/pvp_result_ui_window/rankChange").activeSelf, "win");
             Assert.Equal(data.opponent[2].rank.ToString(), Label("UIRoot/pvp_result_ui_window/win_rank"));
+            Assert.Equal(100, PackSys.Instance.GetMoney()); // the win's prize (ResArenaprize1List 1)
             host.Run("click UIRoot/pvp_result_ui_window/Exit_btn", output);
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "back");
 
@@ -56,6 +58,30 @@ public class PvpTests
             Assert.Equal(data.opponent[2].rank.ToString(), Label("UIRoot/pvp_main_ui_window/self_info/cur_value"));
             Assert.Equal("4/5", Label("UIRoot/pvp_main_ui_window/self_info/times_value"));
             Assert.Equal(data.opponent[2].rank, GameRoot.GetGameSystem<PVPSys>().m_data[0].records[0].newrank);
+        });
+    }
+
+    [Fact]
+    public void ArenaOutOfTriesRefusesTheDuelAndATryIsBought()
+    {
+        HostTests.InMainCityWithSettings((host, output) => // the diamonds a try costs
+        {
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            // The day's five duels, started as the duel button starts them.
+            int started = 0;
+            for (int i = 0; i < 5; i++) CNetSys.Instance.SendNetMsg(CS_CMD.CS_LOGIC_CMD_ARENA_START, new CSPackageBody { arenaStartReq = new CSArenaStartReq { rid = 1, rank = 1 } }, msg => started++);
+            Assert.True(HostTests.Wait(host, () => started == 5), output.ToString());
+            host.Run("click mainCity3D_ui_window/pvpRoot/pvpBtn", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_main_ui_window)), output.ToString());
+            Assert.Equal("0/5", Label("UIRoot/pvp_main_ui_window/self_info/times_value"));
+            host.Run("click UIRoot/pvp_main_ui_window/duel_btn_2", output);
+            Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.error_ui_window));
+            Assert.Equal(TextData.GetText(EnumText.ET_PVPOutOfChance), HandleErrorWindow.m_contentStr);
+            host.Run("click UIRoot/error_ui_window/okbtn", output);
+            Thread.Sleep(400);
+            host.Run("click UIRoot/pvp_main_ui_window/multi_btn", output);
+            host.Run("click UIRoot/error_ui_window/okbtn", output);
+            Assert.True(HostTests.Wait(host, () => Label("UIRoot/pvp_main_ui_window/self_info/times_value") == "1/5" && PackSys.Instance.GetDiamond() == 2000 - 20), output.ToString());
         });
     }
 
@@ -147,6 +173,71 @@ public class PvpTests
     }
 
     [Fact]
+    public void ChallengerSeesTheOpponentOfAnotherGameClientMove()
+    {
+        HostTests.InMainCityWithSettings((host, output) =>
+        {
+            // The opponent: a second game client (the host program), which makes its role, accepts the challenge and strikes.
+            string name = "B" + Guid.NewGuid().ToString("N").Substring(0, 6), dir = Path.Combine(Path.GetTempPath(), "t4b" + name), file = dir + ".txt";
+            StringWriter script = new StringWriter();
+            script.WriteLine("frames 150\ntype UIRoot/login_ui_window/UserName " + name + "\nclick UIRoot/login_ui_window/loginBtn\nframes 90\nclick UIRoot/Logined_ui_window/btn_enter\nframes 200");
+            script.WriteLine("click UIRoot/hero_creat_ui_window/head/item2\ntype UIRoot/hero_creat_ui_window/input_name " + name + "\nclick UIRoot/hero_creat_ui_window/chooseRoot/btn_enter\nframes 300");
+            for (int i = 0; i < 30; i++) script.WriteLine("click UIRoot/error_ui_window/okbtn\nframes 30");
+            for (int i = 0; i < 20; i++) script.WriteLine("click UIRoot/play_ui_window/attackBtn\nframes 30");
+            File.WriteAllText(file, script + "quit\n");
+            string exe = Path.Combine(HostSession.FindAssets(), "../../Host/bin/Debug/net48/Host.exe");
+            using (System.Diagnostics.Process other = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", exe + " --data " + dir + " --server " + CNetSys.Instance.getCurServer().loginPort + " " + file)
+                { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                StringBuilder log = new StringBuilder();
+                other.OutputDataReceived += (o, e) => { lock (log) log.AppendLine(e.Data); };
+                other.BeginOutputReadLine();
+                try
+                {
+                    // Its role, as the level rank list shows it once made.
+                    RankInfo row = null;
+                    for (int i = 0; i < 120 && row == null; i++)
+                    {
+                        bool answered = false;
+                        RankSys.Instance.ReqRankData(RankEnum.TYPE_LEVEL, () => answered = true);
+                        HostTests.Wait(host, () => answered);
+                        row = RankSys.Instance.GetDataByType(RankEnum.TYPE_LEVEL).infos.Find(r => r.name == name);
+                        for (int f = 0; f < 15 && row == null; f++) { host.Frames(1); Thread.Sleep(33); }
+                    }
+                    Assert.True(row != null, log.ToString());
+                    // It takes a challenge once in its main city.
+                    Func<bool> inCity = () => { lock (log) return log.ToString().Contains("Enter state MainCityState"); };
+                    for (int i = 0; i < 3 && !inCity(); i++) HostTests.Wait(host, inCity);
+                    CSoloPvpSys.Instance.ReqSingleChallengeInvite(row.rid, name);
+                    Func<bool> fighting = () => RealTimePVPSys.Instance.m_player != null && RealTimePVPSys.Instance.m_data.GetCreatureByRid(row.rid) != null;
+                    for (int i = 0; i < 3 && !fighting(); i++) HostTests.Wait(host, fighting);
+                    Assert.True(fighting(), "the opponent's figure " + output + log);
+
+                    // Its figure is its own (not the host's), and its strikes reach it as the other client sends them.
+                    Creature seen = RealTimePVPSys.Instance.m_data.GetCreatureByRid(row.rid);
+                    Assert.NotSame(RealTimePVPSys.Instance.m_player.gameObject, seen.gameObject);
+                    Assert.IsType<RTPVPPlayerController>(RealTimePVPSys.Instance.m_data.GetPlayerCtrlByRid(row.rid));
+                    System.Collections.Generic.List<Creature.CreatureGameState> states = new System.Collections.Generic.List<Creature.CreatureGameState>();
+                    for (int i = 0; i < 6000 && !states.Contains(Creature.CreatureGameState.CGS_Fight); i++)
+                    {
+                        host.Frames(1);
+                        Thread.Sleep(5);
+                        if (!states.Contains(seen.CreatureState)) states.Add(seen.CreatureState);
+                    }
+                    Assert.True(states.Contains(Creature.CreatureGameState.CGS_Fight), string.Join(" ", states));
+                    Thread.Sleep(400);
+                    host.Run("click UIRoot/play_ui_window/attackBtn", output);
+                }
+                finally
+                {
+                    if (!other.WaitForExit(120000)) other.Kill();
+                }
+                Assert.DoesNotContain("NullReferenceException", log.ToString());
+            }
+        });
+    }
+
+    [Fact]
     public void TigerVsDragonMatchesTheRoleFightsOnTheBattlePortAndAwardsTheWin()
     {
         HostTests.InMainCity((host, output) =>
@@ -162,18 +253,49 @@ public class PvpTests
         });
     }
 
+    // The hall's fishing button walks the role into the fishing area, whose trigger asks for fishing (CS_CMD_FISH_GET).
+    static void ToTheFishingPlace(HostSession host, StringWriter output)
+    {
+        TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+        host.Run("click mainCity3D_ui_window/juxianzhuanRoot/juxianzhuanBtn", output);
+        Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.juxianzhuang_ui_window)), output.ToString());
+        host.Frames(30);
+        host.Run("click UIRoot/juxianzhuang_ui_window/fish_btn", output);
+        Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.fishing_ui_window)), "fishing");
+    }
+
+    [Fact]
+    public void FishingCastsWithoutAHitCatchNothingAndCountTheTriesDownToTheRefusal()
+    {
+        HostTests.InMainCity((host, output) =>
+        {
+            ToTheFishingPlace(host, output);
+            GameObject tips = HostSession.Find("UIRoot/fishing_ui_window/fishing_tips_window");
+            for (int left = 4; left >= 0; left--)
+            {
+                Thread.Sleep(350);
+                host.Run("click UIRoot/fishing_ui_window/" + (left == 4 ? "play" : "reagain_btn"), output);
+                // Each cast's pushed data counts the try; the fish all pass untapped and the cast ends empty.
+                Assert.True(HostTests.Wait(host, () => SceneManager.Instance.GetFishData().surplus_times == left && !tips.activeSelf), "cast " + left);
+                Assert.True(HostTests.Wait(host, () => tips.activeSelf), "result " + left);
+                Assert.Contains("weed", Label("UIRoot/fishing_ui_window/fish/label"));
+            }
+            // Out of tries the result has no cast-again button; the main view's cast is refused.
+            Assert.False(HostSession.Find("UIRoot/fishing_ui_window/reagain_btn").activeSelf);
+            host.Run("click UIRoot/fishing_ui_window/last_btn", output);
+            Thread.Sleep(350);
+            host.Run("click UIRoot/fishing_ui_window/play", output);
+            Assert.True(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.err_tips_ui_window));
+            Assert.Equal(TextData.GetText(69001), HandleErrTipsWindow.m_contentStr);
+        });
+    }
+
     [Fact]
     public void FishingButtonWalksTheRoleIntoTheFishingAreaWhereACastAndFiveTapsCatchTheCarp()
     {
         HostTests.InMainCityWithSettings((host, output) => // the role's gold, as the session's
         {
-            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
-            host.Run("click mainCity3D_ui_window/juxianzhuanRoot/juxianzhuanBtn", output);
-            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.juxianzhuang_ui_window)), output.ToString());
-            host.Frames(30);
-            host.Run("click UIRoot/juxianzhuang_ui_window/fish_btn", output);
-            // The walk ends in the fishing area, whose trigger asks for fishing (CS_CMD_FISH_GET).
-            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.fishing_ui_window)), "fishing");
+            ToTheFishingPlace(host, output);
             Assert.True(SceneManager.Instance.IsFish);
             Assert.Equal(5, SceneManager.Instance.GetFishData().surplus_times);
             long gold = PackSys.CreateInstance().GetMoney();
@@ -197,6 +319,17 @@ public class PvpTests
             Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/fishing_ui_window/fishing_tips_window").activeSelf), "catch");
             Assert.Contains("carp", Label("UIRoot/fishing_ui_window/fish/label"));
             Assert.Equal(gold + 100, PackSys.CreateInstance().GetMoney());
+
+            // The carp was the task's fish: its bonus (ResFishbonusList 1) is taken from the main view, and the task starts again.
+            Assert.Single(SceneManager.Instance.GetFishData().items);
+            Thread.Sleep(350);
+            host.Run("click UIRoot/fishing_ui_window/last_btn", output);
+            host.Run("click UIRoot/fishing_ui_window/getwindow/get_btn", output);
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.wancheng_ui_window)), "bonus");
+            Assert.Equal(gold + 200, PackSys.CreateInstance().GetMoney());
+            Assert.Equal(2010, PackSys.CreateInstance().GetDiamond());
+            Assert.Empty(SceneManager.Instance.GetFishData().rewardItems);
+            Assert.Empty(SceneManager.Instance.GetFishData().items);
         });
     }
 }

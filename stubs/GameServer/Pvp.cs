@@ -38,8 +38,9 @@ public static partial class Replies
         public int m_viewX, m_viewY, m_viewZ, m_viewStatus;
         // The role whose challenge this role was last sent.
         public long m_challenger;
-        // The fishing tries the role has used.
+        // The fishing tries the role has used; the task's fish caught since its reward was taken.
         public int m_fishUsed;
+        public int m_fishCaught;
     }
 
     // How a role shows in a view: on foot, in the clothes of its profession, with the plain knife.
@@ -95,8 +96,8 @@ public static partial class Replies
         return o;
     }
 
-    // What a fight reads of a role: its main weapon; every other part (wing, clothes, pet, ...) empty.
-    static DetailInfo Detail()
+    // What a fight reads of a role: its main weapon and, of a role, its clothes; every other part (wing, pet, ...) empty.
+    static DetailInfo Detail(Role role = null)
     {
         DetailInfo info = new DetailInfo();
         foreach (System.Reflection.PropertyInfo p in typeof(DetailInfo).GetProperties())
@@ -104,7 +105,35 @@ public static partial class Replies
             if (p.CanWrite && p.PropertyType.IsClass && p.PropertyType != typeof(string) && p.GetValue(info, null) == null) p.SetValue(info, System.Activator.CreateInstance(p.PropertyType), null);
         }
         info.new_equips.Add(new Equip { pos = (int)EquipPos.MainWeapon, equip_id = 809000 });
+        if (role != null) info.avatar.id = role.Avatar();
         return info;
+    }
+
+    // The fishing task's bonus (ResFishbonusList's first row, which has no ID): (id, num) pairs.
+    static List<int> FishBonus()
+    {
+        List<int> items = new List<int>();
+        LitJson.JsonData row = LitJson.JsonMapper.ToObject(System.IO.File.ReadAllText(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(ms_tables), "ResFishbonusList.json")))["list"][0];
+        for (int i = 0; i < row["item"].Count; i++) items.AddRange(new[] { (int)row["item"][i]["id"], (int)row["item"][i]["num"] });
+        return items;
+    }
+
+    // The role's fishing: its tries left, its rod (the first) and its task: a carp for the bonus 1, which
+    // waits (rewardItems) once the carp is caught.
+    static SCFishDataRsp FishData(Role role)
+    {
+        SCFishDataRsp data = new SCFishDataRsp { curr_rod = 1, surplus_times = FishTimes - role.m_fishUsed, used_times = role.m_fishUsed, target = new FishTarget { ID = FishCatch, num = 1, rewardID = 1 } };
+        data.rodIDs.Add(1);
+        if (role.m_fishCaught > 0) data.items.Add(new CSItem { id = FishCatch, num = role.m_fishCaught });
+        List<int> bonus = role.m_fishCaught > 0 ? FishBonus() : new List<int>();
+        for (int i = 0; i < bonus.Count; i += 2) data.rewardItems.Add(new CSItem { id = bonus[i], num = bonus[i + 1] });
+        return data;
+    }
+
+    // The push of the role's fishing data: the client's only update of it.
+    static void PushFishData(Role role)
+    {
+        Push(role.m_rid, CS_CMD.SC_LOGIC_CMD_WORLDFISH_DATA, new SCPackageBody { fishDataRsp = FishData(role) });
     }
 
     partial class Session
@@ -131,9 +160,10 @@ public static partial class Replies
         void CS_LOGIC_CMD_ARENA_OPPONENT_INFO(Role role, CSPackageBody body, SCPackage rsp)
         {
             int index = ms_ladder.FindIndex(e => e.m_rid == body.arenaOpponentInfoReq.rid);
+            Role other = FindRole(body.arenaOpponentInfoReq.rid);
             rsp.body.arenaOpponentInfoRsp = new SCArenaOpponentInfoRsp();
-            rsp.body.arenaOpponentInfoRsp.detailInfo = Detail();
-            rsp.body.arenaOpponentInfoRsp.basicInfo = index >= 0 ? ArenaOpponent(index) : new Opponent { name = "", guildName = "" };
+            rsp.body.arenaOpponentInfoRsp.detailInfo = Detail(other);
+            rsp.body.arenaOpponentInfoRsp.basicInfo = index >= 0 ? ArenaOpponent(index) : other != null ? FightOpponent(other) : new Opponent { name = "", guildName = "" };
         }
 
         // A duel spends a try and starts the cooldown.
@@ -150,9 +180,11 @@ public static partial class Replies
             rsp.body.arenaStartRsp.detailInfo = Detail();
         }
 
-        // Status 1 (the opponent fell) is a win: a winner ranked below takes the opponent's place.
+        // Status 1 (the opponent fell) is a win: a winner ranked below takes the opponent's place. The prize of
+        // the role's level (ResArenaprize1List), a win's or a loss's, goes to the bag.
         void CS_LOGIC_CMD_ARENA_FINISH(Role role, CSPackageBody body, SCPackage rsp)
         {
+            Change(role, rsp, TableItems("ResArenaprize1List", role.m_level, body.arenaFinishReq.status == 1 ? "winitem" : "loseitem").ToArray());
             int index = LadderIndex(role);
             int other = ms_ladder.FindIndex(e => e.m_rid == body.arenaFinishReq.rid);
             Record record = new Record();
@@ -242,11 +274,9 @@ public static partial class Replies
             }
         }
 
-        // The role's fishing: its tries left, its rod (the first) and its task: a carp for the bonus 1.
         void SC_LOGIC_CMD_WORLDFISH_DATA(Role role, CSPackageBody body, SCPackage rsp)
         {
-            rsp.body.fishDataRsp = new SCFishDataRsp { curr_rod = 1, surplus_times = FishTimes - role.m_fishUsed, used_times = role.m_fishUsed, target = new FishTarget { ID = FishCatch, num = 1, rewardID = 1 } };
-            rsp.body.fishDataRsp.rodIDs.Add(1);
+            rsp.body.fishDataRsp = FishData(role);
         }
 
         void CS_LOGIC_CMD_FISH_DATA(Role role, CSPackageBody body, SCPackage rsp)
@@ -254,18 +284,40 @@ public static partial class Replies
             SC_LOGIC_CMD_WORLDFISH_DATA(role, body, rsp);
         }
 
-        // A cast spends a try.
+        // A cast spends a try; the role's fishing data, updated, is pushed to it.
         void CS_LOGIC_CMD_FISH_START_EX(Role role, CSPackageBody body, SCPackage rsp)
         {
-            if (role.m_fishUsed >= FishTimes) rsp.head.errno = CS_ERRNO.COMMON_ERROR;
-            else role.m_fishUsed++;
+            if (role.m_fishUsed >= FishTimes)
+            {
+                rsp.head.errno = CS_ERRNO.COMMON_ERROR;
+                return;
+            }
+            role.m_fishUsed++;
+            PushFishData(role);
         }
 
-        // The catch: always the task's carp (ResFishTaskList 10001), its 100 gold into the bag.
+        // The catch: the task's carp (ResFishTaskList 10001), its 100 gold into the bag; none when no fish was hit.
         void CS_LOGIC_CMD_FISH_FINISH(Role role, CSPackageBody body, SCPackage rsp)
         {
-            rsp.body.fishFinishRsp = new SCFishFinishRsp { fishID = FishCatch };
+            bool hit = body.fishFinishReq.pretty + body.fishFinishReq.perfect > 0;
+            rsp.body.fishFinishRsp = new SCFishFinishRsp { fishID = hit ? FishCatch : 0 };
+            if (!hit) return;
             Change(role, rsp, GoldId, 100);
+            role.m_fishCaught++;
+            PushFishData(role);
+        }
+
+        // The task's bonus (rewardID 1) once its fish is caught; the task starts again.
+        void CS_LOGIC_CMD_FISH_GET_REWARD(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (role.m_fishCaught < 1 || !Change(role, rsp, FishBonus().ToArray()))
+            {
+                rsp.head.errno = CS_ERRNO.COMMON_ERROR;
+                return;
+            }
+            role.m_fishCaught = 0;
+            rsp.body.fishGetrewardRsp = new SCFishGetrewardRsp { rewardID = 1 };
+            PushFishData(role);
         }
 
         void CS_LOGIC_CMD_ARENA_RESET_CD(Role role, CSPackageBody body, SCPackage rsp)
