@@ -170,12 +170,12 @@ public class SocialTests
                     TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.rank_ui_window, false);
                     RankSys.Instance.OpenRankWindow(type);
                     Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.rank_ui_window)), output.ToString());
-                    // The roles by the best floor (the other's is 1) or the charm (the host's is 10), and their rows show it.
+                    // The roles by the best floor (the other's is the start's 5: floor 1 does not raise it) or the charm (the host's is 10), and their rows show it.
                     bool tower = type == RankEnum.TYPE_TOWER;
                     List<RankInfo> infos = RankSys.Instance.GetDataByType(type).infos;
                     Assert.Equal(infos.OrderByDescending(r => tower ? r.layer : r.charm).Select(r => r.rid), infos.Select(r => r.rid));
                     long who = tower ? rid : CAccMgr.Instance.RID;
-                    Assert.Equal(tower ? "1" : "10", HostSession.Find("UIRoot/rank_ui_window/rankItemScrollView/" + infos.FindIndex(r => r.rid == who) + "_" + who + "_rankItem1/"
+                    Assert.Equal(tower ? "5" : "10", HostSession.Find("UIRoot/rank_ui_window/rankItemScrollView/" + infos.FindIndex(r => r.rid == who) + "_" + who + "_rankItem1/"
                         + (tower ? "otherItem" : "charmItem") + "/label_level").GetComponent<UILabel>().text);
                 }
             }
