@@ -3,5 +3,5 @@
 /// </summary>
 public enum RoomStatus
 {
-    TWORLD_ROOM_STATUS_BEGIN,
+    TWORLD_ROOM_STATUS_BEGIN = 2,
 }
