@@ -91,6 +91,45 @@ public class PvpTests
     }
 
     [Fact]
+    public void TeamDungeonRoomOfAnotherRoleIsListedJoinedAndStartedIntoItsLevel()
+    {
+        HostTests.InMainCity((host, output) =>
+        {
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            ulong uid = 97000 + (ulong)new System.Random().Next(999);
+            long rid = (long)uid * 1000 + 1;
+            using (TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
+            {
+                Stream s = other.GetStream();
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "other", model = 1 } }, uid);
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TWORLD_CREATE, new CSPackageBody { tworldRoomCreateReq = new CSTWorldRoomCreate { world_id = 1, reward_times = 1 } }, 0);
+
+                // The hall's team button walks the role into the team area, whose window lists the room.
+                host.Run("click mainCity3D_ui_window/juxianzhuanRoot/juxianzhuanBtn", output);
+                Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.juxianzhuang_ui_window)), output.ToString());
+                host.Frames(30);
+                host.Run("click UIRoot/juxianzhuang_ui_window/teamfuben_btn", output);
+                Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.juxianzhuang_team_ui_window)
+                    && CTeamFuBenSys.Instance.m_roomList.rooms.Exists(r => r.leader == rid)), "list");
+                int row = CTeamFuBenSys.Instance.m_roomList.rooms.FindIndex(r => r.leader == rid);
+                host.Frames(5);
+                Assert.Equal("other-", Label("UIRoot/juxianzhuang_team_ui_window/scroll_view_root/TeamItem" + row + "/name"));
+
+                // Joined, the room's window shows the other role as its captain; the leader's start reaches the
+                // member, who enters the level, where the leader's load brings its looks.
+                host.Run("click UIRoot/juxianzhuang_team_ui_window/scroll_view_root/TeamItem" + row + "/joinbtn", output);
+                Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.myteam_ui_window)), "join");
+                Assert.Equal("other-", Label("UIRoot/myteam_ui_window/captain/label"));
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TWORLD_START, new CSPackageBody(), 0);
+                Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.GameState
+                    && GameState.GetGameType() == GameType.TYPE_TeamFuBen && CTeamFuBenSys.Instance.m_netLoadSuccess), "start");
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TWORLD_LOADED, new CSPackageBody(), 0);
+                Assert.True(HostTests.Wait(host, () => CTeamFuBenSys.Instance.m_friendRoleID == rid), "partner");
+            }
+        });
+    }
+
+    [Fact]
     public void ChallengeGoesToTheOtherRoleAndItsRefusalShowsOnTheChallengersSide()
     {
         HostTests.InMainCity((host, output) =>
