@@ -15,6 +15,8 @@ public static partial class Replies
     }
 
     static List<TRoom> ms_trooms = new List<TRoom>();
+    // A run's floors (the client's CTeamFuBenSys.MaxPass).
+    const int TFloors = 10;
 
     partial class Role
     {
@@ -53,6 +55,21 @@ public static partial class Replies
     {
         LitJson.JsonData row = TableRow("ResHuanJingAwardList", room.m_wid * 10 + room.m_floor);
         return row == null ? int.MaxValue : (int)row["score"];
+    }
+
+    // The prize of a side's score: the last row of the room's difficulty in ResHuanJingArenaPrizeList
+    // whose score it meets (0: none), as the client's result window reads it.
+    static int TPrizeRow(TRoom room, int score)
+    {
+        int id = 0;
+        LitJson.JsonData row;
+        for (int i = 1; (row = TableRow("ResHuanJingArenaPrizeList", i)) != null; i++)
+        {
+            if ((int)row["Dungeonlevel"] != room.m_wid) continue;
+            if (score < (int)row["score"]) break;
+            id = i;
+        }
+        return id;
     }
 
     partial class Session
@@ -169,7 +186,8 @@ public static partial class Replies
             if (room != null && room.m_member != 0 && !room.m_states.ContainsKey(room.m_member)) rsp.body.tworldLoadingTimeout.timeout_rids.Add(room.m_member);
         }
 
-        // A side's hp, score and kills; the floor is cleared once the two scores reach its score.
+        // A side's hp, score and kills; the floor is cleared once the two scores reach its score, and with the
+        // last floor the run: each side gets the prize of its score.
         void CS_LOGIC_CMD_TWORLD_SYNC(Role role, CSPackageBody body, SCPackage rsp)
         {
             TRoom room = TRoomOf(role);
@@ -183,7 +201,14 @@ public static partial class Replies
             state.hp = req.hp;
             state.score = req.score;
             state.kills = req.kills;
-            if (TStatus(room).score >= TFloorScore(room)) room.m_floor++;
+            if (TStatus(room).score >= TFloorScore(room) && ++room.m_floor == TFloors)
+            {
+                foreach (TWorldMember m in room.m_states.Values)
+                {
+                    int prize = TPrizeRow(room, m.score);
+                    if (prize != 0) Change(FindRole(m.rid), rsp, TableItems("ResHuanJingArenaPrizeList", prize, "prizeitem").ToArray());
+                }
+            }
             rsp.body.tworldSyncRsp = new SCTWorldSync { world = TStatus(room) };
             PushTRoom(room, role, CS_CMD.CS_LOGIC_CMD_TWORLD_SYNC_PUSH, new SCPackageBody { tworldSyncPush = new SCTWorldSyncPush { member = state, world = TStatus(room) } });
         }
