@@ -234,11 +234,27 @@ public class EquipmentTests
             Open(host, output, "rune_main_ui_window", 0);
             // The window opens on its fourth slot (the cloak); the shoes' slot is the last.
             Tap(host, "UIRoot/rune_main_ui_window/top_root/top_scroll_view_root/ItemParent/topItem_9/icoTop", output);
-            Tap(host, "UIRoot/rune_main_ui_window/right_root/right_scroll_view_root/bagItem_0", output);
+            Tap(host, "UIRoot/rune_main_ui_window/right_root/right_scroll_view_root/bagItem_3", output);
             host.Run("click UIRoot/equip_tips_ui_window/equipbtn", output);
             Assert.True(HostTests.Wait(host, () => CFuWenSys.Instance.GetEquipedHoleNumByPos(EquipPos.Shoe) == 1), output.ToString());
             host.Frames(2);
             Assert.Equal("[ffffff]life rune", Label("UIRoot/rune_main_ui_window/left_root/rune1/txt_name"));
+            Assert.Equal("", output.ToString());
+        });
+    }
+
+    // The rune bag lists the three attack runes (quality 20) first; their tips' compose opens the compose window.
+    [Fact]
+    public void ComposingThreeAttackRunesGivesTheGreatRune()
+    {
+        InMainCity((host, output) =>
+        {
+            Open(host, output, "rune_main_ui_window", 0);
+            Tap(host, "UIRoot/rune_main_ui_window/right_root/right_scroll_view_root/bagItem_0", output);
+            Tap(host, "UIRoot/equip_tips_ui_window/composebtn", output);
+            host.Run("click UIRoot/rune_sec_ui_window/btn_compose", output);
+            Assert.True(HostTests.Wait(host, () => CFuWenSys.Instance.GetSameIDListFromBag(200003).Count == 1), output.ToString());
+            Assert.Empty(CFuWenSys.Instance.GetSameIDListFromBag(200002));
             Assert.Equal("", output.ToString());
         });
     }

@@ -366,6 +366,46 @@ public static partial class Replies
             }
         }
 
+        // Composing bag runes: the named runes (the recipe's first piece, ResComposeFuWenList) and the recipe's other
+        // pieces go, one product a first piece's count; the rune list's pushes carry both.
+        void CS_LOGIC_CMD_FUWEN_ASC_ORDER_UNEQU(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            JsonData recipe = TableRow("ResComposeFuWenList", body.fuwenAscOrderUnEquReq.id);
+            List<fuwenPosInfo> used = new List<fuwenPosInfo>();
+            foreach (FuwenAscOrderItem item in body.fuwenAscOrderUnEquReq.fuwens)
+            {
+                used.Add(role.m_runes.Find(r => r.pos == 0 && r.fuwen_id == item.fuwen_id && r.case_id == item.case_id && !used.Contains(r)));
+            }
+            int times = recipe == null ? 0 : used.Count / (int)recipe["cost"][0]["num"];
+            if (times == 0 || used.Contains(null) || used.Exists(r => r.fuwen_id != (int)recipe["cost"][0]["id"]))
+            {
+                rsp.head.errno = CS_ERRNO.ERRNO_ITEM_LESS;
+                return;
+            }
+            List<int> change = new List<int>();
+            for (int c = 1; c < recipe["cost"].Count; c++)
+            {
+                change.Add((int)recipe["cost"][c]["id"]);
+                change.Add(-(int)recipe["cost"][c]["num"] * times);
+            }
+            if (!Change(role, rsp, change.ToArray())) return;
+            SCPackageBody del = new SCPackageBody { fuwenDelPush = new SCfuwenDelPush() };
+            SCPackageBody add = new SCPackageBody { fuwenAddPush = new SCfuwenAddPush() };
+            foreach (fuwenPosInfo r in used)
+            {
+                role.m_runes.Remove(r);
+                del.fuwenDelPush.fuwens.Add(new FuwenItem { fuwen_id = r.fuwen_id, case_id = r.case_id });
+            }
+            for (int i = 0; i < times; i++)
+            {
+                fuwenPosInfo made = new fuwenPosInfo { fuwen_id = body.fuwenAscOrderUnEquReq.id, case_id = ++role.m_lastCase };
+                role.m_runes.Add(made);
+                add.fuwenAddPush.fuwens.Add(new FuwenItem { fuwen_id = made.fuwen_id, case_id = made.case_id });
+            }
+            Push(role.m_rid, CS_CMD.SC_LOGIC_CMD_FUWEN_DEL, del);
+            Push(role.m_rid, CS_CMD.SC_LOGIC_CMD_FUWEN_ADD, add);
+        }
+
         // The ornaments of the login's second info (WeaponSys.InitData).
         void CS_LOGIC_CMD_CWS_INFO__Equipment(Role role, CSPackageBody body, SCPackage rsp)
         {
