@@ -453,4 +453,24 @@ public class PveModesTests
             Assert.Equal(7, PackSys.Instance.GetItemByID(600001).num);
         });
     }
+
+    // The fishing's sweep (main_saodang_ui_window of type fish, from the fishing window in the Juxian hall):
+    // FISH_SWEEP spends the five tries left for their diamonds (ResConstantList 240017 each) and catches the
+    // task's carp each try, its gold into the bag; the sweep's window lists the catches.
+    [Fact]
+    public void FishingSweepSpendsTheTriesLeftForDiamondsAndCatchesACarpEach()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("click mainCity3D_ui_window/juxianzhuanRoot/juxianzhuanBtn", output);
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.juxianzhuang_ui_window)));
+            Tap(host, output, "UIRoot/juxianzhuang_ui_window/fish_btn", TortaDorWindowEnum.fishing_ui_window);
+            Tap(host, output, "UIRoot/fishing_ui_window/fish_saodang", TortaDorWindowEnum.main_saodang_ui_window);
+            Assert.Equal("x50", HostSession.Find("UIRoot/main_saodang_ui_window/fish_cost_root/saodang_cost").GetComponent<UILabel>().text);
+            Tap(host, output, "UIRoot/main_saodang_ui_window/BTN_TYPE_2/ok_type_2", TortaDorWindowEnum.show_saodang_ui_window);
+            Assert.Equal(new[] { 10001, 10001, 10001, 10001, 10001 }, SceneManager.Instance.FishIDS);
+            Assert.Equal(1950, PackSys.Instance.GetDiamond());
+            Assert.Equal(50500, PackSys.Instance.GetMoney());
+        });
+    }
 }

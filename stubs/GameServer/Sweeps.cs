@@ -1,6 +1,7 @@
 // Stand-in for the game's server (not the real server): the sweeps' prices, as the client's constants
 // table says (ResConstantList: 10024 a dungeon run that no ticket covers, 802025 a tower floor, 80048 a
-// gold/exp/equipment activity fight, 80049 a beauty fight), and the activities' sweep.
+// gold/exp/equipment activity fight, 80049 a beauty fight, 240017 a fishing try), and the activities' and fishing's sweeps.
+using System.Collections.Generic;
 using tortador;
 
 public static partial class Replies
@@ -34,6 +35,26 @@ public static partial class Replies
             role.m_activityTimes[type] = 0;
             rsp.body.activitySweepRsp = new SCActivitySweepRsp();
             rsp.body.activitySweepRsp.items.Add(new CSItem { id = PveModeReward, num = times });
+        }
+
+        // The fishing's sweep spends the tries left, for a coupon (40065) when the role holds one, otherwise for
+        // their diamonds, and catches the task's fish each try (Pvp.cs), its ResFishTaskList items into the bag.
+        // FISH_SWEEPDATA is the same command with no body: the fishing data again.
+        void CS_LOGIC_CMD_FISH_SWEEP(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            if (body == null || body.fishSweepReq == null)
+            {
+                SC_LOGIC_CMD_WORLDFISH_DATA(role, body, rsp);
+                return;
+            }
+            int times = FishTimes - role.m_fishUsed;
+            List<int> change = new List<int>(Count(role, 40065) > 0 ? new[] { 40065, -1 } : new[] { DiamondId, -times * ConstantValue(240017) });
+            List<int> catchItems = TableItems("ResFishTaskList", FishCatch, "item");
+            for (int i = 0; i < catchItems.Count; i += 2) change.AddRange(new[] { catchItems[i], catchItems[i + 1] * times });
+            if (!Change(role, rsp, change.ToArray())) return;
+            role.m_fishUsed = FishTimes;
+            rsp.body.fishSweepRsp = new SCFishSweepRsp();
+            for (int i = 0; i < times; i++) rsp.body.fishSweepRsp.fishIDs.Add(FishCatch);
         }
     }
 }
