@@ -72,6 +72,25 @@ public class StoreTests
         });
     }
 
+    // The black store opens over the store while the bag holds store prizes (type 8: the start's five
+    // stones, ResItemsList price 50) and sells them all in one batch: the stones go, their price in gold comes.
+    [Fact]
+    public void BlackStoreSellsTheStorePrizesForTheirPrice()
+    {
+        HostTests.InMainCityWithSettings((host, output) =>
+        {
+            int gold = PackSys.Instance.GetMoney();
+            PveModesTests.Click(host, output, "mainCity3D_ui_window/storeLv1Root/storeLv1Btn");
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.blackstore_ui_window)), output.ToString());
+            Assert.Equal("stonex5", HostSession.Find("UIRoot/blackstore_ui_window/window_1/item_root/item1/name").GetComponent<UILabel>().text);
+            Assert.Equal("250", HostSession.Find("UIRoot/blackstore_ui_window/window_1/money/label3").GetComponent<UILabel>().text);
+            PveModesTests.Click(host, output, "UIRoot/blackstore_ui_window/window_1/btn_ok");
+            Assert.True(HostTests.Wait(host, () => !TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.blackstore_ui_window)), output.ToString());
+            Assert.Equal(gold + 250, PackSys.Instance.GetMoney());
+            Assert.Equal(0, PackSys.Instance.GetItemByID(600001).num);
+        });
+    }
+
     // A role with no diamonds (the stand-in's plain start) draws ten: the draw is refused with its
     // errno, nothing is taken and no stone comes.
     [Fact]

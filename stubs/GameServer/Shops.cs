@@ -106,6 +106,23 @@ public static partial class Replies
             if (Change(role, rsp, ms_shopCoin[shopid], -price * num, id, num)) role.m_shopBought[shopid][i] = true;
         }
 
+        // The black store's sale: the items go, their price (ResItemsList) times their number in gold comes.
+        void CS_LOGIC_CMD_BAG_BATCH_SELL_REQ(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            List<int> idDeltas = new List<int>();
+            int gold = 0, price;
+            foreach (BagItem item in body.bagBatchSellReq.items)
+            {
+                ms_prices.TryGetValue(item.id, out price);
+                gold += price * item.num;
+                idDeltas.Add(item.id);
+                idDeltas.Add(-item.num);
+            }
+            idDeltas.Add(GoldId);
+            idDeltas.Add(gold);
+            Change(role, rsp, idDeltas.ToArray());
+        }
+
         void CS_LOGIC_CMD_DRAW_INFO(Role role, CSPackageBody body, SCPackage rsp)
         {
             rsp.body.drawInfo = DrawInfo(role);
