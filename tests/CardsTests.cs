@@ -93,6 +93,34 @@ public class CardsTests
         });
     }
 
+    // At formation level 2 its slots are raised in turn (upgradeBtn1's window), each for a formation stone; with
+    // all three at level 2 the window closes and the formation's own upgrade shows again.
+    [Fact]
+    public void FormationSlotRaiseSpendsAStone()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.phalanx_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/phalanx_ui_window/upgradeBtn", output);
+            Assert.True(HostTests.Wait(host, () => PhalanxSys.Instance.GetCurPhalanxLevel() == 2), output.ToString());
+            host.Run("click UIRoot/phalanx_ui_window/upgradeBtn1", output);
+            Assert.Equal("[05d300]9/1", Label("UIRoot/phalanx_upgrade_ui_window/cost"));
+            host.Run("click UIRoot/phalanx_upgrade_ui_window/upgradeBtn", output);
+            // The formation window redraws on the raise's event: the slots' total level.
+            Assert.True(HostTests.Wait(host, () => Label("UIRoot/phalanx_ui_window/title/num") == "4"), output.ToString());
+            Assert.Equal("[05d300]8/1", Label("UIRoot/phalanx_upgrade_ui_window/cost"));
+            for (int slot = 2; slot <= 3; slot++)
+            {
+                Thread.Sleep(400); // a second click on one button within 0.3 s is dropped as a double click
+                host.Run("click UIRoot/phalanx_upgrade_ui_window/upgradeBtn", output);
+                Assert.True(HostTests.Wait(host, () => PhalanxSys.Instance.GetPhalanxPos(slot).level == 2), output.ToString());
+            }
+            Assert.False(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.phalanx_upgrade_ui_window));
+            Assert.Equal(6, PackSys.Instance.GetItemByID(600002).num);
+            Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/phalanx_ui_window/upgradeBtn").activeSelf), output.ToString());
+        });
+    }
+
     // Refining the first beast of the constellation window spends a prestige and raises its level.
     [Fact]
     public void ConstellationRefineRaisesTheBeastsLevel()

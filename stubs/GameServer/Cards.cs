@@ -1,6 +1,7 @@
 // Stand-in for the game's server (not the real server): cards (heroes), skills, formation, constellation
 // and looks (wings, clothes, weapon avatars, titles), kept in the role's record.
 using System.Collections.Generic;
+using System.Linq;
 using tortador;
 
 public static partial class Replies
@@ -16,10 +17,9 @@ public static partial class Replies
         // Skill advances by skill id (none: 0) and the points bought.
         public Dictionary<int, int> m_skillAdvs = new Dictionary<int, int>();
         public int m_pointsBought;
-        // The formation: its level, one level per slot (1-based), the slot to raise next (0: none).
+        // The formation: its level, one level per slot (1-based).
         public int m_phalanxLevel = 1;
         public List<int> m_phalanxSpaces = new List<int> { 1, 1 };
-        public int m_phalanxLowSpace;
         // The card set in each slot, by slot (1-based).
         public Dictionary<int, int> m_phalanxCards = new Dictionary<int, int>();
         // Looks: the clothes worn (0: the model's own), those owned (2103, of model 2), their strengthen level; the wings' level.
@@ -82,7 +82,7 @@ public static partial class Replies
     // clothes' strengthening one clothes stone for a level (ResAvatarUpgradeList).
     const int WingItemId = 600004;
     const int ClothesStoneId = 600003;
-    // The item the formation and its slots spend, one a level.
+    // The item the formation spends, one a level.
     const int PhalanxItemId = 600002;
 
     partial class Session
@@ -91,9 +91,18 @@ public static partial class Replies
         {
             SCPhalanxDataRsp data = new SCPhalanxDataRsp();
             data.level = role.m_phalanxLevel;
-            data.low_space = role.m_phalanxLowSpace;
+            data.low_space = PhalanxLowSpace(role);
             data.spaces.AddRange(PhalanxSpaces(role));
             return data;
+        }
+
+        // The slot to raise next (1-based; 0: none, the formation levels up instead): the first of the lowest
+        // slots, if the ResPhalanxSpaceList row of its next level is there and within the formation's level.
+        static int PhalanxLowSpace(Role role)
+        {
+            int low = role.m_phalanxSpaces.IndexOf(role.m_phalanxSpaces.Min()) + 1;
+            LitJson.JsonData next = TableRow("ResPhalanxSpaceList", role.m_phalanxSpaces[low - 1] + 1);
+            return next != null && (int)next["phalanx_level"] <= role.m_phalanxLevel ? low : 0;
         }
 
         List<phalanxSpace> PhalanxSpaces(Role role)
@@ -476,15 +485,17 @@ public static partial class Replies
             if (!Change(role, rsp, PhalanxItemId, -1)) return;
             role.m_phalanxLevel++;
             role.m_phalanxSpaces.Add(1);
-            rsp.body.phalanxLevelUpRsp = new SCPhalanxLevelUpRsp { level = role.m_phalanxLevel, low_space = role.m_phalanxLowSpace };
+            rsp.body.phalanxLevelUpRsp = new SCPhalanxLevelUpRsp { level = role.m_phalanxLevel, low_space = PhalanxLowSpace(role) };
         }
 
+        // The slot's level is raised for its ResPhalanxSpaceList row's cost.
         void CS_LOGIC_CMD_PHALANX_SPACE_UP(Role role, CSPackageBody body, SCPackage rsp)
         {
             int id = body.phalanxSpaceUpReq.space_id;
-            if (!Change(role, rsp, PhalanxItemId, -1)) return;
+            LitJson.JsonData row = TableRow("ResPhalanxSpaceList", role.m_phalanxSpaces[id - 1]);
+            if (!Change(role, rsp, (int)row["prop"], -(int)row["cost"])) return;
             role.m_phalanxSpaces[id - 1]++;
-            rsp.body.phalanxSpaceUpRsp = new SCPhalanxSpaceUpRsp { space_id = id, level = role.m_phalanxSpaces[id - 1], low_space = role.m_phalanxLowSpace };
+            rsp.body.phalanxSpaceUpRsp = new SCPhalanxSpaceUpRsp { space_id = id, level = role.m_phalanxSpaces[id - 1], low_space = PhalanxLowSpace(role) };
         }
     }
 }
