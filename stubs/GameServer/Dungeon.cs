@@ -100,6 +100,13 @@ public static partial class Replies
             rsp.body.pworldDataRsp.power.times = role.m_powerBought;
         }
 
+        // The same levels' record, asked again at the game day's turn (5 AM).
+        void CS_LOGIC_CMD_PWORLD_DATA(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.pworldDataRsp = new SCPworldDataRsp();
+            CS_LOGIC_CMD_INFO__Dungeon(role, body, rsp);
+        }
+
         // Entering a level takes its stamina; the battle's random seeds come back.
         void CS_LOGIC_CMD_PWORLD_START(Role role, CSPackageBody body, SCPackage rsp)
         {
