@@ -212,18 +212,19 @@ public class PvpTests
     }
 
     [Fact]
-    public void ChallengerSeesTheOpponentOfAnotherGameClientMove()
+    public void ChallengerSeesTheOpponentOfAnotherGameClientMoveAndFallsToItsStrikes()
     {
         HostTests.InMainCityWithSettings((host, output) =>
         {
-            // The opponent: a second game client (the host program), which makes its role, accepts the challenge and strikes.
+            // The opponent: a second game client (the host program), which makes its role, accepts the challenge and
+            // strikes until the challenger falls; then it shows its level end.
             string name = "B" + Guid.NewGuid().ToString("N").Substring(0, 6), dir = Path.Combine(Path.GetTempPath(), "t4b" + name), file = dir + ".txt";
             StringWriter script = new StringWriter();
             script.WriteLine("frames 150\ntype UIRoot/login_ui_window/UserName " + name + "\nclick UIRoot/login_ui_window/loginBtn\nframes 90\nclick UIRoot/Logined_ui_window/btn_enter\nframes 200");
             script.WriteLine("click UIRoot/hero_creat_ui_window/head/item2\ntype UIRoot/hero_creat_ui_window/input_name " + name + "\nclick UIRoot/hero_creat_ui_window/chooseRoot/btn_enter\nframes 300");
             for (int i = 0; i < 30; i++) script.WriteLine("click UIRoot/error_ui_window/okbtn\nframes 30");
-            for (int i = 0; i < 20; i++) script.WriteLine("click UIRoot/play_ui_window/attackBtn\nframes 30");
-            File.WriteAllText(file, script + "quit\n");
+            for (int i = 0; i < 30; i++) script.WriteLine("click UIRoot/play_ui_window/attackBtn\nframes 30");
+            File.WriteAllText(file, script + "frames 300\ntree UIRoot/LevelEnd_ui_window\nquit\n");
             string exe = Path.Combine(HostSession.FindAssets(), "../../Host/bin/Debug/net48/Host.exe");
             using (System.Diagnostics.Process other = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", exe + " --data " + dir + " --server " + CNetSys.Instance.getCurServer().loginPort + " " + file)
                 { UseShellExecute = false, RedirectStandardOutput = true }))
@@ -264,14 +265,17 @@ public class PvpTests
                         if (!states.Contains(seen.CreatureState)) states.Add(seen.CreatureState);
                     }
                     Assert.True(states.Contains(Creature.CreatureGameState.CGS_Fight), string.Join(" ", states));
-                    Thread.Sleep(400);
-                    host.Run("click UIRoot/play_ui_window/attackBtn", output);
+                    // Its strikes land (the points are within a strike's reach): the challenger falls, and sees it lost.
+                    Func<bool> lost = () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.lose_ui_window);
+                    for (int i = 0; i < 3 && !lost(); i++) HostTests.Wait(host, lost);
+                    Assert.True(lost(), "fall " + log);
                 }
                 finally
                 {
                     if (!other.WaitForExit(120000)) other.Kill();
                 }
                 Assert.DoesNotContain("NullReferenceException", log.ToString());
+                Assert.Contains("LevelEnd_ui_window" + Environment.NewLine, log.ToString());
             }
         });
     }

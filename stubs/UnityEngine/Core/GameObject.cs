@@ -91,12 +91,13 @@ namespace UnityEngine
             return c;
         }
         // A prefab carries one script of a kind: the code's own component of t's base class (a script class
-        // below MonoBehaviour's subclasses, such as a kind of creature or of fight logic) means no t.
+        // below MonoBehaviour's subclasses, such as a kind of creature or of fight logic), or one made of a
+        // kind below that base (the code's GetOrAddComponent makes it through GetComponent), means no t.
         bool AddedKin(Type t)
         {
             Type b = t.BaseType;
             if (!typeof(MonoBehaviour).IsAssignableFrom(b) || b == typeof(MonoBehaviour) || b.BaseType == typeof(MonoBehaviour)) return false;
-            return m_components.Exists(c => !c.m_destroyed && !c.m_made && b.IsInstanceOfType(c));
+            return m_components.Exists(c => !c.m_destroyed && (!c.m_made || c.GetType() != b) && b.IsInstanceOfType(c));
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(string type) { var t = StandInPlayer.FindType(type); return t == null ? null : GetComponent(t); }
