@@ -151,7 +151,7 @@ public class HandleRTPvpWindow : WindowRoot
         switch (RealTimePVPSys.Instance.m_currentRTPTPType)
         {
             case RealTimePVPSys.EnumRTPVPType.ERPT_Solo:
-                EventSys.Instance.AddEvent(EEventType.UI_Msg_LevelLimitTime, (float)CSoloPvpSys.Instance.GetSingleChallengeTime());
+                EventSys.Instance.AddEvent(EEventType.UI_Msg_LevelLimitTime, (float)CSoloPvpSys.Instance.GetSingleChallengeTime(), 0);
                 break;
 
             case RealTimePVPSys.EnumRTPVPType.ERPT_RTGuildWar:
