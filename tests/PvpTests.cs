@@ -15,12 +15,24 @@ public class PvpTests
         return HostSession.Find(path).GetComponent<UILabel>().text;
     }
 
+    // The duel's result window left for the main city, then the arena opened again with the data after the duel.
+    static void ExitAndReopenArena(HostSession host, StringWriter output, SCArenaDataRsp before)
+    {
+        host.Run("click UIRoot/pvp_result_ui_window/Exit_btn", output);
+        Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "back");
+        host.Run("click mainCity3D_ui_window/pvpRoot/pvpBtn", output);
+        Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.pvp_main_ui_window)
+            && GameRoot.GetGameSystem<PVPSys>().m_data[0] != before), "reopen");
+    }
+
     [Fact]
     public void ArenaShowsRankAndOpponentsTheirDetailsAndADuelRunsToItsResult()
     {
-        HostTests.InMainCity((host, output) =>
+        HostTests.InMainCityWithSettings((host, output) => // the level 25 role with cards
         {
             TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            // The own fighter's data is made once a process, at the role's level then: not an earlier test's level 1 role's.
+            CPlayer.resetInstance();
             host.Run("click mainCity3D_ui_window/pvpRoot/pvpBtn", output);
             Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_main_ui_window)), output.ToString());
             SCArenaDataRsp data = GameRoot.GetGameSystem<PVPSys>().m_data[0];
@@ -38,6 +50,10 @@ public class PvpTests
 
             Thread.Sleep(400);
             host.Run("click UIRoot/pvp_main_ui_window/duel_btn_2", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.cardSelect_ui_window)), output.ToString());
+            host.Run("click UIRoot/cardSelect_ui_window/btn_fight", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.error_ui_window)), output.ToString());
+            host.Run("click UIRoot/error_ui_window/nobtn", output);
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.PVPState
                 && GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Normal), "duel " + GameState.GetLevelStateType());
             Assert.Equal(data.opponent[2].rid, GameRoot.GetGameSystem<PVPSys>().GetEnemyInfo().base_data.rid);
@@ -47,14 +63,12 @@ public class PvpTests
             Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window), "result");
             Assert.True(HostSession.Find("UIRoot/pvp_result_ui_window/rankChange").activeSelf, "win");
             Assert.Equal(data.opponent[2].rank.ToString(), Label("UIRoot/pvp_result_ui_window/win_rank"));
-            Assert.Equal(100, PackSys.Instance.GetMoney()); // the win's prize (ResArenaprize1List 1)
-            host.Run("click UIRoot/pvp_result_ui_window/Exit_btn", output);
-            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "back");
+            Assert.Equal(50000 + 100, PackSys.Instance.GetMoney()); // the win's prize (ResArenaprize1List 21)
+            // The win's slow motion (Creature.StartBoomTime) ends after 4 s.
+            Assert.True(HostTests.Wait(host, () => Time.timeScale == 1), "slow motion");
 
             // The arena opened again shows the new rank, the try spent and the duel in the record.
-            host.Run("click mainCity3D_ui_window/pvpRoot/pvpBtn", output);
-            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_main_ui_window)
-                && GameRoot.GetGameSystem<PVPSys>().m_data[0] != data), "reopen");
+            ExitAndReopenArena(host, output, data);
             Assert.Equal(data.opponent[2].rank.ToString(), Label("UIRoot/pvp_main_ui_window/self_info/cur_value"));
             Assert.Equal("4/5", Label("UIRoot/pvp_main_ui_window/self_info/times_value"));
             Assert.Equal(data.opponent[2].rank, GameRoot.GetGameSystem<PVPSys>().m_data[0].records[0].newrank);
@@ -82,6 +96,34 @@ public class PvpTests
             host.Run("click UIRoot/pvp_main_ui_window/multi_btn", output);
             host.Run("click UIRoot/error_ui_window/okbtn", output);
             Assert.True(HostTests.Wait(host, () => Label("UIRoot/pvp_main_ui_window/self_info/times_value") == "1/5" && PackSys.Instance.GetDiamond() == 2000 - 20), output.ToString());
+        });
+    }
+
+    [Fact]
+    public void ArenaDuelLostToTheTopGuardPaysTheLosePrizeAndKeepsTheRank()
+    {
+        HostTests.InMainCity((host, output) =>
+        {
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            // A win over guard 3, reported as the client reports one, brings the top guard (level 60) among the opponents.
+            bool won = false;
+            CNetSys.Instance.SendNetMsg(CS_CMD.CS_LOGIC_CMD_ARENA_FINISH, new CSPackageBody { arenaFinishReq = new CSArenaFinishReq { rid = 3, status = 1 } }, msg => won = true);
+            Assert.True(HostTests.Wait(host, () => won), output.ToString());
+            host.Run("click mainCity3D_ui_window/pvpRoot/pvpBtn", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_main_ui_window)), output.ToString());
+            SCArenaDataRsp data = GameRoot.GetGameSystem<PVPSys>().m_data[0];
+            Assert.Equal(1, data.opponent[0].rid);
+
+            // The own fighter falls: the client reports the loss (status 0), the lose prize is paid, no place is swapped.
+            Thread.Sleep(400);
+            host.Run("click UIRoot/pvp_main_ui_window/duel_btn_0", output);
+            for (int i = 0; i < 3000 && !mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window); i++) host.Frames(1);
+            Assert.True(HostSession.Find("UIRoot/pvp_result_ui_window/defeat").activeSelf, "defeat");
+            Assert.Equal("50", Label("UIRoot/pvp_result_ui_window/lose_item_0"));
+            Assert.Equal(100 + 50, PackSys.Instance.GetMoney()); // the win's and the loss's prizes (ResArenaprize1List 1)
+            ExitAndReopenArena(host, output, data);
+            Assert.Equal(data.currRank.ToString(), Label("UIRoot/pvp_main_ui_window/self_info/cur_value"));
+            Assert.Equal(0, GameRoot.GetGameSystem<PVPSys>().m_data[0].records[0].status);
         });
     }
 

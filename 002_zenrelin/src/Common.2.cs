@@ -952,8 +952,9 @@ public enum PointType
     PT_SethandPoint = 43,
     PT_SuprisedBoxMonster = 44,
     PT_TeamReward = 45,
-    PVP_EnemyTeam = 46,
-    PVP_SelfTeam = 47,
+    // The arena's two fighters (PVPState) are the player and the enemy player the fight code checks for.
+    PVP_EnemyTeam = PT_PlayerEnemy,
+    PVP_SelfTeam = PT_Player,
 }
 
 public delegate void EventSysCallBack(EEventType eventId, object param1, object param2);

@@ -5,7 +5,8 @@ using tortador;
 
 public static partial class Replies
 {
-    // The arena ladder, best rank first: the roles that opened the arena, below three stand-in rows.
+    // The arena ladder, best rank first: the roles that opened the arena, below three stand-in rows (the top one
+    // of level 60, ResPlayerList's row 60, strong enough to beat the start's role).
     class ArenaEntry
     {
         public long m_rid;
@@ -15,7 +16,7 @@ public static partial class Replies
 
     static List<ArenaEntry> ms_ladder = new List<ArenaEntry>
     {
-        new ArenaEntry { m_rid = 1, m_name = "Arena guard 1", m_level = 1 },
+        new ArenaEntry { m_rid = 1, m_name = "Arena guard 1", m_level = 60 },
         new ArenaEntry { m_rid = 2, m_name = "Arena guard 2", m_level = 1 },
         new ArenaEntry { m_rid = 3, m_name = "Arena guard 3", m_level = 1 },
     };
