@@ -472,11 +472,6 @@ public static partial class Replies
         void CS_LOGIC_CMD_PHALANX_DATA(Role role, CSPackageBody body, SCPackage rsp)
         {
             rsp.body.phalanxDataRsp = PhalanxData(role);
-            rsp.body.destinyInfoRsp.equip_info.AddRange(role.m_signs);
-            foreach (int sign in role.m_signBag)
-            {
-                rsp.body.destinyInfoRsp.bag_info.Add(new destinyPosInfo { destiny_id = sign });
-            }
         }
 
         // The formation's next level adds a level-1 slot, as the client adds it.
