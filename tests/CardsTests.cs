@@ -359,7 +359,8 @@ public class CardsTests
     }
 
     // The wings' sign tab engraves the bag's sign into the first hole from its tips and takes it off again with the
-    // remove-all button; the bond window lists the bond of the sign's relation (cards 101 and 102).
+    // remove-all button, the sign bag's cell going and coming back at once (the bag's pushes); the bond window lists
+    // the bond of the sign's relation (cards 101 and 102).
     [Fact]
     public void EngravingAndRemovingAWingSign()
     {
@@ -368,12 +369,13 @@ public class CardsTests
             host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.role_base_ui_window, true, 0, \"\")", output);
             host.Run("click UIRoot/role_base_ui_window/tab/step3", output);
             host.Run("click UIRoot/swings_main_ui_window/btn_type_sign", output);
+            UnityEngine.GameObject cell = HostSession.Find("UIRoot/swings_main_ui_window/bag_scroll_view_root/bagItem_0");
             host.Run("click UIRoot/swings_main_ui_window/bag_scroll_view_root/bagItem_0", output);
             host.Run("click UIRoot/equip_tips_ui_window/equipbtn", output);
             UnityEngine.GameObject hole = HostSession.Find("UIRoot/swings_main_ui_window/sign_window/wingSignRoot/equip_1/item_root");
-            Assert.True(HostTests.Wait(host, () => hole.activeSelf && CWingSignSys.Instance.m_dataManager.m_bagDic.Count == 0), output.ToString());
+            Assert.True(HostTests.Wait(host, () => hole.activeSelf && !cell.activeSelf && CWingSignSys.Instance.m_dataManager.m_bagDic.Count == 0), output.ToString());
             host.Run("click UIRoot/swings_main_ui_window/btn_xiexia", output);
-            Assert.True(HostTests.Wait(host, () => !hole.activeSelf && CWingSignSys.Instance.m_dataManager.m_bagDic.Count == 1), output.ToString());
+            Assert.True(HostTests.Wait(host, () => !hole.activeSelf && cell.activeSelf && CWingSignSys.Instance.m_dataManager.m_bagDic.Count == 1), output.ToString());
 
             host.Run("click UIRoot/swings_main_ui_window/btn_jiban", output);
             Assert.Equal("bond 1", Label("UIRoot/jiban_ui_window/ScorllViewRoot/ItemParent/heroJiabanItem(Clone)/TitleLable"));

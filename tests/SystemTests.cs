@@ -345,9 +345,9 @@ public class SystemTests
 
     // CWingSignSys: the login info fills holes and bag; add/delete pushes change the bag (one
     // entry each sign) and refresh it; an engraving the server accepts puts the bag sign in the
-    // hole and the sign it held back in the bag.
+    // hole, the bag left to the server's pushes.
     [Fact]
-    public void WingSignPushesChangeTheBagAndEngravingSwapsHoleAndBag()
+    public void WingSignPushesChangeTheBagAndEngravingFillsTheHole()
     {
         WithGameRoot(() =>
         {
@@ -377,7 +377,7 @@ public class SystemTests
             List<int> bag = new List<int>();
             foreach (var key in signs.m_dataManager.m_bagDic.Keys) bag.Add(key.m_ID);
             bag.Sort();
-            Assert.Equal(new[] { 11, 13 }, bag);
+            Assert.Equal(new[] { 12, 13 }, bag);
         });
     }
 

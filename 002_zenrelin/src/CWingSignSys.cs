@@ -527,7 +527,7 @@ public class CWingSignSys : ISystem
     }
 
     /// <summary>
-    /// Engraving: pos, hole, sign id.
+    /// Engraving: pos, hole, sign id. The bag's change (the sign out, the hole's old sign back) comes as the delete and add pushes.
     /// </summary>
     public void SendSignEquipReq(int pos, int holeIndex, SignItem sign, EmptyCallBack cb, EmptyCallBack failCB)
     {
@@ -538,18 +538,12 @@ public class CWingSignSys : ISystem
         body.wingEngravingReq.destiny_id = sign.m_key.m_ID;
         Send(CS_CMD.CS_LOGIC_CMD_WING_ENGRAVING, body, cb, failCB, msg =>
         {
-            SignItem old = m_dataManager.GetHoleEquipItem(pos, holeIndex);
-            if (old != null)
-            {
-                m_dataManager.AddBagSign(old.m_key.m_ID);
-            }
-            m_dataManager.m_bagDic.Remove(sign.m_key);
             AddItemToHoleMap(m_dataManager.m_holeMap, pos, holeIndex, sign.m_key.m_ID, sign.m_key.m_caseID, sign.m_level);
         });
     }
 
     /// <summary>
-    /// Taking off: type (0 one hole, 1 the whole position), pos, hole.
+    /// Taking off: type (0 one hole, 1 the whole position), pos, hole. The signs come back to the bag as the add push.
     /// </summary>
     public void SendSignUnEquipReq(int type, int pos, int holeIndex, EmptyCallBack cb, EmptyCallBack failCB)
     {
@@ -564,7 +558,6 @@ public class CWingSignSys : ISystem
             {
                 if (hole.m_equipedSign != null && (type == 1 || hole.m_holeIndex == holeIndex))
                 {
-                    m_dataManager.AddBagSign(hole.m_equipedSign.m_key.m_ID);
                     hole.m_equipedSign = null;
                 }
             }

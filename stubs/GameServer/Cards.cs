@@ -410,12 +410,15 @@ public static partial class Replies
             rsp.body.avatarStarupRsp = new SCAvatarStarupRsp { star_level = role.m_avatarStars[id] };
         }
 
-        // A sign leaves the bag for the hole; the sign the hole held goes back to the bag.
+        // A sign leaves the bag for the hole (the sign bag's delete push); the sign the hole held goes back to the bag.
         void CS_LOGIC_CMD_WING_ENGRAVING(Role role, CSPackageBody body, SCPackage rsp)
         {
             CSWingEngravingReq req = body.wingEngravingReq;
             TakeOffSigns(role, s => s.pos == req.pos && s.index == req.index);
             role.m_signBag.Remove(req.destiny_id);
+            SCPackageBody push = new SCPackageBody { destinyDelPush = new SCdestinyDelPush() };
+            push.destinyDelPush.destiny_info.Add(new destinyPosInfo { destiny_id = req.destiny_id });
+            Push(role.m_rid, CS_CMD.SC_LOGIC_CMD_DESTINY_DEL, push);
             role.m_signs.Add(new destinyPosInfo { pos = req.pos, index = req.index, destiny_id = req.destiny_id });
         }
 
@@ -426,13 +429,17 @@ public static partial class Replies
             TakeOffSigns(role, s => s.pos == req.pos && (req.type == 1 || s.index == req.index));
         }
 
+        // The signs taken off go back to the bag (the sign bag's add push).
         void TakeOffSigns(Role role, System.Predicate<destinyPosInfo> match)
         {
+            SCPackageBody push = new SCPackageBody { destinyAddPush = new SCdestinyAddPush() };
             foreach (destinyPosInfo sign in role.m_signs.FindAll(match))
             {
                 role.m_signBag.Add(sign.destiny_id);
+                push.destinyAddPush.destiny_info.Add(sign);
             }
             role.m_signs.RemoveAll(match);
+            if (push.destinyAddPush.destiny_info.Count > 0) Push(role.m_rid, CS_CMD.SC_LOGIC_CMD_DESTINY_ADD, push);
         }
 
         // A title whose condition the client has checked becomes active from now.
