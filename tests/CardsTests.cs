@@ -322,7 +322,7 @@ public class CardsTests
     }
 
     // After its level-up to Lv.2 (the advance's lock level) the blade's chosen skill advances: a point, 100 gold and a
-    // stone spent, the advance shown; then a point is bought below the VIP cap of 20.
+    // stone spent, the advance shown; then a point is bought below the VIP cap of 20, for 20 diamonds.
     [Fact]
     public void SkillAdvanceAndBuyingAPoint()
     {
@@ -340,6 +340,7 @@ public class CardsTests
             host.Run("click UIRoot/error_ui_window/okbtn", output);
             Assert.True(HostTests.Wait(host, () => PSkillSys.Instance.m_buyTimes == 1), output.ToString());
             Assert.StartsWith("[711505]9/20(", Label("UIRoot/second_skill_ui_window/right_root/btn_root/remain_point_value"));
+            Assert.Equal(1980, PackSys.Instance.GetDiamond());
         });
     }
 

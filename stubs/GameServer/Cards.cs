@@ -201,9 +201,10 @@ public static partial class Replies
             rsp.body.SkillAdvRsp = new SCAdvSkillRsp { id = id, lev = adv + 1 };
         }
 
-        // A point bought (its diamonds never paid) comes as the skill point's bag push.
+        // A point bought for 20 diamonds (the client's GetBuyPointCost) comes as the skill point's bag push.
         void CS_LOGIC_CMD_SKILL_BUYPOINT(Role role, CSPackageBody body, SCPackage rsp)
         {
+            if (!Change(role, rsp, DiamondId, -20)) return;
             role.m_skillPoint++;
             role.m_pointsBought++;
             SCPackageBody push = new SCPackageBody { bagChangePush = new SCBagChangePush() };
