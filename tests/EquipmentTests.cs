@@ -88,14 +88,15 @@ public class EquipmentTests
         });
     }
 
-    // The strengthen window's stone chosen and its button, until the worn hat reaches the level.
-    static void Strengthen(HostSession host, StringWriter output, int level)
+    // The strengthen window's stone (or the bag piece of that id) chosen and its button, until the worn hat is at the level
+    // or past it (a stone gives a level; the press timer of a slow frame may choose one more).
+    static void Strengthen(HostSession host, StringWriter output, int level, int material = StrongStone)
     {
         System.Collections.Generic.List<WeaponBagItemSelect> materials = (System.Collections.Generic.List<WeaponBagItemSelect>)typeof(QiangHuaNewUIWindow).GetField("m_bagItems", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
             .GetValue(TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.qianghua_new_ui_window));
-        Tap(host, "UIRoot/qianghua_new_ui_window/qianghua/ScrollView/item_" + materials.FindIndex(m => m.m_item != null && m.m_item.ID == StrongStone), output);
+        Tap(host, "UIRoot/qianghua_new_ui_window/qianghua/ScrollView/item_" + materials.FindIndex(m => m.m_equip != null ? m.m_equip.m_equipID.equip_id == material : m.m_item != null && m.m_item.ID == material), output);
         host.Run("click UIRoot/qianghua_new_ui_window/qianghua/btn_qianghua", output);
-        Assert.True(HostTests.Wait(host, () => EquipSys.Instance.GetEquipedEquip((int)EquipPos.Hat).m_strengthLv == level), output.ToString());
+        Assert.True(HostTests.Wait(host, () => EquipSys.Instance.GetEquipedEquip((int)EquipPos.Hat).m_strengthLv >= level), output.ToString());
     }
 
     [Fact]
@@ -108,26 +109,28 @@ public class EquipmentTests
             // The chosen stones are gone (a tap chooses one; the press timer of a slow frame may add one more).
             Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(StrongStone).num < 5));
             host.Frames(2);
-            Assert.Equal("+1", HostSession.Find("UIRoot/weapon_main_ui_window/equip1/num").GetComponent<UILabel>().text);
+            Assert.Equal("+" + EquipSys.Instance.GetEquipedEquip((int)EquipPos.Hat).m_strengthLv, HostSession.Find("UIRoot/weapon_main_ui_window/equip1/num").GetComponent<UILabel>().text);
             Assert.Equal("", output.ToString());
         });
     }
 
-    // Past +1 each level has its row (ResEquipUpgradeList), which the piece's attributes read: at +3 its
-    // awake still shows the advance.
+    // Past +1 each level has its row (ResEquipUpgradeList), which the piece's attributes read: at +5, the last row,
+    // the blade fed to it (a level's exp) leaves it there, and its tips' awake still shows the advance.
     [Fact]
-    public void StrengtheningWornGearToThreeKeepsItsAwakeWorking()
+    public void StrengtheningWornGearToTheLastRowKeepsItsAwakeWorking()
     {
         InMainCity((host, output) =>
         {
             WornHatTips(host, output, "upgradebtn");
-            for (int level = 1; level <= 3; level++)
+            for (int level = 1; level <= 5; level = EquipSys.Instance.GetEquipedEquip((int)EquipPos.Hat).m_strengthLv + 1)
             {
                 Strengthen(host, output, level);
                 Thread.Sleep(600);
             }
+            Strengthen(host, output, 5, Blade);
+            Assert.True(HostTests.Wait(host, () => !EquipSys.Instance.GetEquipDatas()[(int)EquipPos.None].Exists(e => e.m_equipID.equip_id == Blade)), output.ToString());
             host.Frames(2);
-            Assert.Equal("+3", HostSession.Find("UIRoot/weapon_main_ui_window/equip1/num").GetComponent<UILabel>().text);
+            Assert.Equal("+5", HostSession.Find("UIRoot/weapon_main_ui_window/equip1/num").GetComponent<UILabel>().text);
             Tap(host, "UIRoot/weapon_main_ui_window/equip1", output);
             Tap(host, "UIRoot/equip_tips_ui_window/awakebtn", output);
             host.Run("click UIRoot/qianghua_new_ui_window/juexing/content_right/btn_awake", output);

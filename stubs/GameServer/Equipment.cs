@@ -168,14 +168,39 @@ public static partial class Replies
             if (main != null) role.m_worn[(int)EquipPos.SecondaryWeapon] = main;
         }
 
-        // Strengthening: the materials (items and bag gear) go, the piece rises one level.
+        // Strengthening: the materials (items and bag gear) go and give the piece their ResItemsList exp; it rises a level
+        // for each ResEquipUpgradeList row's exp times its costc (as the client's EquipSys.CanAddExp reckons), never past
+        // the table's last row.
         void CS_LOGIC_CMD_EQUIP_STRENGTH(Role role, CSPackageBody body, SCPackage rsp)
         {
             CSEquipStrengthReq req = body.equipStrengthReq;
             UEquip ue = FindGear(role, req.equip_id, req.case_id);
             if (ue == null || !Change(role, rsp, Pairs(req.items))) return;
-            foreach (EquipId id in req.equips) role.m_gear.Remove(FindGear(role, id.equip_id, id.case_id));
-            rsp.body.equipStrengthRsp = new SCEquipStrengthRsp { case_id = req.case_id, level = ++ue.strength_level };
+            foreach (BagItem item in req.items) ue.exp += MaterialExp(item.id) * item.num;
+            foreach (EquipId id in req.equips)
+            {
+                role.m_gear.Remove(FindGear(role, id.equip_id, id.case_id));
+                ue.exp += MaterialExp(id.equip_id);
+            }
+            int costc = (int)TableRow("ResItemsList", ue.equip_id)["costc"];
+            JsonData row;
+            while ((row = TableRow("ResEquipUpgradeList", ue.strength_level)) != null && TableRow("ResEquipUpgradeList", ue.strength_level + 1) != null
+                && ue.exp >= (int)row["exp"] * costc)
+            {
+                ue.exp -= (int)row["exp"] * costc;
+                ue.strength_level++;
+            }
+            rsp.body.equipStrengthRsp = new SCEquipStrengthRsp { case_id = req.case_id, level = ue.strength_level, exp = ue.exp };
+        }
+
+        // A material's exp as the strengthen window reckons it (ResItemsList): a piece's exp (EquipSys.CalcExpProvide, not
+        // strengthened), an item's first attr; none, 0.
+        static int MaterialExp(int id)
+        {
+            JsonData row = TableRow("ResItemsList", id);
+            string column = IsGear(id) ? "exp" : "attr";
+            if (row == null || !row.Keys.Contains(column)) return 0;
+            return IsGear(id) ? (int)row[column] : (int)row[column][0];
         }
 
         // Awakening: the materials of the piece's row (ResItemsList equip: bag gear by its id, or items) go, the piece becomes the row's getequip.
