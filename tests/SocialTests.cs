@@ -165,13 +165,16 @@ public class SocialTests
                 ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_TOWER_FINISH, new CSPackageBody { towerFinishReq = new CSTowerFinishReq { type = 1, layer = 1, status = 1 } }, 0);
                 ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_CMD_SENDFLOWERS_SEND_REQ, new CSPackageBody { sendflowersSendReq = new CSSendflowersSendReq { flower_id = 2, sender_rid = CAccMgr.Instance.RID } }, 0);
                 Thread.Sleep(200);
+                RankSys.Instance.OpenRankWindow(RankEnum.TYPE_LEVEL);
+                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.rank_ui_window)), output.ToString());
                 foreach (RankEnum type in new[] { RankEnum.TYPE_TOWER, RankEnum.TYPE_CHARM })
                 {
-                    TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.rank_ui_window, false);
-                    RankSys.Instance.OpenRankWindow(type);
-                    Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.rank_ui_window)), output.ToString());
-                    // The roles by the best floor (the other's is the start's 5: floor 1 does not raise it) or the charm (the host's is 10), and their rows show it.
+                    // The window's own tab asks for its list (RankEnum.RE_Rank*, the list's number).
                     bool tower = type == RankEnum.TYPE_TOWER;
+                    Thread.Sleep(350);
+                    host.Run("click UIRoot/rank_ui_window/btnGroupScrollView/ItemParent/" + (int)(tower ? EnumBtnGroup.EBG_TowerValue : EnumBtnGroup.EBG_CharmValue) + "_rankBtnGroupItem", output);
+                    Assert.True(HostTests.Wait(host, () => RankSys.Instance.GetDataByType(type) != null), output.ToString());
+                    // The roles by the best floor (the other's is the start's 5: floor 1 does not raise it) or the charm (the host's is 10), and their rows show it.
                     List<RankInfo> infos = RankSys.Instance.GetDataByType(type).infos;
                     Assert.Equal(infos.OrderByDescending(r => tower ? r.layer : r.charm).Select(r => r.rid), infos.Select(r => r.rid));
                     long who = tower ? rid : CAccMgr.Instance.RID;

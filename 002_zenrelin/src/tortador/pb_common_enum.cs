@@ -57,29 +57,30 @@ namespace tortador
 		TYPE_TEAM_PVE = 25,
 		[global::ProtoBuf.ProtoEnum(Name = @"TYPE_EXPEDITION", Value = 26)]
 		TYPE_EXPEDITION = 26,
-		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankCharm", Value = 27)]
-		RE_RankCharm = 27,
-		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankEscort", Value = 28)]
-		RE_RankEscort = 28,
-		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankFight", Value = 29)]
-		RE_RankFight = 29,
-		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankGuildBoss", Value = 30)]
-		RE_RankGuildBoss = 30,
+		// The rank window's tabs (HandleRankWindow) ask by these names: each is its kind's number; 31 and 34 are no list's.
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankCharm", Value = 4)]
+		RE_RankCharm = TYPE_CHARM,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankEscort", Value = 7)]
+		RE_RankEscort = TYPE_GUILD_ESCORT,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankFight", Value = 2)]
+		RE_RankFight = TYPE_FIGHT,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankGuildBoss", Value = 12)]
+		RE_RankGuildBoss = TYPE_GUILD_BOSS,
 		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankGuildMekePoint", Value = 31)]
 		RE_RankGuildMekePoint = 31,
-		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankLevel", Value = 32)]
-		RE_RankLevel = 32,
-		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankMatch", Value = 33)]
-		RE_RankMatch = 33,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankLevel", Value = 1)]
+		RE_RankLevel = TYPE_LEVEL,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankMatch", Value = 5)]
+		RE_RankMatch = TYPE_WHEELWAR,
 		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankMultiPlayerPveGuild", Value = 34)]
 		RE_RankMultiPlayerPveGuild = 34,
-		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankPvp", Value = 35)]
-		RE_RankPvp = 35,
-		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankRtpvp", Value = 36)]
-		RE_RankRtpvp = 36,
-		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankRtpvp1v1", Value = 37)]
-		RE_RankRtpvp1v1 = 37,
-		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankTower", Value = 38)]
-		RE_RankTower = 38,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankPvp", Value = 3)]
+		RE_RankPvp = TYPE_ARENA,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankRtpvp", Value = 9)]
+		RE_RankRtpvp = TYPE_BATTLE,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankRtpvp1v1", Value = 10)]
+		RE_RankRtpvp1v1 = TYPE_LADDER1,
+		[global::ProtoBuf.ProtoEnum(Name = @"RE_RankTower", Value = 8)]
+		RE_RankTower = TYPE_TOWER,
 	}
 }
