@@ -456,7 +456,9 @@ public class PveModesTests
 
     // The fishing's sweep (main_saodang_ui_window of type fish, from the fishing window in the Juxian hall):
     // FISH_SWEEP spends the five tries left for their diamonds (ResConstantList 240017 each) and catches the
-    // task's carp each try, its gold into the bag; the sweep's window lists the catches.
+    // task's carp each try, its gold into the bag; the sweep's window lists the catches. Its fishing data,
+    // pushed as a cast's, leaves no tries (a second sweep is refused by the fishing window's tip) and the
+    // catches make the task's bonus wait.
     [Fact]
     public void FishingSweepSpendsTheTriesLeftForDiamondsAndCatchesACarpEach()
     {
@@ -471,6 +473,12 @@ public class PveModesTests
             Assert.Equal(new[] { 10001, 10001, 10001, 10001, 10001 }, SceneManager.Instance.FishIDS);
             Assert.Equal(1950, PackSys.Instance.GetDiamond());
             Assert.Equal(50500, PackSys.Instance.GetMoney());
+            Assert.True(HostTests.Wait(host, () => SceneManager.Instance.GetFishData().surplus_times == 0), "tries");
+            Assert.NotEmpty(SceneManager.Instance.GetFishData().rewardItems);
+            Click(host, output, "UIRoot/show_saodang_ui_window/btn_sure");
+            Tap(host, output, "UIRoot/fishing_ui_window/fish_saodang", TortaDorWindowEnum.err_tips_ui_window);
+            Assert.Equal(TextData.GetText(69001), HandleErrTipsWindow.m_contentStr);
+            Assert.False(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.main_saodang_ui_window));
         });
     }
 }

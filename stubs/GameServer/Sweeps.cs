@@ -38,7 +38,8 @@ public static partial class Replies
         }
 
         // The fishing's sweep spends the tries left, for a coupon (40065) when the role holds one, otherwise for
-        // their diamonds, and catches the task's fish each try (Pvp.cs), its ResFishTaskList items into the bag.
+        // their diamonds, and catches the task's fish each try (Pvp.cs), its ResFishTaskList items into the bag;
+        // the catches count for the task and the fishing data is pushed, as a cast's. None left: refused.
         // FISH_SWEEPDATA is the same command with no body: the fishing data again.
         void CS_LOGIC_CMD_FISH_SWEEP(Role role, CSPackageBody body, SCPackage rsp)
         {
@@ -48,11 +49,18 @@ public static partial class Replies
                 return;
             }
             int times = FishTimes - role.m_fishUsed;
+            if (times <= 0)
+            {
+                rsp.head.errno = CS_ERRNO.COMMON_ERROR;
+                return;
+            }
             List<int> change = new List<int>(Count(role, 40065) > 0 ? new[] { 40065, -1 } : new[] { DiamondId, -times * ConstantValue(240017) });
             List<int> catchItems = TableItems("ResFishTaskList", FishCatch, "item");
             for (int i = 0; i < catchItems.Count; i += 2) change.AddRange(new[] { catchItems[i], catchItems[i + 1] * times });
             if (!Change(role, rsp, change.ToArray())) return;
             role.m_fishUsed = FishTimes;
+            role.m_fishCaught += times;
+            PushFishData(role);
             rsp.body.fishSweepRsp = new SCFishSweepRsp();
             for (int i = 0; i < times; i++) rsp.body.fishSweepRsp.fishIDs.Add(FishCatch);
         }
