@@ -142,6 +142,10 @@ public class SocialTests
             using (TcpClient other = OtherPlayer(99204, "Dorian"))
             {
                 long rid = 99204L * 1000 + 1;
+                // The other role wears the start's hat (its first gear, case 1, once the bag's data took the gear out of the bag).
+                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_BAG_DATA_REQ, new CSPackageBody(), 0);
+                ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_EQUIP_CLOTH, new CSPackageBody { equipEquipsReq = new CSEquipEquipsReq { pos = (int)EquipPos.Hat, id = new EquipId { equip_id = 801000, case_id = 1 } } }, 0);
+                Thread.Sleep(200);
                 RankSys.Instance.OpenRankWindow(RankEnum.TYPE_LEVEL);
                 Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.rank_ui_window)), output.ToString());
                 int row = RankSys.Instance.GetDataByType(RankEnum.TYPE_LEVEL).infos.FindIndex(r => r.rid == rid);
@@ -150,6 +154,7 @@ public class SocialTests
                 Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.check_main_ui_window)), output.ToString());
                 host.Frames(5);
                 Assert.StartsWith("[ffe1ad]Dorian [f6b202] LV.25", HostSession.Find("UIRoot/check_main_ui_window/other_name").GetComponent<UILabel>().text);
+                Assert.True(HostSession.Find("UIRoot/check_main_ui_window/equip1/ico").activeSelf, "the worn hat's slot");
             }
         });
     }

@@ -97,7 +97,8 @@ public static partial class Replies
         return o;
     }
 
-    // What a fight reads of a role: its main weapon and, of a role, its clothes; every other part (wing, pet, ...) empty.
+    // What a fight reads of a role: of a role, its clothes and its worn gear (Equipment.cs), else the plain knife
+    // as main weapon; every other part (wing, pet, ...) empty.
     static DetailInfo Detail(Role role = null)
     {
         DetailInfo info = new DetailInfo();
@@ -105,8 +106,13 @@ public static partial class Replies
         {
             if (p.CanWrite && p.PropertyType.IsClass && p.PropertyType != typeof(string) && p.GetValue(info, null) == null) p.SetValue(info, System.Activator.CreateInstance(p.PropertyType), null);
         }
-        info.new_equips.Add(new Equip { pos = (int)EquipPos.MainWeapon, equip_id = 809000 });
-        if (role != null) info.avatar.id = role.Avatar();
+        if (role == null)
+        {
+            info.new_equips.Add(new Equip { pos = (int)EquipPos.MainWeapon, equip_id = 809000 });
+            return info;
+        }
+        info.avatar.id = role.Avatar();
+        foreach (KeyValuePair<int, UEquip> worn in role.m_worn) info.new_equips.Add(new Equip { pos = worn.Key, equip_id = worn.Value.equip_id, strength_level = worn.Value.strength_level });
         return info;
     }
 
