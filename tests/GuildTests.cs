@@ -322,7 +322,8 @@ public class GuildTests : IClassFixture<GuildFixture>
     }
 
     // Digs (the first vein free, the second for 50 diamonds) up to the day's limit, which the client then
-    // refuses; each dig gives the guild exp.
+    // refuses; each dig gives the guild exp, whose need (ResGuildList 1: 50) raises it to level 2, shown with
+    // the next need in the menu.
     [Fact]
     public void MineDigsTakeTheVeinsPriceUntilTheDaysLimit()
     {
@@ -332,13 +333,16 @@ public class GuildTests : IClassFixture<GuildFixture>
         Assert.True(Wait(() => Data.m_mineData != null));
         for (int dig = Data.m_mineData.used_times; dig < 5; dig++)
         {
-            int diamonds = PackSys.Instance.GetDiamond(), exp = Data.m_guildInfo.exp, vein = dig == 0 ? 2 : 1;
+            int diamonds = PackSys.Instance.GetDiamond(), exp = Data.m_guildInfo.exp, level = Data.m_guildInfo.level, vein = dig == 0 ? 2 : 1;
             Click("UIRoot/guild_mine_ui_window/option/item" + vein + "/ok_btn");
             Assert.True(Wait(() => Data.m_mineData.used_times == dig + 1 && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.wancheng_ui_window)), m_f.m_output.ToString());
             Assert.Equal(vein == 2 ? diamonds - 50 : diamonds, PackSys.Instance.GetDiamond());
-            Assert.True(Data.m_guildInfo.exp > exp);
+            Assert.True(Data.m_guildInfo.exp > exp || Data.m_guildInfo.level > level);
             Click("UIRoot/wancheng_ui_window/bgBtn");
         }
+        Assert.Equal(2, Data.m_guildInfo.level);
+        Assert.StartsWith("2", HostSession.Find("UIRoot/guild_menu_ui_window/guildTitle/guildLevel").GetComponent<UILabel>().text);
+        Assert.EndsWith(Data.m_guildInfo.exp + "/100", HostSession.Find("UIRoot/guild_menu_ui_window/guildTitle/progress_slider/expNum").GetComponent<UILabel>().text);
         Click("UIRoot/guild_mine_ui_window/option/item1/ok_btn");
         Assert.True(Open(TortaDorWindowEnum.err_tips_ui_window));
         m_host.Frames(30);
@@ -387,7 +391,7 @@ public class GuildTests : IClassFixture<GuildFixture>
     }
 
     // A stage fought to its end: the auto fight kills the boss, the result window shows the stage done, its
-    // damage is in the city's rank and its quarter rewards in the booty stock, one of which the leader
+    // damage, the role's one fight and the stage's schedule are in the city's rank and its quarter rewards in the booty stock, one of which the leader
     // hands to its applicant.
     [Fact]
     public void GuildDungeonStageIsFoughtToItsEndAndItsBootyHandedOut()
@@ -415,6 +419,8 @@ public class GuildTests : IClassFixture<GuildFixture>
         string row = "UIRoot/guild_fuben_rank_ui_window/scroll_view_root/ItemParent/0_guild_fuben_rank_item/";
         Assert.True(Wait(() => HostSession.Find(row + "txt_damage") != null && HostSession.Find(row + "txt_damage").GetComponent<UILabel>().text == "[ffe1ad]1000"));
         Assert.Equal("[ffe1ad]" + CAccMgr.Instance.Name, HostSession.Find(row + "txt_name").GetComponent<UILabel>().text);
+        Assert.Equal("[ffe1ad]1", HostSession.Find(row + "txt_time").GetComponent<UILabel>().text);
+        Assert.Equal("[ffe1ad]100%", HostSession.Find(row + "txt_finish_percent").GetComponent<UILabel>().text);
 
         string booty = "UIRoot/guild_booty_ui_window/booty_scroll_view_root/ItemParent/booty_0/item_0/";
         Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_2/item_3");
@@ -432,7 +438,8 @@ public class GuildTests : IClassFixture<GuildFixture>
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_booty_ui_window, false);
     }
 
-    // The guild shop (the booty window's shop button) sells its goods for gold.
+    // The guild shop (the booty window's shop button) sells its goods for gold; the good bought is covered
+    // once the black store that opens over the store (the bag holds type-8 goods) is closed.
     [Fact]
     public void GuildShopSellsItsGoodForGold()
     {
@@ -440,11 +447,14 @@ public class GuildTests : IClassFixture<GuildFixture>
         int gold = PackSys.Instance.GetMoney(), potions = PackSys.Instance.GetItemByID(610001) != null ? PackSys.Instance.GetItemByID(610001).num : 0;
         Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_2/item_2");
         Assert.True(Open(TortaDorWindowEnum.store_ui_window), m_f.m_output.ToString());
+        Assert.True(Open(TortaDorWindowEnum.blackstore_ui_window));
+        Click("UIRoot/blackstore_ui_window/btn_close");
         Click("UIRoot/store_ui_window/canDragScrollView/ItemParent/1_storeItem");
         Assert.True(Open(TortaDorWindowEnum.itemBuy_ui_window));
         Click("UIRoot/itemBuy_ui_window/BuyBtn");
         Assert.True(Wait(() => PackSys.Instance.GetItemByID(610001) != null && PackSys.Instance.GetItemByID(610001).num == potions + 1), m_f.m_output.ToString());
         Assert.Equal(gold - 20, PackSys.Instance.GetMoney());
+        Assert.True(Wait(() => HostSession.Find("UIRoot/store_ui_window/canDragScrollView/ItemParent/1_storeItem/coverBg").activeSelf));
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.store_ui_window, false);
     }
 

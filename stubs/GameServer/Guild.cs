@@ -1,6 +1,6 @@
 // Stand-in for the game's server (not the real server): the guilds, a record per guild (id, name, level,
 // exp, notice, leader, members with their job 1 leader / 2 general / 3 member, applicants, log, the dungeon's
-// bosses and damage, booty) and a role's treasure tower, mine and dungeon counts; pushes reach the members'
+// bosses, damage and fights, booty) and a role's treasure tower, mine and dungeon counts; pushes reach the members'
 // connections.
 using System.Collections.Generic;
 using System.IO;
@@ -61,6 +61,8 @@ public static partial class Replies
         // The dungeon: each map's boss hp left and each member's damage on it.
         public Dictionary<int, long> m_bossHp = new Dictionary<int, long>();
         public Dictionary<int, Dictionary<long, long>> m_damage = new Dictionary<int, Dictionary<long, long>>();
+        // Each member's fights on each map.
+        public Dictionary<int, Dictionary<long, int>> m_fights = new Dictionary<int, Dictionary<long, int>>();
         // The members that gave exp today, by GuildActivity.
         public Dictionary<int, List<long>> m_expGivers = new Dictionary<int, List<long>>();
     }
@@ -173,7 +175,7 @@ public static partial class Replies
     }
 
     // A member's activity (GuildActivity) gives the guild exp, from as many members a day as a level holds;
-    // the members learn the givers' count and the guild's exp by the pushes.
+    // the members learn the givers' count and the guild's level and exp by the pushes.
     static void GuildAddExp(Guild g, Role role, int source)
     {
         List<long> givers;
@@ -185,6 +187,13 @@ public static partial class Replies
             GuildPush(g, CS_CMD.CS_LOGIC_CMD_GUILD_ADD_EXP_VALID_PUSH, new SCPackageBody { guildAddexpvalidPushRsp = new SCGuildAddexpvalidPushRsp { valid = new AddExpValid { source = source, num = givers.Count } } });
         }
         g.m_exp += GuildActivityExp;
+        // The level rises when the exp reaches its need (ResGuildList exp), while the table has a next level.
+        int need = (int)TableRow("ResGuildList", g.m_level)["exp"];
+        if (g.m_exp >= need && TableRow("ResGuildList", g.m_level + 1) != null)
+        {
+            g.m_exp -= need;
+            g.m_level++;
+        }
         GuildPush(g, CS_CMD.CS_LOGIC_CMD_GUILD_LEVEL_PUSH, new SCPackageBody { guildLevelPush = new SCGuildLevelPush { level = g.m_level, exp = g.m_exp, week_exp = g.m_exp } });
     }
 
@@ -411,11 +420,12 @@ public static partial class Replies
         }
 
         // The treasure tower: the day's rolls, the floor and grid (1-based) the role stands on, the four floor
-        // boxes and the 14 grids' rewards (ResCangbaogeList 1).
+        // boxes, the 14 grids' rewards (ResCangbaogeList 1) and the tower's own level (ResCangbaogeLevelList 1, not
+        // the guild's; DICE_LEVEL_CHANGE never raises it).
         void CS_LOGIC_CMD_GUILD_DICE_DATA(Role role, CSPackageBody body, SCPackage rsp)
         {
             SCGuildDiceDataRsp dice = new SCGuildDiceDataRsp { times = role.m_diceUsed, surplus_times = GuildDiceTimes + role.m_diceBought + role.m_diceGifts - role.m_diceUsed, gift_times = role.m_diceGifts,
-                layer = role.m_diceSteps / GuildDiceGrids + 1, level = GuildOf(role).m_level, currGrid = role.m_diceSteps % GuildDiceGrids + 1 };
+                layer = role.m_diceSteps / GuildDiceGrids + 1, level = 1, currGrid = role.m_diceSteps % GuildDiceGrids + 1 };
             dice.rewardStatus.AddRange(role.m_diceBoxes);
             for (int i = 0; i < GuildDiceGrids; i++)
             {
@@ -556,7 +566,8 @@ public static partial class Replies
             GuildPush(g, CS_CMD.CS_LOGIC_CMD_GUILD_PWORLD_RESET_CITY_PUSH, new SCPackageBody { guildPworldResetcityPushRsp = new SCGuildPworldResetcityPushRsp { cityID = body.guildPworldOpencityReq.cityID } });
         }
 
-        // A city's damage rank: its three maps (ResGongHuiMapList ids city*1000+stage), no fight recorded.
+        // A city's damage rank: its three maps (ResGongHuiMapList ids city*1000+stage), each member's damage and
+        // fights on the map and the map's schedule.
         void CS_LOGIC_CMD_GUILD_PWORLD_RANK(Role role, CSPackageBody body, SCPackage rsp)
         {
             int city = body.guildPworldRankReq.cityID;
@@ -570,7 +581,8 @@ public static partial class Replies
                     foreach (KeyValuePair<long, long> d in damage)
                     {
                         Role r = FindRole(d.Key);
-                        record.records.Add(new GuildMapRecord { rid = r.m_rid, name = r.m_name, level = r.m_level, avatar = r.m_model, damage = (int)d.Value, damage64 = d.Value });
+                        record.records.Add(new GuildMapRecord { rid = r.m_rid, name = r.m_name, level = r.m_level, avatar = r.m_model, damage = (int)d.Value, damage64 = d.Value,
+                            times = GuildOf(role).m_fights[record.mapID][r.m_rid], schedule = GuildMapSchedule(GuildOf(role), record.mapID) });
                     }
                     record.records.Sort((a, b) => b.damage64.CompareTo(a.damage64));
                 }
@@ -605,6 +617,10 @@ public static partial class Replies
             long done;
             g.m_damage[map].TryGetValue(role.m_rid, out done);
             g.m_damage[map][role.m_rid] = done + damage;
+            if (!g.m_fights.ContainsKey(map)) g.m_fights[map] = new Dictionary<long, int>();
+            int fights;
+            g.m_fights[map].TryGetValue(role.m_rid, out fights);
+            g.m_fights[map][role.m_rid] = fights + 1;
             int mapNow = GuildMapSchedule(g, map), cityNow = GuildCitySchedule(g, city);
             GuildAddBooty(g, GuildMap(map)["stageReward"], mapBefore / 2500, mapNow / 2500);
             if (cityBefore < 10000 && cityNow >= 10000) GuildAddBooty(g, GuildMap(map)["finishReward"], 0, GuildMap(map)["finishReward"].Count);
