@@ -205,28 +205,35 @@ public class PveModesTests
     {
         InMainCity((host, output) =>
         {
-            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
             InTeamDungeonWaitingScene(host, output);
             Assert.Equal((int)SceneType.PveTeamWait, SceneManager.Instance.m_curSceneType);
-            // Each tap waits for the window it opens (the list and the new team wait on the server's reply).
-            Tap(host, output, "UIRoot/pve_team_teammain_ui_window/btn_creat", TortaDorWindowEnum.pve_team_creatteam_ui_window);
-            Tap(host, output, "UIRoot/pve_team_creatteam_ui_window/btn_sure", TortaDorWindowEnum.pve_team_myteam_ui_window);
-            Assert.Equal(99, PhysicalPower.CreateInstance().getPhysical());
-            Click(host, output, "UIRoot/pve_team_myteam_ui_window/btn_go");
-            // The quest giver's task asks to be accepted (the message box with its callback).
-            Assert.True(HostTests.Wait(host, () => CPveTeamRuningMap.Instance.CheckInRunningMap() && HandleErrorWindow.m_okCallBack != null), "quest giver");
-            Tap(host, output, "UIRoot/error_ui_window/okbtn", TortaDorWindowEnum.pve_team_result_ui_window);
-            Assert.Equal(PveTeamTaskData.EnumPveTeamTaskStatus.EPTS_Success, PveTeamTaskData.Instance.GetLastOverTask().m_status);
-            Assert.Equal(6, PackSys.Instance.GetItemByID(600001).num);
-            Click(host, output, "UIRoot/pve_team_result_ui_window/btn_return");
-            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pve_team_result_ui_window)
-                && HostSession.Find("UIRoot/pve_team_result_ui_window/btn_leave").activeSelf), "run's result");
-            Click(host, output, "UIRoot/pve_team_result_ui_window/btn_leave");
-            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.JuXianZhuangState
-                && mgr.CheckWindowOpen(TortaDorWindowEnum.pve_team_wait_ui_window)), "waiting scene");
+            RunAlone(host, output);
             Click(host, output, "UIRoot/pve_team_wait_ui_window/back_btn");
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
         });
+    }
+
+    // From the team list, a new team (its stamina taken) whose leader alone runs it: the war won, its
+    // reward in the bag, the run's result and the leave to the waiting scene.
+    static void RunAlone(HostSession host, StringWriter output)
+    {
+        TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+        // Each tap waits for the window it opens (the list and the new team wait on the server's reply).
+        Tap(host, output, "UIRoot/pve_team_teammain_ui_window/btn_creat", TortaDorWindowEnum.pve_team_creatteam_ui_window);
+        Tap(host, output, "UIRoot/pve_team_creatteam_ui_window/btn_sure", TortaDorWindowEnum.pve_team_myteam_ui_window);
+        Assert.Equal(99, PhysicalPower.CreateInstance().getPhysical());
+        Click(host, output, "UIRoot/pve_team_myteam_ui_window/btn_go");
+        // The quest giver's task asks to be accepted (the message box with its callback).
+        Assert.True(HostTests.Wait(host, () => CPveTeamRuningMap.Instance.CheckInRunningMap() && HandleErrorWindow.m_okCallBack != null), "quest giver");
+        Tap(host, output, "UIRoot/error_ui_window/okbtn", TortaDorWindowEnum.pve_team_result_ui_window);
+        Assert.Equal(PveTeamTaskData.EnumPveTeamTaskStatus.EPTS_Success, PveTeamTaskData.Instance.GetLastOverTask().m_status);
+        Assert.Equal(6, PackSys.Instance.GetItemByID(600001).num);
+        Click(host, output, "UIRoot/pve_team_result_ui_window/btn_return");
+        Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pve_team_result_ui_window)
+            && HostSession.Find("UIRoot/pve_team_result_ui_window/btn_leave").activeSelf), "run's result");
+        Click(host, output, "UIRoot/pve_team_result_ui_window/btn_leave");
+        Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.JuXianZhuangState
+            && mgr.CheckWindowOpen(TortaDorWindowEnum.pve_team_wait_ui_window)), "waiting scene");
     }
 
     // Enters the team dungeon's waiting scene and lists its teams. PveTeamDataMgr hears the team pushes on
@@ -285,8 +292,10 @@ public class PveModesTests
         });
     }
 
-    // The host's team hears a member matched into it from a connection of its own and the member's
-    // ready; the kick-off on the member's row puts it out of the team, and the leader alone leaves it.
+    // After a run of its team, the host's team hears a member matched into it from a connection of its
+    // own and the member's ready; the kick-off on the member's row puts it out of the team, and the member
+    // matched again quits it: the leader, who led already, is not made the leader again (the running map
+    // would look for its finished run's task). The leader alone leaves the team.
     [Fact]
     public void TeamDungeonLeaderSeesAMemberReadyAndKicksIt()
     {
@@ -295,8 +304,8 @@ public class PveModesTests
             using (TcpClient member = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
             {
                 InTeamDungeonWaitingScene(host, output);
-                Tap(host, output, "UIRoot/pve_team_teammain_ui_window/btn_creat", TortaDorWindowEnum.pve_team_creatteam_ui_window);
-                Tap(host, output, "UIRoot/pve_team_creatteam_ui_window/btn_sure", TortaDorWindowEnum.pve_team_myteam_ui_window);
+                RunAlone(host, output);
+                Tap(host, output, "UIRoot/pve_team_wait_ui_window/war_btn", TortaDorWindowEnum.pve_team_myteam_ui_window);
                 TeamPVETeamInfo team = MyPveTeam();
                 Stream s = member.GetStream();
                 ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "member", model = 1 } }, 36002);
@@ -305,6 +314,10 @@ public class PveModesTests
                 Assert.True(HostTests.Wait(host, () => team.members.Count == 2 && team.members[1].status == 1), "ready");
                 Click(host, output, "UIRoot/pve_team_myteam_ui_window/scroll_view_root/ItemParent/pve_team_myteam_member_item1/btn_kickoff");
                 Assert.True(HostTests.Wait(host, () => team.members.Count == 1), "kicked");
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_JOIN, new CSPackageBody { teamPVEJoin = new CSTeamPVEJoin { difficul = 1 } }, 0);
+                Assert.True(HostTests.Wait(host, () => team.members.Count == 2), "matched again");
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_QUIT, new CSPackageBody(), 0);
+                Assert.True(HostTests.Wait(host, () => team.members.Count == 1), "quit");
                 Assert.Equal(CAccMgr.Instance.RID, team.leader);
                 // The leader alone leaves: the team is gone (the other tests match into none of it).
                 Click(host, output, "UIRoot/pve_team_myteam_ui_window/btn_exit");

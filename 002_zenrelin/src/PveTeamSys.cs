@@ -30,13 +30,6 @@ public class PveTeamSys : ISystem
         Instance = this;
         base.Init();
         EventSys.Instance.AddHander(EEventType.PveTeamSys_LeaderSync, (id, p1, p2) => SendLeaderSync((EnumTeamMessage)p1, p2 as string));
-        EventSys.Instance.AddHander(EEventType.PveTeamSys_SelfMemberQuit, (id, p1, p2) =>
-        {
-            if ((long)p2 == CAccMgr.Instance.RID && (long)p1 != CAccMgr.Instance.RID)
-            {
-                EventSys.Instance.AddEventNow(EEventType.PveTeamSys_SelfBeLeader);
-            }
-        });
         CNetSys.Instance.registerMsgDeal(CS_CMD.CS_LOGIC_CMD_TEAM_PVE_MEMBER_SYNC, OnMemberSync);
     }
 
