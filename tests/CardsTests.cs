@@ -399,6 +399,20 @@ public class CardsTests
         });
     }
 
+    // The formation's one-key set (btn1) fills both slots with the strongest owned cards (PHALANX_SET_CARD).
+    [Fact]
+    public void FormationOneKeySetFillsTheSlotsWithTheStrongestCards()
+    {
+        InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.phalanx_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/phalanx_ui_window/btn1", output);
+            int[] best = CCardSys.Instance.GetEnableCardList(0, true).Take(2).Select(c => c.m_id).ToArray();
+            Func<int, int> slot = pos => PhalanxSys.Instance.GetPhalanxPos(pos).card == null ? 0 : PhalanxSys.Instance.GetPhalanxPos(pos).card.id;
+            Assert.True(HostTests.Wait(host, () => slot(1) == best[0] && slot(2) == best[1]), output.ToString());
+        });
+    }
+
     // Choosing card 102 for the dungeon's fight team puts it in the first place and keeps the team.
     [Fact]
     public void ChosenCardJoinsTheFightTeam()

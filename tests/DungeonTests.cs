@@ -202,6 +202,23 @@ public class DungeonTests
         });
     }
 
+    // A fall given up (the level end's GiveUp_btn) goes back to the main city: no diamonds taken, the level uncleared.
+    [Fact]
+    public void AFallGivenUpGoesBackToTheCityUncleared()
+    {
+        HostTests.InMainCityWithSettings((host, output) =>
+        {
+            EnterLevel(host, output, 1);
+            WakeWaveWithoutAutoFight(host, output);
+            Assert.True(HostTests.Wait(host, () => Mgr.CheckWindowOpen(TortaDorWindowEnum.LevelEnd_ui_window)
+                && HostSession.Find("UIRoot/LevelEnd_ui_window/btn_revive").activeSelf), output.ToString());
+            host.Run("click UIRoot/LevelEnd_ui_window/GiveUp_btn", output);
+            BackInCity(host, output);
+            Assert.False(CFuBenSys.Instance.checkLevelCanFightByLevelId(10102));
+            Assert.Equal(2000, Diamonds());
+        });
+    }
+
     // A win with the hero under half its life misses the level's first star (hp 50).
     [Fact]
     public void AHurtWinShowsTwoStars()

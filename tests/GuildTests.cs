@@ -96,7 +96,7 @@ public class GuildTests : IClassFixture<GuildFixture>
     }
 
     // Reads a raw connection up to the next message of the command (reply or push).
-    static SCPackage Read(TcpClient other, CS_CMD cmd)
+    internal static SCPackage Read(TcpClient other, CS_CMD cmd)
     {
         SCPackage rsp;
         do
@@ -273,6 +273,7 @@ public class GuildTests : IClassFixture<GuildFixture>
     void OpenTower()
     {
         InGuild();
+        System.Threading.Thread.Sleep(400); // the menu's click slot, when the guild was just made
         Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_0/item_1");
         Assert.True(Open(TortaDorWindowEnum.guild_treasuretower_ui_window));
     }
@@ -319,6 +320,68 @@ public class GuildTests : IClassFixture<GuildFixture>
         // The bag's change waits for the tower to close.
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_treasuretower_ui_window, false);
         Assert.Equal(diamonds - 20, PackSys.Instance.GetDiamond());
+    }
+
+    // Rolls take the role past the first floor, whose box opens; a tap on it claims it (DICE_GET_REWARD): the box
+    // shows taken, the reward window its rewards, which reach the bag when the window closes.
+    [Fact]
+    public void TreasureTowerFloorBoxIsClaimedByATap()
+    {
+        OpenTower();
+        int gold = PackSys.Instance.GetMoney(), diamonds = PackSys.Instance.GetDiamond();
+        for (int i = 0; i < 6 && Data.m_diceData.rewardStatus[0] == 0; i++)
+        {
+            // A roll is taken once the tower stands still (an earlier roll's walk and reward window over).
+            int times = Data.m_diceData.times;
+            for (int tap = 0; tap < 3 && Data.m_diceData.times == times; tap++)
+            {
+                CloseRewardWindow();
+                Click(Tower + "main/play_btn/rollBtn");
+                Wait(() => Data.m_diceData.times > times);
+            }
+            Assert.True(Open(TortaDorWindowEnum.wancheng_ui_window), "roll " + i);
+            CloseRewardWindow();
+        }
+        Click(Tower + "totalreward/content/floor1/lock/ico");
+        Assert.True(Wait(() => Data.m_diceData.rewardStatus[0] == 2 && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.wancheng_ui_window)), "claimed " + Data.m_diceData.rewardStatus[0]);
+        Assert.True(HostSession.Find(Tower + "totalreward/content/floor1/unlock").activeSelf, "box shown taken");
+        CloseRewardWindow();
+        Assert.Equal(gold + 1000, PackSys.Instance.GetMoney());
+        Assert.Equal(diamonds + 10, PackSys.Instance.GetDiamond());
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_treasuretower_ui_window, false);
+    }
+
+    // The reward window's closing tap (a tap during its show only cuts it short).
+    void CloseRewardWindow()
+    {
+        for (int tap = 0; tap < 3 && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.wancheng_ui_window); tap++)
+        {
+            System.Threading.Thread.Sleep(400);
+            Click("UIRoot/wancheng_ui_window/bgBtn");
+        }
+        Assert.False(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.wancheng_ui_window), "reward window closed");
+    }
+
+    // The dungeon's fight times bought (btn_add_time, confirmed) for 50 diamonds each (220012) up to the day's cap
+    // (220013 free and 220014 bought), where the button hides.
+    [Fact]
+    public void GuildDungeonFightTimesAreBoughtUpToTheCap()
+    {
+        InGuild();
+        Click("UIRoot/guild_menu_ui_window/menu_scroll_view_root/ItemParent/menu_2/item_1");
+        Assert.True(Open(TortaDorWindowEnum.guild_fuben_main_ui_window));
+        UnityEngine.GameObject add = HostSession.Find("UIRoot/guild_fuben_main_ui_window/btn_add_time");
+        Assert.True(Wait(() => add.activeSelf), m_f.m_output.ToString());
+        for (int i = 0; i < 2 && add.activeSelf; i++)
+        {
+            int diamonds = PackSys.Instance.GetDiamond(), times = GuildSys.Instance.getTodayFightTime();
+            Click("UIRoot/guild_fuben_main_ui_window/btn_add_time");
+            Assert.True(Open(TortaDorWindowEnum.error_ui_window));
+            Click("UIRoot/error_ui_window/okbtn");
+            Assert.True(Wait(() => GuildSys.Instance.getTodayFightTime() == times + 1 && PackSys.Instance.GetDiamond() == diamonds - 50), m_f.m_output.ToString());
+        }
+        Assert.False(add.activeSelf);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guild_fuben_main_ui_window, false);
     }
 
     // Digs (the first vein free, the second for 50 diamonds) up to the day's limit, which the client then

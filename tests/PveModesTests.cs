@@ -329,6 +329,26 @@ public class PveModesTests
         });
     }
 
+    // The tag match's card team (chelunzhan_sec_ui_window, type 0, as the match's Lua window opens it): set with
+    // nothing chosen, it leaves owned cards out and asks first (text 5007); the auto set sends the strongest cards
+    // (WHEELWAR_SET_CARD), whose reply closes the window.
+    [Fact]
+    public void TagMatchCardTeamAsksBeforeAnEmptyTeamAndTheAutoSetIsSent()
+    {
+        InMainCity((host, output) =>
+        {
+            TagMatchSecWindow.m_type = 0;
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.chelunzhan_sec_ui_window, true, 0, \"\")", output);
+            Click(host, output, "UIRoot/chelunzhan_sec_ui_window/btn_one_set");
+            Assert.True(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.error_ui_window), "asked");
+            Assert.Equal(TextData.GetText(5007), HandleErrorWindow.m_contentStr);
+            Click(host, output, "UIRoot/error_ui_window/nobtn");
+            Click(host, output, "UIRoot/chelunzhan_sec_ui_window/btn_auto_set");
+            Assert.True(HostTests.Wait(host, () => !TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.chelunzhan_sec_ui_window)), "sent");
+            Assert.Equal(CCardSys.Instance.GetEnableCardList().Select(c => c.m_id).OrderBy(id => id), CTagMatchSys.Instance.getLastJoinMatchCardList().OrderBy(id => id));
+        });
+    }
+
     // The expedition building opens the stages on the record (the expedition store asked at the main
     // info); the current stage's window shows its opponent, and its fight loads the stage's level, where
     // the auto fight walks the hero through the door of its first pass and kills the wave and the stage's

@@ -99,6 +99,30 @@ public class PvpTests
         });
     }
 
+    // A duel's cooldown holds the next; multi_btn's reset (confirmed: ARENA_RESET_CD) takes 10 diamonds and the
+    // duel button goes on to the card choice.
+    [Fact]
+    public void ArenaCooldownIsResetForDiamondsAndADuelFollows()
+    {
+        HostTests.InMainCityWithSettings((host, output) => // the diamonds the reset costs, the cards a duel chooses
+        {
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            bool started = false;
+            CNetSys.Instance.SendNetMsg(CS_CMD.CS_LOGIC_CMD_ARENA_START, new CSPackageBody { arenaStartReq = new CSArenaStartReq { rid = 1, rank = 1 } }, msg => started = true);
+            Assert.True(HostTests.Wait(host, () => started), output.ToString());
+            host.Run("click mainCity3D_ui_window/pvpRoot/pvpBtn", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_main_ui_window)), output.ToString());
+            Assert.True(GameRoot.GetGameSystem<PVPSys>().IsCD());
+            host.Run("click UIRoot/pvp_main_ui_window/multi_btn", output);
+            Assert.Equal(TextData.GetText(EnumText.ET_PVPResetCD), HandleErrorWindow.m_contentStr);
+            host.Run("click UIRoot/error_ui_window/okbtn", output);
+            Assert.True(HostTests.Wait(host, () => !GameRoot.GetGameSystem<PVPSys>().IsCD() && PackSys.Instance.GetDiamond() == 2000 - 10), output.ToString());
+            Thread.Sleep(400);
+            host.Run("click UIRoot/pvp_main_ui_window/duel_btn_2", output);
+            Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.cardSelect_ui_window));
+        });
+    }
+
     [Fact]
     public void ArenaDuelLostToTheTopGuardPaysTheLosePrizeAndKeepsTheRank()
     {
@@ -248,6 +272,32 @@ public class PvpTests
                     ServerRecordTests.Send(b, CS_CMD.CS_CHANLLENGE_NORMAL_ATTACK_DAMAGE, new CSPackageBody { chanllengeNormalAttackDamage = hit }, 0);
                     Assert.True(HostTests.Wait(host, () => !CSoloPvpSys.Instance.m_isInFight), "result");
                     Assert.Equal(Creature.CreatureGameState.CGS_Death, RealTimePVPSys.Instance.m_player.CreatureState);
+                }
+            });
+        });
+    }
+
+    // The challenger gives up (the play window's TeamFuben_exitGameBtn, confirmed): CS_CHANLLENGE_QUIT reaches the
+    // other side as its win (CHANLLENGE_QUIT_PUSH), and the challenger goes back to the main city.
+    [Fact]
+    public void ChallengerGivesUpAndTheOtherSideIsToldItWon()
+    {
+        HostTests.InMainCity((host, output) =>
+        {
+            ulong uid = 116000 + (ulong)new System.Random().Next(99);
+            Challenge(host, uid, 1, () =>
+            {
+                Assert.True(HostTests.Wait(host, () => RealTimePVPSys.Instance.CheckIsSolo() && RealTimePVPSys.Instance.m_player != null
+                    && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.rtpvp_ui_window)), output.ToString());
+                using (TcpClient battle = new TcpClient("127.0.0.1", Replies.BattlePort))
+                {
+                    ServerRecordTests.Send(battle.GetStream(), CS_CMD.CS_CHANLLENGE_READY, new CSPackageBody { chanllengeReady = new CSChanllengeReady { hp = 1000, pos = new Possition() } }, uid);
+                    Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/rtpvp_ui_window/count_root").activeSelf), "both ready");
+                    host.Run("click UIRoot/play_ui_window/TeamFuben_exitGameBtn", output);
+                    host.Run("click UIRoot/error_ui_window/okbtn", output);
+                    battle.ReceiveTimeout = 10000;
+                    Assert.Equal(CAccMgr.Instance.RID, GuildTests.Read(battle, CS_CMD.CS_CHANLLENGE_QUIT_PUSH).body.chanllengeQuitPush.rid);
+                    Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
                 }
             });
         });

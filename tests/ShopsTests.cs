@@ -209,7 +209,8 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.charge__ui_window, false);
     }
 
-    // A gift bought in the store opens from the bag (btn_more, pricebag_ui_window): its contents come.
+    // A gift bought in the store opens from the bag (btn_more, pricebag_ui_window): its contents come, shown in the
+    // reward window.
     [Fact]
     public void GiftFromTheBagOpensIntoItsContents()
     {
@@ -231,6 +232,10 @@ public class ShopsTests : IClassFixture<ShopsTests.MainCity>
         Tap("UIRoot/pricebag_ui_window/okbtn");
         Assert.True(HostTests.Wait(m_host, () => pack.GetItemByID(600001).num == stones + 3), m_output.ToString());
         Assert.Equal(0, pack.GetItemByID(700001).num);
+        // The reward window shows what came.
+        Assert.True(Open(TortaDorWindowEnum.wancheng_ui_window), m_output.ToString());
+        Assert.Equal("[ffe1ad]stone [05d300]x3", HostSession.Find("UIRoot/wancheng_ui_window/item_root/reward_item1/label_content").GetComponent<UILabel>().text);
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.wancheng_ui_window, false);
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, false);
     }
 

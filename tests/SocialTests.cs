@@ -25,6 +25,15 @@ public class SocialTests
         return other;
     }
 
+    // The level rank list's row of the role, which opens its window (watch_people_ui_window).
+    static void RankRow(HostSession host, StringWriter output, long rid)
+    {
+        RankSys.Instance.OpenRankWindow(RankEnum.TYPE_LEVEL);
+        Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.rank_ui_window)), output.ToString());
+        int row = RankSys.Instance.GetDataByType(RankEnum.TYPE_LEVEL).infos.FindIndex(r => r.rid == rid);
+        host.Run("click UIRoot/rank_ui_window/rankItemScrollView/" + row + "_" + rid + "_rankItem1", output);
+    }
+
     [Fact]
     public void ChatButtonOpensTheChatAndTheLinesOfBothPlayersShow()
     {
@@ -60,8 +69,10 @@ public class SocialTests
         });
     }
 
+    // An accepted friend gets flowers; then it is deleted in the friend window's delete mode (DelFriend, the row's
+    // del_btn: FRIENDS_DEL): it leaves the host's list, and it is told (FRIENDS_DELETED), which takes the host off its list.
     [Fact]
-    public void AnAcceptedFriendGetsFlowers()
+    public void AnAcceptedFriendGetsFlowersAndIsDeleted()
     {
         InMainCity((host, output) =>
         {
@@ -80,6 +91,36 @@ public class SocialTests
                 host.Run("click UIRoot/sendflowers_sec_ui_window/confirm_btn", output);
                 Assert.True(HostTests.Wait(host, () => CSendFlowersSys.Instance.CheckIsSend(rid)), output.ToString());
                 Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetMoney() == 50000 - 1000 + 100), output.ToString());
+
+                host.Run("click UIRoot/Friend_ui_window/DelFriend/btn", output);
+                Thread.Sleep(400);
+                host.Run("click UIRoot/Friend_ui_window/line/ScrollView/FriendItem0/del_btn", output);
+                Assert.True(HostTests.Wait(host, () => !FriendSys.getInstance().GetFriendList().Exists(f => f.rid == rid)), output.ToString());
+                other.ReceiveTimeout = 10000;
+                Assert.Equal(CAccMgr.Instance.RID, GuildTests.Read(other, CS_CMD.CS_LOGIC_CMD_FRIENDS_DELETED).body.friendsDeleted.rid);
+            }
+        });
+    }
+
+    // Another role's rank row opens its window, whose blacklist button puts it on the blacklist (FRIENDS_BLACK): the
+    // friend window's third tab lists it, and the row's unban button takes it off (FRIENDS_UNBLACK).
+    [Fact]
+    public void ARoleBlacklistedFromItsRankRowIsListedAndUnbanned()
+    {
+        InMainCity((host, output) =>
+        {
+            using (TcpClient other = OtherPlayer(99241, "Gisla"))
+            {
+                long rid = 99241L * 1000 + 1;
+                RankRow(host, output, rid);
+                host.Run("click UIRoot/watch_people_ui_window/btn_blacklist", output);
+                Assert.True(HostTests.Wait(host, () => FriendSys.instance.InBlackList(rid)), output.ToString());
+                TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.Friend_ui_window, true);
+                host.Run("click UIRoot/Friend_ui_window/btn_yeqian3", output);
+                Assert.StartsWith("[ffda99]Gisla", HostSession.Find("UIRoot/Friend_ui_window/line/ScrollView/FriendItem0/name").GetComponent<UILabel>().text);
+                Thread.Sleep(400);
+                host.Run("click UIRoot/Friend_ui_window/line/ScrollView/FriendItem0/unban_btn", output);
+                Assert.True(HostTests.Wait(host, () => !FriendSys.instance.InBlackList(rid)), output.ToString());
             }
         });
     }
@@ -142,10 +183,7 @@ public class SocialTests
             using (TcpClient other = OtherPlayer(99204, "Dorian"))
             {
                 long rid = 99204L * 1000 + 1;
-                RankSys.Instance.OpenRankWindow(RankEnum.TYPE_LEVEL);
-                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.rank_ui_window)), output.ToString());
-                int row = RankSys.Instance.GetDataByType(RankEnum.TYPE_LEVEL).infos.FindIndex(r => r.rid == rid);
-                host.Run("click UIRoot/rank_ui_window/rankItemScrollView/" + row + "_" + rid + "_rankItem1", output);
+                RankRow(host, output, rid);
                 host.Run("click UIRoot/watch_people_ui_window/btn_watch", output);
                 Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.check_main_ui_window)), output.ToString());
                 host.Frames(5);

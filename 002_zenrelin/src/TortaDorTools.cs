@@ -441,18 +441,19 @@ public static class TortaDorTools
     }
 
     /// <summary>
-    /// One tip for each reward, as "name xN".
+    /// The rewards in the reward window (wancheng_ui_window), as the treasure tower's grid rewards show; its
+    /// closing shows the bag changes held back meanwhile (the tower's box sets PackSys.m_isNeedDelayRefresh).
     /// </summary>
     public static void ShowRewardList(List<tortador.CSItem> items)
     {
+        List<RewardItem> rewards = new List<RewardItem>();
         foreach (tortador.CSItem item in items)
         {
-            zenrelin.ResItem res = ResourceSys.Instance.GetEntry<zenrelin.ResItemsList>(item.id) as zenrelin.ResItem;
-            if (res != null)
-            {
-                WindowRoot.ShowTips(res.name + " x" + item.num);
-            }
+            rewards.Add(new RewardItem(item.id, item.num));
         }
+        HandleTaskResultWindow.m_okCallBack = (p1, p2) => PackSys.CreateInstance().showDelayBagChangeData();
+        UITempDataPool.InsetData(EnumUITempData.ETD_RewardData, new RewardData("", rewards));
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.wancheng_ui_window, true, 0, "");
     }
 
     /// <summary>
