@@ -185,7 +185,7 @@ public class PvpTests
     [Fact]
     public void TeamDungeonRoomOfAnotherRoleIsListedJoinedAndStartedIntoItsLevel()
     {
-        HostTests.InMainCity((host, output) =>
+        HostTests.InMainCityWithSettings((host, output) => // the stand-in's tables: the floors' scores and the prizes
         {
             TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
             ulong uid = 97000 + (ulong)new System.Random().Next(999);
@@ -217,6 +217,31 @@ public class PvpTests
                     && GameState.GetGameType() == GameType.TYPE_TeamFuBen && CTeamFuBenSys.Instance.m_netLoadSuccess), "start");
                 ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TWORLD_LOADED, new CSPackageBody(), 0);
                 Assert.True(HostTests.Wait(host, () => CTeamFuBenSys.Instance.m_friendRoleID == rid), "partner");
+
+                // Both walk through their portals (the game's timers, TimerSys, run on the clock: these frames go at the
+                // host's pace); the host's auto fight kills its copy of each floor's monster, the partner, killing its own,
+                // syncs the same score: the two clear the floors, and after the tenth the host sees the victory and each
+                // side gets the prize of its score.
+                for (int i = 0; i < 600 && GameState.GetLevelStateType() != GameState.ELevelStateType.Level_Normal; i++)
+                {
+                    host.Frames(1);
+                    Thread.Sleep(33);
+                }
+                host.Run("click UIRoot/play_ui_window/Autobtn", output);
+                Func<bool> result = () => mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window);
+                for (int i = 0, synced = 0; i < 6000 && !result(); i++)
+                {
+                    host.Frames(1);
+                    Thread.Sleep(20);
+                    int own = CTeamFuBenSys.Instance.m_scoreData.m_ownScore;
+                    if (own == synced) continue;
+                    synced = own;
+                    ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TWORLD_SYNC, new CSPackageBody { tworldSyncReq = new CSTWorldSync { hp = 100, score = own, kills = own / 10 } }, 0);
+                }
+                Assert.True(result(), "result " + CTeamFuBenSys.Instance.m_curPass);
+                Assert.True(HostSession.Find("UIRoot/pvp_result_ui_window/teamfuben_root").activeSelf);
+                other.ReceiveTimeout = 10000;
+                Assert.Equal(600001, GuildTests.Read(other, CS_CMD.CS_LOGIC_CMD_BAG_CHANGE_PUSH).body.bagChangePush.items[0].id); // its prize
             }
         });
     }
