@@ -274,30 +274,37 @@ public class PvpTests
         }
     }
 
+    // An accepted challenge: the acceptance takes the host to the battle port and the fight's level, where it
+    // reports ready; the other side's battle connection reports ready too, and the test goes on with it.
+    static void BothReady(HostSession host, StringWriter output, ulong uid, Action<TcpClient> then)
+    {
+        Challenge(host, uid, 1, () =>
+        {
+            Assert.True(HostTests.Wait(host, () => RealTimePVPSys.Instance.CheckIsSolo() && RealTimePVPSys.Instance.m_player != null
+                && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.rtpvp_ui_window)), output.ToString());
+            using (TcpClient battle = new TcpClient("127.0.0.1", Replies.BattlePort))
+            {
+                ServerRecordTests.Send(battle.GetStream(), CS_CMD.CS_CHANLLENGE_READY, new CSPackageBody { chanllengeReady = new CSChanllengeReady { hp = 1000, pos = new Possition() } }, uid);
+                Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/rtpvp_ui_window/count_root").activeSelf), "both ready");
+                then(battle);
+            }
+        });
+    }
+
     [Fact]
     public void AcceptedChallengeIsFoughtOnTheBattlePortUntilASideFalls()
     {
         HostTests.InMainCity((host, output) =>
         {
             ulong uid = 115000 + (ulong)new System.Random().Next(99);
-            Challenge(host, uid, 1, () =>
+            BothReady(host, output, uid, battle =>
             {
-                // The acceptance takes the host to the battle port and the fight's level, where it reports ready.
-                Assert.True(HostTests.Wait(host, () => RealTimePVPSys.Instance.CheckIsSolo() && RealTimePVPSys.Instance.m_player != null
-                    && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.rtpvp_ui_window)), output.ToString());
-                using (TcpClient battle = new TcpClient("127.0.0.1", Replies.BattlePort))
-                {
-                    Stream b = battle.GetStream();
-                    ServerRecordTests.Send(b, CS_CMD.CS_CHANLLENGE_READY, new CSPackageBody { chanllengeReady = new CSChanllengeReady { hp = 1000, pos = new Possition() } }, uid);
-                    Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/rtpvp_ui_window/count_root").activeSelf), "both ready");
-
-                    // The other side's blow, reported with the host at 0 HP, reaches the host and ends the fight.
-                    CSChanllengeNormalAttackDamage hit = new CSChanllengeNormalAttackDamage { skill = new PvpSkillInfo() };
-                    hit.damages.Add(new DamageInfo { targetRid = CAccMgr.Instance.RID, hpChanged = 1000, curHP = 0 });
-                    ServerRecordTests.Send(b, CS_CMD.CS_CHANLLENGE_NORMAL_ATTACK_DAMAGE, new CSPackageBody { chanllengeNormalAttackDamage = hit }, 0);
-                    Assert.True(HostTests.Wait(host, () => !CSoloPvpSys.Instance.m_isInFight), "result");
-                    Assert.Equal(Creature.CreatureGameState.CGS_Death, RealTimePVPSys.Instance.m_player.CreatureState);
-                }
+                // The other side's blow, reported with the host at 0 HP, reaches the host and ends the fight.
+                CSChanllengeNormalAttackDamage hit = new CSChanllengeNormalAttackDamage { skill = new PvpSkillInfo() };
+                hit.damages.Add(new DamageInfo { targetRid = CAccMgr.Instance.RID, hpChanged = 1000, curHP = 0 });
+                ServerRecordTests.Send(battle.GetStream(), CS_CMD.CS_CHANLLENGE_NORMAL_ATTACK_DAMAGE, new CSPackageBody { chanllengeNormalAttackDamage = hit }, 0);
+                Assert.True(HostTests.Wait(host, () => !CSoloPvpSys.Instance.m_isInFight), "result");
+                Assert.Equal(Creature.CreatureGameState.CGS_Death, RealTimePVPSys.Instance.m_player.CreatureState);
             });
         });
     }
@@ -310,20 +317,13 @@ public class PvpTests
         HostTests.InMainCity((host, output) =>
         {
             ulong uid = 116000 + (ulong)new System.Random().Next(99);
-            Challenge(host, uid, 1, () =>
+            BothReady(host, output, uid, battle =>
             {
-                Assert.True(HostTests.Wait(host, () => RealTimePVPSys.Instance.CheckIsSolo() && RealTimePVPSys.Instance.m_player != null
-                    && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.rtpvp_ui_window)), output.ToString());
-                using (TcpClient battle = new TcpClient("127.0.0.1", Replies.BattlePort))
-                {
-                    ServerRecordTests.Send(battle.GetStream(), CS_CMD.CS_CHANLLENGE_READY, new CSPackageBody { chanllengeReady = new CSChanllengeReady { hp = 1000, pos = new Possition() } }, uid);
-                    Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/rtpvp_ui_window/count_root").activeSelf), "both ready");
-                    host.Run("click UIRoot/play_ui_window/TeamFuben_exitGameBtn", output);
-                    host.Run("click UIRoot/error_ui_window/okbtn", output);
-                    battle.ReceiveTimeout = 10000;
-                    Assert.Equal(CAccMgr.Instance.RID, GuildTests.Read(battle, CS_CMD.CS_CHANLLENGE_QUIT_PUSH).body.chanllengeQuitPush.rid);
-                    Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
-                }
+                host.Run("click UIRoot/play_ui_window/TeamFuben_exitGameBtn", output);
+                host.Run("click UIRoot/error_ui_window/okbtn", output);
+                battle.ReceiveTimeout = 10000;
+                Assert.Equal(CAccMgr.Instance.RID, GuildTests.Read(battle, CS_CMD.CS_CHANLLENGE_QUIT_PUSH).body.chanllengeQuitPush.rid);
+                Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
             });
         });
     }
