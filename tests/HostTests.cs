@@ -41,6 +41,9 @@ public class HostTests
         DestroyScene(); // a new game in this process, as at a player's start, loading its tables
         GameRoot.isLoaded = false;
         typeof(CLoadThread).GetField("m_hasInit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+        // The bag's singleton outlives a game in this process; the game resets it only on going back to
+        // login. Its item-row list is built once, so an earlier game's rows would stand for this bag's.
+        PackSys.CreateInstance().Reset();
         HostSession host = new HostSession(data ?? Path.Combine(Path.GetTempPath(), "t4host" + Guid.NewGuid().ToString("N")), HostSession.FindAssets());
         host.WritePreConfig(port, update);
         // Its tables come from its own folders, as ResourceSys takes them at a player's start.
