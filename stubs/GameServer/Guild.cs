@@ -571,18 +571,20 @@ public static partial class Replies
         void CS_LOGIC_CMD_GUILD_PWORLD_RANK(Role role, CSPackageBody body, SCPackage rsp)
         {
             int city = body.guildPworldRankReq.cityID;
+            Guild g = GuildOf(role);
             rsp.body.guildPworldRankRsp = new SCGuildPworldRankRsp { cityID = city };
             for (int stage = 1; stage <= 3; stage++)
             {
                 GuildPworldRecord record = new GuildPworldRecord { mapID = city * 1000 + stage };
                 Dictionary<long, long> damage;
-                if (GuildOf(role).m_damage.TryGetValue(record.mapID, out damage))
+                if (g.m_damage.TryGetValue(record.mapID, out damage))
                 {
+                    int schedule = GuildMapSchedule(g, record.mapID);
                     foreach (KeyValuePair<long, long> d in damage)
                     {
                         Role r = FindRole(d.Key);
                         record.records.Add(new GuildMapRecord { rid = r.m_rid, name = r.m_name, level = r.m_level, avatar = r.m_model, damage = (int)d.Value, damage64 = d.Value,
-                            times = GuildOf(role).m_fights[record.mapID][r.m_rid], schedule = GuildMapSchedule(GuildOf(role), record.mapID) });
+                            times = g.m_fights[record.mapID][r.m_rid], schedule = schedule });
                     }
                     record.records.Sort((a, b) => b.damage64.CompareTo(a.damage64));
                 }
