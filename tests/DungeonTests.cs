@@ -273,4 +273,23 @@ public class DungeonTests
             Assert.Equal("gold×100", HostSession.Find("UIRoot/tips_fuben_ui_window/item_root/tips_fuben_item0/label2").GetComponent<UILabel>().text);
         });
     }
+
+    // With the fan (809002, weapon set 2) as main weapon, the auto fight strikes with the fan's combo
+    // (ResComBoList's row of NeedWeapon 2, its skill 2001) and wins the level with its three stars.
+    [Fact]
+    public void LevelOneIsWonWithTheFanAsMainWeapon()
+    {
+        HostTests.InMainCityWithSettings((host, output) =>
+        {
+            EquipmentTests.Wear(host, output, 809002, "equip1btn", EquipPos.MainWeapon);
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.role_base_ui_window, false, 0, \"\")", output);
+            EnterLevel(host, output, 1);
+            Assert.Equal(2, EquipSys.Instance.GetCurMainWeaponSet());
+            AutoFight(host, output);
+            // victory_window: a fall's level end has it too, hidden.
+            Assert.True(HostTests.Wait(host, () => Mgr.CheckWindowOpen(TortaDorWindowEnum.LevelEnd_ui_window)
+                && HostSession.Find("UIRoot/LevelEnd_ui_window/victory_window").activeSelf
+                && HostSession.Find("UIRoot/LevelEnd_ui_window/3star").activeSelf), output.ToString());
+        });
+    }
 }

@@ -39,7 +39,7 @@ public class EquipmentTests
     }
 
     // The role screen's equipment tab: the piece's bag cell, its tips, and the wear button for the slot.
-    static void Wear(HostSession host, StringWriter output, int id, string button, EquipPos pos)
+    internal static void Wear(HostSession host, StringWriter output, int id, string button, EquipPos pos)
     {
         host.Run(Role, output);
         host.Frames(5);

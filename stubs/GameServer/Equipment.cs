@@ -94,7 +94,7 @@ public static partial class Replies
             }
         }
 
-        // The gear part of the main info (EquipSys.OnReqEquipData); the knife's weapon type (1) is open.
+        // The gear part of the main info (EquipSys.OnReqEquipData); the blade's and the fan's weapon sets (1, 2) are open.
         void CS_LOGIC_CMD_INFO__Equipment(Role role, CSPackageBody body, SCPackage rsp)
         {
             if (role == null) return;
