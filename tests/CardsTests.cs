@@ -344,6 +344,26 @@ public class CardsTests
         });
     }
 
+    // A role with no diamonds (the stand-in's plain start) is refused a point: the resource guide opens with each
+    // resource's ways (ResCurrencyguideList type 2); the diamonds' way, a guild one, opens the guild list.
+    [Fact]
+    public void PointRefusedForDiamondsOpensTheResourceGuide()
+    {
+        Replies.ReadSettings(null);
+        HostTests.InMainCity((host, output) =>
+        {
+            host.Run("lua WrapSys.Instance:TortaDorWindowMgr_SetWindowStatus(TortaDorWindowEnum.first_skill_ui_window, true, 0, \"\")", output);
+            host.Run("click UIRoot/first_skill_ui_window/scroll_view_root/ItemParent/weapon_card(Clone)", output);
+            host.Run("click UIRoot/second_skill_ui_window/add_point_btn", output);
+            host.Run("click UIRoot/error_ui_window/okbtn", output);
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.ResourceGuide_ui_window)), output.ToString());
+            host.Run("click UIRoot/ResourceGuide_ui_window/left/BtnScrollView/ItemParent/1_resource_btn", output);
+            Assert.Equal("2", Label("UIRoot/ResourceGuide_ui_window/right/ItemScrollView/ItemParent/0_strongitem/tittle"));
+            host.Run("click UIRoot/ResourceGuide_ui_window/right/ItemScrollView/ItemParent/0_strongitem/itembtn", output);
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.guild_main_ui_window)), output.ToString());
+        });
+    }
+
     // The role screen's wings tab strengthens the wings: a feather gives a level's experience, one more star.
     [Fact]
     public void StrengtheningTheWingsRaisesTheirLevel()
