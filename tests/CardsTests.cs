@@ -345,7 +345,7 @@ public class CardsTests
     }
 
     // A role with no diamonds (the stand-in's plain start) is refused a point: the resource guide opens with each
-    // resource's ways (ResCurrencyguideList type 2); the diamonds' way, a guild one, opens the guild list.
+    // resource's ways (ResCurrencyguideList type 2); the diamonds' way, recharge, opens the charge page (GoAhead).
     [Fact]
     public void PointRefusedForDiamondsOpensTheResourceGuide()
     {
@@ -360,7 +360,7 @@ public class CardsTests
             host.Run("click UIRoot/ResourceGuide_ui_window/left/BtnScrollView/ItemParent/1_resource_btn", output);
             Assert.Equal("2", Label("UIRoot/ResourceGuide_ui_window/right/ItemScrollView/ItemParent/0_strongitem/tittle"));
             host.Run("click UIRoot/ResourceGuide_ui_window/right/ItemScrollView/ItemParent/0_strongitem/itembtn", output);
-            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.guild_main_ui_window)), output.ToString());
+            Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.charge__ui_window)), output.ToString());
         });
     }
 

@@ -1377,9 +1377,21 @@ public class WindowRoot : TortaDorMonoBehaviour
         return CAccMgr.Instance.Level >= OpenFunctionAdvanceSys.Instance.GetConditionLevelByID(id);
     }
 
+    /// <summary>
+    /// A way's destination by its completeType, opened as the game opens it elsewhere: 1 the charge page (recharge),
+    /// 27 the guild's boxes (the treasure tower), 28 the guild shop; other types open nothing.
+    /// </summary>
     public void GoAhead(int completeType, int param1 = 0, int param2 = 0, bool closeSelf = true)
     {
         CDebug.Log("GoAhead " + completeType + " " + param1 + " " + param2);
+        if (completeType == 1)
+        {
+            DiamondChargeWindow.OpenDiamondChargeWindow();
+        }
+        else if (completeType == 27 || completeType == 28)
+        {
+            GuildSys.Instance.ShowGuildMenuItemWindow(completeType == 27 ? GuildMenuType.TreasureTower : GuildMenuType.Shop);
+        }
         if (closeSelf)
         {
             InitWindow(false, CLOSE_STATE);
