@@ -96,9 +96,13 @@ public class PveTeamSys : ISystem
         return m_player;
     }
 
+    /// <summary>
+    /// In the run's game state: the game type stays the run's after that state is left for the
+    /// waiting scene (a JuXianZhuangState).
+    /// </summary>
     public bool CheckISPveTeam()
     {
-        return GameState.GetGameType() == GameType.TYPE_PveTeam;
+        return GameRoot.Instance.GetCurStateType() == EGameStateType.GameState && GameState.GetGameType() == GameType.TYPE_PveTeam;
     }
 
     public bool CheckIsInWaitScene()

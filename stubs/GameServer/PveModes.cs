@@ -21,13 +21,16 @@ public static partial class Replies
     static List<TeamPVETeamInfo> ms_pveTeams = new List<TeamPVETeamInfo>();
 
     // A started team's run: the quest giver (task 0), the war 1001 (ResPveTeamMapList) and the quest
-    // giver again, all on running map 1 (ResPveTeamRunningList); a task's status 1 running, 2 won.
+    // giver again, all on running map 1 (ResPveTeamRunningList: screen 101); a task's status 1 running, 2 won.
     static List<TeamPVETask> PveTeamTasks()
     {
         return new List<TeamPVETask> { new TeamPVETask { id = 0, map = 1 }, new TeamPVETask { id = 1001, map = 1 }, new TeamPVETask { id = 0, map = 1 } };
     }
 
-    static Dictionary<int, List<TeamPVETask>> ms_pveTeamTasks = new Dictionary<int, List<TeamPVETask>>();
+    const int PveTeamRunScreen = 101;
+
+    // Each started team's run (its tasks, start time and running map's screen), by team number.
+    static Dictionary<int, SCTeamPVEStart> ms_pveTeamRuns = new Dictionary<int, SCTeamPVEStart>();
 
     static TeamPVETeamInfo PveTeamOf(Role role)
     {
@@ -57,7 +60,7 @@ public static partial class Replies
         if (team.members.Count == 0)
         {
             ms_pveTeams.Remove(team);
-            ms_pveTeamTasks.Remove(team.teamID);
+            ms_pveTeamRuns.Remove(team.teamID);
             return;
         }
         if (team.leader == rid) team.leader = team.members[0].rid;
@@ -438,10 +441,31 @@ public static partial class Replies
         {
             TeamPVETeamInfo team = PveTeamOf(role);
             team.status = 1;
-            ms_pveTeamTasks[team.teamID] = PveTeamTasks();
-            SCTeamPVEStartNotify start = new SCTeamPVEStartNotify { teamID = team.teamID, stime = Now() };
-            start.task.AddRange(ms_pveTeamTasks[team.teamID]);
+            SCTeamPVEStart run = new SCTeamPVEStart { teamID = team.teamID, stime = Now(), screen = PveTeamRunScreen };
+            run.task.AddRange(PveTeamTasks());
+            ms_pveTeamRuns[team.teamID] = run;
+            SCTeamPVEStartNotify start = new SCTeamPVEStartNotify { teamID = team.teamID, stime = run.stime };
+            start.task.AddRange(run.task);
             PushPveTeam(team, null, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_START_NOTIFY, new SCPackageBody { teamPVEStartNotify = start });
+        }
+
+        // A member back to its team's begun run: the run as it stands; a role whose team has none is refused.
+        void CS_LOGIC_CMD_TEAM_PVE_REBACK(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            TeamPVETeamInfo team = PveTeamOf(role);
+            if (team == null || team.status != 1)
+            {
+                rsp.head.errno = CS_ERRNO.ERRNO_TEAM_PVE_TEAM_NOT_EXIST;
+                return;
+            }
+            rsp.body.teamPVEStart = ms_pveTeamRuns[team.teamID];
+        }
+
+        // A member back into the running map of its team's run (the screen of TEAM_PVE_REBACK): as the
+        // members who followed the leader in, it is in the leader's view, with no entries of its own.
+        void CS_LOGIC_CMD_VIEW_REBACK(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            rsp.body.viewEnterRsp = new SCActivityViewEnter();
         }
 
         void CS_LOGIC_CMD_TEAM_PVE_QUIT(Role role, CSPackageBody body, SCPackage rsp)
@@ -476,22 +500,23 @@ public static partial class Replies
         {
             TeamPVETeamInfo team = PveTeamOf(role);
             int idx = body.teamPVETaskStart.idx;
-            ms_pveTeamTasks[team.teamID].FindAll(t => t.id != 0)[idx - 1].status = 1;
+            ms_pveTeamRuns[team.teamID].task.FindAll(t => t.id != 0)[idx - 1].status = 1;
             PushPveTeam(team, null, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_TASK_START_NOTIFY, new SCPackageBody { teamPVETaskStartNotify = new SCTeamPVETaskStartNotify { teamID = team.teamID, idx = idx, stime = Now() } });
         }
 
         // A member leaving the running map's view through the running war's portal: the stand-in
         // holds no war (no monsters, no fight), so the war is won at once; each member gets the
-        // result and its reward (one stone).
+        // result and its reward (one stone). The last war's result ends the run: the team is no longer begun.
         void CS_LOGIC_CMD_LEAVE_VIEW__PveModes(Role role, CSPackageBody body, SCPackage rsp)
         {
             TeamPVETeamInfo team = PveTeamOf(role);
-            List<TeamPVETask> tasks;
-            if (team == null || !ms_pveTeamTasks.TryGetValue(team.teamID, out tasks)) return;
-            List<TeamPVETask> wars = tasks.FindAll(t => t.id != 0);
+            SCTeamPVEStart run;
+            if (team == null || !ms_pveTeamRuns.TryGetValue(team.teamID, out run)) return;
+            List<TeamPVETask> wars = run.task.FindAll(t => t.id != 0);
             int idx = wars.FindIndex(t => t.status == 1) + 1;
             if (idx == 0) return;
             wars[idx - 1].status = 2;
+            if (idx == wars.Count) team.status = 0;
             foreach (TeamPVEMember member in team.members)
             {
                 Change(FindRole(member.rid), rsp, PveModeReward, 1);
