@@ -260,7 +260,7 @@ public class PveModesTests
     // ready reaches the team (READY_NOTIFY). The leader's start takes the member through the wait door
     // into the running map (its scene the leader's view), the leader's messages accept the task and send
     // it through the war's portal, and the war won (the leader leaving the running map) shows the
-    // member the stage's result with the reward in its bag.
+    // member the stage's result with the reward in its bag. The leader puts it out and leaves.
     [Fact]
     public void TeamDungeonMemberMatchedFollowsTheLeaderToTheWarsResult()
     {
@@ -271,9 +271,7 @@ public class PveModesTests
                 Stream s = leader.GetStream();
                 ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "leader", model = 1 } }, 36001);
                 ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_CREATE, new CSPackageBody { teamPVECreate = new CSTeamPVECreate { difficul = 1 } }, 0);
-                InTeamDungeonWaitingScene(host, output);
-                Tap(host, output, "UIRoot/pve_team_teammain_ui_window/btn_matching", TortaDorWindowEnum.pve_team_myteam_ui_window);
-                TeamPVETeamInfo team = MyPveTeam();
+                TeamPVETeamInfo team = MatchedIn(host, output);
                 Assert.Equal(new[] { "leader", team.members[1].name }, team.members.Select(m => m.name));
                 Click(host, output, "UIRoot/pve_team_myteam_ui_window/btn_go");
                 Assert.True(HostTests.Wait(host, () => team.members[1].status == 1), "ready");
@@ -288,12 +286,89 @@ public class PveModesTests
                 Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.pve_team_result_ui_window)
                     && PackSys.Instance.GetItemByID(600001).num == 6), "war's result");
                 Assert.True(HostSession.Find("UIRoot/pve_team_result_ui_window/battle_win").activeSelf);
+                Leave(host, s);
             }
         });
     }
 
-    // After a run of its team, the host's team hears a member matched into it from a connection of its
-    // own and the member's ready; the kick-off on the member's row puts it out of the team, and the member
+    // A role on a connection of its own leads a team and starts its run; the host, matched into the
+    // begun team, has the way back on its go: TEAM_PVE_REBACK gives it the run (its tasks, the running
+    // map's screen) and it goes into the running map at the run's current task, the quest giver. The
+    // leader puts it out and leaves: the team is gone (the other tests match into none of it).
+    [Fact]
+    public void TeamDungeonMemberMatchedIntoABegunRunGoesBackIntoIt()
+    {
+        InMainCity((host, output) =>
+        {
+            using (TcpClient leader = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
+            {
+                Stream s = LeadsABegunRun(leader, 36003);
+                TeamPVETeamInfo team = MatchedIn(host, output);
+                Assert.Equal(1, team.status);
+                Click(host, output, "UIRoot/pve_team_myteam_ui_window/btn_go");
+                Assert.True(HostTests.Wait(host, () => CPveTeamRuningMap.Instance.CheckInRunningMap() && PveTeamSys.Instance.GetPlayer() != null), "running map");
+                Assert.Equal(1, PveTeamTaskData.Instance.m_taskNum);
+                Assert.Equal(0, PveTeamTaskData.Instance.GetCurrentTask().m_taskID);
+                Leave(host, s);
+            }
+        });
+    }
+
+    // A role on a connection of its own leads a new team and starts its run.
+    static Stream LeadsABegunRun(TcpClient leader, ulong uid)
+    {
+        Stream s = leader.GetStream();
+        ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "leader", model = 1 } }, uid);
+        ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_CREATE, new CSPackageBody { teamPVECreate = new CSTeamPVECreate { difficul = 1 } }, 0);
+        ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_START, new CSPackageBody { teamPVEStart = new CSTeamPVEStart() }, 0);
+        return s;
+    }
+
+    // The host enters the waiting scene and matches into a team (TEAM_PVE_JOIN with team 0): its team.
+    static TeamPVETeamInfo MatchedIn(HostSession host, StringWriter output)
+    {
+        InTeamDungeonWaitingScene(host, output);
+        Tap(host, output, "UIRoot/pve_team_teammain_ui_window/btn_matching", TortaDorWindowEnum.pve_team_myteam_ui_window);
+        return MyPveTeam();
+    }
+
+    // The leader on its own connection puts the host out of the team (the host back in the waiting
+    // scene) and leaves it: the team is gone.
+    static void Leave(HostSession host, Stream leader)
+    {
+        ServerRecordTests.Send(leader, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_KICKOFF, new CSPackageBody { teamPVEKickoff = new CSTeamPVEKickoff { rid = CAccMgr.Instance.RID } }, 0);
+        Assert.True(HostTests.Wait(host, () => MyPveTeam().members.Count == 0 && GameRoot.Instance.GetCurStateType() == EGameStateType.JuXianZhuangState
+            && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.pve_team_wait_ui_window)), "put out");
+        ServerRecordTests.Send(leader, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_QUIT, new CSPackageBody(), 0);
+    }
+
+    // A team after its run: a role on a connection of its own leads a team through its war to the
+    // result; the host, matched into the team then, gets the ready (the team not begun), and the
+    // leader's start runs the team a second time, the host in it.
+    [Fact]
+    public void TeamDungeonMemberMatchedAfterTheRunIsReadyForTheNext()
+    {
+        InMainCity((host, output) =>
+        {
+            using (TcpClient leader = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
+            {
+                Stream s = LeadsABegunRun(leader, 36004);
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_TASK_START, new CSPackageBody { teamPVETaskStart = new CSTeamPVETaskStart { idx = 1 } }, 0);
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_LEAVE_VIEW, new CSPackageBody { viewLeaveReq = new CSActivityViewLeave() }, 0);
+                TeamPVETeamInfo team = MatchedIn(host, output);
+                Assert.Equal(0, team.status);
+                Click(host, output, "UIRoot/pve_team_myteam_ui_window/btn_go");
+                Assert.True(HostTests.Wait(host, () => team.members[1].status == 1), "ready");
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_START, new CSPackageBody { teamPVEStart = new CSTeamPVEStart() }, 0);
+                Assert.True(HostTests.Wait(host, () => team.status == 1 && PveTeamTaskData.Instance.m_taskNum == 1), "second run");
+                Leave(host, s);
+            }
+        });
+    }
+
+    // After a run of its team, back in the waiting scene, the host's team window's go can be pressed (the
+    // scene is not the run's); the team hears a member matched into it from a connection of its own and
+    // the member's ready; the kick-off on the member's row puts it out of the team, and the member
     // matched again quits it: the leader, who led already, is not made the leader again (the running map
     // would look for its finished run's task). The leader alone leaves the team.
     [Fact]
@@ -306,6 +381,8 @@ public class PveModesTests
                 InTeamDungeonWaitingScene(host, output);
                 RunAlone(host, output);
                 Tap(host, output, "UIRoot/pve_team_wait_ui_window/war_btn", TortaDorWindowEnum.pve_team_myteam_ui_window);
+                // The waiting scene is no longer the run: the team window's go can be pressed.
+                Assert.True(HostSession.Find("UIRoot/pve_team_myteam_ui_window/btn_go").GetComponent<Collider>().enabled, "go");
                 TeamPVETeamInfo team = MyPveTeam();
                 Stream s = member.GetStream();
                 ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "member", model = 1 } }, 36002);
