@@ -219,12 +219,14 @@ public class DungeonTests
         });
     }
 
-    // A win with the hero under half its life misses the level's first star (hp 50).
+    // A win with the hero under half its life misses the level's first star (hp 50). The level's
+    // timers run on the clock: its frames go at the host's pace, as a player's do.
     [Fact]
     public void AHurtWinShowsTwoStars()
     {
         HostTests.InMainCityWithSettings((host, output) =>
         {
+            host.RealTime = true;
             EnterLevel(host, output, 1);
             WakeWaveWithoutAutoFight(host, output);
             PlayerData hero = CPlayer.GetSelf();

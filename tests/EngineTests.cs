@@ -80,11 +80,11 @@ public class EngineTests
         {
             Texture got = null;
             root.LoadUpdateTexture("tex.png", t => got = t);
-            for (int i = 0; i < 200 && got == null; i++)
+            HostTests.Until(() => got != null, () =>
             {
                 System.Threading.Thread.Sleep(5);
                 StandInPlayer.RunFrame();
-            }
+            });
             Assert.NotNull(got);
         }
         finally

@@ -143,7 +143,7 @@ public class GameStateTests
 
     static void Frames(GameRoot game, EGameStateType until)
     {
-        for (int i = 0; i < 600 && game.GetCurStateType() != until; i++) StandInPlayer.RunFrame();
+        HostTests.Until(() => game.GetCurStateType() == until, StandInPlayer.RunFrame);
     }
 
     // Character creation as the login flow opens it: the event builds AuthCharacter, which reads the

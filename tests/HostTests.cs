@@ -50,9 +50,9 @@ public class HostTests
         ResourceSys.m_basicPath = host.AssetsPath + "/TableData/";
         ResourceSys.m_updatePath = Path.Combine(host.DataPath, "persistent") + "/Table/";
         host.Start();
-        // The first scene's update starts the game root when it ends.
-        for (int i = 0; i < 600 && !(GameRoot.Instance != null && GameRoot.Instance.GetCurStateType() == EGameStateType.LoginState
-            && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.login_ui_window)); i++) host.Frames(1);
+        // The first scene's update starts the game root when it ends (the update test waits for its questions).
+        if (update == 0) Until(() => GameRoot.Instance != null && GameRoot.Instance.GetCurStateType() == EGameStateType.LoginState
+            && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.login_ui_window), () => host.Frames(1));
         return host;
     }
 
@@ -71,7 +71,7 @@ public class HostTests
     {
         CLoadThread load = GameRoot.Instance.m_loadThrad;
         bool first = !(bool)typeof(CLoadThread).GetField("m_hasInit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-        for (int i = 0; i < 600 && first && !load.CheckLoadTableDone(); i++) Thread.Sleep(100);
+        Until(() => !first || load.CheckLoadTableDone(), () => Thread.Sleep(10));
         load.Close();
         DestroyScene();
     }
@@ -95,14 +95,27 @@ public class HostTests
         }
     }
 
+    // A wait holds for WaitSeconds of the clock (the server stand-in's, the network's and the loading
+    // thread's work, which a busy machine makes slower) and three thousand steps (frames: a fight's game
+    // time, which a busy machine takes longer to run), whichever ends later; a job that never reaches its
+    // result fails then.
+    internal const int WaitSeconds = 60;
+
+    internal static bool Until(Func<bool> done, Action step)
+    {
+        DateTime end = DateTime.UtcNow.AddSeconds(WaitSeconds);
+        for (int i = 0; !done() && (i < 3000 || DateTime.UtcNow < end); i++) step();
+        return done();
+    }
+
+    // Frames, with the other threads' turn between them (a frame at the host's pace has had it).
     internal static bool Wait(HostSession host, Func<bool> done)
     {
-        for (int i = 0; i < 1000 && !done(); i++)
+        return Until(done, () =>
         {
             host.Frames(1);
-            Thread.Sleep(10);
-        }
-        return done();
+            if (!host.RealTime) Thread.Sleep(10);
+        });
     }
 
     [Fact]

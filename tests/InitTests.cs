@@ -22,7 +22,7 @@ public class InitTests
             File.WriteAllText(Application.persistentDataPath + "/Lua/PetSys.lua", "PetSys = { n = 0, Init = function() PetSys.n = PetSys.n + 1 end, Count = function() return PetSys.n end }");
             Console.SetOut(log);
             game.InitOhterSys();
-            for (int i = 0; i < 600 && !game.m_initSysDone; i++) { StandInPlayer.RunFrame(); System.Threading.Thread.Sleep(10); }
+            HostTests.Until(() => game.m_initSysDone, () => { StandInPlayer.RunFrame(); System.Threading.Thread.Sleep(10); });
             Console.SetOut(console);
             // An Init that throws stops the coroutine before m_initSysDone and logs "Exception:".
             Assert.True(game.m_initSysDone);

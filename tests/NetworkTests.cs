@@ -57,8 +57,7 @@ public class NetworkTests
 
     static void Pump(CNetSys net, Func<bool> done)
     {
-        for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(10))
-            net.SysUpdate();
+        HostTests.Until(done, () => { net.SysUpdate(); Thread.Sleep(10); });
     }
 
     [Fact]

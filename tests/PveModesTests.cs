@@ -25,9 +25,10 @@ public class PveModesTests
     }
 
     // A role that owns cards chooses them first (cardSelect_ui_window): it fights with the empty places.
-    static void FightWithoutCards(HostSession host, StringWriter output)
+    // Without cards the fight is entered at once.
+    static void FightWithoutCards(HostSession host, StringWriter output, Func<bool> fight)
     {
-        if (!HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.cardSelect_ui_window))) return;
+        if (!HostTests.Wait(host, () => fight() || TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.cardSelect_ui_window)) || fight()) return;
         Click(host, output, "UIRoot/cardSelect_ui_window/btn_fight");
         host.Run("click UIRoot/error_ui_window/nobtn", output);
     }
@@ -52,7 +53,7 @@ public class PveModesTests
         bool fight = false;
         EventSys.Instance.AddHander(EEventType.EnterStateFinish, (e, p1, p2) => fight |= (EGameStateType)p1 == EGameStateType.GameState);
         Click(host, output, button);
-        FightWithoutCards(host, output);
+        FightWithoutCards(host, output, () => fight);
         Assert.True(HostTests.Wait(host, () => fight), "fight");
         Assert.Equal(type, GameState.GetGameType());
     }

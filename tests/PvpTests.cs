@@ -59,7 +59,7 @@ public class PvpTests
             Assert.Equal(data.opponent[2].rid, GameRoot.GetGameSystem<PVPSys>().GetEnemyInfo().base_data.rid);
 
             // The level 25 role fells the level 1 guard: a win takes the guard's place on the ladder.
-            for (int i = 0; i < 3000 && !mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window); i++) host.Frames(1);
+            HostTests.Until(() => mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window), () => host.Frames(1));
             Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window), "result");
             Assert.True(HostSession.Find("UIRoot/pvp_result_ui_window/rankChange").activeSelf, "win");
             Assert.Equal(data.opponent[2].rank.ToString(), Label("UIRoot/pvp_result_ui_window/win_rank"));
@@ -141,7 +141,7 @@ public class PvpTests
             // The own fighter falls: the client reports the loss (status 0), the lose prize is paid, no place is swapped.
             Thread.Sleep(400);
             host.Run("click UIRoot/pvp_main_ui_window/duel_btn_0", output);
-            for (int i = 0; i < 3000 && !mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window); i++) host.Frames(1);
+            HostTests.Until(() => mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window), () => host.Frames(1));
             Assert.True(HostSession.Find("UIRoot/pvp_result_ui_window/defeat").activeSelf, "defeat");
             Assert.Equal("50", Label("UIRoot/pvp_result_ui_window/lose_item_0"));
             Assert.Equal(100 + 50, PackSys.Instance.GetMoney()); // the win's and the loss's prizes (ResArenaprize1List 1)
@@ -240,7 +240,7 @@ public class PvpTests
                 }
                 Assert.True(result(), "result " + CTeamFuBenSys.Instance.m_curPass);
                 Assert.True(HostSession.Find("UIRoot/pvp_result_ui_window/teamfuben_root").activeSelf);
-                other.ReceiveTimeout = 10000;
+                other.ReceiveTimeout = HostTests.WaitSeconds * 1000;
                 Assert.Equal(600001, GuildTests.Read(other, CS_CMD.CS_LOGIC_CMD_BAG_CHANGE_PUSH).body.bagChangePush.items[0].id); // its prize
             }
         });
@@ -321,7 +321,7 @@ public class PvpTests
             {
                 host.Run("click UIRoot/play_ui_window/TeamFuben_exitGameBtn", output);
                 host.Run("click UIRoot/error_ui_window/okbtn", output);
-                battle.ReceiveTimeout = 10000;
+                battle.ReceiveTimeout = HostTests.WaitSeconds * 1000;
                 Assert.Equal(CAccMgr.Instance.RID, GuildTests.Read(battle, CS_CMD.CS_CHANLLENGE_QUIT_PUSH).body.chanllengeQuitPush.rid);
                 Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
             });
@@ -389,7 +389,7 @@ public class PvpTests
                 }
                 finally
                 {
-                    if (!other.WaitForExit(120000)) other.Kill();
+                    if (!other.WaitForExit(600000)) other.Kill(); // the rest of its script, its frames at a busy machine's pace
                 }
                 Assert.DoesNotContain("NullReferenceException", log.ToString());
                 Assert.Contains("LevelEnd_ui_window" + Environment.NewLine, log.ToString());

@@ -96,7 +96,7 @@ public class SocialTests
                 Thread.Sleep(400);
                 host.Run("click UIRoot/Friend_ui_window/line/ScrollView/FriendItem0/del_btn", output);
                 Assert.True(HostTests.Wait(host, () => !FriendSys.getInstance().GetFriendList().Exists(f => f.rid == rid)), output.ToString());
-                other.ReceiveTimeout = 10000;
+                other.ReceiveTimeout = HostTests.WaitSeconds * 1000;
                 Assert.Equal(CAccMgr.Instance.RID, GuildTests.Read(other, CS_CMD.CS_LOGIC_CMD_FRIENDS_DELETED).body.friendsDeleted.rid);
             }
         });

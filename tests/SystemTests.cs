@@ -34,7 +34,7 @@ public class SystemTests
         finally
         {
             FieldInfo loaded = typeof(CLoadThread).GetField("m_hasInit", BindingFlags.NonPublic | BindingFlags.Static);
-            for (DateTime end = DateTime.Now.AddSeconds(10); !(bool)loaded.GetValue(null) && DateTime.Now < end; ) Thread.Sleep(10);
+            HostTests.Until(() => (bool)loaded.GetValue(null), () => Thread.Sleep(10));
             if (root != null) root.m_loadThrad.Close();
             foreach (GameObject go in StandInPlayer.Roots)
                 if (!before.Contains(go)) UnityEngine.Object.DestroyImmediate(go);
@@ -580,7 +580,7 @@ public class SystemTests
     internal static void Table(string list, string rows)
     {
         FieldInfo loaded = typeof(CLoadThread).GetField("m_hasInit", BindingFlags.NonPublic | BindingFlags.Static);
-        for (DateTime end = DateTime.Now.AddSeconds(10); !(bool)loaded.GetValue(null) && DateTime.Now < end; ) Thread.Sleep(10);
+        HostTests.Until(() => (bool)loaded.GetValue(null), () => Thread.Sleep(10));
         Directory.CreateDirectory(ResourceSys.m_updatePath);
         File.WriteAllText(ResourceSys.m_updatePath + list + ".json", "{\"list\":[" + rows.Replace('\'', '"') + "]}");
         ResourceSys.Instance.RemoveMap(typeof(ResourceSys).Assembly.GetType("zenrelin." + list));
@@ -593,9 +593,7 @@ public class SystemTests
 
     static bool RunUntil(Func<bool> done)
     {
-        for (DateTime end = DateTime.Now.AddSeconds(10); !done() && DateTime.Now < end; Thread.Sleep(10))
-            StandInPlayer.RunFrame();
-        return done();
+        return HostTests.Until(done, () => { StandInPlayer.RunFrame(); Thread.Sleep(10); });
     }
 
     /// <summary>

@@ -20,7 +20,7 @@ public class UpdateTests
         string persistent = Path.Combine(data, "persistent");
         try
         {
-            for (int i = 0; i < 100 && !Listening(update); i++) Thread.Sleep(100);
+            HostTests.Until(() => Listening(update), () => Thread.Sleep(100));
             StringWriter output = new StringWriter();
             int port;
             HostSession host = HostTests.StartHost(out port, update, data);
