@@ -214,21 +214,28 @@ public class PveModesTests
         });
     }
 
-    // From the team list, a new team (its stamina taken) whose leader alone runs it: the war won, its
-    // reward in the bag, the run's result and the leave to the waiting scene.
+    // From the team list, a new team (its stamina taken) whose leader alone runs it.
     static void RunAlone(HostSession host, StringWriter output)
     {
-        TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
         // Each tap waits for the window it opens (the list and the new team wait on the server's reply).
         Tap(host, output, "UIRoot/pve_team_teammain_ui_window/btn_creat", TortaDorWindowEnum.pve_team_creatteam_ui_window);
         Tap(host, output, "UIRoot/pve_team_creatteam_ui_window/btn_sure", TortaDorWindowEnum.pve_team_myteam_ui_window);
         Assert.Equal(99, PhysicalPower.CreateInstance().getPhysical());
+        Run(host, output);
+    }
+
+    // The leader's go runs its team: the war won, its reward in the bag, the run's result and the leave
+    // to the waiting scene.
+    static void Run(HostSession host, StringWriter output)
+    {
+        TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+        int stones = PackSys.Instance.GetItemByID(600001).num;
         Click(host, output, "UIRoot/pve_team_myteam_ui_window/btn_go");
         // The quest giver's task asks to be accepted (the message box with its callback).
         Assert.True(HostTests.Wait(host, () => CPveTeamRuningMap.Instance.CheckInRunningMap() && HandleErrorWindow.m_okCallBack != null), "quest giver");
         Tap(host, output, "UIRoot/error_ui_window/okbtn", TortaDorWindowEnum.pve_team_result_ui_window);
         Assert.Equal(PveTeamTaskData.EnumPveTeamTaskStatus.EPTS_Success, PveTeamTaskData.Instance.GetLastOverTask().m_status);
-        Assert.Equal(6, PackSys.Instance.GetItemByID(600001).num);
+        Assert.Equal(stones + 1, PackSys.Instance.GetItemByID(600001).num);
         Click(host, output, "UIRoot/pve_team_result_ui_window/btn_return");
         Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pve_team_result_ui_window)
             && HostSession.Find("UIRoot/pve_team_result_ui_window/btn_leave").activeSelf), "run's result");
@@ -261,9 +268,11 @@ public class PveModesTests
     // ready reaches the team (READY_NOTIFY). The leader's start takes the member through the wait door
     // into the running map (its scene the leader's view), the leader's messages accept the task and send
     // it through the war's portal, and the war won (the leader leaving the running map) shows the
-    // member the stage's result with the reward in its bag. The leader puts it out and leaves.
+    // member the stage's result with the reward in its bag. The leader puts it out; the host, matched
+    // into the team after its run, is its leader once the leader quits (outside a run: no running map
+    // wakes) and runs it again.
     [Fact]
-    public void TeamDungeonMemberMatchedFollowsTheLeaderToTheWarsResult()
+    public void TeamDungeonMemberMatchedFollowsTheLeaderToTheWarsResultAndLeadsTheNextRun()
     {
         InMainCity((host, output) =>
         {
@@ -287,7 +296,14 @@ public class PveModesTests
                 Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.pve_team_result_ui_window)
                     && PackSys.Instance.GetItemByID(600001).num == 6), "war's result");
                 Assert.True(HostSession.Find("UIRoot/pve_team_result_ui_window/battle_win").activeSelf);
-                Leave(host, s);
+                PutOut(host, s);
+                Tap(host, output, "UIRoot/pve_team_wait_ui_window/war_btn", TortaDorWindowEnum.pve_team_teammain_ui_window);
+                Tap(host, output, "UIRoot/pve_team_teammain_ui_window/btn_matching", TortaDorWindowEnum.pve_team_myteam_ui_window);
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_QUIT, new CSPackageBody(), 0);
+                Assert.True(HostTests.Wait(host, () => MyPveTeam().leader == CAccMgr.Instance.RID), "leader");
+                Run(host, output);
+                Click(host, output, "UIRoot/pve_team_wait_ui_window/back_btn");
+                Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
             }
         });
     }
@@ -315,6 +331,31 @@ public class PveModesTests
         });
     }
 
+    // A role on a connection of its own leads a begun run and starts its war without going through the
+    // portal; the host, matched into the team, goes back into the run: the quest giver done, its running
+    // map asks for the running war (TEAM_PVE_TASK_REBACK) and enters it, and the war won (the leader
+    // leaving the running map) shows it the stage's result.
+    [Fact]
+    public void TeamDungeonMemberMatchedIntoARunningWarGoesBackIntoIt()
+    {
+        InMainCity((host, output) =>
+        {
+            using (TcpClient leader = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
+            {
+                Stream s = LeadsABegunRun(leader, 36005);
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_TASK_START, new CSPackageBody { teamPVETaskStart = new CSTeamPVETaskStart { idx = 1 } }, 0);
+                MatchedIn(host, output);
+                Click(host, output, "UIRoot/pve_team_myteam_ui_window/btn_go");
+                Assert.True(HostTests.Wait(host, () => CPveTeamRuningMap.Instance.CheckInWarMap()), "war");
+                Assert.True(CPveTeamRuningMap.Instance.m_currentWar.m_isRebackToWar);
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_LEAVE_VIEW, new CSPackageBody { viewLeaveReq = new CSActivityViewLeave() }, 0);
+                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.pve_team_result_ui_window)
+                    && HostSession.Find("UIRoot/pve_team_result_ui_window/battle_win").activeSelf), "war's result");
+                Leave(host, s);
+            }
+        });
+    }
+
     // A role on a connection of its own leads a new team and starts its run.
     static Stream LeadsABegunRun(TcpClient leader, ulong uid)
     {
@@ -337,10 +378,15 @@ public class PveModesTests
     // scene) and leaves it: the team is gone.
     static void Leave(HostSession host, Stream leader)
     {
+        PutOut(host, leader);
+        ServerRecordTests.Send(leader, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_QUIT, new CSPackageBody(), 0);
+    }
+
+    static void PutOut(HostSession host, Stream leader)
+    {
         ServerRecordTests.Send(leader, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_KICKOFF, new CSPackageBody { teamPVEKickoff = new CSTeamPVEKickoff { rid = CAccMgr.Instance.RID } }, 0);
         Assert.True(HostTests.Wait(host, () => MyPveTeam().members.Count == 0 && GameRoot.Instance.GetCurStateType() == EGameStateType.JuXianZhuangState
             && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.pve_team_wait_ui_window)), "put out");
-        ServerRecordTests.Send(leader, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_QUIT, new CSPackageBody(), 0);
     }
 
     // A team after its run: a role on a connection of its own leads a team through its war to the
@@ -385,11 +431,7 @@ public class PveModesTests
                 // The waiting scene is no longer the run: the team window's go can be pressed.
                 Assert.True(HostSession.Find("UIRoot/pve_team_myteam_ui_window/btn_go").GetComponent<Collider>().enabled, "go");
                 TeamPVETeamInfo team = MyPveTeam();
-                Stream s = member.GetStream();
-                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "member", model = 1 } }, 36002);
-                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_JOIN, new CSPackageBody { teamPVEJoin = new CSTeamPVEJoin { difficul = 1 } }, 0);
-                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_READY, new CSPackageBody { teamPVEReady = new CSTeamPVEReady { teamID = team.teamID, status = 1 } }, 0);
-                Assert.True(HostTests.Wait(host, () => team.members.Count == 2 && team.members[1].status == 1), "ready");
+                Stream s = MatchesInReady(host, member, 36002);
                 Click(host, output, "UIRoot/pve_team_myteam_ui_window/scroll_view_root/ItemParent/pve_team_myteam_member_item1/btn_kickoff");
                 Assert.True(HostTests.Wait(host, () => team.members.Count == 1), "kicked");
                 ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_JOIN, new CSPackageBody { teamPVEJoin = new CSTeamPVEJoin { difficul = 1 } }, 0);
@@ -402,6 +444,50 @@ public class PveModesTests
                 Assert.True(HostTests.Wait(host, () => !TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.pve_team_myteam_ui_window)), "left");
             }
         });
+    }
+
+    // After a run alone, the leader's client still holds its team begun: its go asks to go back into the
+    // run, which the server refuses, and the host is out of that team there too (the list holds no team
+    // of its own). It makes a new team, which a role of a connection of its own matches into and is ready
+    // in, and runs it to its result; the member and the host leave it.
+    [Fact]
+    public void TeamDungeonLeaderRefusedAfterItsRunLeadsANewTeam()
+    {
+        InMainCity((host, output) =>
+        {
+            using (TcpClient member = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
+            {
+                InTeamDungeonWaitingScene(host, output);
+                RunAlone(host, output);
+                Tap(host, output, "UIRoot/pve_team_wait_ui_window/war_btn", TortaDorWindowEnum.pve_team_myteam_ui_window);
+                Tap(host, output, "UIRoot/pve_team_myteam_ui_window/btn_go", TortaDorWindowEnum.error_ui_window);
+                Click(host, output, "UIRoot/error_ui_window/okbtn");
+                Tap(host, output, "UIRoot/pve_team_wait_ui_window/war_btn", TortaDorWindowEnum.pve_team_teammain_ui_window);
+                Type mgr = typeof(PveTeamSys).Assembly.GetType("PveTeamDataMgr");
+                System.Collections.Generic.List<TeamPVETeamAbsInfo> list = (System.Collections.Generic.List<TeamPVETeamAbsInfo>)mgr.GetProperty("PveTeamList").GetValue(mgr.GetProperty("Instance").GetValue(null));
+                Assert.DoesNotContain(list, t => t.leader.rid == CAccMgr.Instance.RID);
+                Tap(host, output, "UIRoot/pve_team_teammain_ui_window/btn_creat", TortaDorWindowEnum.pve_team_creatteam_ui_window);
+                Tap(host, output, "UIRoot/pve_team_creatteam_ui_window/btn_sure", TortaDorWindowEnum.pve_team_myteam_ui_window);
+                Stream s = MatchesInReady(host, member, 36006);
+                Run(host, output);
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_QUIT, new CSPackageBody(), 0);
+                Click(host, output, "UIRoot/pve_team_wait_ui_window/back_btn");
+                Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState), "main city");
+            }
+        });
+    }
+
+    // A new role on a connection of its own (uid) matches into the host's team and is ready in it: the
+    // host's team hears both.
+    static Stream MatchesInReady(HostSession host, TcpClient member, ulong uid)
+    {
+        TeamPVETeamInfo team = MyPveTeam();
+        Stream s = member.GetStream();
+        ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = "member", model = 1 } }, uid);
+        ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_JOIN, new CSPackageBody { teamPVEJoin = new CSTeamPVEJoin { difficul = 1 } }, 0);
+        ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_READY, new CSPackageBody { teamPVEReady = new CSTeamPVEReady { teamID = team.teamID, status = 1 } }, 0);
+        Assert.True(HostTests.Wait(host, () => team.members.Count == 2 && team.members[1].status == 1), "ready");
+        return s;
     }
 
     // A top-bar window's back button closes it; the tag match's buff of the day, asked from ten seconds

@@ -391,8 +391,8 @@ class PveTeamDataMgr
         UpdateWaitWindow();
 
         EventSys.Instance.AddEventNow(EEventType.PveTeamSys_SelfMemberQuit, notify.rid, notify.leader);  // notify PveTeamSys 有玩家退出队伍
-        // This role, which did not lead before the notice, becomes the leader.
-        if (notify.leader == CAccMgr.Instance.RID && oldleader != notify.leader) EventSys.Instance.AddEventNow(EEventType.PveTeamSys_SelfBeLeader);
+        // This role, which did not lead before the notice, becomes the leader of the run it is in.
+        if (notify.leader == CAccMgr.Instance.RID && oldleader != notify.leader && PveTeamSys.Instance.CheckISPveTeam()) EventSys.Instance.AddEventNow(EEventType.PveTeamSys_SelfBeLeader);
         // 队长发生变化有可能需要进入副本
             if (!PveTeamSys.Instance.CheckLeaderEnterRunningMap() && CheckHasBegin() && notify.leader == CAccMgr.Instance.RID && oldleader != notify.leader)  // 掉线队员前的leader发生变化
             {

@@ -23,7 +23,6 @@ public class PveTeamSys : ISystem
     public static PveTeamSys Instance;
     CPlayer m_player;
     bool m_leaderEnterRunningMap;
-    bool m_needRebackToWar;
 
     public override void Init()
     {
@@ -50,7 +49,6 @@ public class PveTeamSys : ISystem
     {
         m_player = null;
         m_leaderEnterRunningMap = false;
-        m_needRebackToWar = false;
     }
 
     /// <summary>
@@ -137,7 +135,6 @@ public class PveTeamSys : ISystem
         {
             return;
         }
-        m_needRebackToWar = false;
         CSPackageBody body = new CSPackageBody();
         body.teamPVETaskStart = new CSTeamPVETaskStart();
         body.teamPVETaskStart.idx = war.m_index;
@@ -147,21 +144,27 @@ public class PveTeamSys : ISystem
     }
 
     /// <summary>
-    /// Back into a war that is running (reconnect): the server answers with the war's start notify.
+    /// Back into a war that is running (reconnect): the server answers with the war's start notify,
+    /// and the war is entered through its portal as a member's is.
     /// </summary>
     public void HandleRebackBattle()
     {
-        m_needRebackToWar = true;
         CNetSys.Instance.SendNetMsg(CS_CMD.CS_LOGIC_CMD_TEAM_PVE_TASK_REBACK, new CSPackageBody(), (SCPackage msg) =>
         {
-            m_needRebackToWar = false;
             EventSys.Instance.AddEventNow(EEventType.PveTeamSys_RebackWar, msg.body.teamPVETaskStartNotify);
+            EventSys.Instance.AddEventNow(EEventType.PveTeamSys_EnterWar, msg.body.teamPVETaskStartNotify.idx);
         });
     }
 
-    public bool CheckNeedRebackToWar()
+    /// <summary>
+    /// In the running map: when the team's current task is a running war, back into it.
+    /// </summary>
+    public void CheckNeedRebackToWar()
     {
-        return m_needRebackToWar;
+        if (PveTeamDataMgr.Instance.CheckISDuringFight())
+        {
+            HandleRebackBattle();
+        }
     }
 
     /// <summary>

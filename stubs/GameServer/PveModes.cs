@@ -31,6 +31,8 @@ public static partial class Replies
 
     // Each started team's run (its tasks, start time and running map's screen), by team number.
     static Dictionary<int, SCTeamPVEStart> ms_pveTeamRuns = new Dictionary<int, SCTeamPVEStart>();
+    // Each team's running war (its start notify: war index and start time), by team number.
+    static Dictionary<int, SCTeamPVETaskStartNotify> ms_pveTeamWars = new Dictionary<int, SCTeamPVETaskStartNotify>();
 
     static TeamPVETeamInfo PveTeamOf(Role role)
     {
@@ -52,20 +54,21 @@ public static partial class Replies
     }
 
     // A member leaves the team (reason 0 quits, 1 kicked by the leader): a team left empty is gone (the
-    // last one's client clears its own), else every member hears it, the one who left too, and a leader
-    // who leaves hands the team to the next member.
-    static void LeavePveTeam(TeamPVETeamInfo team, long rid, int reason)
+    // last one's client clears its own), else every member hears it, the one who left too unless its
+    // client cleared its own already, and a leader who leaves hands the team to the next member.
+    static void LeavePveTeam(TeamPVETeamInfo team, long rid, int reason, bool toRole = true)
     {
         team.members.RemoveAll(m => m.rid == rid);
         if (team.members.Count == 0)
         {
             ms_pveTeams.Remove(team);
             ms_pveTeamRuns.Remove(team.teamID);
+            ms_pveTeamWars.Remove(team.teamID);
             return;
         }
         if (team.leader == rid) team.leader = team.members[0].rid;
         SCPackageBody quit = new SCPackageBody { teamPVEQuitNotify = new SCTeamPVEQuitNotify { rid = rid, reason = reason, leader = team.leader } };
-        Push(rid, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_QUIT_NOTIFY, quit);
+        if (toRole) Push(rid, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_QUIT_NOTIFY, quit);
         PushPveTeam(team, null, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_QUIT_NOTIFY, quit);
     }
 
@@ -449,16 +452,31 @@ public static partial class Replies
             PushPveTeam(team, null, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_START_NOTIFY, new SCPackageBody { teamPVEStartNotify = start });
         }
 
-        // A member back to its team's begun run: the run as it stands; a role whose team has none is refused.
+        // A member back to its team's begun run: the run as it stands; a role whose team has none is refused
+        // and is out of that team (its client resets its team data; the others hear its quit).
         void CS_LOGIC_CMD_TEAM_PVE_REBACK(Role role, CSPackageBody body, SCPackage rsp)
         {
             TeamPVETeamInfo team = PveTeamOf(role);
             if (team == null || team.status != 1)
             {
+                if (team != null) LeavePveTeam(team, role.m_rid, 0, false);
                 rsp.head.errno = CS_ERRNO.ERRNO_TEAM_PVE_TEAM_NOT_EXIST;
                 return;
             }
             rsp.body.teamPVEStart = ms_pveTeamRuns[team.teamID];
+        }
+
+        // A member back into its team's running war: the war's start notify; with no war running it is refused.
+        void CS_LOGIC_CMD_TEAM_PVE_TASK_REBACK(Role role, CSPackageBody body, SCPackage rsp)
+        {
+            TeamPVETeamInfo team = PveTeamOf(role);
+            SCTeamPVETaskStartNotify war;
+            if (team == null || !ms_pveTeamWars.TryGetValue(team.teamID, out war))
+            {
+                rsp.head.errno = CS_ERRNO.ERRNO_TEAM_PVE_TEAM_NOT_EXIST;
+                return;
+            }
+            rsp.body.teamPVETaskStartNotify = war;
         }
 
         // A member back into the running map of its team's run (the screen of TEAM_PVE_REBACK): as the
@@ -495,13 +513,17 @@ public static partial class Replies
             PushPveTeam(PveTeamOf(role), role, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_MEMBER_SYNC, new SCPackageBody { teamPVEMemberSync = body.teamPVEMemberSync });
         }
 
-        // The leader at a war's portal: the war (task idx, counted without the quest giver) runs for all.
+        // The leader at a war's portal: the war (task idx, counted without the quest giver) runs for all,
+        // and the run's first quest giver is done.
         void CS_LOGIC_CMD_TEAM_PVE_TASK_START(Role role, CSPackageBody body, SCPackage rsp)
         {
             TeamPVETeamInfo team = PveTeamOf(role);
             int idx = body.teamPVETaskStart.idx;
-            ms_pveTeamRuns[team.teamID].task.FindAll(t => t.id != 0)[idx - 1].status = 1;
-            PushPveTeam(team, null, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_TASK_START_NOTIFY, new SCPackageBody { teamPVETaskStartNotify = new SCTeamPVETaskStartNotify { teamID = team.teamID, idx = idx, stime = Now() } });
+            List<TeamPVETask> tasks = ms_pveTeamRuns[team.teamID].task;
+            tasks[0].status = 2;
+            tasks.FindAll(t => t.id != 0)[idx - 1].status = 1;
+            ms_pveTeamWars[team.teamID] = new SCTeamPVETaskStartNotify { teamID = team.teamID, idx = idx, stime = Now() };
+            PushPveTeam(team, null, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_TASK_START_NOTIFY, new SCPackageBody { teamPVETaskStartNotify = ms_pveTeamWars[team.teamID] });
         }
 
         // A member leaving the running map's view through the running war's portal: the stand-in
@@ -516,6 +538,7 @@ public static partial class Replies
             int idx = wars.FindIndex(t => t.status == 1) + 1;
             if (idx == 0) return;
             wars[idx - 1].status = 2;
+            ms_pveTeamWars.Remove(team.teamID);
             if (idx == wars.Count) team.status = 0;
             foreach (TeamPVEMember member in team.members)
             {
