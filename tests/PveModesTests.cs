@@ -257,11 +257,17 @@ public class PveModesTests
         Tap(host, output, "UIRoot/pve_team_wait_ui_window/war_btn", TortaDorWindowEnum.pve_team_teammain_ui_window);
     }
 
-    // The host's team (PveTeamDataMgr.MyTeamInfo; the class is the game assembly's own).
+    // The host's team (PveTeamDataMgr.MyTeamInfo).
     static TeamPVETeamInfo MyPveTeam()
     {
+        return (TeamPVETeamInfo)PveTeamData("MyTeamInfo");
+    }
+
+    // A property of PveTeamDataMgr's instance (the class is the game assembly's own).
+    static object PveTeamData(string property)
+    {
         Type mgr = typeof(PveTeamSys).Assembly.GetType("PveTeamDataMgr");
-        return (TeamPVETeamInfo)mgr.GetProperty("MyTeamInfo").GetValue(mgr.GetProperty("Instance").GetValue(null));
+        return mgr.GetProperty(property).GetValue(mgr.GetProperty("Instance").GetValue(null));
     }
 
     // A role on a connection of its own leads a team; the host's matching (team 0) joins it and its
@@ -463,9 +469,7 @@ public class PveModesTests
                 Tap(host, output, "UIRoot/pve_team_myteam_ui_window/btn_go", TortaDorWindowEnum.error_ui_window);
                 Click(host, output, "UIRoot/error_ui_window/okbtn");
                 Tap(host, output, "UIRoot/pve_team_wait_ui_window/war_btn", TortaDorWindowEnum.pve_team_teammain_ui_window);
-                Type mgr = typeof(PveTeamSys).Assembly.GetType("PveTeamDataMgr");
-                System.Collections.Generic.List<TeamPVETeamAbsInfo> list = (System.Collections.Generic.List<TeamPVETeamAbsInfo>)mgr.GetProperty("PveTeamList").GetValue(mgr.GetProperty("Instance").GetValue(null));
-                Assert.DoesNotContain(list, t => t.leader.rid == CAccMgr.Instance.RID);
+                Assert.DoesNotContain((System.Collections.Generic.List<TeamPVETeamAbsInfo>)PveTeamData("PveTeamList"), t => t.leader.rid == CAccMgr.Instance.RID);
                 Tap(host, output, "UIRoot/pve_team_teammain_ui_window/btn_creat", TortaDorWindowEnum.pve_team_creatteam_ui_window);
                 Tap(host, output, "UIRoot/pve_team_creatteam_ui_window/btn_sure", TortaDorWindowEnum.pve_team_myteam_ui_window);
                 Stream s = MatchesInReady(host, member, 36006);

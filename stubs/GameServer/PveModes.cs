@@ -522,8 +522,9 @@ public static partial class Replies
             List<TeamPVETask> tasks = ms_pveTeamRuns[team.teamID].task;
             tasks[0].status = 2;
             tasks.FindAll(t => t.id != 0)[idx - 1].status = 1;
-            ms_pveTeamWars[team.teamID] = new SCTeamPVETaskStartNotify { teamID = team.teamID, idx = idx, stime = Now() };
-            PushPveTeam(team, null, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_TASK_START_NOTIFY, new SCPackageBody { teamPVETaskStartNotify = ms_pveTeamWars[team.teamID] });
+            SCTeamPVETaskStartNotify war = new SCTeamPVETaskStartNotify { teamID = team.teamID, idx = idx, stime = Now() };
+            ms_pveTeamWars[team.teamID] = war;
+            PushPveTeam(team, null, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_TASK_START_NOTIFY, new SCPackageBody { teamPVETaskStartNotify = war });
         }
 
         // A member leaving the running map's view through the running war's portal: the stand-in
