@@ -44,6 +44,8 @@ public class HostTests
         // The bag's singleton outlives a game in this process; the game resets it only on going back to
         // login. Its item-row list is built once, so an earlier game's rows would stand for this bag's.
         PackSys.CreateInstance().Reset();
+        // The own fighter's data is made once a process too, at the level of the role then.
+        CPlayer.resetInstance();
         HostSession host = new HostSession(data ?? Path.Combine(Path.GetTempPath(), "t4host" + Guid.NewGuid().ToString("N")), HostSession.FindAssets());
         host.WritePreConfig(port, update);
         // Its tables come from its own folders, as ResourceSys takes them at a player's start.
@@ -63,6 +65,8 @@ public class HostTests
         foreach (GameObject go in new System.Collections.Generic.List<GameObject>(StandInPlayer.Roots))
             if (go != null && (go.name == GameRoot.cRootName || go.name == "UIRoot" || go.name.EndsWith("_window"))) UnityEngine.Object.DestroyImmediate(go);
         ResourceMgr.m_ressDic.Clear();
+        // Game time at its pace again: a game that ends in a kill's slow motion (Creature.StartBoomTime) leaves it at 0.1.
+        Time.timeScale = 1;
     }
 
     // The table-loading thread is left to finish its first pass in the process (aborting it inside
@@ -189,9 +193,12 @@ public class HostTests
 
     // A new role in the main city, on the server stand-in, for the test.
     // The main city of a new role that starts from the server stand-in's settings file (newrole.txt).
-    internal static void InMainCityWithSettings(Action<HostSession, StringWriter> test)
+    // Or from the given lines, as a settings file's.
+    internal static void InMainCityWithSettings(Action<HostSession, StringWriter> test, string lines = null)
     {
-        Replies.ReadSettings(NewRoleSettings);
+        string settings = lines == null ? NewRoleSettings : Path.GetTempFileName();
+        if (lines != null) File.WriteAllText(settings, lines);
+        Replies.ReadSettings(settings);
         try
         {
             InMainCity(test);
@@ -199,6 +206,7 @@ public class HostTests
         finally
         {
             Replies.ReadSettings(null);
+            if (lines != null) File.Delete(settings);
         }
     }
 

@@ -74,21 +74,10 @@ public class LuaFunctionTests
     [Fact]
     public void MainCityWaitsForThePetRideAndMagicWeaponRequestsAnswers()
     {
-        string settings = Path.GetTempFileName();
-        File.WriteAllText(settings, "level 40\n");
-        Replies.ReadSettings(settings);
-        try
+        HostTests.InMainCityWithSettings((host, output) =>
         {
-            HostTests.InMainCity((host, output) =>
-            {
-                Assert.Equal(40, CAccMgr.Instance.Level);
-                Assert.True(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.mainCity2D_ui_window));
-            });
-        }
-        finally
-        {
-            Replies.ReadSettings(null);
-            File.Delete(settings);
-        }
+            Assert.Equal(40, CAccMgr.Instance.Level);
+            Assert.True(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.mainCity2D_ui_window));
+        }, "level 40\n");
     }
 }

@@ -293,7 +293,7 @@ public class PveModesTests
                 Assert.True(HostTests.Wait(host, () => team.members[1].status == 1), "ready");
                 ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_START, new CSPackageBody { teamPVEStart = new CSTeamPVEStart { teamID = team.teamID } }, 0);
                 ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_MEMBER_SYNC, new CSPackageBody { teamPVEMemberSync = new CSTeamPVEMemberSync { type = (int)PveTeamSys.EnumTeamMessage.ETM_EnterRunningMap } }, 0);
-                Assert.True(HostTests.Wait(host, () => CPveTeamRuningMap.Instance.CheckInRunningMap() && PveTeamSys.Instance.GetPlayer() != null), "running map");
+                Assert.True(HostTests.Wait(host, InRunningMap), "running map");
                 ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_MEMBER_SYNC, new CSPackageBody { teamPVEMemberSync = new CSTeamPVEMemberSync { type = (int)PveTeamSys.EnumTeamMessage.ETM_AcceptTask } }, 0);
                 ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_TASK_START, new CSPackageBody { teamPVETaskStart = new CSTeamPVETaskStart { idx = 1 } }, 0);
                 ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_MEMBER_SYNC, new CSPackageBody { teamPVEMemberSync = new CSTeamPVEMemberSync { type = (int)PveTeamSys.EnumTeamMessage.ETM_EnterWar, text = "1" } }, 0);
@@ -329,7 +329,7 @@ public class PveModesTests
                 TeamPVETeamInfo team = MatchedIn(host, output);
                 Assert.Equal(1, team.status);
                 Click(host, output, "UIRoot/pve_team_myteam_ui_window/btn_go");
-                Assert.True(HostTests.Wait(host, () => CPveTeamRuningMap.Instance.CheckInRunningMap() && PveTeamSys.Instance.GetPlayer() != null), "running map");
+                Assert.True(HostTests.Wait(host, InRunningMap), "running map");
                 Assert.Equal(1, PveTeamTaskData.Instance.m_taskNum);
                 Assert.Equal(0, PveTeamTaskData.Instance.GetCurrentTask().m_taskID);
                 Leave(host, s);
@@ -360,6 +360,13 @@ public class PveModesTests
                 Leave(host, s);
             }
         });
+    }
+
+    // In the running map with the own figure, its entry (the view's answer, HandleSelfInRunningMap) done.
+    static bool InRunningMap()
+    {
+        return CPveTeamRuningMap.Instance.CheckInRunningMap() && PveTeamSys.Instance.GetPlayer() != null
+            && GameState.GetLevelStateType() == GameState.ELevelStateType.Level_InWaitArea;
     }
 
     // A role on a connection of its own leads a new team and starts its run.

@@ -31,8 +31,6 @@ public class PvpTests
         HostTests.InMainCityWithSettings((host, output) => // the level 25 role with cards
         {
             TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
-            // The own fighter's data is made once a process, at the role's level then: not an earlier test's level 1 role's.
-            CPlayer.resetInstance();
             host.Run("click mainCity3D_ui_window/pvpRoot/pvpBtn", output);
             Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_main_ui_window)), output.ToString());
             SCArenaDataRsp data = GameRoot.GetGameSystem<PVPSys>().m_data[0];
@@ -59,8 +57,7 @@ public class PvpTests
             Assert.Equal(data.opponent[2].rid, GameRoot.GetGameSystem<PVPSys>().GetEnemyInfo().base_data.rid);
 
             // The level 25 role fells the level 1 guard: a win takes the guard's place on the ladder.
-            HostTests.Until(() => mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window), () => host.Frames(1));
-            Assert.True(mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window), "result");
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window)), "result");
             Assert.True(HostSession.Find("UIRoot/pvp_result_ui_window/rankChange").activeSelf, "win");
             Assert.Equal(data.opponent[2].rank.ToString(), Label("UIRoot/pvp_result_ui_window/win_rank"));
             Assert.Equal(50000 + 100, PackSys.Instance.GetMoney()); // the win's prize (ResArenaprize1List 21)
@@ -126,7 +123,7 @@ public class PvpTests
     [Fact]
     public void ArenaDuelLostToTheTopGuardPaysTheLosePrizeAndKeepsTheRank()
     {
-        HostTests.InMainCity((host, output) =>
+        HostTests.InMainCityWithSettings((host, output) =>
         {
             TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
             // A win over guard 3, reported as the client reports one, brings the top guard (level 60) among the opponents.
@@ -141,14 +138,14 @@ public class PvpTests
             // The own fighter falls: the client reports the loss (status 0), the lose prize is paid, no place is swapped.
             Thread.Sleep(400);
             host.Run("click UIRoot/pvp_main_ui_window/duel_btn_0", output);
-            HostTests.Until(() => mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window), () => host.Frames(1));
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window)), output.ToString());
             Assert.True(HostSession.Find("UIRoot/pvp_result_ui_window/defeat").activeSelf, "defeat");
             Assert.Equal("50", Label("UIRoot/pvp_result_ui_window/lose_item_0"));
             Assert.Equal(100 + 50, PackSys.Instance.GetMoney()); // the win's and the loss's prizes (ResArenaprize1List 1)
             ExitAndReopenArena(host, output, data);
             Assert.Equal(data.currRank.ToString(), Label("UIRoot/pvp_main_ui_window/self_info/cur_value"));
             Assert.Equal(0, GameRoot.GetGameSystem<PVPSys>().m_data[0].records[0].status);
-        });
+        }, "table " + Path.Combine(HostSession.FindAssets(), "TableData/ResItemsList.json")); // a level 1 role, the prizes' table
     }
 
     [Fact]
@@ -159,7 +156,7 @@ public class PvpTests
             host.Run("click mainCity3D_ui_window/juxianzhuanRoot/juxianzhuanBtn", output);
             Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.JuXianZhuangState
                 && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.juxianzhuang_ui_window)), output.ToString());
-            ulong uid = 99000 + (ulong)new System.Random().Next(999);
+            ulong uid = 99300 + (ulong)new System.Random().Next(99); // beside the other tests' roles (99001-99241)
             long rid = (long)uid * 1000 + 1;
             using (TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
             {
