@@ -686,10 +686,12 @@ public class AIController : FightLogic
             bool flag3 = this.forceAttack && this.m_creature.m_rageType > 0;
             if (flag3)
             {
-                // This loop only ends if the order holds some nonzero index; with forceAttack set
-                // and an all-zero order it never exits.
-                while (skillIndex == 0)
+                // This loop stops after one pass over the order; with an all-zero order the pick
+                // stays a wait entry.
+                int tries = 0;
+                while (skillIndex == 0 && tries < this.m_monsterData.m_nearSkillOrder.Count)
                 {
+                    tries++;
                     this.m_nearSkillIndex++;
                     this.m_nearSkillIndex %= this.m_monsterData.m_nearSkillOrder.Count;
                     skillIndex = this.m_monsterData.m_nearSkillOrder[this.m_nearSkillIndex];
@@ -711,8 +713,10 @@ public class AIController : FightLogic
             bool flag5 = this.forceAttack && this.m_creature.m_rageType > 0;
             if (flag5)
             {
-                while (skillIndex2 == 0)
+                int tries = 0;
+                while (skillIndex2 == 0 && tries < this.m_monsterData.m_farSkillOrder.Count)
                 {
+                    tries++;
                     this.m_farSkillIndex++;
                     this.m_farSkillIndex %= this.m_monsterData.m_farSkillOrder.Count;
                     skillIndex2 = this.m_monsterData.m_farSkillOrder[this.m_farSkillIndex];
