@@ -14,6 +14,7 @@ public class ActivityPopSys : ISystem
 
     private bool m_updateSwitch = false;
     private bool m_windowOpened = false;
+    private List<string> m_popPics = new List<string>();
 
     public static System.Action InitDataCallBack = null;
     public override void Init()
@@ -171,6 +172,9 @@ public class ActivityPopSys : ISystem
             return;
         }
 
+        m_popPics.Clear();
+        List<ActivityPopItem> popItems = new List<ActivityPopItem>();
+
 
         IDictionaryEnumerator ie = tbl.GetEnumerator();
         while (ie.MoveNext())
@@ -284,9 +288,13 @@ public class ActivityPopSys : ISystem
 
 
 
-                // Run before the list decision, so pictures are fetched even for items that end up
+                // Queued before the list decision, so pictures are fetched even for items that end up
                 // hidden.
-                DownLoadAndDeletePic(pItem);//预下载
+                popItems.Add(pItem);
+                for (int i = 0; i < pItem.m_products.Count; i++)
+                {
+                    m_popPics.Add(pItem.m_products[i].m_pic);
+                }
 
                 // Stays true when every product is bought, and also when there are no products at
                 // all.
@@ -380,6 +388,11 @@ public class ActivityPopSys : ISystem
 
         }
 
+        for (int i = 0; i < popItems.Count; i++)
+        {
+            DownLoadAndDeletePic(popItems[i]);//预下载
+        }
+
         // With nothing to download both counters become 0, letting SysUpdate see them as equal.
         if(m_needDownloadNum == -1)
         {   
@@ -407,7 +420,7 @@ public class ActivityPopSys : ISystem
 
         List<string> picsNameInFloder = new List<string>();
 
-        // Any file in Pop whose name is not one of this item's pictures is deleted. Files that
+        // Any file in Pop whose name is not one of the current items' pictures is deleted. Files that
         // remain are not downloaded again.
         DirectoryInfo folder = new DirectoryInfo(Application.persistentDataPath + "/Pop/");
         List<FileInfo> deleteFiles = new List<FileInfo>();
@@ -416,7 +429,7 @@ public class ActivityPopSys : ISystem
             FileInfo[] files = folder.GetFiles();
             for (int i = 0; i < files.Length; ++i)
             {
-                if (!pics.Contains(files[i].Name))
+                if (!m_popPics.Contains(files[i].Name))
                 {
                     deleteFiles.Add(files[i]);
                 }
