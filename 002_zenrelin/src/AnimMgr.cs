@@ -528,8 +528,7 @@ public class AnimMgr : TortaDorMonoBehaviour
             case "huasuodown":
                 rt = PlayStropEndEnd;
                 break;
-            // ResetDelegate has no case for "disappear", so PlayDisapearEndEnd keeps its value
-            // after firing and can fire again on the next trigger.
+            // ResetDelegate clears PlayDisapearEndEnd after it fires, like the other callbacks.
             case "disappear":
                 rt = PlayDisapearEndEnd;
                 break;
@@ -562,6 +561,9 @@ public class AnimMgr : TortaDorMonoBehaviour
                 break;
             case "huasuodown":
                 PlayStropEndEnd = null;
+                break;
+            case "disappear":
+                PlayDisapearEndEnd = null;
                 break;
         }
     }
