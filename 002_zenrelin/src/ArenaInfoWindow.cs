@@ -140,9 +140,9 @@ public class ArenaInfoWindow : WindowRoot
             this.SetQulity(this.GetTrans(trans, "quality"), (int)weapon.m_tableData.quality);
             this.SetSprite(this.GetTrans(trans, "icon"), weapon.m_tableData.icon);
             this.SetLabel(this.GetTrans(trans, "txt"), WindowRoot.GetqulityColor(weapon.m_tableData.quality) + weapon.m_tableData.name);
-            // The rune tooltip is built for EquipPos.SecondaryWeapon even when this frame holds
-            // the main weapon.
-            base.InitToolTipsEquip(this.GetTrans(trans, "icon_frame"), weapon, CFuWenSys.GetToolTipsFuWenItem(EquipPos.SecondaryWeapon, weapon, this.m_holeMap), false, null, null);
+            // The rune tooltip is built for the position that matches the frame being filled.
+            EquipPos weaponPos = (trans == this.GetTrans("weapon_1")) ? EquipPos.MainWeapon : EquipPos.SecondaryWeapon;
+            base.InitToolTipsEquip(this.GetTrans(trans, "icon_frame"), weapon, CFuWenSys.GetToolTipsFuWenItem(weaponPos, weapon, this.m_holeMap), false, null, null);
         }
     }
     private void InitCard(Transform trans, CardInfo_one carInfo)
