@@ -411,7 +411,8 @@ public class AttackItemCtrl : MonoBehaviour
             m_creaturePos = m_fightLogicScript.transform.localPosition;
         }
 
-        // Buff ids are appended to the list. Ids left from an earlier Init stay in the list.
+        // Buff ids from an earlier Init are cleared, then the new ids are appended to the list.
+        m_buffList.Clear();
         if (null != buffIdList)
         {
             foreach (int iter in buffIdList)
