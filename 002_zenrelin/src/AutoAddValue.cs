@@ -69,9 +69,9 @@ public class AutoAddValue : MonoBehaviour
 			if (m_fStartValue < m_endValue)
 			{
 				m_fStartValue += m_fStep;
-				// The label clamps against m_endValue, not m_fEndValue, and truncates to int each
-				// step, so fractional steps below 1 never advance it.
-				m_fStartValue = (int)Mathf.Clamp(m_fStartValue, m_fMin, m_endValue);
+				// The label clamps against m_endValue, not m_fEndValue, and keeps the fractional
+				// value so that steps below 1 still accumulate; only the shown text is truncated.
+				m_fStartValue = Mathf.Clamp(m_fStartValue, m_fMin, m_endValue);
 				label.text = ((int)(m_fStartValue)).ToString() + m_str;
 				return;
 			}
