@@ -103,6 +103,7 @@ public class AutoAttackSys : ISystem
                         {
                             eventSys.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.ReleaseSkillBtn);
                             AutoAttackStateAttack.m_isInSkillAction = false;
+                            m_hasChargetStart = false;
                         }
 
                     }, chargeTime * ConstantsData.GetValue(EnumConstants.EC_ChargeTimeCoef));
@@ -285,6 +286,7 @@ public class AutoAttackSys : ISystem
         {
             GameRoot.GetGameSystem<EventSys>().AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.ReleaseSkillBtn);
             AutoAttackStateAttack.m_isInSkillAction = false;
+            m_hasChargetStart = false;
         }
     }
 
