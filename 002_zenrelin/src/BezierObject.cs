@@ -45,6 +45,7 @@ public class BezierObject : MonoBehaviour
 		// The curve is sampled at 1/section steps, e.g. section 20 gives t = 0, 0.05, ..., 0.95.
 		so.m_accuracy = 1 / ((float)section);
 		so.m_section = section;
+		so.m_totalTime = totalTime;
 		so.m_start = startPos;
 		so.m_end = endPos;
 		so.m_target = target;
@@ -130,8 +131,7 @@ public class BezierObject : MonoBehaviour
 	
 	private void CalInverval()
 	{
-		// m_totalTime is never assigned in the shown code, so this interval is zero and the target
-		// steps every frame.
+		// The total time is spread evenly over the traced sections.
 		m_interval = m_totalTime / m_section;
 	}
 	
