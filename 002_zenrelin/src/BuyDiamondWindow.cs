@@ -326,7 +326,7 @@ public partial class BuyDiamondWindow : WindowRoot
                 SetLabel(GetTrans("DescribeLabel"), TextData.GetText(EnumText.ET_MoneyCostConfirm, m_moneyCost.ToString()));
                 SetLabel(GetTrans("Buy").Find("Btn").Find("Label"),
                                TextData.GetText(400236));
-                break;
+                return;
             case DiamondPopUpWindowType.TYPE_ShuraCanBuy:
                 SetActive(GetTrans("DescribeLabel"), true);
                 SetActive(GetTrans("DescribeLabelNotEnough"), false);
