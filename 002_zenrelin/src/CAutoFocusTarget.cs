@@ -364,6 +364,7 @@ public class CAutoFocusTarget
     public static Transform GetCurrentPlayerTransform()
     {
         Transform playerTr = null;
+        m_playerTarget.CheckTargetLegal();
         for (int i = 0; i < m_playerTarget.m_gbList.Count; i++)
         {
             if (m_playerTarget.m_gbList[i].tag == "Player")
