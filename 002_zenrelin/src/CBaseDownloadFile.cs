@@ -101,6 +101,8 @@ public class CBaseDownloadFile : UnityEngine.Object
     {
         _m_downloadBits = 0;
         FileStream fs = null;
+        HttpWebResponse response = null;
+        Stream stream = null;
         lock (_locker)
         {
             try
@@ -129,7 +131,6 @@ public class CBaseDownloadFile : UnityEngine.Object
                     lastpos = 0;
                 }
 
-                HttpWebResponse response = null;
                 HttpWebRequest dRequest = null;
                 if (m_url.StartsWith("https"))
                 {
@@ -153,7 +154,7 @@ public class CBaseDownloadFile : UnityEngine.Object
                 response = (HttpWebResponse)dRequest.GetResponse();//发送请求并获取相应回应数据
                 
                 byte[] buffer = new byte[1048576];
-                Stream stream = response.GetResponseStream();
+                stream = response.GetResponseStream();
                 int readSize = stream.Read(buffer, 0, 1048576);//将响应流的数据读到buffer
                 // Read returns 0 at end of stream. Stop ends the copy early and keeps what was
                 // already written.
@@ -194,6 +195,16 @@ public class CBaseDownloadFile : UnityEngine.Object
                 {
                     fs.Close();
                     fs = null;
+                }
+                if (stream != null)
+                {
+                    stream.Close();
+                    stream = null;
+                }
+                if (response != null)
+                {
+                    response.Close();
+                    response = null;
                 }
                 m_downLoadStatus = CDownLoadMgr.EnumDownLoadStatus.EDLS_NETERROR;
                 Debug.LogError(ex.ToString());
