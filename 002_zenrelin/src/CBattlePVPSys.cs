@@ -664,21 +664,22 @@ public class CBattlePVPSys : ISystem
         public float m_leftTime { get; private set; }
         public Action<CRTPVPPlayerData> m_cb;
         /// <summary>
-        /// The cb argument is never stored in m_cb, so the position-reset callback passed by
-        /// AddDeathPeople does not run on timeout.
+        /// The cb argument is stored in m_cb, so the position-reset callback passed by
+        /// AddDeathPeople runs on timeout.
         /// </summary>
         public CDeathPeople(long rid, Action<CRTPVPPlayerData> cb = null)
         {
-            // m_rtpd may be null if the rid is unknown. CheckNeedDispear reads m_rtpd.m_gb without
-            // a check.
+            // m_rtpd may be null if the rid is unknown. CheckNeedDispear ends tracking at once in
+            // that case.
             m_rtpd = RealTimePVPSys.Instance.m_data.GetPlayerByRid(rid);
+            m_cb = cb;
             m_leftTime = ConstantsData.GetValue(806022);
         }
 
         public bool CheckNeedDispear(float time)
         {
             // A destroyed game object ends tracking at once, without waiting for the timer.
-            if (m_rtpd.m_gb == null)//已经被摧毁了
+            if (m_rtpd == null || m_rtpd.m_gb == null)//已经被摧毁了
             {
                 return true;
             }
