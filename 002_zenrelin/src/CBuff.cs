@@ -556,7 +556,7 @@ public class CBuff
     /// </summary>
     public bool IsBuffActive()
     {
-        if (m_nCurConditionBits == m_nAllConditionBits)
+        if ((m_nCurConditionBits & m_nAllConditionBits) == m_nAllConditionBits)
         {
             return true;
         }
