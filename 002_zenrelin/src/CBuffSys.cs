@@ -2182,8 +2182,8 @@ public class CBuffSys : ISystem
     }
 
     /// <summary>
-    /// On apply, the value is 1 + v. On removal, it is -(1 - v). Those only cancel out when v is 0.
-    /// Example: v = 0.2 adds 1.2, then removal adds -0.8.
+    /// On apply, the value is 1 + v. On removal, it is -(1 + v), so the two cancel out.
+    /// Example: v = 0.2 adds 1.2, then removal adds -1.2.
     /// </summary>
     private void HandleCardAIDamage(BuffData buffData, BuffState buffState = BuffState.BS_Buff)
     {
@@ -2200,7 +2200,7 @@ public class CBuffSys : ISystem
                 {
                     if (buffData.m_buffState)
                     {
-                        value = (1 - buffData.m_buff.m_effectMiscValue1)*-1;
+                        value = (1 + buffData.m_buff.m_effectMiscValue1)*-1;
                     }
                     break;
                 }
@@ -2743,8 +2743,8 @@ public class CBuffSys : ISystem
     }
 
     /// <summary>
-    /// Returns true only when more than one active always-on buff of this type remains. The
-    /// caller's buff still counts as well, so at least two are needed.
+    /// Returns true when at least one active always-on buff of this type remains. Callers clear
+    /// their own buff's state first, so it is not counted.
     /// </summary>
     private bool HasTargetTypeBuffEffect(Creature creature, int type)
     {
@@ -2762,7 +2762,7 @@ public class CBuffSys : ISystem
                 }
             }
         }
-        if (number > 1)
+        if (number > 0)
         {
             return true;
         }
@@ -2910,10 +2910,6 @@ public class CBuffSys : ISystem
                     {
                         return false;
                     }
-                    currentCreatureData.AddAttrValue(CreatureAttributeType.CurrentHP,
-                        CreatureAttributeValueType.Total, T_value, AttrChangeType.Buff,
-                        buffObject.m_buff.m_id, buffObject.m_fromCreature.m_rid, buffObject.m_carrierCreature.m_rid);
-
                     if (buffObject.m_carrierCreature.GetInvincilbe() ||
                         (buffObject.m_carrierCreature is CPlayer && isInPeerless) ||
                         (buffObject.m_carrierCreature is CMonster && GameState.GetLevelStateType() == GameState.ELevelStateType.Level_MonsterStandBy))
@@ -2923,6 +2919,10 @@ public class CBuffSys : ISystem
                             return false;
                         }
                     }
+
+                    currentCreatureData.AddAttrValue(CreatureAttributeType.CurrentHP,
+                        CreatureAttributeValueType.Total, T_value, AttrChangeType.Buff,
+                        buffObject.m_buff.m_id, buffObject.m_fromCreature.m_rid, buffObject.m_carrierCreature.m_rid);
                     
                     if (T_value <= 0 && buffObject.m_carrierCreature is CMonster && buffObject.m_carrierCreature.m_rageType > 0)
                     {
