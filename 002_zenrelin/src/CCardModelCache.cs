@@ -169,14 +169,16 @@ public class CCardModelCache
 	}
 
 	/// <summary>
-	/// Clears each entry while every entry is still in m_cacheDic, so any asset an entry still
-	/// references by name is kept; only the dictionary is emptied afterwards.
+	/// Removes each entry from m_cacheDic before clearing it, so an asset is kept only while a
+	/// remaining entry still references it by name; the dictionary ends empty.
 	/// </summary>
 	public static void ClearAll()
 	{
-		foreach (KeyValuePair<int, CCardCache> item in m_cacheDic)
+		foreach (int key in m_cacheDic.Keys.ToList())
 		{
-			ClearCardCache(item.Value);
+			CCardCache cardCache = m_cacheDic[key];
+			m_cacheDic.Remove(key);
+			ClearCardCache(cardCache);
 		}
 		m_cacheDic.Clear();
 	}
