@@ -3422,9 +3422,8 @@ public class CCardSys : ISystem
         else
         {
             List<CCard> cardLs = GetCombatUseCardLs();
-            // Clear empties whichever list m_currentFightCardLs currently refers to, which may be
-            // a team list.
-            m_currentFightCardLs.Clear();
+            // A new list is used, since m_currentFightCardLs may currently refer to a team list.
+            m_currentFightCardLs = new List<int>();
             foreach (CCard card in cardLs)
             {
                 m_currentFightCardLs.Add(card.m_id);
