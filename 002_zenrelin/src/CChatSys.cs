@@ -239,7 +239,7 @@ public class CChatSys : ISystem
 
 		InitChatVoice ();
 
-		// This loads all_private_record. AddSaveFileData appends to that record, and it stays null
+		// This loads all_private_record. AddSaveFileData appends to that record, and it starts empty
 		// when the file read throws.
 		InitPrivateChat ();
 		InitAreaChatType ();
@@ -248,7 +248,7 @@ public class CChatSys : ISystem
 
 	private void InitPrivateChat ()
 	{
-		// Any read error is only logged. all_private_record then stays null and the saved history
+		// Any read error is only logged. all_private_record then starts empty and the saved history
 		// is skipped.
 		PrivateChatReadFile ();
 		if (all_private_record == null)
@@ -392,7 +392,7 @@ public class CChatSys : ISystem
 			AddChatData (ChatMessageType.World, newMsg);
 			AddSmallWindowDataToList (newMsg);
 			SendEventToChatWindow (newMsg);
-			if (newMsg.m_type == 2 && auto_play_world && !isPlaying)
+			if (newMsg.m_type == 2 && auto_play_world && !isPlaying && !IsRecording)
 			{
 				GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_ChatBubbleMsg, newMsg.m_roleId, newMsg.m_content);	
 				PlayClipData (newMsg.m_voice,newMsg.voice_length,newMsg.voice_time);
@@ -503,7 +503,7 @@ public class CChatSys : ISystem
 				AddChatData (ChatMessageType.World, newMsg);
 				AddSmallWindowDataToList (newMsg);
 				SendEventToChatWindow (newMsg);
-				if (newMsg.m_type == 2 && auto_play_guild && !isPlaying)
+				if (newMsg.m_type == 2 && auto_play_guild && !isPlaying && !IsRecording)
 				{				
 					PlayClipData (newMsg.m_voice,newMsg.voice_length,newMsg.voice_time);
 				}
@@ -846,7 +846,7 @@ public class CChatSys : ISystem
 			int currentDateTime = GameRoot.GetGameSystem<TimerSys>().GetCurrentDateTime();
 			
 			// Type-2 announcements that have already ended are discarded on arrival.
-			if (newMsg.m_gmMsg.time_end > currentDateTime)
+			if (newMsg.m_gmMsg.interval > 0 && newMsg.m_gmMsg.time_end > currentDateTime)
 			{
 				m_gmSystemMsgLisg.Add(new CGMMessageItem(newMsg.m_gmMsg, 0, newMsg.m_msgId));
 			}
@@ -857,6 +857,11 @@ public class CChatSys : ISystem
 
 	public void AddSystemGMMsgItem(tortador.GMMessage msg, int msgId = 0)
 	{
+		// A zero interval is kept out of the division in UpdateGMMessage.
+		if (msg.interval <= 0)
+		{
+			return;
+		}
 		m_gmSystemMsgLisg.Add(new CGMMessageItem(msg, msgId ,0));
 	}
 	
@@ -1691,6 +1696,7 @@ public class CChatSys : ISystem
         catch (Exception e)
         {
             Debug.LogError(e.ToString());
+            all_private_record = new PrivateChatSave();
         }
     }
 
@@ -2293,7 +2299,7 @@ public class CChatSys : ISystem
 	public void StopRecord()
 	{
 		// 鉴于debug内存加载clip所需要的时间，可能出现这种逻辑：取消录音->stop（无事发生）->end(找微麦实体) -> bug
-		if (!Microphone.IsRecording(deviceName))
+		if (!IsRecording && !Microphone.IsRecording(deviceName))
         {
 			return;
         }
@@ -2304,7 +2310,7 @@ public class CChatSys : ISystem
 
         // A position above zero means samples were captured. A failed capture that lasted over a
         // second shows a tip; shorter ones fail silently.
-        if (Microphone.GetPosition(deviceName) > 0)
+        if (!Microphone.IsRecording(deviceName) || Microphone.GetPosition(deviceName) > 0)
         {
             m_recordSuccess = true;
 		}
