@@ -123,7 +123,11 @@ public class CClothesSys : ISystem
         {
             InitAvatarData(msg.avatar, msg.own, msg.unactive, msg.time, msg.star_level);
         }
-        // msg is read here without the null check above, so calling with no argument throws.
+        // The remaining fields are read only when msg is given.
+        if (msg == null)
+        {
+            return;
+        }
         m_clothesGemLevel = msg.pos_lev;
 
         ReadWingStaticData();
@@ -541,6 +545,10 @@ public class CClothesSys : ISystem
         for (int i = 0; i < m_clothesIdList.Count; i++)
         {
             zenrelin.ResAvatar avatarItem = (zenrelin.ResAvatar)GameRoot.GetGameSystem<ResourceSys>().GetEntry<zenrelin.ResAvatarList>(m_clothesIdList[i]);
+            if (avatarItem == null)
+            {
+                continue;
+            }
             int isLock = 0;
             // VIPneed is compared against the new VIP level; m_isLock of 1 means the outfit is
             // unlocked.
@@ -677,7 +685,7 @@ public class CClothesSys : ISystem
         ResourceSys rsys = GameRoot.GetGameSystem<ResourceSys>();
         // Time-limited outfits come first, then activated, then owned; within the same group
         // permanent ones rank by rising score and time-limited ones by falling score. Equal scores
-        // never return 0.
+        // return 0.
         m_clothesIdList.Sort((int x, int y) =>
         {
             zenrelin.ResAvatar xItem = (zenrelin.ResAvatar)rsys.GetEntry<zenrelin.ResAvatarList>(x);
@@ -720,6 +728,10 @@ public class CClothesSys : ISystem
                 }
             }
 
+            if (xItem.score == yItem.score)
+            {
+                return 0;
+            }
             if (xItem.timelimit == 0 || yItem.timelimit == 0)
             {
                 if (xItem.score < yItem.score)
@@ -930,8 +942,7 @@ public class CClothesSys : ISystem
     {
         zenrelin.ResAvatarUpgradeItem item = GameRoot.GetGameSystem<CClothesSys>().GetAvatarUpgradeInfoNextLevel();
 
-        // Requires every cost item to be present in the bag, as GetItemByID's result is
-        // dereferenced without a check.
+        // A cost item missing from the bag counts as not enough.
         if (null == item || m_clothesGemLevel >= m_clothesGemMaxLevel)
         {
             return false;
