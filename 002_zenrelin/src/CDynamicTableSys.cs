@@ -198,9 +198,9 @@ public class CDynamicTableSys : ISystem
         } 
         else if (json.IsString)
         {
-            // String values are wrapped in quotes without escaping their contents.
+            // String values are wrapped in quotes with backslashes, quotes and line breaks escaped.
             strBuild.Append("\"");
-            strBuild.Append(json.ToString());
+            strBuild.Append(json.ToString().Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n").Replace("\r", "\\r"));
             strBuild.Append("\"");
             strBuild.Append(",");
         }
@@ -307,7 +307,13 @@ public class CDynamicTableSys : ISystem
                 MethodInfo methodInfo = type.GetMethod("set_" + key);
                 if (methodInfo != null)
                 {
-                    methodInfo.Invoke(obj, new object[] { GetObject(json[key]) });
+                    object arg = GetObject(json[key]);
+                    Type parType = methodInfo.GetParameters()[0].ParameterType;
+                    if (arg is IConvertible && parType.IsPrimitive && !parType.IsInstanceOfType(arg))
+                    {
+                        arg = Convert.ChangeType(arg, parType, System.Globalization.CultureInfo.InvariantCulture);
+                    }
+                    methodInfo.Invoke(obj, new object[] { arg });
                 }
             }
         }
