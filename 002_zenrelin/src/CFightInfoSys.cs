@@ -686,6 +686,7 @@ public class CFightInfoSys : ISystem
         else
         {
             //异常情况没有任何战斗状态的设定
+            m_curFightAccountSuccess = false;
             return false;
         }
         fightFinishReqPack.pworldFinishReq = fightFinishReq;
@@ -773,6 +774,7 @@ public class CFightInfoSys : ISystem
         }
         else
         {
+            m_curFightAccountSuccess = false;
             return false; 
         }
         // Also appends every NPC person in the scene with raw current HP rather than a percentage,
