@@ -319,6 +319,10 @@ public class CFileTools
 		{
 			string resPath = TortaDorTools.GetResPath(UpdateType.MapFile, fileName, "");
 			byte[] buffer = ReadFile(resPath);
+			if (buffer == null)
+			{
+				return "";
+			}
 			MD5 mD = new MD5CryptoServiceProvider();
 			byte[] array = mD.ComputeHash(buffer);
 			string text = "";
