@@ -255,8 +255,11 @@ public class CFuBenSys : ISystem
                 });
             GameRoot.GetGameSystem<EventSys>().AddHander(EEventType.Lang_Switch, (eventId, p1, p2) =>
                 {
+                    Dictionary<int, CFuBenLevel> oldLevels = new Dictionary<int, CFuBenLevel>(_id_levelList);
+                    List<CFuBenChapter> oldChapters = new List<CFuBenChapter>(_chapterList);
                     ReadStaticData();
                     ArrangeLevelData();
+                    CopyStatusData(oldLevels, oldChapters);
                 });
         //跨天则重新请求一次数据
         GameRoot.GetGameSystem<EventSys>().AddHander(EEventType.SysResetEvt5AM, (eventId, p1, p2) =>
@@ -346,6 +349,29 @@ public class CFuBenSys : ISystem
                 }
                 _arrange_levelList[chapterKey][difficultKey].m_getStar = false;
             }
+        }
+    }
+    private void CopyStatusData(Dictionary<int, CFuBenLevel> oldLevels, List<CFuBenChapter> oldChapters)
+    {
+        foreach (CFuBenLevel level in _id_levelList.Values)
+        {
+            CFuBenLevel old;
+            if (!oldLevels.TryGetValue(level.m_ID, out old))
+                continue;
+            level.m_getStar = old.m_getStar;
+            level.m_isOpen = old.m_isOpen;
+            level.m_isCanFight = old.m_isCanFight;
+            level.m_curRemainTime = old.m_curRemainTime;
+            level.m_buySaoTime = old.m_buySaoTime;
+            level.m_delayType = old.m_delayType;
+            for (int i = 0; i < level.m_condition_finish.Count && i < old.m_condition_finish.Count; i++)
+                level.m_condition_finish[i] = old.m_condition_finish[i];
+        }
+        for (int nCnt = 0; nCnt < _chapterList.Count && nCnt < oldChapters.Count; nCnt++)
+        {
+            _chapterList[nCnt].m_isOpen = oldChapters[nCnt].m_isOpen;
+            for (int i = 0; i < _chapterList[nCnt].m_starCanreward.Count && i < oldChapters[nCnt].m_starCanreward.Count; i++)
+                _chapterList[nCnt].m_starCanreward[i] = oldChapters[nCnt].m_starCanreward[i];
         }
     }
     public void InitLoginLockChapterList()
@@ -1029,17 +1055,17 @@ public class CFuBenSys : ISystem
             // both sides.
             for (int nCnt = 0; nCnt < 3; nCnt++)
             {
+                // This flag is evaluated before the merge, so it marks conditions newly finished
+                // by this result.
+                if (statusData.m_condition_finish[nCnt] && statusData.m_condition_finish[nCnt] != this._arrange_levelList[castKey][this.m_selectDiffcult].m_condition_finish[nCnt])
+                {
+                    levelFinishEvent = true;
+                }
                 if (!this._arrange_levelList[castKey][this.m_selectDiffcult].m_condition_finish[nCnt])
                 {
                     this._arrange_levelList[castKey][this.m_selectDiffcult].m_condition_finish[nCnt] = statusData.m_condition_finish[nCnt];
                 }
                 levelIsWin = levelIsWin && this._arrange_levelList[castKey][this.m_selectDiffcult].m_condition_finish[nCnt];
-                // This flag is evaluated after the merge, so stored and reported flags already
-                // agree and it stays false.
-                if (statusData.m_condition_finish[nCnt] && statusData.m_condition_finish[nCnt] != this._arrange_levelList[castKey][this.m_selectDiffcult].m_condition_finish[nCnt])
-                {
-                    levelFinishEvent = true;
-                }
             }
             //引导-------------------------------------------------------
             if (levelFinishEvent && NewPlayerGuideSys.Instance.IsNeedTrigger(NewPlayerGuideConditionType.ObtainStar) )
