@@ -932,14 +932,15 @@ public class CFuWenSys : ISystem
         return m_fuWenBagIDSortList;
     }
     /// <summary>
-    /// Selects bag keys of one attribute type; fragments must not be in the list.
+    /// Selects bag keys of one attribute type; fragments are skipped.
     /// </summary>
     public List<CFuWenBagID> GetSplitBagList(int type)
     {
         List<CFuWenBagID> splitList = new List<CFuWenBagID>();
         foreach (CFuWenBagID bagId in m_fuWenBagIDSortList)
         {
-            if (m_bagDataDic[bagId].m_data.m_baseData.m_attrType == type)
+            if (m_bagDataDic[bagId].m_data.m_baseData != null
+                && m_bagDataDic[bagId].m_data.m_baseData.m_attrType == type)
             {
                 splitList.Add(bagId);
             }
@@ -2910,8 +2911,9 @@ public class CFuWenSys : ISystem
             newLv++;
         }
         // A negative remainder means the last level in the loop was not fully paid, so the level
-        // drops back by one. The remainder stays negative and is returned as is.
-        if (exp < 0)
+        // drops back by one. The remainder stays negative and is returned as is. A level past the
+        // end of the table also drops back to the last row.
+        if (exp < 0 || GetResFuBenLevel(newLv) == null)
         {
             newLv--;
         }
