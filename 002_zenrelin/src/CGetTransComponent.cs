@@ -14,7 +14,7 @@ public class CGetTransComponent  {
 
         // A cached entry that Unity reports as null after the object is destroyed is looked up
         // again. forceInit always bypasses the cache.
-        if (m_need_nodes_trans_hash.ContainsKey(m_need_node_trans_name) && m_need_nodes_trans_hash[m_need_node_trans_name] != null && !forceInit)
+        if (m_need_nodes_trans_hash.ContainsKey(m_need_node_trans_name) && (Transform)m_need_nodes_trans_hash[m_need_node_trans_name] != null && !forceInit)
         {
             returnTrans = (Transform)m_need_nodes_trans_hash[m_need_node_trans_name];
         }
