@@ -81,6 +81,7 @@ public class CGuildDestroyGameType : CBaseGameType {
                GameRoot.GetGameSystem<EventSys>();
                setCurrentState(bat, m_state.pass + 1);
                m_ApearNext = true;
+               m_FinishLoading = true;
                m_curMonsterBornTime = GameRoot.m_gameTime;
             }
          } else {
