@@ -204,15 +204,16 @@ public partial class CGuildWarSys : ISystem
     {//分数结算时需要的延迟,和业务延迟需要分开才能做好这里的结算,如果一次同时收到o的数据,会在结算界面同时处理结果,开始下个关卡
         //ShowBattleEndWindow 的时间一定要小于 yield return new WaitForSeconds(ConstantsData.GetValue(800078));
         yield return new WaitForSeconds(ConstantsData.GetValue(800078));
+        int enemySort = m_enemyGuildEnterData != null ? m_enemyGuildEnterData.enemySort : 0;
         switch (m_curFightScene)
         {
             case 1:
                 // The window is numbered by the next scene, so finishing scene 1 shows the text
                 // for scene 2.
-                ShowBattleEndWindow(2, () => {},true,m_enemyGuildEnterData.enemySort);
+                ShowBattleEndWindow(2, () => {},true,enemySort);
                 break;
             case 2:
-                ShowBattleEndWindow(3, () => {}, true, m_enemyGuildEnterData.enemySort);
+                ShowBattleEndWindow(3, () => {}, true, enemySort);
                 break;
             case 3:
                 ShowBattleEndWindow(4, () =>
@@ -236,7 +237,7 @@ public partial class CGuildWarSys : ISystem
                             });
                         });
                     }
-                },m_enemyGuildEnterData.enemySort <= 3 ? true : false,m_enemyGuildEnterData.enemySort);
+                },enemySort <= 3 ? true : false,enemySort);
                 
                 break;
             case 4:
@@ -261,7 +262,7 @@ public partial class CGuildWarSys : ISystem
                             });
                         });
                     }
-                }, m_enemyGuildEnterData.enemySort <= 3 ? true : false,m_enemyGuildEnterData.enemySort);
+                }, enemySort <= 3 ? true : false,enemySort);
                 break;
             case 5:
                 ShowBattleEndWindow(6, () =>
@@ -297,7 +298,7 @@ public partial class CGuildWarSys : ISystem
                             GameStateHelper.MainCityBtnOpen();
                         }
                     }
-                }, m_ownGuildEnterData.m_score > m_enemyGuildEnterData.m_score ? true : false,m_enemyGuildEnterData.enemySort);
+                }, m_enemyGuildEnterData == null || m_ownGuildEnterData.m_score > m_enemyGuildEnterData.m_score ? true : false,enemySort);
                 break;
             case 6:
                 if (CGuildWarSys.Instance.GetIsISGuildWar())
@@ -550,6 +551,8 @@ public partial class CGuildWarSys : ISystem
 
     private bool CheckOwnWin()
     {
+        if (m_enemyGuildEnterData == null)
+            return true;
         CDebug.LogError("CheckOwnWin" + m_ownGuildEnterData.m_score + " : " + m_enemyGuildEnterData.m_score);
         if (m_ownGuildEnterData.m_score > m_enemyGuildEnterData.m_score)
             return true;
