@@ -707,10 +707,10 @@ public partial class CGuildWarSys : ISystem
     public GuildWarPlayerItem GetEnemyByPKWarTurn(int myGid, int turn)
     {
         GuildWarPlayerItem pkEnemy = new GuildWarPlayerItem();
-        // Requires more than one turn of pairings, so the opponent is never looked up while only
-        // the first turn exists. Returns null when the guild is not paired.
+        // Requires at least one turn of pairings and a turn within the known turns. Returns null
+        // when the guild is not paired.
         if (_m_PkWarPairsArr != null
-            && (object)_m_PkWarPairsArr.turns != null && m_PkWarPairsArr.turns.Count > 1
+            && (object)_m_PkWarPairsArr.turns != null && m_PkWarPairsArr.turns.Count > 0
             && turn <= m_PkWarPairsArr.turns.Count)
         {
             GWarDuelTurnPair pkWarPair = Instance.m_PkWarPairsArr.turns[turn-1];
