@@ -160,7 +160,8 @@ public class CHttp
 					// GetBuffer can be longer than the data, so only Length bytes are copied.
 					Buffer.BlockCopy(ms.GetBuffer(),0,result,0,(int)ms.Length);
 					// The callback runs on the worker thread, not the thread that called Update.
-					m_callBack(Encoding.UTF8.GetString(result));
+					try { m_callBack(Encoding.UTF8.GetString(result)); }
+					catch(System.Exception ce) { Debug.LogError("callback error" + ce.Message); }
 				}
 				m_downLoadStatus = EnumDownLoadStatus.EDLS_SUCCESS;
 			}
