@@ -2423,7 +2423,12 @@ public class CIAPSys : ISystem
             foreach (KeyValuePair<object, ProtoBuf.IExtensible> kv in goodsTable)
             {
                 // The CDiamond is created only to read its platform price.
-                CDiamond item = new CDiamond(GetDiamondInfoByDiamondVer((zenrelin.DiamondVer)kv.Value));
+                zenrelin.DiamondInfo info = GetDiamondInfoByDiamondVer((zenrelin.DiamondVer)kv.Value);
+                if (info == null)
+                {
+                    continue;
+                }
+                CDiamond item = new CDiamond(info);
                 if (!m_IDToMoney.ContainsKey(item.ID))
                 {
                     m_IDToMoney.Add(item.ID, item.RMB);
@@ -2923,6 +2928,10 @@ public class CIAPSys : ISystem
         string idStr = "";
         for (int i = 0; i < m_diamondInfoLs.Count; i++)
         {
+            if (GetDiamondByID(m_diamondInfoLs[i].ID) == null)
+            {
+                continue;
+            }
             // Requests both the plain product and, where one exists, the "_ext" one, separated by
             // ';'.
             idStr = idStr + AdddProductSuffix(m_diamondInfoLs[i].ID, false) + ";";
