@@ -442,6 +442,7 @@ public class CMoneyActivitySys : ISystem
     {
         long curTime = GameRoot.GetGameSystem<TimerSys>().GetCurrentDateTimeLong();
         float leftTime = 0;
+        ActivityType activityType = m_activityType;
         switch (m_activityType)
         {
             case ActivityType.Activity_Gold:
@@ -455,9 +456,8 @@ public class CMoneyActivitySys : ISystem
                     AddCDTimeQueue(m_activityType, armTime);
                     TimerSys.Instance.AddTimerEventByLeftTime(() =>
                     { 
-                        // The callback reads m_activityType when it fires, not when it was armed,
-                        // so it can refresh a type other than the one that went into cooldown.
-                        GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_MoneyActivityMainWindowRefresh, m_activityType);
+                        // The callback refreshes the type that went into cooldown, as armed.
+                        GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_MoneyActivityMainWindowRefresh, activityType);
                         GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_checkMainCityRedPoint, EnumFunctionID.NorthStation, checkRedPointOfSouthNorth());
                     }, leftTime);
                 }
@@ -471,8 +471,8 @@ public class CMoneyActivitySys : ISystem
                     AddCDTimeQueue(m_activityType, armTime);
                     TimerSys.Instance.AddTimerEventByLeftTime(() =>
                     {
-                        GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_BeautyActivityMainWindowRefresh, m_activityType);
-                        GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_checkMainCityRedPoint, EnumFunctionID.Rescue, checkRedPointOfSouthNorth());
+                        GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_BeautyActivityMainWindowRefresh, activityType);
+                        GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_checkMainCityRedPoint, EnumFunctionID.Rescue, checkRedPointOfJiuMei());
                     }, leftTime);
                 }
                 break;
@@ -480,8 +480,8 @@ public class CMoneyActivitySys : ISystem
     }
 
     /// <summary>
-    /// Server-driven version. The deadline goes on activityType, but which refresh event fires is
-    /// chosen by the selected m_activityType. Types outside these cases, such as team, get a
+    /// Server-driven version. The deadline and the refresh event both use activityType. Types
+    /// outside these cases, such as team, get a
     /// deadline but no timer.
     /// </summary>
     public void AddCurActivityCD(ActivityType activityType, int leftTime)
@@ -490,7 +490,7 @@ public class CMoneyActivitySys : ISystem
 
         long armTime = (long)(curTime + leftTime);
         AddCDTimeQueue(activityType, armTime);
-        switch (m_activityType)
+        switch (activityType)
         {
             case ActivityType.Activity_Gold:
             case ActivityType.Activity_Exp:
@@ -499,7 +499,7 @@ public class CMoneyActivitySys : ISystem
 
                     TimerSys.Instance.AddTimerEventByLeftTime(() =>
                     {
-                        GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_MoneyActivityMainWindowRefresh, m_activityType);
+                        GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_MoneyActivityMainWindowRefresh, activityType);
                         GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_checkMainCityRedPoint, EnumFunctionID.NorthStation, checkRedPointOfSouthNorth());
                     }, leftTime);
                 }
@@ -511,8 +511,8 @@ public class CMoneyActivitySys : ISystem
 
                     TimerSys.Instance.AddTimerEventByLeftTime(() =>
                     {
-                        GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_BeautyActivityMainWindowRefresh, m_activityType);
-                        GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_checkMainCityRedPoint, EnumFunctionID.Rescue, checkRedPointOfSouthNorth());
+                        GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_BeautyActivityMainWindowRefresh, activityType);
+                        GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_checkMainCityRedPoint, EnumFunctionID.Rescue, checkRedPointOfJiuMei());
                     }, leftTime);
                 }
                 break;
@@ -646,6 +646,7 @@ public class CMoneyActivitySys : ISystem
         int lastday = 0;
 
         if (day == 1) { lastday = 7; }
+        else if (day == 0) { lastday = 6; }
         else { lastday = day - 1; }
 
         // A substring match on the day list, so the day digits in m_dayStart must not collide with
