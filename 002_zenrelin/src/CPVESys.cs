@@ -174,6 +174,11 @@ public class CPVESys : ISystem
                     }
                 }
             }
+            else
+            {
+                m_isReconnectCountDown = false;
+                m_reconnectTime = 0;
+            }
         }
 
         
