@@ -282,11 +282,11 @@ public class CPetEquipSys:ISystem
                 // Exp is added one material unit at a time, cheapest first, so the check stops at
                 // the smallest amount that completes the level, or at the first unit that needs a
                 // higher account level or more gold than the player has.
-                if (!CanAddExp(item, item.m_petEquipExp + addExpCount))
+                if (!CanAddExp(item, addExpCount))
                 {
                     return false;
                 }
-                if (!CheckHasEnoughMoneyStrength(item.m_petEquipExp + addExpCount, item))
+                if (!CheckHasEnoughMoneyStrength(addExpCount, item))
                 {
                     return false;
                 }
