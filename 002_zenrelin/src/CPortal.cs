@@ -182,7 +182,7 @@ public class CPortal : TortaDorMonoBehaviour
         if (CheckLegal(gb))
 		{
             // Set before any early return, so it must be cleared later. If CheckIsNeedToTransfer
-            // fails below, it stays true and this portal never transfers again.
+            // fails below, it is cleared after the usual transfer time.
             m_isTranfering = true;
             
 			SoundManager.instance.PlaySounds( EnumFightCommonSounds.UI_Portal_Tranfer );
@@ -199,6 +199,11 @@ public class CPortal : TortaDorMonoBehaviour
             // A Player-tagged object without CPlayer gets the sound and effects but is not moved.
             if (!CheckIsNeedToTransfer(gb))
             {
+                TimerSys.Instance.AddTimerEventByLeftTime(() =>
+                {
+                    creature.CreatureState = Creature.CreatureGameState.CGS_Idle;
+                    m_isTranfering = false;
+                }, m_tranferNeedTime);
                 return;
             }
 
