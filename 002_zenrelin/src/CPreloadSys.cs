@@ -617,12 +617,12 @@ public class CPreloadSys : ISystem
             LoadAsset(RessType.RT_Weanpon, modelR, RessStorgeType.RST_Never, loadItem);
             // The controller name is the configured model name up to its first underscore, so
             // "sword_r" gives "sword". When both hands are set, the left model's prefix wins.
-            controllerName = resItem.model[0].Split('_')[0];
+            controllerName = resItem.model.Count > 0 ? resItem.model[0].Split('_')[0] : controllerName;
         }
         if (!String.IsNullOrEmpty(modelL))
         {
             LoadAsset(RessType.RT_Weanpon, modelL, RessStorgeType.RST_Never, loadItem);
-            controllerName = resItem.model[1].Split('_')[0];
+            controllerName = resItem.model.Count > 1 ? resItem.model[1].Split('_')[0] : controllerName;
         }
         if (!String.IsNullOrEmpty(controllerName))
         {
