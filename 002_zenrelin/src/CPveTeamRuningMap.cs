@@ -142,8 +142,8 @@ public class CPveTeamRuningMap
 
     public void Enter()
     {
-        // Handlers are added on every Enter, and ExitLevel calls Enter again, so each return from
-        // a battle adds another set.
+        // Handlers are added on every Enter, and ExitLevel calls Enter again; EventSys.AddHander
+        // keeps each of them single.
         EventSys.Instance.AddHander(EEventType.SceneObjectClicked, delegate(EEventType eventid, object o1, object o2)
         {
             SceneObjectType type = (SceneObjectType)o1;
@@ -257,6 +257,7 @@ public class CPveTeamRuningMap
 		        }, 1);
 			}
 		}
+		enterFromWar = false;
 
 		EventSys.Instance.AddEvent(EEventType.PetResetPos, null, null);
 	}
