@@ -39,7 +39,7 @@ public class CPveTeamWaitType : CJuxianBaseType
                     GameState.instance.m_currentGame.m_gameTool.InitGBPosition(info, item, false);
                     // The door component goes on the object holding the collider, which can be a
                     // child of the prefab root.
-                    CPveTeamWaitDoor door = TortaDorTools.GetOrAddComponent<CPveTeamWaitDoor>(info.GetComponent<Collider>().gameObject);
+                    CPveTeamWaitDoor door = TortaDorTools.GetOrAddComponent<CPveTeamWaitDoor>(info.GetComponentInChildren<Collider>(true).gameObject);
                     door.Init(pveData.open == 1);
                     // Keyed by dungeon ID; a repeated ID keeps only the last door.
                     m_pveTeamWaitDoorDic[pveData.ID] = door;
