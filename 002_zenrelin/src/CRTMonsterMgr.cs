@@ -267,7 +267,7 @@ public class CRTMonsterMgr  {
                     }
                 } else {
                     if (m.m_svrPos != Vector3.zero) {
-                        m.m_mapItem = GetDefendPos(RTMonsterType.Defener, m.m_svrPos, 1);
+                        m.m_mapItem = GetDefendPos(RTMonsterType.Defener, m.m_svrPos, 1) ?? GetMapPos(RTMonsterType.Defener, 1, 0);
                     } else {
                         m.m_mapItem = GetMapPos(RTMonsterType.Defener, 1, 0);
                     }
