@@ -172,7 +172,7 @@ public class CRTPVPGameType : CBaseGameType {
       case RealTimePVPSys.EnumRTPVPType.ERPT_RTGuildWar:
          return true;
       default:
-         return base.CheckNeedInitPet();
+         return base.CheckNeedInitFabao();
       }
    }
 
