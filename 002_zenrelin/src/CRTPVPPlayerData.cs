@@ -73,6 +73,7 @@ public class CRTPVPPlayerData {
         m_isInSafeArea = RealTimePVPSys.Instance.m_data.m_hasSafeArea;
 
         m_nCurrRage = nRage;
+        m_isReady = isReady;
 
         InitBattleStatus(baLs);
     }
