@@ -248,14 +248,19 @@ public class PvpTests
     {
         HostTests.InMainCity((host, output) =>
         {
-            Challenge(host, 98000 + (ulong)new System.Random().Next(999), 2, () =>
-                Assert.True(HostTests.Wait(host, () => Label("UIRoot/error_ui_window/content") == TextData.GetText(173003, "other")), "refused"));
+            Challenge(host, 98000 + (ulong)new System.Random().Next(999), 2, s =>
+            {
+                Assert.True(HostTests.Wait(host, () => Label("UIRoot/error_ui_window/content") == TextData.GetText(173003, "other")), "refused");
+                // The refused challenger takes the other role's own challenge: its invite shows, no automatic refusal (3).
+                ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_PVP_CHANLLENGE_REQ, new CSPackageBody { PVPChanllengeReq = new CSPVPChanllengeReq { rid = CAccMgr.Instance.RID } }, 0);
+                Assert.True(HostTests.Wait(host, () => Label("UIRoot/error_ui_window/content") == TextData.GetText(173002, "other", "other", "1", "1", ((int)(ConstantsData.GetValue(805000) / 2)).ToString())), "invite " + HandleErrorWindow.m_contentStr);
+            });
         });
     }
 
     // The host challenges a new role of another connection (uid), which answers (accept: 1 yes, 2 no); then
-    // the test goes on while that connection is open.
-    static void Challenge(HostSession host, ulong uid, int accept, Action then)
+    // the test goes on with that connection's stream while it is open.
+    static void Challenge(HostSession host, ulong uid, int accept, Action<Stream> then)
     {
         using (TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1))
         {
@@ -267,7 +272,7 @@ public class PvpTests
             CSoloPvpSys.Instance.ReqSingleChallengeInvite((long)uid * 1000 + 1, "other");
             Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.error_ui_window) && HandleErrorWindow.m_noCallBack != null), "sent");
             ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_PVP_CHANLLENGE_REPLY, new CSPackageBody { PVPChanllengeReply = new CSPVPChanllengeReply { rid = CAccMgr.Instance.RID, accept = accept } }, 0);
-            then();
+            then(s);
         }
     }
 
@@ -275,7 +280,7 @@ public class PvpTests
     // reports ready; the other side's battle connection reports ready too, and the test goes on with it.
     static void BothReady(HostSession host, StringWriter output, ulong uid, Action<TcpClient> then)
     {
-        Challenge(host, uid, 1, () =>
+        Challenge(host, uid, 1, _ =>
         {
             Assert.True(HostTests.Wait(host, () => RealTimePVPSys.Instance.CheckIsSolo() && RealTimePVPSys.Instance.m_player != null
                 && TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.rtpvp_ui_window)), output.ToString());

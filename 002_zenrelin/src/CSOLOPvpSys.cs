@@ -318,12 +318,14 @@ public class CSoloPvpSys : ISystem
             HandleErrorWindow.m_okCallBack = null;
             HandleErrorWindow.m_noCallBack = null;
             HandleErrorWindow.m_contentStr = TextData.GetText(173003, m_curInviteName);
+            m_isWaitState = false;
         }
         else if (msg.body.PVPChanllengeReject.reply == 3)
         {
             HandleErrorWindow.m_okCallBack = null;
             HandleErrorWindow.m_noCallBack = null;
             HandleErrorWindow.m_contentStr = TextData.GetText(173008, m_curInviteName);
+            m_isWaitState = false;
         }
 
         // For reply codes other than 2 and 3 the window opens with whatever text and callbacks it
