@@ -804,6 +804,7 @@ public partial class CSPackageBodyWrap{
         }
 
         tortador.CSPackageBody obj = (tortador.CSPackageBody)o;
+        LuaDLL.lua_pushnil(L);
         return 1;
     }
 
@@ -826,6 +827,7 @@ public partial class CSPackageBodyWrap{
         }
 
         tortador.CSPackageBody obj = (tortador.CSPackageBody)o;
+        LuaDLL.lua_pushnil(L);
         return 1;
     }
 
@@ -848,6 +850,7 @@ public partial class CSPackageBodyWrap{
         }
 
         tortador.CSPackageBody obj = (tortador.CSPackageBody)o;
+        LuaDLL.lua_pushnil(L);
         return 1;
     }
 
@@ -870,6 +873,7 @@ public partial class CSPackageBodyWrap{
         }
 
         tortador.CSPackageBody obj = (tortador.CSPackageBody)o;
+        LuaDLL.lua_pushnil(L);
         return 1;
     }
 
@@ -892,6 +896,7 @@ public partial class CSPackageBodyWrap{
         }
 
         tortador.CSPackageBody obj = (tortador.CSPackageBody)o;
+        LuaDLL.lua_pushnil(L);
         return 1;
     }
 
