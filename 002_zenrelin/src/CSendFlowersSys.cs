@@ -675,7 +675,7 @@ public class CSendFlowersSys : ISystem
 
         if (m_sortFlowersItemList.Count > 30)
         {
-            if (saveRebaseList.Count > 0)
+            if (saveRebaseList.Count > 0 && saveNoRebaseList.Count > 0)
             {
                 // If the last unretracted entry is newer than the last retracted one, the 30th
                 // entry (index 29) is dropped; otherwise the last unretracted entry goes. This
