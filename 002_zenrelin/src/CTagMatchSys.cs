@@ -775,6 +775,12 @@ public class CTagMatchSys : ISystem
             return resultString;
         }
 
+        if (fightRecord.m_opponentCardId == 0)
+        {
+            CDebug.LogError("opponent card id is 0");
+            return resultString;
+        }
+
         CardState tempOpponentCard = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResCardStateList>(fightRecord.m_opponentCardId) as CardState;
 
         //当没有名字的时候就用状态卡的名字代替
@@ -786,12 +792,6 @@ public class CTagMatchSys : ISystem
             {
                 tempOpponetCardName = tempWakeUpCard.name;
             }
-        }
-
-        if (fightRecord.m_opponentCardId == 0)
-        {
-            CDebug.LogError("opponent card id is 0");
-            return resultString;
         }
 
         switch (fightRecord.m_textId)
