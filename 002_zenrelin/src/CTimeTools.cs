@@ -285,17 +285,20 @@ public class CTimeTools
 				text += $" {time / 86400} " + TextData.GetText(7760) + " ";
 				time %= 86400;
 			}
+			bool flag = false;
 			if (time >= 3600)
 			{
 				text += $"{time / 3600}:";
 				time %= 3600;
+				flag = true;
 			}
-			if (time >= 60)
+			if (time >= 60 || flag)
 			{
-				text += $"{time / 60}:";
+				text += flag ? $"{time / 60:D2}:" : $"{time / 60}:";
 				time %= 60;
+				flag = true;
 			}
-			text += $"{time}";
+			text += flag ? $"{time:D2}" : $"{time}";
 			return text;
 		}
 		default:
