@@ -1753,6 +1753,10 @@ public class ChatMainWindow : WindowRoot
         {
             this.m_totalScrollViewHeight += this.m_infoScrollViewScale2.y;
         }
+        if (RowNum == 3)
+        {
+            this.m_totalScrollViewHeight += this.m_infoScrollViewScale3.y;
+        }
         if (this.m_totalScrollViewHeight <= this.m_dragCameraVisibleSize.y)
         {
             base.SetActive(this.m_scrollBarTrans, false);
@@ -1892,7 +1896,7 @@ public class ChatMainWindow : WindowRoot
     /// <summary>
     /// Switches the conversation. Pooled rows are hidden and the row count, camera and height are
     /// reset before the new contact's messages are drawn. The index and role id come from the
-    /// button name. int.Parse is used for the role id, so ids beyond int range fail here.
+    /// button name.
     /// </summary>
     private void ChangePrivateBtn(string btnName)
     {
@@ -1912,7 +1916,7 @@ public class ChatMainWindow : WindowRoot
             '_'
         });
         ChatMainWindow.m_select_privateBtn_index = int.Parse(array[0]);
-        ChatMainWindow.m_select_privateChat_roleID = (long)int.Parse(array[1]);
+        ChatMainWindow.m_select_privateChat_roleID = long.Parse(array[1]);
         this.setPrivateChatPara();
         this.m_chatInput.SetInputTextDefaultText(TextData.GetText(400007) + this.m_curPrivateChatRoleName + TextData.GetText(400008));
         base.SetActive(base.GetTrans(this.private_scroll_btn_trans.GetChild(ChatMainWindow.m_select_privateBtn_index), "select"), true);
