@@ -577,10 +577,12 @@ public class ClothesMainWindow : WindowRoot
                     + nextAvatar.strongcost[i].num));
 
                     int useDiamond = nextAvatar.strongcost[i].num - PackSys.CreateInstance().GetItemByID(nextAvatar.strongcost[i].id).num;
-                    // Surplus materials give a negative term that offsets other shortfalls, e.g.
-                    // short 3 at value 10 and surplus 1 at value 20 gives 10; the total is then
-                    // clamped at 0 below.
-                    m_useDiamondNeed += useDiamond * resItem.value;
+                    // Surplus materials add nothing and do not offset other shortfalls; the total
+                    // is then clamped at 0 below.
+                    if (useDiamond > 0)
+                    {
+                        m_useDiamondNeed += useDiamond * resItem.value;
+                    }
                 }
             }
             if (m_useDiamondNeed < 0)
