@@ -201,6 +201,10 @@ public class CombainWindow : WindowRoot
         BagItem baginfo = null;
         for (int id = 0; id < combine.cost.Count; ++id)
         {
+            if (combine.cost[id].num <= 0)
+            {
+                continue;
+            }
             baginfo = PackSys.CreateInstance().GetItemByID(combine.cost[id].id);
             if (combine.cost[id].num > baginfo.num)
             {
