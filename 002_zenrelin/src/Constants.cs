@@ -254,7 +254,7 @@ public class Constants
     {
         if (CheckLegal(ID))
         {
-            float.TryParse(m_valueDic[GetLanKey()][ID], out ob);
+            float.TryParse(m_valueDic[GetLanKey()][ID], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out ob);
         }
     }
 
