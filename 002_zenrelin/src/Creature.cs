@@ -425,6 +425,10 @@ public class Creature : TortaDorMonoBehaviour
 
             EventSys.Instance.AddHander(EEventType.BuffClearCD, delegate (EEventType eventirs, object p1, object p2)
             {
+                if (p1 is BuffData)
+                {
+                    return;
+                }
                 // When the flag is passed as false, the resurrect charges are recounted on the
                 // next InitResurrectBuff.
                 if (p2 != null && p2 is bool && (bool)p2 == false)
@@ -2028,18 +2032,18 @@ public class Creature : TortaDorMonoBehaviour
                         else
                         {
                             List<Creature> list = GameTargetManager.CreateInstance().GetBoss();
-                            bool isCallEnemy = false;
+                            bool isCallEnemy = true;
                             for (int i = 0; i < list.Count; i++)
                             {
                                 var t = (CMonster)list[i];
-                                if (t.IsSkillCallEnemy())
+                                if (!t.IsSkillCallEnemy())
                                 {
-                                    isCallEnemy = true;
+                                    isCallEnemy = false;
                                 }
                             }
                             // When every remaining boss was summoned by a skill, victory starts as
-                            // if no boss were left. In this check, any single summoned boss is
-                            // enough to start it.
+                            // if no boss were left. Any real boss still alive keeps it from
+                            // starting.
                             if (isCallEnemy)
                             {
                                 StartBoomTime();
