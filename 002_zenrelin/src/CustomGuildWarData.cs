@@ -141,9 +141,9 @@ public class CustomGuildWarData
     {
         List<HandleGuildWarDamageRankWindow.SCRSelfItem> models = new List<HandleGuildWarDamageRankWindow.SCRSelfItem>();
         var cityWarResult = GenerateCityWarRreult();
-        // Always reads 16 members of the first guild. This needs at least one guild in the list;
-        // GenerateCityWarRreult always gives each guild 16 members.
-        for (int k = 0; k < 16; k++)
+        // Reads up to 16 members of the first guild, and none if the list is empty or the guild
+        // has no members.
+        for (int k = 0; k < 16 && cityWarResult.winnerList.Count > 0 && k < cityWarResult.winnerList[0].participateMembers.Count; k++)
         {
             HandleGuildWarDamageRankWindow.SCRSelfItem model = new HandleGuildWarDamageRankWindow.SCRSelfItem();
             model.rank = k + 1;
@@ -171,8 +171,9 @@ public class CustomGuildWarData
     }
 
     /// <summary>
-    /// Builds one entry per listed guild. Entry k takes all 16 of its members from rank row k, so
-    /// the rank reply must have arrived and must hold at least as many rows as there are guilds.
+    /// Builds one entry per listed guild. Entry k takes all 16 of its members from rank row k; if
+    /// the rank reply has not arrived the entries have no members, otherwise it must hold at least
+    /// as many rows as there are guilds.
     /// </summary>
     public CityWarResult GenerateCityWarRreult()
     {
@@ -184,7 +185,7 @@ public class CustomGuildWarData
             // Fixed damage that drops 10 per place: 9999, 9989, 9979 and so on.
             item.totalDamage = 9999 - 10 * k;
 
-            for (int i = 0; i < 16; i++)
+            for (int i = 0; i < 16 && this.m_figtRankData != null; i++)
             {
                 GuildMember guildMember = new GuildMember();
                 guildMember.fight = this.m_figtRankData.infos[k].fight;
