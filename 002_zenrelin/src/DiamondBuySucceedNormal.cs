@@ -280,10 +280,10 @@ public class DiamondBuySucceedNormal : WindowRoot
 
                 if(m_bLvUp == true)
                 {
-                    if (m_currentState == 0)
+                    if (m_currentState == 0 && m_product != null)
                     {
-                        // Only state 0 passes a product. This dereferences m_product, which is
-                        // null when the window fell back to diamondNum.
+                        // Only state 0 passes a product. Nothing is passed when the window fell
+                        // back to diamondNum, because m_product is null then.
                         HandleChargeVipUpWindow.InitWithProductId(m_product.ID);
                     }
 
