@@ -984,13 +984,13 @@ public class DropItemsMgr : ISystem
             if (_rand <= lastroll)
             {
                 RateDropItem item = drops[i];
-                // numFix moves the amount up or down by 5% at random. Because RateDropItem is a
-                // reference type, the change is written into the table entry itself.
+                // numFix moves the amount up or down by 5% at random. The change is written into a
+                // copy, so the table entry keeps its configured amount.
                 if (item.numFix > 0)
                 {
                     int m = m_random.random(2);
                     float num = (2 * m - 1) * 0.05f * item.num;
-                    item.num += (int)num;
+                    item = NewShowitem(item.id, item.num + (int)num);
                 }
 
                 if (item.id == 100000)
@@ -1052,7 +1052,7 @@ public class DropItemsMgr : ISystem
                 {
                     int m = m_random.random(2);
                     float num = (2 * m - 1) * 0.05f * item.num;
-                    item.num += (int)num;
+                    item = NewShowitem(item.id, item.num + (int)num);
                 }
 
                 if (item.id == 100000)
