@@ -470,7 +470,8 @@ public class EquipData
     public void Init()
     {
         // This replaces the id object rather than changing it, so a caller holding the old EquipId
-        // is not affected. Table data is left as it was.
+        // is not affected. Table data is cleared.
+        _m_tableData = null;
         _m_equipID = new EquipId();
         _m_equipID.equip_id = 0;
         _m_equipID.case_id = 0;
@@ -558,9 +559,12 @@ public class EquipData
         _m_baseAttr.crit = table.crit;
         _m_baseAttr.hit = table.hit;
         _m_baseAttr.dodge = table.dodge;
-        // The result is not null-checked here, though CalcBaseScore checks the same lookup. An
-        // enhancement level with no table row will throw at the next line.
+        // An enhancement level with no table row returns early, as CalcBaseScore does.
         EquipUpgrade strengthT = EquipSys.GetEquipUpgradeConfig(m_strengthLv);
+        if (strengthT == null)
+        {
+            return;
+        }
         // The table factor is a total multiplier, so subtracting 1 leaves only the increase.
         // Example: hp 200 with factor 1.25 gives (int)(200 * 0.25) = 50 enhancement hp. A factor
         // of 1 gives 0, and a factor below 1 gives a negative value.
@@ -791,9 +795,14 @@ public class EquipData
         m_wash_Grade = e.m_wash_Grade;
         m_bAdvanced = e.m_bAdvanced;
         m_bWashNeedSave = e.m_bWashNeedSave;
-        // This shares the source's dictionary rather than copying it. Later changes to bonus
-        // entries on either object show up on both.
-        m_WashAttr = e.m_WashAttr;
+        // This copies the source's entries into a new dictionary, so later changes to bonus
+        // entries on either object do not show up on the other.
+        Dictionary<string, WashAttribute> washAttr = new Dictionary<string, WashAttribute>();
+        foreach (var item in e.m_WashAttr)
+        {
+            washAttr.Add(item.Key, new WashAttribute(item.Value.m_strAttrName, item.Value.m_bLocked, item.Value.m_nValue, item.Value.m_nStart, item.Value.m_nWashValue, item.Value.m_nWashStar));
+        }
+        m_WashAttr = washAttr;
         CalcScore();
     }
     public void SetWashData(Equip e)
