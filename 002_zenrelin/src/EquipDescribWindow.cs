@@ -207,9 +207,6 @@ public class EquipDescribWindow : WindowRoot
 
     private void InitWindowDetail()
     {
-        // This is cleared first and set again only by a stage-path click, so InitCombainRoot(true)
-        // below runs only when the window comes back from the stage window.
-        m_needRecovery = false;
         base.SetActive(base.GetTrans("nothing_label"), false);
         // For wearable items, the card is re-read from the temp pool so the window equips onto the
         // card currently selected.
@@ -225,8 +222,11 @@ public class EquipDescribWindow : WindowRoot
             this.m_rightPos.ResetToBeginning();
             this.m_tweenPos.ResetToBeginning();
         }
+        // This is set only by a stage-path click and cleared once used, so InitCombainRoot(true)
+        // runs only when the window comes back from the stage window.
         if (m_needRecovery)
         {
+            m_needRecovery = false;
             this.InitCombainRoot(true);
         }
         if (m_windowType == EquipType.JustShow)
@@ -634,7 +634,7 @@ public class EquipDescribWindow : WindowRoot
             base.SetActive(base.GetTrans(i + "_path"), false);
         }
         int num2 = 0;
-        this.m_copyIDLs = PackSys.CreateInstance().GetCopyLsByItem(baseResItem);
+        this.m_copyIDLs = new List<int>(PackSys.CreateInstance().GetCopyLsByItem(baseResItem));
         for (int j = 0; j < this.m_copyIDLs.Count; j++)
         {
             map entry = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResMapList>(this.m_copyIDLs[j]) as map;
@@ -661,6 +661,11 @@ public class EquipDescribWindow : WindowRoot
                     base.SetLabel(base.GetTrans(trans, "label"), "[a1a1a1]" + TortaDorTools.AssembleStr(new object[] { chapter.chapterName, " ", entry.name, this.GetChapterHard(entry.difficult) }));
                 }
                 num2++;
+            }
+            else
+            {
+                this.m_copyIDLs.RemoveAt(j);
+                j--;
             }
         }
         // This uses the item's information text when it drops from no stage.
