@@ -2147,7 +2147,7 @@ public class EquipSys : ISystem
             EquipData ed = m_equipDatas[(int)EquipPos.None][i];
             if (ed != null)
             {
-                if (ed.m_pos == (int)EquipPos.MainWeapon || ed.m_pos == (int)EquipPos.SecondaryWeapon)
+                if (ed.m_tableData != null && (ed.m_tableData.pos == (int)EquipPos.MainWeapon || ed.m_tableData.pos == (int)EquipPos.SecondaryWeapon))
                 {
                     if (ed.m_tableData.set == set)
                     {
@@ -2165,7 +2165,7 @@ public class EquipSys : ISystem
             EquipData ed = m_equipDatas[(int)EquipPos.None][i];
             if (ed != null)
             {
-                if (ed.m_pos == (int)EquipPos.MainWeapon || ed.m_pos == (int)EquipPos.SecondaryWeapon)
+                if (ed.m_tableData != null && (ed.m_tableData.pos == (int)EquipPos.MainWeapon || ed.m_tableData.pos == (int)EquipPos.SecondaryWeapon))
                 {
                     weapons.Add(ed);
                 }
