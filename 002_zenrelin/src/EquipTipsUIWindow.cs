@@ -2553,19 +2553,18 @@ public class EquipTipsUIWindow : WindowRoot
             SetLabel(typeLable, TextData.GetText(103051) +
                 WindowRoot.GetItemTypeText((ITEM_TYPE)m_item.m_item.type));
 
-            // Stores the owned count in m_num for the gift use path. This throws if the pack has
-            // no such item.
+            // Stores the owned count in m_num for the gift use path. The count is 0 if the pack has
+            // no such item (GetItemByID then gives an empty item).
             int itemCount = PackSys.CreateInstance().GetItemByID(m_item.m_item.ID).num;
 
             m_num = itemCount;
 
             SetLabel(nameLabel, TextData.GetText(3155, itemCount.ToString()));
 
+            SetIconColor(iconSp, m_item.m_item.iconColor);
         }
 
 
-        // Runs outside the null check, so an item with m_item null throws here.
-        SetIconColor(iconSp, m_item.m_item.iconColor);
         CheckGemIsCanShow(iconSp, null);
 
 
