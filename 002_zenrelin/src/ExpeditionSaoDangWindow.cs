@@ -172,15 +172,19 @@ public class ExpeditionSaoDangWindow : WindowRoot
         if (showCustomResultIndex < m_curSaoDangTimes && isNetTest)
         {
             // This skips stages with no drops so the custom row is filled for the next stage that
-            // has some. The list entry is read before the bound is compared, so the index must
-            // stay below m_curSaoDangTimes when this loop is entered.
-            while (m_bHaveCustomList[showCustomResultIndex] == 0 && showCustomResultIndex < m_curSaoDangTimes)
+            // has some. The bound is compared before the list entry is read, and a cell found
+            // after the last stage with drops is left as it is.
+            while (showCustomResultIndex < m_curSaoDangTimes && m_bHaveCustomList[showCustomResultIndex] == 0)
             {
                 showCustomResultIndex++;
             }
+            if (showCustomResultIndex >= m_curSaoDangTimes)
+            {
+                return;
+            }
             //判空有的就执行下边的
             ResourceSys rs = GameRoot.GetGameSystem<ResourceSys>();
-            System.Collections.Generic.List<tortador.CSItem> itemList = m_saoDangData[showCustomResultIndex].items;
+            System.Collections.Generic.List<tortador.CSItem> itemList = m_saoDangData[showCustomResultIndex].items.FindAll(x => x.id != 100000);
 
             for (int i = 1; i <= 6; i++)
             {
@@ -189,7 +193,7 @@ public class ExpeditionSaoDangWindow : WindowRoot
             int existRewardIndex = 1;
             // The sub-counter picks which slice of items goes into this row. For a stage of height
             // 3, sub 3 fills from items 1 to 6, sub 2 from items 7 to 12 and sub 1 from item 13 to
-            // the end. Gold (id 100000) is skipped, so a row can show fewer than six icons.
+            // the end. Gold (id 100000) is left out before slicing, so the items counted are non-gold.
             if (m_bHaveCustomList[showCustomResultIndex] > 0)
             {
                 if (m_bHaveCustomList[showCustomResultIndex] == 3)
