@@ -93,7 +93,7 @@ public class ExpeditionSys:ISystem
         EventSys.Instance.AddHander(EEventType.SysResetEvt5AM, (eventid, p1, p2) =>
         {
             ExpeditionData data = null;
-            for (int i = 0; i < m_activityData.expeditions.Count; i++)
+            for (int i = 0; m_activityData != null && i < m_activityData.expeditions.Count; i++)
             {
                 if (m_activityData.expeditions[i].map_type == (int)m_currentMapType)
                 {
@@ -315,6 +315,10 @@ public class ExpeditionSys:ISystem
 
     private void OnReqOpponentInfoSuc(SCPackage msg, NetMsgCallBack onSend)
     {
+        if (msg.head.errno != 0 || msg.body == null || msg.body.expeditionOpponentInfoRsp == null)
+        {
+            return;
+        }
         SCExpeditionOpponentInfoRsp rsp = msg.body.expeditionOpponentInfoRsp;
         if (rsp != null)
             rsp.opponents.Sort(CompareOpponents);
@@ -340,8 +344,7 @@ public class ExpeditionSys:ISystem
             mapData.mapID = GetCanStartLevel();
             GetCurrentMaps().maps.Add(mapData);
         }
-        // rsp may be null here, and this line would then throw. The fallback below also assumes at
-        // least one boss is present.
+        // The fallback below assumes at least one boss is present.
         if (m_oData.opponents.Count > 0)
         {
             mapData.face = m_oData.opponents[0].basicInfo.avtar;
