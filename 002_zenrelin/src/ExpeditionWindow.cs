@@ -343,7 +343,7 @@ public class ExpeditionWindow : TopBarRoot
             SetActive(GetTrans(GetTrans("btn_below"), "label_left"), true);
             SetActive(GetTrans(GetTrans("btn_below"), "reset"), true);
             SetActive(GetTrans(GetTrans("btn_below"), "bg_2"), true);
-            SetActive(GetTrans(GetTrans("btn_below"), "saodangbtn"), true);
+            SetActive(GetTrans(GetTrans("btn_below"), "saodangbtn"), CAccMgr.Instance.Level >= ConstantsData.GetValue(80046) || VipSys.Instance.GetVipLv() >= ConstantsData.GetValue(80037));
         }
         else if (ExpeditionSys.Instance.m_currentMapType == ExpeditionSys.MapType.XiuLuo || ExpeditionSys.Instance.m_currentMapType == ExpeditionSys.MapType.DiYu)
         {
@@ -837,8 +837,8 @@ public class ExpeditionWindow : TopBarRoot
             SetGray(GetTrans(boxTrans, "tray"), true);
             SetGray(GetTrans(boxTrans, "box_open"), true);
             SetGray(GetTrans(boxTrans, "box_lock"), true);
-            // Here index is a slot, compared directly against curMapID.
-            if (index == curMapID)
+            // Here index is a slot, compared against curMapID converted to its slot.
+            if (index == ExpeditionSys.Instance.CoverMapIDToIndex(curMapID))
             {
                 SetActive(GetTrans(levelTrans, "frame_head"), false);
                 SetBossImg(1, levelTrans, map);
