@@ -26,6 +26,11 @@ public class ExplodeController : MonoBehaviour
         Init();
     }
 
+    void OnDestroy()
+    {
+        EventSys.Instance.RemoveHander(this);
+    }
+
     /// <summary>
     /// Must equal msg.m_explodeType for this object to react to an explosion message.
     /// </summary>
