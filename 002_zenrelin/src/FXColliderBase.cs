@@ -76,10 +76,14 @@ public class FXColliderBase : MonoBehaviour
             }
         }
         
-        // Only enables; nothing here disables the collider after the window.
+        // Enables inside the window and disables the collider after the window.
         if (time >= m_attackedInfo.m_attackTime.x && time <= m_attackedInfo.m_attackTime.y && m_colider != null)
         {
             m_colider.enabled = true;
+        }
+        else if (m_colider != null && time > m_attackedInfo.m_attackTime.y)
+        {
+            m_colider.enabled = false;
         }
     }
 
