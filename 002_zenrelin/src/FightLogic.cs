@@ -722,7 +722,10 @@ public class FightLogic : TortaDorMonoBehaviour
 
         for (int i = 0; i < m_currentSkill.m_skillWeaponAnim.Count; i++)
         {
-            m_needSkillWeaponAnim.Clear();
+            if (i == 0)
+            {
+                m_needSkillWeaponAnim.Clear();
+            }
             SkillWeaponAnim oriAnim = m_currentSkill.m_skillWeaponAnim[i];
             oriAnim.m_skillStartPlayTime = GameRoot.m_gameTime;
             oriAnim.m_isChargeSkill = m_currentSkill.m_chargeSkillType;
@@ -1367,7 +1370,10 @@ public class FightLogic : TortaDorMonoBehaviour
                     if (heroController != null)
                     {
                         GameObject heroTarget = heroController.GetCurTarget();
-                        t.position = heroTarget.transform.position;
+                        if (heroTarget != null)
+                        {
+                            t.position = heroTarget.transform.position;
+                        }
                     }
                     else
                     {
@@ -1745,7 +1751,10 @@ public class FightLogic : TortaDorMonoBehaviour
             {
                 AIController ai = m_currentTrans.GetComponent<AIController>();
                 GameObject curTarget = ai.GetCurTarget();
-                tmpTarget = curTarget.transform;
+                if (curTarget != null)
+                {
+                    tmpTarget = curTarget.transform;
+                }
             }
             else if (this is PVEMonsterController)
             {
@@ -1763,6 +1772,10 @@ public class FightLogic : TortaDorMonoBehaviour
             {
                 tmpTarget = targetTrans;
             }
+        }
+        if (tmpTarget == null)
+        {
+            return;
         }
         switch (type)
         {
@@ -2301,7 +2314,7 @@ public class FightLogic : TortaDorMonoBehaviour
 	
 	protected virtual void InitAttackItemCrtl(AttackItemCtrl atc, float destoryTime = -1.0f, int moveType = 0, int destoryAfterHit = 0, List<int> buffIdList = null, int skillid=0, bool throughResist = false, Creature buffCreature = null, bool isChargeSkillFx = false, float damgeRadius=1)
 	{
-		atc.Init(this, destoryTime, moveType, destoryAfterHit, null, skillid, throughResist, buffCreature, isChargeSkillFx, damgeRadius);
+		atc.Init(this, destoryTime, moveType, destoryAfterHit, buffIdList, skillid, throughResist, buffCreature, isChargeSkillFx, damgeRadius);
 	}
 
     //获取当前共鸣的key防止误判断伤害其他key
