@@ -62,6 +62,7 @@ public class FishChangeController : ObjectChangeController
             DisableOldFish();
             ChangeState(m_currentObject, false);
             InitFishGrod(index);
+            m_fishGrodIndex = index;
             ChangeState(m_currentObject, true);
             UpFishGrodOrWeaponState(m_currentObject);
         }
