@@ -154,17 +154,17 @@ public class FollowCamera : TortaDorMonoBehaviour
         // at 1.2, 1.6 and 2.1 s.
         TimerSys.Instance.AddTimerEventByLeftTime(() =>
         {
-            NGUITools.SetActive(explode1.gameObject, true);
+            if (explode1 != null) NGUITools.SetActive(explode1.gameObject, true);
             TimerSys.Instance.AddTimerEventByLeftTime(() => { StartBoomTime(0.02f, 0.3f); }, 0.2f);
         }, 1f);
         TimerSys.Instance.AddTimerEventByLeftTime(() =>
         {
-            NGUITools.SetActive(explode2.gameObject, true);
+            if (explode2 != null) NGUITools.SetActive(explode2.gameObject, true);
             TimerSys.Instance.AddTimerEventByLeftTime(() => { StartBoomTime(0.02f, 0.3f); }, 0.1f);
         }, 1.5f);
         TimerSys.Instance.AddTimerEventByLeftTime(() =>
         {
-            NGUITools.SetActive(explode3.gameObject, true);
+            if (explode3 != null) NGUITools.SetActive(explode3.gameObject, true);
             TimerSys.Instance.AddTimerEventByLeftTime(() => { StartBoomTime(0.02f, 0.3f); }, 0.1f);
         }, 2f);
 
