@@ -146,7 +146,7 @@ public class FollowComponent : TortaDorMonoBehaviour
 		// it from toggling every frame.
 		if (dis >= m_maxIdleDistance)
 		{
-			ChangeState(EnumCurrentState.ECT_Follow);
+			ChangeToFollow();
 		}
 	}
 
@@ -160,7 +160,7 @@ public class FollowComponent : TortaDorMonoBehaviour
 		float dis = GetDistance();
 		if(dis <= m_minFollowDistance)
 		{
-			ChangeState(EnumCurrentState.ECT_Idle);
+			ChangeToIdle();
 			return;
 		}
 
