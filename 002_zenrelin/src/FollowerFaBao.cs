@@ -30,11 +30,12 @@ public class FollowerFaBao : FollowComponent
     protected override Vector3 GetMoveDir()
     {
         Vector3 nextOffVec = new Vector3();
-        if(m_playerController != null)
+        PlayerController targetController = m_playerController != null ? m_targetGB.GetComponent<PlayerController>() : null;
+        if(targetController != null)
         {
             // Reads the controller from m_targetGB each call, so after a re-target it uses the new
             // target's bonus; 0.98 makes it trail, e.g. 6 × 1.2 × 0.98 ≈ 7.06.
-            nextOffVec = m_followerTrans.TransformDirection(Vector3.forward * m_followSpeed * m_targetGB.GetComponent<PlayerController>().m_creature.m_speedBonus*0.98f); 
+            nextOffVec = m_followerTrans.TransformDirection(Vector3.forward * m_followSpeed * targetController.m_creature.m_speedBonus*0.98f); 
         }
         else
              nextOffVec = m_followerTrans.TransformDirection(Vector3.forward * m_followSpeed * 0.98f);
