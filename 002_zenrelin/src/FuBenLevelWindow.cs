@@ -207,10 +207,11 @@ public class FuBenLevelWindow : WindowRoot
             case "btn_diffcult3":
                 {
                     CDebug.Log("btn_hard clicked");
-                    // No type check here. The key is 3 for either stage type.
-                    if (m_curDiffcult != 3)
+                    // Button 3 maps to key 3, or key 6 on type 2 stages.
+                    int hardKey = (m_curFuBenType == 2) ? 6 : 3;
+                    if (m_curDiffcult != hardKey)
                     {
-                        TouchLevelType(3, true);
+                        TouchLevelType(hardKey, true);
                     }
                     break;
                 }
@@ -617,7 +618,7 @@ public class FuBenLevelWindow : WindowRoot
         SetActive(GetTrans("arrow_root"), false);
 
         // A key that this stage lacks closes the window. That calls InitWindow again with open set
-        // to false, and this method still runs to its end.
+        // to false, and this method then returns.
         if (state != 0)
         {
             if (m_levelDiffList.ContainsKey(state))
@@ -629,6 +630,7 @@ public class FuBenLevelWindow : WindowRoot
                 /// 这里重入
                 InitWindow(false, 0);
                 CDebug.LogError("no diffcult find  - > close window");
+                return;
             }
         }
         else
