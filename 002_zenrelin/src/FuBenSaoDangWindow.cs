@@ -242,13 +242,17 @@ public class FuBenSaoDangWindow : WindowRoot
         {
             // Runs with no drop rows have no row in the list, so they are skipped to keep the
             // index in line with the row being filled.
-            while (m_bHaveCustomList[showCustomResultIndex] == 0 && showCustomResultIndex < m_curSaoDangTimes)
+            while (showCustomResultIndex < m_curSaoDangTimes && m_bHaveCustomList[showCustomResultIndex] == 0)
             {
                 showCustomResultIndex++;
             }
+            if (showCustomResultIndex >= m_curSaoDangTimes)
+            {
+                return;
+            }
 
             ResourceSys rs = GameRoot.GetGameSystem<ResourceSys>();
-            List<tortador.CSItem> items = m_saoDangData[showCustomResultIndex].dropItems;
+            List<tortador.CSItem> items = m_saoDangData[showCustomResultIndex].dropItems.FindAll(x => x.id != 100000);
 
             for (int j = 1; j <= 6; j++)
             {
@@ -426,9 +430,13 @@ public class FuBenSaoDangWindow : WindowRoot
 
             // Runs without hidden monsters have no special row in the list, so they are skipped to
             // reach the run this row belongs to.
-            while (m_bHaveHideList[showSpecialResultIndex] == 0)
+            while (showSpecialResultIndex < m_curSaoDangTimes && m_bHaveHideList[showSpecialResultIndex] == 0)
             {
                 showSpecialResultIndex++;
+            }
+            if (showSpecialResultIndex >= m_curSaoDangTimes)
+            {
+                return;
             }
 
             if (m_bHaveHideList[showSpecialResultIndex] > 0)
@@ -1105,7 +1113,7 @@ public class FuBenSaoDangWindow : WindowRoot
 
             // The run's title background is grown by the height of its drop and hidden rows, so
             // one background spans the whole block.
-            ResetBGSpriteSize(GetTrans("saodang_title_item" + index, true), m_infoScrollViewScale1.y * m_bHaveCustomList[index] + m_infoScrollViewScale2.y * m_bHaveHideList[index]);
+            ResetBGSpriteSizeOriginal(GetTrans("saodang_title_item" + index, true), 80f + m_infoScrollViewScale1.y * m_bHaveCustomList[index] + m_infoScrollViewScale2.y * m_bHaveHideList[index]);
         }
         else
         {
