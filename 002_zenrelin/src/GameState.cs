@@ -385,7 +385,7 @@ public class GameState : BaseGameState
     }
 
     /// <summary>
-    /// Requires LoadingState.m_reqmap and its m_mapItemList to be non-null.
+    /// A null LoadingState.m_reqmap or m_mapItemList counts no monsters.
     /// </summary>
     void CalulateMonsterNum()
     {
@@ -394,7 +394,7 @@ public class GameState : BaseGameState
         // Per-id point counts cover monsters, exceptional monsters and NPCs. Three points with id
         // 5 give list[5] = 3.
         Dictionary<int, int> list = new Dictionary<int, int>();
-        for (int i = 0; i < map.m_mapItemList.Count; i++)
+        for (int i = 0; map != null && map.m_mapItemList != null && i < map.m_mapItemList.Count; i++)
         {
             tools.MapData.ReqMapItem item = map.m_mapItemList[i];
             if (item.m_pointType == (int)PointType.PT_Monster
