@@ -106,6 +106,7 @@ public class GuideTextBoxController : TortaDorMonoBehaviour
 		// the final size, before PlayAnimation shrinks the widget to m_textBoxSpriteSize.
 		SetTextBoxSize();
 
+		gameObject.SetActive(true);
 		StartCoroutine(PlayAnimation());
 	}
 
@@ -123,8 +124,8 @@ public class GuideTextBoxController : TortaDorMonoBehaviour
             tb.alpha = 0;
         }
 
-        // Waits one frame with alpha at 0 before activating, so the box is not shown at full size
-        // and opacity for a frame.
+        // Waits one frame with alpha at 0, so the box is not shown at full size and opacity for a
+        // frame.
         yield return new WaitForEndOfFrame();
 
         gameObject.SetActive(true);
