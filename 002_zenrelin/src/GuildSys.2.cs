@@ -439,7 +439,16 @@ public partial class GuildSys : ISystem {
 			return;
 		}
 		long rid = m_data.m_bootyData[m_bootyIndex].reqRole[index];
-		SendGuildBootyFenReq(itemID, (int)rid, (msg)=>{ OnAllocBooty(itemID); CheckBootyRedPoint(); RefreshBootyApplyWindow(); });
+		SendGuildBootyFenReq(itemID, (int)rid, (msg)=>{ OnAllocBooty(itemID, rid); CheckBootyRedPoint(); RefreshBootyApplyWindow(); });
+	}
+
+	void OnAllocBooty(int itemID, long rid) {
+		for (int i = 0; i < m_data.m_bootyData.Count; ++i) {
+			if (m_data.m_bootyData[i].itemid == itemID) {
+				m_data.m_bootyData[i].reqRole.Remove(rid);
+				return;
+			}
+		}
 	}
 
 	void OnAllocBooty(int itemID) {
@@ -592,6 +601,9 @@ public partial class GuildSys : ISystem {
 					}
 					_chapterNum++;
 				}
+			}
+			else if (_chapterNum > 1 && _level.m_cityIndex > (_chapterNum - 2) * 3 && _level.m_cityIndex <= (_chapterNum - 1) * 3) {
+				_level.m_chapterId = _chapterNum - 1;
 			}
 		}
 		_chapterCitys.Clear();
