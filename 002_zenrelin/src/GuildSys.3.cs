@@ -474,19 +474,18 @@ public partial class GuildSys : ISystem
     public void AddCurLevelCD(int levelID, int leftTime)
     {
         var tempTime = GameRoot.GetGameSystem<TimerSys>().GetCurrentDate();
-        // The cooldown end is stored as seconds since midnight plus the remaining time. For
-        // example, at 23:59:00 with a 120-second limit it stores 86460, which is past one day's
-        // 86400 seconds.
-        var curTime = tempTime.Hour * 60 * 60 + tempTime.Minute * 60 + tempTime.Second + leftTime;
+        // The cooldown end is stored as seconds since 1970-01-01 on the game clock plus the
+        // remaining time, so it stays comparable across midnight.
+        var curTime = (int)(tempTime - new DateTime(1970, 1, 1)).TotalSeconds + leftTime;
         this.AddCDTimeQueue(levelID, curTime);
     }
 
     public bool CheckLevelInCD(int levelID)
     {
         var tempTime = GameRoot.GetGameSystem<TimerSys>().GetCurrentDate();
-        // This compares against seconds since midnight, the same scale AddCurLevelCD stores. The
+        // This compares against seconds since 1970-01-01, the same scale AddCurLevelCD stores. The
         // level counts as in cooldown only while the stored end is still ahead of now.
-        var curTime = tempTime.Hour * 60 * 60 + tempTime.Minute * 60 + tempTime.Second;
+        var curTime = (int)(tempTime - new DateTime(1970, 1, 1)).TotalSeconds;
         if (this.m_CDTimeDic.ContainsKey(levelID))
         {
             if (this.m_CDTimeDic[levelID] - curTime > 0)
@@ -518,7 +517,7 @@ public partial class GuildSys : ISystem
     public int GetCDTimeByLevelID(int LevelID)
     {
         var tempTime = GameRoot.GetGameSystem<TimerSys>().GetCurrentDate();
-        var curTime = tempTime.Hour * 60 * 60 + tempTime.Minute * 60 + tempTime.Second;
+        var curTime = (int)(tempTime - new DateTime(1970, 1, 1)).TotalSeconds;
         // This indexes the dictionary directly and throws if the level has no cooldown entry, so
         // call CheckLevelInCD first. The result is the seconds left, and it is zero or negative
         // once the cooldown has run out.
