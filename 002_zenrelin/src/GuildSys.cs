@@ -419,7 +419,7 @@ public partial class GuildSys : ISystem
 
     private void ShowJoinedGuildUI(bool show = true)
     {
-        this.ShowGuildMenuWindow(true);
+        this.ShowGuildMenuWindow(show);
     }
 
     private void ShowUnJoinedGuildUI(bool show = true)
