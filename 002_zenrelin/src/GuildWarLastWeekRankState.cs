@@ -49,7 +49,7 @@ public class GuildWarLastWeekRankState : BaseGameState {
                     // The leader's avatar id picks the avatar entry, and that entry's prefab is
                     // the model spawned on the podium.
                     zenrelin.ResAvatar eleEntryInfo = GameRoot.GetGameSystem<ResourceSys>().GetEntry<zenrelin.ResAvatarList>(duelResult.result[i].leader.avatar) as zenrelin.ResAvatar;
-                    UnityEngine.GameObject go = (UnityEngine.GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_Hero, eleEntryInfo.prefeb, RessStorgeType.RST_Never, true, false);
+                    UnityEngine.GameObject go = eleEntryInfo == null ? null : (UnityEngine.GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_Hero, eleEntryInfo.prefeb, RessStorgeType.RST_Never, true, false);
                     if (go != null) {
                         UnityEngine.Transform shadow = go.transform.Find("shadow");
                         if (shadow != null) {
