@@ -365,14 +365,13 @@ public class GuildWarWaitRoot : WindowRoot
             // bubble with no UITweener stays listed in m_playerChatDic.
             component.onFinished.Add(new EventDelegate((EventDelegate.Callback) (() =>
             {
-                if (this.m_playerChatDic.ContainsKey(so.GetID()))
+                if (this.m_playerChatDic.ContainsKey(so.GetID()) && (UnityEngine.Object) this.m_playerChatDic[so.GetID()].m_nameTrans == (UnityEngine.Object) playerChatGB.transform)
                     this.m_playerChatDic.Remove(so.GetID());
                 UnityEngine.Object.Destroy((UnityEngine.Object) playerChatGB);
             })));
         }
-        // Dictionary.Add needs the id to be absent. A new bubble for an object can only be added
-        // after that object's previous bubble has finished its tween.
-        this.m_playerChatDic.Add(so.GetID(), new SceneObjectLabel(so, playerChatGB.transform));
+        // A new bubble for an object replaces the tracked entry of that object's previous bubble.
+        this.m_playerChatDic[so.GetID()] = new SceneObjectLabel(so, playerChatGB.transform);
     }
 
     public string ShowChatContent(UnityEngine.Transform trans, string msg)
@@ -463,7 +462,7 @@ public class GuildWarWaitRoot : WindowRoot
                         UnityEngine.Vector2 vector2_4 = NGUIText.CalculatePrintedSize(_2);
                         // The wrapped text breaks a line. The icon goes on the new line, measured
                         // from the text after the first break.
-                        if (_2.Contains("\n"))
+                        if (_2.Contains("\n") && _2.IndexOf("\n") < str1.Length)
                         {
                             vector2_2 = UnityEngine.Vector2.zero;
                             vector2_2.y -= vector2_4.y / 2f;
@@ -685,7 +684,7 @@ public class GuildWarWaitRoot : WindowRoot
         {
             // In guild-war battle, self and own-guild members are shown in one colour, other pets
             // in another, and everyone else in red.
-            if (so.SceneObjectType == SceneObjectType.Self || so.GetGuildName().Equals(GuildSys.Instance.GetGuildName()))
+            if (so.SceneObjectType == SceneObjectType.Self || so.GetGuildName() != null && so.GetGuildName().Equals(GuildSys.Instance.GetGuildName()))
             {
                 TortaDorUITools.SetLabel(this.GetTrans(trans, "uname"), "[f6b202]" + name);
             }
