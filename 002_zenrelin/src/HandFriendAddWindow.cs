@@ -569,9 +569,9 @@ public class HandFriendAddWindow : WindowRoot
     }
     public Transform GetAddBtnForGuide(int index)
     {
-        // The range check uses the invite list, but the row name is looked up using the search-row
+        // The range check uses the search list, and the row name is looked up using the search-row
         // prefix.
-        if (m_friendInviteList == null || index >= m_friendInviteList.Count)
+        if (m_searchList == null || index >= m_searchList.Count)
         {
             return null;
         }
