@@ -219,17 +219,17 @@ public class HandFriendWindow : WindowRoot
                     break;
                 CSPackageBody csBody = new CSPackageBody();
                 csBody.friendsDel = new CSFriendsDel();
-                // The chosen index is stored in a field because the response callback reads it
-                // later. Another row action before the reply arrives changes which entry the
-                // callback uses.
+                // The chosen entry is kept in a local, so the response callback uses the clicked
+                // row even if another row action happens before the reply arrives.
                 m_chooseIndex = int.Parse( parName.Substring( 10 ) );
-                csBody.friendsDel.rid = m_friendList[ m_chooseIndex ].rid;
+                FriendInfo delInfo = m_friendList[ m_chooseIndex ];
+                csBody.friendsDel.rid = delInfo.rid;
                 CNetSys.Instance.SendNetMsg( CS_CMD.CS_LOGIC_CMD_FRIENDS_DEL, csBody, ( msg ) =>
                 {
-                    ShowTips( TextData.GetText(EnumText.ET_DEL_FRIEND_SUCCESS,m_friendList[ m_chooseIndex ].name) );
+                    ShowTips( TextData.GetText(EnumText.ET_DEL_FRIEND_SUCCESS,delInfo.name) );
                     // The list is redrawn only when the local friend data confirms the removal.
                     // The success tip is shown in either case.
-                    if ( FriendSys.getInstance().DelFriend( m_friendList[ m_chooseIndex ].rid ) )
+                    if ( FriendSys.getInstance().DelFriend( delInfo.rid ) )
                     {
                         // The scroll position is kept so the list does not jump back to the top
                         // after a row is deleted.
@@ -253,6 +253,9 @@ public class HandFriendWindow : WindowRoot
                 m_chooseIndex = int.Parse(parName.Substring(10));
                 // The chosen role is recorded for the chat system before the level check.
                 // sendSaveSenfFlowerWindowInfoReq reads the receiver id back from that selection.
+                frientTempItem = gb.transform;
+                while ( frientTempItem != null && frientTempItem.name != parName )
+                    frientTempItem = frientTempItem.parent;
                 HandlePVPInfoWindow.m_id = m_friendList[m_chooseIndex].rid;
                 CRoleInfo tempinfo = new CRoleInfo( m_friendList[ m_chooseIndex ].rid, m_friendList[ m_chooseIndex ].name, m_friendList[ m_chooseIndex ].level, m_friendList[ m_chooseIndex ].avatar, 1, m_friendList[ m_chooseIndex ].vip );
                 CChatSys.Instance.setCurSelectRoleInfoFromOther( tempinfo );
