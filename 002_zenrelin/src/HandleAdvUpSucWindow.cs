@@ -70,6 +70,7 @@ public class HandleAdvUpSucWindow : WindowRoot
             else
             {
                 uISprite = transform.GetComponent<UISprite>();
+                transform.gameObject.SetActive(true);
             }
             // Steps above 5 map to an empty sprite name, leaving the badge blank.
             uISprite.spriteName = this.GetPlusIcon((int)qualityByAdvLevel.y);
@@ -100,6 +101,7 @@ public class HandleAdvUpSucWindow : WindowRoot
             else
             {
                 uISprite2 = transform.GetComponent<UISprite>();
+                transform.gameObject.SetActive(true);
             }
             uISprite2.spriteName = this.GetPlusIcon((int)qualityByAdvLevel2.y);
         }
