@@ -174,6 +174,7 @@ public class HandleCardSelectWindow : TopBarRoot
             // The statics outlive the window, so they are cleared here to stop one caller's hooks
             // firing for the next opener.
             m_okBtnFunc = null;
+            m_cancelFunc = null;
             m_selectLs = null;
             m_okBtnFuncLuaPath = "";
             m_cancelBtnFuncLuaPath = "";
