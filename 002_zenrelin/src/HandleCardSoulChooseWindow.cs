@@ -28,6 +28,8 @@ public class HandleCardSoulChooseWindow : WindowRoot
     Transform m_leftPersonTrans;
     Transform m_rightPersonTrans;
     CDragRotate m_dragRotate;
+    GameObject m_leftPart;
+    GameObject m_rightPart;
     /// <summary>
     /// Starts at 1, so confirming without clicking either side sends the left path.
     /// </summary>
@@ -158,7 +160,12 @@ public class HandleCardSoulChooseWindow : WindowRoot
 
         StartCoroutine(InitCardModel(m_leftTrans));
 
+        if (m_leftPart != null)
+        {
+            Destroy(m_leftPart);
+        }
         GameObject part = (GameObject)Instantiate(GetTrans(m_leftTrans, "fx_xianlianhun").gameObject);
+        m_leftPart = part;
         part.transform.localPosition = new Vector3(-270, -105,0);
         // The effect is scaled by the card's model size divided by 8, so a model size of 4 gives a
         // factor of 0.5.
@@ -184,7 +191,12 @@ public class HandleCardSoulChooseWindow : WindowRoot
 
         StartCoroutine(InitCardModel(m_rightTrans));
 
+        if (m_rightPart != null)
+        {
+            Destroy(m_rightPart);
+        }
         GameObject part = (GameObject)Instantiate(GetTrans(m_rightTrans, "fx_molianhun").gameObject);
+        m_rightPart = part;
         part.transform.localPosition = new Vector3(165, 150, 0);
         WindowRoot.AutoSizeParticle(part, m_currentCard.m_modelSize / 8.0f);
 
@@ -285,13 +297,11 @@ public class HandleCardSoulChooseWindow : WindowRoot
             if(m_uibgLayer == -1)
                 m_uibgLayer = TortaDorWindowMgr.Instance.getUnusedLayer(3, m_currentTrans);
 
-            // Both sides run this coroutine and may reserve layers; the loop waits a frame at a
-            // time until the hero layer and the background layer differ, logging on every frame
-            // they still collide, so the two cameras never render the same layer.
-            while (m_heroLayer == m_uibgLayer)
+            // Both sides run this coroutine and may reserve layers. When the hero layer and the
+            // background layer are the same, this waits one frame-length, logs if they still
+            // collide, and then goes on.
+            if (m_heroLayer == m_uibgLayer)
             {
-                // Waiting one frame's worth of seconds gives the layer bookkeeping a chance to
-                // change one of the two values.
                 yield return new WaitForSeconds(Time.deltaTime);
                 if (m_heroLayer == m_uibgLayer)
                 {
