@@ -275,6 +275,24 @@ public class CardsTests
         });
     }
 
+    // Card 103's soul window opened a second time, after closing it and the card info, shows the card's name again.
+    [Fact]
+    public void SoulWindowReopenedShowsItsCardName()
+    {
+        InMainCity((host, output) =>
+        {
+            for (int open = 1; open <= 2; open++)
+            {
+                host.Run("lua WrapSys.Instance:CCardSys_OpenCardSysWindow()", output);
+                host.Run("click UIRoot/CardSys_ui_window/cardScrollView/ItemParent/103_cardSysItem", output);
+                host.Run("click UIRoot/cardInfo_ui_window/btn_soul", output);
+                Assert.True(HostTests.Wait(host, () => Label("UIRoot/lianhun_ui_window/center/cardName") == "[ffffff]soul 1"), "open " + open + ": " + output);
+                TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.lianhun_ui_window, false);
+                TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.cardInfo_ui_window, false);
+            }
+        });
+    }
+
     // The relation of cards 101 and 102, both owned, is made from its item: one star, one relation made.
     [Fact]
     public void MakingACardRelationGivesItsFirstStar()

@@ -845,8 +845,8 @@ public class HandleCardSoulWindow : TopBarRoot
         // labels of two quick upgrades from mixing.
         StopCoroutine("PlaySoulUpSuccAnim");
         StartCoroutine("PlaySoulUpSuccAnim");
-        // The child name is the literal string shown, not a name built from an index.
-        SetActive(GetTrans(GetTrans(GetTrans(m_bottomIcoRootTrans, "ico_levelm_currentCard.m_wakeUpInputTime - 1"), m_curTypeName), "fx_zhuling_dianran"), true);
+        // The child name is built from the current grade's icon index.
+        SetActive(GetTrans(GetTrans(GetTrans(m_bottomIcoRootTrans, "ico_level" + (m_currentCard.m_soulGrade - 1)), m_curTypeName), "fx_zhuling_dianran"), true);
         // The resource row is refreshed after the card, so that the refresh below uses the new
         // grade's advancedNum.
         m_soulData = CCardSys.Instance.GetResCardSoul(m_currentCard.m_id, m_currentCard.m_soulType, m_currentCard.m_soulGrade);
@@ -1043,10 +1043,9 @@ public class HandleCardSoulWindow : TopBarRoot
             {
                 m_uibgLayer = TortaDorWindowMgr.Instance.getUnusedLayer(3, m_currentTrans);
             }
-            // The hero layer and the background layer each come from getUnusedLayer. While both
-            // hold the same number, this loop keeps yielding one frame-length wait and never
-            // changes either value itself. Only code outside this coroutine could end the loop.
-            while (m_heroLayer == m_uibgLayer)
+            // The hero layer and the background layer each come from getUnusedLayer. When both
+            // hold the same number, this waits one frame-length and then goes on.
+            if (m_heroLayer == m_uibgLayer)
             {
                 yield return new WaitForSeconds(Time.deltaTime);
             }
