@@ -136,6 +136,7 @@ public class HandleEquipAdvUpWindow : WindowRoot
 	private void InitWindowDetail(int state)
 	{
 		m_state = state;
+		RestoreShengJieText();
 		// Both lower label rows are reactivated on every open, because earlier opens may have
 		// hidden them.
 		SetAllActive(GetTrans("LabelWidget2"));
@@ -234,6 +235,22 @@ public class HandleEquipAdvUpWindow : WindowRoot
 			SetActive(m_fxShengJie, true);
 			SetActive(m_fxJueXing, false);
 			break;
+		}
+	}
+
+	/// <summary>
+	/// Puts the cached original texture back on the upgrade-text mesh.
+	/// </summary>
+	private void RestoreShengJieText()
+	{
+		MeshRenderer mesh = m_shengjieTrans.GetComponent<MeshRenderer>();
+		if(mesh != null && m_shengjieText != null)
+		{
+			Material[] mats = mesh.materials;
+			if(mats != null)
+			{
+				mats[0].SetTexture("_MainTex", m_shengjieText);
+			}
 		}
 	}
 
