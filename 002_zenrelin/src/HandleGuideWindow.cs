@@ -17,6 +17,7 @@ public class HandleGuideWindow : WindowRoot
     private Transform m_name;
     private int m_teacherMoveDis = 400;
     private Transform m_skip;
+    private Vector3? m_skipNodePos = null;
     private Transform m_mask;
 
     //直接指引
@@ -316,9 +317,15 @@ public class HandleGuideWindow : WindowRoot
                     || curModuleType == NewPlayerGuideModuleType.Module23)
                 {
                     Transform node = GetTrans(m_skip, "GameObject");
-                    // Each time the skip button is shown for these modules its inner node moves
-                    // down another 100 units, and nothing here moves it back.
-                    node.localPosition = new Vector3(node.localPosition.x, node.localPosition.y - 100, node.localPosition.z);
+                    // For these modules the inner node sits 100 units below its original place.
+                    if (!m_skipNodePos.HasValue)
+                        m_skipNodePos = node.localPosition;
+                    Vector3 basePos = m_skipNodePos.Value;
+                    node.localPosition = new Vector3(basePos.x, basePos.y - 100, basePos.z);
+                }
+                else if (m_skipNodePos.HasValue)
+                {
+                    GetTrans(m_skip, "GameObject").localPosition = m_skipNodePos.Value;
                 }
             }
         }
