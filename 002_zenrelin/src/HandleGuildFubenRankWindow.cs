@@ -197,7 +197,7 @@ public class HandleGuildFubenRankWindow : WindowRoot
         // Converts the stage number into the index of the server list entry with the same mapID.
         // When there is no match it falls back to index 0.
         levelIndex = GetMapId(levelIndex);
-        if (m_guildFuBenRankList[levelIndex] != null)
+        if (levelIndex < m_guildFuBenRankList.Count && m_guildFuBenRankList[levelIndex] != null)
         {
             m_guildSingleLevelRankList = m_guildFuBenRankList[levelIndex].records;
             List<CScrollGet> data = new List<CScrollGet>();
@@ -227,8 +227,8 @@ public class HandleGuildFubenRankWindow : WindowRoot
             SetLabel(GetTrans(trans, "txt_finish_percent"), "[ffe1ad]" + (m_guildSingleLevelRankList[showItemIndex].schedule / 100f) + "%");
             GuildMember temp = GuildSys.Instance.GetMyGuildMemberByRid(m_guildSingleLevelRankList[showItemIndex].rid);
             Transform vipIco = GetTrans(trans, "level");
-            // Assumes every ranked role is still in the player's guild, since temp is dereferenced
-            // without a check.
+            // A ranked role that is no longer in the player's guild gets an empty member (vip 0)
+            // from GetMyGuildMemberByRid, so it shows no VIP icon.
             if (temp.vip > 0)
             {
                 SetActive(vipIco, true);
