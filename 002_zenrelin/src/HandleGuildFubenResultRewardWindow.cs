@@ -270,7 +270,7 @@ public class HandleGuildFubenResultRewardWindow : WindowRoot
             if (!items.ContainsKey(guildReward.id))
                 items.Add(guildReward.id, guildReward);
             else
-                items[guildReward.id].num += guildReward.num;
+                items[guildReward.id] = MergeReward(items[guildReward.id], guildReward.num);
         }
 
         StartCoroutine(showGRewardIconEffect(items));
@@ -331,9 +331,17 @@ public class HandleGuildFubenResultRewardWindow : WindowRoot
             if (!items.ContainsKey(m_curLevel.m_stageRewardList[i].id))
                 items.Add(m_curLevel.m_stageRewardList[i].id, m_curLevel.m_stageRewardList[i]);
             else
-                items[m_curLevel.m_stageRewardList[i].id].num += m_curLevel.m_stageRewardList[i].num;
+                items[m_curLevel.m_stageRewardList[i].id] = MergeReward(items[m_curLevel.m_stageRewardList[i].id], m_curLevel.m_stageRewardList[i].num);
         }
         return items;
+    }
+
+    private GuildReward MergeReward(GuildReward reward, int addNum)
+    {
+        GuildReward merged = new GuildReward();
+        merged.id = reward.id;
+        merged.num = reward.num + addNum;
+        return merged;
     }
 
     /// <summary>
