@@ -162,6 +162,7 @@ public class HandleGuildJoinWindow : WindowRoot
         SetActive(m_btnApply, true);
         SetActive(m_btnapply_Head, false);
         SetActive(m_btnapply_Head2, true);
+        SetLabel(m_joinedInfo, TextData.GetText(textID));
     }
 
     /// <summary>
