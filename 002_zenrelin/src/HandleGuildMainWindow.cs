@@ -202,7 +202,7 @@ public class HandleGuildMainWindow : TopBarRoot
         {
             // The avatar is appended to the head's name so a click can recover it, for example
             // head_3. This assumes the head's base name has no '_' of its own.
-            head.name = head.name + "_" + data.leader_avatar;
+            head.name = head.name.Split('_')[0] + "_" + data.leader_avatar;
         }
     }
 
