@@ -110,12 +110,12 @@ public class HandleGuildShopWindow : TopBarRoot
             Transform shopItemTran = GetTrans(trans, "item_" + j);
             int index = transIndex * 2 + j;
 
-            // Once the data runs out, that cell is hidden and the loop stops. Only cell 1 of the
-            // last row can be left over.
+            // Once the data runs out, each remaining cell is hidden. Usually only cell 1 of the
+            // last row is left over.
             if (data.Count <= index)
             {
                 SetActive(shopItemTran, false);
-                break;
+                continue;
             }
             SetActive(shopItemTran, true);
             ZlpInfo item = data[index];
