@@ -321,7 +321,7 @@ class HandleGuildWarAwardWindow : WindowRoot
 		// table title.
 		if (rank <= 3)
 		{
-			rankTran = GetTrans(trans, "name" + (index + 1));
+			rankTran = GetTrans(trans, "name" + rank);
 			SetActive(rankTran, true);
 		}
 		else
