@@ -476,11 +476,11 @@ public class HandleGuildWarBattleWaitWindow : GuildWarWaitRoot
             {
                 if (x.m_report == null)
                 {
-                    return -1;
+                    return y.m_report == null ? 0 : -1;
                 }
                 else
                 {
-                    return 1;
+                    return y.m_report == null ? 1 : 0;
                 }
             }
             else
