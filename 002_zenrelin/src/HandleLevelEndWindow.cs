@@ -630,6 +630,8 @@ public class HandleLevelEndWindow : WindowRoot
         SetActive(GetTrans(GetTrans("defeat_window"), "drop_root"), true);
         m_windowType = LevelEndWindowType.defeat_window;
         m_showTextNum = 8;
+        m_starDropDic.Clear();
+        m_levelGainGold = 0;
         SaveDropData(msg);
 
         int levelGainExp = msg.exp;
@@ -1640,7 +1642,7 @@ public class HandleLevelEndWindow : WindowRoot
         if (GameState.GetLevelStateType() == GameState.ELevelStateType.Level_PlayerDie
             || GameState.GetLevelStateType() == GameState.ELevelStateType.Level_NPCDie)
         {
-            ShowFail(msg.body.pworldFinishRsp);
+            ShowFail(msg.body.activityFinishRsp);
         }
         else if (GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Complete)
         {
