@@ -84,7 +84,7 @@ public class HandleLotterySecWindow : WindowRoot
         SetLabel(GetTrans(GetTrans("tentimes_card"), "draw_ten"), TextData.GetText(EnumText.ET_LotteryDrawTen));
         SetLabel(GetTrans(GetTrans("tentimes_equip"), "draw_ten"), TextData.GetText(EnumText.ET_LotteryDrawTen));
 
-        SetLabel(GetTrans("draw_one"), TextData.GetText(EnumText.ET_LotteryDrawTen));
+        SetLabel(GetTrans("draw_one"), TextData.GetText(EnumText.ET_LotteryDrawOne));
         SetLabel(GetTrans(GetTrans("tentimes_equip"), "label"), TextData.GetText(EnumText.ET_LotteryDrawEquip));
 
         if (LocalSys.Instance.IsArab || LocalSys.Instance.IsChinaChannel())
