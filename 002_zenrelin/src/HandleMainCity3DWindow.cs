@@ -946,7 +946,7 @@ public class HandleMainCity3DWindow : WindowRoot
 			return;
 
         int childCount = petBtn.childCount;
-        for (int i = 0; i < childCount; i++)
+        for (int i = childCount - 1; i >= 0; i--)
         {
 			Transform childTr = petBtn.GetChild(i);
             if (childTr != null)
