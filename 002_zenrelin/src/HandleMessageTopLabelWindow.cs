@@ -292,13 +292,14 @@ public class HandleMessageTopLabelWindow : WindowRoot
             }
         }
 
-        // The first index of the last non-empty group in dictionary enumeration order wins;
-        // enumeration order is not sort order.
-        foreach (List<int> processMsgLevel in processMsgLevelList.Values)
+        // The first index of the non-empty group with the lowest sort value wins.
+        int selectSort = int.MaxValue;
+        foreach (KeyValuePair<int, List<int>> processMsgLevel in processMsgLevelList)
         {
-            if (processMsgLevel != null && processMsgLevel.Count != 0)
+            if (processMsgLevel.Value != null && processMsgLevel.Value.Count != 0 && processMsgLevel.Key < selectSort)
             {
-                selectSysMsgIndex = processMsgLevel[0];
+                selectSort = processMsgLevel.Key;
+                selectSysMsgIndex = processMsgLevel.Value[0];
             }
         }
 
