@@ -8,6 +8,7 @@ using LuaInterface;
 public class HandleOtherInfoWindow : TopBarRoot
 {
 	private List<int> m_scrollViewLayerList = new List<int>();
+	private int m_shenshouLayer = -1;
 
 	public enum EnumOtherInfoBtnType
 	{
@@ -770,7 +771,7 @@ public class HandleOtherInfoWindow : TopBarRoot
 		// Uses blue instead of gold when the viewed player is in the viewer's own guild.
 		if (GuildSys.Instance.CheckHasJoinGuild() && GuildSys.Instance.getGuildInfo() != null)
 		{
-			if (m_data.base_data.guildName.Equals(GuildSys.Instance.getGuildInfo().name))
+			if (!string.IsNullOrEmpty(m_data.base_data.guildName) && m_data.base_data.guildName.Equals(GuildSys.Instance.getGuildInfo().name))
 			{
 				name_color = "[37c4ff]";
 			}
@@ -778,7 +779,7 @@ public class HandleOtherInfoWindow : TopBarRoot
 
 		//名字
 		Transform otherNameTrans = GetTrans("other_name");
-		SetLabel(otherNameTrans, TortaDorTools.AssembleStr("[ffe1ad]" + m_data.base_data.name, " [f6b202] LV.", m_data.base_data.level, name_color + (m_data.base_data.guildName.Equals("") ? "" : "  <" + m_data.base_data.guildName + ">")));
+		SetLabel(otherNameTrans, TortaDorTools.AssembleStr("[ffe1ad]" + m_data.base_data.name, " [f6b202] LV.", m_data.base_data.level, name_color + (string.IsNullOrEmpty(m_data.base_data.guildName) ? "" : "  <" + m_data.base_data.guildName + ">")));
 
 		if (m_data.base_data.vip == 0)
 		{
@@ -1412,10 +1413,12 @@ public class HandleOtherInfoWindow : TopBarRoot
 
 		//调整摄像机
 		SetActive(GetTrans("constellationRoot"), true);
-		// The beast layer is recorded alongside the scroll view layers so the window can release
-		// it later.
-		int shenshouLayer = TortaDorWindowMgr.Instance.getUnusedLayer(3, m_currentTrans);
-		m_scrollViewLayerList.Add(shenshouLayer);
+		// The beast layer is taken once and kept, as each scroll view keeps its own.
+		if (m_shenshouLayer < 0)
+		{
+			m_shenshouLayer = TortaDorWindowMgr.Instance.getUnusedLayer(3, m_currentTrans);
+		}
+		int shenshouLayer = m_shenshouLayer;
 		SetLayer(GetTrans("constellationRoot"), shenshouLayer);
 		Camera shenshouCamera = GetTrans("shenshou_cam").GetComponent<Camera>();
 		shenshouCamera.cullingMask = 1 << shenshouLayer;
@@ -2243,7 +2246,7 @@ public class HandleOtherInfoWindow : TopBarRoot
     {
         m_wingSingholeDic.Clear();
 
-        if (m_data.data != null && m_data.data.wing.DestinyInfo != null)
+        if (m_data.data != null && m_data.data.wing != null && m_data.data.wing.DestinyInfo != null)
         {
             foreach (var data in m_data.data.wing.DestinyInfo)
             {
@@ -2624,7 +2627,7 @@ public class HandleOtherInfoWindow : TopBarRoot
 	private void RefreshRide()
 	{
 		Transform rideWindowTrans = GetTrans("ride_window");
-		List<horseOne> horses = m_data.data.horses.horses;
+		List<horseOne> horses = m_data.data.horses != null ? m_data.data.horses.horses : null;
 
 		Transform rideRoot = GetTrans("ride_root");
 
