@@ -48,7 +48,7 @@ public class HandlePVPMainWindow : TopBarRoot
         // Compares the rank number of the opponent chosen for the duel with the stored history
         // rank. It reads m_enemyList[m_duelIndex], so it is only meaningful after a duel button
         // has set that index.
-        if (m_enemyList[m_duelIndex].base_data.rank > m_data[0].historyRank)
+        if (m_enemyList[m_duelIndex].base_data.rank < m_data[0].historyRank)
             return true;
         return false;
     }
