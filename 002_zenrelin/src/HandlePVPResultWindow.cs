@@ -215,8 +215,8 @@ public class HandlePVPResultWindow : WindowRoot
             {
                 item = Arenaprize.loseitem;
             }
-            // Buff items are added into that list in place, so the table entry itself changes and
-            // the additions may stack each time this screen is shown.
+            // Buff items are added into that list in place for display, and taken back out once the
+            // rewards have been shown so the table entry keeps its original amounts.
             foreach (CSItem items in buffItems)
             {
                 foreach (zenrelin.Item item2 in item)
@@ -321,6 +321,16 @@ public class HandlePVPResultWindow : WindowRoot
                 {
                     this.SetActive(this.GetTrans("rankNoChange_de"), true);
                     this.SetLabel(this.GetTrans("rankNoChange_de"), TextData.GetText(61805));
+                }
+            }
+            foreach (CSItem items in buffItems)
+            {
+                foreach (zenrelin.Item item2 in item)
+                {
+                    if (item2.id == items.id)
+                    {
+                        item2.num -= items.num;
+                    }
                 }
             }
         }
