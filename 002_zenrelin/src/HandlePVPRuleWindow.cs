@@ -284,13 +284,12 @@ public class HandlePVPRuleWindow : WindowRoot
 		}
 		else
 		{			
-			// The label text follows the names as they stand: when topBaeID and lowBaeID are
-			// adjacent thresholds, the single rank topBaeID.rank is shown. Otherwise a range from
-			// lowBaeID.rank + 1 to topBaeID.rank is shown, or only nowRank when no threshold is at
-			// or above the rank.
-			if(topBaeID.rank - lowBaeID.rank == 1)
+			// When topBaeID and lowBaeID are adjacent thresholds, the single rank lowBaeID.rank is
+			// shown. Otherwise a range from topBaeID.rank + 1 to lowBaeID.rank is shown, or only
+			// nowRank when no threshold is at or above the rank.
+			if(lowBaeID.rank - topBaeID.rank == 1)
 			{
-				myrank = TextData.GetText(EnumText.ET_RTPVP_DownTip1,topBaeID.rank.ToString());
+				myrank = TextData.GetText(EnumText.ET_RTPVP_DownTip1,lowBaeID.rank.ToString());
 			}
 			else
 			{
@@ -300,7 +299,7 @@ public class HandlePVPRuleWindow : WindowRoot
 				}
 				else
 				{
-					myrank = TextData.GetText(EnumText.ET_RTPVP_DownTip2, (lowBaeID.rank+1).ToString(), topBaeID.rank.ToString());
+					myrank = TextData.GetText(EnumText.ET_RTPVP_DownTip2, (topBaeID.rank+1).ToString(), lowBaeID.rank.ToString());
 				}
 			}
 
@@ -519,15 +518,15 @@ public class HandlePVPRuleWindow : WindowRoot
             int lowRank = 0;
             int topRank = 1073741824;
             ResBattlePrize prize = null;
-            // Type 3 thresholds: topRank is the smallest threshold strictly above myRank, and
-            // lowRank is the largest at or below it. A rank equal to a threshold counts as low
-            // here, unlike the type 1 scan above.
+            // Type 3 thresholds: topRank is the smallest threshold at or above myRank, and
+            // lowRank is the largest below it. A rank equal to a threshold counts as top
+            // here, like the type 1 scan above.
             foreach (KeyValuePair<object, ProtoBuf.IExtensible> kvp in battleList)
             {
                 prize = kvp.Value as ResBattlePrize;
                 if (prize.ID.type == 3)
                 {
-                    if (myRank < prize.ID.rank)
+                    if (myRank <= prize.ID.rank)
                     {
                         if (topRank > prize.ID.rank)
                             topRank = prize.ID.rank;
@@ -607,7 +606,7 @@ public class HandlePVPRuleWindow : WindowRoot
         for (int i = 0; i < 3; i++)
         {
             Transform item = GetTrans(rootTrans, "award_icon_" + i);
-            if (i < list_prize.prizeitem.Count && list_prize.prizeitem[i].id != 0)
+            if (list_prize != null && i < list_prize.prizeitem.Count && list_prize.prizeitem[i].id != 0)
             {
                 SetActive(item,true);
                 ResItem res = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(list_prize.prizeitem[i].id) as ResItem;
