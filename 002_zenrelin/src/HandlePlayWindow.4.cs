@@ -66,8 +66,12 @@ public partial class HandlePlayWindow : WindowRoot
                 Transform child1 = TortaDorUITools.GetTrans(root1, index.ToString());
                 if (child1 != null)
                 {
-                    // No branch here reactivates a pip that was hidden earlier. The energy root is
-                    // reactivated above, but child pips are not.
+                    // A pip within the total is reactivated here, since an earlier refresh may
+                    // have hidden it.
+                    if (index <= SkillBuffData.m_totalConsumeTime - 1)
+                    {
+                        SetActive(child1, true);
+                    }
                     if (index > SkillBuffData.m_currentConsumeTime - 1)
                     {
                         SetActive(TortaDorUITools.GetTrans(child1, "on"), false);
