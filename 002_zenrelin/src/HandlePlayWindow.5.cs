@@ -603,10 +603,14 @@ public partial class HandlePlayWindow : WindowRoot
         {
             return;
         }
-        if (m_targetHP < m_currentHP)
+        if (Time.timeScale <= 0f)
+        {
+            // While the game is paused the shown value holds where it is.
+        }
+        else if (m_targetHP < m_currentHP)
         {
             // Dividing by Time.timeScale keeps the drain speed the same in real time during slow
-            // motion or speed-up. If timeScale is zero this division has no finite result.
+            // motion or speed-up.
             m_currentHP -= ((Time.deltaTime * m_currentSpeed) / Time.timeScale);
             SetBossHP();
         }
