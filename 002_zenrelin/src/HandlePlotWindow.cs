@@ -370,7 +370,7 @@ public class HandlePlotWindow : WindowRoot
             default:
                 dialogTrans = GetTrans("dialog1");
                 SetAllActive(GetTrans("dialog1"));
-                SetLabel(GetTrans(dialogTrans, "label_name"), m_monster.name);
+                SetLabel(GetTrans(dialogTrans, "label_name"), m_monster != null ? m_monster.name : "");
                 SetActive(GetTrans("dialog0"), false);
                 break;
         }
