@@ -396,11 +396,12 @@ public class HandlePriceBagWindow : WindowRoot
         SetActive(GetTrans("txt_online_time"), false);
 
         // RMBReward falls through to here from the default branch. It gets its own button text and
-        // stops at the null m_bagData check below.
+        // stops here.
         if (m_state == WindowType.RMBReward)
         {
             SetActive(GetTrans("okbtn"), true);
             SetLabel(GetTrans("okbtn"), TextData.GetText(7213));
+            return;
         }
 
         if (m_bagData == null)
