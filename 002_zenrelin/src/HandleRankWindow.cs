@@ -200,10 +200,9 @@ public class HandleRankWindow : TopBarRoot
         // This must run before InitBtnGroup. ItemShowNew reads m_showStatesList to label and name
         // each tab button.
         InitShowStatesList();
-        // The tab count is the number of EnumBtnGroup names minus one. InitBtnGroup asks the
-        // scroll view for that many items, and ItemShowNew fills only the first
-        // m_showStatesList.Count of them.
-        m_btnGroupCount = System.Enum.GetNames(typeof(EnumBtnGroup)).Length - 1;
+        // The tab count is the number of visible tabs in m_showStatesList. InitBtnGroup asks the
+        // scroll view for that many items, and ItemShowNew fills each of them.
+        m_btnGroupCount = m_showStatesList.Count;
 
         //标签组的item
         m_btnGroupScrollItem = ResourceMgr.InitAsset(RessType.RT_UIItem, m_btnGroupScrollItemName,
@@ -500,8 +499,6 @@ public class HandleRankWindow : TopBarRoot
 
     private void ItemShowNew(Transform trans, int key_index, int index)
     {        
-        // The scroll view may ask for more items than there are visible tabs. Those extra items
-        // keep their old name and label.
         if (index < m_showStatesList.Count)
         {
             trans.gameObject.name = index + "_" + m_btnGroupScrollItemName;
