@@ -249,8 +249,10 @@ public class HandleSaoDangMainWindow : WindowRoot
         int type = (int)GameRoot.GetGameSystem<CMoneyActivitySys>().getSaoDangActivityType();
         int activityFightTimeByType = GameRoot.GetGameSystem<CMoneyActivitySys>().getActivityFightTimeByType(m_saoDangActivityType);
         int saoDangDiamondNeed = GameRoot.GetGameSystem<CMoneyActivitySys>().getSaoDangDiamondNeed(m_saoDangActivityType);
-        // The diamond check looks only at ticket 40064, whichever activity type is shown.
-        if (PackSys.CreateInstance().GetItemByID(40064).num <= 0)
+        // The diamond check looks at the sweep ticket of the shown type: 40063 for gold, exp and
+        // equip, 40064 otherwise.
+        int ticketID = (m_saoDangActivityType == ActivityType.Activity_Gold || m_saoDangActivityType == ActivityType.Activity_Exp || m_saoDangActivityType == ActivityType.Activity_Equip) ? 40063 : 40064;
+        if (PackSys.CreateInstance().GetItemByID(ticketID).num <= 0)
         {
             int num = activityFightTimeByType * saoDangDiamondNeed;
             if (num > PackSys.CreateInstance().GetDiamond())
