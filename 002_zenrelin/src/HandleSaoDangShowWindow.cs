@@ -83,8 +83,7 @@ public class HandleSaoDangShowWindow : WindowRoot
         else
         {
             // Closing always fires the static callback once and then clears it. The team-dungeon
-            // auto-close timer also calls it before InitWindow(false), and because that path
-            // clears it here, the callback runs only once.
+            // auto-close timer relies on this path to fire it, so the callback runs only once.
             if (m_CallBack != null)
             {
                 m_CallBack();
@@ -739,7 +738,7 @@ public class HandleSaoDangShowWindow : WindowRoot
 
             SetLabel(GetTrans(GetTrans(trans, "drop1"), "txt_num"), result * multTime);
 
-            // shenwang accumulates without multTime. The total row shows the plain sum, while gold
+            // shenwang accumulates without multTime. The total row applies multTime to the sum, while gold
             // and diamond get the factor and multiplier there instead.
             shenwang += result;//统计神望
 
@@ -780,7 +779,7 @@ public class HandleSaoDangShowWindow : WindowRoot
                 SetSprite(GetTrans(GetTrans(trans, "drop" + showIndex), "icon_drop"), res_item_shenwang.icon);
                 SetItemQulity(GetTrans(GetTrans(trans, "drop" + showIndex), "square_quality"), res_item_shenwang);
                 InitToolShowItem(GetTrans(trans, "drop" + showIndex), res_item_shenwang, false, m_scrollView);
-                SetLabel(GetTrans(GetTrans(trans, "drop" + showIndex), "txt_num"), shenwang);
+                SetLabel(GetTrans(GetTrans(trans, "drop" + showIndex), "txt_num"), shenwang * multTime);
 
                 m_needToolTipTouchTransList.Add(GetTrans(trans, "drop" + showIndex));
 
@@ -935,8 +934,8 @@ public class HandleSaoDangShowWindow : WindowRoot
                     TimerSys.Instance.AddTimerEventByLeftTime(() =>
                     {
                         //如果回调窗口的话激活回调函数，并将回调函数置空
-                        m_CallBack();
-                        InitWindow(false);
+                        if (m_CallBack != null)
+                            InitWindow(false);
                         m_CallBack = null;
                     }, 4f);
                 }
@@ -1021,8 +1020,8 @@ public class HandleSaoDangShowWindow : WindowRoot
                 TimerSys.Instance.AddTimerEventByLeftTime(() =>
                 {
                     //如果回调窗口的话激活回调函数，并将回调函数置空
-                    m_CallBack();
-                    InitWindow(false);
+                    if (m_CallBack != null)
+                        InitWindow(false);
                     m_CallBack = null;
                 }, 4f);
             }
