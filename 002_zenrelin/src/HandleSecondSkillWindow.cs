@@ -1427,14 +1427,14 @@ public class HandleSecondSkillWindow : TopBarRoot
 			this.RefreshRight();
 			this.PopUnlockWindow(skill.m_id, msg.body.SkillAdvRsp.lev);
 			GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_AttackCombatValueChange, null, null);
-			// This success branch reads SkillLevUpRsp rather than SkillAdvRsp for the guide
+			// This success branch passes the skill id and the SkillAdvRsp level to the guide
 			// trigger.
 			if (NewPlayerGuideSys.Instance.IsNeedTrigger(NewPlayerGuideConditionType.SkillLevelUp))
 			{
 				NewPlayerGuideSys.Instance.Trigger(NewPlayerGuideConditionType.SkillLevelUp, new string[]
 				{
-					msg.body.SkillLevUpRsp.id.ToString(),
-					msg.body.SkillLevUpRsp.lev.ToString()
+					skill.m_id.ToString(),
+					msg.body.SkillAdvRsp.lev.ToString()
 				});
 			}
 		}, true, new NetMsgSpecialFailCallBack(this.HandleError), true, false, null, false);
