@@ -792,7 +792,7 @@ public class HandleStarUpSucWindow : WindowRoot
 
     private void InitPetPP()
     {
-        // pNewText and allText line up by index. pTransText is filled from its first row onward as
+        // pNewText and allText line up by index. pTransText is filled from its second row onward as
         // stats change, so a row's name does not always match the stat shown in it.
         string[] pNewText =
         {
@@ -832,7 +832,7 @@ public class HandleStarUpSucWindow : WindowRoot
             (int) (newLevelScore - oldLevelScore));
 
         // count moves on only for stats whose value changed. Unused rows are hidden further down.
-        int count = 0;
+        int count = 1;
         for (int i = 0; i < pNewText.Length; i++)
         {
             double oldNum = 0;
