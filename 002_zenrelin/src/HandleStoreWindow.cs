@@ -583,6 +583,7 @@ public class HandleStoreWindow : TopBarRoot
                 {
                     SetLabel(GetTrans(cut, "discount2"), item.m_discount.ToString());
                 }
+                SetLabel(GetTrans(cut, "discount2"), showDiscount);
             }
         }
         else if (item.m_item.discount > 0)
