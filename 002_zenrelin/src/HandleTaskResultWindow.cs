@@ -598,6 +598,8 @@ public class HandleTaskResultWindow : WindowRoot
                 {
                     ResourceSys _resSys = GameRoot.GetGameSystem<ResourceSys>();
                     ResItem item = (ResItem)_resSys.GetEntry<ResItemsList>(m_reward_data.m_itemList[i].m_id);
+                    if (item == null)
+                        continue;
                     if (delTime <= m_duration)
                     {
                         int itemNum = m_reward_data.m_itemList[i].m_num + (int)((delTime / 0.5f) * m_reward_data.m_itemList[i].m_addNum);
