@@ -416,11 +416,35 @@ public class HandleTaskWindow : TopBarRoot
             SetActive(GetTrans("checkin"), false);
             SetActive(GetTrans("helpBtn"), false);
 
+            // On the reward tab, the monthly-card task, and the other card task in overseas
+            // builds, are still listed as expired when they are on this tab and neither finished
+            // nor accepted.
+            if (m_state == 3)
+            {
+                if (!m_data[0].finished.Contains(TaskSys.Instance.m_yuekaTaskID)
+                    && !TaskSys.Instance.AcceptTaskContainsID(TaskSys.Instance.m_yuekaTaskID)
+                    && IsTaskStateRight(TaskSys.Instance.m_yuekaTaskID))
+                {
+                    overTimeTask.Add(TaskSys.Instance.m_yuekaTaskID);
+                    taskOverNum++;
+                }
+
+                // The m_chaoZhiKaTaskID task is added here only in overseas builds.
+                if ((LocalSys.Instance.IsOverSea() || LocalSys.Instance.IsHuaWeiOverSea())
+                    && !m_data[0].finished.Contains(TaskSys.Instance.m_chaoZhiKaTaskID)
+                    && !TaskSys.Instance.AcceptTaskContainsID(TaskSys.Instance.m_chaoZhiKaTaskID)
+                    && IsTaskStateRight(TaskSys.Instance.m_chaoZhiKaTaskID))
+                {
+                    overTimeTask.Add(TaskSys.Instance.m_chaoZhiKaTaskID);
+                    taskOverNum++;
+                }
+            }
+
             // The card list only grows. When it is already big enough, the existing cards are
             // reset and the extra ones are hidden below.
-            if (m_taskTransList == null || m_taskTransList.Count < taskFinNum + taskAccNum)
+            if (m_taskTransList == null || m_taskTransList.Count < taskFinNum + taskAccNum + taskOverNum)
             {
-                m_taskTransList = m_taskScrollView.GetScrollView(taskFinNum + taskAccNum, true, 5);
+                m_taskTransList = m_taskScrollView.GetScrollView(taskFinNum + taskAccNum + taskOverNum, true, 5);
             }
             else
             {
@@ -431,28 +455,7 @@ public class HandleTaskWindow : TopBarRoot
             {
                 SelfAdaptItem(m_taskTransList[i], (int)m_taskScrollSize.x);
 
-                SetActive(m_taskTransList[i], i < taskFinNum + taskAccNum);
-            }
-
-            // On the reward tab, the monthly-card task, and the other card task in overseas
-            // builds, are still listed as expired when they are neither finished nor accepted.
-            if (m_state == 3)
-            {
-                if (!m_data[0].finished.Contains(TaskSys.Instance.m_yuekaTaskID)
-                    && !TaskSys.Instance.AcceptTaskContainsID(TaskSys.Instance.m_yuekaTaskID))
-                {
-                    overTimeTask.Add(TaskSys.Instance.m_yuekaTaskID);
-                    taskOverNum++;
-                }
-
-                // The m_chaoZhiKaTaskID task is added here only in overseas builds.
-                if ((LocalSys.Instance.IsOverSea() || LocalSys.Instance.IsHuaWeiOverSea())
-                    && !m_data[0].finished.Contains(TaskSys.Instance.m_chaoZhiKaTaskID)
-                    && !TaskSys.Instance.AcceptTaskContainsID(TaskSys.Instance.m_chaoZhiKaTaskID))
-                {
-                    overTimeTask.Add(TaskSys.Instance.m_chaoZhiKaTaskID);
-                    taskOverNum++;
-                }
+                SetActive(m_taskTransList[i], i < taskFinNum + taskAccNum + taskOverNum);
             }
         }
         else if (m_state == 2)
