@@ -194,6 +194,7 @@ class HandleWeaponSelectPriceBag : WindowRoot {
 			CSPackageBody body = new CSPackageBody();
 			body.bagComposeReq = new CSBagComposeReq();
 			body.bagComposeReq.id = m_selectItem.ID;			
+			int composeInd = m_selectInd;
 			CS_CMD cmd = CS_CMD.CS_LOGIC_CMD_BAG_COMPOSE;		
 			SendNetRequest(cmd, body,new NetMsgCallBack((msg) => {
 				WindowRoot WeaponListWin = TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.pack_ui_window);
@@ -203,7 +204,10 @@ class HandleWeaponSelectPriceBag : WindowRoot {
 					TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pack_ui_window, true, WeaponListWin.m_selfOpenState);
 				}
 				EventMgr.AddEvent(EEventType.UI_Msg_RefreshWeaponWindow, null, null);
+				int curInd = m_selectInd;
+				m_selectInd = composeInd;
 				DoSelectWeapon(flag);
+				m_selectInd = curInd;
 			}));					
 			return;
 		}
