@@ -796,10 +796,15 @@ public class HandleWorldBossWaitWindow : WindowRoot
         // shorten tempMsg.
         while (msgIsContainOfEmotionId(tempMsg))
         {
-            // This assumes every emotion id starts with "/e". If an id did not, IndexOf would
-            // never match firstEmotionId, tempMsg would never shrink and the while loop would
-            // never end.
-            int firstEmotionId = tempMsg.IndexOf("/e");
+            // Finds the earliest position of any emotion id still in tempMsg, so the id found at
+            // that position always shortens tempMsg.
+            int firstEmotionId = -1;
+            for (int j = 0; j < m_emotionIdList.Count; j++)
+            {
+                int idIndex = tempMsg.IndexOf(m_emotionIdList[j]);
+                if (idIndex >= 0 && (firstEmotionId < 0 || idIndex < firstEmotionId))
+                    firstEmotionId = idIndex;
+            }
             for (int i = 0; i < m_emotionIdList.Count; i++)
             {
                 string item = m_emotionIdList[i];
@@ -827,10 +832,10 @@ public class HandleWorldBossWaitWindow : WindowRoot
                         string tempStr;
                         NGUIText.WrapText(computeString + awayCompeteStr, out tempStr, true);
                         Vector2 tempCapSize = NGUIText.CalculatePrintedSize(tempStr);
-                        // If the text up to and including the rest of the message wraps, the icon
-                        // is placed on the second line. Its x is the printed width of the part of
-                        // computeString after the first wrap point.
-                        if (tempStr.Contains("\n"))
+                        // If the text up to and including the rest of the message wraps within
+                        // computeString, the icon is placed on the second line. Its x is the
+                        // printed width of the part of computeString after the first wrap point.
+                        if (tempStr.Contains("\n") && tempStr.IndexOf("\n") < computeString.Length)
                         {
                             offset = Vector2.zero;
                             offset.y = offset.y - tempCapSize.y / 2;
