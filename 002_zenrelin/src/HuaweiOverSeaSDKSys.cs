@@ -36,8 +36,8 @@ public class HuaweiOverSeaSDKSys : MonoBehaviour
 	private Thread m_inithread;
 
 	/// <summary>
-	/// Created with new instead of being added to a GameObject, so StartCoroutine in Init needs an
-	/// instance that Unity has attached.
+	/// Added to its own GameObject, so StartCoroutine in Init runs on an instance that Unity has
+	/// attached.
 	/// </summary>
 	public static HuaweiOverSeaSDKSys Instance
 	{
@@ -45,7 +45,9 @@ public class HuaweiOverSeaSDKSys : MonoBehaviour
 		{
 			if (_instance == null)
 			{
-				_instance = new HuaweiOverSeaSDKSys();
+				GameObject go = new GameObject("HuaweiOverSeaSDKSys");
+				Object.DontDestroyOnLoad(go);
+				_instance = go.AddComponent<HuaweiOverSeaSDKSys>();
 			}
 			return _instance;
 		}
