@@ -386,10 +386,9 @@ public class InputControllerSys : ISystem
             }
             else
             {
-                // Releasing any other button while a charged skill is active sends the Skill2
-                // release. This means the key used to charge may be a different key from the one
-                // released.
-                if (m_isChargeSkillStart)
+                // Releasing the Skill2 key while a charged skill is active sends the Skill2
+                // release.
+                if (m_isChargeSkillStart && name == m_skill2String)
                 {
                     HandleOpertate(GetResInputControllerByID(Skill2_OperateID), false);
                 }
