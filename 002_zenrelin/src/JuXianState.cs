@@ -29,8 +29,7 @@ public class JuXianState : BaseGameState {
         // language.
         if (LocalSys.Instance.IsSMT() || LocalSys.Instance.IsHuaWeiOverSea() || LocalSys.Instance.IsOverSeaEN(TortadorVersion.Instance.GetCurrentSdkPlatform()) || LocalSys.Instance.Language == EnumLocalLanguage.tr || LocalSys.Instance.Language == EnumLocalLanguage.ru) {
             var lang = MultilingualSys.Instance.GetLang();
-            UnityEngine.GameObject currentPabang = new UnityEngine.GameObject("JXZ_pabang");
-            UnityEngine.GameObject temp = UnityEngine.GameObject.Find(currentPabang.name);
+            UnityEngine.GameObject temp = UnityEngine.GameObject.Find("JXZ_pabang");
             if (temp != null) {
                 // The asset name ends with the lower-cased language enum name, so each supported
                 // language needs a matching map element asset.
