@@ -1143,11 +1143,19 @@ public class JuXianZhuangWindow : WindowRoot
 		Vector2 finalXYpos = Vector2.zero;
 
 		int localSymbolCount = 0;
-		// Emotions are processed left to right. Each pass matches the id that starts at the first
-		// "/e", then cuts the message after that id, so the loop ends once no id remains.
+		// Emotions are processed left to right. Each pass matches the id that starts earliest in
+		// the text, then cuts the message after that id, so the loop ends once no id remains.
 		while(msgIsContainOfEmotionId(dataSourceStr))
 		{
-			int firstSplitSymbolIndex = dataSourceStr.IndexOf("/e");
+			int firstSplitSymbolIndex = -1;
+			for(int k = 0; k < m_emotionIdList.Count; k++)
+			{
+				int idIndex = dataSourceStr.IndexOf(m_emotionIdList[k]);
+				if(idIndex >= 0 && (firstSplitSymbolIndex < 0 || idIndex < firstSplitSymbolIndex))
+				{
+					firstSplitSymbolIndex = idIndex;
+				}
+			}
 
 			for(int j = 0; j < m_emotionIdList.Count; j++)
 			{
@@ -1155,9 +1163,8 @@ public class JuXianZhuangWindow : WindowRoot
 				int curEmoteIdIndex = dataSourceStr.IndexOf(emotionIdStr);
 
 
-				// An id matches only when it starts exactly at the first "/e". If no id starts
-				// there, dataSourceStr does not shrink and the while condition is checked again on
-				// the same string.
+				// An id matches only when it starts exactly at the earliest id position found
+				// above.
 				if(firstSplitSymbolIndex == curEmoteIdIndex)
 				{
 
@@ -1190,9 +1197,10 @@ public class JuXianZhuangWindow : WindowRoot
 						Vector2 size = NGUIText.CalculatePrintedSize(outputStr);
 
 						finalXYpos = Vector2.zero;
-						// When the text wraps, x is measured from the part of checkStr after the
-						// first line break, and y is moved down by half the printed height.
-						if(outputStr.Contains("\n")) //换行
+						// When the text wraps within checkStr, x is measured from the part of
+						// checkStr after the first line break, and y is moved down by half the
+						// printed height.
+						if(outputStr.Contains("\n") && outputStr.IndexOf("\n") < checkStr.Length) //换行
 						{
 							finalXYpos = Vector2.zero;
 							finalXYpos.y = finalXYpos.y - size.y/2;
