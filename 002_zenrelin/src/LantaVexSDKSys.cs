@@ -181,6 +181,7 @@ public class LantaVexSDKSys
                 WindowRoot.ShowTips(TextData.GetText(6));
                 GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.PlayerLoginFail, null, null);
                 TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.wait_ui_window, false);
+                return;
             }
             JsonData data = JsonMapper.ToObject(txt);
             if (TortaDorTools.JsonDataContainsKey(data, "s") && data["s"].ToString() == "4000"
@@ -598,7 +599,7 @@ public class LantaVexSDKSys
         }
         public string GetParams()
         {
-            return string.Format("&{0}={1}", m_name, m_value);
+            return string.Format("&{0}={1}", m_name, Uri.EscapeDataString(m_value ?? ""));
         }
     }
 }
