@@ -251,6 +251,9 @@ public class LoadingState : BaseGameState {
             }
             TortaDorTools.LogCampTime("Init Sys");
         }
+        while (!asyncOperation.isDone) {
+            yield return new UnityEngine.WaitForEndOfFrame();
+        }
         _m_loadSceneComplete = true;
         // Set to exactly 1, since the 0.05 steps can leave the value above 1.
         m_progressValue = 1f;
