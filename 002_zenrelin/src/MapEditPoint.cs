@@ -412,6 +412,7 @@ public class MapEditPoint : MonoBehaviour
 			{
 				// For doors m_level is read as a doorType; unknown values fall back to the plain
 				// door model.
+				if (m_viewGB != null) DestroyImmediate(m_viewGB);
 				switch((doorType)m_level)
 				{
 					case doorType.Door:
@@ -453,6 +454,7 @@ public class MapEditPoint : MonoBehaviour
                 {
                     this.m_name = "DynamicBarrier";
                     // An unlisted barrier type loads no model but still returns true.
+                    if (m_viewGB != null) DestroyImmediate(m_viewGB);
                     switch ((DynamicBarrierType)m_level)
                     {
                         case DynamicBarrierType.normal:
@@ -500,6 +502,7 @@ public class MapEditPoint : MonoBehaviour
                 }
             case PointType.PT_Crow:
                 {
+                    if (m_viewGB != null) DestroyImmediate(m_viewGB);
                     m_viewGB = LoadView("Prefab/MapElement/npc@wuya");
                     this.m_name = "Crow";
 
@@ -561,6 +564,7 @@ public class MapEditPoint : MonoBehaviour
 				}
             case PointType.PT_TrapTriggerBox:
                 {
+                    if (m_viewGB != null) DestroyImmediate(m_viewGB);
                     m_viewGB = LoadView("Prefab/MapElement/TrapTriggerBox");
                     this.m_name = "TrapTriggerBox";
                     UpdateGroup();
@@ -586,6 +590,7 @@ public class MapEditPoint : MonoBehaviour
                 }
             case PointType.PT_CutSceneDoor:
                 {
+                    if (m_viewGB != null) DestroyImmediate(m_viewGB);
                     m_viewGB = LoadView("Prefab/MapElement/CutSceneDoor");
                     this.m_name = "CutSceneTriggerDoor_" + _m_pass + "_" + m_batch + "_" + m_cutSceneBatch;
                     UpdateGroup();
@@ -620,6 +625,7 @@ public class MapEditPoint : MonoBehaviour
                 }
             case PointType.PT_NPCPassDoor://跨关的NPC的门
                 {
+                    if (m_viewGB != null) DestroyImmediate(m_viewGB);
                     m_viewGB = LoadView("Prefab/MapElement/Door");
                     this.m_name = "NPCPassDoor";
                     UpdateGroup();
@@ -693,9 +699,8 @@ public class MapEditPoint : MonoBehaviour
                 }
             case PointType.PT_Portal:
 			{
-					// Refuses an id already in the registry, including this portal's own entry, so
-					// the rebuild fails when only other fields changed.
-					if(m_portalDic.ContainsKey(_m_id))
+					// Refuses an id already registered to another portal.
+					if(m_portalDic.ContainsKey(_m_id) && m_portalDic[_m_id] != transform)
 					{
 						return false;
 					}
@@ -726,6 +731,7 @@ public class MapEditPoint : MonoBehaviour
              case PointType.PT_RTPVPSafeAreaDoor:
 				{
                     m_name = "SafeAreaDoor_" + m_id;
+					if (m_viewGB != null) DestroyImmediate(m_viewGB);
 					m_viewGB = LoadView("Prefab/MapElement/RTPVP_DOOR");
 					UpdateGroup();
 					return true;
@@ -738,6 +744,7 @@ public class MapEditPoint : MonoBehaviour
             case PointType.PT_AreaColider:
 				{
                     m_name = "AreaColider" + m_id;
+                    if (m_viewGB != null) DestroyImmediate(m_viewGB);
                     m_viewGB = LoadView("Prefab/MapElement/Area_Colider");
                     UpdateGroup();
                     return true;
@@ -758,6 +765,7 @@ public class MapEditPoint : MonoBehaviour
 					{
 						return false;
 					}
+					if (m_viewGB != null) DestroyImmediate(m_viewGB);
 					m_viewGB = LoadView("Prefab/MapElement/" + resPve.doormodel);
 					UpdateGroup();
 					return true;
@@ -769,6 +777,7 @@ public class MapEditPoint : MonoBehaviour
 					{
 						return false;
 					}
+					if (m_viewGB != null) DestroyImmediate(m_viewGB);
 					m_viewGB = LoadView("Prefab/MapElement/" + resPve.waitDoor);
 					m_name = "PveTeamWaitDoor_" + m_id;
 					UpdateGroup();
