@@ -7,6 +7,8 @@ public class MoneyActivityLoseWindow : WindowRoot {
 
 	List<int> smallIndex = new List<int>();
 
+	Vector3[] m_btnPos;
+
 	string card = "btn";
 
 	CMoneyActivitySys.CMoneyActivityItem m_activityInfo;
@@ -87,6 +89,15 @@ public class MoneyActivityLoseWindow : WindowRoot {
 			SetActive (GetTrans ("btn3"), true);
 			SetActive (GetTrans ("loseLabel"), false);
 			smallIndex = FindLowFightSys (showNum);
+			if (m_btnPos == null) {
+				m_btnPos = new Vector3[showNum];
+				for (int i = 1; i <= showNum; ++i) {
+					m_btnPos [i - 1] = GetTrans (card + i).localPosition;
+				}
+			}
+			for (int i = 1; i <= showNum; ++i) {
+				GetTrans (card + i).localPosition = m_btnPos [i - 1];
+			}
 			// Cards are filled from btn1 upward, so smallIndex[i - 1] feeds btn i; the go1..go3
 			// click cases rely on this same index order.
 			for (int i = 1; i <= smallIndex.Count; ++i) {
@@ -107,6 +118,10 @@ public class MoneyActivityLoseWindow : WindowRoot {
 				Vector3 temp = GetTrans ("btn1").localPosition;
 				temp.x = -temp.x;
 				GetTrans ("btn2").localPosition = temp;
+				SetActive (GetTrans ("btn3"), false);
+			} else if (smallIndex.Count == 0) {
+				SetActive (GetTrans ("btn1"), false);
+				SetActive (GetTrans ("btn2"), false);
 				SetActive (GetTrans ("btn3"), false);
 			}
 
