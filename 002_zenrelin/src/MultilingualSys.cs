@@ -28,6 +28,7 @@ public class MultilingualSys : MonoBehaviour
     private static MultilingualSys _instance = null;
 
     private string m_localSetPath = "";
+    private bool m_langChosen = false;
     private Dictionary<string, LangEnum> m_emDic = new Dictionary<string, LangEnum>();
 
     /// <summary>
@@ -207,6 +208,7 @@ public class MultilingualSys : MonoBehaviour
 
     private void SwitchLang(LangEnum la, bool isSwitch = false)
     {
+        m_langChosen = true;
         if (m_curLang != la)
         {
             SetLang(la);
@@ -254,7 +256,7 @@ public class MultilingualSys : MonoBehaviour
         }
         // A language that is already set, from the saved file or an earlier choice, wins over the
         // device language.
-        if (m_curLang == LangEnum.None)
+        if (!m_langChosen)
         {
             SwitchLang(m_mechineLang, false);
         }
