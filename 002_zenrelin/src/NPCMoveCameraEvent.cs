@@ -115,6 +115,12 @@ public class NPCMoveCameraEvent : TortaDorMonoBehaviour
         }
     }
 
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+        EventSys.Instance.RemoveHander(this);
+    }
+
     void Reset()
     {
         m_animator.Play("idle");
