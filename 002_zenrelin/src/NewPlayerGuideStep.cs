@@ -80,10 +80,13 @@ public class NewPlayerGuideStep
 				}
 				else
 				{
-					// Both lookups are dereferenced without a null check, so a missing entry for
-					// m_preID or the execute ID throws here.
+					// A missing entry for m_preID or the execute ID adds no default condition.
 					zenrelin.ResGuideStepCondition resGuideStepCondition1 = m_resSys.GetEntry<zenrelin.ResGuideStepConditionList >(m_preID) as zenrelin.ResGuideStepCondition;
 					zenrelin.ResGuideStepCondition resGuideStepCondition2 = m_resSys.GetEntry<zenrelin.ResGuideStepConditionList >(m_execute.m_ID) as zenrelin.ResGuideStepCondition;
+					if (NullUtil.IsNull(resGuideStepCondition1) || NullUtil.IsNull(resGuideStepCondition2))
+					{
+						return;
+					}
 					// When the previous step's condition shares window params 3 and 6 with this
 					// step's execute entry, the step waits for the click on the previous step's
 					// button. Otherwise it waits for the target window to open.
