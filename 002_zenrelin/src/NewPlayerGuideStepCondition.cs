@@ -317,7 +317,7 @@ public class NewPlayerGuideStepConditionClickButton : NewPlayerGuideStepConditio
             bg = NewPlayerGuideSys.Instance.GetSpecialBtn(m_ID, 2);
             if (bg.IsNull())
                 return false;
-            return npgtd.GetStringParam(0) == bg.name;
+            return !npgtd.IsNull() && npgtd.GetStringParam(0) == bg.name;
         }
 
         // With no click trigger of this type, this step never passes.
