@@ -13,12 +13,12 @@ public class NewPlayerGuideStepConditionEquipCardEquipment : NewPlayerGuideStepC
             return CheckParam();
         }
 
-        // With event data, "1" in slot 0 compares one parameter, and "2" in slot 1 compares two.
+        // With event data, "1" in slot 0 compares one parameter, and "2" in slot 0 compares two.
         if (npgtd.GetStringParam(0).Equals("1"))
         {
             return CheckParam(npgtd, 0);
         }
-        else if (npgtd.GetStringParam(1).Equals("2"))
+        else if (npgtd.GetStringParam(0).Equals("2"))
         {
             return CheckParam(npgtd, 0, 1);
         }
