@@ -322,8 +322,8 @@ public class NewPlayerGuideStepExecution : NewPlayerGuideStepConditionData
     public bool IsNeedAddItem()
     {
         // Items are added only in mode 1 with both parameters 9 and 10 set.
-        if (GetIntParam(0) == 1 && !GetStringParam(9).Equals("")
-            && !GetStringParam(10).Equals(""))
+        if (GetIntParam(0) == 1 && !string.IsNullOrEmpty(GetStringParam(9))
+            && !string.IsNullOrEmpty(GetStringParam(10)))
         {
             return true;
         }
