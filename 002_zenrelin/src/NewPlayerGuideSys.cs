@@ -781,9 +781,9 @@ public class NewPlayerGuideSys : ISystem
                 NewPlayerGuideModule npgm = new NewPlayerGuideModule();
 
                 int preExecuteID = 0;
-                if (i != 0)
+                if (preStepModules.Count > 0)
                 {
-                    preExecuteID = preStepModules[i - 1].m_step.GetExecuteID();
+                    preExecuteID = preStepModules[preStepModules.Count - 1].m_step.GetExecuteID();
                 }
 
                 npgm.Init(GetPreStepModule(rgID.ModuleID, preGuideStepID), preExecuteID);
@@ -900,10 +900,10 @@ public class NewPlayerGuideSys : ISystem
                 {
                     m = new NewPlayerGuideModule();
                     int preExecuteID = 0;
-                    if(i != 0)
+                    if(modules.Count > 0)
                     {
                         // The previous step's execute ID is chained in, same as in SetPreSteps.
-                        preExecuteID = modules[i - 1].m_step.GetExecuteID();
+                        preExecuteID = modules[modules.Count - 1].m_step.GetExecuteID();
                     }
                     m.Init(datas[i].ID, preExecuteID);
                     modules.Add(m);
@@ -1518,6 +1518,7 @@ public class NewPlayerGuideSys : ISystem
             },
             () =>
             {
+                m_isWaitAddItem = false;
             },
             false,
             false,
