@@ -371,7 +371,7 @@ public class NpcAIController : AIController
 				ChooseMoveStyle(0f, 360f);
 			}
 		}
-		else
+		else if (m_attackTarget != null)
 		{
 			// For a non-enemy hit, the range is measured to the current target.
 			float distance2 = GetDistance(m_currentTrans.position, m_attackTarget.transform.position);
