@@ -546,9 +546,9 @@ public class CommonObjectChangeController
                 }
             }
 
-            // The search is on the character root, not on BannerPos, so this matches only direct
-            // children of the root with that name. Banners created below are put under BannerPos.
-            Transform addedBannerTrans = transform.Find(bannerName);
+            // The search is on BannerPos, where banners created below are put, so an existing
+            // banner with that name is reused.
+            Transform addedBannerTrans = parent.Find(bannerName);
             if (addedBannerTrans != null)
             {
                 bannerGO = addedBannerTrans.gameObject;
@@ -558,6 +558,8 @@ public class CommonObjectChangeController
                 bannerGO = ResourceMgr.GetInstantiateAsset(RessType.RT_Banner, bannerName, RessStorgeType.RST_Never, true, false) as GameObject;
                 if (bannerGO != null)
                 {
+                    // Named after the banner, not "(Clone)", so the search above finds it again.
+                    bannerGO.name = bannerName;
                     bannerGO.layer = LayerMask.NameToLayer("Player");
                     Transform trans = bannerGO.transform;
                     trans.parent = parent;
