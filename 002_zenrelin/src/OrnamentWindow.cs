@@ -125,7 +125,7 @@ public class OrnamentWindow : WindowRoot
 		for (int i = 0; i < 6; i++)
 		{
 			Weapon weaponByID = WeaponSys.CreateInstance().GetWeaponByID(roleEquipByType[i].ID.equip);
-			Transform trans = GetTrans("equip" + (weaponByID.ID.equip - 1000));
+			Transform trans = GetTrans("equip" + (roleEquipByType[i].ID.equip - 1000));
 			if (weaponByID != null && m_weapon != null && m_weapon.ID.equip == weaponByID.ID.equip)
 			{
 				SetActive(GetTrans(trans, "chose"), active: true);
@@ -207,7 +207,7 @@ public class OrnamentWindow : WindowRoot
 			SetActive(GetTrans(trans, "icon"), active: true);
 			SetActive(GetTrans(trans, "redPoint"), active: false);
 			SetColor(GetTrans(trans, "icon"), new Color(0f, 0f, 0f, 0.5f));
-			SetSprite(GetTrans(trans, "icon"), weaponByID.icon);
+			SetSprite(GetTrans(trans, "icon"), roleEquipByType[i].icon);
 		}
 		SetLabel(GetTrans("zdl_value"), "1");
 	}
@@ -297,7 +297,7 @@ public class OrnamentWindow : WindowRoot
 			}
 			// Preview of the next level, used for the "after" stats and the level gate. The equip
 			// id stays the same and only the level goes up by one.
-			Weapon weapon = Weapon.CreateInstance(m_weapon.ID.equip, m_weapon.ID.level + 1);
+			Weapon weapon = Weapon.CreateInstance(m_weapon.ID.equip, m_weapon.ID.level + 1) ?? m_weapon;
 			if (weapon.level <= CAccMgr.Instance.Level)
 			{
 				SetGray(GetTrans("btn_jinjie_final"), isGray: false);
@@ -338,7 +338,7 @@ public class OrnamentWindow : WindowRoot
 				SetLabel(GetTrans("need_level_label"), TextData.GetText(1779, weapon.openLevel.ToString()));
 				SetGray(GetTrans("btn_jinjie_final"), isGray: false);
 			}
-			GetEquiProperty(m_weapon, weapon, GetTrans("jinjie"));
+			GetEquiProperty(m_weapon, (weapon != m_weapon) ? weapon : null, GetTrans("jinjie"));
 			SetSprite(GetTrans(trans2, "icon"), weapon.icon);
 			SetQulity(GetTrans(trans2, "quality"), weapon.qualityid);
 			return;
@@ -727,7 +727,7 @@ public class OrnamentWindow : WindowRoot
 			}
 			Transform trans = GetTrans("equip" + (roleEquipByType[i].ID.equip - 1000));
 			// Moves the "chose" highlight onto the newly selected slot and off the other five.
-			if (m_weapon.ID.equip == weapon2.ID.equip)
+			if (m_weapon != null && weapon2 != null && m_weapon.ID.equip == weapon2.ID.equip)
 			{
 				SetActive(GetTrans(trans, "chose"), active: true);
 			}
@@ -890,7 +890,7 @@ public class OrnamentWindow : WindowRoot
 		for (int i = m_weapon.ID.level; i >= 0; i++)
 		{
 			weapon = Weapon.CreateInstance(m_weapon.ID.equip, i);
-			if (weapon.item.Count > 0)
+			if (weapon == null || weapon.item.Count > 0)
 			{
 				break;
 			}
