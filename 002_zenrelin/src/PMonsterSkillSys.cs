@@ -404,11 +404,10 @@ public class PMonsterSkillSys : ISystem
         foreach (PSkillTree tree in m_weaponList) {
             if (tree.m_id == weapon) {
                 foreach (PPSkill skill in tree.m_skillList) {
-                    // Stops at the first empty slot, so skills after an empty slot in the same
-                    // tree are never found.
+                    // Skips empty slots and keeps searching the rest of the tree.
                     if (skill.data == null)
                     {
-                        return null;
+                        continue;
                     }
                     else if (skill.data.m_key == key)
                     {
