@@ -419,7 +419,7 @@ public class PSkillSys : ISystem
 	{
 		// For each of the eight keys this picks the lowest skill id in the weapon's combo list, or
 		// the first one found in skill_list. QTE looks in the list for weapon 0. Only when the
-		// owned list m_weaponList is used are missing skills still added, at level 0.
+		// owned list m_weaponList is used are skills missing from both still added, at level 0.
 		for (int idx = 0; idx < 8; ++idx)
 		{
 			if (idx > 5 && (is_parryDodgeInit || is_skip_parrydodge))
@@ -479,7 +479,8 @@ public class PSkillSys : ISystem
 
                 // If the list has no combos and skill_tree is m_weaponList, combo can still be
                 // null here. So every key used must have at least one entry.
-                if (isfound || skill_tree == m_weaponList)
+                PSkillTree owned = skill_tree == m_weaponList ? GetPSkillTreeByID(weapon) : null;
+                if (isfound || (skill_tree == m_weaponList && (idx >= 6 || owned == null || owned.m_skillList[idx].data == null)))
                 {
 					if (level != -1)
 						for (int i = 0; i < skill_tree.Count; i++)
@@ -587,10 +588,9 @@ public class PSkillSys : ISystem
 			{
 				foreach (var s in w.m_skillList)
 				{
-					// Stops at the first empty slot, so skills after an empty slot are never
-					// found.
+					// Skips empty slots and keeps searching the rest of the tree.
 					if (s.data == null)
-						return null;
+						continue;
 					if (s.data.m_key == key)
 						return s.data;
 				}
