@@ -410,14 +410,19 @@ public class PVEDataManager
                 {
                     int resID = GetCurGuardResID();
                     var lvInfo = GetCurLevelInfo();
-                    MonsterData md = new MonsterData(resID, lvInfo.Gurd.level, lvInfo.Gurd.mainlandDifficulty);
                     if (lvInfo != null)
                     {
+                        MonsterData md = new MonsterData(resID, lvInfo.Gurd.level, lvInfo.Gurd.mainlandDifficulty);
                         md.m_maxHP.m_totalValue = lvInfo.GurdBlood;
+                        // The guard total is four times one guard's HP, with GurdBlood used as that HP
+                        // when level data exists.
+                        cWbData = new WorldBossSys.CWbRank(m_realTimeRankDic[type][i], i + 1, 4 * md.m_maxHP.m_totalValue);
                     }
-                    // The guard total is four times one guard's HP, with GurdBlood used as that HP
-                    // when level data exists.
-                    cWbData = new WorldBossSys.CWbRank(m_realTimeRankDic[type][i], i + 1, 4 * md.m_maxHP.m_totalValue);
+                    else
+                    {
+                        // Without level data the guard total is unknown and given as 0.
+                        cWbData = new WorldBossSys.CWbRank(m_realTimeRankDic[type][i], i + 1, 0);
+                    }
                 }
                 rankLs.Add(cWbData);
             }
