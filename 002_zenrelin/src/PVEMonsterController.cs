@@ -74,14 +74,14 @@ public class PVEMonsterController : FightLogic
         {
             return false;
         }
-        // These level states force Idle but do not block behaviour: the method still goes on to
-        // the QTE check and can return true.
+        // These level states force Idle and block behaviour.
         if (GameState.GetLevelStateType() == GameState.ELevelStateType.Level_MonsterStandBy ||
             GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Pause ||
             GameState.GetLevelStateType() == GameState.ELevelStateType.Level_PlayerDie ||
             GameState.GetLevelStateType() == GameState.ELevelStateType.Level_TimeOver)
         {
             m_creature.CreatureState = Creature.CreatureGameState.CGS_Idle;
+            return false;
         }
         // This check comes after the level-state check, so a creature forced to Idle above never
         // fails it.
@@ -385,10 +385,9 @@ public class PVEMonsterController : FightLogic
                         if (dis < (radius + radius1))
                         {
                             Vector3 dir = m_currentTrans.position - colliders[i].transform.position;
-                            // dir is not normalised, so the push is dir times the overlap; e.g.
-                            // with radii 0.5 and 0.5 at 0.6 apart the overlap is 0.4 and the push
-                            // is 0.24 units.
-                            m_currentTrans.position = m_currentTrans.position + dir * (radius + radius1 - dis);
+                            // dir is normalised, so the push equals the overlap; e.g. with radii
+                            // 0.5 and 0.5 at 0.6 apart the overlap and the push are 0.4 units.
+                            m_currentTrans.position = m_currentTrans.position + dir.normalized * (radius + radius1 - dis);
                         }
                     }
                 }
