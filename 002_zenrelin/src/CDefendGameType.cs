@@ -95,6 +95,7 @@ public class CDefendGameType : CBaseGameType
 					GameRoot.GetGameSystem<EventSys>();
 					setCurrentState(1, m_state.pass + 1);
 					m_ApearNext = true;
+					m_FinishLoading = true;
 					m_curMonsterBornTime = GameRoot.m_gameTime;
 					return;
 				}

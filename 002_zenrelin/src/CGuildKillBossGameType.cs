@@ -77,6 +77,7 @@ public class CGuildKillBossGameType : CBaseGameType {
                GameRoot.GetGameSystem<EventSys>();
                setCurrentState(bat, m_state.pass + 1);
                m_ApearNext = true;
+               m_FinishLoading = true;
                m_curMonsterBornTime = GameRoot.m_gameTime;
             }
          } else {
