@@ -280,7 +280,7 @@ public class WeaponChangeController : ObjectChangeController
 
                     // The animation type is taken from the table model name, not the avatar
                     // override. "knife_80" gives type "knife".
-                    controlType = weapon.m_tableData.model[0].Split('_');
+                    controlType = weapon.m_tableData.model.Count > 0 ? weapon.m_tableData.model[0].Split('_') : controlType;
                     HideWeaponEffect(greaveObj);
                     // Prefabs are built hidden; ChangeWeaponActive or ChangeState shows them
                     // later.
