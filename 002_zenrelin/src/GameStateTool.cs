@@ -543,7 +543,7 @@ public class GameStateTool
 
             // The portal script sits on whichever object carries the collider, which may be a
             // child of the prefab.
-            CPortal portal = TortaDorTools.GetOrAddComponent<CPortal>( obj.GetComponent<Collider>().gameObject );
+            CPortal portal = TortaDorTools.GetOrAddComponent<CPortal>( obj.GetComponentInChildren<Collider>(true).gameObject );
 			portal.Init(item.m_portalData, 1.0f, item.m_pass, item.m_level);
 
             // Portals with a target are handed to the system of the current game mode; in the team
@@ -2379,7 +2379,7 @@ public class GameStateTool
 			// Map id 0 is the waiting door; any other id is a portal registered under that id.
 			if(mapRes.ID == 0)
 			{
-				CPveTeamWaitDoor waitDoor = TortaDorTools.GetOrAddComponent<CPveTeamWaitDoor>(obj.GetComponent<Collider>().gameObject);
+				CPveTeamWaitDoor waitDoor = TortaDorTools.GetOrAddComponent<CPveTeamWaitDoor>(obj.GetComponentInChildren<Collider>(true).gameObject);
 				if(GameState.GetGameType() == GameType.TYPE_PveTeam)
 				{
 					CPveTeamRuningMap.Instance.AddChangMapPortal(waitDoor);
@@ -2387,7 +2387,7 @@ public class GameStateTool
 			}
 			else
 			{
-				CPortal portal = TortaDorTools.GetOrAddComponent<CPortal>(obj.GetComponent<Collider>().gameObject);
+				CPortal portal = TortaDorTools.GetOrAddComponent<CPortal>(obj.GetComponentInChildren<Collider>(true).gameObject);
 				portal.Init(item.m_portalData, 1.0f, item.m_pass, item.m_level);
 				if(GameState.GetGameType() == GameType.TYPE_PveTeam)
 				{
