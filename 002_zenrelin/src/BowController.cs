@@ -22,6 +22,11 @@ public class BowController : MonoBehaviour
         Init();
     }
 
+    void OnDestroy()
+    {
+        EventSys.Instance.RemoveHander(this);
+    }
+
     public void Init()
     {
         // All child particles stay paused until something plays them.
