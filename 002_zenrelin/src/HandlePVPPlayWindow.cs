@@ -909,15 +909,14 @@ public class HandlePVPPlayWindow : WindowRoot
 
     void UpdateHP(bool change_flag = false)
     {
-        if(m_selfCurrHpBg > m_selfTargetHpBg)
+        if(m_selfCurrHpBg > m_selfTargetHpBg && Time.timeScale > 0f)
         {
             // The step is divided by the time scale so the trailing bar drains at the same
-            // real-time rate during slow motion. A time scale of zero makes this step infinite or
-            // NaN.
+            // real-time rate during slow motion; while paused the bars hold.
             m_selfCurrHpBg -= Time.deltaTime * m_selfCurrSpeed / Time.timeScale;
             SetFillSprite(GetTrans("HPBgValue_self"), m_selfCurrHpBg);
         }
-        if(m_enemyCurrHpBg > m_enemyTargetHpBg)
+        if(m_enemyCurrHpBg > m_enemyTargetHpBg && Time.timeScale > 0f)
         {
             m_enemyCurrHpBg -= Time.deltaTime * m_enemyCurrSpeed / Time.timeScale;
             SetFillSprite(GetTrans("HPBgValue_enemy"), m_enemyCurrHpBg);
