@@ -883,7 +883,7 @@ public class HandleCardInfoWindow : TopBarRoot
             {
                 m_uibgLayer = TortaDorWindowMgr.Instance.getUnusedLayer(EnumMaterialsLayer.EML_ui, m_currentTrans);
             }
-            while (m_heroLayer == m_uibgLayer)
+            if (m_heroLayer == m_uibgLayer)
             {
                 yield return new WaitForSeconds(Time.deltaTime);
             }
@@ -1800,6 +1800,11 @@ public class HandleCardInfoWindow : TopBarRoot
                         SetLabel(GetTrans(trans, "labelNo"), "[ffe1ad]" + TextData.GetText(400004));
                     }
                     transIndex = transIndex + 1;
+                }
+                else
+                {
+                    m_copyIDls.RemoveAt(i);
+                    i--;
                 }
             }
         }
