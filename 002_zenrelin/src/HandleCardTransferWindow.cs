@@ -462,9 +462,9 @@ public class HandleCardTransferWindow : WindowRoot
             TortaDorTools.GetOrAddComponent<UIPanel>(tUIBGRoot.gameObject);
             if (m_uibgLayer == -1)
                 m_uibgLayer = TortaDorWindowMgr.Instance.getUnusedLayer((int)ConstantsLayer.EqTip, this.m_currentTrans);
-            // Both layers come from the same pool, so the coroutine waits a frame at a time until
-            // they differ; the model and background must not share a camera mask.
-            while (m_heroLayer == m_uibgLayer)
+            // Both layers come from the same pool; when they are the same, the coroutine waits
+            // one frame-length and then goes on.
+            if (m_heroLayer == m_uibgLayer)
                 yield return new WaitForSeconds(Time.deltaTime);
             if (m_heroLayer == m_uibgLayer)
                 GameRoot.GetGameSystem<CNetSys>().SendImportantLog(string.Format("CardInfo Bug BGLayer and heroLayer is {0}, {1}", m_heroLayer.ToString(),

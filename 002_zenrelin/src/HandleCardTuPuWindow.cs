@@ -447,10 +447,9 @@ public class HandleCardTuPuWindow : WindowRoot
 			if (m_uibgLayer == -1)
 				m_uibgLayer = TortaDorWindowMgr.Instance.getUnusedLayer(3, m_currentTrans, null);
 
-			// Both layers come from the same allocator and may collide; this loop waits a frame at
-			// a time until they differ. Nothing inside it reassigns either field, so the loop only
-			// ends if they already differ when it is reached.
-			while (m_heroLayer == m_uibgLayer)
+			// Both layers come from the same allocator and may collide; when they do, this waits
+			// one frame-length and then goes on.
+			if (m_heroLayer == m_uibgLayer)
 				yield return new WaitForSeconds(Time.deltaTime);
 
 			Transform bgCamera = GetTrans (uiRoot, "bgCamera");

@@ -749,9 +749,9 @@ public class HandleCardWakeUpWindow : TopBarRoot
             if (m_uibgLayer == -1)
                 m_uibgLayer = TortaDorWindowMgr.Instance.getUnusedLayer(3, m_currentTrans);
 
-            // This waits frame by frame until the background layer differs from the hero layer, so
-            // that each camera draws only its own layer.
-            while (m_heroLayer == m_uibgLayer)
+            // When the background layer is the same as the hero layer, this waits one frame-length
+            // and then goes on.
+            if (m_heroLayer == m_uibgLayer)
             {
                 yield return new WaitForSeconds(Time.deltaTime);
             }
