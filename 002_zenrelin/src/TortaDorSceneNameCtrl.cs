@@ -125,7 +125,7 @@ public class TortaDorSceneNameCtrl
             tween.onFinished.Clear();
             tween.onFinished.Add(new EventDelegate(delegate()
             {
-                if (m_playerChatDic.ContainsKey(so.GetID()))
+                if (m_playerChatDic.ContainsKey(so.GetID()) && m_playerChatDic[so.GetID()].m_nameTrans == playerChatGB.transform)
                 {
                     m_playerChatDic.Remove(so.GetID());
                 }
@@ -134,9 +134,8 @@ public class TortaDorSceneNameCtrl
         }
 
         SceneObjectLabel labelInfo = new SceneObjectLabel(so, playerChatGB.transform);
-        // Dictionary.Add throws if this object already has a live bubble, because the entry is
-        // only removed when the tween finishes.
-        m_playerChatDic.Add(so.GetID(), labelInfo);
+        // A new bubble for an object replaces the tracked entry of that object's previous bubble.
+        m_playerChatDic[so.GetID()] = labelInfo;
         
     }
     /// <summary>
@@ -204,9 +203,14 @@ public class TortaDorSceneNameCtrl
         // The loop consumes one emoticon per pass, always the earliest one in the remaining text.
         while (msgIsContainOfEmotionId(remainString))
         {
-            // Every emoticon code is taken to start with "/e". The code that starts at that
-            // position is the one handled in this pass.
-            int emotionFirstIndex = remainString.IndexOf("/e");
+            // The code that starts earliest in the remaining text is the one handled in this pass.
+            int emotionFirstIndex = -1;
+            for (int i = 0; i < m_emotionIdList.Count; i++)
+            {
+                int idIndex = remainString.IndexOf(m_emotionIdList[i]);
+                if (idIndex >= 0 && (emotionFirstIndex < 0 || idIndex < emotionFirstIndex))
+                    emotionFirstIndex = idIndex;
+            }
             for (int i = 0; i < m_emotionIdList.Count; i++)
             {
                 string emotionStr = (String)m_emotionIdList[i];
@@ -235,7 +239,7 @@ public class TortaDorSceneNameCtrl
                         labelWholearySize = NGUIText.CalculatePrintedSize(itisnotUsed);
                         
                         //判断是不是换行
-                        if (itisnotUsed.Contains("\n"))
+                        if (itisnotUsed.Contains("\n") && itisnotUsed.IndexOf("\n") < strTypeOfEnd.Length)
                         {
                         	currentPos = Vector2.zero;
 							currentPos.y = currentPos.y - labelWholearySize.y / 2 + 15;
