@@ -846,7 +846,7 @@ public class CChatSys : ISystem
 			int currentDateTime = GameRoot.GetGameSystem<TimerSys>().GetCurrentDateTime();
 			
 			// Type-2 announcements that have already ended are discarded on arrival.
-			if (newMsg.m_gmMsg.interval > 0 && newMsg.m_gmMsg.time_end > currentDateTime)
+			if (newMsg.m_gmMsg.time_end > currentDateTime)
 			{
 				m_gmSystemMsgLisg.Add(new CGMMessageItem(newMsg.m_gmMsg, 0, newMsg.m_msgId));
 			}
@@ -857,11 +857,6 @@ public class CChatSys : ISystem
 
 	public void AddSystemGMMsgItem(tortador.GMMessage msg, int msgId = 0)
 	{
-		// A zero interval is kept out of the division in UpdateGMMessage.
-		if (msg.interval <= 0)
-		{
-			return;
-		}
 		m_gmSystemMsgLisg.Add(new CGMMessageItem(msg, msgId ,0));
 	}
 	
@@ -1343,10 +1338,10 @@ public class CChatSys : ISystem
 			var deleteList = new List<CGMMessageItem>();
 			for (int i = 0; i < m_gmSystemMsgLisg.Count; i++)
 			{
-				// Only announcements inside [time_begin, time_end] are scheduled. Ones past
-				// time_end are collected, then removed after the loop so the list is not changed
-				// while it is being walked.
-				if (m_gmSystemMsgLisg[i].m_msg.time_end >= currentDateTime && currentDateTime >= m_gmSystemMsgLisg[i].m_msg.time_begin)
+				// Only announcements with an interval, inside [time_begin, time_end], are scheduled.
+				// Ones past time_end are collected, then removed after the loop so the list is not
+				// changed while it is being walked.
+				if (m_gmSystemMsgLisg[i].m_msg.interval > 0 && m_gmSystemMsgLisg[i].m_msg.time_end >= currentDateTime && currentDateTime >= m_gmSystemMsgLisg[i].m_msg.time_begin)
 				{
 					// On first sight, m_lastTime is aligned to the most recent interval boundary
 					// and nothing is shown yet. For example, begin 1000, interval 30, now 1075
