@@ -25,7 +25,7 @@ public class PVPAIController : PlayerController
         
 		base.Start();
 
-		m_delay = Random.Range(0, 1);
+		m_delay = Random.Range(0f, 1f);
 
 		m_startTime = GameRoot.m_gameTime;
 
@@ -182,7 +182,7 @@ public class PVPAIController : PlayerController
 			return;
 		} else {
 			m_startTime = GameRoot.m_gameTime;
-			m_delay = Random.Range(0, 1);
+			m_delay = Random.Range(0f, 1f);
 		}
 
 		//随机选择技能
