@@ -282,6 +282,11 @@ public class PVPSys : ISystem
     {
         var avatarid = m_enemyList[m_duelIndex].base_data.avtar;
         ResAvatar serverdata = (ResAvatar)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResAvatarList>(avatarid);
+        if (serverdata == null)
+        {
+            //为空时默认给为男性
+            return 1;
+        }
         return serverdata.sex;
     }
 
