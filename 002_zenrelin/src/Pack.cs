@@ -103,7 +103,7 @@ public class PackSys
 	
 	public int GetItemCount()
 	{
-		return m_packItemList.Count - 1;
+		return m_packItemList.Count;
 	}
 	
 	public List<tortador.BagItem> GetBagItemList()
