@@ -120,9 +120,8 @@ public class PackInfoWindow : WindowRoot
                 map curEntry = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResMapList>(m_copyIDLs[i]) as map;
                 if (curEntry == null)
                 {
-                    // m_index counts map ids with no map entry; the click handler adds it to the
-                    // frame number to find the id, so entries skipped here shift every later frame
-                    // by one.
+                    // m_index counts map ids with no map entry; the click handler skips such ids
+                    // when it maps a frame number back to its id.
                     m_index++;
                     i++;
                     continue;
@@ -369,6 +368,20 @@ public class PackInfoWindow : WindowRoot
         SetLabelVN("btn_go/label_go", 189028);
     }
 
+    private int GetCopyIndexByFrame(int frame)
+    {
+        int t = 0;
+        for (int k = 0; k < m_copyIDLs.Count; k++)
+        {
+            if ((GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResMapList>(m_copyIDLs[k]) as map) == null)
+                continue;
+            t++;
+            if (t == frame)
+                return k;
+        }
+        return -1;
+    }
+
     //按钮回调
     protected override void HandleWidgetClick(GameObject gb)
     {
@@ -397,13 +410,17 @@ public class PackInfoWindow : WindowRoot
             case "frame":
                 {
                     // The frame number comes from the last character of the object name, so only
-                    // frame1 to frame9 parse correctly; adding m_index - 1 maps it back to
-                    // m_copyIDLs, which stays valid only while skipped entries come before shown
-                    // ones.
+                    // frame1 to frame9 parse correctly; it is mapped back to m_copyIDLs by counting
+                    // the ids that have a map entry.
                     int i = int.Parse(gb.name.Substring(gb.name.Length - 1));
+                    int idx = GetCopyIndexByFrame(i);
+                    if (idx < 0)
+                    {
+                        return;
+                    }
 
                     // 传送
-                    if (!CFuBenSys.Instance.checkLevelCanFightByLevelId(m_copyIDLs[i + m_index - 1]))
+                    if (!CFuBenSys.Instance.checkLevelCanFightByLevelId(m_copyIDLs[idx]))
                     {
                         return;
                     }
@@ -412,7 +429,7 @@ public class PackInfoWindow : WindowRoot
                     // The wanted-item id in CFuBenSys is reset before the stage window opens on
                     // the chosen map id.
                     obj.restWantItemID();
-                    TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.fuben_ui_window, true, m_copyIDLs[i + m_index - 1]);
+                    TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.fuben_ui_window, true, m_copyIDLs[idx]);
                 }
                 break;
             case "btn_go":
