@@ -33,6 +33,17 @@ public class ServerRecordTests
             host.Run("click UIRoot/SaleItem__ui_window/btn_sell", output);
             Assert.True(HostTests.Wait(host, () => pack.GetMoney() == 50050), output.ToString());
             Assert.Equal(4, pack.GetItemByID(600001).num);
+
+            // The last cell of all the items chosen, the equipment tab, with fewer, shows its first.
+            System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            WindowRoot window = TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.pack_ui_window);
+            int all = ((System.Collections.Generic.List<zenrelin.ResItem>)typeof(PackWindow).GetField("fillList", field).GetValue(window)).Count;
+            host.Run("click UIRoot/pack_ui_window/ScrollView/packItem_" + (all - 1), output);
+            host.Run("click UIRoot/pack_ui_window/Container/tab/tab2/btn", output);
+            host.Frames(5);
+            System.Collections.Generic.List<zenrelin.ResItem> gear = (System.Collections.Generic.List<zenrelin.ResItem>)typeof(PackWindow).GetField("fillList", field).GetValue(window);
+            Assert.InRange(gear.Count, 1, all - 1);
+            Assert.Same(gear[0], typeof(PackWindow).GetField("m_ChooseItem", field).GetValue(window));
         });
     }
 

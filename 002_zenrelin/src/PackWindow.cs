@@ -97,7 +97,7 @@ public class PackWindow : TopBarRoot
                     {
                         Compose itemCompoes = GetItemByDebrisID(m_ChooseItem.ID);
                         // The combine screen opens only when the recipe's debris field is 1.
-                        if (itemCompoes.debris == 1)
+                        if (itemCompoes != null && itemCompoes.debris == 1)
                         {
                             ResItem itemByDebrisId = (ResItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(itemCompoes.ID);
                             CombainWindow.InitByItem(itemByDebrisId);
@@ -220,6 +220,7 @@ public class PackWindow : TopBarRoot
 			// A new tab shows a different list, so the old choice is dropped and the camera is
 			// repositioned.
 			m_ChooseItem = null;
+			m_SelectItemIndex = -1;
 
 			RefreshWindow(true);
 			return;
@@ -661,7 +662,7 @@ public class PackWindow : TopBarRoot
 
 	/// <summary>
 	/// Moves tab3 into tab4's slot and puts tab6 where tab3 was. The flag is static and set in
-	/// CreateWindow, so the swap runs once per window creation and not on every open.
+	/// CreateWindow, so the swap runs once and not on every card-mode open. A normal-mode open undoes it.
 	/// </summary>
 	private void AddChipButton()
 	{
@@ -678,6 +679,14 @@ public class PackWindow : TopBarRoot
                 SetActive(tab6, true);
 				m_isNeedSetChipBtn = false;
 			}
+		}
+		else if (!m_isNeedSetChipBtn && GetTrans("tab3").localPosition == GetTrans("tab4").localPosition)
+		{
+			Transform tab3 = GetTrans("tab3");
+			Transform tab6 = GetTrans("tab6");
+			tab3.localPosition = tab6.localPosition;
+			SetActive(tab6, false);
+			m_isNeedSetChipBtn = true;
 		}
 	}
 
