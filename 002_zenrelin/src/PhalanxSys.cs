@@ -136,6 +136,7 @@ public class PhalanxSys : ISystem
         // Needs the table loaded; CheckRedPoint above compares against PHALANX_MAX_LEVEL, which is
         // still zero on the first pull.
         SetPhalanxAllMaxLevel();
+        SetPosMaxLevel();
     }
     private void OnReqPhalanxDataFailed()
     {
