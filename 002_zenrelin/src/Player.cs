@@ -157,7 +157,7 @@ public class PlayerMonsterData : PlayerData
                 return;
             }
             m_maxHP.m_resultValue = m_maxHP.m_totalValue * resPlayerMonster.Hpcoef * ConstantsData.GetValue(EnumConstants.EC_PlayerMonsterHPRatio);
-            m_currentHP *= resPlayerMonster.Hpcoef * (int)ConstantsData.GetValue(EnumConstants.EC_PlayerMonsterHPRatio);
+            m_currentHP = (long)(m_currentHP * resPlayerMonster.Hpcoef * ConstantsData.GetValue(EnumConstants.EC_PlayerMonsterHPRatio));
             m_physicalAttack.m_resultValue = m_physicalAttack.m_totalValue / (resPlayerMonster.Hpcoef * ConstantsData.GetValue(EnumConstants.EC_PlayerMonsterHPRatio));
             m_angerC = ExpeditionSys.Instance.GetBossRageFactor();
         }
