@@ -212,9 +212,9 @@ public class PlayerController : PlayerControllerBase
                 var currentFabaoCurDress = GameStateTool.ChooseUseMagicWeapon(enemyPlayer.data);
                 for (int i = 0; i < enemyPlayer.data.fabao.fabaos.Count; i++)
                 {
-                    // The match compares the chosen ID with cur_dress, not with each entry. When
-                    // it matches, the last entry in the list is kept.
-                    if (currentFabaoCurDress == enemyPlayer.data.fabao.cur_dress) //使用法宝ID比较
+                    // The match compares the chosen ID with each entry's ID. When it matches,
+                    // that entry is kept.
+                    if (currentFabaoCurDress == enemyPlayer.data.fabao.fabaos[i].ID) //使用法宝ID比较
                     {
                         fabao = enemyPlayer.data.fabao.fabaos[i];
                     }
