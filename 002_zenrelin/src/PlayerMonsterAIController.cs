@@ -950,6 +950,12 @@ public class PlayerMonsterAIController : FightLogic
         if (m_creature.CreatureState == Creature.CreatureGameState.CGS_Attacked ||
             GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Complete)
         {
+            // A release dropped here still gives the charge key its real cooldown.
+            if (msgType == SkillMessageType.ReleaseSkillBtn && !string.IsNullOrEmpty(m_chargekey))
+            {
+                AddCD(m_chargekey, m_chargeSkillCollDownTime, m_chargeSkillTotalTime, true);
+                m_chargekey = "";
+            }
             return;
         }
 
@@ -1163,7 +1169,7 @@ public class PlayerMonsterAIController : FightLogic
             return;
         }
         m_startTime = GameRoot.m_gameTime;
-        m_delay = UnityEngine.Random.Range(0, 1);
+        m_delay = UnityEngine.Random.Range(0f, 1f);
         int type = UnityEngine.Random.Range(0, 4);
         // Index 3 always ends the loop, so the loop cannot spin forever. For example, if only
         // skill 2 is ready, the draw lands on 1 or 3, giving skill 2 or a normal attack.
