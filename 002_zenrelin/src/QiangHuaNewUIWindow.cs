@@ -1769,6 +1769,7 @@ public class QiangHuaNewUIWindow : TopBarRoot
         string pressName = pressObj.m_GameObject.name;
         if (pressName.Substring(0, 4).Equals("item") || pressName.Equals("icon_ticket"))
         {
+            m_isClickHappen = true;
             ResetPressState();
         }
     }
@@ -3559,6 +3560,7 @@ public class QiangHuaNewUIWindow : TopBarRoot
                         ed.m_equipID.case_id == item.m_equip.m_equipID.case_id &&
                         ed.m_equipID.equip_id == item.m_equip.m_equipID.equip_id &&
                         ed.m_strengthLv <= 0 &&
+                        item.m_equip.m_strengthLv <= 0 &&
                         ed.m_wash_Grade <= 0;
                 });
 
