@@ -310,7 +310,13 @@ public class RealTimePVPConnection
                     // A failed reconnect retries every 2 seconds with no upper limit.
                     TimerSys.Instance.AddTimerEventByLeftTime(delegate()
                         {
+                            // Queued requests are kept across retries.
+                            List<ReConnectNetMsgData> pending = new List<ReConnectNetMsgData>(m_reqReCBs);
                             ReConnect();
+                            if (m_reqReCBs.Count == 0)
+                            {
+                                m_reqReCBs.AddRange(pending);
+                            }
                         }, 2.0f);
                 }
             }, OnRecvSrvMsg, GetConnectReq());
