@@ -533,7 +533,9 @@ public class ResourceMgr
             byte[] newResPath = TortaDorTools.ReadFile(updatePath);
             byte[] ret = ResourceSys.cry.Decrypte(newResPath);
             AssetBundle bundle = AssetBundle.CreateFromMemoryImmediate(ret);
-            return GameObject.Instantiate(bundle.mainAsset);
+            UnityEngine.Object inst = GameObject.Instantiate(bundle.mainAsset);
+            bundle.Unload(false);
+            return inst;
         }
     }
 

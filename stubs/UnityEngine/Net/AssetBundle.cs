@@ -13,5 +13,6 @@ namespace UnityEngine
         public T LoadAsset<T>(string name) where T : Object { return (T)Load(name, typeof(T)); }
         public Object[] LoadAll() { return new Object[0]; }
         public bool Contains(string name) { return true; }
+        public void Unload(bool unloadAllLoadedObjects) { }
     }
 }
