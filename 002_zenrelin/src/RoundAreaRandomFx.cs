@@ -102,10 +102,10 @@ public class RoundAreaRandomFx : MonoBehaviour
                     GameObject go = Instantiate(FxObject) as GameObject;
 
                     float item_r = UnityEngine.Random.Range(0f, radius);
-                    // Sin and Cos take separate random angles, so the points are not spread
-                    // uniformly over the disc.
-                    float item_z = Mathf.Sin(UnityEngine.Random.Range(0, Mathf.PI * 2)) * item_r;
-                    float item_x = Mathf.Cos(UnityEngine.Random.Range(0, Mathf.PI * 2)) * item_r;
+                    // Sin and Cos share one random angle, so every point lies within radius.
+                    float item_angle = UnityEngine.Random.Range(0, Mathf.PI * 2);
+                    float item_z = Mathf.Sin(item_angle) * item_r;
+                    float item_x = Mathf.Cos(item_angle) * item_r;
 
                     UnityEngine.Vector3 item_pos = new UnityEngine.Vector3(item_z, 0, item_x);
 
