@@ -52,12 +52,8 @@ public class SceneMount : SceneObject
         InitSpeed();
         m_positions = new List<Vector3>();
         m_characterController = transform.GetComponent<CharacterController>();
-        // The handler is registered on every Init, and no removal of it is shown here.
-        EventSys.Instance.AddHander(EEventType.UI_Msg_HideOrShowOtherPeople, (eventid, p1, p2) =>
-                                                                                  {
-                                                                                      m_isShow = (bool) p1;
-                                                                                      EnableSelf(m_isShow);
-                                                                                  });
+        // Registered on every Init (AddHander keeps one copy) and removed in Release.
+        EventSys.Instance.AddHander(EEventType.UI_Msg_HideOrShowOtherPeople, HandleHideOrShowOtherPeople);
         m_isShow = SceneManager.Instance.m_showOtherPeople;
         // Only the local owner's mount, and only outside GameState, takes over the static joystick
         // callbacks.
@@ -118,16 +114,20 @@ public class SceneMount : SceneObject
         {
             // Restarts the move immediately. The position is queued inside centerAction, so it is
             // already in the list when MountMove executes.
-            ActivationBehaviorImmediate(SceneObjectBehaviorType.MountMove, null, true, () => { m_positions.Add(pos);IsNavLook=1; });
+            ActivationBehaviorImmediate(SceneObjectBehaviorType.MountMove, null, true, () => { m_positions.Clear(); m_positions.Add(pos);IsNavLook=1; });
             m_data.m_mountInfo.m_ownerSo.ActivationBehavior(SceneObjectBehaviorType.SelfMountMove1);
             return;
         }
         int preCount = m_positions.Count;
         m_positions.Add(pos);
 
-        // The point is still queued, but a target within 0.01 does not start a move.
+        // A target within 0.01 does not start a move; it stays queued only behind earlier points.
         if (Vector3.Distance(pos, m_cachedTransform.position) < 0.01f)
         {
+            if (preCount == 0)
+            {
+                m_positions.RemoveAt(preCount);
+            }
             return;
         }
         // Movement starts only when the queue was empty. Later points are simply appended.
@@ -144,6 +144,9 @@ public class SceneMount : SceneObject
     public override void Release()
     {
         ActivationBehaviorImmediate(SceneObjectBehaviorType.MountLeave);
+        EventSys.Instance.RemoveHander(EEventType.UI_Msg_HideOrShowOtherPeople, HandleHideOrShowOtherPeople);
+        EventSys.Instance.RemoveHander(EEventType.Juxian_Msg_StopSearchPath, HandleStop);
+        EventSys.Instance.RemoveHander(EEventType.Juxian_Msg_JoystickEnable, JoystickEnableOrNot);
         base.Release();
     }
 
@@ -198,6 +201,12 @@ public class SceneMount : SceneObject
     {
         base.OnClicked();
     }
+    private void HandleHideOrShowOtherPeople(EEventType eventid, object p1, object p2)
+    {
+        m_isShow = (bool) p1;
+        EnableSelf(m_isShow);
+    }
+
     void HandleStop(EEventType eventId, object p1, object p2)
     {
         if (p1 is int)
