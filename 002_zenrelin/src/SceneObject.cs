@@ -26,6 +26,7 @@ public class SceneObject : TortaDorMonoBehaviour
     private List<ExcuteObject> m_behaviorWaitForActive = new List<ExcuteObject>();
     protected List<SceneObjectBehavior> m_tempCanExecBehavior = new List<SceneObjectBehavior>();
     private ExcuteObject m_curExcuteObj = new ExcuteObject();
+    private bool m_curEndHandled = false;
     private List<ShaderController> m_highLightList = new List<ShaderController>();
     /// <summary>
     /// This field is hidden in subclasses that declare their own m_positions, so ClearPosition here
@@ -89,6 +90,7 @@ public class SceneObject : TortaDorMonoBehaviour
         m_behaviorWaitForActive.Clear();
         m_highLightList.Clear();
         m_curExcuteObj = new ExcuteObject();
+        m_curEndHandled = false;
         m_animMgr = null;
         m_canBeClicked = false;
     }
@@ -225,6 +227,7 @@ public class SceneObject : TortaDorMonoBehaviour
         m_curExcuteObj = new ExcuteObject();
         m_curExcuteObj.type = sobmt;
         m_curExcuteObj.cb = action;
+        m_curEndHandled = false;
         if (clear)
         {
             m_behaviorWaitForActive.Clear();
@@ -259,6 +262,7 @@ public class SceneObject : TortaDorMonoBehaviour
                     // returns before any queued or transitional behaviour can start.
                     if (m_behaviorSlots[m_curExcuteObj.type].m_isEnd)
                     {
+                        m_curEndHandled = true;
                         m_behaviorSlots[m_curExcuteObj.type].LastExcute();
                         if (!NullUtil.IsNull(m_curExcuteObj.cb))
                         {
@@ -269,13 +273,16 @@ public class SceneObject : TortaDorMonoBehaviour
                 }
                 else
                 {
-                    // A behaviour that has already ended gets LastExcute and its callback again on
-                    // every call until something replaces it. That replacement happens below in
+                    // A behaviour that ended outside Update gets LastExcute and its callback again
+                    // on every call until something replaces it. That replacement happens below in
                     // this same call.
-                    m_behaviorSlots[m_curExcuteObj.type].LastExcute();
-                    if (!NullUtil.IsNull(m_curExcuteObj.cb))
+                    if (!m_curEndHandled)
                     {
-                        m_curExcuteObj.cb();
+                        m_behaviorSlots[m_curExcuteObj.type].LastExcute();
+                        if (!NullUtil.IsNull(m_curExcuteObj.cb))
+                        {
+                            m_curExcuteObj.cb();
+                        }
                     }
                 }
             }
@@ -287,6 +294,7 @@ public class SceneObject : TortaDorMonoBehaviour
             // ActivationBehavior checks for one before queueing.
             m_behaviorSlots[excObj.type].Execute();
             m_curExcuteObj = m_behaviorWaitForActive[0];
+            m_curEndHandled = false;
             m_behaviorWaitForActive.RemoveAt(0);
             return;
         }
@@ -333,6 +341,7 @@ public class SceneObject : TortaDorMonoBehaviour
             // fires the previous behaviour's callback.
             m_curExcuteObj.type = behvier.m_behaviorType;
             m_curExcuteObj.cb = null;
+            m_curEndHandled = false;
         }
     }
 
