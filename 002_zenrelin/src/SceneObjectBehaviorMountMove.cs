@@ -61,6 +61,10 @@ public class SceneObjectBehaviorMountMove : SceneObjectBehavior
                      || Vector3.Distance(m_lastPos, transform.position) < 0.001)
                 {
                     m_mount.m_positions.RemoveAt(0);
+                    if (m_mount.m_positions.Count > 0)
+                    {
+                        m_mount.NavAgent.SetDestination(m_mount.m_positions[0]);
+                    }
                 }
 
                 if (m_mount.m_positions.Count == 0)
