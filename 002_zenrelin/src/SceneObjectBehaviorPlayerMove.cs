@@ -78,6 +78,14 @@ public class SceneObjectBehaviorPlayerMove : SceneObjectBehavior
                      || Vector3.Distance(m_lastPos, transform.position) < 0.001)
                 {
                     m_player.m_positions.RemoveAt(0);
+                    if (m_player.m_positions.Count > 0 && m_player.NavAgent != null)
+                    {
+                        Vector3 next = m_player.m_positions[0];
+                        transform.LookAt(next);
+                        m_player.NavAgent.SetDestination(next);
+                        detaTime = 0;
+                        m_lastPos = Vector3.zero;
+                    }
                 }
 
                 if (m_player.m_positions.Count == 0)
