@@ -224,8 +224,8 @@ public class ScenePetManager : SceneObjectManager
 		// Upgrade model values are 1-based indices into the pet's model list, so a value of 1
 		// selects model[0].
 		tsoData.m_model = tPetresPet.model[tPetUpgrade.model - 1];
-		// The born point is put in m_pos, so the non-zero branch below divides its x and z by 100
-		// unless the point is exactly zero.
+		// The born point is put in m_pos, already in world units, so the non-zero branch below
+		// keeps its x and z as they are.
 		tsoData.m_pos = SceneManager.Instance.SceneBornPoint;
 		tsoData.m_ownerRid = CAccMgr.Instance.RID;
 
@@ -255,7 +255,7 @@ public class ScenePetManager : SceneObjectManager
 			{
 				tdefaultY = tsoData.m_pos.y;
 			}
-			tpos = new Vector3(tsoData.m_pos.x / 100.0f, tdefaultY, tsoData.m_pos.z / 100.0f);
+			tpos = new Vector3(tsoData.m_pos.x, tdefaultY, tsoData.m_pos.z);
 		}
 
 		GameObject gb = CreateObject(tsoData.m_model, tsoData.m_ID.ToString(), rootTrans, tpos, tsoData.m_scale, tsoData.m_rotation);
