@@ -32,9 +32,9 @@ public class SceneTriggerAnimController : SceneTriggerController
         EventSys.Instance.AddHander(EEventType.SceneTriggerHideEnemy, (eventId, p1, p2) => { HandleHideSceneObject((int)p1); });
         EventSys.Instance.AddHander(EEventType.MoveCameraEnd, (eventId, p1, p2) =>
         {
-            // MoveCameraEnd is broadcast to every listener, so only the first camera-end event is
-            // acted on for this object's lifetime.
-            if (!m_isCameraAnimEnd)
+            // MoveCameraEnd is broadcast to every listener, so only the first camera-end event for
+            // this trigger's camera animation is acted on for this object's lifetime.
+            if (!m_isCameraAnimEnd && (string)p1 == m_targetCameraAnim)
             {
                 m_isCameraAnimEnd = true;
                 HandleCameraAnimEnd((string)p1);
