@@ -21,8 +21,11 @@ public class SceneTriggerSendEvent : SceneTriggerController
 
         EventSys.Instance.AddHander(EEventType.MoveCameraEnd, (eventId, p1, p2) =>
         {
-            // No name filter here: any camera move end hides this object and reparents the player.
-            HandleCameraAnimEnd((string)p1);
+            // Only the end of this object's own camera move hides it and reparents the player.
+            if ((string)p1 == m_targetCameraAnim)
+            {
+                HandleCameraAnimEnd((string)p1);
+            }
         });
 
         if (!CPlotSys.Instance.HasCurrentTypeTrigger(CPlotSys.PlotTriggerType.PTT_PlayerInscene))
