@@ -114,7 +114,11 @@ public class SendFlowersMainWindow : WindowRoot
 		// retreat path. In that case the system's stored role id is used.
 		if (!GameRoot.GetGameSystem<CSendFlowersSys>().getIsRetreat())
 		{
-			roleID = CChatSys.Instance.getCurSelectRoleInfoFromOther().m_roleId;
+			CRoleInfo curRoleInfo = CChatSys.Instance.getCurSelectRoleInfoFromOther();
+			if (curRoleInfo != null)
+			{
+				roleID = curRoleInfo.m_roleId;
+			}
 		}	
 		else
 		{
