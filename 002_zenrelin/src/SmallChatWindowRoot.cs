@@ -313,13 +313,27 @@ public class SmallChatWindowRoot : WindowRoot
 	{
 		string str = "";
 		
-		if(item.m_vipLv == 0)
+		if(item.m_vipLv == 0 || item.m_systemType != SystemMsgType.SystemMsg_None)
 		{
 			str = "         ";
 		}
 		else
 		{
 			str = "                  ";
+		}
+
+		if(LocalSys.Instance.IsRussia())
+		{
+			str += "  ";
+		}
+
+		if(LocalSys.Instance.IsMIRALIO)
+		{
+			str += "                ";
+		}
+		else if(MultilingualSys.Instance.GetLang() == LangEnum.TR)
+		{
+			str += "    ";
 		}
 
 		if(LocalSys.Instance.IsOverSeaEN(TortadorVersion.Instance.GetCurrentSdkPlatform()))
