@@ -614,10 +614,10 @@ public class SnatchEnemysWindow : TopBarRoot
         TimerSys.Instance.AddTimerEventByLeftTime(() => { isSended = false; }, 1.0f);
         SnatchSys.Instance.SendbattleEnemyInfo(m_BattleIndex, () =>
         {
-            // State 1 lists opponents to raid but is tagged Revenge here, and every other state is
-            // tagged Snatch. The mapping is kept as the code has it.
+            // State 1 lists opponents to raid and is tagged Snatch; every other state is tagged
+            // Revenge.
             SnatchSys.Instance.CurSnatchBattleType = SnatchType.Type_Revenge;
-            if (m_state != 1)//掠夺状态
+            if (m_state == 1)//掠夺状态
                 SnatchSys.Instance.CurSnatchBattleType = SnatchType.Type_Snatch;
 
             SoundManager.instance.PlayDelayCommonSounds(EnumCommonSounds.ES_Copy_Enter_1);
