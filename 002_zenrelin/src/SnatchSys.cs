@@ -72,6 +72,7 @@ public class SnatchSys : ISystem
 		LoadLoginData();
 		m_enemys.Clear();
 		m_selectedEnemy = null;
+		m_isSendedBattleReq = false;
 		m_snatchWeapon = null;
 		// After this, records are loaded again on the next info response, for whatever role is
 		// current then.
@@ -133,7 +134,7 @@ public class SnatchSys : ISystem
 		{
 			try
 			{
-				// If reading fails, the exception is swallowed, all_records keeps its old value,
+				// If reading fails, the exception is swallowed, all_records starts empty,
 				// and the stream is not closed.
 				Stream file = new FileStream(Application.persistentDataPath + "/SnatchRecord.bytes", FileMode.OpenOrCreate);
 				all_records = Serializer.Deserialize<tortador.ClientSaveRecords>(file);
@@ -141,6 +142,7 @@ public class SnatchSys : ISystem
 			}
 			catch (System.Exception)
 			{
+				all_records = new tortador.ClientSaveRecords();
 			}
 		}
 		else
@@ -361,13 +363,6 @@ public class SnatchSys : ISystem
 	void AddServerRecord(SnatchClientRecord record)
 	{
 		m_records.records.Add(record);
-		// The log is capped at 20 entries. The oldest by list position is dropped before sorting,
-		// so the entry removed is whatever sits at index 0 after the previous sort, which is the
-		// newest by time, not the oldest.
-		if (m_records.records.Count > 20)
-		{
-			m_records.records.RemoveAt(0);
-		}
 
 		// Sorts newest first by subtracting times. This is exact while both times are Unix
 		// seconds, because the difference stays well inside int range.
@@ -375,6 +370,13 @@ public class SnatchSys : ISystem
 		{
 			return (b.time - a.time);
 		});
+
+		// The log is capped at 20 entries. After sorting newest first, the last entry is the
+		// oldest by time and is the one dropped.
+		if (m_records.records.Count > 20)
+		{
+			m_records.records.RemoveAt(m_records.records.Count - 1);
+		}
 	}
 
 	void AddMyRecord(SnatchClientRecord record)
@@ -659,8 +661,8 @@ public class SnatchSys : ISystem
 
 	public void SendbattleEnemyInfo(int index, System.Action callBack, System.Action errorAction = null)
 	{
-		// This guard is cleared only in the response or error callbacks, and nothing shown sets it
-		// to true.
+		// This guard is cleared only in the response or error callbacks, and is set to true just
+		// before the start request is sent.
 		if (m_isSendedBattleReq)
 		{
 			return;
@@ -676,6 +678,7 @@ public class SnatchSys : ISystem
 			m_selectedEnemy.isPlayer = true;
 		}
 
+		m_isSendedBattleReq = true;
 		CSPackageBody body = new CSPackageBody();
 		body.snatchStartReq = new CSSnatchStartReq();
 		body.snatchStartReq.rid = m_selectedEnemy.record.rid;
@@ -833,9 +836,9 @@ public class SnatchSys : ISystem
 		SnatchClientRecord result1 = new SnatchClientRecord();
 		result1.rid = CurEnemy.record.rid;
 		result1.result = result == 1;
-		// Local device time in whole seconds since 1970. The sort on time depends on this being
+		// Device UTC time in whole seconds since 1970. The sort on time depends on this being
 		// the same scale as the server record times.
-		result1.time = (int)(DateTime.Now.Subtract(new DateTime(1970, 1, 1))).TotalSeconds;
+		result1.time = (int)(DateTime.UtcNow.Subtract(new DateTime(1970, 1, 1))).TotalSeconds;
 		result1.name = CurEnemy.record.name;
 		result1.isRevenge = IsRevage;
 		result1.level = CurEnemy.record.level;
