@@ -79,7 +79,7 @@ public class SnatchVictoryWindow : WindowRoot
             Transform lose_root = GetTrans("lose_root");
             if (LocalSys.Instance.IsArab)
             {
-                SetLabel(GetTrans(lose_root, "lose_desc"), TextData.GetText( 400291,SnatchSys.Instance.CurEnemy.record.name));
+                SetLabel(GetTrans(lose_root, "lose_desc"), TextData.GetText( 400290,SnatchSys.Instance.CurEnemy.record.name));
             }
             else
             {
@@ -402,7 +402,7 @@ public class SnatchVictoryWindow : WindowRoot
         }
         // The middle decoy slot is a neighbour of findIndex, taken from the lower side once
         // findIndex passes half the count.
-        if (findIndex > itemRate.Count / 2)
+        if (findIndex > itemRate.Count / 2 || findIndex == itemRate.Count - 1)
         {
             csItems[indexs[1]].id = itemRate[findIndex - 1].item.ID;
             csItems[indexs[1]].num = itemRate[findIndex - 1].num;
@@ -426,7 +426,7 @@ public class SnatchVictoryWindow : WindowRoot
         zenrelin.CardState state = resourceSys.GetEntry<zenrelin.ResCardStateList>(id) as zenrelin.CardState;
         if (state != null)
         {
-            zenrelin.ResItem item1 = resourceSys.GetEntry<zenrelin.ResItemsList>(state.exchangeTo) as zenrelin.ResItem;
+            zenrelin.ResItem item1 = resourceSys.GetEntry<zenrelin.ResItemsList>(state.exchangeTo[0].id) as zenrelin.ResItem;
             if (item1 != null)
             {
                 if (itemsRates.Find((ItemRate rate) => { return rate.item.ID == state.ID; }) == null)
