@@ -153,7 +153,7 @@ public class SoundManager : ISystem
 		for (int i = 0; i < m_enumCutSceneSounds.Length; ++i)
 		{
 			GameObject resGameObject = ResourceMgr.InitAsset<GameObject>(RessType.RT_CutSceneSound, m_enumCutSceneSounds[i], RessStorgeType.RST_Never) as GameObject;
-			AudioSource source = resGameObject.GetComponent<AudioSource>();
+			AudioSource source = resGameObject != null ? resGameObject.GetComponent<AudioSource>() : null;
 			// The cast to EnumCutSceneType assumes the enum follows the order of
 			// m_enumCutSceneSounds.
 			if (source != null && source.clip != null && !m_cutSceneSoundsDic.ContainsKey((EnumCutSceneType)i))
@@ -767,8 +767,8 @@ public class SoundManager : ISystem
 					string name = m_enumFightCommonSounds[i];
 
 					GameObject resObject = ResourceMgr.InitAsset<GameObject>(RessType.RT_CommonSounds, name,RessStorgeType.RST_Never) as GameObject;
-					// Unlike the battle scene branch, this one does not check for a missing asset
-					// before GetComponent.
+					// Like the battle scene branch, a missing asset is skipped before GetComponent.
+					if (resObject == null) continue;
 					AudioSource source = resObject.GetComponent<AudioSource>();
 					if (!m_fightSoundsDic.ContainsKey((EnumFightCommonSounds)i))
 					{
@@ -857,6 +857,7 @@ public class SoundManager : ISystem
 		
 		m_uiCommonSource.clip = audioSource.clip;
 		m_uiCommonSource.volume = audioSource.volume;
+		m_uiCommonSource.loop = false;
 		m_uiCommonSource.Play();
 	}
 
