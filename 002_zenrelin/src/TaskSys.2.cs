@@ -301,7 +301,7 @@ public class TaskSys : ISystem
         }
 
         // Runs before UniqueTask while msg still holds the full id list. Ids missing from the
-        // table are not skipped here.
+        // table are skipped there.
         GameSubmitTaskInfo(msg);
         UniqueTask();
         UpdateMainWinTask();
@@ -1245,6 +1245,10 @@ public class TaskSys : ISystem
             foreach (var item in msg.body.taskFinish.ids)
             {
                 var task = (Task)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTaskList>(item);
+                if (task == null)
+                {
+                    continue;
+                }
 
                 long taskId = task.ID;
                 string taskName = task.taskName;
