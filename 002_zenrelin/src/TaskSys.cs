@@ -41,8 +41,8 @@ public class TaskData
 				finished.Add(id);
 			}
 		}
-		// Accepted entries are only ever raised, never added: an id absent from the dictionary is
-		// skipped, so a new TaskData never gains accepted quests here.
+		// Accepted entries are added when absent from the dictionary; an id already present only
+		// has its progress raised, never lowered.
 		foreach(TaskStat TaskStat in data.accepted)
 		{
 			if(!finished.Contains(TaskStat.id))
@@ -53,6 +53,10 @@ public class TaskData
 					{
 						accepted[TaskStat.id].progress = TaskStat.progress;//更新进度
 					}
+				}
+				else
+				{
+					accepted.Add(TaskStat.id, TaskStat);
 				}
 			}
 		}		
