@@ -91,8 +91,8 @@ public class TopBarRoot : WindowRoot
         {
             PlayTweensInChildren(GetTrans(GetTrans(mTrans, "physic1_power"), "num_label"), false);
             // physic_power was already played forward above; in layout 2 only physic1_power needs
-            // the reset, and this forward call repeats the earlier one.
-            PlayTweensInChildren(GetTrans(GetTrans(mTrans, "physic_power"), "num_label"), true);
+            // the reset, and this forward call completes it.
+            PlayTweensInChildren(GetTrans(GetTrans(mTrans, "physic1_power"), "num_label"), true);
             UIEventListener.Get(GetTrans(mTrans, "physic1_power").Find("icon").gameObject).onPress = new UIEventListener.BoolDelegate(HandleOnHover);
         }
         if (this.TopType == 3)
