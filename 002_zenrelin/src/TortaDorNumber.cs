@@ -7,8 +7,8 @@ using System;
 public class TortaDorNumber<T>
 {
 	/// <summary>
-	/// Public and mutable. Because equality reads this field, changing it after the object is used
-	/// as a dictionary key is not reflected in the reference-based hash.
+	/// Public and mutable. Because equality and the hash read this field, changing it after the
+	/// object is used as a dictionary key leaves it in the wrong hash bucket.
 	/// </summary>
 	public T m_value;
 	
@@ -73,8 +73,8 @@ public class TortaDorNumber<T>
 	}
 	
 	/// <summary>
-	/// Delegates to operator==, so two wrappers holding 3 and 3 are equal even though GetHashCode
-	/// below differs for them.
+	/// Delegates to operator==, so two wrappers holding 3 and 3 are equal, and GetHashCode
+	/// below gives them the same hash.
 	/// </summary>
 	public override bool Equals(object obj)
 	{
@@ -87,11 +87,19 @@ public class TortaDorNumber<T>
 	}
 	
 	/// <summary>
-	/// The hash is per reference while equality is by value, so two equal instances can land in
-	/// different hash buckets.
+	/// The hash follows the same value conversion as equality, so equal instances share a hash.
 	/// </summary>
 	public override int GetHashCode()
 	{
+		if (typeof(T) == typeof(int) || typeof(T) == typeof(long))
+		{
+			return ToLong().GetHashCode();
+		}
+		else if (typeof(T) == typeof(float) || typeof(T) == typeof(double))
+		{
+			double d = ToDouble();
+			return d == 0 ? 0 : d.GetHashCode();
+		}
 		return base.GetHashCode();
 	}
 	
@@ -354,12 +362,14 @@ public class TortaDorNumber<T>
 	}
 	
 	/// <summary>
-	/// Both operands are dereferenced without a null check, so comparing a wrapper against null
-	/// throws NullReferenceException rather than returning false. This also affects Equals and any
-	/// "x == null" test.
+	/// If either operand is null, the result is true only when both are null.
 	/// </summary>
 	public static bool operator==(TortaDorNumber<T> n1,TortaDorNumber<T> n2)
 	{
+		if (ReferenceEquals(n1, null) || ReferenceEquals(n2, null))
+		{
+			return ReferenceEquals(n1, n2);
+		}
 		if (typeof(T) == typeof(int) || typeof(T) == typeof(long))
 		{
 			long num1 = (long)Convert.ChangeType(n1.m_value, typeof(long));
@@ -384,6 +394,10 @@ public class TortaDorNumber<T>
 	/// </summary>
 	public static bool operator!=(TortaDorNumber<T> n1,TortaDorNumber<T> n2)
 	{
+		if (ReferenceEquals(n1, null) || ReferenceEquals(n2, null))
+		{
+			return !ReferenceEquals(n1, n2);
+		}
 		if (typeof(T) == typeof(int) || typeof(T) == typeof(long))
 		{
 			long num1 = (long)Convert.ChangeType(n1.m_value, typeof(long));
