@@ -175,12 +175,14 @@ public class TortaDorUITools : MonoBehaviour
             //亮星
             for (int i = 0; i < star; i++)
             {
+                SetActive(starList[i], true);
                 SetActive(TortaDorUITools.GetTrans(starList[i], "starlight"), true);
                 SetActive(TortaDorUITools.GetTrans(starList[i], "starBack"), false);
             }
             //暗星
             for (int i = star; i < 5; i++)
             {
+                SetActive(starList[i], true);
                 SetActive(TortaDorUITools.GetTrans(starList[i], "starBack"), true);
                 SetActive(TortaDorUITools.GetTrans(starList[i], "starlight"), false);
             }
@@ -199,6 +201,7 @@ public class TortaDorUITools : MonoBehaviour
             {
                 SetActive(starList[i], true);
                 SetActive(TortaDorUITools.GetTrans(starList[i], "starBack"), false);
+                SetActive(TortaDorUITools.GetTrans(starList[i], "starlight"), true);
                 SetActive(moonList[i], false);
             }
 
@@ -265,9 +268,9 @@ public class TortaDorUITools : MonoBehaviour
             float w_height = w.height;
             if(tran.localEulerAngles.z!=0 && Mathf.Abs((Mathf.Abs(tran.localEulerAngles.z) - 180))>1)
             {   //旋转了一定角度
-                double radian = System.Math.Cos(tran.rotation.z*2*System.Math.PI);
-                w_width = (float)(w.width * System.Math.Cos(radian) + w.height * System.Math.Sin(radian));
-                w_height = (float)(w.width * System.Math.Sin(radian) + w.height * System.Math.Cos(radian));
+                double radian = tran.localEulerAngles.z * System.Math.PI / 180.0;
+                w_width = (float)(w.width * System.Math.Abs(System.Math.Cos(radian)) + w.height * System.Math.Abs(System.Math.Sin(radian)));
+                w_height = (float)(w.width * System.Math.Abs(System.Math.Sin(radian)) + w.height * System.Math.Abs(System.Math.Cos(radian)));
             }
             // Every widget must lie under trans. Otherwise the loop runs past the root and
             // tran.parent becomes null.
