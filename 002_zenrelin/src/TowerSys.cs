@@ -56,6 +56,8 @@ public class TowerSys : ISystem
         m_bHasCheck = false;
         m_hasNewDifficult = false;
         m_hardDifficultyLocker = "";
+        m_shuraDifficultyLocker = "";
+        m_diyuDifficultyLocker = "";
         m_isInFight = false;
     }
 
@@ -1342,7 +1344,7 @@ public class TowerSys : ISystem
 
                 if (string.IsNullOrEmpty(m_diyuDifficultyLocker))
                 {
-                    if (CheckCanFight(TowerDifficult.TOWER_NORMAL) || CheckCanFight(TowerDifficult.TOWER_DIFFICULT) || CheckCanFight(TowerDifficult.TOWER_DIYU))
+                    if (CheckCanFight(TowerDifficult.TOWER_NORMAL) || CheckCanFight(TowerDifficult.TOWER_DIFFICULT) || CheckCanFight(TowerDifficult.TOWER_SHURA))
                     {
                         SetDiyuDifficultyLockerState("false");
                     }
