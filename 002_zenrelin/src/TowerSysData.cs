@@ -262,9 +262,12 @@ public class TowerSysData
                 return TowerDifficult.TOWER_DIFFICULT;
             }
             else if ((m_towerData.history_layer >= (GetMaxLevel(TowerDifficult.TOWER_DIFFICULT) + GetMaxLevel(TowerDifficult.TOWER_NORMAL)))
-                && FunctionSwitchSys.Instance.GetFunctionSwitch(101)
                 && (m_towerData.history_layer < (GetMaxLevel(TowerDifficult.TOWER_DIFFICULT) + GetMaxLevel(TowerDifficult.TOWER_NORMAL) + GetMaxLevel(TowerDifficult.TOWER_SHURA))))
             {
+                if (FunctionSwitchSys.Instance.GetFunctionSwitch(101) == false)
+                {
+                    return TowerDifficult.TOWER_DIFFICULT;
+                }
                 return TowerDifficult.TOWER_SHURA;
             }
             else if (m_towerData.history_layer >= (GetMaxLevel(TowerDifficult.TOWER_DIFFICULT) + GetMaxLevel(TowerDifficult.TOWER_NORMAL) + GetMaxLevel(TowerDifficult.TOWER_SHURA)))
