@@ -357,6 +357,7 @@ public class TowerWinWindow : WindowRoot
 			SetActive(m_dropTrans, false);
 
 			UIPanel uiPanel = m_skipTrans.GetComponent<UIPanel>();
+			float skipAlpha = uiPanel.alpha;
 			Transform dropTrans = GetTrans(m_skipTrans, "drop");
 			Transform nodropTrans = GetTrans(m_skipTrans, "nodrop");
 			Transform labelTrans = null;
@@ -384,6 +385,7 @@ public class TowerWinWindow : WindowRoot
 				uiPanel.alpha = 0.03f;
 
 				SetActive(m_skipTrans, false);
+				uiPanel.alpha = skipAlpha;
 			}
 
 			{
