@@ -148,10 +148,10 @@ public class TowerWindow : TopBarRoot
         // instantiated node, so this must run after SetUIElement.
         m_centerDiffTrans = GetTrans(addNodeTrans, "centerDiff");
         m_diffFxTrans = GetTrans(addNodeTrans, "fx_ttt_kunnan");
-        // The Shura and Diyu effect fields are bound to differently named nodes. Everything that
-        // toggles them relies on this mapping as it stands.
-        m_shuraFxTrans = GetTrans(addNodeTrans, "fx_ttt_diyu");
-        m_diyuFxTrans = GetTrans(addNodeTrans, "fx_ttt_xiuluo");
+        // The Shura and Diyu effect fields are bound to their matching effect nodes. Everything
+        // that toggles them relies on this mapping as it stands.
+        m_shuraFxTrans = GetTrans(addNodeTrans, "fx_ttt_xiuluo");
+        m_diyuFxTrans = GetTrans(addNodeTrans, "fx_ttt_diyu");
     }
 
 
