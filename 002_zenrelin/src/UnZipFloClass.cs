@@ -28,8 +28,9 @@ public class UnZipFloClass
 				string dir = Path.GetDirectoryName(theEntry.Name);
 				string pathToFileName = Path.GetFileName(theEntry.Name);
 				
-				if (dir != " " )
+				if (dir != "" )
 				{
+					strDir = fileDir + "\\" + dir;
 					if (!Directory.Exists(fileDir + "\\" + dir))
 					{
 						strDir = fileDir + "\\" + dir;
@@ -43,7 +44,7 @@ public class UnZipFloClass
 						Directory.CreateDirectory(strDir);
 					}
 				}
-				else if (dir == " " && pathToFileName != "")
+				else if (dir == "" && pathToFileName != "")
 				{
 					strDir = fileDir;
 					strBack = pathToFileName;
