@@ -177,6 +177,7 @@ public class VipSys : ISystem
         {
             // Records the previous level on DiamondChargeWindow before any level-up UI runs.
             DiamondChargeWindow.m_oldVip = olv;
+            m_oldVipLevel = olv;
             CheckOpenNewStore(lv);
             CDebug.LogError("send UI_Msg_VipLvUp");
             GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_VipLvUp);
@@ -209,20 +210,20 @@ public class VipSys : ISystem
     }
 
     /// <summary>
-    /// For each store tier, raises an open-new-function event when the no-argument check reports it
-    /// closed and the check at newLv reports it open.
+    /// For each store tier, raises an open-new-function event when the check at the previous level
+    /// reports it closed and the check at newLv reports it open.
     /// </summary>
     void CheckOpenNewStore(int newLv)
     {
-        if (!CheckOpenLv2Store() && CheckOpenLv2Store(newLv))
+        if (!CheckOpenLv2Store(m_oldVipLevel) && CheckOpenLv2Store(newLv))
         {
             GameRoot.GetGameSystem<EventSys>().AddEventNow(EEventType.UI_Msg_OpenNewFunction, OpenNewFunction.OpenStoreLv2);
         }
-        if (!CheckOpenLv3Store() && CheckOpenLv3Store(newLv))
+        if (!CheckOpenLv3Store(m_oldVipLevel) && CheckOpenLv3Store(newLv))
         {
             GameRoot.GetGameSystem<EventSys>().AddEventNow(EEventType.UI_Msg_OpenNewFunction, OpenNewFunction.OpenStoreLv3);
         }
-        if (!CheckOpenLv4Store() && CheckOpenLv4Store(newLv))
+        if (!CheckOpenLv4Store(m_oldVipLevel) && CheckOpenLv4Store(newLv))
         {
             GameRoot.GetGameSystem<EventSys>().AddEventNow(EEventType.UI_Msg_OpenNewFunction, OpenNewFunction.OpenStoreLv4);
         }
