@@ -156,7 +156,7 @@ public class Weapon
             // Follows the upgradelevel chain: while the requested level reaches a row's threshold,
             // moves to the row keyed at that threshold. A threshold of 0 ends the chain. A missing
             // row makes resWeapon null, which the next check catches.
-            while (level >= resWeapon.upgradelevel && resWeapon.upgradelevel != 0)
+            while (resWeapon != null && level >= resWeapon.upgradelevel && resWeapon.upgradelevel != 0)
             {
                 idData1 = new WeaponId(id, resWeapon.upgradelevel);
                 resWeapon = ResourceSys.Instance.GetEntry<ResWeaponList>(idData1) as ResWeapon;
