@@ -2067,9 +2067,9 @@ public class EquipSys : ISystem
         }
 
         Dictionary<int,int> dic =  WeaponAvatarSys.Instance.GetWearDic();
-        if(main.m_tableData != null && dic.ContainsKey(main.m_tableData.set))
+        if(main.m_tableData != null)
         {
-            main.m_UseWeaponAvatarID = dic[main.m_tableData.set];
+            dic.TryGetValue(main.m_tableData.set, out main.m_UseWeaponAvatarID);
         }
         return main;
     }
@@ -2109,9 +2109,9 @@ public class EquipSys : ISystem
         }
 
         Dictionary<int, int> dic = WeaponAvatarSys.Instance.GetWearDic();
-        if (second.m_tableData != null && dic.ContainsKey(second.m_tableData.set))
+        if (second.m_tableData != null)
         {
-            second.m_UseWeaponAvatarID = dic[second.m_tableData.set];
+            dic.TryGetValue(second.m_tableData.set, out second.m_UseWeaponAvatarID);
         }
         return second;
     }

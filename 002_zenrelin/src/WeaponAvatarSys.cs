@@ -296,8 +296,15 @@ public class WeaponAvatarSys : ISystem
             m_weaponAvatarDataDic[id].m_isActivated = true;
             // A permanent grant overwrites any earlier expiry with -1, which also keeps the timer
             // from being scheduled.
-            m_weaponAvatarDataDic[id].m_endTime = push.time > 0 ? push.time : -1;
-            AddWeaponAvatarEndTimeEvent(id);
+            if (push.time <= 0)
+            {
+                m_weaponAvatarDataDic[id].m_endTime = -1;
+            }
+            else if (m_weaponAvatarDataDic[id].m_endTime != -1 && m_weaponAvatarDataDic[id].m_endTime < push.time)
+            {
+                m_weaponAvatarDataDic[id].m_endTime = push.time;
+                AddWeaponAvatarEndTimeEvent(id);
+            }
         }
 
         if(bGetSucc)
@@ -349,7 +356,7 @@ public class WeaponAvatarSys : ISystem
         }
         // Guards against timers left over from an older, shorter expiry that has since been
         // extended.
-        if (!m_weaponAvatarDataDic[id].m_isOwn || m_weaponAvatarDataDic[id].m_endTime> TimerSys.Instance.GetCurrentDateTime())
+        if (!m_weaponAvatarDataDic[id].m_isOwn || m_weaponAvatarDataDic[id].m_endTime == -1 || m_weaponAvatarDataDic[id].m_endTime> TimerSys.Instance.GetCurrentDateTime())
         {
             Debug.Log("Lose WA NO Own");
             return;
@@ -369,14 +376,19 @@ public class WeaponAvatarSys : ISystem
                 return;
             }
             // The worn skin of this type falls back to the best permanent one; if none exists the
-            // stored id is 0 and nothing is marked worn.
+            // type is removed from the wear map and nothing is marked worn.
             int type = m_weaponAvatarInfoDic[id].type;
             m_weaponAvatarDataDic[id].m_isWear = false;
-            m_wearIdDic[type] = GetBestActiveWeaponAvatarForver(type);
+            int bestId = GetBestActiveWeaponAvatarForver(type);
 
-            if (m_weaponAvatarDataDic.ContainsKey(m_wearIdDic[type]))
+            if (m_weaponAvatarDataDic.ContainsKey(bestId))
             {
-                m_weaponAvatarDataDic[m_wearIdDic[type]].m_isWear = true;
+                m_wearIdDic[type] = bestId;
+                m_weaponAvatarDataDic[bestId].m_isWear = true;
+            }
+            else
+            {
+                m_wearIdDic.Remove(type);
             }
             
             EventSys.Instance.AddEvent(EEventType.ChangeWearWeaponAvatar);
