@@ -348,6 +348,7 @@ public class WeaponChangeController : ObjectChangeController
 			Animator anim = animatorcObj.GetComponent<Animator>();
 			AnimatorOverrideController overideController = new AnimatorOverrideController();
 			overideController.runtimeAnimatorController = anim.runtimeAnimatorController;
+			GameObject.Destroy(animatorcObj);
 			if (weaponObj != null)
 			{
 				Animator[] nodeRes = weaponObj.GetComponentsInChildren<Animator>();
@@ -433,8 +434,8 @@ public class WeaponChangeController : ObjectChangeController
 
     public void ChangeWeapon(long rid)
     {
-        // Events for other creatures are ignored; with no player controller every rid passes, yet
-        // later steps dereference it.
+        // Events for other creatures are ignored; with no player controller every rid passes, and
+        // later steps that need it are skipped.
         if (m_playerContrller != null && rid != m_playerContrller.m_creature.m_rid)
             return;
 
@@ -463,7 +464,7 @@ public class WeaponChangeController : ObjectChangeController
             }
 
             InitCurrentWeapon();
-            if (!m_isInScene)
+            if (!m_isInScene && m_playerContrller != null)
             {
                 m_playerContrller.m_creature.m_fightLogic.InitAttackItem();
                 m_playerContrller.m_creature.InitHighLightList();
@@ -478,8 +479,11 @@ public class WeaponChangeController : ObjectChangeController
                         EventSys.Instance.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.ChangeWeapon2);
                 }
 
-                m_playerContrller.m_creature.InitPlayerDefaultSkill(m_playerContrller.m_creature);
-                m_playerContrller.m_creature.HandleTriggerBuff();
+                if (m_playerContrller != null)
+                {
+                    m_playerContrller.m_creature.InitPlayerDefaultSkill(m_playerContrller.m_creature);
+                    m_playerContrller.m_creature.HandleTriggerBuff();
+                }
             }
 
             // A nonzero off-hand set is recorded as used for fight statistics.
