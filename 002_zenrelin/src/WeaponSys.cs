@@ -142,9 +142,11 @@ public class WeaponSys
             if (set == m_WeaponList[i].set)
             {
                 Weapon w = Weapon.CreateInstance(m_WeaponList[i].ID.equip, level);
-                // Unlike the owned list above, a failed creation here stores null in the full
-                // list.
-                m_WeaponList[i] = w;
+                // As with the owned list above, a failed creation keeps the existing entry.
+                if (w != null)
+                {
+                    m_WeaponList[i] = w;
+                }
             }
         }
         return true;
