@@ -565,9 +565,9 @@ public void UpdateTeamFubenWaitTime()
         // Seconds under 10 get a leading zero, so 5 shows as "00:05". The first label set in
         // InitTeamFuBenWindow has no such padding.
         if ( m_teamFubenWaitSec < 10 )
-            SetLabel( m_teamFubenWaitTimeTrans, "00:0" + m_teamFubenWaitSec );
+            SetLabel( GetTrans(m_teamFubenWaitTimeTrans, "timeLabel"), "00:0" + m_teamFubenWaitSec );
         else
-            SetLabel( m_teamFubenWaitTimeTrans, "00:" + m_teamFubenWaitSec );
+            SetLabel( GetTrans(m_teamFubenWaitTimeTrans, "timeLabel"), "00:" + m_teamFubenWaitSec );
         // While counting, the loading-over request is resent every 10 seconds, including at 0;
         // below 0 the label is hidden, but the repeating call keeps running.
         if ( m_teamFubenWaitSec % 10 == 0)
