@@ -760,9 +760,9 @@ public class WorldBossSys : ISystem
             // The rate is stored even when the index is out of range or the phase is unchanged, so
             // the next check measures from here.
             m_lastChangeStateHPRate = hpRate;
-            // Unlike ResetBossData there is no minus one here, so the same HP rate can pick the
-            // next entry of m_bossDefStateLs. Example: HP at 55% gives index 3 here and 2 there.
-            int needUseJiechengValue = (int)((1 - hpRate) / M_NEED_CHANGE_RATE + 0.5f);
+            // As in ResetBossData the index is the rounded step minus one, so the same HP rate
+            // picks the same entry of m_bossDefStateLs. Example: HP at 55% gives index 2 in both.
+            int needUseJiechengValue = (int)((1 - hpRate) / M_NEED_CHANGE_RATE + 0.5f) - 1;
             if (needUseJiechengValue >= 0 && needUseJiechengValue < m_bossDefStateLs.Count)
             {
                 EnumBossDefState jieChengStateEnum = (EnumBossDefState)m_bossDefStateLs[needUseJiechengValue];
