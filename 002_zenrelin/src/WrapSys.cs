@@ -172,12 +172,12 @@ public class WrapSys : ISystem
     public void CChatSys_AddWorldOtherSysMsgItemEx(double ty, LuaCallBackObject cb, string fight, string rid, string senderName, string level, string viplv, string textID)
     {
         int intType = (int)ty;
-        int intRid = 0;
-        // A rid that does not parse as an int, such as an empty or 64-bit value, makes the whole
+        long intRid = 0;
+        // A rid that does not parse as a long, such as an empty value, makes the whole
         // message be dropped with no error.
-        if (int.TryParse(rid, out intRid))
+        if (long.TryParse(rid, out intRid))
         {
-            // The callback receives the parsed int rid and the raw double type, not the enum.
+            // The callback receives the parsed long rid and the raw double type, not the enum.
             CChatSys.Instance.AddWorldOtherSysMsgItem((SystemMsgType)intType, () => { cb.Invoke(intRid, ty); }, fight, rid, senderName, level, viplv, textID);
         }
     }
