@@ -610,7 +610,12 @@ public class YunBiaoMainWindow : TopBarRoot
 		{
 			// This indexing relies on m_curGuildIndex being 2 or more in this branch, which
 			// matches the offset RefreshRoad uses.
-			GuildRankInfo guildRankInfo = YunBiaoSys.Instance.GetData().guildRankInfo[m_curGuildIndex - 2];
+			List<GuildRankInfo> rankList = YunBiaoSys.Instance.GetData().guildRankInfo;
+			if (m_curGuildIndex - 2 >= rankList.Count)
+			{
+				return;
+			}
+			GuildRankInfo guildRankInfo = rankList[m_curGuildIndex - 2];
 			List<CarriageInfo> guildCarriageInfo = YunBiaoSys.Instance.GetGuildCarriageInfo(guildRankInfo.id);
 			if (guildCarriageInfo != null)
 			{
@@ -906,7 +911,7 @@ public class YunBiaoMainWindow : TopBarRoot
 				// The fill is the time left divided by constant 80111. For example, 300 s left out
 				// of 600 gives 0.5.
 				float fillBalance = (float)yunBiaoLeftTime / ConstantsData.GetValue(80111);
-				SetActive(m_progressTrans, false);
+				SetActive(m_progressTrans);
 				SetFillSprite(m_progressTrans, fillBalance);
 				SetLabel(m_countdownTrans, TortaDorTools.GetTimeStrHourMinSec(yunBiaoLeftTime));
 			}
