@@ -259,20 +259,9 @@ public class YunBiaoSys : ISystem
         if (info != null)
         {
             m_data.carriageInfo.Add(info);
-            m_data.carriageInfo.Sort(delegate (CarriageInfo b1, CarriageInfo b2)
-            {
-                if (b1.rid == CAccMgr.Instance.RID)
-                {
-                    return -1;
-                }
-                if (b2.rid == CAccMgr.Instance.RID)
-                {
-                    return 1;
-                }
-                // The player's own carriage always sorts first. Everyone else gets a random order,
-                // so the list is shuffled rather than sorted.
-                return UnityEngine.Random.Range(-1, 2);
-            });
+            // The player's own carriage always goes first. Everyone else gets a random order,
+            // so the list is shuffled rather than sorted.
+            ShuffleWithMineFirst(m_data.carriageInfo);
         }
         // Guild ranks are ordered ascending by rank number.
         m_data.guildRankInfo.Sort(delegate (GuildRankInfo rank1, GuildRankInfo rank2)
@@ -722,18 +711,28 @@ public class YunBiaoSys : ISystem
         }
         //加入自己的数据
         list.Add(carriaeInfo);
-        list.Sort(delegate (CarriageInfo b1, CarriageInfo b2)
+        ShuffleWithMineFirst(list);
+    }
+
+    private void ShuffleWithMineFirst(List<CarriageInfo> list)
+    {
+        for (int i = list.Count - 1; i > 0; i--)
         {
-            if (b1.rid == CAccMgr.Instance.RID)
-            {
-                return -1;
-            }
-            if (b2.rid == CAccMgr.Instance.RID)
-            {
-                return 1;
-            }
-            return UnityEngine.Random.Range(-1, 2);
+            int j = UnityEngine.Random.Range(0, i + 1);
+            CarriageInfo tmp = list[i];
+            list[i] = list[j];
+            list[j] = tmp;
+        }
+        int mine = list.FindIndex(delegate (CarriageInfo c)
+        {
+            return c.rid == CAccMgr.Instance.RID;
         });
+        if (mine > 0)
+        {
+            CarriageInfo me = list[mine];
+            list.RemoveAt(mine);
+            list.Insert(0, me);
+        }
     }
 
     public List<CarriageInfo> GetGuildCarriageInfo(int gid)
