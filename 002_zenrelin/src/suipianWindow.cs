@@ -104,10 +104,9 @@ public class suipianWindow : WindowRoot
                 break;
             case "BgClick":
                 {
-                    // The row index is read from the last character of the parent row's name,
-                    // which is the prefab name plus its index. This only holds for indices 0 to 9,
-                    // so a tenth stage or more would map to the wrong entry.
-                    int t_Index = int.Parse((gb.transform.parent as Transform).name.Substring((gb.transform.parent as Transform).name.Length - 1));
+                    // The row index is read from the parent row's name after the prefab name,
+                    // since the row name is the prefab name plus its index.
+                    int t_Index = int.Parse((gb.transform.parent as Transform).name.Substring(m_prefab.name.Length));
 
 					// Stages that cannot be fought yet do nothing on click; otherwise the combine
 					// and description windows are closed before the stage window opens with that
