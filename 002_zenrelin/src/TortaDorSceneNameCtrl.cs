@@ -564,8 +564,8 @@ public class TortaDorSceneNameCtrl
                     RessType.RT_UIItem,
                     "label_selfname",
                     RessStorgeType.RST_Never);
-                    // This name is overwritten below. UpdateVipLevel looks up "label_selfname" by
-                    // name, so that lookup may not find this label.
+                    // This name is overwritten below. UpdateVipLevel looks the label up by the
+                    // new name.
                     gb.name = "label_selfname";
                     break;
                 }
@@ -726,7 +726,7 @@ public class TortaDorSceneNameCtrl
         VIP priInfo = ResourceSys.Instance.GetEntry<ResVIPList>(newVipLv) as VIP;
 
         //主地图名字旁的VIP图标
-        Transform selfNameTextTrans = m_winParent.GetTrans(m_nameRoot, "label_selfname");
+        Transform selfNameTextTrans = m_winParent.GetTrans(m_nameRoot, SceneObjectType.Self.ToString() + "_" + CAccMgr.Instance.RID);
 		if (selfNameTextTrans != null)
 		{
 	        Transform ltr = m_winParent.GetTrans(selfNameTextTrans, "level");
