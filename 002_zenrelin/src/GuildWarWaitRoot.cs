@@ -743,7 +743,7 @@ public class GuildWarWaitRoot : WindowRoot
     {
         int vipLv = VipSys.Instance.GetVipLv();
         zenrelin.VIP vip = (object) ResourceSys.Instance.GetEntry<zenrelin.ResVIPList>((object) vipLv) as zenrelin.VIP;
-        UnityEngine.Transform trans1 = this.GetTrans(this.m_nameRoot, "label_selfname");
+        UnityEngine.Transform trans1 = this.GetTrans(this.m_nameRoot, SceneObjectType.Self.ToString() + "_" + (object) CAccMgr.Instance.RID);
         if ((UnityEngine.Object) trans1 == (UnityEngine.Object) null)
             return;
         UnityEngine.Transform trans2 = this.GetTrans(trans1, "level");

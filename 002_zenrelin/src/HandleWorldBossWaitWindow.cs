@@ -1168,9 +1168,8 @@ public class HandleWorldBossWaitWindow : WindowRoot
         int level = VipSys.Instance.GetVipLv();
         zenrelin.VIP res = (ResourceSys.Instance.GetEntry<ResVIPList>(level) as zenrelin.VIP);
 
-        // Looks for a child named "label_selfname", but AddNameLabel renames the self label to
-        // "Self_<rid>". When no child has that name, nothing here changes.
-        Transform selfTrans = GetTrans(m_nameRoot, "label_selfname");
+        // AddNameLabel renames the self label to "Self_<rid>".
+        Transform selfTrans = GetTrans(m_nameRoot, SceneObjectType.Self.ToString() + "_" + CAccMgr.Instance.RID);
         if (selfTrans != null)
         {
             Transform vipTrans = GetTrans(selfTrans, "level");

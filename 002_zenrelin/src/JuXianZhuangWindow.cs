@@ -989,8 +989,8 @@ public class JuXianZhuangWindow : WindowRoot
 		
 		if (!NullUtil.IsNull(tempGo))
 		{
-			// The name is set to type_rid. This overrides the "label_selfname" name set above, so
-			// GetTrans lookups by "label_selfname" under the name root do not find it.
+			// The name is set to type_rid. This overrides the "label_selfname" name set above;
+			// UpdateVipLevel looks the self label up by this name.
 			tempGo.name = so.SceneObjectType.ToString() + "_" + so.GetID().rid;
             this.AddNameLabel(so, tempGo.transform);
         }
@@ -1615,9 +1615,8 @@ public class JuXianZhuangWindow : WindowRoot
     {
         int vipLv = VipSys.Instance.GetVipLv();
         zenrelin.VIP TempData = (zenrelin.VIP)ResourceSys.Instance.GetEntry<zenrelin.ResVIPList>(vipLv);
-        // The lookup is by the name "label_selfname" under the name root, so it returns null when
-        // no such child exists and nothing is updated.
-        Transform trans = GetTrans(this.m_nameRoot, "label_selfname");
+        // The self label is named type_rid by AddNameLabel.
+        Transform trans = GetTrans(this.m_nameRoot, SceneObjectType.Self.ToString() + "_" + CAccMgr.Instance.RID);
         if (trans != null)
         {
             Transform levelTran = GetTrans(trans, "level");
