@@ -418,11 +418,11 @@ public class CChatSys : ISystem
 				string content2 = TextData.GetText (5124, strs [0]);
 				var newMsg2 = new ChatMessageItem (content2, systemType, action);
 				{
-					int roleid = 0;
+					long roleid = 0;
 					// strs holds, in order: text argument, role id, name, level and VIP level, and
 					// for SystemMsg_Func a text id at index 5. A parse failure leaves the value at
 					// 0.
-					int.TryParse(strs [1], out roleid);
+					long.TryParse(strs [1], out roleid);
 					int rolelevel = 0;
 					int.TryParse(strs [3], out rolelevel);
 					int vipLevel = 0;
@@ -440,8 +440,8 @@ public class CChatSys : ISystem
 				string content3 = TextData.GetText (182079, strs [0]);
 				var newMsg3 = new ChatMessageItem (content3, systemType, action);
 				{
-					int roleid = 0;
-					int.TryParse(strs [1], out roleid);
+					long roleid = 0;
+					long.TryParse(strs [1], out roleid);
 					int rolelevel = 0;
 					int.TryParse(strs [3], out rolelevel);
 					int vipLevel = 0;
@@ -461,8 +461,8 @@ public class CChatSys : ISystem
 				string content4 = TextData.GetText (textid, strs [0]);
 				var newMsg4 = new ChatMessageItem (content4, systemType, action);
 				{
-					int roleid = 0;
-					int.TryParse(strs [1], out roleid);
+					long roleid = 0;
+					long.TryParse(strs [1], out roleid);
 					int rolelevel = 0;
 					int.TryParse(strs [3], out rolelevel);
 					int vipLevel = 0;
