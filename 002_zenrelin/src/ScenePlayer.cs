@@ -134,6 +134,7 @@ public class ScenePlayer : SceneObject {
         {
             ActivationBehaviorImmediate(SceneObjectBehaviorType.PlayerMove1, null, true, () =>
             {
+                m_positions.Clear();
                 // A forced move queues the point only for the local player or an agent-driven
                 // player, and for the local player it also sets IsNavLook to 3.
                 if(this is SceneSelf )
@@ -154,6 +155,10 @@ public class ScenePlayer : SceneObject {
 
         if (Vector3.Distance(pos, m_cachedTransform.position) < 0.01)
         {
+            if (count == 0)
+            {
+                m_positions.RemoveAt(0);
+            }
             return;
         }
 
