@@ -389,8 +389,8 @@ public class SMTTranslateSys : ISystem
     {
         List<CChatSys.ChatMessageItem> chatData = null;
 
-        // Earlier tracked requests are cancelled before anything else. Their callbacks never run,
-        // so those items may keep m_duringTrans set.
+        // Earlier tracked requests still queued are cancelled first. Their callbacks run at once
+        // with "-2", which clears m_duringTrans; requests already started call back later.
         CHttp.RemoveHttpByIDs(m_HttpList);
 
         if (!m_autoTranslate)
