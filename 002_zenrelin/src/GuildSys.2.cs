@@ -451,15 +451,6 @@ public partial class GuildSys : ISystem {
 		}
 	}
 
-	void OnAllocBooty(int itemID) {
-		for (int i = 0; i < m_data.m_bootyData.Count; ++i) {
-			if (m_data.m_bootyData[i].itemid == itemID) {
-				m_data.m_bootyData[i].reqRole.Remove(CAccMgr.Instance.RID);
-				return;
-			}
-		}
-	}
-
 	void OnApplyClicked() {
 		ApplyBooty(m_bootyIndex);
 	}
