@@ -136,7 +136,8 @@ public class HandleEquipAdvUpWindow : WindowRoot
 	private void InitWindowDetail(int state)
 	{
 		m_state = state;
-		RestoreShengJieText();
+		// The cached original texture goes back on the upgrade-text mesh.
+		SetShengJieMaterial(m_shengjieText);
 		// Both lower label rows are reactivated on every open, because earlier opens may have
 		// hidden them.
 		SetAllActive(GetTrans("LabelWidget2"));
@@ -239,29 +240,21 @@ public class HandleEquipAdvUpWindow : WindowRoot
 	}
 
 	/// <summary>
-	/// Puts the cached original texture back on the upgrade-text mesh.
+	/// Sets the upgrade-text mesh's texture, as SetShengJieMaterial does, at the end of the frame.
 	/// </summary>
-	private void RestoreShengJieText()
+	private IEnumerator YieldSetMaterial(Texture text)
 	{
-		MeshRenderer mesh = m_shengjieTrans.GetComponent<MeshRenderer>();
-		if(mesh != null && m_shengjieText != null)
-		{
-			Material[] mats = mesh.materials;
-			if(mats != null)
-			{
-				mats[0].SetTexture("_MainTex", m_shengjieText);
-			}
-		}
+		yield return new WaitForEndOfFrame();
+		
+		SetShengJieMaterial(text);
 	}
 
 	/// <summary>
 	/// Puts the given texture into the main texture slot of the first material of the upgrade-text
 	/// mesh. Null textures are ignored.
 	/// </summary>
-	private IEnumerator YieldSetMaterial(Texture text)
+	private void SetShengJieMaterial(Texture text)
 	{
-		yield return new WaitForEndOfFrame();
-		
 		MeshRenderer mesh = m_shengjieTrans.GetComponent<MeshRenderer>();
 		if(mesh != null)
 		{
