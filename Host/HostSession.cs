@@ -16,15 +16,15 @@ public class HostSession
         AssetsPath = Path.GetFullPath(assetsPath);
     }
 
-    /// <summary>The repository's 002_zenrelin/data, found from this assembly's folder upwards.</summary>
+    /// <summary>The repository's Game/data, found from this assembly's folder upwards.</summary>
     public static string FindAssets()
     {
         for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
         {
-            string path = Path.Combine(dir.FullName, "002_zenrelin/data");
+            string path = Path.Combine(dir.FullName, "Game/data");
             if (Directory.Exists(path)) return path;
         }
-        return Path.Combine(Directory.GetCurrentDirectory(), "002_zenrelin/data");
+        return Path.Combine(Directory.GetCurrentDirectory(), "Game/data");
     }
 
     /// <summary>

@@ -6,7 +6,7 @@
 //   --data: the player's data folder (Application.persistentDataPath is DIR/persistent);
 //   --server: writes the game's pre_config.cf for the server stand-in on 127.0.0.1:PORT;
 //   --update: and for the update server (an HTTP folder) on 127.0.0.1:PORT, without which the update fails;
-//   --assets: Application.streamingAssetsPath, by default the repository's 002_zenrelin/data.
+//   --assets: Application.streamingAssetsPath, by default the repository's Game/data.
 using System;
 using System.IO;
 using System.Text;

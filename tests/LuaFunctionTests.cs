@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-// The Lua systems' functions that the C# code calls (002_zenrelin/data/Lua), as a new role in the
+// The Lua systems' functions that the C# code calls (Game/data/Lua), as a new role in the
 // main city meets them.
 public class LuaFunctionTests
 {
