@@ -1,6 +1,6 @@
 using System;
 
-// The settlement coroutine in CGuildWarSys.3.cs calls these from another version of the game.
+// The settlement coroutine in CGuildWarSys.Settlement.cs calls these from another version of the game.
 public partial class CGuildWarSys : ISystem
 {
     // This version has no star-info message for the inter-server guild war, so nothing is asked
