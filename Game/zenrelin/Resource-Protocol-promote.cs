@@ -1,5 +1,0 @@
-using ProtoBuf;
-
-namespace zenrelin
-{
-}
