@@ -6,7 +6,7 @@ using tortador;
 
 public static partial class Replies
 {
-    const int TvdWaitScreen = 7; // SceneType.TigerVsDragonWait
+    const int TvdWaitScreen = (int)SceneType.TigerVsDragonWait;
     const int TvdWarTime = 120; // ResConstantList 811307
 
     partial class Role
