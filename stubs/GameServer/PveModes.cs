@@ -340,7 +340,7 @@ public static partial class Replies
             if (other == null) return;
             if (Count(other, role.m_snatchItem) > 0) Change(other, rsp, role.m_snatchItem, -1);
             other.m_snatchedBy.Add(new SnatchRecord { rid = role.m_rid, name = role.m_name, level = role.m_level, avatar = role.Avatar(), id = role.m_snatchItem, result = true, time = Now() });
-            SCPackageBody push = new SCPackageBody { snatchInfoRsp = new SCSnatchInfoRsp { power = new Power { num = Count(other, StaminaId), maxNum = 100 } } };
+            SCPackageBody push = new SCPackageBody { snatchInfoRsp = new SCSnatchInfoRsp { power = new Power { num = Count(other, StaminaId), maxNum = SnatchSys.MAX_LILIANVALUE } } };
             SnatchRecords(other, push.snatchInfoRsp);
             Push(other.m_rid, CS_CMD.CS_LOGIC_CMD_SNATCH_INFO, push);
         }

@@ -297,8 +297,8 @@ public static partial class Replies
         {
             // Stamina (item 100010) at most its cap (SnatchSys.MAX_LILIANVALUE) and the stored guide progress (store type 2).
             int power = role != null ? Count(role, StaminaId) : 100;
-            rsp.body.pworldDataRsp.power = new Power { num = power, maxNum = 100 };
-            rsp.body.snatchInfoRsp.power = new Power { num = power, maxNum = 100 };
+            rsp.body.pworldDataRsp.power = new Power { num = power, maxNum = SnatchSys.MAX_LILIANVALUE };
+            rsp.body.snatchInfoRsp.power = new Power { num = power, maxNum = SnatchSys.MAX_LILIANVALUE };
             string guide;
             ms_store.TryGetValue(Key + ":1:2", out guide);
             rsp.body.clientstoreGetRsp = new SCClientStoreGetRsp { value = guide ?? "" };
