@@ -13,9 +13,9 @@
 // The method changes the record the simplest way the request says and fills rsp.body with what the
 // client's handler reads (rsp.head.errno for a refusal). Where several areas fill one reply (the main
 // info, CS_LOGIC_CMD_INFO), each adds a method named after the member, "__" and its area, e.g.
-// CS_LOGIC_CMD_INFO__Equip; these run after the plain one, by name. Shared helpers: Take/Give (Bag.cs) for items and
+// CS_LOGIC_CMD_INFO__Equipment; these run after the plain one, by name. Shared helpers: Change (Bag.cs) for items and
 // currencies with the bag push and the "not enough" errno; Push/PushAll for a message to a role's open
-// connection; FindRole by name or rid. No shared list is edited.
+// connection; FindRole by name or rid.
 using System;
 using System.Collections.Generic;
 using System.IO;
