@@ -127,7 +127,7 @@ public static partial class Replies
     static void GuildJoin(Guild g, Role role)
     {
         g.m_applicants.Remove(role.m_rid);
-        g.m_jobs[role.m_rid] = 3;
+        g.m_jobs[role.m_rid] = (int)GuildTitleType.Member;
         GuildPush(g, CS_CMD.CS_LOGIC_CMD_GUILD_NEWER_PUSH, new SCPackageBody { guildNewerPush = new SCGuildNewerPush { newer = GuildMemberOf(g, role.m_rid) } });
         GuildLog(g, GuildLogType.newer, role.m_name, null);
         Push(role.m_rid, CS_CMD.CS_LOGIC_CMD_GUILD_MINE_INFO, new SCPackageBody { guildMineInfoRsp = GuildMineInfo(role) });
@@ -251,7 +251,7 @@ public static partial class Replies
             bool gold = body.guildCreateReq.cost == 1;
             if (GuildOf(role) != null || !Change(role, rsp, gold ? GoldId : DiamondId, gold ? -GuildCreateGold : -GuildCreateDiamond)) return;
             Guild g = new Guild { m_id = ++ms_lastGuildId, m_name = body.guildCreateReq.name, m_leader = role.m_rid };
-            g.m_jobs[role.m_rid] = 1;
+            g.m_jobs[role.m_rid] = (int)GuildTitleType.Leader;
             ms_guilds[g.m_id] = g;
         }
 
@@ -310,7 +310,7 @@ public static partial class Replies
             GuildApplicant applicant = new GuildApplicant { rid = role.m_rid, name = role.m_name, level = role.m_level, avatar = role.m_model, atime = Now() };
             foreach (KeyValuePair<long, int> m in g.m_jobs)
             {
-                if (m.Value < 3) Push(m.Key, CS_CMD.CS_LOGIC_CMD_GUILD_APPLICANT_PUSH, new SCPackageBody { guildApplicantPush = new SCGuildApplicantPush { applicant = applicant } });
+                if (m.Value < (int)GuildTitleType.Member) Push(m.Key, CS_CMD.CS_LOGIC_CMD_GUILD_APPLICANT_PUSH, new SCPackageBody { guildApplicantPush = new SCGuildApplicantPush { applicant = applicant } });
             }
         }
 
@@ -366,8 +366,8 @@ public static partial class Replies
         void CS_LOGIC_CMD_GUILD_TRANSFER(Role role, CSPackageBody body, SCPackage rsp)
         {
             Guild g = GuildOf(role);
-            g.m_jobs[role.m_rid] = 3;
-            g.m_jobs[body.guildTransferReq.rid] = 1;
+            g.m_jobs[role.m_rid] = (int)GuildTitleType.Member;
+            g.m_jobs[body.guildTransferReq.rid] = (int)GuildTitleType.Leader;
             g.m_leader = body.guildTransferReq.rid;
             GuildPush(g, CS_CMD.CS_LOGIC_CMD_GUILD_TRANSFER_PUSH, new SCPackageBody { guildTransferPush = new SCGuildTransferPush { rid = body.guildTransferReq.rid } });
             GuildLog(g, GuildLogType.transferLeader, role.m_name, FindRole(body.guildTransferReq.rid).m_name);
