@@ -358,7 +358,7 @@ public static partial class Replies
             // The other members learn the new job (attribute 6); the promoter's client sets it from the reply.
             foreach (long rid in g.m_jobs.Keys)
             {
-                if (rid != role.m_rid) Push(rid, CS_CMD.CS_LOGIC_CMD_GUILD_ATTRIBUTE_PUSH, new SCPackageBody { guildAttributePush = new SCGuildAttributePush { rid = body.guildPromoteReq.rid, key = 6, svalue = "", ivalue = body.guildPromoteReq.job } });
+                if (rid != role.m_rid) Push(rid, CS_CMD.CS_LOGIC_CMD_GUILD_ATTRIBUTE_PUSH, new SCPackageBody { guildAttributePush = new SCGuildAttributePush { rid = body.guildPromoteReq.rid, key = (int)GuildMemberAttr.job, svalue = "", ivalue = body.guildPromoteReq.job } });
             }
         }
 
