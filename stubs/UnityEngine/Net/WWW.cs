@@ -37,7 +37,7 @@ namespace UnityEngine
         {
             try
             {
-                // This workplace has no network: only loopback hosts are asked; others fail at once.
+                // Only loopback hosts (the local server stand-ins) are asked; any other host fails at once.
                 if (!new Uri(url).IsLoopback) throw new WebException("no network for " + new Uri(url).Host);
                 var req = (HttpWebRequest)WebRequest.Create(url);
                 req.Timeout = 30000;
