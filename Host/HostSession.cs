@@ -165,7 +165,7 @@ public class HostSession
         StandInPlayer.Quit();
     }
 
-    /// <summary>An object by its path from a root object, such as "_GameRoot/UIRoot/LoginWindow".</summary>
+    /// <summary>An object by its path from a root object, such as "UIRoot/login_ui_window/loginBtn".</summary>
     public static GameObject Find(string path)
     {
         string[] names = path.Split(new[] { '/' }, 2);
