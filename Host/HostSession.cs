@@ -172,7 +172,7 @@ public class HostSession
         foreach (GameObject root in StandInPlayer.Roots)
         {
             if (root.name != names[0]) continue;
-            if (names.Length == 1) return root.gameObject;
+            if (names.Length == 1) return root;
             Transform t = root.transform.Find(names[1]);
             if (t != null) return t.gameObject;
         }
