@@ -1,7 +1,7 @@
 // The start: the Unity player's part and no more. It makes what the game's first scene holds (the
 // _GameRoot object with GameRoot), runs the frame loop and reads typed commands from standard input or
 // from a file given as argument:
-//   frames N | click PATH | type PATH TEXT | key NAME | tree [PATH] | quit
+//   frames N | click PATH | type PATH TEXT | key NAME [N] | tree [PATH] | lua CHUNK | quit
 // Usage: Host [--data DIR] [--assets DIR] [--server PORT] [--update PORT] [COMMAND_FILE]
 //   --data: the player's data folder (Application.persistentDataPath is DIR/persistent);
 //   --server: writes the game's pre_config.cf for the server stand-in on 127.0.0.1:PORT;
