@@ -26,7 +26,7 @@ public static partial class Replies
             int type = body.activitySweepReq.type;
             int times;
             role.m_activityTimes.TryGetValue(type, out times);
-            bool beauty = type >= 3 && type <= 5;
+            bool beauty = type >= (int)ActivityType.Activity_ProectGirlOne && type <= (int)ActivityType.Activity_ProectGirlThree;
             int ticket = beauty ? 40064 : 40063;
             bool ok = Count(role, ticket) > 0
                 ? Change(role, rsp, ticket, -1, PveModeReward, times)
