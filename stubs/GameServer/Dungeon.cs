@@ -126,12 +126,12 @@ public static partial class Replies
             int value = int.Parse((string)condition["value"]);
             switch ((int)condition["ID"])
             {
-                case 1: return req.hp >= value;
-                case 2: return req.hit <= value;
-                case 3: return req.used_time <= value;
-                case 5: return req.cardNum < value;
-                case 6: return req.unique != 2;
-                case 8: return req.boss == 2;
+                case Constants.ACTIVE_HP: return req.hp >= value;
+                case Constants.ACTIVE_HIT: return req.hit <= value;
+                case Constants.ACTIVE_TIME: return req.used_time <= value;
+                case Constants.ACTIVE_CARD: return req.cardNum < value;
+                case Constants.ACTIVE_PEER: return req.unique != 2;
+                case Constants.ACTIVE_COLLAPSE: return req.boss == 2;
                 default: return true;
             }
         }
