@@ -520,8 +520,8 @@ public static partial class Replies
             TeamPVETeamInfo team = PveTeamOf(role);
             int idx = body.teamPVETaskStart.idx;
             List<TeamPVETask> tasks = ms_pveTeamRuns[team.teamID].task;
-            tasks[0].status = 2;
-            tasks.FindAll(t => t.id != 0)[idx - 1].status = 1;
+            tasks[0].status = (int)PveTeamTaskData.EnumPveTeamTaskStatus.EPTS_Success;
+            tasks.FindAll(t => t.id != 0)[idx - 1].status = (int)PveTeamTaskData.EnumPveTeamTaskStatus.EPTS_Running;
             SCTeamPVETaskStartNotify war = new SCTeamPVETaskStartNotify { teamID = team.teamID, idx = idx, stime = Now() };
             ms_pveTeamWars[team.teamID] = war;
             PushPveTeam(team, null, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_TASK_START_NOTIFY, new SCPackageBody { teamPVETaskStartNotify = war });
@@ -536,9 +536,9 @@ public static partial class Replies
             SCTeamPVEStart run;
             if (team == null || !ms_pveTeamRuns.TryGetValue(team.teamID, out run)) return;
             List<TeamPVETask> wars = run.task.FindAll(t => t.id != 0);
-            int idx = wars.FindIndex(t => t.status == 1) + 1;
+            int idx = wars.FindIndex(t => t.status == (int)PveTeamTaskData.EnumPveTeamTaskStatus.EPTS_Running) + 1;
             if (idx == 0) return;
-            wars[idx - 1].status = 2;
+            wars[idx - 1].status = (int)PveTeamTaskData.EnumPveTeamTaskStatus.EPTS_Success;
             ms_pveTeamWars.Remove(team.teamID);
             if (idx == wars.Count) team.status = 0;
             foreach (TeamPVEMember member in team.members)
