@@ -75,7 +75,7 @@ public static partial class Replies
     partial class Role
     {
         // The tower: the floor to fight next of each tier (type 1 normal .. 4) and the best floor cleared.
-        public Dictionary<int, int> m_towerLayer = new Dictionary<int, int> { { 1, 1 } };
+        public Dictionary<int, int> m_towerLayer = new Dictionary<int, int> { { (int)TowerDifficult.TOWER_NORMAL, 1 } };
         public int m_towerBest;
         public int m_towerUsedResets;
         // The activities (ActivityType: 1 gold, 2 exp, 3-5 the beauty, 7 equipment): the fights left today.
@@ -100,7 +100,7 @@ public static partial class Replies
         {
             SCTowerDataRsp data = new SCTowerDataRsp();
             data.history_layer = role.m_towerBest;
-            data.curr_layer = role.m_towerLayer[1];
+            data.curr_layer = role.m_towerLayer[(int)TowerDifficult.TOWER_NORMAL];
             data.free_times = 1;
             data.used_times = role.m_towerUsedResets;
             foreach (KeyValuePair<int, int> tier in role.m_towerLayer)
