@@ -79,7 +79,7 @@ public static partial class Replies
         public int m_towerBest;
         public int m_towerUsedResets;
         // The activities (ActivityType: 1 gold, 2 exp, 3-5 the beauty, 7 equipment): the fights left today.
-        public Dictionary<int, int> m_activityTimes = new Dictionary<int, int> { { 1, 2 }, { 2, 2 }, { 3, 2 }, { 4, 2 }, { 5, 2 }, { 7, 2 } };
+        public Dictionary<int, int> m_activityTimes = new Dictionary<int, int> { { (int)ActivityType.Activity_Gold, 2 }, { (int)ActivityType.Activity_Exp, 2 }, { (int)ActivityType.Activity_ProectGirlOne, 2 }, { (int)ActivityType.Activity_ProectGirlTwo, 2 }, { (int)ActivityType.Activity_ProectGirlThree, 2 }, { (int)ActivityType.Activity_Equip, 2 } };
         // The expedition (map type 1): the stages fought (mapID, status 1 won, rewardStatus 1 taken) and the hp left.
         public List<ExpeditionMap> m_expeditionMaps = new List<ExpeditionMap>();
         public float m_expeditionHp = 1;
