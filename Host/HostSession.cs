@@ -165,14 +165,14 @@ public class HostSession
         StandInPlayer.Quit();
     }
 
-    /// <summary>An object by its path from a root object, such as "_GameRoot/UIRoot/LoginWindow".</summary>
+    /// <summary>An object by its path from a root object, such as "UIRoot/login_ui_window/loginBtn".</summary>
     public static GameObject Find(string path)
     {
         string[] names = path.Split(new[] { '/' }, 2);
         foreach (GameObject root in StandInPlayer.Roots)
         {
             if (root.name != names[0]) continue;
-            if (names.Length == 1) return root.gameObject;
+            if (names.Length == 1) return root;
             Transform t = root.transform.Find(names[1]);
             if (t != null) return t.gameObject;
         }

@@ -75,11 +75,11 @@ public static partial class Replies
     partial class Role
     {
         // The tower: the floor to fight next of each tier (type 1 normal .. 4) and the best floor cleared.
-        public Dictionary<int, int> m_towerLayer = new Dictionary<int, int> { { 1, 1 } };
+        public Dictionary<int, int> m_towerLayer = new Dictionary<int, int> { { (int)TowerDifficult.TOWER_NORMAL, 1 } };
         public int m_towerBest;
         public int m_towerUsedResets;
         // The activities (ActivityType: 1 gold, 2 exp, 3-5 the beauty, 7 equipment): the fights left today.
-        public Dictionary<int, int> m_activityTimes = new Dictionary<int, int> { { 1, 2 }, { 2, 2 }, { 3, 2 }, { 4, 2 }, { 5, 2 }, { 7, 2 } };
+        public Dictionary<int, int> m_activityTimes = new Dictionary<int, int> { { (int)ActivityType.Activity_Gold, 2 }, { (int)ActivityType.Activity_Exp, 2 }, { (int)ActivityType.Activity_ProectGirlOne, 2 }, { (int)ActivityType.Activity_ProectGirlTwo, 2 }, { (int)ActivityType.Activity_ProectGirlThree, 2 }, { (int)ActivityType.Activity_Equip, 2 } };
         // The expedition (map type 1): the stages fought (mapID, status 1 won, rewardStatus 1 taken) and the hp left.
         public List<ExpeditionMap> m_expeditionMaps = new List<ExpeditionMap>();
         public float m_expeditionHp = 1;
@@ -100,7 +100,7 @@ public static partial class Replies
         {
             SCTowerDataRsp data = new SCTowerDataRsp();
             data.history_layer = role.m_towerBest;
-            data.curr_layer = role.m_towerLayer[1];
+            data.curr_layer = role.m_towerLayer[(int)TowerDifficult.TOWER_NORMAL];
             data.free_times = 1;
             data.used_times = role.m_towerUsedResets;
             foreach (KeyValuePair<int, int> tier in role.m_towerLayer)
@@ -340,7 +340,7 @@ public static partial class Replies
             if (other == null) return;
             if (Count(other, role.m_snatchItem) > 0) Change(other, rsp, role.m_snatchItem, -1);
             other.m_snatchedBy.Add(new SnatchRecord { rid = role.m_rid, name = role.m_name, level = role.m_level, avatar = role.Avatar(), id = role.m_snatchItem, result = true, time = Now() });
-            SCPackageBody push = new SCPackageBody { snatchInfoRsp = new SCSnatchInfoRsp { power = new Power { num = Count(other, StaminaId), maxNum = 100 } } };
+            SCPackageBody push = new SCPackageBody { snatchInfoRsp = new SCSnatchInfoRsp { power = new Power { num = Count(other, StaminaId), maxNum = SnatchSys.MAX_LILIANVALUE } } };
             SnatchRecords(other, push.snatchInfoRsp);
             Push(other.m_rid, CS_CMD.CS_LOGIC_CMD_SNATCH_INFO, push);
         }
@@ -520,8 +520,8 @@ public static partial class Replies
             TeamPVETeamInfo team = PveTeamOf(role);
             int idx = body.teamPVETaskStart.idx;
             List<TeamPVETask> tasks = ms_pveTeamRuns[team.teamID].task;
-            tasks[0].status = 2;
-            tasks.FindAll(t => t.id != 0)[idx - 1].status = 1;
+            tasks[0].status = (int)PveTeamTaskData.EnumPveTeamTaskStatus.EPTS_Success;
+            tasks.FindAll(t => t.id != 0)[idx - 1].status = (int)PveTeamTaskData.EnumPveTeamTaskStatus.EPTS_Running;
             SCTeamPVETaskStartNotify war = new SCTeamPVETaskStartNotify { teamID = team.teamID, idx = idx, stime = Now() };
             ms_pveTeamWars[team.teamID] = war;
             PushPveTeam(team, null, CS_CMD.CS_LOGIC_CMD_TEAM_PVE_TASK_START_NOTIFY, new SCPackageBody { teamPVETaskStartNotify = war });
@@ -536,9 +536,9 @@ public static partial class Replies
             SCTeamPVEStart run;
             if (team == null || !ms_pveTeamRuns.TryGetValue(team.teamID, out run)) return;
             List<TeamPVETask> wars = run.task.FindAll(t => t.id != 0);
-            int idx = wars.FindIndex(t => t.status == 1) + 1;
+            int idx = wars.FindIndex(t => t.status == (int)PveTeamTaskData.EnumPveTeamTaskStatus.EPTS_Running) + 1;
             if (idx == 0) return;
-            wars[idx - 1].status = 2;
+            wars[idx - 1].status = (int)PveTeamTaskData.EnumPveTeamTaskStatus.EPTS_Success;
             ms_pveTeamWars.Remove(team.teamID);
             if (idx == wars.Count) team.status = 0;
             foreach (TeamPVEMember member in team.members)

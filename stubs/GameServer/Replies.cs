@@ -13,9 +13,9 @@
 // The method changes the record the simplest way the request says and fills rsp.body with what the
 // client's handler reads (rsp.head.errno for a refusal). Where several areas fill one reply (the main
 // info, CS_LOGIC_CMD_INFO), each adds a method named after the member, "__" and its area, e.g.
-// CS_LOGIC_CMD_INFO__Equip; these run after the plain one, by name. Shared helpers: Take/Give (Bag.cs) for items and
+// CS_LOGIC_CMD_INFO__Equipment; these run after the plain one, by name. Shared helpers: Change (Bag.cs) for items and
 // currencies with the bag push and the "not enough" errno; Push/PushAll for a message to a role's open
-// connection; FindRole by name or rid. No shared list is edited.
+// connection; FindRole by name or rid.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -297,8 +297,8 @@ public static partial class Replies
         {
             // Stamina (item 100010) at most its cap (SnatchSys.MAX_LILIANVALUE) and the stored guide progress (store type 2).
             int power = role != null ? Count(role, StaminaId) : 100;
-            rsp.body.pworldDataRsp.power = new Power { num = power, maxNum = 100 };
-            rsp.body.snatchInfoRsp.power = new Power { num = power, maxNum = 100 };
+            rsp.body.pworldDataRsp.power = new Power { num = power, maxNum = SnatchSys.MAX_LILIANVALUE };
+            rsp.body.snatchInfoRsp.power = new Power { num = power, maxNum = SnatchSys.MAX_LILIANVALUE };
             string guide;
             ms_store.TryGetValue(Key + ":1:2", out guide);
             rsp.body.clientstoreGetRsp = new SCClientStoreGetRsp { value = guide ?? "" };
