@@ -66,7 +66,6 @@ namespace UnityEngine
         }
         public void CancelInvoke() { m_invokes.Clear(); }
         public void CancelInvoke(string methodName) { m_invokes.RemoveAll(i => i.name == methodName); }
-        public bool IsInvoking(string methodName) { return m_invokes.Exists(i => i.name == methodName); }
         public static void print(object message) { Debug.Log(message); }
     }
 }
