@@ -34,8 +34,7 @@ public class TortaDorNumber<T>
 			return int.MinValue;
 		}
 		
-		int tmp = (int)Convert.ChangeType(m_value, typeof(int));
-		return tmp;
+		return (int)Convert.ChangeType(m_value, typeof(int));
 	}
 	/// <summary>
 	/// A null value gives int.MinValue widened to long, not long.MinValue, so callers comparing
@@ -47,8 +46,7 @@ public class TortaDorNumber<T>
 		{
 			return int.MinValue;
 		}
-		long tmp = (long)Convert.ChangeType(m_value, typeof(long));
-		return tmp;
+		return (long)Convert.ChangeType(m_value, typeof(long));
 	}
 	/// <summary>
 	/// Null gives NaN, and NaN compares unequal to everything, including itself.
@@ -59,8 +57,7 @@ public class TortaDorNumber<T>
 		{
 			return float.NaN;
 		}
-        float tmp = (float)Convert.ChangeType(m_value, typeof(float));
-        return tmp;
+        return (float)Convert.ChangeType(m_value, typeof(float));
 	}
 	public double ToDouble()
 	{
@@ -68,8 +65,7 @@ public class TortaDorNumber<T>
 		{
 			return double.NaN;
 		}
-        double tmp = (double)Convert.ChangeType(m_value, typeof(double));
-        return tmp;
+        return (double)Convert.ChangeType(m_value, typeof(double));
 	}
 	
 	/// <summary>
