@@ -132,11 +132,11 @@ public class HandleSecondSkillWindow : TopBarRoot
 		});
 		this.m_skillCardPrefab = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, "skill_card", RessStorgeType.RST_Never);
 		this.m_descScrollViewItem = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, "skill_describ_title", RessStorgeType.RST_Never);
-		CScrollConstruct item = new CScrollConstruct(this.m_descScrollViewItem, this.m_descScrollViewScale, 1, null);
+		CScrollConstruct titleConstruct = new CScrollConstruct(this.m_descScrollViewItem, this.m_descScrollViewScale, 1, null);
 		this.m_descScrollViewItem1 = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, "skill_describ_content", RessStorgeType.RST_Never);
-		CScrollConstruct item2 = new CScrollConstruct(this.m_descScrollViewItem1, this.m_descScrollViewScale1, 1, new ItemShowCallBack(this.SetDescLabel));
-		this.m_cscList.Add(item);
-		this.m_cscList.Add(item2);
+		CScrollConstruct contentConstruct = new CScrollConstruct(this.m_descScrollViewItem1, this.m_descScrollViewScale1, 1, new ItemShowCallBack(this.SetDescLabel));
+		this.m_cscList.Add(titleConstruct);
+		this.m_cscList.Add(contentConstruct);
 		
 		// The gold tree info is fetched only once. The flag is set only after the response
 		// arrives.
@@ -287,27 +287,27 @@ public class HandleSecondSkillWindow : TopBarRoot
 		Debug.Log("switchWeapon : " + dir);
 		// dir is -1, 0 or +1. A value of 0 refreshes the window without moving. Out-of-range moves
 		// are ignored.
-		int num = this.m_currentSkillIndex + dir;
-		if (num < this.m_minSkillIndex || num > this.m_maxSkillIndex)
+		int newSkillIndex = this.m_currentSkillIndex + dir;
+		if (newSkillIndex < this.m_minSkillIndex || newSkillIndex > this.m_maxSkillIndex)
 		{
 			Debug.Log("switchWeapon newSkillInd out of range: " + dir);
 			return;
 		}
-		this.m_currentSkillIndex = num;
-		Transform trans = this.GetTrans("switch_left", null);
-		Transform trans2 = this.GetTrans("switch_right", null);
-		this.SetActive(trans, true);
-		this.SetActive(trans2, true);
+		this.m_currentSkillIndex = newSkillIndex;
+		Transform leftArrowTrans = this.GetTrans("switch_left", null);
+		Transform rightArrowTrans = this.GetTrans("switch_right", null);
+		this.SetActive(leftArrowTrans, true);
+		this.SetActive(rightArrowTrans, true);
 		// Hides the arrow at each end of the weapon list. With a single weapon both arrows hide.
 		if (this.m_currentSkillIndex <= this.m_minSkillIndex || this.m_currentSkillIndex >= this.m_maxSkillIndex)
 		{
 			if (this.m_currentSkillIndex == this.m_minSkillIndex)
 			{
-				this.SetActive(trans, false);
+				this.SetActive(leftArrowTrans, false);
 			}
 			if (this.m_currentSkillIndex == this.m_maxSkillIndex)
 			{
-				this.SetActive(trans2, false);
+				this.SetActive(rightArrowTrans, false);
 			}
 		}
 		// Switching writes the chosen tree back to PSkillSys, so other windows see it too.
@@ -509,22 +509,22 @@ public class HandleSecondSkillWindow : TopBarRoot
 		{
 			type = 0;
 		}
-		Transform trans = null;
-		Transform trans2 = null;
+		Transform tabTrans = null;
+		Transform selectedTabTrans = null;
 		for (int i = 0; i < 3; i++)
 		{
-			trans = this.GetTrans(this.GetTrans("right_root", null), this.tab_name[i], null);
-			this.SetActive(trans, i == type);
+			tabTrans = this.GetTrans(this.GetTrans("right_root", null), this.tab_name[i], null);
+			this.SetActive(tabTrans, i == type);
 			if (i == type)
 			{
-				trans2 = trans;
+				selectedTabTrans = tabTrans;
 			}
 		}
 
 		switch (type)
 		{
 		case 0:
-			this.SetSkillInfo(trans2);
+			this.SetSkillInfo(selectedTabTrans);
 			this.RefreshSkillPoint();
 			this.SetLvlupBtn();
 
@@ -533,7 +533,7 @@ public class HandleSecondSkillWindow : TopBarRoot
 
 			break;
 		case 1:
-			this.SetQTEInfo(trans2);
+			this.SetQTEInfo(selectedTabTrans);
 			this.RefreshDesc();
 
 
@@ -572,10 +572,10 @@ public class HandleSecondSkillWindow : TopBarRoot
 
 	private void SetLvlupBtn()
 	{
-		Transform trans = this.GetTrans("levelup_btn", null);
-		Transform trans2 = this.GetTrans("levelup2_btn", null);
+		Transform levelUpBtn = this.GetTrans("levelup_btn", null);
+		Transform autoLevelUpBtn = this.GetTrans("levelup2_btn", null);
 		PSkillSys.PSkill data = this.m_currentSkill.data;
-		bool flag = true;
+		bool underLevelCap = true;
 		// Level-up buttons stay grey for locked skills, for QTE and later slots, and when the
 		// player level caps the next level.
 		if (this.m_currentSkill.data != null && this.m_currentSkill.data.m_level != 0)
@@ -583,18 +583,18 @@ public class HandleSecondSkillWindow : TopBarRoot
 			int maxLevelByPlayerLevel = PSkillSys.Instance.GetMaxLevelByPlayerLevel(data.m_level, data.m_index);
 			if (data.m_level + 1 > maxLevelByPlayerLevel)
 			{
-				flag = false;
+				underLevelCap = false;
 			}
 		}
-		if (data == null || data.m_index >= PSkillSys.QTE_INDEX || data.m_level == 0 || !flag)
+		if (data == null || data.m_index >= PSkillSys.QTE_INDEX || data.m_level == 0 || !underLevelCap)
 		{
-			this.SetGray(trans, true, true);
-			this.SetGray(trans2, true, true);
+			this.SetGray(levelUpBtn, true, true);
+			this.SetGray(autoLevelUpBtn, true, true);
 		}
 		else
 		{
-			this.SetGray(trans, false, true);
-			this.SetGray(trans2, false, true);
+			this.SetGray(levelUpBtn, false, true);
+			this.SetGray(autoLevelUpBtn, false, true);
 		}
 	}
 
@@ -653,9 +653,9 @@ public class HandleSecondSkillWindow : TopBarRoot
 		}
 		else
 		{
-			int num = (!is_next) ? this.m_currentSkill.data.m_level : (this.m_currentSkill.data.m_level + 1);
+			int skillLevel = (!is_next) ? this.m_currentSkill.data.m_level : (this.m_currentSkill.data.m_level + 1);
 			// QTE and later slots, and levels outside 1..100, show no number.
-			if (this.m_currentSkill.data.m_index >= PSkillSys.QTE_INDEX || num <= 0 || num > 100)
+			if (this.m_currentSkill.data.m_index >= PSkillSys.QTE_INDEX || skillLevel <= 0 || skillLevel > 100)
 			{
 				result = string.Empty;
 			}
@@ -678,7 +678,7 @@ public class HandleSecondSkillWindow : TopBarRoot
 					{
 						// The passive slot shows a percentage, AddDamage + AddDamageInc * (level -
 						// Levellocked), with no attack scaling.
-						text = (item.AddDamage + item.AddDamageInc * (num - item.Levellocked)).ToString() + "%";
+						text = (item.AddDamage + item.AddDamageInc * (skillLevel - item.Levellocked)).ToString() + "%";
 					}
 					else
 					{
@@ -686,8 +686,8 @@ public class HandleSecondSkillWindow : TopBarRoot
 						// percent, plus AddDamage, plus AddDamageInc for each level above
 						// Levellocked. Example: attack 1000, BaseDamage 150, AddDamage 20, Inc 5,
 						// level 12, locked 10 gives 1500 + 20 + 10 = 1530.
-						int num2 = Mathf.RoundToInt((float)CPlayer.GetSelf().m_physicalAttack.m_totalValue * ((float)item.BaseDamage * 0.01f)) + item.AddDamage + item.AddDamageInc * (num - item.Levellocked);
-						text = num2.ToString();
+						int damage = Mathf.RoundToInt((float)CPlayer.GetSelf().m_physicalAttack.m_totalValue * ((float)item.BaseDamage * 0.01f)) + item.AddDamage + item.AddDamageInc * (skillLevel - item.Levellocked);
+						text = damage.ToString();
 					}
 					result = text;
 				}
@@ -732,8 +732,8 @@ public class HandleSecondSkillWindow : TopBarRoot
 
 	private void SetQTEInfo(Transform trans)
 	{
-		Transform trans2 = this.GetTrans(trans, "content", null);
-		this.SetLabel(trans2, "1200%", null);
+		Transform contentTrans = this.GetTrans(trans, "content", null);
+		this.SetLabel(contentTrans, "1200%", null);
 		UISprite component = this.GetTrans("titleBg", null).GetComponent<UISprite>();
 		component.spriteName = "tittle_skill_bg4";
 		Transform currentTitleTrans = this.GetTrans("bg_title", null);
@@ -822,25 +822,25 @@ public class HandleSecondSkillWindow : TopBarRoot
 		this.SetLabel(this.GetTrans(trans, "prev", null), WindowRoot.m_qualityColor[desc.ID.Level - 1] + (desc.ID.Level - 1) + TextData.GetText(3234), null);
 		this.SetLabel(this.GetTrans(trans, "next", null), WindowRoot.m_qualityColor[(int)desc.ID.Level] + desc.ID.Level + TextData.GetText(3234), null);
 		this.SetLabel(this.GetTrans(trans, "desc", null), desc.Describes, null);
-		Transform trans2 = this.GetTrans(trans, "material", null);
+		Transform materialTrans = this.GetTrans(trans, "material", null);
 		this.m_materialItem = (gameSystem.GetEntry<ResItemsList>(desc.Item[0].id) as ResItem);
 
 		if (NullUtil.IsNull(m_materialItem))
 		{
-			SetActive(trans2, false);
+			SetActive(materialTrans, false);
 		}
 		else
 		{
-			SetActive(trans2, true);
+			SetActive(materialTrans, true);
 		}
 		// Icon and quality are set even when m_materialItem is null.
-		this.SetSprite(this.GetTrans(trans2, "ico", null), this.m_materialItem.icon);
-		this.SetItemQulity(this.GetTrans(trans2, "quality", null), this.m_materialItem);
-		string text = string.Empty;
+		this.SetSprite(this.GetTrans(materialTrans, "ico", null), this.m_materialItem.icon);
+		this.SetItemQulity(this.GetTrans(materialTrans, "quality", null), this.m_materialItem);
+		string materialCountText = string.Empty;
 		int itemnum = PackSys.CreateInstance().GetItemByID(desc.Item[0].id).num;
 		if (itemnum < desc.Item[0].num)
 		{
-			text = string.Concat(new object[]
+			materialCountText = string.Concat(new object[]
 			{
 				"[dc0000]",
 				itemnum,
@@ -850,7 +850,7 @@ public class HandleSecondSkillWindow : TopBarRoot
 		}
 		else
 		{
-			text = string.Concat(new object[]
+			materialCountText = string.Concat(new object[]
 			{
 				"[0b7200]",
 				itemnum,
@@ -858,16 +858,16 @@ public class HandleSecondSkillWindow : TopBarRoot
 				desc.Item[0].num
 			});
 		}
-		this.SetLabel(this.GetTrans(trans2, "num", null), text, null);
-		Transform trans3 = this.GetTrans(trans, "diamondNeed", null);
-		Transform trans4 = this.GetTrans(trans3, "checkico", null);
+		this.SetLabel(this.GetTrans(materialTrans, "num", null), materialCountText, null);
+		Transform diamondNeedTrans = this.GetTrans(trans, "diamondNeed", null);
+		Transform checkIcoTrans = this.GetTrans(diamondNeedTrans, "checkico", null);
 		// A positive shortfall shows the diamond cost. If diamond use is off, the advance button
 		// is greyed and disabled.
-		int num = this.CheckCanAdvup(desc);
-		if (num > 0)
+		int missingCount = this.CheckCanAdvup(desc);
+		if (missingCount > 0)
 		{
-			this.SetActive(trans3, true);
-			this.SetLabel(this.GetTrans(trans3, "num", null), num * (int)ConstantsData.GetValue(270001));
+			this.SetActive(diamondNeedTrans, true);
+			this.SetLabel(this.GetTrans(diamondNeedTrans, "num", null), missingCount * (int)ConstantsData.GetValue(270001));
 			if (!this.m_useDiamond)
 			{
 				this.SetGray(this.GetTrans("advup_btn", null), true, false);
@@ -881,47 +881,47 @@ public class HandleSecondSkillWindow : TopBarRoot
 		}
 		else
 		{
-			this.SetActive(trans3, false);
+			this.SetActive(diamondNeedTrans, false);
 			this.SetGray(this.GetTrans("advup_btn", null), false, false);
 			this.SetButtomActive(this.GetTrans("advup_btn", null), true);
 		}
 		trans = this.GetTrans("cost_root", null);
-		string text2 = desc.Points.ToString();
+		string pointText = desc.Points.ToString();
 		if (PSkillSys.Instance.m_remainSkillPoint < desc.Points)
 		{
-			text2 = "[dc0000]" + text2;
+			pointText = "[dc0000]" + pointText;
 		}
 		else
 		{
-			text2 = "[0b7200]" + text2;
+			pointText = "[0b7200]" + pointText;
 		}
-		this.SetLabel(this.GetTrans(trans, "point_value", null), text2, null);
-		string text3 = desc.Money.ToString();
+		this.SetLabel(this.GetTrans(trans, "point_value", null), pointText, null);
+		string moneyText = desc.Money.ToString();
 		if (PackSys.CreateInstance().GetMoney() < (int)desc.Money)
 		{
-			text3 = "[dc0000]" + text3;
+			moneyText = "[dc0000]" + moneyText;
 		}
 		else
 		{
-			text3 = "[0b7200]" + text3;
+			moneyText = "[0b7200]" + moneyText;
 		}
-		this.SetLabel(this.GetTrans(trans, "money_value", null), text3, null);
+		this.SetLabel(this.GetTrans(trans, "money_value", null), moneyText, null);
 	}
 
 	private void SetSkillLvupInfo(Transform info)
 	{
-		Transform trans = this.GetTrans(base.transform, "cost_root", null);
-		Transform trans2 = this.GetTrans(info, "current", null);
-		Transform trans3 = this.GetTrans(info, "next_level", null);
+		Transform costRoot = this.GetTrans(base.transform, "cost_root", null);
+		Transform currentTrans = this.GetTrans(info, "current", null);
+		Transform nextLevelTrans = this.GetTrans(info, "next_level", null);
 		if (this.m_currentSkill.data == null || this.m_currentSkill.data.m_level <= 0)
 		{
-			this.SetActive(this.GetTrans(trans2, "locked_dps", null), true);
-			this.SetActive(this.GetTrans(trans2, "unlocked_dps", null), false);
+			this.SetActive(this.GetTrans(currentTrans, "locked_dps", null), true);
+			this.SetActive(this.GetTrans(currentTrans, "unlocked_dps", null), false);
 		}
 		else
 		{
-			this.SetActive(this.GetTrans(trans2, "locked_dps", null), false);
-			this.SetActive(this.GetTrans(trans2, "unlocked_dps", null), true);
+			this.SetActive(this.GetTrans(currentTrans, "locked_dps", null), false);
+			this.SetActive(this.GetTrans(currentTrans, "unlocked_dps", null), true);
 			if (this.m_currentSkill.data.m_index == PSkillSys.PASSIVE_INDEX)
 			{
 				EnumText enumText = EnumText.ET_NONE;
@@ -949,40 +949,40 @@ public class HandleSecondSkillWindow : TopBarRoot
 			{
 				this.SetLabel(this.GetTrans("unlocked_dps_title", null), TextData.GetText(EnumText.ET_S_DPS), null);
 			}
-			this.SetLabel(this.GetTrans(trans2, "content", null), this.GetSkillInfo(false), null);
+			this.SetLabel(this.GetTrans(currentTrans, "content", null), this.GetSkillInfo(false), null);
 		}
-		this.SetLabel(this.GetTrans(trans3, "content", null), this.GetSkillInfo(true), null);
-		Transform trans4 = this.GetTrans(trans3, "content", null);
+		this.SetLabel(this.GetTrans(nextLevelTrans, "content", null), this.GetSkillInfo(true), null);
+		Transform nextContentTrans = this.GetTrans(nextLevelTrans, "content", null);
 		if (this.SetUnlockLevel())
 		{
-			trans4.localPosition = new Vector3(-12f, -45f, 0f);
+			nextContentTrans.localPosition = new Vector3(-12f, -45f, 0f);
 		}
 		else
 		{
-			this.SetMiddle(trans4, new Vector3(12f, 0f, 0f), 0);
+			this.SetMiddle(nextContentTrans, new Vector3(12f, 0f, 0f), 0);
 		}
-		int num = (this.m_currentSkill.data == null) ? 0 : this.m_currentSkill.data.m_cost.point;
-		string text = num.ToString();
-		if (PSkillSys.Instance.m_remainSkillPoint < num)
+		int pointCost = (this.m_currentSkill.data == null) ? 0 : this.m_currentSkill.data.m_cost.point;
+		string pointText = pointCost.ToString();
+		if (PSkillSys.Instance.m_remainSkillPoint < pointCost)
 		{
-			text = "[dc0000]" + text;
+			pointText = "[dc0000]" + pointText;
 		}
 		else
 		{
-			text = "[0b7200]" + text;
+			pointText = "[0b7200]" + pointText;
 		}
-		this.SetLabel(this.GetTrans(trans, "point_value", null), text, null);
-		int num2 = (this.m_currentSkill.data == null) ? 0 : this.m_currentSkill.data.m_cost.money;
-		string text2 = num2.ToString();
-		if (PackSys.CreateInstance().GetMoney() < (int)((uint)num2))
+		this.SetLabel(this.GetTrans(costRoot, "point_value", null), pointText, null);
+		int moneyCost = (this.m_currentSkill.data == null) ? 0 : this.m_currentSkill.data.m_cost.money;
+		string moneyText = moneyCost.ToString();
+		if (PackSys.CreateInstance().GetMoney() < (int)((uint)moneyCost))
 		{
-			text2 = "[dc0000]" + text2;
+			moneyText = "[dc0000]" + moneyText;
 		}
 		else
 		{
-			text2 = "[0b7200]" + text2;
+			moneyText = "[0b7200]" + moneyText;
 		}
-		this.SetLabel(this.GetTrans(trans, "money_value", null), text2, null);
+		this.SetLabel(this.GetTrans(costRoot, "money_value", null), moneyText, null);
 	}
 
 	/// <summary>
@@ -999,7 +999,7 @@ public class HandleSecondSkillWindow : TopBarRoot
 		{
 			// This flag marks the row for the tier that can be advanced right now. It gets the
 			// highlight background and the will_unlock marker.
-			bool flag = (int)(this.m_currentSkill.data.m_adv + 1) == index && this.GetbWillAdvUp();
+			bool canAdvanceNow = (int)(this.m_currentSkill.data.m_adv + 1) == index && this.GetbWillAdvUp();
 			if (index == 0)
 			{
 				if (this.m_currentSkill.data.m_index == PSkillSys.QTE_INDEX)
@@ -1016,18 +1016,18 @@ public class HandleSecondSkillWindow : TopBarRoot
 			{
 				this.SetActive(this.GetTrans(trans, "first_fill_widget", null), false);
 				text = text + newPassiveSkillDesc.Name + " ";
-				bool flag2 = false;
+				bool isUnlocked = false;
 				if (this.m_currentSkill.data.m_index == PSkillSys.QTE_INDEX)
 				{
 					// QTE rows unlock by player level. Skill rows need both the skill level and
 					// the tier to reach the row.
-					flag2 = ((int)CPlayer.GetSelf().m_level >= newPassiveSkillDesc.Levellocked);
+					isUnlocked = ((int)CPlayer.GetSelf().m_level >= newPassiveSkillDesc.Levellocked);
 				}
 				else
 				{
-					flag2 = ((int)this.m_currentSkill.data.m_level >= newPassiveSkillDesc.Levellocked && (int)this.m_currentSkill.data.m_adv >= index);
+					isUnlocked = ((int)this.m_currentSkill.data.m_level >= newPassiveSkillDesc.Levellocked && (int)this.m_currentSkill.data.m_adv >= index);
 				}
-				if (flag2)
+				if (isUnlocked)
 				{
 					if (this.m_currentSkill.data.m_index != PSkillSys.QTE_INDEX)
 					{
@@ -1036,7 +1036,7 @@ public class HandleSecondSkillWindow : TopBarRoot
 				}
 				else
 				{
-					if (!flag)
+					if (!canAdvanceNow)
 					{
 						text = string.Concat(new object[]
 						{
@@ -1071,7 +1071,7 @@ public class HandleSecondSkillWindow : TopBarRoot
 			}
 			this.SetSprite(this.GetTrans(trans, "littlecircle", null), this.m_descContentIco[index]);
 			text = this.m_descNameColor;
-			if (flag)
+			if (canAdvanceNow)
 			{
 				this.SetActive(this.GetTrans(trans, "high_light_bg", null), true);
 				this.SetSprite(this.GetTrans(trans, "high_light_bg", null), "frame_skill_lightbg2");
@@ -1259,16 +1259,16 @@ public class HandleSecondSkillWindow : TopBarRoot
 		}
 		base.HandleWidgetClick(gb);
 		string name = gb.name;
-		bool flag = false;
-		bool flag2 = false;
+		bool isAuto = false;
+		bool isLevelUp = false;
 		switch (name)
 		{
 		case "levelup2_btn":
-			flag = true;
-			flag2 = true;
+			isAuto = true;
+			isLevelUp = true;
 			break;
 		case "levelup_btn":
-			flag2 = true;
+			isLevelUp = true;
 			break;
 		case "advup_btn":
 			this.SendSkillAdvUpMsg(this.m_currentSkill.data);
@@ -1319,7 +1319,7 @@ public class HandleSecondSkillWindow : TopBarRoot
 		}
 		// Both level-up buttons send a request. levelup2_btn sets auto mode. Locked skills and
 		// skills at QTE_INDEX or above are ignored.
-		if (flag2)
+		if (isLevelUp)
 		{
 			if (this.m_currentSkill.data.m_level == 0 || this.m_currentSkill.data.m_index >= PSkillSys.QTE_INDEX)
 			{
@@ -1332,7 +1332,7 @@ public class HandleSecondSkillWindow : TopBarRoot
 				TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.error_ui_window, true, 0, string.Empty);
 				return;
 			}
-			this.SendSkillLvlupMsg(this.m_currentSkill.data, flag);
+			this.SendSkillLvlupMsg(this.m_currentSkill.data, isAuto);
 		}
 	}
 
@@ -1447,8 +1447,8 @@ public class HandleSecondSkillWindow : TopBarRoot
 	/// </summary>
 	private void SendSkillLvlupMsg(PSkillSys.PSkill skill, bool is_autoLvUp)
 	{
-		int num = PSkillSys.Instance.GetMaxLevelByPlayerLevel((int)skill.m_level, skill.m_index);
-		if (skill.m_level + 1 > num)
+		int maxLevel = PSkillSys.Instance.GetMaxLevelByPlayerLevel((int)skill.m_level, skill.m_index);
+		if (skill.m_level + 1 > maxLevel)
 		{
 			WindowRoot.ShowTips(TextData.GetText(EnumText.ET_RUFENG_DESC5));
 			return;
@@ -1467,8 +1467,8 @@ public class HandleSecondSkillWindow : TopBarRoot
 		}
 		int costSkillPoints = 0;
 		int costMoney = 0;
-		bool flag = false;
-		bool flag2 = false;
+		bool lacksPoints = false;
+		bool lacksMoney = false;
 		ResourceSys gameSystem = GameRoot.GetGameSystem<ResourceSys>();
 		// The next advancement tier's Levellocked caps how far auto level-up may go, so levelling
 		// stops at the level where advancement is required. Example: level 18, player cap 30, next
@@ -1477,9 +1477,9 @@ public class HandleSecondSkillWindow : TopBarRoot
 		NewPassiveSkillDesc newPassiveSkillDesc = gameSystem.GetEntry<NewResPassiveSkillDescList>(key) as NewPassiveSkillDesc;
 		if (newPassiveSkillDesc != null)
 		{
-			if (num > newPassiveSkillDesc.Levellocked)
+			if (maxLevel > newPassiveSkillDesc.Levellocked)
 			{
-				num = newPassiveSkillDesc.Levellocked;
+				maxLevel = newPassiveSkillDesc.Levellocked;
 			}
 		}
 		if (is_autoLvUp)
@@ -1487,7 +1487,7 @@ public class HandleSecondSkillWindow : TopBarRoot
 			// Costs add up level by level. The walk stops at the first level whose cost would
 			// overrun points or money. If that is the very first level, it raises the matching
 			// lack error instead of sending the request.
-			for (int i = level + 1; i <= num; i++)
+			for (int i = level + 1; i <= maxLevel; i++)
 			{
 				PlayerSkillLevelUp playerSkillLevelUp = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResPlayerSkillLevelUpList>(i) as PlayerSkillLevelUp;
 				// Points are checked before money, so when both run short the points error wins.
@@ -1495,18 +1495,18 @@ public class HandleSecondSkillWindow : TopBarRoot
 				{
 					if (i == level + 1)
 					{
-						flag = true;
+						lacksPoints = true;
 					}
-					num = i - 1;
+					maxLevel = i - 1;
 					break;
 				}
 				if (costMoney + (int)((uint)playerSkillLevelUp.skill[(int)skill.m_index].costMoney) > PackSys.CreateInstance().GetMoney())
 				{
 					if (i == level + 1)
 					{
-						flag2 = true;
+						lacksMoney = true;
 					}
-					num = i - 1;
+					maxLevel = i - 1;
 					break;
 				}
 				costSkillPoints += (int)((uint)playerSkillLevelUp.skill[(int)skill.m_index].costPoint);
@@ -1517,25 +1517,25 @@ public class HandleSecondSkillWindow : TopBarRoot
 		{
 			// A single-step level-up reads the cost row for level m_level + 1, indexed by the
 			// skill's slot index.
-			PlayerSkillLevelUp playerSkillLevelUp2 = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResPlayerSkillLevelUpList>((int)(skill.m_level + 1)) as PlayerSkillLevelUp;
-			costSkillPoints = (int)playerSkillLevelUp2.skill[(int)skill.m_index].costPoint;
-			costMoney = (int)playerSkillLevelUp2.skill[(int)skill.m_index].costMoney;
+			PlayerSkillLevelUp nextPlayerSkillLevelUp = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResPlayerSkillLevelUpList>((int)(skill.m_level + 1)) as PlayerSkillLevelUp;
+			costSkillPoints = (int)nextPlayerSkillLevelUp.skill[(int)skill.m_index].costPoint;
+			costMoney = (int)nextPlayerSkillLevelUp.skill[(int)skill.m_index].costMoney;
 			if (costSkillPoints > PSkillSys.Instance.m_remainSkillPoint)
 			{
-				flag = true;
+				lacksPoints = true;
 			}
 			if (costMoney > PackSys.CreateInstance().GetMoney())
 			{
-				flag2 = true;
+				lacksMoney = true;
 			}
 		}
 		// The lack-of-points error takes priority over the lack-of-money error. No request is sent
 		// if either is raised.
-		if (flag)
+		if (lacksPoints)
 		{
 			this.HandleErrorDetail(CS_ERRNO.ERRNO_SKILL_LACKPOINT);
 		}
-		else if (flag2)
+		else if (lacksMoney)
 		{
 			this.HandleErrorDetail(CS_ERRNO.ERRNO_SKILL_LACKMONEY);
 		}
