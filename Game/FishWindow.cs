@@ -173,7 +173,7 @@ public class FishWindow : WindowRoot
 		Transform trans = GetTrans ("fish");
 		SetLabel(GetTrans(trans,"label"),TextData.GetText(69013) +  GetqulityColor(fishTask.quality) + fishTask.name);
 		
-		ResItem item0 = ((ResItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(fishTask.item[0].id));
+		ResItem rewardRes = ((ResItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(fishTask.item[0].id));
 		Transform item = GetTrans("get_diamond");
 
 		LuaSystemRoot luaSystemRoot = GameRoot.Instance.GetLuaSystem("ActivityData");
@@ -215,17 +215,17 @@ public class FishWindow : WindowRoot
 		                                                                   percentName,
 		                                                                   ((int)(percentValue * 100)).ToString()));
 		SetActive(GetTrans(item,"ico"),true);
-		SetSprite(GetTrans(item,"ico"),item0.icon1);
+		SetSprite(GetTrans(item,"ico"),rewardRes.icon1);
 
 
 		if(fishTask.item.Count >= 2)
 		{
 			SetActive(GetTrans("get_exp"),true);
-			item0 = ((ResItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(fishTask.item [1].id));
+			rewardRes = ((ResItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(fishTask.item [1].id));
 			item = GetTrans("get_exp");
 			// The second reward gets only the multiplier, not the timing or rod bonus.
 			SetLabel(item,"x" + (int)( fishTask.item [1].num * multiple));
-			SetSprite(GetTrans(item,"ico"),item0.icon1);
+			SetSprite(GetTrans(item,"ico"),rewardRes.icon1);
 		}
 		else
 		{
@@ -245,8 +245,7 @@ public class FishWindow : WindowRoot
 		{
 			//小于10004的草鱼用caoyu模型显示
 			model = "caoyu_prefab";
-			Transform trans1 = GetTrans("fx_diaoyu_huode_01");
-			SetActive(trans1,true);
+			SetActive(GetTrans("fx_diaoyu_huode_01"),true);
 		}
 		else if(fishTask.ID<=10006)
 		{
@@ -263,15 +262,13 @@ public class FishWindow : WindowRoot
 		else if(fishTask.ID<=10012)
 		{
 			//宝箱有特殊
-			Transform trans1  = GetTrans("fx_diaoyu_huode_01");
-			SetActive(trans1,true);
+			SetActive(GetTrans("fx_diaoyu_huode_01"),true);
 			model = "baoxiang_prefab";
 		}
 		else 
 		{
 			//水草有特殊
-			Transform trans1  = GetTrans("fx_diaoyu_huode_01");
-			SetActive(trans1,true);
+			SetActive(GetTrans("fx_diaoyu_huode_01"),true);
 			model = "shuicao_prefab";
 		}
 
@@ -296,8 +293,8 @@ public class FishWindow : WindowRoot
 		SetActive(GetTrans("fishtask_label"),true);
 		SetLabel(GetTrans("text_sell"),TextData.GetText(69027));
 		
-		GameObject modelObj0 = (GameObject)ResourceMgr.GetInstantiateAsset (RessType.RT_SkillItem,model,RessStorgeType.RST_Never);
-		modelObj0.SetActive (true);
+		GameObject modelObj = (GameObject)ResourceMgr.GetInstantiateAsset (RessType.RT_SkillItem,model,RessStorgeType.RST_Never);
+		modelObj.SetActive (true);
 
 		Camera Cam = GetTrans("fishCamera").GetComponent<Camera>();
 		// One depth above this window's camera, so the model draws over the UI.
@@ -306,55 +303,55 @@ public class FishWindow : WindowRoot
 		// The camera culls to the borrowed layer only, so it shows just the model.
 		Cam.cullingMask = 1 << m_fish_layer;
 		
-		SetChildLayer(modelObj0.transform,m_fish_layer);
+		SetChildLayer(modelObj.transform,m_fish_layer);
 
 
 
 		
-		modelObj0.transform.parent = FishCardRoot;
-		Transform trans0 = modelObj0.transform;
+		modelObj.transform.parent = FishCardRoot;
+		Transform modelTrans = modelObj.transform;
 		// Position, scale and rotation are hand-tuned per prefab for the card frame.
 		switch (model) {
 		case "caoyu_prefab":
-			trans0.localPosition = new Vector3 (-187f, 276f, 1000f);
-			trans0.localScale = new Vector3 (804f, 804f, 804f);
-			trans0.localRotation = Quaternion.Euler (11.5f, -103.7f, -113.8f);
+			modelTrans.localPosition = new Vector3 (-187f, 276f, 1000f);
+			modelTrans.localScale = new Vector3 (804f, 804f, 804f);
+			modelTrans.localRotation = Quaternion.Euler (11.5f, -103.7f, -113.8f);
 			break;
 		case "jinli_prefab":
-			trans0.localPosition = new Vector3 (-187f, 276f, 1000f);
-			trans0.localScale = new Vector3 (804f, 804f, 804f);
-			trans0.localRotation = Quaternion.Euler (11.5f, -103.7f, -113.8f);
+			modelTrans.localPosition = new Vector3 (-187f, 276f, 1000f);
+			modelTrans.localScale = new Vector3 (804f, 804f, 804f);
+			modelTrans.localRotation = Quaternion.Euler (11.5f, -103.7f, -113.8f);
 			break;
 		case "jinglongyu_prefab":
-			trans0.localPosition = new Vector3 (-187f, 276f, 1000f);
-			trans0.localScale = new Vector3 (804f, 804f, 804f);
-			trans0.localRotation = Quaternion.Euler (11.5f, -103.7f, -113.8f);
+			modelTrans.localPosition = new Vector3 (-187f, 276f, 1000f);
+			modelTrans.localScale = new Vector3 (804f, 804f, 804f);
+			modelTrans.localRotation = Quaternion.Euler (11.5f, -103.7f, -113.8f);
 			break;
 		case "baoxiang_prefab":
-			trans0.localPosition = new Vector3 (0f, -497f, 1000f);
-			trans0.localScale = new Vector3 (800f, 800f, 800f);
-			trans0.localRotation = Quaternion.Euler (new Vector3 (0f, 180f, 0f));
-			var dc = trans0.GetComponentInChildren<DissolveController> ();
+			modelTrans.localPosition = new Vector3 (0f, -497f, 1000f);
+			modelTrans.localScale = new Vector3 (800f, 800f, 800f);
+			modelTrans.localRotation = Quaternion.Euler (new Vector3 (0f, 180f, 0f));
+			var dc = modelTrans.GetComponentInChildren<DissolveController> ();
 			// The chest's dissolve controller is removed and its "die" clip is played and then
 			// frozen after 1 s by StopAnimation.
 			GameObject.Destroy (dc);
-			var animator = trans0.GetComponentInChildren<Animator> ();
+			var animator = modelTrans.GetComponentInChildren<Animator> ();
 			animator.enabled = true;
 			animator.Play ("die");
 			StartCoroutine(StopAnimation (animator));
 			break;
 		case "shuicao_prefab":
-			trans0.localPosition = new Vector3 (0f, -276f, 500f);
-			trans0.localScale = new Vector3 (500f, 500f, 500f);
-			trans0.localRotation = Quaternion.Euler (new Vector3 (-90f, 0f, 0f));
+			modelTrans.localPosition = new Vector3 (0f, -276f, 500f);
+			modelTrans.localScale = new Vector3 (500f, 500f, 500f);
+			modelTrans.localRotation = Quaternion.Euler (new Vector3 (-90f, 0f, 0f));
 			break;
 		default:
 			break;
 		}
 
-		SCFishDataRsp fishData1 =  GameRoot.GetGameSystem<SceneManager>().GetFishData();
+		SCFishDataRsp fishData =  GameRoot.GetGameSystem<SceneManager>().GetFishData();
 		
-		FishTarget target = fishData1.target;
+		FishTarget target = fishData.target;
 		FishTask task = ((FishTask)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResFishTaskList>(target.ID));
 
 		int count = task.num;
@@ -378,7 +375,7 @@ public class FishWindow : WindowRoot
 		
 		// An empty reward list means nothing is waiting to be claimed. Progress is then read from
 		// the fish count in items.
-		if(fishData1.rewardItems.Count == 0)
+		if(fishData.rewardItems.Count == 0)
 		{
 			//没有可领取的奖励
 			if(target.status == 0)
@@ -386,10 +383,10 @@ public class FishWindow : WindowRoot
 				// Starts at 0 when the target fish has never been caught and so is absent from
 				// items.
 				count = 0;
-				for (int i = 0; i < fishData1.items.Count; i++) {
-					if(fishData1.items[i].id == task.ID)
+				for (int i = 0; i < fishData.items.Count; i++) {
+					if(fishData.items[i].id == task.ID)
 					{
-						count = fishData1.items[i].num;
+						count = fishData.items[i].num;
 					}
 				}
 
@@ -402,7 +399,7 @@ public class FishWindow : WindowRoot
 		{
 			SetLabel(GetTrans("fishtask_label"),TextData.GetText(69028));
 			//有可领取的奖励
-			if(fishData1.rewardItems.Count > 0)
+			if(fishData.rewardItems.Count > 0)
 			{
 				SetActive(GetTrans("reagain_btn"),true);
 				SetLabel(GetTrans("last_btn"),TextData.GetText(400088));
@@ -434,17 +431,17 @@ public class FishWindow : WindowRoot
 		Fishbonus bonus = ((Fishbonus)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResFishbonusList>(target.rewardID));
 
 		Transform rewardTrans = GetTrans("reward");
-		ResItem item0 = ((ResItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(bonus.item [0].id));
+		ResItem rewardRes = ((ResItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(bonus.item [0].id));
 		Transform item = GetTrans(rewardTrans,"money");
 		// Default reward preview from the bonus table. It is replaced below when the server holds
 		// actual reward items.
 		SetLabel(item, "x" + bonus.item [0].num);
-		SetSprite(GetTrans(item,"ico"),item0.icon1);
+		SetSprite(GetTrans(item,"ico"),rewardRes.icon1);
 		
-		item0 = ((ResItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(bonus.item [1].id));
+		rewardRes = ((ResItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(bonus.item [1].id));
 		item = GetTrans(rewardTrans,"diamond");
 		SetLabel(item, "x" + bonus.item [1].num);
-		SetSprite(GetTrans(item,"ico"),item0.icon1);
+		SetSprite(GetTrans(item,"ico"),rewardRes.icon1);
 		
 		Transform goal = GetTrans("goal");
 		SetLabel(GetTrans(goal,"note"),TextData.GetText(69011,fishData.surplus_times.ToString()
@@ -529,10 +526,10 @@ public class FishWindow : WindowRoot
 		}
 		
 		// SelectRod must be 1 to 3, or this node lookup finds nothing.
-		Transform rod2 = GetTrans(refreshObj,"frame" + SceneManager.Instance.SelectRod);
-		SetActive(GetTrans(rod2,"label_use"),false);
-		SetActive(GetTrans(rod2,"frame2_select"),true);
-		SetActive(GetTrans(rod2,"label_note"),true);
+		Transform selectedRod = GetTrans(refreshObj,"frame" + SceneManager.Instance.SelectRod);
+		SetActive(GetTrans(selectedRod,"label_use"),false);
+		SetActive(GetTrans(selectedRod,"frame2_select"),true);
+		SetActive(GetTrans(selectedRod,"label_note"),true);
 
 		SetFishTargetProcessEvent(GetTrans("ico_fish"),task);
 		
@@ -611,17 +608,17 @@ public class FishWindow : WindowRoot
 
 			if(fishData.rewardItems.Count > 0)
 			{
-				item0 = ((ResItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(fishData.rewardItems[0].id));
+				rewardRes = ((ResItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(fishData.rewardItems[0].id));
 				item = GetTrans(rewardTrans,"money");
 				SetLabel(item,"x" + fishData.rewardItems[0].num );
-				SetSprite(GetTrans(item,"ico"),item0.icon1);
+				SetSprite(GetTrans(item,"ico"),rewardRes.icon1);
 
 				if(fishData.rewardItems.Count >= 2)
 				{
-					item0 = ((ResItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(fishData.rewardItems[1].id));
+					rewardRes = ((ResItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(fishData.rewardItems[1].id));
 					item = GetTrans(rewardTrans,"diamond");
 					SetLabel(item,"x" + fishData.rewardItems[1].num );
-					SetSprite(GetTrans(item,"ico"),item0.icon1);
+					SetSprite(GetTrans(item,"ico"),rewardRes.icon1);
 				}
 				else
 				{
@@ -666,8 +663,7 @@ public class FishWindow : WindowRoot
 			SetActive(GetTrans("get_btn"),false);
 		}
 		
-		Transform trans1 = GetTrans(GetTrans("goal"),"label");
-		SetLabel(trans1,TextData.GetText(69012,GetBossName (),target.num.ToString(),task.name));
+		SetLabel(GetTrans(GetTrans("goal"),"label"),TextData.GetText(69012,GetBossName (),target.num.ToString(),task.name));
 	}
 
 	private void SetShowSaoDangBtn()
@@ -813,10 +809,10 @@ public class FishWindow : WindowRoot
 		}
 
 		// The rod model name is "fish_grod0" plus the rod index.
-		GameObject modelObj0 = (GameObject)ResourceMgr.GetInstantiateAsset (RessType.RT_Weanpon,"fish_grod0" + index,RessStorgeType.RST_Never);
-		NGUITools.SetActive(modelObj0,true);
+		GameObject modelObj = (GameObject)ResourceMgr.GetInstantiateAsset (RessType.RT_Weanpon,"fish_grod0" + index,RessStorgeType.RST_Never);
+		NGUITools.SetActive(modelObj,true);
 
-		Animator animator = modelObj0.GetComponentInChildren<Animator>();
+		Animator animator = modelObj.GetComponentInChildren<Animator>();
 		
 		GameObject animControllerObj = (GameObject)ResourceMgr.GetInstantiateAsset (RessType.RT_WeaponAnimController,"fish_grod",RessStorgeType.RST_Never);
 		
@@ -826,7 +822,7 @@ public class FishWindow : WindowRoot
 			// animators tagged "WeaponAnimNode".
 			AnimatorOverrideController overrideController = new AnimatorOverrideController();
 			overrideController.runtimeAnimatorController = animController.runtimeAnimatorController;
-			Animator[] aniList = modelObj0.GetComponentsInChildren<Animator>();
+			Animator[] aniList = modelObj.GetComponentsInChildren<Animator>();
 			for (int i = 0; i < aniList.Length; i++) {
 				if(aniList[i].gameObject.tag == "WeaponAnimNode")
 				{
@@ -847,14 +843,12 @@ public class FishWindow : WindowRoot
 		// Clip name from the shared controller. Its layer 0 restarts at time 0.
 		animator.Play("male_stopstand",0,0);
 		
-		SetChildLayer(modelObj0.transform,m_fish_layer);
+		SetChildLayer(modelObj.transform,m_fish_layer);
 
-		Transform trans0 = FishCardRoot;
-		
-		modelObj0.transform.parent = trans0;
-		modelObj0.transform.localPosition = new Vector3(-269f,-174f,900f);
-		modelObj0.transform.localRotation = Quaternion.Euler (new Vector3 (0f, -180f, -50f));
-		modelObj0.transform.localScale = new Vector3(400f,400f,400f);
+		modelObj.transform.parent = FishCardRoot;
+		modelObj.transform.localPosition = new Vector3(-269f,-174f,900f);
+		modelObj.transform.localRotation = Quaternion.Euler (new Vector3 (0f, -180f, -50f));
+		modelObj.transform.localScale = new Vector3(400f,400f,400f);
 		
 
 		UILabel label = GetTrans("text_sell").GetComponent<UILabel>();
