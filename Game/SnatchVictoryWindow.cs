@@ -304,22 +304,22 @@ public class SnatchVictoryWindow : WindowRoot
             item.num = 0;
             m_SnatchData.items.Add(item);
         }
-        Transform item1 = null;
+        Transform cardItemTrans = null;
         zenrelin.ResItem resItem = null;
         List<CSItem> items = HandleItem(m_SnatchData.items[0], index);
         // HandleItem always returns four entries, mapped to carditem1..4.
         for (int i = 1; i <= items.Count ; i++)
         {
             resItem = GameRoot.GetGameSystem<ResourceSys>().GetEntry<zenrelin.ResItemsList>(items[i - 1].id) as zenrelin.ResItem;
-            item1 = GetTrans("carditem" + i);
-            SetSprite(GetTrans(item1, "icon"), resItem.icon);
-            SetLabel(GetTrans(item1, "num"), items[i - 1].num);
-            SetItemQulity(GetTrans(item1, "iconbg"), resItem);
-            SetLabel(GetTrans(item1, "itemname"), resItem.name);
-            SetActive(GetTrans(item1, "title"), false);
-            SetActive(GetTrans(item1, "fx_ui_redian"), false);
-            CheckGemIsCanShow(item1, resItem);
-            InitToolShowItem(GetTrans(item1, "icon"), resItem);
+            cardItemTrans = GetTrans("carditem" + i);
+            SetSprite(GetTrans(cardItemTrans, "icon"), resItem.icon);
+            SetLabel(GetTrans(cardItemTrans, "num"), items[i - 1].num);
+            SetItemQulity(GetTrans(cardItemTrans, "iconbg"), resItem);
+            SetLabel(GetTrans(cardItemTrans, "itemname"), resItem.name);
+            SetActive(GetTrans(cardItemTrans, "title"), false);
+            SetActive(GetTrans(cardItemTrans, "fx_ui_redian"), false);
+            CheckGemIsCanShow(cardItemTrans, resItem);
+            InitToolShowItem(GetTrans(cardItemTrans, "icon"), resItem);
         }
         m_selectIndex = index;
         //播放翻牌动画
@@ -426,8 +426,8 @@ public class SnatchVictoryWindow : WindowRoot
         zenrelin.CardState state = resourceSys.GetEntry<zenrelin.ResCardStateList>(id) as zenrelin.CardState;
         if (state != null)
         {
-            zenrelin.ResItem item1 = resourceSys.GetEntry<zenrelin.ResItemsList>(state.exchangeTo[0].id) as zenrelin.ResItem;
-            if (item1 != null)
+            zenrelin.ResItem exchangedItem = resourceSys.GetEntry<zenrelin.ResItemsList>(state.exchangeTo[0].id) as zenrelin.ResItem;
+            if (exchangedItem != null)
             {
                 if (itemsRates.Find((ItemRate rate) => { return rate.item.ID == state.ID; }) == null)
                 {
@@ -457,14 +457,14 @@ public class SnatchVictoryWindow : WindowRoot
             {
                 // Rates are normalised by their sum. Entries with rates 3 and 1 under value 1 give
                 // 0.75 and 0.25.
-                float num1 = 0;
+                float rateSum = 0;
                 for (int j = 0; j < rateDrop.items.Count; j++)
                 {
-                    num1 += rateDrop.items[j].rate;
+                    rateSum += rateDrop.items[j].rate;
                 }
                 for (int j = 0; j < rateDrop.items.Count; j++)
                 {
-                    itemsRates.AddRange(FindItem(rateDrop.items[j].id, rateDrop.items[j].num, value * (rateDrop.items[j].rate / num1), findLayer));
+                    itemsRates.AddRange(FindItem(rateDrop.items[j].id, rateDrop.items[j].num, value * (rateDrop.items[j].rate / rateSum), findLayer));
                 }
             }
         }
