@@ -972,11 +972,11 @@ public class HandleCardInfoWindow : TopBarRoot
 
     private void InitAdvLv()
     {
-        Vector2 v2 = WindowRoot.GetQualityByAdvLevel(m_currentCard.m_advLevel);
+        Vector2 advQuality = WindowRoot.GetQualityByAdvLevel(m_currentCard.m_advLevel);
 
         for (int i = 0; i < 3; i++)
         {
-            if (i != Mathf.Min((int)v2.y, 2))
+            if (i != Mathf.Min((int)advQuality.y, 2))
             {
                 SetActive(GetTrans("fx_pingjie_fujiang" + i), false);
             }
@@ -986,10 +986,10 @@ public class HandleCardInfoWindow : TopBarRoot
             }
         }
 
-        Transform qualityTransform = GetTrans("fx_pingjie_fujiang" + Mathf.Min((int)v2.y, 2));
+        Transform qualityTransform = GetTrans("fx_pingjie_fujiang" + Mathf.Min((int)advQuality.y, 2));
 
         Color color = Color.white;
-        switch ((int)v2.x)
+        switch ((int)advQuality.x)
         {
             case 1:
                 color = new Color(99 / 255f, 99 / 255f, 99 / 255f);
@@ -1255,39 +1255,39 @@ public class HandleCardInfoWindow : TopBarRoot
         int equipID = card.m_equipment[equipIndex];
         ResItem equip = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(equipID) as ResItem;
 
-        Transform trans1 = null;
+        Transform stateTrans = null;
         int transIndex = 0;
 
         if (card.m_equiped.ContainsKey(equipIndex + 1))//位置为活动index+1
         {
-            trans1 = GetTrans(trans, "weapon_zb");
+            stateTrans = GetTrans(trans, "weapon_zb");
             transIndex = 0;
         }
         else if (PackSys.CreateInstance().GetItemByID(equipID).num > 0 && equip.equiplevel <= CAccMgr.Instance.Level)
         {
-            trans1 = GetTrans(trans, "weapon_kzb");
+            stateTrans = GetTrans(trans, "weapon_kzb");
             transIndex = 1;
             find = true;
         }
         else if (PackSys.CreateInstance().GetItemByID(equipID).num > 0 && equip.equiplevel > CAccMgr.Instance.Level)
         {
-            trans1 = GetTrans(trans, "weapon_weizb");
+            stateTrans = GetTrans(trans, "weapon_weizb");
             transIndex = 2;
         }
         else if (PackSys.CreateInstance().CheckCanCombain_Recurs(equipID) && equip.equiplevel <= CAccMgr.Instance.Level)
         {
-            trans1 = GetTrans(trans, "weapon_khc1");
+            stateTrans = GetTrans(trans, "weapon_khc1");
             transIndex = 3;
             find = true;
         }
         else if (PackSys.CreateInstance().CheckCanCombain_Recurs(equipID) && equip.equiplevel > CAccMgr.Instance.Level)
         {
-            trans1 = GetTrans(trans, "weapon_khc2");
+            stateTrans = GetTrans(trans, "weapon_khc2");
             transIndex = 3;
         }
         else
         {
-            trans1 = GetTrans(trans, "weapon_wuzb");
+            stateTrans = GetTrans(trans, "weapon_wuzb");
             transIndex = 4;
         }
 
@@ -1299,11 +1299,11 @@ public class HandleCardInfoWindow : TopBarRoot
         }
 
         trans.name = equipID + "_" + transIndex + "_" + (equipIndex + 1).ToString() + "_cardEquip";
-        SetActive(trans1, true);
-        LoadIcon(GetTrans(trans1, "ico"), equip.icon);
-        if (GetTrans(trans1, "square") != null)
+        SetActive(stateTrans, true);
+        LoadIcon(GetTrans(stateTrans, "ico"), equip.icon);
+        if (GetTrans(stateTrans, "square") != null)
         {
-            SetQulity(GetTrans(trans1, "square"), equip.quality);
+            SetQulity(GetTrans(stateTrans, "square"), equip.quality);
         }
 
         return find;
@@ -1334,27 +1334,27 @@ public class HandleCardInfoWindow : TopBarRoot
             }
             else if (PackSys.CreateInstance().GetItemByID(equipID).num > 0 && equip.equiplevel <= CAccMgr.Instance.Level)
             {
-                System.DateTime s1 = System.DateTime.Now;
+                System.DateTime startTime = System.DateTime.Now;
                 EquipWeapon(equip, i + 1);
                 CDebug.LogError("after equip ...");
                 yield return UntilNetFinish();
                 CDebug.LogError("after net ...");
-                System.TimeSpan d1 = System.DateTime.Now - s1;
-                if (d1.TotalMilliseconds < 300)
+                System.TimeSpan elapsed = System.DateTime.Now - startTime;
+                if (elapsed.TotalMilliseconds < 300)
                 {
-                    double dWaitTime = (300 - d1.TotalMilliseconds) / 1000;
+                    double dWaitTime = (300 - elapsed.TotalMilliseconds) / 1000;
                     yield return new WaitForSeconds((float)dWaitTime);
                 }
             }
             else if (CheckCanCombainByID(equipID) && equip.equiplevel <= CAccMgr.Instance.Level)
             {
                 CDebug.LogError(" no equip");
-                System.DateTime s1 = System.DateTime.Now;
+                System.DateTime startTime = System.DateTime.Now;
                 yield return EquipAndCombain(equipID, i + 1);
-                System.TimeSpan d1 = System.DateTime.Now - s1;
-                if (d1.TotalMilliseconds < 300)
+                System.TimeSpan elapsed = System.DateTime.Now - startTime;
+                if (elapsed.TotalMilliseconds < 300)
                 {
-                    double dWaitTime = (300 - d1.TotalMilliseconds) / 1000;
+                    double dWaitTime = (300 - elapsed.TotalMilliseconds) / 1000;
                     yield return new WaitForSeconds((float)dWaitTime);
                 }
             }
