@@ -643,10 +643,10 @@ public class HandleOtherInfoWindow : TopBarRoot
 
 		an.runOnlyOnce = false;
 
-		Transform heroTrans2 = ModelRoot.GetChild(0);
-		if (null != heroTrans2)
+		Transform heroTrans = ModelRoot.GetChild(0);
+		if (null != heroTrans)
 		{
-			heroTrans2.localPosition = new Vector3(2.2f, posTemp.y * heroTrans2.localScale.x, posTemp.z);
+			heroTrans.localPosition = new Vector3(2.2f, posTemp.y * heroTrans.localScale.x, posTemp.z);
 		}
 
 		SetLabel(GetTrans(mwWinTrans, "name"), TextData.GetText(172043, "[ffe1ad]" + tcheck.name, tcheck.level.ToString()));
@@ -926,22 +926,22 @@ public class HandleOtherInfoWindow : TopBarRoot
 
 		//时装
 		{
-			Transform transform2 = GetTrans("cloth2");
-			if (transform2 != null)
+			Transform clothTrans = GetTrans("cloth2");
+			if (clothTrans != null)
 			{
-				SetActive(GetTrans(transform2, "ico1"), true);
-				SetActive(GetTrans(transform2, "quality"), true);
-				SetActive(GetTrans(transform2, "label"), false);
-				SetSprite(GetTrans(transform2, "ico1"), cloth.icon);
-				SetQulity(GetTrans(transform2, "quality"), cloth.quality);
-				InitAvatarSysTipsItem(transform2, new CsysDataItem(m_data.base_data, m_data.data));
+				SetActive(GetTrans(clothTrans, "ico1"), true);
+				SetActive(GetTrans(clothTrans, "quality"), true);
+				SetActive(GetTrans(clothTrans, "label"), false);
+				SetSprite(GetTrans(clothTrans, "ico1"), cloth.icon);
+				SetQulity(GetTrans(clothTrans, "quality"), cloth.quality);
+				InitAvatarSysTipsItem(clothTrans, new CsysDataItem(m_data.base_data, m_data.data));
 			}
 			else
 			{
-				SetActive(GetTrans(transform2, "ico1"), false);
-				SetActive(GetTrans(transform2, "quality"), false);
-				SetActive(GetTrans(transform2, "label"), true);
-				InitAvatarSysTipsItem(transform2, new CsysDataItem(m_data.base_data, m_data.data), true);
+				SetActive(GetTrans(clothTrans, "ico1"), false);
+				SetActive(GetTrans(clothTrans, "quality"), false);
+				SetActive(GetTrans(clothTrans, "label"), true);
+				InitAvatarSysTipsItem(clothTrans, new CsysDataItem(m_data.base_data, m_data.data), true);
 			}
 
 			//翅膀
@@ -2504,13 +2504,13 @@ public class HandleOtherInfoWindow : TopBarRoot
         // Rows of four, rounded up. For example, 5 items give 2 rows, a background 20 + 2×80 = 180
         // high centred at top − 90, and attributes at top − 180.
         int row = (count + 3) / 4;
-        Vector3 v3;
+        Vector3 localPos;
         if(row == 0)
         {
             SetActive(teshutexiao, false);
-            v3 = attrValueTrans.localPosition;
-            v3.y = top;
-            attrValueTrans.localPosition = v3;
+            localPos = attrValueTrans.localPosition;
+            localPos.y = top;
+            attrValueTrans.localPosition = localPos;
             return;
         }
         else
@@ -2518,13 +2518,13 @@ public class HandleOtherInfoWindow : TopBarRoot
             SetActive(teshutexiao, true);
         }
         temp_t.height = 20 + row * oneHeight;
-        v3 = teshutexiao.localPosition;
-        v3.y = top - temp_t.height / 2;
-        teshutexiao.localPosition = v3;
+        localPos = teshutexiao.localPosition;
+        localPos.y = top - temp_t.height / 2;
+        teshutexiao.localPosition = localPos;
 
-        v3 = attrValueTrans.localPosition;
-        v3.y = top - temp_t.height;
-        attrValueTrans.localPosition = v3;
+        localPos = attrValueTrans.localPosition;
+        localPos.y = top - temp_t.height;
+        attrValueTrans.localPosition = localPos;
     }
 
     private void DragEnabel(Transform rootTrrans, bool state = false)
