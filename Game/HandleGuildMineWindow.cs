@@ -89,10 +89,8 @@ public class HandleGuildMineWindow : TopBarRoot
 
     private void SetLimitLabel()
     {
-        var v1 = GetTrans(GetTrans("limit"), "label1");
-        SetLabel(v1, TextData.GetText(100480));
-        var v2 = GetTrans(GetTrans("limit"), "label3");
-        SetLabel(v2, TextData.GetText(100481));
+        SetLabel(GetTrans(GetTrans("limit"), "label1"), TextData.GetText(100480));
+        SetLabel(GetTrans(GetTrans("limit"), "label3"), TextData.GetText(100481));
         SetLabel(m_limitLabel, GuildSys.Instance.GetCanGainExpMemberNum(GuildActivity.Mine) + "/" + GuildSys.Instance.GetMaxGuildMemberNum());
     }
 
