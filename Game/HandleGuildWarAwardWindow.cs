@@ -32,11 +32,11 @@ class HandleGuildWarAwardWindow : WindowRoot
 			if (null == obj)
 				return false;
 
-			ShowItemKey key2 = obj as ShowItemKey;
-			if (null == key2)
+			ShowItemKey otherKey = obj as ShowItemKey;
+			if (null == otherKey)
 				return false;
 
-			return this.Equals(key2);
+			return this.Equals(otherKey);
 		}
 	}
 
