@@ -222,12 +222,12 @@ public class TaskSys : ISystem
             // Existing entries take the new progress, and matched incoming stats are taken out of
             // the message. Whatever is left in the message is treated as newly accepted. This
             // edits msg.body in place.
-            foreach (TaskStat item2 in msg.body.taskChange.tasks)
+            foreach (TaskStat changedStat in msg.body.taskChange.tasks)
             {
-                if (item2.id == item.id)
+                if (changedStat.id == item.id)
                 {
-                    item.progress = item2.progress;
-                    temp.Add(item2);
+                    item.progress = changedStat.progress;
+                    temp.Add(changedStat);
                     break;
                 }
             }
@@ -262,9 +262,9 @@ public class TaskSys : ISystem
         List<TaskStat> temp = new List<TaskStat>();
         foreach (TaskStat item in m_data.accepted)
         {
-            foreach (int item2 in msg.body.taskFinish.ids)
+            foreach (int finishedId in msg.body.taskFinish.ids)
             {
-                if (item2 == item.id)
+                if (finishedId == item.id)
                 {
                     temp.Add(item);
                     break;
