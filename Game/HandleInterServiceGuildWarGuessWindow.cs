@@ -68,7 +68,7 @@ public class HandleInterServiceGuildWarGuessWindow : WindowRoot
         trans.name = "guildInPkWaritem_" + index;
         base.SetActive(trans, true);
         base.SetActive(this.GetTrans(trans, "rank"), false);
-        int num = index + 1;
+        int rowNumber = index + 1;
         if (this.m_guild_list[index].gid == GuildSys.Instance.m_data.m_guildID)
         {
             base.SetActive(this.GetTrans(trans, "bgNormal"), false);
@@ -81,7 +81,7 @@ public class HandleInterServiceGuildWarGuessWindow : WindowRoot
         }
         base.SetLabel(this.GetTrans(trans, "label"), string.Concat(new object[]
         {
-            num,
+            rowNumber,
             ".",
             this.m_guild_list[index].name,
             "\n",
@@ -89,10 +89,10 @@ public class HandleInterServiceGuildWarGuessWindow : WindowRoot
         }));
         // Rebuilt rows get their rank badge again, since a scrolled row may be reused for another
         // guild.
-        int num2 = this.GetTaggedRank(this.m_guild_list[index].gid);
-        if (num2 > 0)
+        int taggedRank = this.GetTaggedRank(this.m_guild_list[index].gid);
+        if (taggedRank > 0)
         {
-            this.TagGuildItem(trans, num2);
+            this.TagGuildItem(trans, taggedRank);
         }
     }
 
@@ -122,9 +122,9 @@ public class HandleInterServiceGuildWarGuessWindow : WindowRoot
 
     private void TagGuildItem(Transform trans, int tag_rank)
     {
-        Transform trans2 = this.GetTrans(trans, "rank");
-        base.SetActive(trans2, true);
-        base.SetSprite(trans2, "guildnum_" + string.Format("{0:D2}", tag_rank));
+        Transform rankTrans = this.GetTrans(trans, "rank");
+        base.SetActive(rankTrans, true);
+        base.SetSprite(rankTrans, "guildnum_" + string.Format("{0:D2}", tag_rank));
     }
 
     private void UntagGuildItem(Transform trans, int tag_rank)
@@ -152,12 +152,12 @@ public class HandleInterServiceGuildWarGuessWindow : WindowRoot
         {
             return;
         }
-        int num = int.Parse(trans.name.Split(new char[]
+        int guildIndex = int.Parse(trans.name.Split(new char[]
         {
             '_'
         })[1]);
         // A guild can hold only one rank.
-        if (this.GetTaggedRank(this.m_guild_list[num].gid) > 0)
+        if (this.GetTaggedRank(this.m_guild_list[guildIndex].gid) > 0)
         {
             return;
         }
@@ -165,7 +165,7 @@ public class HandleInterServiceGuildWarGuessWindow : WindowRoot
         this.TagGuildItem(trans, this.m_guessed_list.Count + 1);
         List<HandleInterServiceGuildWarGuessWindow.GuessItem> guessedList = this.m_guessed_list;
         HandleInterServiceGuildWarGuessWindow.GuessItem guessItem = new HandleInterServiceGuildWarGuessWindow.GuessItem();
-        guessItem.m_guild_info = this.m_guild_list[num];
+        guessItem.m_guild_info = this.m_guild_list[guildIndex];
         guessItem.m_trans = trans;
         guessedList.Add(guessItem);
         this.RefreshGuessBtn();
