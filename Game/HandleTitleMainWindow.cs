@@ -341,8 +341,8 @@ public class HandleTitleMainWindow : WindowRoot
             titleItemHeight = 86f;
 
 			//heroOut
-            CScrollConstruct curContent1 = new CScrollConstruct(m_tagPrefabTrans.gameObject, new Vector2(277, 44));
-            csList.Add(curContent1);
+            CScrollConstruct tagContent = new CScrollConstruct(m_tagPrefabTrans.gameObject, new Vector2(277, 44));
+            csList.Add(tagContent);
             //End
 
             m_titleScrollView = new TortaDorScollView(m_titleScrollViewRootTrans, csList
@@ -658,8 +658,8 @@ public class HandleTitleMainWindow : WindowRoot
     {
         List<CScrollConstruct> csList = new List<CScrollConstruct>();
 
-        CScrollConstruct curContent1 = new CScrollConstruct(m_labelPrefabTrans.gameObject, new Vector2(225f, 0));
-        csList.Add(curContent1);
+        CScrollConstruct labelContent = new CScrollConstruct(m_labelPrefabTrans.gameObject, new Vector2(225f, 0));
+        csList.Add(labelContent);
 
         if (m_labelScrollView == null)
         {
@@ -1023,13 +1023,13 @@ public class HandleTitleMainWindow : WindowRoot
 
         m_curSelectIndex = itemIndex;
 
-        CPlayerTitleSys.CTitleData item1 = CPlayerTitleSys.Instance.GetTitleByTypeAndIndex(m_curShowType, m_curSelectIndex);
+        CPlayerTitleSys.CTitleData titleData = CPlayerTitleSys.Instance.GetTitleByTypeAndIndex(m_curShowType, m_curSelectIndex);
 
         InitTitleIco();
-        InitPower(item1);
-        InitLabelScrollView(item1);
-        InitCondition(item1);
-        InitBottom(item1);
+        InitPower(titleData);
+        InitLabelScrollView(titleData);
+        InitCondition(titleData);
+        InitBottom(titleData);
     }
 
     void OnActiveClick()
