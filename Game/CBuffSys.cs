@@ -1469,10 +1469,10 @@ public class CBuffSys : ISystem
         tempTransform.parent = parent;
         tempTransform.localPosition = pos;
         tempTransform.localEulerAngles = Vector3.zero;
-        var trans2 = TortaDorUITools.GetTrans(parent, name);
-        if (trans2 != null)
+        var sameNameTrans = TortaDorUITools.GetTrans(parent, name);
+        if (sameNameTrans != null)
         {
-            NGUITools.SetActive(trans2.gameObject, false);
+            NGUITools.SetActive(sameNameTrans.gameObject, false);
         }
 
         // Start-position visuals are detached after placement so they stay where they were spawned
