@@ -100,17 +100,16 @@ public class CRealTimePVPMove
 
 	public Vector3 GetEulerAnglesByDirection(int direction)
 	{
-		Vector3 zero = Vector3.zero;
-		float num = 22.5f;
-		zero.y = direction * num;
-		return zero;
+		Vector3 eulerAngles = Vector3.zero;
+		float degreesPerDirection = 22.5f;
+		eulerAngles.y = direction * degreesPerDirection;
+		return eulerAngles;
 	}
 
 	public int GetDirectionByEuler(Vector3 euler)
 	{
-		float num = 22.5f;
-		int num2 = (int)(euler.y / num + 0.5f);
-		return num2;
+		float degreesPerDirection = 22.5f;
+		return (int)(euler.y / degreesPerDirection + 0.5f);
 	}
 
 	/// <summary>
