@@ -1102,10 +1102,10 @@ public class FuBenWindow : TopBarRoot
     public void onIdxSelectTransSave(int chapterIndex)
     {
             SetActive(GetTrans(m_mainContainerTransform, "item" + chapterIndex), true);
-            Transform data1 = GetTrans(m_mainContainerTransform, "icon_selected" + chapterIndex);
-            Transform data2 = GetTrans(m_mainContainerTransform, "icon_unselected" + chapterIndex);
-            m_IdxSelectedTransList.Add(data1);
-            m_IdxunSelectedTransList.Add(data2);
+            Transform selectedIcon = GetTrans(m_mainContainerTransform, "icon_selected" + chapterIndex);
+            Transform unselectedIcon = GetTrans(m_mainContainerTransform, "icon_unselected" + chapterIndex);
+            m_IdxSelectedTransList.Add(selectedIcon);
+            m_IdxunSelectedTransList.Add(unselectedIcon);
 
     }
 
@@ -1549,9 +1549,9 @@ public class FuBenWindow : TopBarRoot
         {
             strTran = "ico_arrow_sura";
         }
-        UITweener[] tw1 = GetTrans(strTran).GetComponentsInChildren<UITweener>();
+        UITweener[] arrowTweeners = GetTrans(strTran).GetComponentsInChildren<UITweener>();
         // The first tweener found under the arrow must be a TweenPosition, or the cast throws.
-        TweenPosition tween = (TweenPosition)tw1[0];
+        TweenPosition tween = (TweenPosition)arrowTweeners[0];
         tween.from = Vector3.zero;
         tween.to = new Vector3(0, -10, 0);
         tween.ResetToBeginning();
