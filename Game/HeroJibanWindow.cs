@@ -84,8 +84,8 @@ public class HeroJibanWindow : WindowRoot
             int tempColor = colorArr[i - 1];
             Transform trans = GetTrans("btn_" + i);
             SetActive(trans, true);
-            List<ResWingSignSuit> list = CWingSignSys.Instance.m_dataManager.GetHeroJibanSuitList(tempColor);
-            if (list == null || list.Count <= 0)
+            List<ResWingSignSuit> suitList = CWingSignSys.Instance.m_dataManager.GetHeroJibanSuitList(tempColor);
+            if (suitList == null || suitList.Count <= 0)
             {
                 SetActive(trans, false);
             }
