@@ -229,8 +229,8 @@ public class HandleSecondSkillWindow : TopBarRoot
 				this.m_transSkillDic.Add(this.m_skillCardTransList[i], this.m_currentSkillTree.m_skillList[i]);
 			}
 		}
-		Transform trans = this.GetTrans(this.GetTrans(this.GetTrans("advup_root", null), "diamondNeed", null), "checkico", null);
-		this.SetActive(trans, this.m_useDiamond);
+		Transform checkIcoTrans = this.GetTrans(this.GetTrans(this.GetTrans("advup_root", null), "diamondNeed", null), "checkico", null);
+		this.SetActive(checkIcoTrans, this.m_useDiamond);
 		this.InitWeaponActiveIndex();
 		this.SwitchWeaponAndRefreshUIWindow(0);
 		this.InitFxCamera();
@@ -242,17 +242,17 @@ public class HandleSecondSkillWindow : TopBarRoot
 	/// </summary>
 	private void InitFxCamera()
 	{
-		Camera component = this.GetTrans("fxLvUpCamera", null).GetComponent<Camera>();
+		Camera fxCamera = this.GetTrans("fxLvUpCamera", null).GetComponent<Camera>();
 		if (-1 == this.m_fxLarer)
 		{
 			this.m_fxLarer = TortaDorWindowMgr.Instance.getUnusedLayer(3, this.m_currentTrans, null);
 		}
-		Transform trans = this.GetTrans("fx_fujiangjineng_tisheng", null);
-		NGUITools.SetLayer(trans.gameObject, this.m_fxLarer);
+		Transform lvUpFxTrans = this.GetTrans("fx_fujiangjineng_tisheng", null);
+		NGUITools.SetLayer(lvUpFxTrans.gameObject, this.m_fxLarer);
 		// The & 31 keeps the shift within the 32 Unity layers.
-		component.cullingMask = 1 << (this.m_fxLarer & 31);
+		fxCamera.cullingMask = 1 << (this.m_fxLarer & 31);
 		Camera draggCamera = this.m_skillScrollView.GetCamera();
-		TortaDorTools.SetCameraDepth(component, draggCamera.depth + 1f);
+		TortaDorTools.SetCameraDepth(fxCamera, draggCamera.depth + 1f);
 	}
 
 	/// <summary>
@@ -462,29 +462,29 @@ public class HandleSecondSkillWindow : TopBarRoot
 	private void RefreshDesc()
 	{
 		ResourceSys gameSystem = GameRoot.GetGameSystem<ResourceSys>();
-		int num = 0;
-		int index = (this.m_currentSkill.data.m_index != PSkillSys.QTE_INDEX) ? this.m_currentSkillTree.m_id : 0;
-		int index2 = this.m_currentSkill.data.m_index;
+		int rowCount = 0;
+		int treeId = (this.m_currentSkill.data.m_index != PSkillSys.QTE_INDEX) ? this.m_currentSkillTree.m_id : 0;
+		int skillIndex = this.m_currentSkill.data.m_index;
 		for (int i = 0; i < 4; i++)
 		{
-			NewPassiveSkillDescID key = new NewPassiveSkillDescID(index, index2, i);
+			NewPassiveSkillDescID key = new NewPassiveSkillDescID(treeId, skillIndex, i);
 			NewPassiveSkillDesc entry = gameSystem.GetEntry<NewResPassiveSkillDescList>(key) as NewPassiveSkillDesc;
 			if (entry != null)
 			{
-				num++;
+				rowCount++;
 			}
 		}
-		List<CScrollGet> list = new List<CScrollGet>();
-		list.Add(new CScrollGet(1, num, null));
+		List<CScrollGet> scrollGets = new List<CScrollGet>();
+		scrollGets.Add(new CScrollGet(1, rowCount, null));
 		if (this.m_currentSkill.data.m_index == PSkillSys.QTE_INDEX)
 		{
-			this.m_descList = this.m_descScrollView1.GetScrollView(list, true);
+			this.m_descList = this.m_descScrollView1.GetScrollView(scrollGets, true);
 			this.m_descScrollView1.GetCamera().gameObject.SetActive(true);
 			this.m_descScrollView.GetCamera().gameObject.SetActive(false);
 		}
 		else
 		{
-			this.m_descList = this.m_descScrollView.GetScrollView(list, true);
+			this.m_descList = this.m_descScrollView.GetScrollView(scrollGets, true);
 			this.m_descScrollView1.GetCamera().gameObject.SetActive(false);
 			this.m_descScrollView.GetCamera().gameObject.SetActive(true);
 		}
@@ -616,7 +616,7 @@ public class HandleSecondSkillWindow : TopBarRoot
 		{
 			this.SetActive(this.GetTrans("add_point_btn", null), false);
 		}
-		string text = string.Concat(new object[]
+		string pointText = string.Concat(new object[]
 		{
 			"[711505]",
 			PSkillSys.Instance.m_remainSkillPoint.ToString(),
@@ -626,22 +626,22 @@ public class HandleSecondSkillWindow : TopBarRoot
 		// Seconds left until the next free skill point. When the timer has passed and points are
 		// below the VIP cap, a refill request is sent and the countdown shows 179 seconds until
 		// the server state updates. Example: 125 seconds shows "(02:05)".
-		long num = PSkillSys.Instance.m_addPointTime - TimerSys.Instance.GetCurrentDateTime();
-		if (num < 0L && PSkillSys.Instance.m_remainSkillPoint < (int)((uint)vipRes.skillpoints))
+		long secondsLeft = PSkillSys.Instance.m_addPointTime - TimerSys.Instance.GetCurrentDateTime();
+		if (secondsLeft < 0L && PSkillSys.Instance.m_remainSkillPoint < (int)((uint)vipRes.skillpoints))
 		{
 			PSkillSys.Instance.SendGetSkillpointMsg();
-			num = 179L;
+			secondsLeft = 179L;
 		}
 		if (PSkillSys.Instance.m_remainSkillPoint < (int)((uint)vipRes.skillpoints))
 		{
-			text += "(";
+			pointText += "(";
 			// The timer is appended only while below the cap. At or above the cap the label shows
 			// just "remain/cap".
-			text = text + string.Format("{0:D2}", (int)num / 60) + ":";
-			text += string.Format("{0:D2}", (int)num % 60);
-			text += ")";
+			pointText = pointText + string.Format("{0:D2}", (int)secondsLeft / 60) + ":";
+			pointText += string.Format("{0:D2}", (int)secondsLeft % 60);
+			pointText += ")";
 		}
-		this.SetLabel(this.GetTrans(root, "remain_point_value", null), text, null);
+		this.SetLabel(this.GetTrans(root, "remain_point_value", null), pointText, null);
 	}
 
 	private string GetSkillInfo(bool is_next)
@@ -661,7 +661,7 @@ public class HandleSecondSkillWindow : TopBarRoot
 			}
 			else
 			{
-				string text = string.Empty;
+				string damageText = string.Empty;
 				ResourceSys gameSystem = GameRoot.GetGameSystem<ResourceSys>();
 				// Description rows are keyed by (tree id, slot index, tier). The QTE skill uses
 				// tree id 0 because it is shared across weapons.
@@ -678,7 +678,7 @@ public class HandleSecondSkillWindow : TopBarRoot
 					{
 						// The passive slot shows a percentage, AddDamage + AddDamageInc * (level -
 						// Levellocked), with no attack scaling.
-						text = (item.AddDamage + item.AddDamageInc * (skillLevel - item.Levellocked)).ToString() + "%";
+						damageText = (item.AddDamage + item.AddDamageInc * (skillLevel - item.Levellocked)).ToString() + "%";
 					}
 					else
 					{
@@ -687,9 +687,9 @@ public class HandleSecondSkillWindow : TopBarRoot
 						// Levellocked. Example: attack 1000, BaseDamage 150, AddDamage 20, Inc 5,
 						// level 12, locked 10 gives 1500 + 20 + 10 = 1530.
 						int damage = Mathf.RoundToInt((float)CPlayer.GetSelf().m_physicalAttack.m_totalValue * ((float)item.BaseDamage * 0.01f)) + item.AddDamage + item.AddDamageInc * (skillLevel - item.Levellocked);
-						text = damage.ToString();
+						damageText = damage.ToString();
 					}
-					result = text;
+					result = damageText;
 				}
 			}
 		}
@@ -705,19 +705,19 @@ public class HandleSecondSkillWindow : TopBarRoot
 	{
 		if (this.m_currentSkill.data != null && this.m_currentSkill.data.m_index < PSkillSys.QTE_INDEX)
 		{
-			int num = (int)(this.m_currentSkill.data.m_level + 1);
+			int nextLevel = (int)(this.m_currentSkill.data.m_level + 1);
 			this.SetActive(this.GetTrans("red_label", null), true);
 			this.SetActive(this.GetTrans("label_full", null), false);
-			if (num > PSkillSys.Instance.skill_max_level)
+			if (nextLevel > PSkillSys.Instance.skill_max_level)
 			{
 				this.SetActive(this.GetTrans("red_label", null), false);
 				this.SetActive(this.GetTrans("label_full", null), true);
 				return true;
 			}
 			int maxLevelByPlayerLevel = PSkillSys.Instance.GetMaxLevelByPlayerLevel((int)this.m_currentSkill.data.m_level, this.m_currentSkill.data.m_index);
-			if (num > maxLevelByPlayerLevel)
+			if (nextLevel > maxLevelByPlayerLevel)
 			{
-				int needPlayerLvBySkillLv = PSkillSys.Instance.GetNeedPlayerLvBySkillLv(num, this.m_currentSkill.data.m_index);
+				int needPlayerLvBySkillLv = PSkillSys.Instance.GetNeedPlayerLvBySkillLv(nextLevel, this.m_currentSkill.data.m_index);
 				this.SetLabel(this.GetTrans("red_label", null), TextData.GetText(EnumText.ET_SKILL_LVLUP_INVAIL, new string[]
 				{
 					needPlayerLvBySkillLv.ToString()
@@ -734,8 +734,8 @@ public class HandleSecondSkillWindow : TopBarRoot
 	{
 		Transform contentTrans = this.GetTrans(trans, "content", null);
 		this.SetLabel(contentTrans, "1200%", null);
-		UISprite component = this.GetTrans("titleBg", null).GetComponent<UISprite>();
-		component.spriteName = "tittle_skill_bg4";
+		UISprite titleBgSprite = this.GetTrans("titleBg", null).GetComponent<UISprite>();
+		titleBgSprite.spriteName = "tittle_skill_bg4";
 		Transform currentTitleTrans = this.GetTrans("bg_title", null);
 		this.SetActive(this.GetTrans(currentTitleTrans, "label_title", null), true);
 		this.SetActive(this.GetTrans(currentTitleTrans, "label_title1", null), false);
@@ -743,8 +743,8 @@ public class HandleSecondSkillWindow : TopBarRoot
 
 	private void SetDODGEInfo()
 	{
-		UISprite component = this.GetTrans("titleBg", null).GetComponent<UISprite>();
-		component.spriteName = "tittle_skill_bg4";
+		UISprite titleBgSprite = this.GetTrans("titleBg", null).GetComponent<UISprite>();
+		titleBgSprite.spriteName = "tittle_skill_bg4";
 		Transform currentTitleTrans = this.GetTrans("bg_title", null);
 		this.SetActive(this.GetTrans(currentTitleTrans, "label_title", null), true);
 		this.SetActive(this.GetTrans(currentTitleTrans, "label_title1", null), false);
@@ -756,11 +756,11 @@ public class HandleSecondSkillWindow : TopBarRoot
 	/// </summary>
 	private void SetSkillInfo(Transform trans)
 	{
-		bool flag = false;
+		bool canAdvance = false;
 		NewPassiveSkillDesc newPassiveSkillDesc = null;
 		if (this.m_currentSkill.data.m_adv >= 3)
 		{
-			flag = false;
+			canAdvance = false;
 		}
 		else
 		{
@@ -771,31 +771,31 @@ public class HandleSecondSkillWindow : TopBarRoot
 			{
 				if (this.m_currentSkill.data.m_level == newPassiveSkillDesc.Levellocked)
 				{
-					flag = true;
+					canAdvance = true;
 				}
 			}
 		}
 		Transform root = this.GetTrans("levelup_btn_root", null);
-		this.ShowChild(root, "advup_btn", flag);
-		this.SetActive(this.GetTrans(trans, "skill_info", null), !flag);
-		this.SetActive(this.GetTrans(trans, "advup_root", null), flag);
+		this.ShowChild(root, "advup_btn", canAdvance);
+		this.SetActive(this.GetTrans(trans, "skill_info", null), !canAdvance);
+		this.SetActive(this.GetTrans(trans, "advup_root", null), canAdvance);
 		Transform currentTitleTrans = this.GetTrans("bg_title", null);
-		this.SetActive(this.GetTrans(currentTitleTrans, "label_title", null), !flag);
-		this.SetActive(this.GetTrans(currentTitleTrans, "label_title1", null), flag);
-		UISprite component = this.GetTrans("titleBg", null).GetComponent<UISprite>();
+		this.SetActive(this.GetTrans(currentTitleTrans, "label_title", null), !canAdvance);
+		this.SetActive(this.GetTrans(currentTitleTrans, "label_title1", null), canAdvance);
+		UISprite titleBgSprite = this.GetTrans("titleBg", null).GetComponent<UISprite>();
 		// The title background index is tier + 1, one more when advancement is pending, and capped
 		// at 4 to match tittle_skill_bg1..4.
-		int num = (int)(this.m_currentSkill.data.m_adv + 1);
-		if (flag)
+		int titleBgIndex = (int)(this.m_currentSkill.data.m_adv + 1);
+		if (canAdvance)
 		{
-			num++;
+			titleBgIndex++;
 		}
-		if (num > 4)
+		if (titleBgIndex > 4)
 		{
-			num = 4;
+			titleBgIndex = 4;
 		}
-		component.spriteName = "tittle_skill_bg" + num;
-		if (flag)
+		titleBgSprite.spriteName = "tittle_skill_bg" + titleBgIndex;
+		if (canAdvance)
 		{
 			this.SetSkillAdvupInfo(newPassiveSkillDesc);
 		}
@@ -1099,41 +1099,41 @@ public class HandleSecondSkillWindow : TopBarRoot
 		{
 			return;
 		}
-		Transform trans = this.GetTrans("skill_buff", null);
-		this.SetLabel(this.GetTrans(trans, "name", null), m_currentSkillTree.m_name + TextData.GetText(EnumText.ET_S_NAME_SUFFIX), null);
+		Transform buffRoot = this.GetTrans("skill_buff", null);
+		this.SetLabel(this.GetTrans(buffRoot, "name", null), m_currentSkillTree.m_name + TextData.GetText(EnumText.ET_S_NAME_SUFFIX), null);
 		// A buff id of -1 means the tree has no active bonus yet.
 		if (tree.m_buffId == -1)
 		{
-			this.SetActive(this.GetTrans(trans, "current_buff", null), false);
-			this.SetActive(this.GetTrans(trans, "no_buff", null), true);
-			this.SetLabel(this.GetTrans(trans, "no_buff", null), TextData.GetText(EnumText.ET_S_NOBUFF), null);
+			this.SetActive(this.GetTrans(buffRoot, "current_buff", null), false);
+			this.SetActive(this.GetTrans(buffRoot, "no_buff", null), true);
+			this.SetLabel(this.GetTrans(buffRoot, "no_buff", null), TextData.GetText(EnumText.ET_S_NOBUFF), null);
 		}
 		else
 		{
-			this.SetActive(this.GetTrans(trans, "no_buff", null), false);
-			this.SetActive(this.GetTrans(trans, "current_buff", null), true);
-			this.SetLabel(this.GetTrans(trans, "attr_topic", null), TextData.GetText(EnumText.ET_S_BUFF_TITLE), null);
-			this.SetLabel(this.GetTrans(trans, "level_value", null), tree.m_level.ToString(), null);
+			this.SetActive(this.GetTrans(buffRoot, "no_buff", null), false);
+			this.SetActive(this.GetTrans(buffRoot, "current_buff", null), true);
+			this.SetLabel(this.GetTrans(buffRoot, "attr_topic", null), TextData.GetText(EnumText.ET_S_BUFF_TITLE), null);
+			this.SetLabel(this.GetTrans(buffRoot, "level_value", null), tree.m_level.ToString(), null);
 			ResourceSys gameSystem = GameRoot.GetGameSystem<ResourceSys>();
 			ResBuff resBuff = gameSystem.GetEntry<ResBuffList>(tree.m_buffId) as ResBuff;
-			this.SetLabel(this.GetTrans(trans, "attr_value", null), resBuff.remark, null);
+			this.SetLabel(this.GetTrans(buffRoot, "attr_value", null), resBuff.remark, null);
 		}
 		if (tree.m_ownPointOfNextBuff == -1)
 		{
-			this.SetActive(this.GetTrans(trans, "next_buff", null), false);
-			this.SetSlider(this.GetTrans(trans, "progress_bar", null), 1f);
+			this.SetActive(this.GetTrans(buffRoot, "next_buff", null), false);
+			this.SetSlider(this.GetTrans(buffRoot, "progress_bar", null), 1f);
 		}
 		else
 		{
-			this.SetActive(this.GetTrans(trans, "next_buff", null), true);
-			this.SetLabel(this.GetTrans(trans, "next_attr_topic", null), tree.m_ownPointOfNextBuff.ToString(), null);
-			this.SetLabel(this.GetTrans(trans, "next_attr_value", null), TextData.GetText(EnumText.ET_S_NEXTFONTBUFF, new string[]
+			this.SetActive(this.GetTrans(buffRoot, "next_buff", null), true);
+			this.SetLabel(this.GetTrans(buffRoot, "next_attr_topic", null), tree.m_ownPointOfNextBuff.ToString(), null);
+			this.SetLabel(this.GetTrans(buffRoot, "next_attr_value", null), TextData.GetText(EnumText.ET_S_NEXTFONTBUFF, new string[]
 			{
 				tree.m_needPointOfNextBuff.ToString()
 			}), null);
 			// Bonus progress as a fraction. m_ownPointOfNextBuff of -1 means no further bonus, and
 			// the bar shows full.
-			this.SetSlider(this.GetTrans(trans, "progress_bar", null), (float)tree.m_ownPointOfNextBuff * 1f / (float)tree.m_needPointOfNextBuff);
+			this.SetSlider(this.GetTrans(buffRoot, "progress_bar", null), (float)tree.m_ownPointOfNextBuff * 1f / (float)tree.m_needPointOfNextBuff);
 		}
 	}
 
@@ -1307,8 +1307,8 @@ public class HandleSecondSkillWindow : TopBarRoot
 		{
 			// Toggling diamond use also enables or disables the advance button straight away.
 			this.m_useDiamond = !this.m_useDiamond;
-			Transform trans = this.GetTrans(this.GetTrans(this.GetTrans("advup_root", null), "diamondNeed", null), "checkico", null);
-			this.SetActive(trans, this.m_useDiamond);
+			Transform checkIcoTrans = this.GetTrans(this.GetTrans(this.GetTrans("advup_root", null), "diamondNeed", null), "checkico", null);
+			this.SetActive(checkIcoTrans, this.m_useDiamond);
 			this.SetGray(this.GetTrans("advup_btn", null), !this.m_useDiamond, false);
 			this.SetButtomActive(this.GetTrans("advup_btn", null), this.m_useDiamond);
 			break;
@@ -1377,7 +1377,7 @@ public class HandleSecondSkillWindow : TopBarRoot
 		{
 			return;
 		}
-		Transform trans = this.GetTrans(this.GetTrans(this.GetTrans("advup_root", null), "diamondNeed", null), "checkico", null);
+		Transform checkIcoTrans = this.GetTrans(this.GetTrans(this.GetTrans("advup_root", null), "diamondNeed", null), "checkico", null);
 		int itemnum = PackSys.CreateInstance().GetItemByID(desc.Item[0].id).num;
 		if (itemnum < desc.Item[0].num)
 		{
