@@ -493,10 +493,10 @@ public class HandleCardWakeUpWindow : TopBarRoot
         SetLabel(GetTrans(trans, "name"), item.name);
         if (trans != null)
         {
-            int num = PackSys.CreateInstance().GetItemByID(itemID).num;
+            int ownedNum = PackSys.CreateInstance().GetItemByID(itemID).num;
             string color = "";
             // The count shows green when the bag holds enough and red when it is short.
-            if (num >= itemNum)
+            if (ownedNum >= itemNum)
             {
                 color = "[05d300]";
             }
@@ -504,7 +504,7 @@ public class HandleCardWakeUpWindow : TopBarRoot
             {
                 color = "[ff0e0e]";
             }
-            SetLabel(GetTrans(trans,"num"), color + num + @"[f6b203]/" + itemNum);
+            SetLabel(GetTrans(trans,"num"), color + ownedNum + @"[f6b203]/" + itemNum);
         }
     }
 
@@ -532,17 +532,17 @@ public class HandleCardWakeUpWindow : TopBarRoot
         {
             SetLabel(m_txtWakeCostTitle, TextData.GetText( 181005));
 
-            int num = 0;
+            int slotCount = 0;
             // Only two cost slots exist, item0 and item1, so any extra items are not shown.
             if (m_wakeData.inputItem.Count >= 2)
             {
-                num = 2;
+                slotCount = 2;
             }
             else
             {
-                num = m_wakeData.inputItem.Count;
+                slotCount = m_wakeData.inputItem.Count;
             }
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < slotCount; i++)
             {
                 var trans = GetBtnItemTrans(i);
                 if(trans != null)
@@ -552,16 +552,16 @@ public class HandleCardWakeUpWindow : TopBarRoot
         else
         {
             SetLabel(m_txtWakeCostTitle, TextData.GetText( 181027));
-            int num = 0;
+            int slotCount = 0;
             if (m_wakeData.wakeItem.Count >= 2)
             {
-                num = 2;
+                slotCount = 2;
             }
             else
             {
-                num = m_wakeData.wakeItem.Count;
+                slotCount = m_wakeData.wakeItem.Count;
             }
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < slotCount; i++)
             {
                 var trans = GetBtnItemTrans(i);
                 if(trans != null)
