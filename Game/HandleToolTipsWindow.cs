@@ -61,14 +61,14 @@ public class HandleToolTipsWindow : WindowRoot
         if (base.CheckBtnCanClick(gb, false))
         {
             base.HandleWidgetClick(gb);
-            string text = gb.name;
-            if (text != null)
+            string widgetName = gb.name;
+            if (widgetName != null)
             {
                 // A click on "Btn" does nothing beyond the base handling. Only bg_close closes the
                 // window.
-                if (!(text == "Btn"))
+                if (!(widgetName == "Btn"))
                 {
-                    if (text == "bg_close")
+                    if (widgetName == "bg_close")
                     {
                         this.InitWindow(false, 0);
                     }
@@ -84,8 +84,7 @@ public class HandleToolTipsWindow : WindowRoot
         {
             Transform trans = base.GetTrans("txt_name");
             string qulityColor = WindowRoot.GetqulityColor(item.m_quility);
-            object[] objArray1 = new object[] { item.m_name, "+", item.m_level };
-            base.SetLabel(trans, qulityColor + TortaDorTools.AssembleStr(objArray1));
+            base.SetLabel(trans, qulityColor + TortaDorTools.AssembleStr(new object[] { item.m_name, "+", item.m_level }));
         }
         else
         {
@@ -212,50 +211,50 @@ public class HandleToolTipsWindow : WindowRoot
         zenrelin.ResAvatar entry = (zenrelin.ResAvatar)ResourceSys.Instance.GetEntry<ResAvatarList>(mInfoData.id);
         // The multiplier stays 1 when there is no upgrade row for pos_lev. Otherwise it is the
         // row's score scaled by VALUE_RATIO, and the result is truncated to int.
-        float num = 1f;
-        zenrelin.ResAvatarUpgradeItem item2 = (zenrelin.ResAvatarUpgradeItem)ResourceSys.Instance.GetEntry<ResAvatarUpgradeList>(mInfoData.pos_lev);
-        if (item2 != null)
+        float scoreRatio = 1f;
+        zenrelin.ResAvatarUpgradeItem upgradeItem = (zenrelin.ResAvatarUpgradeItem)ResourceSys.Instance.GetEntry<ResAvatarUpgradeList>(mInfoData.pos_lev);
+        if (upgradeItem != null)
         {
-            num = item2.score * Constants.VALUE_RATIO;
+            scoreRatio = upgradeItem.score * Constants.VALUE_RATIO;
         }
-        this.InitWeaponRoot((int) (entry.score * num), TextData.GetText(400069L));
+        this.InitWeaponRoot((int) (entry.score * scoreRatio), TextData.GetText(400069L));
         this.InitDesc(base.GetAvatarDesc(mInfoData));
     }
 
     private void InitAvatarSys(CToolTipsItem item)
     {
         CsysDataItem mInfoData = (CsysDataItem) item.m_ob;
-        int num = 0;
-        List<int> list = new List<int>();
+        int wornStarLevel = 0;
+        List<int> starLevels = new List<int>();
         // For each avatar in allAvatars, the matching star level is collected (0 if none, and the
-        // last match wins if ids repeat). num keeps the star level of the currently worn avatar.
+        // last match wins if ids repeat). wornStarLevel keeps the star level of the currently worn avatar.
         // The list stays parallel to allAvatars for the combat value calculation.
         for (int i = 0; i < mInfoData.m_detailInfo.allAvatars.Count; i++)
         {
-            int num3 = mInfoData.m_detailInfo.allAvatars[i];
-            int num4 = 0;
+            int avatarId = mInfoData.m_detailInfo.allAvatars[i];
+            int starLevel = 0;
             for (int j = 0; j < mInfoData.m_detailInfo.star_level.Count; j++)
             {
-                if (num3 == mInfoData.m_detailInfo.star_level[j].id)
+                if (avatarId == mInfoData.m_detailInfo.star_level[j].id)
                 {
-                    num4 = mInfoData.m_detailInfo.star_level[j].level;
+                    starLevel = mInfoData.m_detailInfo.star_level[j].level;
                 }
             }
-            if (mInfoData.m_detailInfo.avatar.id == num3)
+            if (mInfoData.m_detailInfo.avatar.id == avatarId)
             {
-                num = num4;
+                wornStarLevel = starLevel;
             }
-            list.Add(num4);
+            starLevels.Add(starLevel);
         }
-        this.InitWeaponRoot(CClothesSys.Instance.CaculateAvatarSysCombatValue(mInfoData.m_basic.level, mInfoData.m_detailInfo.avatar.pos_lev, mInfoData.m_detailInfo.avatar.id, mInfoData.m_detailInfo.allAvatars, list), TextData.GetText(400069L));
+        this.InitWeaponRoot(CClothesSys.Instance.CaculateAvatarSysCombatValue(mInfoData.m_basic.level, mInfoData.m_detailInfo.avatar.pos_lev, mInfoData.m_detailInfo.avatar.id, mInfoData.m_detailInfo.allAvatars, starLevels), TextData.GetText(400069L));
         Transform trans = base.GetTrans("shizhuangFlag");
         zenrelin.ResAvatar entry = (zenrelin.ResAvatar)ResourceSys.Instance.GetEntry<ResAvatarList>(mInfoData.m_detailInfo.avatar.id);
         // The star badge is shown only when the worn avatar has stars and its table row allows
         // star upgrades.
-        if ((num > 0) && (entry.starup == 1))
+        if ((wornStarLevel > 0) && (entry.starup == 1))
         {
             base.SetActive(trans, true);
-            base.SetLabel(base.GetTrans(trans, "shizhuang_le_value"), num);
+            base.SetLabel(base.GetTrans(trans, "shizhuang_le_value"), wornStarLevel);
         }
         else
         {
@@ -274,8 +273,7 @@ public class HandleToolTipsWindow : WindowRoot
         {
             Transform trans = base.GetTrans("txt_name");
             string qulityColor = WindowRoot.GetqulityColor(mInfoData.m_advLevel);
-            object[] objArray1 = new object[] { mInfoData.m_name, "+", qualityByAdvLevel.y };
-            base.SetLabel(trans, qulityColor + TortaDorTools.AssembleStr(objArray1));
+            base.SetLabel(trans, qulityColor + TortaDorTools.AssembleStr(new object[] { mInfoData.m_name, "+", qualityByAdvLevel.y }));
             base.SetActive(base.GetTrans("qualityPlus"), true);
             base.SetSprite(base.GetTrans("qualityPlus"), "frame_common_plus" + Mathf.Min(qualityByAdvLevel.y, 3f));
         }
@@ -354,33 +352,31 @@ public class HandleToolTipsWindow : WindowRoot
         desc = desc + this.GetEuipDataDesc(equipData);
         base.SetLabel(base.GetTrans("DescItem"), desc);
         Transform trans = base.GetTrans("DescItem");
-        Transform transform2 = base.GetTrans("RefineItem");
-        Transform transform3 = base.GetTrans("bg_refine");
-        Transform transform4 = base.GetTrans("refine_le_value");
-        base.SetActive(transform2, false);
-        base.SetActive(transform3, false);
-        base.SetActive(transform4, false);
+        Transform refineTrans = base.GetTrans("RefineItem");
+        Transform refineBgTrans = base.GetTrans("bg_refine");
+        Transform refineLevelTrans = base.GetTrans("refine_le_value");
+        base.SetActive(refineTrans, false);
+        base.SetActive(refineBgTrans, false);
+        base.SetActive(refineLevelTrans, false);
         if (equipData.m_refine_level > 0)
         {
-            string str2 = EquipTipsUIWindow.GetRefineText(equipData);
-            base.SetActive(transform2, true);
-            base.SetLabel(transform2, str2);
-            base.SetActive(transform3, true);
-            base.SetActive(transform4, true);
-            base.SetLabel(transform4, equipData.m_refine_level);
+            string refineText = EquipTipsUIWindow.GetRefineText(equipData);
+            base.SetActive(refineTrans, true);
+            base.SetLabel(refineTrans, refineText);
+            base.SetActive(refineBgTrans, true);
+            base.SetActive(refineLevelTrans, true);
+            base.SetLabel(refineLevelTrans, equipData.m_refine_level);
             // Once refine text is shown, the following text is anchored under it instead of the
             // description.
-            trans = transform2;
-            Transform transform5 = base.GetTrans("refineFlag");
-            base.SetActive(transform5, true);
+            trans = refineTrans;
+            base.SetActive(base.GetTrans("refineFlag"), true);
             base.SetLabel("refine_le_value", equipData.m_refine_level.ToString());
             // The flag makes InitPos place the refine badge. It is reset only in InitWindow, so it
             // stays on until the next open.
             this.m_bNeedShowRefineFlag = true;
         }
-        Transform transform6 = base.GetTrans("label_style");
-        UILabel component = transform6.GetComponent<UILabel>();
-        component.topAnchor.target = trans;
+        UILabel styleLabel = base.GetTrans("label_style").GetComponent<UILabel>();
+        styleLabel.topAnchor.target = trans;
         StringBuilder builder = new StringBuilder();
         if (equipData.m_tableData.star > 0)
         {
@@ -397,12 +393,12 @@ public class HandleToolTipsWindow : WindowRoot
                 }
             }
         }
-        bool flag = false;
+        bool hasStar = false;
         if (equipData.m_tableData.star > 0)
         {
             base.SetActive(base.GetTrans("AwakeItem"), true);
             base.SetLabel(base.GetTrans("label_star"), WindowRoot.GetEquipStarText(equipData.m_tableData.star));
-            flag = true;
+            hasStar = true;
             trans = base.GetTrans("label_star");
             // The table text holds a literal backslash-n, which is turned into real line breaks
             // here. The description is skipped on the platform that IsOverSeaEN reports.
@@ -422,22 +418,22 @@ public class HandleToolTipsWindow : WindowRoot
             // The buff text is anchored under whatever trans points to by now: the star label when
             // the item has stars, otherwise the refine or description label. The gap is 5 units
             // under the star label and 20 otherwise.
-            if (flag)
+            if (hasStar)
             {
-                UILabel label2 = base.GetTrans("AwakeBuffItem").GetComponent<UILabel>();
-                if (label2 != null)
+                UILabel buffLabel = base.GetTrans("AwakeBuffItem").GetComponent<UILabel>();
+                if (buffLabel != null)
                 {
-                    label2.topAnchor.target = trans;
-                    label2.topAnchor.absolute = -5;
+                    buffLabel.topAnchor.target = trans;
+                    buffLabel.topAnchor.absolute = -5;
                 }
             }
             else
             {
-                UILabel label3 = base.GetTrans("AwakeBuffItem").GetComponent<UILabel>();
-                if (label3 != null)
+                UILabel buffLabel = base.GetTrans("AwakeBuffItem").GetComponent<UILabel>();
+                if (buffLabel != null)
                 {
-                    label3.topAnchor.target = trans;
-                    label3.topAnchor.absolute = -20;
+                    buffLabel.topAnchor.target = trans;
+                    buffLabel.topAnchor.absolute = -20;
                 }
             }
             base.SetActive(base.GetTrans("AwakeBuffItem"), true);
@@ -480,83 +476,83 @@ public class HandleToolTipsWindow : WindowRoot
         }
         if (((data != null) && (data.m_baseData != null)) && (data.m_itemInfo != null))
         {
-            Transform transform5;
-            Transform transform6;
-            int num3;
-            object[] objArray1;
+            Transform runeSlotTrans;
+            Transform ownedSlotTrans;
+            int runeIndex;
+            object[] labelParts;
             if (data.m_baseData.m_level > 0)
             {
                 Transform trans = base.GetTrans("txt_name");
                 string qulityColor = WindowRoot.GetqulityColor(data.m_itemInfo.quality);
-                objArray1 = new object[] { data.m_itemInfo.name, "+", data.m_baseData.m_level };
-                base.SetLabel(trans, qulityColor + TortaDorTools.AssembleStr(objArray1));
+                labelParts = new object[] { data.m_itemInfo.name, "+", data.m_baseData.m_level };
+                base.SetLabel(trans, qulityColor + TortaDorTools.AssembleStr(labelParts));
             }
             else
             {
                 base.SetLabel(base.GetTrans("txt_name"), WindowRoot.GetqulityColor(data.m_itemInfo.quality) + data.m_itemInfo.name);
             }
-            Transform trans2 = base.GetTrans("fuwenRoot");
-            base.SetActive(trans2, true);
-            base.SetLabel(base.GetTrans(trans2, "zdl"), mInfoData.m_score);
-            Transform trans3 = base.GetTrans(trans2, "labelType");
-            objArray1 = new object[] { TextData.GetText(103051L), CFuWenSys.GetFuWenTypeText(data.m_baseData.m_attrType) };
-            base.SetLabel(trans3, TortaDorTools.AssembleStr(objArray1) + "\n" + TextData.GetText(185054L, new string[] { data.m_baseData.m_quality.ToString() }));
+            Transform fuwenRootTrans = base.GetTrans("fuwenRoot");
+            base.SetActive(fuwenRootTrans, true);
+            base.SetLabel(base.GetTrans(fuwenRootTrans, "zdl"), mInfoData.m_score);
+            Transform typeTrans = base.GetTrans(fuwenRootTrans, "labelType");
+            labelParts = new object[] { TextData.GetText(103051L), CFuWenSys.GetFuWenTypeText(data.m_baseData.m_attrType) };
+            base.SetLabel(typeTrans, TortaDorTools.AssembleStr(labelParts) + "\n" + TextData.GetText(185054L, new string[] { data.m_baseData.m_quality.ToString() }));
             this.InitDesc(mInfoData.m_showStr);
-            Transform trans4 = base.GetTrans("FuWenTaoZhuangItem");
+            Transform taoZhuangTrans = base.GetTrans("FuWenTaoZhuangItem");
             // The set block appears only when runes and set text both exist. Its label and title
             // below are still written either way.
             if ((mInfoData.m_fuwenList.Count > 0) && (mInfoData.m_taozhuangStr.Length > 0))
             {
-                base.SetActive(trans4, true);
+                base.SetActive(taoZhuangTrans, true);
                 if (data.m_baseData.m_taoZhuangAttrList.Count > 0)
                 {
                     // First every rune of the set is drawn greyed, in the slot named after its
                     // attribute type. Then the runes that are actually present are un-greyed, so
                     // the slots show which parts of the set are owned.
-                    for (num3 = 0; num3 < data.m_baseData.m_taoZhuangAttrList[0].Runeid.Count; num3++)
+                    for (runeIndex = 0; runeIndex < data.m_baseData.m_taoZhuangAttrList[0].Runeid.Count; runeIndex++)
                     {
-                        int attrRuneID = data.m_baseData.m_taoZhuangAttrList[0].Runeid[num3];
-                        CFuWenSys.CFuWenData data2 = new CFuWenSys.CFuWenData(attrRuneID, 0, 0, 0, EquipPos.None);
-                        if (((data2 != null) && (data2.m_baseData != null)) && (data2.m_itemInfo != null))
+                        int attrRuneID = data.m_baseData.m_taoZhuangAttrList[0].Runeid[runeIndex];
+                        CFuWenSys.CFuWenData runeData = new CFuWenSys.CFuWenData(attrRuneID, 0, 0, 0, EquipPos.None);
+                        if (((runeData != null) && (runeData.m_baseData != null)) && (runeData.m_itemInfo != null))
                         {
-                            transform5 = base.GetTrans(trans4, "rune" + data2.m_baseData.m_attrType);
-                            base.SetGray(transform5, true, false);
-                            base.SetSprite(base.GetTrans(transform5, "icon"), data2.m_itemInfo.icon);
-                            base.SetItemQulity(base.GetTrans(transform5, "frame2"), data2.m_itemInfo);
+                            runeSlotTrans = base.GetTrans(taoZhuangTrans, "rune" + runeData.m_baseData.m_attrType);
+                            base.SetGray(runeSlotTrans, true, false);
+                            base.SetSprite(base.GetTrans(runeSlotTrans, "icon"), runeData.m_itemInfo.icon);
+                            base.SetItemQulity(base.GetTrans(runeSlotTrans, "frame2"), runeData.m_itemInfo);
                         }
                     }
                     for (int i = 0; i < mInfoData.m_fuwenList.Count; i++)
                     {
-                        CFuWenSys.CFuWenData data3 = mInfoData.m_fuwenList[i];
-                        if ((data3 != null) && (data3.m_baseData != null))
+                        CFuWenSys.CFuWenData ownedRune = mInfoData.m_fuwenList[i];
+                        if ((ownedRune != null) && (ownedRune.m_baseData != null))
                         {
-                            transform6 = base.GetTrans(trans4, "rune" + data3.m_baseData.m_attrType);
-                            base.SetGray(transform6, false, false);
+                            ownedSlotTrans = base.GetTrans(taoZhuangTrans, "rune" + ownedRune.m_baseData.m_attrType);
+                            base.SetGray(ownedSlotTrans, false, false);
                         }
                     }
                 }
             }
-            string str2 = mInfoData.m_taozhuangStr + "[ffffff]" + data.m_itemInfo.describe;
+            string taoZhuangText = mInfoData.m_taozhuangStr + "[ffffff]" + data.m_itemInfo.describe;
             // With set text, the set bonus is drawn in a highlight colour and the description in
             // white through AssembleStr. Without it, plain concatenation gives just the white
             // description.
             if (mInfoData.m_taozhuangStr.Length > 0)
             {
-                str2 = TortaDorTools.AssembleStr(new object[] { "[ffe1ad]" + mInfoData.m_taozhuangStr, "[ffffff]" + data.m_itemInfo.describe });
+                taoZhuangText = TortaDorTools.AssembleStr(new object[] { "[ffe1ad]" + mInfoData.m_taozhuangStr, "[ffffff]" + data.m_itemInfo.describe });
             }
-            base.SetLabel(base.GetTrans(trans4, "txt_FuwenTaoZhuang"), str2);
+            base.SetLabel(base.GetTrans(taoZhuangTrans, "txt_FuwenTaoZhuang"), taoZhuangText);
             zenrelin.ResFuWenTaoZhuang resFuBenTaoZhuang = CFuWenSys.GetResFuBenTaoZhuang(data.m_baseData.m_suitID, 1);
-            string str3 = "";
+            string suitName = "";
             if (resFuBenTaoZhuang != null)
             {
-                str3 = resFuBenTaoZhuang.name;
+                suitName = resFuBenTaoZhuang.name;
             }
             else
             {
-                str3 = TextData.GetText(1187L);
+                suitName = TextData.GetText(1187L);
             }
-            string str4 = "[ffe1ad][" + str3 + "]";
-            base.SetLabel(base.GetTrans(trans4, "fuwen_title"), str4);
+            string suitTitle = "[ffe1ad][" + suitName + "]";
+            base.SetLabel(base.GetTrans(taoZhuangTrans, "fuwen_title"), suitTitle);
             base.SetLabel(base.GetTrans(base.GetTrans("fuwenRoot"), "label"), TextData.GetText(600010L));
         }
     }
@@ -605,53 +601,52 @@ public class HandleToolTipsWindow : WindowRoot
         {
             Transform trans = base.GetTrans("MWSkillTips");
             this.m_mwTipsTtem = item.m_ob as CMagicWeaponSkillItem;
-            Transform transform = base.GetTrans(trans, "mainTitle");
-            Transform transform3 = base.GetTrans(trans, "secName");
-            Transform transform4 = base.GetTrans(trans, "lockTips");
-            Transform transform5 = base.GetTrans(trans, "curDesc");
-            Transform transform6 = base.GetTrans(trans, "frame/ico");
-            Transform transform7 = base.GetTrans(trans, "frame/quality");
-            base.SetQulity(transform7, this.m_mwTipsTtem.m_quality);
-            base.SetLabel(transform, WindowRoot.GetqulityColor(this.m_mwTipsTtem.m_quality) + this.m_mwTipsTtem.m_name);
-            base.SetLabel(transform3, WindowRoot.GetqulityColor(this.m_mwTipsTtem.m_quality) + this.m_mwTipsTtem.m_name);
-            base.SetSprite(transform6, this.m_mwTipsTtem.m_icon);
+            Transform mainTitleTrans = base.GetTrans(trans, "mainTitle");
+            Transform secNameTrans = base.GetTrans(trans, "secName");
+            Transform lockTipsTrans = base.GetTrans(trans, "lockTips");
+            Transform curDescTrans = base.GetTrans(trans, "curDesc");
+            Transform iconTrans = base.GetTrans(trans, "frame/ico");
+            base.SetQulity(base.GetTrans(trans, "frame/quality"), this.m_mwTipsTtem.m_quality);
+            base.SetLabel(mainTitleTrans, WindowRoot.GetqulityColor(this.m_mwTipsTtem.m_quality) + this.m_mwTipsTtem.m_name);
+            base.SetLabel(secNameTrans, WindowRoot.GetqulityColor(this.m_mwTipsTtem.m_quality) + this.m_mwTipsTtem.m_name);
+            base.SetSprite(iconTrans, this.m_mwTipsTtem.m_icon);
             if (this.m_mwTipsTtem.m_isUnlock)
             {
-                base.SetActive(transform4, false);
+                base.SetActive(lockTipsTrans, false);
             }
             else
             {
-                base.SetActive(transform4, true);
-                base.SetLabel(transform4, TextData.GetText(193310L));
+                base.SetActive(lockTipsTrans, true);
+                base.SetLabel(lockTipsTrans, TextData.GetText(193310L));
             }
-            base.SetLabel(transform5, "[f6b202]" + this.m_mwTipsTtem.m_curDesc);
+            base.SetLabel(curDescTrans, "[f6b202]" + this.m_mwTipsTtem.m_curDesc);
             // The scroll view is created once and reused across tips. Its cell callback reads
             // m_mwTipsTtem at draw time, so it always shows the latest item.
             if (this.m_scroll == null)
             {
-                Transform transform11 = base.GetTrans(trans, "scroll_root");
-                UnityEngine.Object obj2 = ResourceMgr.InitAsset(RessType.RT_UIItem, "mw_skill_item", RessStorgeType.RST_Never);
-                Transform transPanel = transform11;
-                GameObject gameObject = (GameObject) obj2;
+                Transform scrollRoot = base.GetTrans(trans, "scroll_root");
+                UnityEngine.Object itemAsset = ResourceMgr.InitAsset(RessType.RT_UIItem, "mw_skill_item", RessStorgeType.RST_Never);
+                Transform transPanel = scrollRoot;
+                GameObject itemPrefab = (GameObject) itemAsset;
                 Vector2 cell = new Vector2(0f, 15f);
-                int num = 1;
-                this.m_scroll = new TortaDorScollView(transPanel, gameObject, cell, ScrollViewDirection.SVD_Vertical, num, delegate (Transform itemTrans, int keyIndex, int index) {
+                int columnCount = 1;
+                this.m_scroll = new TortaDorScollView(transPanel, itemPrefab, cell, ScrollViewDirection.SVD_Vertical, columnCount, delegate (Transform itemTrans, int keyIndex, int index) {
                     zenrelin.ResMagicWeaponSuit suit = this.m_mwTipsTtem.m_desces[index];
-                    string text = WindowRoot.GetqulityColor(suit.skillquality) + suit.skillname;
+                    string descText = WindowRoot.GetqulityColor(suit.skillquality) + suit.skillname;
                     // Tiers above the current level, or any tier while the skill is locked, are
                     // shown in grey with their describe text. Reached tiers show only the remark,
                     // in the highlight colour.
                     if ((this.m_mwTipsTtem.m_curLv < suit.skilllevel) || !this.m_mwTipsTtem.m_isUnlock)
                     {
-                        text = text + "\n[a1a1a1]";
-                        text = text + suit.describe + "\n";
+                        descText = descText + "\n[a1a1a1]";
+                        descText = descText + suit.describe + "\n";
                     }
                     else
                     {
-                        text = text + "\n[f6b202]";
+                        descText = descText + "\n[f6b202]";
                     }
-                    text = text + suit.describeRemark;
-                    this.SetLabel(this.GetTrans(itemTrans, "Desc"), text);
+                    descText = descText + suit.describeRemark;
+                    this.SetLabel(this.GetTrans(itemTrans, "Desc"), descText);
                 }, null, true, 0);
                 this.m_scroll.m_hasShowd = false;
             }
@@ -662,9 +657,8 @@ public class HandleToolTipsWindow : WindowRoot
     private void InitNormalItem(zenrelin.ResItem item)
     {
         base.SetActive(base.GetTrans("itemRoot"), true);
-        Transform transform = base.GetTrans(base.GetTrans("itemRoot"), "labelType");
-        object[] objArray1 = new object[] { TextData.GetText(103051L), WindowRoot.GetItemTypeText((ITEM_TYPE) item.type) };
-        base.SetLabel(transform, TortaDorTools.AssembleStr(objArray1));
+        Transform typeTrans = base.GetTrans(base.GetTrans("itemRoot"), "labelType");
+        base.SetLabel(typeTrans, TortaDorTools.AssembleStr(new object[] { TextData.GetText(103051L), WindowRoot.GetItemTypeText((ITEM_TYPE) item.type) }));
         // The item whose name matches that text shows the current physical power instead of a pack
         // count.
         if (item.name == TextData.GetText(400103L))
@@ -683,21 +677,20 @@ public class HandleToolTipsWindow : WindowRoot
         Dictionary<int, Dictionary<int, CWingSignSysData.CWingSignHole>> holeMap = mInfoData.m_holeMap;
         int pos = mInfoData.m_pos;
         int index = mInfoData.m_index;
-        zenrelin.ResItem item2 = item.m_ob as zenrelin.ResItem;
+        zenrelin.ResItem signItem = item.m_ob as zenrelin.ResItem;
         Transform trans = base.GetTrans("wingSignRoot");
         base.SetActive(trans, true);
-        Transform transform2 = base.GetTrans(trans, "zdl");
+        Transform scoreTrans = base.GetTrans(trans, "zdl");
         // The score is read from the equipped sign in the hole at m_pos and m_index. That hole
         // must exist in the map or the lookup throws.
         int score = holeMap[pos][index].m_equipedSign.m_signInfo.score;
-        base.SetLabel(transform2, score.ToString());
-        Transform transform3 = base.GetTrans(trans, "labelType");
-        object[] objArray1 = new object[] { TextData.GetText(103051L), TextData.GetText(191039L) };
-        base.SetLabel(transform3, TortaDorTools.AssembleStr(objArray1));
-        base.SetLabel(base.GetTrans(trans, "labelQuality"), TextData.GetText(185054L, new string[] { WindowRoot.GetqulityColorText(item2.quality) }));
-        string str = CWingSignSys.GetOthersWingSignDesc(mInfoData);
-        str = str + "[ffffff]" + item2.describe;
-        this.InitDesc(str);
+        base.SetLabel(scoreTrans, score.ToString());
+        Transform typeTrans = base.GetTrans(trans, "labelType");
+        base.SetLabel(typeTrans, TortaDorTools.AssembleStr(new object[] { TextData.GetText(103051L), TextData.GetText(191039L) }));
+        base.SetLabel(base.GetTrans(trans, "labelQuality"), TextData.GetText(185054L, new string[] { WindowRoot.GetqulityColorText(signItem.quality) }));
+        string desc = CWingSignSys.GetOthersWingSignDesc(mInfoData);
+        desc = desc + "[ffffff]" + signItem.describe;
+        this.InitDesc(desc);
     }
 
     private void InitPet(CToolTipsItem toolTipsItem)
@@ -731,21 +724,21 @@ public class HandleToolTipsWindow : WindowRoot
         base.SetActive(base.GetTrans("FuWenTaoZhuangItem"), false);
         string desc = this.GetPetEquipDesc(mInfoData, item.m_petEquipUpgrade);
         base.SetLabel(base.GetTrans("DescItem"), desc);
-        Transform transform2 = base.GetTrans("DescItem");
-        Transform transform3 = base.GetTrans("RefineItem");
-        Transform transform4 = base.GetTrans("bg_refine");
-        Transform transform5 = base.GetTrans("refine_le_value");
-        base.SetActive(transform4, false);
-        base.SetActive(transform5, false);
+        Transform descTrans = base.GetTrans("DescItem");
+        Transform extTrans = base.GetTrans("RefineItem");
+        Transform refineBgTrans = base.GetTrans("bg_refine");
+        Transform refineLevelTrans = base.GetTrans("refine_le_value");
+        base.SetActive(refineBgTrans, false);
+        base.SetActive(refineLevelTrans, false);
         // The extra-attribute block is shown only when the pet equipment row has extra entries.
         if (resPetEquip.ext.Count > 0)
         {
-            base.SetActive(transform3, true);
-            base.SetLabel(transform3, this.GetPetEquipExt(mInfoData, item.m_petID));
+            base.SetActive(extTrans, true);
+            base.SetLabel(extTrans, this.GetPetEquipExt(mInfoData, item.m_petID));
         }
         else
         {
-            base.SetActive(transform3, false);
+            base.SetActive(extTrans, false);
         }
         base.SetActive(base.GetTrans("AwakeItem"), false);
         base.SetActive(base.GetTrans("AwakeBuffItem"), false);
@@ -778,13 +771,13 @@ public class HandleToolTipsWindow : WindowRoot
     {
         base.GetTrans("content").parent = base.m_currentTrans;
         base.GetTrans("content").localPosition = Vector3.zero;
-        bool flag = false;
+        bool hasWashGrade = false;
         if (toolTipsItem.m_itemTips == TipsEnum.TE_Equip)
         {
             EquipData equipData = (EquipData) toolTipsItem.m_ob;
             if (!NullUtil.IsNull(equipData) && (equipData.m_wash_Grade > 0))
             {
-                flag = true;
+                hasWashGrade = true;
             }
         }
         if (toolTipsItem.m_itemTips == TipsEnum.TE_Item)
@@ -808,12 +801,12 @@ public class HandleToolTipsWindow : WindowRoot
         else
         {
             base.SetActive(base.GetTrans("bottom"), false);
-            WindowRoot.AutoSetBgScale(base.GetTrans("root"), base.GetTrans("content"), new Vector4(10f, 20f, 10f, 20f), flag);
+            WindowRoot.AutoSetBgScale(base.GetTrans("root"), base.GetTrans("content"), new Vector4(10f, 20f, 10f, 20f), hasWashGrade);
         }
         base.GetTrans("content").parent = base.GetTrans("root");
-        Transform transform = base.GetTrans("root");
-        transform.position = toolTipsItem.m_showTrans.position;
-        Vector3 localPosition = transform.localPosition;
+        Transform rootTrans = base.GetTrans("root");
+        rootTrans.position = toolTipsItem.m_showTrans.position;
+        Vector3 localPosition = rootTrans.localPosition;
         // The tip is placed from the target's world position. Inside a scroll view, the drag
         // camera's offset is taken out so the position matches the scrolled content. Only the
         // scroll axis is measured against the view centre.
@@ -831,39 +824,39 @@ public class HandleToolTipsWindow : WindowRoot
         }
         else if (toolTipsItem.m_limitScrollview != null)
         {
-            Transform transform3 = toolTipsItem.m_limitScrollview.getDraggableCamera().transform;
+            Transform limitDraggableCamera = toolTipsItem.m_limitScrollview.getDraggableCamera().transform;
             if (toolTipsItem.m_limitScrollview.Direction == LimitScrollViewDirection.SVD_Vertical)
             {
-                localPosition = new Vector3(localPosition.x - transform3.localPosition.x, localPosition.y - (transform3.localPosition.y - toolTipsItem.m_limitScrollview.m_center.y), 0f);
+                localPosition = new Vector3(localPosition.x - limitDraggableCamera.localPosition.x, localPosition.y - (limitDraggableCamera.localPosition.y - toolTipsItem.m_limitScrollview.m_center.y), 0f);
             }
             else
             {
-                localPosition = new Vector3(localPosition.x - (transform3.localPosition.x - toolTipsItem.m_limitScrollview.m_center.x), localPosition.y - transform3.localPosition.y, 0f);
+                localPosition = new Vector3(localPosition.x - (limitDraggableCamera.localPosition.x - toolTipsItem.m_limitScrollview.m_center.x), localPosition.y - limitDraggableCamera.localPosition.y, 0f);
             }
         }
         // root1 is given root's width and height so the two backgrounds match. The refine flag
         // below is placed using root1.
-        int num = transform.GetComponent<UISprite>().width;
-        base.GetTrans("root1").GetComponent<UISprite>().width = num;
-        int num2 = 100;
+        int popupWidth = rootTrans.GetComponent<UISprite>().width;
+        base.GetTrans("root1").GetComponent<UISprite>().width = popupWidth;
+        int targetWidth = 100;
         // If the tapped object has no UIWidget, a 100-unit size is assumed for both width and
         // height.
         if (toolTipsItem.m_showTrans.GetComponent<UIWidget>() != null)
         {
-            num2 = toolTipsItem.m_showTrans.GetComponent<UIWidget>().width;
+            targetWidth = toolTipsItem.m_showTrans.GetComponent<UIWidget>().width;
         }
         // This is the horizontal gap between the centre of the popup and the centre of the tapped
         // widget. For example, a popup 300 wide beside a 100 wide icon moves by 150 + 50 = 200
         // toward the screen centre, so a target on the right gets its tip on the left, and the
         // other way round.
-        int num3 = (num / 2) + (num2 / 2);
+        int xOffset = (popupWidth / 2) + (targetWidth / 2);
         if (localPosition.x >= 0f)
         {
-            localPosition.x -= num3;
+            localPosition.x -= xOffset;
         }
         else
         {
-            localPosition.x += num3;
+            localPosition.x += xOffset;
         }
         // When the side panel is shown to the right, the popup is pulled left so the panel still
         // fits on screen. Example: half screen width 640, x = 300, popup 300, panel 250, gap 10
@@ -871,46 +864,43 @@ public class HandleToolTipsWindow : WindowRoot
         // ignored, so this only ever moves the popup left.
         if (this.m_isShowSecWindow && (localPosition.x >= 0f))
         {
-            float num4 = (TortaDorWindowMgr.Instance.GetScreenWidth() / 2) - ((localPosition.x + (0.5f * num)) + base.GetTrans("root_sec").GetComponent<UISprite>().width + M_INTERVAL_DISTANCE);
-            if (num4 < 0f)
+            float rightOverflow = (TortaDorWindowMgr.Instance.GetScreenWidth() / 2) - ((localPosition.x + (0.5f * popupWidth)) + base.GetTrans("root_sec").GetComponent<UISprite>().width + M_INTERVAL_DISTANCE);
+            if (rightOverflow < 0f)
             {
-                localPosition.x += num4;
+                localPosition.x += rightOverflow;
             }
         }
-        int num5 = transform.GetComponent<UISprite>().height;
-        Transform trans = base.GetTrans("root1");
-        UISprite component = trans.GetComponent<UISprite>();
-        component.height = num5;
-        int num6 = 100;
+        int popupHeight = rootTrans.GetComponent<UISprite>().height;
+        Transform root1Trans = base.GetTrans("root1");
+        UISprite root1Sprite = root1Trans.GetComponent<UISprite>();
+        root1Sprite.height = popupHeight;
+        int targetHeight = 100;
         if (toolTipsItem.m_showTrans.GetComponent<UIWidget>() != null)
         {
-            num6 = toolTipsItem.m_showTrans.GetComponent<UIWidget>().height;
+            targetHeight = toolTipsItem.m_showTrans.GetComponent<UIWidget>().height;
         }
         // The popup is raised above the target by half of each height. For example, a 400-high
         // popup over a 100-high widget rises by 250.
-        int num7 = (num5 / 2) + (num6 / 2);
-        localPosition.y += num7;
+        localPosition.y += (popupHeight / 2) + (targetHeight / 2);
         // This keeps the top edge at least 10 units under the top of the screen. With screen
         // height 720 and popup height 400 the limit is 360 - 10 - 200 = 150. A y of 180 gives -30
         // and is lowered to 150. Min(0, …) means the clamp only moves the popup down and never
         // lifts it.
-        int num8 = ((TortaDorWindowMgr.Instance.GetScreenHeight() / 2) - 10) - (num5 / 2);
-        num8 = num8 - ((int) localPosition.y);
-        num8 = Mathf.Min(0, num8);
-        localPosition.y += num8;
-        transform.localPosition = localPosition;
+        int topLimit = ((TortaDorWindowMgr.Instance.GetScreenHeight() / 2) - 10) - (popupHeight / 2);
+        topLimit = topLimit - ((int) localPosition.y);
+        topLimit = Mathf.Min(0, topLimit);
+        localPosition.y += topLimit;
+        rootTrans.localPosition = localPosition;
         if (this.m_bNeedShowRefineFlag)
         {
-            Transform transform5 = base.GetTrans("bg_refine");
-            UISprite sprite2 = transform5.GetComponent<UISprite>();
-            float num10 = sprite2.width * 0.5f;
-            float num11 = sprite2.height * 0.5f;
+            UISprite refineBgSprite = base.GetTrans("bg_refine").GetComponent<UISprite>();
+            float halfBadgeWidth = refineBgSprite.width * 0.5f;
+            float halfBadgeHeight = refineBgSprite.height * 0.5f;
             // The refine badge goes in the top-left corner of root1. Its centre is inset by half
             // the badge size from the left and top edges.
-            float x = (trans.localPosition.x - (component.width * 0.5f)) + num10;
-            float y = (trans.localPosition.y + (num5 * 0.5f)) - num11;
-            Transform transform6 = base.GetTrans("refineFlag");
-            transform6.localPosition = new Vector3(x, y, 0f);
+            float x = (root1Trans.localPosition.x - (root1Sprite.width * 0.5f)) + halfBadgeWidth;
+            float y = (root1Trans.localPosition.y + (popupHeight * 0.5f)) - halfBadgeHeight;
+            base.GetTrans("refineFlag").localPosition = new Vector3(x, y, 0f);
         }
     }
 
@@ -1051,40 +1041,39 @@ public class HandleToolTipsWindow : WindowRoot
     private void InitSecWindowPos()
     {
         Transform trans = base.GetTrans("root_sec");
-        Transform transform2 = base.GetTrans("root");
-        Transform transform3 = base.GetTrans(trans, "txt_EquipTaoZhuangItem");
-        Transform transform4 = base.GetTrans(trans, "FuWenTaoZhuangRoot");
-        Transform transform5 = base.GetTrans(trans, "WashItem");
-        UISprite component = trans.GetComponent<UISprite>();
+        Transform rootTrans = base.GetTrans("root");
+        Transform suitTextTrans = base.GetTrans(trans, "txt_EquipTaoZhuangItem");
+        Transform fuwenRootTrans = base.GetTrans(trans, "FuWenTaoZhuangRoot");
+        Transform washTrans = base.GetTrans(trans, "WashItem");
+        UISprite secBgSprite = trans.GetComponent<UISprite>();
         // The side panel sections are stacked downward from the top. The running offset starts at
         // 20, or at the suit label height plus 10 when the suit text is shown. The wash block is
         // placed at that offset and its two label heights are added. The rune block then sits
         // below everything above it.
-        int mInfoData = 20;
+        int sectionTop = 20;
         if (this.m_isShowBuffText)
         {
-            mInfoData = transform3.GetComponent<UILabel>().height + 10;
+            sectionTop = suitTextTrans.GetComponent<UILabel>().height + 10;
         }
         if (this.m_isShowWashItem)
         {
-            transform5.localPosition = new Vector3(transform5.localPosition.x, (float) -mInfoData, 0f);
-            mInfoData += base.GetTrans(transform5, "label_wash").GetComponent<UILabel>().height;
-            mInfoData += base.GetTrans(transform5, "txt_WashAttrItem").GetComponent<UILabel>().height;
+            washTrans.localPosition = new Vector3(washTrans.localPosition.x, (float) -sectionTop, 0f);
+            sectionTop += base.GetTrans(washTrans, "label_wash").GetComponent<UILabel>().height;
+            sectionTop += base.GetTrans(washTrans, "txt_WashAttrItem").GetComponent<UILabel>().height;
         }
         if (this.m_isShowFuWenText)
         {
-            transform4.localPosition = new Vector3(transform4.localPosition.x, (float) -mInfoData, 0f);
+            fuwenRootTrans.localPosition = new Vector3(fuwenRootTrans.localPosition.x, (float) -sectionTop, 0f);
         }
         // The panel height is measured from content_sec after the sections are moved, so the
         // stacking above must come first.
-        Vector2 vector = this.GettBgScale(trans, base.GetTrans("content_sec"), new Vector4(0f, 0f, 0f, 0f));
-        component.height = (int) vector.y;
-        Vector2 localSize = transform2.GetComponent<UISprite>().localSize;
+        secBgSprite.height = (int) this.GettBgScale(trans, base.GetTrans("content_sec"), new Vector4(0f, 0f, 0f, 0f)).y;
+        Vector2 localSize = rootTrans.GetComponent<UISprite>().localSize;
         // The side panel is put to the right of the main popup: half of each width plus a 10-unit
         // gap. It is raised by half the main popup's height.
-        float num2 = (localSize.x / 2f) + (component.width / 2);
-        float num3 = localSize.y / 2f;
-        trans.localPosition = new Vector3(transform2.localPosition.x + (num2 + 10f), num3 + transform2.localPosition.y, 0f);
+        float xOffset = (localSize.x / 2f) + (secBgSprite.width / 2);
+        float halfRootHeight = localSize.y / 2f;
+        trans.localPosition = new Vector3(rootTrans.localPosition.x + (xOffset + 10f), halfRootHeight + rootTrans.localPosition.y, 0f);
     }
 
     private void InitShiPing(CToolTipsItem item)
@@ -1103,9 +1092,8 @@ public class HandleToolTipsWindow : WindowRoot
         string[] args = new string[] { "" };
         base.SetLabel(trans, TextData.GetText(0x90aL, args));
         base.SetActive(base.GetTrans("cardStar1"), false);
-        Transform transform2 = base.GetTrans(base.GetTrans("equipRoot"), "labelType");
-        object[] objArray1 = new object[] { "[f6b202]", TextData.GetText(103051L), type, "[f6b202]" };
-        base.SetLabel(transform2, TortaDorTools.AssembleStr(objArray1));
+        Transform typeTrans = base.GetTrans(base.GetTrans("equipRoot"), "labelType");
+        base.SetLabel(typeTrans, TortaDorTools.AssembleStr(new object[] { "[f6b202]", TextData.GetText(103051L), type, "[f6b202]" }));
     }
 
     private void InitWing(CToolTipsItem item)
@@ -1122,20 +1110,20 @@ public class HandleToolTipsWindow : WindowRoot
         }
         this.InitWeaponRoot(mInfoValue, TextData.GetText(400104L));
         base.SetActive(base.GetTrans("cardStar1"), true);
-        int num = 0;
+        int starCount = 0;
         // Only quality 0 wings show stars: one per level within each block of 10, with 0 counting
         // as 10. Example: level 23 shows 3 stars and order 3; level 20 shows 10 stars and order 2.
         // For a non-zero quality the stars stay empty and the order is quality + 1.
         if (mInfoData.ID.quality == 0)
         {
-            num = mInfoData.ID.level % 10;
+            starCount = mInfoData.ID.level % 10;
         }
-        if ((num == 0) && (mInfoData.ID.quality == 0))
+        if ((starCount == 0) && (mInfoData.ID.quality == 0))
         {
-            num = 10;
+            starCount = 10;
         }
         CommonStringBuilder.Append("", true);
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < starCount; i++)
         {
             CommonStringBuilder.Append("fs", false);
         }
@@ -1143,12 +1131,12 @@ public class HandleToolTipsWindow : WindowRoot
         base.SetLabel(base.GetTrans("txt_name"), WindowRoot.GetqulityColor(item.m_quility) + item.m_name);
         this.InitDesc(base.GetWingItemDesc(mInfoData));
         base.SetActive(base.GetTrans("wingRoot"), true);
-        int num3 = mInfoData.ID.quality + 1;
+        int wingOrder = mInfoData.ID.quality + 1;
         if (mInfoData.ID.quality == 0)
         {
-            num3 = Mathf.CeilToInt((float) (((float) mInfoData.ID.level) / 10f));
+            wingOrder = Mathf.CeilToInt((float) (((float) mInfoData.ID.level) / 10f));
         }
-        base.SetLabel(base.GetTrans("txt_order"), num3);
+        base.SetLabel(base.GetTrans("txt_order"), wingOrder);
     }
 
     private void InitWingTypeSecWindow(CToolTipsItem item, Transform secRootTrans)
@@ -1158,17 +1146,17 @@ public class HandleToolTipsWindow : WindowRoot
         base.SetActive(base.GetTrans(secRootTrans, "WashItem"), false);
         if ((item.m_wingInfo != null) && (this.m_item.m_itemTips == TipsEnum.TE_Wing))
         {
-            List<int> list = new List<int>();
+            List<int> destinyIds = new List<int>();
             for (int i = 0; i < item.m_wingInfo.DestinyInfo.Count; i++)
             {
                 // Only destiny entries whose pos equals the wing's current adv value are collected
                 // for the side panel.
                 if (item.m_wingInfo.DestinyInfo[i].pos == item.m_wingInfo.adv)
                 {
-                    list.Add(item.m_wingInfo.DestinyInfo[i].destiny_id);
+                    destinyIds.Add(item.m_wingInfo.DestinyInfo[i].destiny_id);
                 }
             }
-            if (list.Count > 0)
+            if (destinyIds.Count > 0)
             {
                 this.m_isShowFuWenText = true;
                 if (!this.m_isShowSecWindow)
@@ -1180,10 +1168,10 @@ public class HandleToolTipsWindow : WindowRoot
                 base.SetActive(base.GetTrans(secRootTrans, "txt_FuwenTaoZhuang"), true);
                 base.SetActive(base.GetTrans(secRootTrans, "fuwen_title"), true);
                 base.SetLabel(base.GetTrans(secRootTrans, "fuwen_title"), "[ffe1ad][" + TextData.GetText(191015L) + "]");
-                int count = list.Count;
+                int count = destinyIds.Count;
                 for (int j = 0; j < count; j++)
                 {
-                    zenrelin.ResItem entry = (zenrelin.ResItem)ResourceSys.Instance.GetEntry<ResItemsList>(list[j]);
+                    zenrelin.ResItem entry = (zenrelin.ResItem)ResourceSys.Instance.GetEntry<ResItemsList>(destinyIds[j]);
                     if (entry != null)
                     {
                         Transform trans = base.GetTrans(secRootTrans, "rune" + (j + 1));
@@ -1199,8 +1187,7 @@ public class HandleToolTipsWindow : WindowRoot
                 // are hidden.
                 for (int k = count; k < 4; k++)
                 {
-                    Transform trans2 = base.GetTrans(secRootTrans, "rune" + (k + 1));
-                    base.SetActive(trans2, false);
+                    base.SetActive(base.GetTrans(secRootTrans, "rune" + (k + 1)), false);
                 }
                 string wingSignAttrStrFromDetailInfo = CWingSignSys.GetAttrStrFromDetailInfo(this.m_item.m_wingInfo);
                 base.SetLabel(base.GetTrans(secRootTrans, "txt_FuwenTaoZhuang"), wingSignAttrStrFromDetailInfo + "\n");
@@ -1310,9 +1297,9 @@ public class HandleToolTipsWindow : WindowRoot
         point.y += board.y;
         point.z += board.z;
         point.w -= board.w;
-        int num12 = (int) (point.z - point.x);
-        int num13 = (int) (point.y - point.w);
-        return new Vector2((float) num12, (float) (num13 + 20));
+        int boundsWidth = (int) (point.z - point.x);
+        int boundsHeight = (int) (point.y - point.w);
+        return new Vector2((float) boundsWidth, (float) (boundsHeight + 20));
     }
 
     /// <summary>
@@ -1322,7 +1309,7 @@ public class HandleToolTipsWindow : WindowRoot
     /// </summary>
     private CFuWenInfoItem GetToolTipsItemForFuWenSingle(CFuWenSys.CFuWenData item)
     {
-        List<CFuWenSys.CFuWenData> list = new List<CFuWenSys.CFuWenData>();
+        List<CFuWenSys.CFuWenData> fuwenList = new List<CFuWenSys.CFuWenData>();
         if ((item != null) && (item.m_baseData != null))
         {
             int score = item.CalculateBaseScoreByPos(item.m_pos, null);
@@ -1332,9 +1319,9 @@ public class HandleToolTipsWindow : WindowRoot
             Dictionary<EquipPos, Dictionary<int, CFuWenSys.CHoleData>> holeMap = new Dictionary<EquipPos, Dictionary<int, CFuWenSys.CHoleData>>();
             CFuWenSys.InitHoleMap(holeMap);
             string taozhuangStr = CFuWenSys.GetTaoZhuangAttrText(item, item.m_pos, holeMap, item.m_baseData.m_level, false, false);
-            list.Add(item);
-            return new CFuWenInfoItem(list, showStr, taozhuangStr, score);
+            fuwenList.Add(item);
+            return new CFuWenInfoItem(fuwenList, showStr, taozhuangStr, score);
         }
-        return new CFuWenInfoItem(list, "", "", 0);
+        return new CFuWenInfoItem(fuwenList, "", "", 0);
     }
 }
