@@ -99,10 +99,10 @@ public class NewPlayerGuideStepExecutionShowUI : NewPlayerGuideStepExecution
 		}
 		if (m_ID == 16218)
 		{
-			HandleSecondSkillWindow handleSecondSkillWindow2 = TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.second_skill_ui_window) as HandleSecondSkillWindow;
-			if (handleSecondSkillWindow2 != null)
+			HandleSecondSkillWindow handleSecondSkillWindow = TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.second_skill_ui_window) as HandleSecondSkillWindow;
+			if (handleSecondSkillWindow != null)
 			{
-				handleSecondSkillWindow2.SetScrollViewCanClick(true, "skill_card_2");
+				handleSecondSkillWindow.SetScrollViewCanClick(true, "skill_card_2");
 			}
 		}
 	}
@@ -190,10 +190,10 @@ public class NewPlayerGuideStepExecutionShowUI : NewPlayerGuideStepExecution
 		}
 		if (m_ID == 16218)
 		{
-			HandleSecondSkillWindow handleSecondSkillWindow2 = TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.second_skill_ui_window) as HandleSecondSkillWindow;
-			if (handleSecondSkillWindow2 != null)
+			HandleSecondSkillWindow handleSecondSkillWindow = TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.second_skill_ui_window) as HandleSecondSkillWindow;
+			if (handleSecondSkillWindow != null)
 			{
-				handleSecondSkillWindow2.SetScrollViewCanClick(true, null);
+				handleSecondSkillWindow.SetScrollViewCanClick(true, null);
 			}
 		}
 	}
@@ -226,8 +226,7 @@ public class NewPlayerGuideStepExecutionShowUI : NewPlayerGuideStepExecution
 		{
 			if (m_isMainCity)
 			{
-				WindowRoot component = GameObject.Find("mainCity2D_ui_window").GetComponent<WindowRoot>();
-				m_targetCam = component.GetCameraStruct().m_camera;
+				m_targetCam = GameObject.Find("mainCity2D_ui_window").GetComponent<WindowRoot>().GetCameraStruct().m_camera;
 			}
 			else
 			{
@@ -248,36 +247,36 @@ public class NewPlayerGuideStepExecutionShowUI : NewPlayerGuideStepExecution
 			TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.guide_ui_window, RessType.RT_GuideWindow, true);
 		}
 		m_guideWindow = (TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.guide_ui_window) as HandleGuideWindow);
-		Camera camera = null;
-		WindowRoot windowRoot = TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.guide_ui_window);
-		if (!NullUtil.IsNull(windowRoot))
+		Camera guideCamera = null;
+		WindowRoot guideWindowRoot = TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.guide_ui_window);
+		if (!NullUtil.IsNull(guideWindowRoot))
 		{
-			camera = windowRoot.GetCameraStruct().m_camera;
+			guideCamera = guideWindowRoot.GetCameraStruct().m_camera;
 		}
-		if (!NullUtil.IsNull(camera))
+		if (!NullUtil.IsNull(guideCamera))
 		{
 			// Steps 19204 and 35203 place the guide camera one depth above the play window camera
 			// so it draws on top; 39203 and 59213 use 1041, and all other steps use 1000.
 			if (m_ID == 19204 || m_ID == 35203)
 			{
-				Camera camera2 = null;
-				WindowRoot windowRoot2 = TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.play_ui_window);
-				if (!NullUtil.IsNull(windowRoot2))
+				Camera playCamera = null;
+				WindowRoot playWindowRoot = TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.play_ui_window);
+				if (!NullUtil.IsNull(playWindowRoot))
 				{
-					camera2 = windowRoot2.GetCameraStruct().m_camera;
+					playCamera = playWindowRoot.GetCameraStruct().m_camera;
 				}
-				if (!NullUtil.IsNull(camera2))
+				if (!NullUtil.IsNull(playCamera))
 				{
-					TortaDorTools.SetCameraDepth(camera, camera2.depth + 1f);
+					TortaDorTools.SetCameraDepth(guideCamera, playCamera.depth + 1f);
 				}
 			}
 			else if (m_ID == 39203 || m_ID == 59213)
 			{
-				TortaDorTools.SetCameraDepth(camera, 1041f);
+				TortaDorTools.SetCameraDepth(guideCamera, 1041f);
 			}
 			else
 			{
-				TortaDorTools.SetCameraDepth(camera, 1000f);
+				TortaDorTools.SetCameraDepth(guideCamera, 1000f);
 			}
 		}
 		m_guideWindow.SetGuider(GetIntParam(0), GetStringParam(1), GetBoolParam(7), keepGuideWindow);
@@ -315,12 +314,12 @@ public class NewPlayerGuideStepExecutionShowUI : NewPlayerGuideStepExecution
 	private int GetWidgetsMaxDepth(Transform widget)
 	{
 		UIWidget[] componentsInChildren = widget.GetComponentsInChildren<UIWidget>();
-		int num = 0;
+		int maxDepth = 0;
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
-			num = ((num > componentsInChildren[i].depth) ? num : componentsInChildren[i].depth);
+			maxDepth = ((maxDepth > componentsInChildren[i].depth) ? maxDepth : componentsInChildren[i].depth);
 		}
-		return num;
+		return maxDepth;
 	}
 
 	protected override void SetTarget()
@@ -378,10 +377,8 @@ public class NewPlayerGuideStepExecutionShowUI : NewPlayerGuideStepExecution
 		}
 		m_fingerGO = m_guideWindow.GetTrans("GuideFinger").gameObject;
 		m_fingerGO.SetActive(true);
-		Transform trans = GetTrans(m_fingerGO.transform, "textBox_root");
-		trans.gameObject.SetActive(false);
-		Transform trans2 = GetTrans(m_fingerGO.transform, "finger_root");
-		trans2.gameObject.SetActive(true);
+		GetTrans(m_fingerGO.transform, "textBox_root").gameObject.SetActive(false);
+		GetTrans(m_fingerGO.transform, "finger_root").gameObject.SetActive(true);
 		if (m_isMainCity)
 		{
 			// z minus 1 puts the finger slightly in front of the target.
@@ -420,10 +417,10 @@ public class NewPlayerGuideStepExecutionShowUI : NewPlayerGuideStepExecution
 	private void SetFingerDir()
 	{
 		int targetrDir = GetTargetrDir();
-		Transform transform = m_fingerGO.transform.FindChild("finger_root");
+		Transform fingerRoot = m_fingerGO.transform.FindChild("finger_root");
 		for (int i = 1; i < 5; i++)
 		{
-			transform.FindChild("finger" + i).gameObject.SetActive(i == targetrDir);
+			fingerRoot.FindChild("finger" + i).gameObject.SetActive(i == targetrDir);
 		}
 	}
 
@@ -449,8 +446,8 @@ public class NewPlayerGuideStepExecutionShowUI : NewPlayerGuideStepExecution
 				CDebug.LogError("targetgo null");
 				return;
 			}
-			int num = GetIntParam(8);
-			switch (num)
+			int boxDir = GetIntParam(8);
+			switch (boxDir)
 			{
 			case 2:
 			case 4:
@@ -459,22 +456,20 @@ public class NewPlayerGuideStepExecutionShowUI : NewPlayerGuideStepExecution
 				m_textBoxGO = m_guideWindow.GetTrans("GuideFinger").gameObject;
 				m_textBoxGO.SetActive(true);
 				m_textBoxGO.transform.localScale = Vector3.one;
-				Transform trans = GetTrans(m_textBoxGO.transform, "textBox_root");
-				trans.gameObject.SetActive(true);
-				trans.transform.localPosition = Vector3.zero;
-				Transform trans2 = GetTrans(m_textBoxGO.transform, "finger_root");
-				trans2.gameObject.SetActive(false);
-				string text = GetStringParam(1);
+				Transform textBoxRoot = GetTrans(m_textBoxGO.transform, "textBox_root");
+				textBoxRoot.gameObject.SetActive(true);
+				textBoxRoot.transform.localPosition = Vector3.zero;
+				GetTrans(m_textBoxGO.transform, "finger_root").gameObject.SetActive(false);
+				string hintText = GetStringParam(1);
 				// '@' in the configured text stands for a line break.
-				text = text.Replace('@', '\n');
-				Transform textBox = GetTextBox(trans, num);
-				Transform trans3 = GetTrans(textBox, "txt");
-				UILabel component = trans3.GetComponent<UILabel>();
-				TortaDorUITools.SetLabel(component, text);
-				Transform trans4 = GetTrans(textBox, "bg");
-				Transform trans5 = GetTrans(textBox, "arrow");
-				UIWidget component2 = trans4.GetComponent<UIWidget>();
-				UIWidget component3 = trans5.GetComponent<UIWidget>();
+				hintText = hintText.Replace('@', '\n');
+				Transform textBox = GetTextBox(textBoxRoot, boxDir);
+				Transform txtTrans = GetTrans(textBox, "txt");
+				TortaDorUITools.SetLabel(txtTrans.GetComponent<UILabel>(), hintText);
+				Transform bgTrans = GetTrans(textBox, "bg");
+				Transform arrowTrans = GetTrans(textBox, "arrow");
+				UIWidget bgWidget = bgTrans.GetComponent<UIWidget>();
+				UIWidget arrowWidget = arrowTrans.GetComponent<UIWidget>();
 				int screenWidth = TortaDorWindowMgr.Instance.GetScreenWidth();
 				int screenHeight = TortaDorWindowMgr.Instance.GetScreenHeight();
 				// The original background and arrow positions are stored the first time and
@@ -482,21 +477,21 @@ public class NewPlayerGuideStepExecutionShowUI : NewPlayerGuideStepExecution
 				// An original position of exactly zero is never stored.
 				if (m_bgOrigPos != Vector3.zero)
 				{
-					trans4.localPosition = m_bgOrigPos;
+					bgTrans.localPosition = m_bgOrigPos;
 				}
 				else
 				{
-					m_bgOrigPos = trans4.localPosition;
+					m_bgOrigPos = bgTrans.localPosition;
 				}
 				if (m_arrowOrigPos != Vector3.zero)
 				{
-					trans5.localPosition = m_arrowOrigPos;
+					arrowTrans.localPosition = m_arrowOrigPos;
 				}
 				else
 				{
-					m_arrowOrigPos = trans5.localPosition;
+					m_arrowOrigPos = arrowTrans.localPosition;
 				}
-				WindowRoot.AutoSetBgScale(trans4, trans3, new Vector4(60f, 40f, 60f, 40f));
+				WindowRoot.AutoSetBgScale(bgTrans, txtTrans, new Vector4(60f, 40f, 60f, 40f));
 				Transform widget = null;
 				Vector2 widgetMaxBound = GetWidgetMaxBound(m_targetGO.transform, ref widget);
 				if (NullUtil.IsNull(widget))
@@ -509,111 +504,103 @@ public class NewPlayerGuideStepExecutionShowUI : NewPlayerGuideStepExecution
 				}
 				// If the bound on that axis is about zero, the overlap is dropped. Example: for
 				// direction 2 with bound height 80, the box moves down by 80/2 - 20 = 20.
-				int num2 = 20;
-				if (num == 2)
+				int overlap = 20;
+				if (boxDir == 2)
 				{
 					if (widgetMaxBound.y <= 0.01f)
 					{
-						num2 = 0;
+						overlap = 0;
 					}
-					trans.transform.localPosition = new Vector3(trans.transform.localPosition.x, trans.transform.localPosition.y - widgetMaxBound.y / 2f + (float)num2, trans.transform.localPosition.z);
+					textBoxRoot.transform.localPosition = new Vector3(textBoxRoot.transform.localPosition.x, textBoxRoot.transform.localPosition.y - widgetMaxBound.y / 2f + (float)overlap, textBoxRoot.transform.localPosition.z);
 				}
-				else if (num == 4)
+				else if (boxDir == 4)
 				{
 					if (widgetMaxBound.x <= 0.01f)
 					{
-						num2 = 0;
+						overlap = 0;
 					}
-					trans.transform.localPosition = new Vector3(trans.transform.localPosition.x + widgetMaxBound.x / 2f - (float)num2, trans.transform.localPosition.y, trans.transform.localPosition.z);
+					textBoxRoot.transform.localPosition = new Vector3(textBoxRoot.transform.localPosition.x + widgetMaxBound.x / 2f - (float)overlap, textBoxRoot.transform.localPosition.y, textBoxRoot.transform.localPosition.z);
 				}
-				else if (num == 6)
+				else if (boxDir == 6)
 				{
 					if (widgetMaxBound.y <= 0.01f)
 					{
-						num2 = 0;
+						overlap = 0;
 					}
-					trans.transform.localPosition = new Vector3(trans.transform.localPosition.x, trans.transform.localPosition.y + widgetMaxBound.y / 2f - (float)num2, trans.transform.localPosition.z);
+					textBoxRoot.transform.localPosition = new Vector3(textBoxRoot.transform.localPosition.x, textBoxRoot.transform.localPosition.y + widgetMaxBound.y / 2f - (float)overlap, textBoxRoot.transform.localPosition.z);
 				}
-				else if (num == 8)
+				else if (boxDir == 8)
 				{
 					if (widgetMaxBound.x <= 0.01f)
 					{
-						num2 = 0;
+						overlap = 0;
 					}
-					trans.transform.localPosition = new Vector3(trans.transform.localPosition.x - widgetMaxBound.x / 2f + (float)num2, trans.transform.localPosition.y, trans.transform.localPosition.z);
+					textBoxRoot.transform.localPosition = new Vector3(textBoxRoot.transform.localPosition.x - widgetMaxBound.x / 2f + (float)overlap, textBoxRoot.transform.localPosition.y, textBoxRoot.transform.localPosition.z);
 				}
-				Vector3 vector = TortaDorWindowMgr.Instance.m_uiRootTrans.InverseTransformPoint(trans5.position);
+				Vector3 arrowPos = TortaDorWindowMgr.Instance.m_uiRootTrans.InverseTransformPoint(arrowTrans.position);
 				// Keeps the arrow at least 30 units from the screen edge. Example: screen width
 				// 1280 and arrow width 40 give a limit of 610, and the arrow is snapped to x = 640
 				// - 20 - 23 = 597.
-				if (vector.x + (float)(component3.width / 2) > (float)(screenWidth / 2 - 30))
+				if (arrowPos.x + (float)(arrowWidget.width / 2) > (float)(screenWidth / 2 - 30))
 				{
-					Vector3 v = new Vector3(screenWidth / 2 - component3.width / 2 - 23, vector.y, vector.z);
-					trans5.position = TortaDorWindowMgr.Instance.m_uiRootTrans.TransformPoint(v);
+					Vector3 snappedArrowPos = new Vector3(screenWidth / 2 - arrowWidget.width / 2 - 23, arrowPos.y, arrowPos.z);
+					arrowTrans.position = TortaDorWindowMgr.Instance.m_uiRootTrans.TransformPoint(snappedArrowPos);
 				}
-				else if (vector.x - (float)(component3.width / 2) < (float)(screenWidth / 2 * -1 + 30))
+				else if (arrowPos.x - (float)(arrowWidget.width / 2) < (float)(screenWidth / 2 * -1 + 30))
 				{
-					Vector3 v2 = new Vector3((screenWidth / 2 - component3.width / 2 - 23) * -1, vector.y, vector.z);
-					trans5.position = TortaDorWindowMgr.Instance.m_uiRootTrans.TransformPoint(v2);
+					Vector3 snappedArrowPos = new Vector3((screenWidth / 2 - arrowWidget.width / 2 - 23) * -1, arrowPos.y, arrowPos.z);
+					arrowTrans.position = TortaDorWindowMgr.Instance.m_uiRootTrans.TransformPoint(snappedArrowPos);
 				}
 				// A top or bottom box whose target is near a side edge switches to a diagonal
 				// variant: 1 or 5 near the right edge, 3 or 7 near the left. The background is
 				// then shifted by 58 or 68 units and clamped by AdjustTextBoxPos.
-				if (num == 2 || num == 6)
+				if (boxDir == 2 || boxDir == 6)
 				{
-					Vector3 vector2 = TortaDorWindowMgr.Instance.m_uiRootTrans.InverseTransformPoint(m_targetGO.transform.position);
-					if (vector2.x + (float)(component2.width / 2) > (float)(screenWidth / 2 - 20))
+					Vector3 targetPos = TortaDorWindowMgr.Instance.m_uiRootTrans.InverseTransformPoint(m_targetGO.transform.position);
+					if (targetPos.x + (float)(bgWidget.width / 2) > (float)(screenWidth / 2 - 20))
 					{
-						num--;
+						boxDir--;
 					}
-					else if (vector2.x - (float)(component2.width / 2) < (float)(screenWidth / 2 * -1 + 20))
+					else if (targetPos.x - (float)(bgWidget.width / 2) < (float)(screenWidth / 2 * -1 + 20))
 					{
-						num++;
+						boxDir++;
 					}
 				}
-				if (num == 2)
+				if (boxDir == 2)
 				{
-					Vector3 v3 = new Vector3(trans5.localPosition.x, trans5.localPosition.y - (float)(component2.height / 2) - 14f, trans4.localPosition.z);
-					trans4.localPosition = v3;
+					bgTrans.localPosition = new Vector3(arrowTrans.localPosition.x, arrowTrans.localPosition.y - (float)(bgWidget.height / 2) - 14f, bgTrans.localPosition.z);
 				}
-				else if (num == 6)
+				else if (boxDir == 6)
 				{
-					Vector3 v4 = new Vector3(trans5.localPosition.x, trans5.localPosition.y + (float)(component2.height / 2) + 13f, trans4.localPosition.z);
-					trans4.localPosition = v4;
+					bgTrans.localPosition = new Vector3(arrowTrans.localPosition.x, arrowTrans.localPosition.y + (float)(bgWidget.height / 2) + 13f, bgTrans.localPosition.z);
 				}
-				else if (num == 1)
+				else if (boxDir == 1)
 				{
-					Vector3 v5 = new Vector3(trans5.localPosition.x - (float)(component2.width / 2) + 58f, trans5.localPosition.y - (float)(component2.height / 2) - 14f, trans4.localPosition.z);
-					trans4.localPosition = v5;
-					AdjustTextBoxPos(component2.width, trans4);
+					bgTrans.localPosition = new Vector3(arrowTrans.localPosition.x - (float)(bgWidget.width / 2) + 58f, arrowTrans.localPosition.y - (float)(bgWidget.height / 2) - 14f, bgTrans.localPosition.z);
+					AdjustTextBoxPos(bgWidget.width, bgTrans);
 				}
-				else if (num == 3)
+				else if (boxDir == 3)
 				{
-					Vector3 v6 = new Vector3(trans5.localPosition.x + (float)(component2.width / 2) - 58f, trans5.localPosition.y - (float)(component2.height / 2) - 14f, trans4.localPosition.z);
-					trans4.localPosition = v6;
-					AdjustTextBoxPos(component2.width, trans4);
+					bgTrans.localPosition = new Vector3(arrowTrans.localPosition.x + (float)(bgWidget.width / 2) - 58f, arrowTrans.localPosition.y - (float)(bgWidget.height / 2) - 14f, bgTrans.localPosition.z);
+					AdjustTextBoxPos(bgWidget.width, bgTrans);
 				}
-				else if (num == 5)
+				else if (boxDir == 5)
 				{
-					Vector3 v7 = new Vector3(trans5.localPosition.x - (float)(component2.width / 2) + 68f, trans5.localPosition.y + (float)(component2.height / 2) + 13f, trans4.localPosition.z);
-					trans4.localPosition = v7;
-					AdjustTextBoxPos(component2.width, trans4);
+					bgTrans.localPosition = new Vector3(arrowTrans.localPosition.x - (float)(bgWidget.width / 2) + 68f, arrowTrans.localPosition.y + (float)(bgWidget.height / 2) + 13f, bgTrans.localPosition.z);
+					AdjustTextBoxPos(bgWidget.width, bgTrans);
 				}
-				else if (num == 7)
+				else if (boxDir == 7)
 				{
-					Vector3 v8 = new Vector3(trans5.localPosition.x + (float)(component2.width / 2) - 68f, trans5.localPosition.y + (float)(component2.height / 2) + 13f, trans4.localPosition.z);
-					trans4.localPosition = v8;
-					AdjustTextBoxPos(component2.width, trans4);
+					bgTrans.localPosition = new Vector3(arrowTrans.localPosition.x + (float)(bgWidget.width / 2) - 68f, arrowTrans.localPosition.y + (float)(bgWidget.height / 2) + 13f, bgTrans.localPosition.z);
+					AdjustTextBoxPos(bgWidget.width, bgTrans);
 				}
-				else if (num == 4)
+				else if (boxDir == 4)
 				{
-					Vector3 v9 = new Vector3(trans5.localPosition.x + (float)(component2.width / 2) + 14f, trans5.localPosition.y, trans4.localPosition.z);
-					trans4.localPosition = v9;
+					bgTrans.localPosition = new Vector3(arrowTrans.localPosition.x + (float)(bgWidget.width / 2) + 14f, arrowTrans.localPosition.y, bgTrans.localPosition.z);
 				}
-				else if (num == 8)
+				else if (boxDir == 8)
 				{
-					Vector3 v10 = new Vector3(trans5.localPosition.x - (float)(component2.width / 2) - 14f, trans5.localPosition.y, trans4.localPosition.z);
-					trans4.localPosition = v10;
+					bgTrans.localPosition = new Vector3(arrowTrans.localPosition.x - (float)(bgWidget.width / 2) - 14f, arrowTrans.localPosition.y, bgTrans.localPosition.z);
 				}
 				if (m_tbc == null)
 				{
@@ -626,53 +613,53 @@ public class NewPlayerGuideStepExecutionShowUI : NewPlayerGuideStepExecution
 				// and 16220 the result differs for Arabic layout.
 				if (m_ID == 74202)
 				{
-					trans.transform.localPosition = new Vector3(trans.transform.localPosition.x, trans.transform.localPosition.y, trans.transform.localPosition.z);
+					textBoxRoot.transform.localPosition = new Vector3(textBoxRoot.transform.localPosition.x, textBoxRoot.transform.localPosition.y, textBoxRoot.transform.localPosition.z);
 				}
 				else if (m_ID == 16211)
 				{
 					if (LocalSys.Instance.IsArab)
 					{
-						trans.transform.localPosition = new Vector3(-140f, trans.transform.localPosition.y, trans.transform.localPosition.z);
+						textBoxRoot.transform.localPosition = new Vector3(-140f, textBoxRoot.transform.localPosition.y, textBoxRoot.transform.localPosition.z);
 					}
 					else
 					{
-						trans.transform.localPosition = new Vector3(200f, trans.transform.localPosition.y, trans.transform.localPosition.z);
+						textBoxRoot.transform.localPosition = new Vector3(200f, textBoxRoot.transform.localPosition.y, textBoxRoot.transform.localPosition.z);
 					}
 				}
 				else if (m_ID == 43204)
 				{
-					trans.transform.localPosition = new Vector3(-30f, -20f, trans.transform.localPosition.z);
+					textBoxRoot.transform.localPosition = new Vector3(-30f, -20f, textBoxRoot.transform.localPosition.z);
 				}
 				else if (m_ID == 43202)
 				{
-					trans.transform.localPosition = new Vector3(86f, -30f, trans.transform.localPosition.z);
+					textBoxRoot.transform.localPosition = new Vector3(86f, -30f, textBoxRoot.transform.localPosition.z);
 				}
 				else if (m_ID == 77203)
 				{
-					trans.transform.localPosition = new Vector3(trans.transform.localPosition.x, trans.transform.localPosition.y + 100f, trans.transform.localPosition.z);
+					textBoxRoot.transform.localPosition = new Vector3(textBoxRoot.transform.localPosition.x, textBoxRoot.transform.localPosition.y + 100f, textBoxRoot.transform.localPosition.z);
 				}
 				else if (m_ID == 75203)
 				{
-					trans.transform.localPosition = new Vector3(trans.transform.localPosition.x, trans.transform.localPosition.y + 100f, trans.transform.localPosition.z);
+					textBoxRoot.transform.localPosition = new Vector3(textBoxRoot.transform.localPosition.x, textBoxRoot.transform.localPosition.y + 100f, textBoxRoot.transform.localPosition.z);
 				}
 				else if (m_ID == 51209)
 				{
-					trans.transform.localPosition = new Vector3(-200f, -80f, trans.transform.localPosition.z);
+					textBoxRoot.transform.localPosition = new Vector3(-200f, -80f, textBoxRoot.transform.localPosition.z);
 				}
 				else if (m_ID == 81203)
 				{
-					trans.transform.localPosition = new Vector3(0f, 40f, trans.transform.localPosition.z);
+					textBoxRoot.transform.localPosition = new Vector3(0f, 40f, textBoxRoot.transform.localPosition.z);
 				}
 				else if (m_ID == 16218 || m_ID == 16220)
 				{
 					if (LocalSys.Instance.IsArab)
 					{
-						trans.transform.localPosition = new Vector3(trans.transform.localPosition.x + 100f, trans.transform.localPosition.y, trans.transform.localPosition.z);
+						textBoxRoot.transform.localPosition = new Vector3(textBoxRoot.transform.localPosition.x + 100f, textBoxRoot.transform.localPosition.y, textBoxRoot.transform.localPosition.z);
 					}
 				}
 				break;
 			default:
-				CDebug.LogError(m_ID + " dir error " + num);
+				CDebug.LogError(m_ID + " dir error " + boxDir);
 				break;
 			}
 		}
@@ -711,34 +698,34 @@ public class NewPlayerGuideStepExecutionShowUI : NewPlayerGuideStepExecution
 		Transform result = null;
 		for (int i = 2; i <= 8; i += 2)
 		{
-			Transform transform = boxRoot.FindChild("box" + i);
+			Transform boxTrans = boxRoot.FindChild("box" + i);
 			if (i == dir)
 			{
-				result = transform;
+				result = boxTrans;
 			}
-			transform.gameObject.SetActive(i == dir);
+			boxTrans.gameObject.SetActive(i == dir);
 		}
 		return result;
 	}
 
 	private int SetTextBoxDir()
 	{
-		Transform transform = m_textBoxGO.transform.FindChild("textBox_root");
-		int num = 0;
+		Transform textBoxRoot = m_textBoxGO.transform.FindChild("textBox_root");
+		int boxIndex = 0;
 		int targetrDir = GetTargetrDir();
 		if (targetrDir == 1 || targetrDir == 4)
 		{
-			num = 1;
+			boxIndex = 1;
 		}
 		else if (targetrDir == 2 || targetrDir == 3)
 		{
-			num = 3;
+			boxIndex = 3;
 		}
 		for (int i = 1; i < 5; i++)
 		{
-			transform.FindChild("box" + i).gameObject.SetActive(i == num);
+			textBoxRoot.FindChild("box" + i).gameObject.SetActive(i == boxIndex);
 		}
-		return num;
+		return boxIndex;
 	}
 
 	private void RevertTextBox()
