@@ -47,15 +47,14 @@ public class ChatMainWindow : WindowRoot
         this.m_chatContent_item1 = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, "chat_content1_item", RessStorgeType.RST_Never);
         this.m_private_chat_btn = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, "private_chat_btn", RessStorgeType.RST_Never);
         this.m_private_chat_item = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, "chat_item_private", RessStorgeType.RST_Never);
-        CScrollConstruct item = new CScrollConstruct(this.m_chatContent_item1, this.m_infoScrollViewScale1, 1, null);
+        CScrollConstruct chatItemConstruct = new CScrollConstruct(this.m_chatContent_item1, this.m_infoScrollViewScale1, 1, null);
         this.m_cscList.Clear();
-        this.m_cscList.Add(item);
-        CScrollConstruct item2 = new CScrollConstruct(this.m_private_chat_item, this.m_infoScrollViewScale1, 1, null);
+        this.m_cscList.Add(chatItemConstruct);
+        CScrollConstruct privateItemConstruct = new CScrollConstruct(this.m_private_chat_item, this.m_infoScrollViewScale1, 1, null);
         this.m_cscList_private_item.Clear();
-        this.m_cscList_private_item.Add(item2);
-        string name = GameRoot.GetGameSystem<CAccMgr>().Name;
-        Transform label = base.GetTrans(base.GetTrans("top_root"), "note");
-        this.SetLabel(label, TextData.GetText(62007));
+        this.m_cscList_private_item.Add(privateItemConstruct);
+        string accountName = GameRoot.GetGameSystem<CAccMgr>().Name;
+        this.SetLabel(base.GetTrans(base.GetTrans("top_root"), "note"), TextData.GetText(62007));
         this.btn_auto = base.GetTrans("btn_auto");
         if (LocalSys.Instance.IsSMT())
         {
@@ -88,9 +87,8 @@ public class ChatMainWindow : WindowRoot
     {
         if (LocalSys.Instance.IsSMT())
         {            
-            bool flag = SMTTranslateSys.Instance.IsAutoTranslate();
-            Transform ico = base.GetTrans(base.GetTrans("translateLang"), "ico");
-            base.SetActive(ico, flag);
+            bool isAutoTranslate = SMTTranslateSys.Instance.IsAutoTranslate();
+            base.SetActive(base.GetTrans(base.GetTrans("translateLang"), "ico"), isAutoTranslate);
             base.SetLabel(base.GetTrans("setTranslate"), TextData.GetText(500016));
         }
     }
@@ -222,7 +220,7 @@ public class ChatMainWindow : WindowRoot
             {
                 if (m_open)
                 {
-                    bool flag = false;
+                    bool showMessage = false;
                     CChatSys.ChatMessageItem chatMessageItem = (CChatSys.ChatMessageItem)p1;
                     if (chatMessageItem.m_chatType != ChatMessageType.System)
                     {
@@ -234,7 +232,7 @@ public class ChatMainWindow : WindowRoot
                         // blacklisted. Received messages from blacklisted roles are dropped.
                         if (chatMessageItem.m_sendToRole != null || !FriendSys.instance.InBlackList(roleId))
                         {
-                            flag = true;
+                            showMessage = true;
                         }
                         if (this.m_curType == ChatMessageType.Private)
                         {
@@ -245,7 +243,7 @@ public class ChatMainWindow : WindowRoot
                             this.InitPrivateChatBtn();
                             // Only messages in the conversation on screen are appended. Others are
                             // left unshown until that contact is opened.
-                            if (ChatMainWindow.m_select_privateChat_roleID == roleId && flag)
+                            if (ChatMainWindow.m_select_privateChat_roleID == roleId && showMessage)
                             {
                                 // World is passed as the channel with the real type as itemType.
                                 // The World tab badge is raised only when the item is itself a
@@ -254,7 +252,7 @@ public class ChatMainWindow : WindowRoot
                                 this.ProcessShowPrivateNewMsg();
                             }
                         }
-                        else if (flag)
+                        else if (showMessage)
                         {
                             // Every message goes through the World case first and then through its
                             // own channel. The World view therefore refreshes when it is on
@@ -666,15 +664,15 @@ public class ChatMainWindow : WindowRoot
             return;
         }
         base.HandleWidgetClick(gb);
-        string text = gb.name;
+        string widgetName = gb.name;
         // Contact buttons are named "index_roleId_private_chat_btn<type>". Any name containing the
         // marker is treated as a contact button.
-        if (text.Contains("_private_chat_btn"))
+        if (widgetName.Contains("_private_chat_btn"))
         {
-            text = "private_chat_btn";
+            widgetName = "private_chat_btn";
         }        
-        this.m_chatInput.Click(text, this.m_curType, (int)ChatMainWindow.m_select_privateBtn_index);
-        switch (text)
+        this.m_chatInput.Click(widgetName, this.m_curType, (int)ChatMainWindow.m_select_privateBtn_index);
+        switch (widgetName)
         {
             case "btn_hide":
             case "btn_disableOther":
@@ -796,11 +794,11 @@ public class ChatMainWindow : WindowRoot
                     {
                         break;
                     }
-                    int num = int.Parse(parent.name.Split(new char[]
+                    int rowIndex = int.Parse(parent.name.Split(new char[]
                     {
                         '_'
                     })[0]);
-                    GameRoot.GetGameSystem<CChatSys>().setCurSelectRoleId(num);
+                    GameRoot.GetGameSystem<CChatSys>().setCurSelectRoleId(rowIndex);
                     this.m_curChatTypeSelectedRole = this.m_curType;
                     CRoleInfo cRoleInfo = null;
                     if (this.m_curType == ChatMessageType.Private)
@@ -814,7 +812,7 @@ public class ChatMainWindow : WindowRoot
                         }
                         else
                         {
-                            cRoleInfo = CChatSys.Instance.getPrivateCurSelectRoleInfo(ChatMainWindow.m_select_privateChat_roleID, num);
+                            cRoleInfo = CChatSys.Instance.getPrivateCurSelectRoleInfo(ChatMainWindow.m_select_privateChat_roleID, rowIndex);
                         }
                     }
                     else
@@ -839,8 +837,8 @@ public class ChatMainWindow : WindowRoot
                         }
                         else
                         {
-                            CWatchPeopleData data2 = new CWatchPeopleData(gb.transform, cRoleInfo, this.m_draggableCamera.transform);
-                            UITempDataPool.InsetData(EnumUITempData.ETD_WatchPeople, data2);
+                            CWatchPeopleData data = new CWatchPeopleData(gb.transform, cRoleInfo, this.m_draggableCamera.transform);
+                            UITempDataPool.InsetData(EnumUITempData.ETD_WatchPeople, data);
                         }
                         GameRoot.GetGameSystem<CChatSys>().setCurSelectRoleInfoFromOther(cRoleInfo);
                         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.watch_people_ui_window, true, 0, "");
@@ -870,16 +868,16 @@ public class ChatMainWindow : WindowRoot
                 {
                     // Auto-play is kept per channel. The icon is toggled before the setting is
                     // stored.
-                    bool flag = CChatSys.Instance.IsAutoPlay(this.m_curType);
-                    base.SetActive(base.GetTrans(base.GetTrans("btn_auto"), "ico"), !flag);
-                    CChatSys.Instance.SetAutoPlay(this.m_curType, !flag);
+                    bool isAutoPlay = CChatSys.Instance.IsAutoPlay(this.m_curType);
+                    base.SetActive(base.GetTrans(base.GetTrans("btn_auto"), "ico"), !isAutoPlay);
+                    CChatSys.Instance.SetAutoPlay(this.m_curType, !isAutoPlay);
                     break;
                 }
             case "translateLang":
                 {
-                    bool flag2 = SMTTranslateSys.Instance.IsAutoTranslate();
-                    SMTTranslateSys.Instance.SetAutoTranslate(!flag2);
-                    this.SetActive(base.GetTrans(base.GetTrans("translateLang"), "ico"), !flag2);
+                    bool isAutoTranslate = SMTTranslateSys.Instance.IsAutoTranslate();
+                    SMTTranslateSys.Instance.SetAutoTranslate(!isAutoTranslate);
+                    this.SetActive(base.GetTrans(base.GetTrans("translateLang"), "ico"), !isAutoTranslate);
                     // Translation is applied to the selected conversation in private chat, and to
                     // the whole channel otherwise, with role id 0.
                     if (this.m_curType == ChatMessageType.Private)
@@ -960,16 +958,16 @@ public class ChatMainWindow : WindowRoot
     private void showRoleWindow(Transform parentTrans)
     {
         this.m_roleInfoGB = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "chat_role_info_item", RessStorgeType.RST_Never, false, false);
-        Transform transform = this.m_roleInfoGB.transform;
-        transform.parent = base.GetTrans(parentTrans, "btn_sender_name");
-        transform.localScale = Vector3.one;
+        Transform roleInfoTrans = this.m_roleInfoGB.transform;
+        roleInfoTrans.parent = base.GetTrans(parentTrans, "btn_sender_name");
+        roleInfoTrans.localScale = Vector3.one;
         if (parentTrans.localPosition.y > -120f)
         {
-            transform.localPosition = new Vector3(50f, -40f, 0f);
+            roleInfoTrans.localPosition = new Vector3(50f, -40f, 0f);
         }
         else
         {
-            transform.localPosition = new Vector3(50f, 40f, 0f);
+            roleInfoTrans.localPosition = new Vector3(50f, 40f, 0f);
         }
     }
     
@@ -994,8 +992,8 @@ public class ChatMainWindow : WindowRoot
             this.m_curActiveBtnTrans = base.GetTrans(this.btnName[index - 1]);
             if (this.m_curType != ChatMessageType.None)
             {
-                int index2 = this.GetIndex(this.m_curType);
-                base.SetActive(base.GetTrans(base.GetTrans(this.btnName[index2 - 1]), "ico_select"), false);
+                int curIndex = this.GetIndex(this.m_curType);
+                base.SetActive(base.GetTrans(base.GetTrans(this.btnName[curIndex - 1]), "ico_select"), false);
             }
         }
     }
@@ -1014,25 +1012,25 @@ public class ChatMainWindow : WindowRoot
     }
     
     /// <summary>
-    /// Builds one public chat row. flag marks a private message this player sent, but is false on
+    /// Builds one public chat row. isOwnPrivateMsg marks a private message this player sent, but is false on
     /// the tr language. For such a row the VIP badge shows the recipient's VIP level, to match the
-    /// name shown. flag2 marks a world system message, which shows the horn icon.
+    /// name shown. isWorldSystemMsg marks a world system message, which shows the horn icon.
     /// </summary>
     private void addMsgItem(int index, CChatSys.ChatMessageItem chatItem, float speedNum)
     {
-        bool flag = chatItem.m_roleId == (int)CAccMgr.Instance.RID && chatItem.m_sendToRole != null && LocalSys.Instance.Language != EnumLocalLanguage.tr;
-        bool flag2 = chatItem.m_chatType == ChatMessageType.World && chatItem.m_systemType != SystemMsgType.SystemMsg_None;
-        int num = chatItem.m_vipLv;
-        if (flag)
+        bool isOwnPrivateMsg = chatItem.m_roleId == (int)CAccMgr.Instance.RID && chatItem.m_sendToRole != null && LocalSys.Instance.Language != EnumLocalLanguage.tr;
+        bool isWorldSystemMsg = chatItem.m_chatType == ChatMessageType.World && chatItem.m_systemType != SystemMsgType.SystemMsg_None;
+        int vipLevel = chatItem.m_vipLv;
+        if (isOwnPrivateMsg)
         {
-            num = chatItem.m_sendToRole.m_vipLevel;
+            vipLevel = chatItem.m_sendToRole.m_vipLevel;
         }
-        string text = this.AssembleMsg(chatItem, num, flag);
+        string msgText = this.AssembleMsg(chatItem, vipLevel, isOwnPrivateMsg);
         // Emotion codes are replaced by spaces before counting lines, so a 30 px emotion takes
         // text width and the line count matches what is drawn.
-        string newLabel = CChatSys.Instance.ReplaceEmotionBySpace(text, 30);
-        string strInBoxColider = this.GetStrInBoxColider(chatItem, num, flag);
-        int num2 = CChatSys.Instance.computeMsgLabelNum(this.txt_test_content, newLabel, 30);
+        string newLabel = CChatSys.Instance.ReplaceEmotionBySpace(msgText, 30);
+        string strInBoxColider = this.GetStrInBoxColider(chatItem, vipLevel, isOwnPrivateMsg);
+        int rowNum = CChatSys.Instance.computeMsgLabelNum(this.txt_test_content, newLabel, 30);
         Transform chatItemTrans = this.GetChatItemTrans(index);
         // Only system messages react to a click on the whole row through HandleItemClick, so
         // ordinary rows have their collider turned off.
@@ -1046,8 +1044,8 @@ public class ChatMainWindow : WindowRoot
         }
         this.SetTrans(chatItemTrans, this.m_lastItemRowNum);
         CChatSys.Instance.SetChatItemTransBG(chatItem.m_chatType, chatItemTrans);
-        base.SetActive(base.GetTrans(chatItemTrans, "horn"), flag2);
-        Transform transform = CChatSys.Instance.SetChatItemVIP(chatItemTrans, num);
+        base.SetActive(base.GetTrans(chatItemTrans, "horn"), isWorldSystemMsg);
+        Transform vipTrans = CChatSys.Instance.SetChatItemVIP(chatItemTrans, vipLevel);
         this.SetBoxColiderSize(chatItemTrans, strInBoxColider, this.txt_test_content, chatItem);
         // m_type 1 is text and hides the voice button. m_type 2 is voice and shows a button whose
         // length is set by its duration.
@@ -1057,13 +1055,13 @@ public class ChatMainWindow : WindowRoot
         }
         else if (chatItem.m_type == 2)
         {
-            Transform trans = base.GetTrans(chatItemTrans, "record");
+            Transform recordTrans = base.GetTrans(chatItemTrans, "record");
             base.SetActive(base.GetTrans(chatItemTrans, "record"), true);
             base.SetLabel(base.GetTrans(base.GetTrans(chatItemTrans, "record"), "txt"), "[370f03]" + chatItem.voice_time + "s");
             this.SetRecordSize(chatItemTrans, chatItem);
             // A reused row may still carry the running horn tween from its last message. It is
             // reset so the new row does not appear to be playing.
-            if (base.GetTrans(trans, "horn_record").GetComponent<TweenAlpha>().enabled)
+            if (base.GetTrans(recordTrans, "horn_record").GetComponent<TweenAlpha>().enabled)
             {
                 this.ResetAlphaTween();
             }
@@ -1071,55 +1069,55 @@ public class ChatMainWindow : WindowRoot
         // The VIP badge sits in the spaces AssembleMsg left before the name. Its x offset depends
         // on the message kind and on the language and region, and mirrors for right-to-left Arabic
         // layouts.
-        if (transform != null)
+        if (vipTrans != null)
         {
-            if (flag2)
+            if (isWorldSystemMsg)
             {
                 if (LocalSys.Instance.IsArab)
                 {
-                    transform.localPosition = this.arab_vip_zudui;
+                    vipTrans.localPosition = this.arab_vip_zudui;
                 }
                 else
                 {
-                    transform.localPosition = this.vip_zudui;
+                    vipTrans.localPosition = this.vip_zudui;
                 }
             }
-            else if (flag)
+            else if (isOwnPrivateMsg)
             {
                 if (LocalSys.Instance.IsArab)
                 {
-                    transform.localPosition = this.arab_vip_private_me_chat;
+                    vipTrans.localPosition = this.arab_vip_private_me_chat;
                 }
                 else if (LocalSys.Instance.IsOverSeaEN(TortadorVersion.Instance.GetCurrentSdkPlatform()))
                 {
-                    transform.localPosition = new Vector3(-249.1f, -11.6f, 0f);
+                    vipTrans.localPosition = new Vector3(-249.1f, -11.6f, 0f);
                 }
                 else if (LocalSys.Instance.Language == EnumLocalLanguage.tr)
                 {
-                    transform.localPosition = new Vector3(-227.5f, -11.6f, 0f);
+                    vipTrans.localPosition = new Vector3(-227.5f, -11.6f, 0f);
                 }
                 else if (LocalSys.Instance.Language == EnumLocalLanguage.ru)
                 {
-                    transform.localPosition = new Vector3(-359.23f, -11.6f, 0f);
+                    vipTrans.localPosition = new Vector3(-359.23f, -11.6f, 0f);
                 }
                 else
                 {
-                    transform.localPosition = this.vip_private_me_chat;
+                    vipTrans.localPosition = this.vip_private_me_chat;
                 }
             }
             else if (LocalSys.Instance.IsArab)
             {
-                transform.localPosition = this.arab_vip_normal;
+                vipTrans.localPosition = this.arab_vip_normal;
             }
             else
             {
-                transform.localPosition = this.vip_normal;
+                vipTrans.localPosition = this.vip_normal;
             }
         }
-        CChatSys.Instance.ShowChatContent_ContainEmotion(chatItemTrans, text, newLabel, 30, EmotionType.PIXEL_30);
+        CChatSys.Instance.ShowChatContent_ContainEmotion(chatItemTrans, msgText, newLabel, 30, EmotionType.PIXEL_30);
         // Saved for the next row. SetTrans places a row from the previous message's line count.
-        this.m_lastItemRowNum = num2;
-        this.updateScrollBarPara(index, num2);
+        this.m_lastItemRowNum = rowNum;
+        this.updateScrollBarPara(index, rowNum);
         this.MoveScrollCamera(speedNum);
         if (this.m_chatItemToChatInfoDic.ContainsKey(chatItemTrans.gameObject))
         {
@@ -1131,15 +1129,15 @@ public class ChatMainWindow : WindowRoot
         // are what "btn_sender_name" parses.
         if (this.m_transList.Count == this.chatItemNum)
         {
-            Transform transform2 = base.GetTrans(this.m_rootTrans, "scroll_view_root");
-            int num3 = 0;
-            for (int i = 0; i < transform2.childCount; i++)
+            Transform scrollRootTrans = base.GetTrans(this.m_rootTrans, "scroll_view_root");
+            int activeIndex = 0;
+            for (int i = 0; i < scrollRootTrans.childCount; i++)
             {
-                Transform child = transform2.GetChild(i);
+                Transform child = scrollRootTrans.GetChild(i);
                 if (child.gameObject.activeSelf)
                 {
-                    child.name = num3 + "_chat_content_item_Private_x";
-                    num3++;
+                    child.name = activeIndex + "_chat_content_item_Private_x";
+                    activeIndex++;
                 }
             }
         }
@@ -1627,7 +1625,7 @@ public class ChatMainWindow : WindowRoot
     /// </summary>
     private Transform GetChatItemTrans(int index)
     {
-        Transform transform = null;
+        Transform itemTrans = null;
         // Pool is full. The front row is the one that scrolled out first, so it is taken and
         // appended again. Rows already placed keep their order.
         if (this.m_transList.Count > this.chatItemNum - 1)
@@ -1636,26 +1634,26 @@ public class ChatMainWindow : WindowRoot
             {
                 this.m_chatItemToChatInfoDic.Remove(this.m_transList[0].gameObject);
             }
-            transform = this.m_transList[0];
+            itemTrans = this.m_transList[0];
             this.m_transList.RemoveAt(0);
-            this.m_transList.Add(transform);
+            this.m_transList.Add(itemTrans);
         }
         else if (index < this.m_transList.Count)
         {
-            transform = this.m_transList[index];
-            transform.name = index + "_chat_content_item_" + this.m_curType.ToString();
+            itemTrans = this.m_transList[index];
+            itemTrans.name = index + "_chat_content_item_" + this.m_curType.ToString();
         }
         // New rows are built only until the pool reaches chatItemNum. Each one is registered with
         // the drag camera so it scrolls with the list.
-        if (transform == null)
+        if (itemTrans == null)
         {
-            GameObject gameObject = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "chat_content1_item", RessStorgeType.RST_Never, false, false);
-            gameObject.name = index + "_chat_content_item_" + this.m_curType.ToString();
-            transform = gameObject.transform;
-            this.m_scrollView.SetDragCamera(transform);
-            this.m_transList.Add(transform);
+            GameObject itemGO = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "chat_content1_item", RessStorgeType.RST_Never, false, false);
+            itemGO.name = index + "_chat_content_item_" + this.m_curType.ToString();
+            itemTrans = itemGO.transform;
+            this.m_scrollView.SetDragCamera(itemTrans);
+            this.m_transList.Add(itemTrans);
         }
-        return transform;
+        return itemTrans;
     }
     
     /// <summary>
@@ -1688,17 +1686,17 @@ public class ChatMainWindow : WindowRoot
         base.SetLabel(test, str);
         string source;
         NGUIText.WrapText(str, out source, true);
-        Vector2 vector = NGUIText.CalculatePrintedSize(source);
-        BoxCollider component = base.GetTrans(trans, "btn_sender_name").GetComponent<BoxCollider>();
-        UIWidget component2 = base.GetTrans(trans, "btn_sender_name").GetComponent<UIWidget>();
+        Vector2 printedSize = NGUIText.CalculatePrintedSize(source);
+        BoxCollider nameCollider = base.GetTrans(trans, "btn_sender_name").GetComponent<BoxCollider>();
+        UIWidget nameWidget = base.GetTrans(trans, "btn_sender_name").GetComponent<UIWidget>();
         base.SetActive(test, false);
 
         if (!LocalSys.Instance.IsArab)
         {
-            component.center = new Vector3(vector.x / 2f, 0f, 0f);
-            component.size = new Vector3(vector.x, vector.y, 1f);
+            nameCollider.center = new Vector3(printedSize.x / 2f, 0f, 0f);
+            nameCollider.size = new Vector3(printedSize.x, printedSize.y, 1f);
         }        
-        component2.width = (int)vector.x;
+        nameWidget.width = (int)printedSize.x;
     }
     
     /// <summary>
@@ -1774,15 +1772,15 @@ public class ChatMainWindow : WindowRoot
     /// </summary>
     private void SetRecordSize(Transform trans, CChatSys.ChatMessageItem item)
     {
-        Transform trans2 = base.GetTrans(trans, "record");
-        UISprite component = trans2.GetComponent<UISprite>();
-        BoxCollider component2 = trans2.GetComponent<BoxCollider>();
-        int num = 50 + (item.voice_time - 1) * 10;
-        component.SetDimensions(num, 22);
+        Transform recordTrans = base.GetTrans(trans, "record");
+        UISprite recordSprite = recordTrans.GetComponent<UISprite>();
+        BoxCollider recordCollider = recordTrans.GetComponent<BoxCollider>();
+        int recordWidth = 50 + (item.voice_time - 1) * 10;
+        recordSprite.SetDimensions(recordWidth, 22);
         if (!LocalSys.Instance.IsArab)
         {
-            component2.center = new Vector3((float)num / 2f, 0f, 0f);
-            component2.size = new Vector3((float)num, 22f, 1f);
+            recordCollider.center = new Vector3((float)recordWidth / 2f, 0f, 0f);
+            recordCollider.size = new Vector3((float)recordWidth, 22f, 1f);
         }        
     }
     
@@ -1791,8 +1789,7 @@ public class ChatMainWindow : WindowRoot
         this.m_totalScrollViewHeight = 0f;
         this.m_scrollBarTrans = base.GetTrans("scroll_bar");
         base.SetActive(this.m_scrollBarTrans, false);
-        BoxCollider component = this.m_draggableCamera.transform.GetComponent<BoxCollider>();
-        this.m_dragCameraVisibleSize = component.size;
+        this.m_dragCameraVisibleSize = this.m_draggableCamera.transform.GetComponent<BoxCollider>().size;
     }
 
     /// <summary>
@@ -1805,33 +1802,33 @@ public class ChatMainWindow : WindowRoot
     {
         if (this.m_scrollBarTrans)
         {
-            UIScrollBar component = this.m_scrollBarTrans.GetComponent<UIScrollBar>();
+            UIScrollBar scrollBar = this.m_scrollBarTrans.GetComponent<UIScrollBar>();
             if (this.m_curType == ChatMessageType.Private)
             {
                 // The private list divides by the private camera's visible height, because its
                 // drag box was built from that camera.
-                component.barSize = 1f / (this.m_dragBox.height / this.m_private_item_dragCameraVisibleSize.y + 1f);
-                component.value = (this.m_dragBox.y - this.camera_private_item.transform.localPosition.y) / this.m_dragBox.height;
-                if (component.value > 1f)
+                scrollBar.barSize = 1f / (this.m_dragBox.height / this.m_private_item_dragCameraVisibleSize.y + 1f);
+                scrollBar.value = (this.m_dragBox.y - this.camera_private_item.transform.localPosition.y) / this.m_dragBox.height;
+                if (scrollBar.value > 1f)
                 {
-                    component.value = 1f;
+                    scrollBar.value = 1f;
                 }
-                if (component.value < 0f)
+                if (scrollBar.value < 0f)
                 {
-                    component.value = 0f;
+                    scrollBar.value = 0f;
                 }
             }
             else
             {
-                component.barSize = 1f / (this.m_dragBox.height / this.m_dragCameraVisibleSize.y + 1f);
-                component.value = (this.m_dragBox.y - this.m_draggableCamera.transform.localPosition.y) / this.m_dragBox.height;
-                if (component.value > 1f)
+                scrollBar.barSize = 1f / (this.m_dragBox.height / this.m_dragCameraVisibleSize.y + 1f);
+                scrollBar.value = (this.m_dragBox.y - this.m_draggableCamera.transform.localPosition.y) / this.m_dragBox.height;
+                if (scrollBar.value > 1f)
                 {
-                    component.value = 1f;
+                    scrollBar.value = 1f;
                 }
-                if (component.value < 0f)
+                if (scrollBar.value < 0f)
                 {
-                    component.value = 0f;
+                    scrollBar.value = 0f;
                 }
             }
         }
@@ -1882,8 +1879,7 @@ public class ChatMainWindow : WindowRoot
     private void SetPrivateBtnData(Transform trans, CRoleInfo info)
     {
         this.SetSprite(base.GetTrans(trans, "Ico"), GetHeadByAvatar(info.m_roleIco));
-        Transform label = base.GetTrans(trans, "name");
-        base.SetLabel(label, string.Concat(new object[]
+        base.SetLabel(base.GetTrans(trans, "name"), string.Concat(new object[]
         {
             "[ffe1ad]",
             info.m_roleName,
@@ -1911,12 +1907,12 @@ public class ChatMainWindow : WindowRoot
             Transform child = this.private_scroll_btn_trans.GetChild(ChatMainWindow.m_select_privateBtn_index);
             base.SetActive(base.GetTrans(child, "select"), false);
         }
-        string[] array = btnName.Split(new char[]
+        string[] btnNameParts = btnName.Split(new char[]
         {
             '_'
         });
-        ChatMainWindow.m_select_privateBtn_index = int.Parse(array[0]);
-        ChatMainWindow.m_select_privateChat_roleID = long.Parse(array[1]);
+        ChatMainWindow.m_select_privateBtn_index = int.Parse(btnNameParts[0]);
+        ChatMainWindow.m_select_privateChat_roleID = long.Parse(btnNameParts[1]);
         this.setPrivateChatPara();
         this.m_chatInput.SetInputTextDefaultText(TextData.GetText(400007) + this.m_curPrivateChatRoleName + TextData.GetText(400008));
         base.SetActive(base.GetTrans(this.private_scroll_btn_trans.GetChild(ChatMainWindow.m_select_privateBtn_index), "select"), true);
@@ -1981,22 +1977,22 @@ public class ChatMainWindow : WindowRoot
     /// </summary>
     private void AddPrivateMsgItem(int index, CChatSys.ChatMessageItem item)
     {        
-        bool flag = item.m_roleId == (int)CAccMgr.Instance.RID && item.m_sendToRole != null && LocalSys.Instance.Language != EnumLocalLanguage.tr;
-        bool flag2 = false;
-        int num = item.m_vipLv;
-        if (flag)
+        bool isOwnPrivateMsg = item.m_roleId == (int)CAccMgr.Instance.RID && item.m_sendToRole != null && LocalSys.Instance.Language != EnumLocalLanguage.tr;
+        bool showHorn = false;
+        int vipLevel = item.m_vipLv;
+        if (isOwnPrivateMsg)
         {
-            num = item.m_sendToRole.m_vipLevel;
+            vipLevel = item.m_sendToRole.m_vipLevel;
         }
-        string text = this.AssembleMsg(item, num, flag);
-        string newLabel = CChatSys.Instance.ReplaceEmotionBySpace(text, 30);
-        string strInBoxColider = this.GetStrInBoxColider(item, num, flag);
-        int num2 = CChatSys.Instance.computeMsgLabelNum(this.txt_test_content_private, newLabel, 30);
+        string msgText = this.AssembleMsg(item, vipLevel, isOwnPrivateMsg);
+        string newLabel = CChatSys.Instance.ReplaceEmotionBySpace(msgText, 30);
+        string strInBoxColider = this.GetStrInBoxColider(item, vipLevel, isOwnPrivateMsg);
+        int rowNum = CChatSys.Instance.computeMsgLabelNum(this.txt_test_content_private, newLabel, 30);
         Transform privateItemTrans = this.GetPrivateItemTrans(index);
         this.SetPrivateItemTrans(privateItemTrans, this.m_lastPrivateItemRowNum);
         CChatSys.Instance.SetChatItemTransBG(item.m_chatType, privateItemTrans);
-        base.SetActive(base.GetTrans(privateItemTrans, "horn"), flag2);
-        Transform transform = CChatSys.Instance.SetChatItemVIP(privateItemTrans, num);
+        base.SetActive(base.GetTrans(privateItemTrans, "horn"), showHorn);
+        Transform vipTrans = CChatSys.Instance.SetChatItemVIP(privateItemTrans, vipLevel);
         this.SetBoxColiderSize(privateItemTrans, strInBoxColider, this.txt_test_content_private, item);
         if (item.m_type == 1)
         {
@@ -2008,67 +2004,67 @@ public class ChatMainWindow : WindowRoot
             base.SetLabel(base.GetTrans(base.GetTrans(privateItemTrans, "record"), "txt"), "[370f03]" + item.voice_time + "s");
             this.SetRecordSize(privateItemTrans, item);
         }
-        CChatSys.Instance.ShowChatContent_ContainEmotion(privateItemTrans, text, newLabel, 30, EmotionType.PIXEL_30);
-        if (transform != null)
+        CChatSys.Instance.ShowChatContent_ContainEmotion(privateItemTrans, msgText, newLabel, 30, EmotionType.PIXEL_30);
+        if (vipTrans != null)
         {
-            if (flag)
+            if (isOwnPrivateMsg)
             {
-                transform.localPosition = this.private_item_normal;
+                vipTrans.localPosition = this.private_item_normal;
                 if (LocalSys.Instance.IsOverSeaEN(TortadorVersion.Instance.GetCurrentSdkPlatform()))
                 {
-                    transform.localPosition = new Vector3(-128.8f, -11.6f, 0f);
+                    vipTrans.localPosition = new Vector3(-128.8f, -11.6f, 0f);
                 }
                 else if (LocalSys.Instance.Language == EnumLocalLanguage.tr)
                 {
-                    transform.localPosition = new Vector3(-112.7f, -11.6f, 0f);
+                    vipTrans.localPosition = new Vector3(-112.7f, -11.6f, 0f);
                 }
                 else if (MultilingualSys.Instance.GetLang() == LangEnum.EN)
                 {
-                    transform.localPosition = this.private_item_me_en;
+                    vipTrans.localPosition = this.private_item_me_en;
                 }
                 else if (MultilingualSys.Instance.GetLang() == LangEnum.TH)
                 {
-                    transform.localPosition = this.private_item_me_th;
+                    vipTrans.localPosition = this.private_item_me_th;
                 }
                 else if (LocalSys.Instance.IsArab)
                 {
                     if (LocalSys.Instance.IsME)
                     {
-                        transform.localPosition = new Vector3(81.9f, -11.6f, 0f);
+                        vipTrans.localPosition = new Vector3(81.9f, -11.6f, 0f);
                     }
                     else
                     {
-                        transform.localPosition = new Vector3(114.63f, -11.6f, 0f);
+                        vipTrans.localPosition = new Vector3(114.63f, -11.6f, 0f);
                     }
                 }
                 else if (LocalSys.Instance.IsRussia())
                 {
-                    transform.localPosition = new Vector3(-208.8f, -11.6f, 0f);
+                    vipTrans.localPosition = new Vector3(-208.8f, -11.6f, 0f);
                 }
             }
             else
             {
-                transform.localPosition = this.private_item_me;
+                vipTrans.localPosition = this.private_item_me;
                 if (MultilingualSys.Instance.GetLang() == LangEnum.TH)
                 {
-                    transform.localPosition = this.private_item_else_th;
+                    vipTrans.localPosition = this.private_item_else_th;
                 }
                 else if (LocalSys.Instance.IsArab)
                 {
-                    transform.localPosition = this.private_item_arab_else;
+                    vipTrans.localPosition = this.private_item_arab_else;
                 }
                 else if (LocalSys.Instance.Language == EnumLocalLanguage.tr)
                 {
-                    transform.localPosition = new Vector3(-243.5f, -14.1f, 0f);
+                    vipTrans.localPosition = new Vector3(-243.5f, -14.1f, 0f);
                 }
                 else if (LocalSys.Instance.IsRussia())
                 {
-                    transform.localPosition = new Vector3(-215f, -14.1f, 0f);
+                    vipTrans.localPosition = new Vector3(-215f, -14.1f, 0f);
                 }
             }
         }
-        this.m_lastPrivateItemRowNum = num2;
-        this.updatePrivateScrollBarPara(index, num2);
+        this.m_lastPrivateItemRowNum = rowNum;
+        this.updatePrivateScrollBarPara(index, rowNum);
         this.MovePrivateItemScrollCamera();
         if (this.m_chatItemToChatInfoDic.ContainsKey(privateItemTrans.gameObject))
         {
@@ -2079,14 +2075,14 @@ public class ChatMainWindow : WindowRoot
         // private_scroll_item_trans once the pool is full.
         if (this.m_private_item_transList.Count == this.chatItemNum)
         {
-            int num3 = 0;
+            int activeIndex = 0;
             for (int i = 0; i < this.private_scroll_item_trans.childCount; i++)
             {
                 Transform child = this.private_scroll_item_trans.GetChild(i);
                 if (child.gameObject.activeSelf)
                 {
-                    child.name = num3 + "_chat_content_item_Private_x";
-                    num3++;
+                    child.name = activeIndex + "_chat_content_item_Private_x";
+                    activeIndex++;
                 }
             }
         }        
@@ -2098,37 +2094,37 @@ public class ChatMainWindow : WindowRoot
     /// </summary>
     private Transform GetPrivateItemTrans(int index)
     {
-        Transform transform = null;
+        Transform itemTrans = null;
         if (this.m_private_item_transList.Count > this.chatItemNum - 1)
         {
             if (this.m_chatItemToChatInfoDic.ContainsKey(this.m_private_item_transList[0].gameObject))
             {
                 this.m_chatItemToChatInfoDic.Remove(this.m_private_item_transList[0].gameObject);
             }
-            transform = this.m_private_item_transList[0];
+            itemTrans = this.m_private_item_transList[0];
             // A recycled row may be the one whose voice horn is animating. The tween is stopped
             // first, so the horn does not keep blinking on a row that now shows a different
             // message.
-            if (base.GetTrans(transform, "horn_record").GetComponent<TweenAlpha>().enabled)
+            if (base.GetTrans(itemTrans, "horn_record").GetComponent<TweenAlpha>().enabled)
             {
                 this.ResetAlphaTween();
             }
             this.m_private_item_transList.RemoveAt(0);
-            this.m_private_item_transList.Add(transform);
+            this.m_private_item_transList.Add(itemTrans);
         }
         else if (index < this.m_private_item_transList.Count)
         {
-            transform = this.m_private_item_transList[index];
-            transform.name = index + "_private_chat_item" + this.m_curType.ToString();
+            itemTrans = this.m_private_item_transList[index];
+            itemTrans.name = index + "_private_chat_item" + this.m_curType.ToString();
         }
-        if (transform == null)
+        if (itemTrans == null)
         {
-            GameObject gameObject = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "chat_item_private", RessStorgeType.RST_Never, false, false);
-            gameObject.name = index + "_private_chat_item" + this.m_curType.ToString();
-            transform = gameObject.transform;
-            this.m_private_item_transList.Add(transform);
+            GameObject itemGO = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "chat_item_private", RessStorgeType.RST_Never, false, false);
+            itemGO.name = index + "_private_chat_item" + this.m_curType.ToString();
+            itemTrans = itemGO.transform;
+            this.m_private_item_transList.Add(itemTrans);
         }
-        return transform;
+        return itemTrans;
     }
     
     /// <summary>
