@@ -26,12 +26,12 @@ public class ExpeditionSecWindow : WindowRoot
 
     private void SetRefer()
     {
-        Transform trans1 = GetTrans(GetTrans("window2"), "cardHeadItem1");
-        Transform trans2 = GetTrans(GetTrans("window2"), "cardHeadItem2");
+        Transform headItem1 = GetTrans(GetTrans("window2"), "cardHeadItem1");
+        Transform headItem2 = GetTrans(GetTrans("window2"), "cardHeadItem2");
         // The step between boss icons is the gap between the first two head items plus 10 extra
         // units.
-        m_Window2BossIconPacing = trans2.localPosition.x - trans1.localPosition.x + 10;
-        m_Window2BossIconReferPos = trans1.localPosition;
+        m_Window2BossIconPacing = headItem2.localPosition.x - headItem1.localPosition.x + 10;
+        m_Window2BossIconReferPos = headItem1.localPosition;
     }
     protected override void CreateWindow()
     {           // 调用父层防止下个界面隐藏NGUI开启的boundary box
@@ -129,9 +129,9 @@ public class ExpeditionSecWindow : WindowRoot
         // example 20 becomes "20%".
         CommonStringBuilder.Append(guowuguanData.uniqueDamage, true);
         CommonStringBuilder.Append("%", false);
-        string str = CommonStringBuilder.GetString();
+        string ratioText = CommonStringBuilder.GetString();
 
-        SetLabel(GetTrans(bg, "label_ratio"), str);
+        SetLabel(GetTrans(bg, "label_ratio"), ratioText);
         SetLabel(GetTrans(GetTrans(window, "bg_title"), "label_title"), guowuguanData.name);
 
 
@@ -233,12 +233,12 @@ public class ExpeditionSecWindow : WindowRoot
             //卡牌
             for (int i = 0; i < eo.detailInfo.cards.Count; i++)
             {
-                int num = i + 1;
-                Transform heroCard = GetTrans(window, "hero" + num);
+                int slotNumber = i + 1;
+                Transform heroCard = GetTrans(window, "hero" + slotNumber);
                 if (ExpeditionSys.Instance.m_currentMapType == ExpeditionSys.MapType.XiuLuo)
-                    heroCard = GetTrans(GetTrans(window, "xiuluo"), "hero" + num);
+                    heroCard = GetTrans(GetTrans(window, "xiuluo"), "hero" + slotNumber);
                 if (ExpeditionSys.Instance.m_currentMapType == ExpeditionSys.MapType.DiYu)
-                    heroCard = GetTrans(GetTrans(window, "diyu"), "hero" + num);
+                    heroCard = GetTrans(GetTrans(window, "diyu"), "hero" + slotNumber);
 
                 SetActive(heroCard, true);
                 // SetActive runs before this check, so a missing slot node is passed to it as
@@ -262,12 +262,12 @@ public class ExpeditionSecWindow : WindowRoot
             //boss
             for (int i = eo.detailInfo.cards.Count; i < 3; i++)
             {
-                int num = i + 1;
-                Transform heroCard = GetTrans(window, "hero" + num);
+                int slotNumber = i + 1;
+                Transform heroCard = GetTrans(window, "hero" + slotNumber);
                 if (ExpeditionSys.Instance.m_currentMapType == ExpeditionSys.MapType.XiuLuo)
-                    heroCard = GetTrans(GetTrans(window, "xiuluo"), "hero" + num);
+                    heroCard = GetTrans(GetTrans(window, "xiuluo"), "hero" + slotNumber);
                 if (ExpeditionSys.Instance.m_currentMapType == ExpeditionSys.MapType.DiYu)
-                    heroCard = GetTrans(GetTrans(window, "diyu"), "hero" + num);
+                    heroCard = GetTrans(GetTrans(window, "diyu"), "hero" + slotNumber);
 
                 tortador.SCExpeditionOpponentInfoRsp m_oData = ExpeditionSys.Instance.m_oData;
                 // Picks bosses from the end of the boss list backwards to fill the slots after the
