@@ -257,11 +257,11 @@ public class HandleGemsMainWindow : TopBarRoot
                     // are passed in that order, so the target's count is reduced by its own number
                     // and the source's count is increased.
                     isClearAll = UpdateGemBagListByCompose(result.m_itemID, source.m_itemID, result.m_itemNum, source.m_itemNum);
-                    zenrelin.ResGemsItem item1 = GameRoot.GetGameSystem<CGemstoneSys>().GetGemsItemByID(result.m_itemID);
-                    int curIndex1 = getGemBagListIndex(result.m_itemID, m_gemBagList);
-                    Transform trans1 = GetTrans(GetTrans("scroll_view_root"), m_prefab.name + "_" + (curIndex1 + 1));
-                    BagGemItemShowArrow(trans1, PackSys.CreateInstance().GetItemByID(result.m_itemID).num, item1.level, item1.type);
-                    IsShowArrow(item1);
+                    zenrelin.ResGemsItem targetGem = GameRoot.GetGameSystem<CGemstoneSys>().GetGemsItemByID(result.m_itemID);
+                    int targetGemIndex = getGemBagListIndex(result.m_itemID, m_gemBagList);
+                    Transform targetTrans = GetTrans(GetTrans("scroll_view_root"), m_prefab.name + "_" + (targetGemIndex + 1));
+                    BagGemItemShowArrow(targetTrans, PackSys.CreateInstance().GetItemByID(result.m_itemID).num, targetGem.level, targetGem.type);
+                    IsShowArrow(targetGem);
                     if (isClearAll)
                     {
                         RefreshScrollView(m_gemBagList, true, false);
@@ -275,15 +275,15 @@ public class HandleGemsMainWindow : TopBarRoot
                         // When no row was added or removed, only the visible labels change and the
                         // scroll view is not rebuilt.
                         SetLabel(m_chooseTrans.Find("num"), m_ChooseItem.m_num);
-                        int curIndex2 = getGemBagListIndex(source.m_itemID, m_gemBagList);
-                        if (curIndex2 != -1)
+                        int sourceIndex = getGemBagListIndex(source.m_itemID, m_gemBagList);
+                        if (sourceIndex != -1)
                         {
-                            Transform trans2 = GetTrans(GetTrans("scroll_view_root"), m_prefab.name + "_" + (curIndex2 + 1));
-                            zenrelin.ResGemsItem item2 = GameRoot.GetGameSystem<CGemstoneSys>().GetGemsItemByID(source.m_itemID);
-                            int item2Num = PackSys.CreateInstance().GetItemByID(source.m_itemID).num;
-                            SetLabel(trans2.Find("num"), item2Num);
-                            BagGemItemShowArrow(trans2, item2Num, item2.level, item2.type);
-                            IsShowArrow(item2);
+                            Transform sourceTrans = GetTrans(GetTrans("scroll_view_root"), m_prefab.name + "_" + (sourceIndex + 1));
+                            zenrelin.ResGemsItem sourceGem = GameRoot.GetGameSystem<CGemstoneSys>().GetGemsItemByID(source.m_itemID);
+                            int sourceCount = PackSys.CreateInstance().GetItemByID(source.m_itemID).num;
+                            SetLabel(sourceTrans.Find("num"), sourceCount);
+                            BagGemItemShowArrow(sourceTrans, sourceCount, sourceGem.level, sourceGem.type);
+                            IsShowArrow(sourceGem);
                         }
                     }
                 }
@@ -831,13 +831,13 @@ public class HandleGemsMainWindow : TopBarRoot
         }
         if (isClearAll)
         {
-            zenrelin.ResGemsItem item1 = GameRoot.GetGameSystem<CGemstoneSys>().GetGemsItemByID(resID);
-            zenrelin.ResItem item2 = GameRoot.GetGameSystem<ResourceSys>().GetEntry<zenrelin.ResItemsList>(resID) as zenrelin.ResItem;
-            if (item1 != null)
+            zenrelin.ResGemsItem gemsItem = GameRoot.GetGameSystem<CGemstoneSys>().GetGemsItemByID(resID);
+            zenrelin.ResItem resItem = GameRoot.GetGameSystem<ResourceSys>().GetEntry<zenrelin.ResItemsList>(resID) as zenrelin.ResItem;
+            if (gemsItem != null)
             {
                 // The new row takes its count from the pack, not from num, because the pack
                 // already holds the updated total.
-                this.m_ChooseItem = new HandleGemsMainWindow.GemScrollItem(item2, PackSys.CreateInstance().GetItemByID(resID).num, item1.name, item1.level, item1.type, item2.color);
+                this.m_ChooseItem = new HandleGemsMainWindow.GemScrollItem(resItem, PackSys.CreateInstance().GetItemByID(resID).num, gemsItem.name, gemsItem.level, gemsItem.type, resItem.color);
                 m_gemBagList.Add(this.m_ChooseItem);
             }
         }
@@ -900,11 +900,11 @@ public class HandleGemsMainWindow : TopBarRoot
         }
         if (isClearATarget)
         {
-            zenrelin.ResGemsItem item1 = GameRoot.GetGameSystem<CGemstoneSys>().GetGemsItemByID(targetID);
-            zenrelin.ResItem item2 = GameRoot.GetGameSystem<ResourceSys>().GetEntry<zenrelin.ResItemsList>(targetID) as zenrelin.ResItem;
-            if (item1 != null)
+            zenrelin.ResGemsItem gemsItem = GameRoot.GetGameSystem<CGemstoneSys>().GetGemsItemByID(targetID);
+            zenrelin.ResItem resItem = GameRoot.GetGameSystem<ResourceSys>().GetEntry<zenrelin.ResItemsList>(targetID) as zenrelin.ResItem;
+            if (gemsItem != null)
             {
-                HandleGemsMainWindow.GemScrollItem item = new HandleGemsMainWindow.GemScrollItem(item2, PackSys.CreateInstance().GetItemByID(targetID).num, item1.name, item1.level, item1.type, item2.color);
+                HandleGemsMainWindow.GemScrollItem item = new HandleGemsMainWindow.GemScrollItem(resItem, PackSys.CreateInstance().GetItemByID(targetID).num, gemsItem.name, gemsItem.level, gemsItem.type, resItem.color);
                 if (isClearASource)
                 {
                     this.m_ChooseItem = item;
@@ -1187,8 +1187,8 @@ public class HandleGemsMainWindow : TopBarRoot
                 {
                     SetActive(GetTrans(holeTrans, "up_arrow"), true);
                 }
-                zenrelin.ResGemsItem item1 = (zenrelin.ResGemsItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<zenrelin.ResGemsList>(holeData.m_equipGemID);
-                ShowGemFxByLevel(GetTrans("fx_root_item" + holeIndex), item1.level, 58, item);
+                zenrelin.ResGemsItem gemsItem = (zenrelin.ResGemsItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<zenrelin.ResGemsList>(holeData.m_equipGemID);
+                ShowGemFxByLevel(GetTrans("fx_root_item" + holeIndex), gemsItem.level, 58, item);
             }
             SetActive(GetTrans(holeTrans, "select"), false);
         }
