@@ -137,10 +137,10 @@ public class MoneyActivityVictoryWindow : WindowRoot
 			if (scActivityFinishRsp.starCond[i].status == 1)
 			{
 				Transform refTrans = GetTrans("condition" + (i + 1));
-				Transform ts = GetTrans(refTrans, "txt_get_info");
-				SetLabel(ts, "[00FF00]" + moneyAinfo.m_levelCondition[i].information);
-				UILabel x = ts.GetComponent<UILabel>();
-				int num = x.width;
+				Transform infoTrans = GetTrans(refTrans, "txt_get_info");
+				SetLabel(infoTrans, "[00FF00]" + moneyAinfo.m_levelCondition[i].information);
+				UILabel infoLabel = infoTrans.GetComponent<UILabel>();
+				int labelWidth = infoLabel.width;
 				Transform diaTrans = GetTrans(refTrans, "ico_diamond");
 				SetActive(diaTrans, true);
 				// For goal item 100040 with the pre-fight level at or above the limit, the reward
@@ -163,19 +163,19 @@ public class MoneyActivityVictoryWindow : WindowRoot
 			}
 			else
 			{
-				Transform refTrans2 = GetTrans("condition" + (i + 1));
-				Transform ts2 = GetTrans(refTrans2, "txt_get_info");
-				SetLabel(ts2, "[ffda99]" + moneyAinfo.m_levelCondition[i].information);
-				UILabel x2 = ts2.GetComponent<UILabel>();
-				int width = x2.width;
-				Transform transform = GetTrans(refTrans2, "txt_not_get");
-				SetActive(transform, true);
+				Transform refTrans = GetTrans("condition" + (i + 1));
+				Transform infoTrans = GetTrans(refTrans, "txt_get_info");
+				SetLabel(infoTrans, "[ffda99]" + moneyAinfo.m_levelCondition[i].information);
+				UILabel infoLabel = infoTrans.GetComponent<UILabel>();
+				int width = infoLabel.width;
+				Transform notGetTrans = GetTrans(refTrans, "txt_not_get");
+				SetActive(notGetTrans, true);
 				// Places the "not obtained" text 60 units right of the label's end, using the
 				// width the label has just taken from its new text.
-				transform.localPosition = new Vector3(ts2.localPosition.x + width + 60f, ts2.localPosition.y, ts2.localPosition.z);
-				SetActive(GetTrans(refTrans2, "ico_diamond"), false);
-				SetActive(GetTrans(refTrans2, "txt_num"), false);
-				SetActive(GetTrans(refTrans2, "ico_finish"), false);
+				notGetTrans.localPosition = new Vector3(infoTrans.localPosition.x + width + 60f, infoTrans.localPosition.y, infoTrans.localPosition.z);
+				SetActive(GetTrans(refTrans, "ico_diamond"), false);
+				SetActive(GetTrans(refTrans, "txt_num"), false);
+				SetActive(GetTrans(refTrans, "ico_finish"), false);
 			}
 			yield return new WaitForSeconds(0.5f);
 			i++;
@@ -233,12 +233,12 @@ public class MoneyActivityVictoryWindow : WindowRoot
 			{
 				if (recVictoryMsg.currdropItems[i].id == 100000)
 				{
-					int num = 0;
+					int additionalNum = 0;
 					for (int j = 0; j < recVictoryMsg.additionalItems.Count; j++)
 					{
 						if (recVictoryMsg.additionalItems[j].id == 100000)
 						{
-							num += recVictoryMsg.additionalItems[j].num;
+							additionalNum += recVictoryMsg.additionalItems[j].num;
 						}
 					}
 					for (int k = 0; k < recVictoryMsg.vipawardItems.Count; k++)
@@ -250,7 +250,7 @@ public class MoneyActivityVictoryWindow : WindowRoot
 					}
 					// Total = stage drop + goal rewards + additional items; the VIP part is kept
 					// apart for its own roll in doVipAddNumRoll.
-					m_addNum = recVictoryMsg.currdropItems[i].num + m_conditionDropNum + num;
+					m_addNum = recVictoryMsg.currdropItems[i].num + m_conditionDropNum + additionalNum;
 					CDebug.LogError("vip_addNum = " + m_vipAddNum);
 					SetLabel(GetTrans(GetTrans("txt_get_gold"), "txt_num"), 0);
 					ResItem entry = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(recVictoryMsg.currdropItems[i].id) as ResItem;
@@ -266,12 +266,12 @@ public class MoneyActivityVictoryWindow : WindowRoot
 			SetLabel(GetTrans(GetTrans("txt_finish_pass"), "txt_num"), currentState.batch + "/" + GameTargetManager._instance.GetMaxBatch(currentState.pass));
 			SetActive(GetTrans("txt_get_gold"), true);
 			SetLabel(GetTrans(GetTrans("txt_get_gold"), "txt_title"), TextData.GetText(400226));
-			int num2 = 0;
+			int expDropNum = 0;
 			for (int l = 0; l < recVictoryMsg.currdropItems.Count; l++)
 			{
 				if (recVictoryMsg.currdropItems[l].id == 100040)
 				{
-					num2 += recVictoryMsg.currdropItems[l].num;
+					expDropNum += recVictoryMsg.currdropItems[l].num;
 					break;
 				}
 			}
@@ -282,7 +282,7 @@ public class MoneyActivityVictoryWindow : WindowRoot
 					m_vipAddNum += recVictoryMsg.vipawardItems[m].num;
 				}
 			}
-			m_addNum = num2 + m_conditionDropNum;
+			m_addNum = expDropNum + m_conditionDropNum;
 			ResItem resItem = null;
 			// Only at exactly the level limit is the experience total converted to money. Both the
 			// base and the VIP amount are multiplied, so the second roll uses the same unit.
@@ -327,16 +327,16 @@ public class MoneyActivityVictoryWindow : WindowRoot
 		SetActive(trans, true);
 		int vipLv = VipSys.Instance.GetVipLv();
 		BonusItem awardBaseBySysEnum = VipActivityAward.CreatInstance().GetAwardBaseBySysEnum(sysEnum);
-		Transform self = trans.Find("vip");
-		object[] array = new object[2];
-		array[0] = "v";
-		array[1] = awardBaseBySysEnum.vip.ToString();
-		SetLabel(self, TortaDorTools.AssembleStr(array));
-		Transform self2 = trans.Find("num");
-		object[] array2 = new object[2];
-		array2[0] = "+";
-		array2[1] = awardBaseBySysEnum.bonusValue.ToString() + "%";
-		SetLabel(self2, TortaDorTools.AssembleStr(array2));
+		Transform vipTrans = trans.Find("vip");
+		object[] vipParts = new object[2];
+		vipParts[0] = "v";
+		vipParts[1] = awardBaseBySysEnum.vip.ToString();
+		SetLabel(vipTrans, TortaDorTools.AssembleStr(vipParts));
+		Transform numTrans = trans.Find("num");
+		object[] bonusParts = new object[2];
+		bonusParts[0] = "+";
+		bonusParts[1] = awardBaseBySysEnum.bonusValue.ToString() + "%";
+		SetLabel(numTrans, TortaDorTools.AssembleStr(bonusParts));
 		// The bonus is rolled only when the player's VIP level reaches the level the award needs;
 		// otherwise the row is greyed and only shown.
 		if (awardBaseBySysEnum.vip <= vipLv)
@@ -357,11 +357,11 @@ public class MoneyActivityVictoryWindow : WindowRoot
 		if (multTime > 1)
 		{
 			SetActive(GetTrans("seal"), true);
-			Transform self3 = GetTrans(GetTrans("seal"), "label");
-			object[] array3 = new object[2];
-			array3[0] = "x";
-			array3[1] = multTime;
-			SetLabel(self3, TortaDorTools.AssembleStr(array3));
+			Transform sealLabelTrans = GetTrans(GetTrans("seal"), "label");
+			object[] multParts = new object[2];
+			multParts[0] = "x";
+			multParts[1] = multTime;
+			SetLabel(sealLabelTrans, TortaDorTools.AssembleStr(multParts));
 			PlayTweensInChildren(GetTrans("seal"), true);
 		}
 		else
