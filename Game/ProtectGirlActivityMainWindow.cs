@@ -180,8 +180,7 @@ public class ProtectGirlActivityMainWindow : TopBarRoot  {
                 SetActive(GetTrans(beautyTrans, "txt_introduce_title"), true);
                 showIntroduceTitle(GetTrans(beautyTrans, "txt_introduce_title"), i);
                 Transform tmpNameTrans = GetTrans(GetTrans(beautyTrans, "bg_name"), "label_name");
-                UILabel lab2 = tmpNameTrans.GetComponent<UILabel>();
-                string teshuStr = lab2.text;
+                string teshuStr = tmpNameTrans.GetComponent<UILabel>().text;
                 // The colour tag is prepended to whatever the label already holds, so each call
                 // adds another tag in front of the old text rather than replacing it.
                 SetLabel(tmpNameTrans, "[ffe1ad]" + teshuStr);
@@ -216,8 +215,7 @@ public class ProtectGirlActivityMainWindow : TopBarRoot  {
                 SetGray(GetTrans(GetTrans(cardBtn, "below"), "img"), true, false);
 
                 Transform tmpNameTrans = GetTrans(GetTrans(beautyTrans, "bg_name"), "label_name");
-                UILabel lab2 = tmpNameTrans.GetComponent<UILabel>();
-                string teshuStr = lab2.text;
+                string teshuStr = tmpNameTrans.GetComponent<UILabel>().text;
                 SetLabel(tmpNameTrans, "[a1a1a1]" + teshuStr);
             }
         }
