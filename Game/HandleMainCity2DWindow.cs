@@ -251,11 +251,11 @@ public class HandleMainCity2DWindow : WindowRoot
 	{
 		m_newLevelTrans = GetTrans("newLevel");
 		m_newFlowerTrans = GetTrans("flower");
-		WindowRoot component = GameObject.Find("mainCity3D_ui_window").GetComponent<WindowRoot>();
-		if (!(null == component))
+		WindowRoot mainCity3DWindow = GameObject.Find("mainCity3D_ui_window").GetComponent<WindowRoot>();
+		if (!(null == mainCity3DWindow))
 		{
-			m_fuben3DRoot = component.GetTrans("fubenRoot", true);
-			m_player3DRoot = component.GetTrans("playerBtn", true);
+			m_fuben3DRoot = mainCity3DWindow.GetTrans("fubenRoot", true);
+			m_player3DRoot = mainCity3DWindow.GetTrans("playerBtn", true);
 		}
 	}
 
@@ -295,8 +295,7 @@ public class HandleMainCity2DWindow : WindowRoot
 			position.z = 0f;
 			if (!NullUtil.IsNull(m_cameraStruct.m_camera))
 			{
-				Vector3 position2 = m_cameraStruct.m_camera.ScreenToWorldPoint(position);
-				m_newLevelTrans.position = position2;
+				m_newLevelTrans.position = m_cameraStruct.m_camera.ScreenToWorldPoint(position);
 				// Offset in UI local units, applied after the world position is set, that places
 				// the marker above and to the right of the stage model.
 				m_newLevelTrans.localPosition = new Vector3(m_newLevelTrans.localPosition.x + 50f, m_newLevelTrans.localPosition.y + 150f, m_newLevelTrans.localPosition.z);
@@ -312,20 +311,19 @@ public class HandleMainCity2DWindow : WindowRoot
 			if (null != trans && !(null == trans.GetComponent<CharacterController>()))
 			{
 				float height = trans.GetComponent<CharacterController>().height;
-				float num = 0f;
+				float heightOffset = 0f;
 				if (MountSys.Instance.m_equipMount)
 				{
-					num = 1f;
+					heightOffset = 1f;
 				}
 				if (!(null == Camera.main))
 				{
 					// Anchors the marker above the head, at 2.4 times the controller height. It
 					// goes one unit higher when a mount is equipped.
-					Vector3 position = Camera.main.WorldToScreenPoint(m_player3DRoot.transform.position + new Vector3(0.5f, height * 2.4f + num));
+					Vector3 position = Camera.main.WorldToScreenPoint(m_player3DRoot.transform.position + new Vector3(0.5f, height * 2.4f + heightOffset));
 					if (m_cameraStruct != null && !NullUtil.IsNull(m_cameraStruct.m_camera))
 					{
-						Vector3 position2 = m_cameraStruct.m_camera.ScreenToWorldPoint(position);
-						m_newFlowerTrans.position = position2;
+						m_newFlowerTrans.position = m_cameraStruct.m_camera.ScreenToWorldPoint(position);
 						TortaDorWindowMgr.Instance.GetScreenWidth();
 					}
 				}
@@ -356,8 +354,7 @@ public class HandleMainCity2DWindow : WindowRoot
 
 	private void WorldToScreenPos(Transform m2dTrans, Transform m3dTrans)
 	{
-		Camera main = Camera.main;
-		Vector3 position = main.WorldToScreenPoint(m3dTrans.position);
+		Vector3 position = Camera.main.WorldToScreenPoint(m3dTrans.position);
 		// Converts pixel x into virtual UI units scaled by height. With Screen.height 1080 and
 		// GetScreenHeight 640, a pixel x of 1920 becomes about 1138, which matches windowWdith for
 		// a 16:9 screen.
@@ -433,18 +430,18 @@ public class HandleMainCity2DWindow : WindowRoot
 		}
 		foreach (KeyValuePair<int, List<Transform>> item in m_lvBuildingDic)
 		{
-			int num;
+			int buildingIndex;
 			if (item.Key <= CAccMgr.Instance.Level)
 			{
-				for (num = 0; num < item.Value.Count; num++)
+				for (buildingIndex = 0; buildingIndex < item.Value.Count; buildingIndex++)
 				{
-					SetOpen(item.Value[num], true);
+					SetOpen(item.Value[buildingIndex], true);
 				}
 				continue;
 			}
-			for (num = 0; num < item.Value.Count; num++)
+			for (buildingIndex = 0; buildingIndex < item.Value.Count; buildingIndex++)
 			{
-				SetOpen(item.Value[num], false);
+				SetOpen(item.Value[buildingIndex], false);
 			}
 		}
 	}
@@ -458,15 +455,15 @@ public class HandleMainCity2DWindow : WindowRoot
 		int conditionLevelByFunction = OpenFunctionAdvanceSys.Instance.GetConditionLevelByFunction(EC_LV);
 		if (m_lvBuildingDic.ContainsKey(conditionLevelByFunction))
 		{
-			List<Transform> list = m_lvBuildingDic[conditionLevelByFunction];
-			list.Add(buildingTrans);
-			m_lvBuildingDic[conditionLevelByFunction] = list;
+			List<Transform> buildingList = m_lvBuildingDic[conditionLevelByFunction];
+			buildingList.Add(buildingTrans);
+			m_lvBuildingDic[conditionLevelByFunction] = buildingList;
 		}
 		else
 		{
-			List<Transform> list2 = new List<Transform>();
-			list2.Add(buildingTrans);
-			m_lvBuildingDic.Add(conditionLevelByFunction, list2);
+			List<Transform> buildingList = new List<Transform>();
+			buildingList.Add(buildingTrans);
+			m_lvBuildingDic.Add(conditionLevelByFunction, buildingList);
 		}
 	}
 
@@ -478,7 +475,7 @@ public class HandleMainCity2DWindow : WindowRoot
 	{
 		SetGray(GetTrans(trans, "labelbg"), !open);
 		SetGray(GetTrans(trans, "Lbl"), !open);
-		Transform trans2 = GetTrans(trans, trans.name + "_Icon");
+		Transform iconTrans = GetTrans(trans, trans.name + "_Icon");
 		if (open)
 		{
 			Color color = GetTrans(trans, "labelbg").GetComponent<UISprite>().color;
@@ -487,24 +484,24 @@ public class HandleMainCity2DWindow : WindowRoot
 			color = GetTrans(trans, "Lbl").GetComponent<UISprite>().color;
 			color.a = 1f;
 			GetTrans(trans, "Lbl").GetComponent<UISprite>().color = color;
-			if (null != trans2)
+			if (null != iconTrans)
 			{
-				SetActive(trans2, true);
+				SetActive(iconTrans, true);
 			}
 		}
 		else
 		{
-			Color color2 = GetTrans(trans, "labelbg").GetComponent<UISprite>().color;
+			Color color = GetTrans(trans, "labelbg").GetComponent<UISprite>().color;
 			// Locked buildings keep their label at partial opacity on top of the grey effect.
 			// Opening them restores full alpha.
-			color2.a = 0.5098039f;
-			GetTrans(trans, "labelbg").GetComponent<UISprite>().color = color2;
-			color2 = GetTrans(trans, "Lbl").GetComponent<UISprite>().color;
-			color2.a = 0.5098039f;
-			GetTrans(trans, "Lbl").GetComponent<UISprite>().color = color2;
-			if (null != trans2)
+			color.a = 0.5098039f;
+			GetTrans(trans, "labelbg").GetComponent<UISprite>().color = color;
+			color = GetTrans(trans, "Lbl").GetComponent<UISprite>().color;
+			color.a = 0.5098039f;
+			GetTrans(trans, "Lbl").GetComponent<UISprite>().color = color;
+			if (null != iconTrans)
 			{
-				SetActive(trans2, false);
+				SetActive(iconTrans, false);
 			}
 		}
 	}
@@ -515,10 +512,10 @@ public class HandleMainCity2DWindow : WindowRoot
 	/// </summary>
 	public void ShowNewRaidLevelAnimation()
 	{
-		bool flag = CanShowNewRaidLevelAnimation();
+		bool canShowAnim = CanShowNewRaidLevelAnimation();
 		if (!m_curRaidAnim)
 		{
-			if (!flag)
+			if (!canShowAnim)
 			{
 				m_canRaidAnim = false;
 			}
@@ -528,7 +525,7 @@ public class HandleMainCity2DWindow : WindowRoot
 				StartCoroutine(YieldShowNewRaidLevelAnimation());
 			}
 		}
-		else if (!flag)
+		else if (!canShowAnim)
 		{
 			m_canRaidAnim = false;
 		}
@@ -536,7 +533,7 @@ public class HandleMainCity2DWindow : WindowRoot
 		{
 			m_canRaidAnim = true;
 		}
-		m_curRaidAnim = flag;
+		m_curRaidAnim = canShowAnim;
 	}
 
 	/// <summary>
