@@ -112,27 +112,27 @@ public class HandleGuildWarLastRankWindow : WindowRoot
 			this.ShowChild(trans, "ordinary", true);
 			trans = this.GetTrans(trans, "ordinary");
 		}
-		int num = index + 1;
+		int rank = index + 1;
 		this.SetActive(this.GetTrans(trans, "label_num"), true);
 		this.SetLabel(this.GetTrans(trans, "label_num"), TextData.GetText(171236, new string[]{
-			num.ToString()
+			rank.ToString()
 		}));
-		Transform trans2 = this.GetTrans(trans, "label_guildname");
-		this.SetLabel(trans2, this.m_PKWarAllResLast.result[index].name);
+		Transform guildNameTrans = this.GetTrans(trans, "label_guildname");
+		this.SetLabel(guildNameTrans, this.m_PKWarAllResLast.result[index].name);
 		// A recycled item transform is rebound to its new index, so the remove-then-add keeps one
 		// entry per label.
-		if (this.m_guidNameTransDic.ContainsKey(trans2))
+		if (this.m_guidNameTransDic.ContainsKey(guildNameTrans))
 		{
-			this.m_guidNameTransDic.Remove(trans2);
+			this.m_guidNameTransDic.Remove(guildNameTrans);
 		}
-		this.m_guidNameTransDic.Add(trans2, index);
-		Transform transform = this.GetTrans(trans, "label_peoplename");
+		this.m_guidNameTransDic.Add(guildNameTrans, index);
+		Transform leaderNameTrans = this.GetTrans(trans, "label_peoplename");
 		this.SetLabel(this.GetTrans(trans, "label_peoplename"), this.m_PKWarAllResLast.result[index].leader.name);
-		if (this.m_leaderNameTransDic.ContainsKey(transform))
+		if (this.m_leaderNameTransDic.ContainsKey(leaderNameTrans))
 		{
-			this.m_leaderNameTransDic.Remove(transform);
+			this.m_leaderNameTransDic.Remove(leaderNameTrans);
 		}
-		this.m_leaderNameTransDic.Add(transform, index);
+		this.m_leaderNameTransDic.Add(leaderNameTrans, index);
 		if (GuildSys.Instance.GetSelfGuildID() == this.m_PKWarAllResLast.result[index].gid)
 		{
 			this.SetActive(this.GetTrans(trans, "bg_mine"), true);
@@ -147,9 +147,9 @@ public class HandleGuildWarLastRankWindow : WindowRoot
 		{
 			this.SetActive(this.GetTrans(trans, "bg_" + i), false);
 		}
-		if (num >= 1 && num <= 3)
+		if (rank >= 1 && rank <= 3)
 		{
-			this.SetActive(this.GetTrans(trans, "bg_" + num), true);
+			this.SetActive(this.GetTrans(trans, "bg_" + rank), true);
 			this.SetActive(this.GetTrans(trans, "label_num"), false);
 		}
 	}
@@ -167,18 +167,18 @@ public class HandleGuildWarLastRankWindow : WindowRoot
 		}
 		if (this.m_leaderNameTransDic.ContainsKey(gb.transform))
 		{
-			int index2 = this.m_leaderNameTransDic[gb.transform];
+			int leaderIndex = this.m_leaderNameTransDic[gb.transform];
 			// The leader rid is cast to int here.
-			CGuildWarSys.Instance.ViewPlayer(gb.transform, ((Component)this.m_scrollView.getDraggableCamera()).transform, (int)this.m_PKWarAllResLast.result[index2].leader.rid, this.m_PKWarAllResLast.result[index2].leader.name, this.m_PKWarAllResLast.result[index2].leader.lev);
+			CGuildWarSys.Instance.ViewPlayer(gb.transform, this.m_scrollView.getDraggableCamera().transform, (int)this.m_PKWarAllResLast.result[leaderIndex].leader.rid, this.m_PKWarAllResLast.result[leaderIndex].leader.name, this.m_PKWarAllResLast.result[leaderIndex].leader.lev);
 			return;
 		}
-		string name = gb.name;
-		if (name == "closeBtn")
+		string widgetName = gb.name;
+		if (widgetName == "closeBtn")
 		{
 			this.InitWindow(false, 0);
 			return;
 		}
-		if (!(name == "btn_lastweek"))
+		if (!(widgetName == "btn_lastweek"))
 		{
 			return;
 		}
