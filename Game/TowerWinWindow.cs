@@ -363,8 +363,8 @@ public class TowerWinWindow : WindowRoot
 			Transform labelTrans = null;
 			Transform levelTrans = null;
 
-			string label1 = TextData.GetText(170009); // "通过第"
-			string label2 = TextData.GetText(170010); // "奖励不显示"
+			string passText = TextData.GetText(170009); // "通过第"
+			string noRewardText = TextData.GetText(170010); // "奖励不显示"
 
 			// 连续跳层（转接动画）
 			while (m_skipLevel-- > 0)
@@ -375,7 +375,7 @@ public class TowerWinWindow : WindowRoot
 				SetActive(m_btnTrans, false);
 
 				RefreshSkip_(ref dropTrans, ref nodropTrans, ref labelTrans, ref levelTrans);
-				SetLabel(labelTrans, label1);
+				SetLabel(labelTrans, passText);
 
 				SoundManager.instance.PlaySounds(EnumFightCommonSounds.UI_xiayiceng);
 
@@ -394,7 +394,7 @@ public class TowerWinWindow : WindowRoot
 
 				SetActive(m_skipTrans, true);
 				RefreshSkip_(ref dropTrans, ref nodropTrans, ref labelTrans, ref levelTrans);
-				SetLabel(labelTrans, label2);
+				SetLabel(labelTrans, noRewardText);
 				SetLabel(levelTrans, m_curLevel);
 
 				SoundManager.instance.PlaySounds(EnumFightCommonSounds.UI_xiayiceng);
