@@ -280,9 +280,9 @@ public class CTagMatchSys : ISystem
 
                 foreach (var item in msg.cards)
                 {
-                    CMatchCardRecord record = m_matchCardInfo.Find(delegate(CTagMatchSys.CMatchCardRecord item1)
+                    CMatchCardRecord record = m_matchCardInfo.Find(delegate(CTagMatchSys.CMatchCardRecord cardRecord)
                     {
-                        return item1.m_cardID == item.id;
+                        return cardRecord.m_cardID == item.id;
                     });
 
                     if (record != null)
@@ -301,9 +301,9 @@ public class CTagMatchSys : ISystem
 
                 foreach (var item in msg.cards)
                 {
-                    CMatchCardRecord record = m_matchCardInfo.Find(delegate(CTagMatchSys.CMatchCardRecord item1)
+                    CMatchCardRecord record = m_matchCardInfo.Find(delegate(CTagMatchSys.CMatchCardRecord cardRecord)
                     {
-                        return item1.m_cardID == item.id;
+                        return cardRecord.m_cardID == item.id;
                     });
 
                     if (record != null)
