@@ -133,12 +133,12 @@ public class HandleActPopWindow : WindowRoot
         // must be non-zero.
         if (tempItem.m_actID!=0&&tempItem.m_sysID==0)
         {
-            LuaSystemRoot luaSysytem1 = GameRoot.Instance.GetLuaSystem("ActivityData");
-            if (luaSysytem1 == null)
+            LuaSystemRoot luaSystem = GameRoot.Instance.GetLuaSystem("ActivityData");
+            if (luaSystem == null)
             {
                 return;
             }
-            luaSysytem1.CallLuaFunc("openActWindowByID", tempItem.m_actID);
+            luaSystem.CallLuaFunc("openActWindowByID", tempItem.m_actID);
         }
         else if (tempItem.m_sysID != 0 && tempItem.m_actID == 0)
         {
@@ -154,12 +154,12 @@ public class HandleActPopWindow : WindowRoot
                 ShowTips(TextData.GetText(8190, tempData.ConditionLevel.ToString(), tempData.Function));
                 return;
             }
-            LuaSystemRoot luaSysytem1 = GameRoot.Instance.GetLuaSystem("tortadorLuaTool");
-            if (luaSysytem1 == null)
+            LuaSystemRoot luaSystem = GameRoot.Instance.GetLuaSystem("tortadorLuaTool");
+            if (luaSystem == null)
             {
                 return;
             }
-            luaSysytem1.CallLuaFunc("OpenSysWindowByID", tempItem.m_sysID);
+            luaSystem.CallLuaFunc("OpenSysWindowByID", tempItem.m_sysID);
         }
         else
         {
