@@ -439,11 +439,11 @@ public class PSkillSys : ISystem
                 foreach (var ii in val)
                 {
                     ResComboID ci = (ResComboID)ii;
-                    ResCombo c2 = rs.GetEntry<ResComBoList>(ci) as ResCombo;
-                    if (c2.SkillID < find_skill_id || find_skill_id == 0)
+                    ResCombo comboEntry = rs.GetEntry<ResComBoList>(ci) as ResCombo;
+                    if (comboEntry.SkillID < find_skill_id || find_skill_id == 0)
                     {
-                        find_skill_id = c2.SkillID;
-                        combo = c2;
+                        find_skill_id = comboEntry.SkillID;
+                        combo = comboEntry;
                         // For QTE and dodge the break comes at the first new minimum, before
                         // skill_list is checked. Their level is then taken from player level in
                         // AddSkill, not from server data.
@@ -454,7 +454,7 @@ public class PSkillSys : ISystem
                     // An empty or null skill_list takes the first combo entry at level 1.
                     if (skill_list == null || skill_list.Count <= 0) /// 离线时的新手教学的兵器动态展示
                     {
-                        combo = c2;
+                        combo = comboEntry;
                         skill_level = 1;
                         skill_adv = 0;
                         isfound = true;
@@ -463,9 +463,9 @@ public class PSkillSys : ISystem
                     else
                         foreach (SkillInfo s in skill_list)
                         {
-                            if (s.id == c2.SkillID)
+                            if (s.id == comboEntry.SkillID)
                             {
-                                combo = c2;
+                                combo = comboEntry;
                                 skill_level = s.lev;
                                 skill_adv = s.adv;
                                 isfound = true;
