@@ -675,11 +675,11 @@ public class HandleGuildWarBattleWaitWindow : GuildWarWaitRoot
         var currentshowInfo = m_fightRecordList[index];
         if (currentshowInfo.m_report != null)
         {
-            var title1 = GetTrans(trans, "item1");
-            var title2 = GetTrans(trans, "item2");
+            var redTeamTrans = GetTrans(trans, "item1");
+            var blackTeamTrans = GetTrans(trans, "item2");
 
-            SetOneTeamPara(title1, currentshowInfo.m_report.red_name, currentshowInfo.m_report.red_rid, currentshowInfo.m_report.winner, currentshowInfo.m_report.fight_score, currentshowInfo.m_report.red_job);
-            SetOneTeamPara(title2, currentshowInfo.m_report.black_name, currentshowInfo.m_report.black_rid, currentshowInfo.m_report.winner, currentshowInfo.m_report.fight_score, currentshowInfo.m_report.black_job);
+            SetOneTeamPara(redTeamTrans, currentshowInfo.m_report.red_name, currentshowInfo.m_report.red_rid, currentshowInfo.m_report.winner, currentshowInfo.m_report.fight_score, currentshowInfo.m_report.red_job);
+            SetOneTeamPara(blackTeamTrans, currentshowInfo.m_report.black_name, currentshowInfo.m_report.black_rid, currentshowInfo.m_report.winner, currentshowInfo.m_report.fight_score, currentshowInfo.m_report.black_job);
             
             // Report time is Unix seconds. It is turned into a local time of day, counted in
             // seconds, so the label shows only the clock time. For example, 3661 with a zero local
