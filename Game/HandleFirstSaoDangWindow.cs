@@ -360,8 +360,7 @@ public class HandleFirstSaoDangWindow : WindowRoot
         CNetSys.Instance.SendNetMsg(CS_CMD.CS_LOGIC_CMD_FISH_SWEEP, cSPackageBody, new NetMsgCallBack(delegate (SCPackage msg_1)
         {
             SceneManager.Instance.FishIDS = msg_1.body.fishSweepRsp.fishIDs;
-            CSPackageBody cSPackageBody2 = new CSPackageBody();
-            WindowRoot.SendNetRequest(CS_CMD.CS_LOGIC_CMD_FISH_SWEEPDATA, cSPackageBody2, new NetMsgCallBack(delegate (SCPackage msg_2)
+            WindowRoot.SendNetRequest(CS_CMD.CS_LOGIC_CMD_FISH_SWEEPDATA, new CSPackageBody(), new NetMsgCallBack(delegate (SCPackage msg_2)
             {
                 EventSys.Instance.AddEvent(EEventType.FishWindowEvent, 1, null);
                 return;
@@ -382,24 +381,23 @@ public class HandleFirstSaoDangWindow : WindowRoot
     {
         m_bUseCoupou = false;
         string atlasName = "";
-        int num = 0;
-        ResItem resItem = ResourceSys.Instance.GetEntry<ResItemsList>(100030) as ResItem;
-        if (resItem != null)
+        int costNum = 0;
+        ResItem diamondItem = ResourceSys.Instance.GetEntry<ResItemsList>(100030) as ResItem;
+        if (diamondItem != null)
         {
-            atlasName = resItem.icon1;
+            atlasName = diamondItem.icon1;
         }
-        num = diamondNeedNum;
+        costNum = diamondNeedNum;
         // Assumes GetItemByID returns an item for the coupon ID, since num is read from it with no
         // null check.
-        int num2 = PackSys.CreateInstance().GetItemByID(coupouId).num;
-        if (num2 > 0)
+        if (PackSys.CreateInstance().GetItemByID(coupouId).num > 0)
         {
-            ResItem resItem2 = ResourceSys.Instance.GetEntry<ResItemsList>(coupouId) as ResItem;
-            if (resItem2 != null)
+            ResItem couponItem = ResourceSys.Instance.GetEntry<ResItemsList>(coupouId) as ResItem;
+            if (couponItem != null)
             {
-                atlasName = resItem2.icon1;
+                atlasName = couponItem.icon1;
             }
-            num = 1;
+            costNum = 1;
             m_bUseCoupou = true;
         }
 
@@ -407,7 +405,7 @@ public class HandleFirstSaoDangWindow : WindowRoot
         base.SetLabel(base.GetTrans(costRootTrans, "saodang_cost"), TortaDorTools.AssembleStr(new object[]
         {
             "x",
-            num
+            costNum
             }));
     }
 
