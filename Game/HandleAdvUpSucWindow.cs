@@ -48,68 +48,68 @@ public class HandleAdvUpSucWindow : WindowRoot
     {
         // x is used as the quality tier and y as the "+N" step within it; y == 0 means no suffix
         // and no badge.
-        Vector2 qualityByAdvLevel = WindowRoot.GetQualityByAdvLevel(this.m_currentCard.m_advLevel - 1);
-        string name = this.m_currentCard.m_name + ((qualityByAdvLevel.y == 0f) ? "" : (" +" + qualityByAdvLevel.y));
+        Vector2 prevQuality = WindowRoot.GetQualityByAdvLevel(this.m_currentCard.m_advLevel - 1);
+        string cardName = this.m_currentCard.m_name + ((prevQuality.y == 0f) ? "" : (" +" + prevQuality.y));
         this.LoadIcon(base.GetTrans(base.GetTrans("IconIcon"), "EquipOne"), this.m_currentCard.m_icon);
         this.SetQulity(base.GetTrans(base.GetTrans("IconIcon"), "square"), this.m_currentCard.m_advLevel - 1);
         this.SetLabel(base.GetTrans(base.GetTrans("IconIcon"), "starLv"), GetCardStar(this.m_currentCard.m_starLevel));
-        this.SetLabel(base.GetTrans(base.GetTrans("IconIcon"), "name"), name);
-        Transform transform = base.GetTrans(base.GetTrans("IconIcon"), "plus");
+        this.SetLabel(base.GetTrans(base.GetTrans("IconIcon"), "name"), cardName);
+        Transform plusTrans = base.GetTrans(base.GetTrans("IconIcon"), "plus");
         // The plus badge only shows from quality tier 4 up and when a step exists; otherwise an
         // existing badge is hidden rather than destroyed, so a reopened window can reuse it.
-        if (qualityByAdvLevel.y != 0f && qualityByAdvLevel.x >= 4f)
+        if (prevQuality.y != 0f && prevQuality.x >= 4f)
         {
-            UISprite uISprite = null;
+            UISprite plusSprite = null;
             // The badge object is created lazily the first time it is needed, copying atlas and
             // size from the icon sprite.
-            if (transform == null)
+            if (plusTrans == null)
             {
-                UISprite component = base.GetTrans(base.GetTrans("IconIcon"), "EquipOne").GetComponent<UISprite>();
-                uISprite = this.CreateSprite("plus", base.GetTrans(base.GetTrans("IconIcon"), "EquipOne"), component);
+                UISprite iconSprite = base.GetTrans(base.GetTrans("IconIcon"), "EquipOne").GetComponent<UISprite>();
+                plusSprite = this.CreateSprite("plus", base.GetTrans(base.GetTrans("IconIcon"), "EquipOne"), iconSprite);
             }
             else
             {
-                uISprite = transform.GetComponent<UISprite>();
-                transform.gameObject.SetActive(true);
+                plusSprite = plusTrans.GetComponent<UISprite>();
+                plusTrans.gameObject.SetActive(true);
             }
             // Steps above 5 map to an empty sprite name, leaving the badge blank.
-            uISprite.spriteName = this.GetPlusIcon((int)qualityByAdvLevel.y);
+            plusSprite.spriteName = this.GetPlusIcon((int)prevQuality.y);
         }
         else
         {
-            if (transform != null)
+            if (plusTrans != null)
             {
-                transform.gameObject.SetActive(false);
+                plusTrans.gameObject.SetActive(false);
             }
         }
-        Vector2 qualityByAdvLevel2 = WindowRoot.GetQualityByAdvLevel(this.m_currentCard.m_advLevel);
-        name = this.m_currentCard.m_name + ((qualityByAdvLevel2.y == 0f) ? "" : (" +" + qualityByAdvLevel2.y));
+        Vector2 curQuality = WindowRoot.GetQualityByAdvLevel(this.m_currentCard.m_advLevel);
+        cardName = this.m_currentCard.m_name + ((curQuality.y == 0f) ? "" : (" +" + curQuality.y));
         this.LoadIcon(base.GetTrans(base.GetTrans("upIcon"), "EquipOne"), this.m_currentCard.m_icon);
         this.SetQulity(base.GetTrans(base.GetTrans("upIcon"), "square"), this.m_currentCard.m_advLevel);
         this.SetLabel(base.GetTrans(base.GetTrans("upIcon"), "starLv"), GetCardStar(this.m_currentCard.m_starLevel));
-        this.SetLabel(base.GetTrans(base.GetTrans("upIcon"), "name"), name);
+        this.SetLabel(base.GetTrans(base.GetTrans("upIcon"), "name"), cardName);
         // Same layout as the "before" icon, but for the current advance level.
-        transform = base.GetTrans(base.GetTrans("upIcon"), "plus");
-        if (qualityByAdvLevel2.y != 0f && qualityByAdvLevel2.x >= 4f)
+        plusTrans = base.GetTrans(base.GetTrans("upIcon"), "plus");
+        if (curQuality.y != 0f && curQuality.x >= 4f)
         {
-            UISprite uISprite2 = null;
-            if (transform == null)
+            UISprite plusSprite = null;
+            if (plusTrans == null)
             {
-                UISprite component2 = base.GetTrans(base.GetTrans("upIcon"), "EquipOne").GetComponent<UISprite>();
-                uISprite2 = this.CreateSprite("plus", base.GetTrans(base.GetTrans("upIcon"), "EquipOne"), component2);
+                UISprite iconSprite = base.GetTrans(base.GetTrans("upIcon"), "EquipOne").GetComponent<UISprite>();
+                plusSprite = this.CreateSprite("plus", base.GetTrans(base.GetTrans("upIcon"), "EquipOne"), iconSprite);
             }
             else
             {
-                uISprite2 = transform.GetComponent<UISprite>();
-                transform.gameObject.SetActive(true);
+                plusSprite = plusTrans.GetComponent<UISprite>();
+                plusTrans.gameObject.SetActive(true);
             }
-            uISprite2.spriteName = this.GetPlusIcon((int)qualityByAdvLevel2.y);
+            plusSprite.spriteName = this.GetPlusIcon((int)curQuality.y);
         }
         else
         {
-            if (transform != null)
+            if (plusTrans != null)
             {
-                transform.gameObject.SetActive(false);
+                plusTrans.gameObject.SetActive(false);
             }
         }
     }
