@@ -102,21 +102,21 @@ public class YunBiaoRecordMyWindow : WindowRoot
 
 
         List<CSItem> itemListShow = new List<CSItem>();
-        CSItem value = null;
+        CSItem shownItem = null;
         for (int i = 0; i < record.items.Count; i++)
         {
-            value = new CSItem();
-            value.id = record.items[i].id;
-            value.num = record.items[i].num;
-            itemListShow.Add(value);
+            shownItem = new CSItem();
+            shownItem.id = record.items[i].id;
+            shownItem.num = record.items[i].num;
+            itemListShow.Add(shownItem);
         }
         // A nonzero extraShowID adds a display-only slot with a count of 1, after the real items.
         if(record.extraShowID != 0)
         {
-            value = new CSItem();
-            value.id = record.extraShowID;
-            value.num = 1;
-            itemListShow.Add(value);
+            shownItem = new CSItem();
+            shownItem.id = record.extraShowID;
+            shownItem.num = 1;
+            itemListShow.Add(shownItem);
         }
         // Slots here are named item1 to item4, so i + 1 is used. Only four entries are shown, and
         // extra items are dropped.
