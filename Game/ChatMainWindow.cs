@@ -1448,8 +1448,8 @@ public class ChatMainWindow : WindowRoot
         // gives 11.
         if (item.m_type == 2)
         {
-            int num = 10 + item.voice_time + item.voice_time / 2;
-            for (int i = 0; i < num; i++)
+            int padCount = 10 + item.voice_time + item.voice_time / 2;
+            for (int i = 0; i < padCount; i++)
             {
                 bodyText = TortaDorTools.AssembleStr(new object[]
                 {
@@ -1709,7 +1709,7 @@ public class ChatMainWindow : WindowRoot
     {
         trans.parent = base.GetTrans(this.m_rootTrans, "scroll_view_root");
         trans.localScale = Vector3.one;
-        Vector3 zero = Vector3.zero;
+        Vector3 itemPos = Vector3.zero;
         if (lastRowNum == 0)
         {
             this.m_lastItemPos = this.m_startPos;
@@ -1730,8 +1730,8 @@ public class ChatMainWindow : WindowRoot
         {
             this.m_lastItemPos.y = this.m_lastItemPos.y - this.m_infoScrollViewScale1.y * (float)lastRowNum;
         }
-        zero.y = this.m_lastItemPos.y;
-        trans.localPosition = zero;
+        itemPos.y = this.m_lastItemPos.y;
+        trans.localPosition = itemPos;
         NGUITools.SetActive(trans.gameObject, true);
     }
     
@@ -2136,7 +2136,7 @@ public class ChatMainWindow : WindowRoot
     {
         trans.parent = this.private_scroll_item_trans;
         trans.localScale = Vector3.one;
-        Vector3 zero = Vector3.zero;
+        Vector3 itemPos = Vector3.zero;
         if (lastRowNum == 0)
         {
             this.m_private_item_lastPost = this.m_private_startPos;
@@ -2156,8 +2156,8 @@ public class ChatMainWindow : WindowRoot
                 this.m_private_item_lastPost.y = this.m_private_item_lastPost.y - this.m_infoScrollViewScale3.y;
             }
         }
-        zero.y = this.m_private_item_lastPost.y;
-        trans.localPosition = zero;
+        itemPos.y = this.m_private_item_lastPost.y;
+        trans.localPosition = itemPos;
         NGUITools.SetActive(trans.gameObject, true);
     }
     
