@@ -1264,10 +1264,10 @@ public class HandleToolTipsWindow : WindowRoot
 
     public Vector2 GettBgScale(Transform bgTrans, Transform widgetRoot, Vector4 board)
     {
-        UIWidget component = bgTrans.GetComponent<UIWidget>();
+        UIWidget bgWidget = bgTrans.GetComponent<UIWidget>();
         // If the background has no UIWidget, the result is a zero size, and the caller would then
         // set the panel height to 0.
-        if (component == null)
+        if (bgWidget == null)
         {
             return Vector2.zero;
         }
