@@ -4,7 +4,7 @@ using tortador;
 
 /// <summary>
 /// The battle window's fields that the other parts of the class share, and the callbacks they
-/// cache (cnk, cnl).
+/// cache (s_quitOkCallBack, s_pauseRspCallBack).
 /// </summary>
 public partial class HandlePlayWindow : WindowRoot
 {
@@ -124,14 +124,14 @@ public partial class HandlePlayWindow : WindowRoot
     float m_startPlayTime;
     UIEventListener.VoidDelegate m_playerMonsterHPListener;
 
-    static HandleErrorWindow.CallBack cnk;
-    static NetMsgCallBack cnl;
+    static HandleErrorWindow.CallBack s_quitOkCallBack;
+    static NetMsgCallBack s_pauseRspCallBack;
 
 
     /// <summary>
     /// OK on the quit box: leaves the level the way the pause window does.
     /// </summary>
-    static void cqz(object p1, object p2)
+    static void OnQuitOk(object p1, object p2)
     {
         EventSys.Instance.AddEventNow(EEventType.UI_Msg_ExitGame);
     }
@@ -139,7 +139,7 @@ public partial class HandlePlayWindow : WindowRoot
     /// <summary>
     /// Reply to the pause request: the server only acknowledges it.
     /// </summary>
-    static void crb(SCPackage msg)
+    static void OnPauseRsp(SCPackage msg)
     {
     }
 
