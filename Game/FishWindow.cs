@@ -1232,7 +1232,7 @@ public class FishWindow : WindowRoot
 		
 	}
 
-	private void cea(SCPackage msg){
+	private void OnFishDataRsp(SCPackage msg){
 		InitWindwoByState (0);
 	}
 	
@@ -1595,10 +1595,10 @@ public class FishWindow : WindowRoot
 
 	private IEnumerator<WaitForSeconds> DelayInit()
 	{
-		// Waits 2 s after claiming, then refetches fish data and rebuilds the main view in cea.
+		// Waits 2 s after claiming, then refetches fish data and rebuilds the main view in OnFishDataRsp.
 		yield return new WaitForSeconds(2.0f);
 		CSPackageBody msg = new CSPackageBody();
-		WindowRoot.SendNetRequest(CS_CMD.CS_LOGIC_CMD_FISH_DATA,msg,cea);
+		WindowRoot.SendNetRequest(CS_CMD.CS_LOGIC_CMD_FISH_DATA,msg,OnFishDataRsp);
 	}
 
 	private void DealWindowEvent(int eventType)
