@@ -54,7 +54,7 @@ public class FuncMsgMgr
 
 	public static void SendFuncMsg(FuncMsgEnum msg_type, params object[] param)
 	{
-		// The world-chat invite is refused while the cooldown is running; exf restarts it on
+		// The world-chat invite is refused while the cooldown is running; OnChatWorldRsp restarts it on
 		// reply.
 		if(CTeamFuBenSys.Instance.WorldInviteColdTime > 0)
 		{
@@ -79,7 +79,7 @@ public class FuncMsgMgr
 		req.voice_time = 0;
 		req.voice_length = 0;
 		msg.chatWorld = req;
-		WindowRoot.SendNetRequest(CS_CMD.CS_LOGIC_CMD_CHAT_REQ, msg, exf, null, true, false, true);
+		WindowRoot.SendNetRequest(CS_CMD.CS_LOGIC_CMD_CHAT_REQ, msg, OnChatWorldRsp, null, true, false, true);
 	}
 
 	#region (private functions)
@@ -105,7 +105,7 @@ public class FuncMsgMgr
 	/// Reply callback for the chat send: shows the success tip and starts the world-invite
 	/// cooldown.
 	/// </summary>
-	static void exf(SCPackage msg)
+	static void OnChatWorldRsp(SCPackage msg)
 	{
 		WindowRoot.ShowTips(TextData.GetText(5131));
 		CTeamFuBenSys.Instance.WorldInviteColdTime = (int)ConstantsData.GetValue(250015);
