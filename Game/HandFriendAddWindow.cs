@@ -22,8 +22,8 @@ public class HandFriendAddWindow : WindowRoot
     private bool m_HasRequired;
     private TortaDorButtonGroup m_buttonGroup;
     private string maxTemp = "";
-    private static NetMsgCallBack cfm;
-    private static NetMsgCallBack cfn;
+    private static NetMsgCallBack m_friendsAddRspCallBack;
+    private static NetMsgCallBack m_friendsSearchRspCallBack;
 
 
     public static void AddFriends(long id)
@@ -41,14 +41,14 @@ public class HandFriendAddWindow : WindowRoot
         CSPackageBody body = cSPackage;
         // The callback is cached in a static field, so it is built once and reused by every later
         // AddFriends call. It must not capture per-call or per-instance state.
-        if (cfm == null) {
-            cfm = delegate (SCPackage msg) {
+        if (m_friendsAddRspCallBack == null) {
+            m_friendsAddRspCallBack = delegate (SCPackage msg) {
                 if (msg.head.errno == (ushort)0) {
                     WindowRoot.ShowTips(TextData.GetText(4116));
                 }
             };
         }
-        gameSystem.SendNetMsg(cmd, body, cfm, null, true, true, null, true, false, null);
+        gameSystem.SendNetMsg(cmd, body, m_friendsAddRspCallBack, null, true, true, null, true, false, null);
     }
 
     public override void InitWindow(bool open = true, int state = 0)
@@ -283,8 +283,8 @@ public class HandFriendAddWindow : WindowRoot
         // The search success callback is static and created on first use. It only touches static
         // windows and tips, never this instance, so reusing it across window instances stays
         // valid.
-        if (cfn == null) {
-            cfn = delegate (SCPackage msg) {
+        if (m_friendsSearchRspCallBack == null) {
+            m_friendsSearchRspCallBack = delegate (SCPackage msg) {
                 // A search counts as a success only when there is no error code and at least one
                 // result. Any other reply shows the not-found tip and closes the secondary window.
                 if (msg.head.errno == (ushort)0 && msg.body.friendsSearch.result.Count > 0) {
@@ -305,7 +305,7 @@ public class HandFriendAddWindow : WindowRoot
             this.m_cmdInput.value = "";
             TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.friend_sec_ui_window, false, 0, "");
         };
-        gameSystem.SendNetMsg(cmd, body, cfn, true, failSpecialCall, false, false, null, false, false, null);
+        gameSystem.SendNetMsg(cmd, body, m_friendsSearchRspCallBack, true, failSpecialCall, false, false, null, false, false, null);
     }
 
     private void AddAllInvite()
