@@ -1697,7 +1697,7 @@ public class HandleLevelEndWindow : WindowRoot
         callBack.Invoke();
     }
 
-    static NetMsgFailCallBack clo = null;
+    static NetMsgFailCallBack m_reviveFailCallBack = null;
 
     void sendReviveReq()
     {
@@ -1757,12 +1757,12 @@ public class HandleLevelEndWindow : WindowRoot
             }
         };
         // One shared static failure callback serves every revive request.
-        if (clo == null)
+        if (m_reviveFailCallBack == null)
         {
-            clo = new NetMsgFailCallBack(OnShopBuyCost);
+            m_reviveFailCallBack = new NetMsgFailCallBack(OnShopBuyCost);
         }
         //send operator
-        SendNetRequest(cmd, null, sucCallBack, clo, false, false, true);
+        SendNetRequest(cmd, null, sucCallBack, m_reviveFailCallBack, false, false, true);
     }
 
     static void OnShopBuyCost()
