@@ -2273,10 +2273,10 @@ public class CChatSys : ISystem
 				WindowRoot.ShowTips(79012);
 			} else {
 				HandleErrorWindow.m_contentID = 79013;
-				HandleErrorWindow.CallBack ewl = (object o1,object o2)=>{
+				HandleErrorWindow.CallBack openUrlCallBack = (object o1,object o2)=>{
 					Application.OpenURL(TortadorVersion.Instance.GetPackageURL());
 				};
-				HandleErrorWindow.m_okCallBack = ewl;
+				HandleErrorWindow.m_okCallBack = openUrlCallBack;
 				TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.error_ui_window,true,108);
 			}
 			return;
