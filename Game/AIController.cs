@@ -103,10 +103,6 @@ public class AIController : FightLogic
     protected EventSys eventMgr;
     protected float m_currentRandomBeginTime;
     protected float m_currentMoveDuration = 3f;
-    // 子类里的旧名: 目标, 本段移动开始时间, 本段移动时长
-    protected Creature gsd { get { return m_targetCreature; } set { m_targetCreature = value; } }
-    protected float gse { get { return m_currentRandomBeginTime; } set { m_currentRandomBeginTime = value; } }
-    protected float gsf { get { return m_currentMoveDuration; } set { m_currentMoveDuration = value; } }
     #endregion
 
     #region Getter and Setter

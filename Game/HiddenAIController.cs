@@ -53,7 +53,7 @@ public class HiddenAIController : AIController
             {
                 ChangeAIState(AI_State.AS_StandBy);
             }
-            else if (GameRoot.m_gameTime - gse >= gsf)
+            else if (GameRoot.m_gameTime - m_currentRandomBeginTime >= m_currentMoveDuration)
             {
                 ChangeAIState(AI_State.AS_AttackHero);
                 ChangeMoveDirection(false);
@@ -76,9 +76,9 @@ public class HiddenAIController : AIController
             if (m_currentAiState != AI_State.AS_FollowHero)
             {
                 m_currentAiState = AI_State.AS_MoveToPosition;
-                gse = GameRoot.m_gameTime;
+                m_currentRandomBeginTime = GameRoot.m_gameTime;
                 // Integer Range, so the duration is 3, 4 or 5 seconds.
-                gsf = UnityEngine.Random.Range(3, 6);
+                m_currentMoveDuration = UnityEngine.Random.Range(3, 6);
                 ChangeMoveDirection(true);
             }
         }

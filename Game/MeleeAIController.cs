@@ -41,7 +41,7 @@ public class MeleeAIController : AIController
         base.HandleMoveToPos();
         if (!m_isFindWayOwn)
         {
-            if (GameRoot.m_gameTime - gse >= gsf)
+            if (GameRoot.m_gameTime - m_currentRandomBeginTime >= m_currentMoveDuration)
             {
                 // At each timer expiry there is a 3 in 10 chance, once it has attacked at least
                 // once, to attack if in range or else pause for half a second.
@@ -57,7 +57,7 @@ public class MeleeAIController : AIController
                         ChangeAIState(AI_State.AS_StandBy);
                     }
                 }
-                gse = GameRoot.m_gameTime;
+                m_currentRandomBeginTime = GameRoot.m_gameTime;
             }
             else
             {
@@ -141,7 +141,7 @@ public class MeleeAIController : AIController
                     // Touching the player makes that player the new target.
                     m_targetGB = hitTrans.gameObject;
                     m_targetTrans = m_targetGB.transform;
-                    gsd = m_targetGB.GetComponent<Creature>();
+                    m_targetCreature = m_targetGB.GetComponent<Creature>();
                 }
 
                 float distance2 = GetDistance(m_currentTrans.position, m_targetTrans.position, 0f);

@@ -48,13 +48,13 @@ public class PVPCardAIController : CardAIController
 			
 			m_targetGB = m_castTarget = CAutoFocusTarget.m_monsterTarget.GetTargetList()[0];
 
-			gsd = m_castTargetCreature = m_castTarget.GetComponent<Creature>();
+			m_targetCreature = m_castTargetCreature = m_castTarget.GetComponent<Creature>();
 
 			m_targetTrans = m_targetGB.transform;
 		} else if (CAutoFocusTarget.m_playerTarget.GetTargetList().Count > 0) {
 			m_targetGB = m_castTarget = CAutoFocusTarget.m_playerTarget.GetTargetList()[0];
 
-			gsd = m_castTargetCreature = m_castTarget.GetComponent<Creature>();
+			m_targetCreature = m_castTargetCreature = m_castTarget.GetComponent<Creature>();
 
 			m_targetTrans = m_targetGB.transform;
 		}

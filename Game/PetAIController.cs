@@ -206,7 +206,7 @@ public class PetAIController : AIController
 
 		if (m_currentAiState == AI_State.AS_FollowHero) {
 			//英雄状态进入指令等待英雄进入下一个指令再行动;
-			if (gsd.CreatureState == Creature.CreatureGameState.CGS_Strop) {
+			if (m_targetCreature.CreatureState == Creature.CreatureGameState.CGS_Strop) {
 				m_standByToRandomTime = RANDOM_ANIMAL_TIME;
 				ChangeAIState(AI_State.AS_StandBy);
 				if (m_navMeshAgent != null) {
@@ -228,7 +228,7 @@ public class PetAIController : AIController
 		{
 			// Any state except FollowHero switches to following once the pet is farther than
 			// followDistance, unless the hero is in CGS_Strop.
-			if (distance > m_followDistance && gsd.CreatureState != Creature.CreatureGameState.CGS_Strop) {
+			if (distance > m_followDistance && m_targetCreature.CreatureState != Creature.CreatureGameState.CGS_Strop) {
 				ChangeAIState(AI_State.AS_FollowHero);
 				return;
 			}
@@ -321,7 +321,7 @@ public class PetAIController : AIController
 					// The goal is only refreshed while the hero is moving and still beyond the
 					// stop radius, so the path is not rebuilt every frame near the hero.
 					if (distance > m_followDistance * m_minFollowDiff 
-							&& gsd.CreatureState == Creature.CreatureGameState.CGS_Move) {
+							&& m_targetCreature.CreatureState == Creature.CreatureGameState.CGS_Move) {
 						m_targetPos = m_targetTrans.position;
 						
 						m_currentTrans.LookAt(new Vector3(m_targetPos.x, m_targetTrans.position.y, m_targetPos.z));
@@ -389,12 +389,12 @@ public class PetAIController : AIController
 	void UpdateTargetGB()
 	{
 		// This takes the target set by InitTarget and clears it, so the swap happens once. It also
-		// sets gsd, which SetAIState reads.
+		// sets m_targetCreature, which SetAIState reads.
 		if(m_castTarget != null)
 		{
 			m_targetGB = m_castTarget;
 			m_targetTrans = m_targetGB.transform;
-			gsd = m_targetTrans.GetComponent<Creature>();
+			m_targetCreature = m_targetTrans.GetComponent<Creature>();
 			m_castTarget = null;
 		}
 	}

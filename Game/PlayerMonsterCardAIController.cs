@@ -48,7 +48,7 @@ public class PlayerMonsterCardAIController : CardAIController {
 			if(CAutoFocusTarget.m_monsterTarget.GetTargetList().Count > 0)
 			{
 				m_targetGB = m_castTarget = CAutoFocusTarget.m_monsterTarget.GetTargetList()[0];
-				gsd = m_castTargetCreature = m_castTarget.GetComponent<Creature>();
+				m_targetCreature = m_castTargetCreature = m_castTarget.GetComponent<Creature>();
 				m_targetTrans = m_targetGB.transform;
 			}
 		}
@@ -57,7 +57,7 @@ public class PlayerMonsterCardAIController : CardAIController {
 			if(CAutoFocusTarget.m_playerTarget.GetTargetList().Count > 0)
 			{
 				m_targetGB = m_castTarget = CAutoFocusTarget.m_playerTarget.GetTargetList()[0];
-				gsd = m_castTargetCreature = m_castTarget.GetComponent<Creature>();
+				m_targetCreature = m_castTargetCreature = m_castTarget.GetComponent<Creature>();
 				m_targetTrans = m_targetGB.transform;
 			}
 		}

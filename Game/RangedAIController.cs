@@ -101,9 +101,9 @@ public class RangedAIController : AIController {
 		base.HandleMoveToPos ();
 		if(!m_isFindWayOwn)
 		{
-			if(GameRoot.m_gameTime - gse >= gsf)
+			if(GameRoot.m_gameTime - m_currentRandomBeginTime >= m_currentMoveDuration)
 			{
-				// At each gse/gsf interval there is a 30% chance, after at least one attack, to
+				// At the end of each m_currentMoveDuration move there is a 30% chance, after at least one attack, to
 				// attack if in range or else pause 0.5 s.
 				if(UnityEngine.Random.Range(0,10)<3 && m_attackNum >= 1)
 				{
@@ -118,7 +118,7 @@ public class RangedAIController : AIController {
 						ChangeAIState(AI_State.AS_StandBy);
 					}
 				}	
-				gse = GameRoot.m_gameTime;
+				m_currentRandomBeginTime = GameRoot.m_gameTime;
 			}
 			else
 			{
@@ -188,7 +188,7 @@ public class RangedAIController : AIController {
 					// Running into a player makes that player the new target.
 					m_targetGB = hitTrans.gameObject;
 					m_targetTrans = m_targetGB.transform;
-					gsd = m_targetGB.GetComponent<Creature>();
+					m_targetCreature = m_targetGB.GetComponent<Creature>();
 			}
 			float distance  = GetDistance(m_currentTrans.position,m_targetTrans.position,0);
 			if(distance <= m_monsterData.m_maxAttackDistance)
