@@ -180,7 +180,7 @@ public partial class BuyDiamondWindow : WindowRoot
                         // The local bought count is raised only in the reply handler, so the limit
                         // check below and the redraw after it see the new count.
                         PhysicalPower.CreateInstance().AddBuyTime();
-                        awc.AddEvent(EEventType.UI_Msg_RefreshMainUI);
+                        m_eventSystem.AddEvent(EEventType.UI_Msg_RefreshMainUI);
                         // Once the limit is reached, the window switches itself to TYPE_CantBuy,
                         // so the next click on the same button opens the VIP page instead of
                         // buying again.

@@ -56,20 +56,20 @@ public class CDoor : TortaDorMonoBehaviour
 
     void Start() 
     {
-        awc =  GameRoot.GetGameSystem<EventSys>();
-        awc.AddHander(EEventType.UI_Msg_PeerlessBegin, (EEventType eventId, object p1, object p2) =>
+        m_eventSystem =  GameRoot.GetGameSystem<EventSys>();
+        m_eventSystem.AddHander(EEventType.UI_Msg_PeerlessBegin, (EEventType eventId, object p1, object p2) =>
         {
             m_peerlessTime = true;
         });
-        awc.AddHander(EEventType.UI_Msg_PeerlessEnd, (EEventType eventId, object p1, object p2) =>
+        m_eventSystem.AddHander(EEventType.UI_Msg_PeerlessEnd, (EEventType eventId, object p1, object p2) =>
         {
             m_peerlessTime = false;
         });
-        awc.AddHander(EEventType.FriendHelpFightBegin, (EEventType eventId, object p1, object p2) =>
+        m_eventSystem.AddHander(EEventType.FriendHelpFightBegin, (EEventType eventId, object p1, object p2) =>
         {
             m_peerlessTime = true;
         });
-        awc.AddHander(EEventType.FriendHelpFightEnd, (EEventType eventId, object p1, object p2) =>
+        m_eventSystem.AddHander(EEventType.FriendHelpFightEnd, (EEventType eventId, object p1, object p2) =>
         {
             m_peerlessTime = false;
         });
@@ -201,18 +201,18 @@ public class CDoor : TortaDorMonoBehaviour
             {
                 // The last argument differs by case: stage 1 or a door whose level is not 1 sends
                 // 1, and the first door of a later stage sends 0.
-                awc.AddEventNow(EEventType.DragCamera, 0, 1f);
+                m_eventSystem.AddEventNow(EEventType.DragCamera, 0, 1f);
             }
             else
             {
                 //只有开始一关的第一个门才需要移动镜头位置
                 if (m_data.level != 1)
                 {
-                    awc.AddEventNow(EEventType.DragCamera, 0, 1f);
+                    m_eventSystem.AddEventNow(EEventType.DragCamera, 0, 1f);
                 }
                 else
                 {
-                    awc.AddEventNow(EEventType.DragCamera, 0, 0f);
+                    m_eventSystem.AddEventNow(EEventType.DragCamera, 0, 0f);
                 }
             }
         }
@@ -432,7 +432,7 @@ public class CDoor : TortaDorMonoBehaviour
 
                     m_isFirstClearAllMsg = false;
 
-                    awc.AddEventNow(EEventType.ClearAllBatchMonster, m_state.pass, null);
+                    m_eventSystem.AddEventNow(EEventType.ClearAllBatchMonster, m_state.pass, null);
 
                     if (GameTargetManager.CreateInstance().GetBoss().Count > 0)
                     {

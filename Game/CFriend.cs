@@ -19,8 +19,8 @@ public class CFriend : Creature
 
     void Start()
     {
-        awc = GameRoot.GetGameSystem<EventSys>();
-        awc.AddHander(EEventType.GamePause, (EEventType eventId, object p1, object p2) =>
+        m_eventSystem = GameRoot.GetGameSystem<EventSys>();
+        m_eventSystem.AddHander(EEventType.GamePause, (EEventType eventId, object p1, object p2) =>
         {
             HandlePause((bool)p1);
         });

@@ -39,19 +39,19 @@ public class CMonster : Creature
     void Start()
     {
         base.Start();
-        if (awc!=null)
+        if (m_eventSystem!=null)
         {
             if (m_isCallEnemy==true)
             {
-                awc.AddHander(EEventType.UI_Msg_BossNum, delegate(EEventType evenId, object p1, object p2)
+                m_eventSystem.AddHander(EEventType.UI_Msg_BossNum, delegate(EEventType evenId, object p1, object p2)
                 {
                     HandleStopMonsterDurtionTime((int)p1);
                 });
             }
         }
 
-        // This uses awc without the null check above, so awc must be set whenever Start runs.
-        awc.AddHander(EEventType.WorldBossDefStateChange, delegate(EEventType eventId, object p1, object p2)
+        // This uses m_eventSystem without the null check above, so m_eventSystem must be set whenever Start runs.
+        m_eventSystem.AddHander(EEventType.WorldBossDefStateChange, delegate(EEventType eventId, object p1, object p2)
         {
             HandleWorldBossDefChange();
         });
@@ -302,7 +302,7 @@ public class CMonster : Creature
              GameTargetManager.CreateInstance().RemoveBoss(this);
              Debug.Log("remove boss");
          }
-         awc.AddEventNow(EEventType.MonsterCallDeath, m_monsterData.m_ID);
+         m_eventSystem.AddEventNow(EEventType.MonsterCallDeath, m_monsterData.m_ID);
 
          m_isCallEnemy = false;
          this.gameObject.transform.localPosition = Vector3.zero;
@@ -388,9 +388,9 @@ public class CMonster : Creature
             {
                 AddFx("fx_toushiche_baozha", 1.5f, m_currentTrans, Vector3.zero, false);
 
-                awc.AddEventNow(EEventType.CutSceneFlicker);
+                m_eventSystem.AddEventNow(EEventType.CutSceneFlicker);
                 StartCoroutine("WaitfoStonThrow");
-                awc.AddEventNow(EEventType.CutSceneTriggerDoor, 4);
+                m_eventSystem.AddEventNow(EEventType.CutSceneTriggerDoor, 4);
             }
 			else if (this.GetComponent<AIController> () is SealTombStoneAIController)
 			{
@@ -451,7 +451,7 @@ public class CMonster : Creature
         m_animMgr.AnimState = CreatureGameState.CGS_Death;
         if (GameState.m_currentGameType == GameType.TYPE_CutScene && m_monsterData.m_aiType != 8)
         {
-            awc.AddEventNow(EEventType.CutSceneTargetDeath, m_cutSceneBatch, this.gameObject);
+            m_eventSystem.AddEventNow(EEventType.CutSceneTargetDeath, m_cutSceneBatch, this.gameObject);
         }
 
         if (m_rageFX != null)
@@ -462,7 +462,7 @@ public class CMonster : Creature
 
         if (m_isCallEnemy == true)
         {
-            awc.AddEventNow(EEventType.MonsterCallDeath, m_monsterData.m_ID);
+            m_eventSystem.AddEventNow(EEventType.MonsterCallDeath, m_monsterData.m_ID);
         }
 
         base.HandleDieAnimEnd();
@@ -558,7 +558,7 @@ public class CMonster : Creature
             // BossCollapseStart.
             if (m_animMgr.m_currentStateName.Contains("collapse01") && m_animMgr.m_playAnimTime >= asi.length*0.9f)
             {
-                awc.AddEventNow(EEventType.BossCollapseStart);
+                m_eventSystem.AddEventNow(EEventType.BossCollapseStart);
                 m_animMgr.PlayCollapse2();
 
                
@@ -571,7 +571,7 @@ public class CMonster : Creature
 
             if (m_leftCollapseTime <= 0.0f)
             {
-                awc.AddEventNow(EEventType.BossCollapseEnd);
+                m_eventSystem.AddEventNow(EEventType.BossCollapseEnd);
                 m_monsterData.m_currentPABodyValue = m_monsterData.m_maxPABodyValue;
 				this.gameObject.GetComponent<BossAIController>().PlayWakeUpSkill();
             }

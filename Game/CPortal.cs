@@ -77,13 +77,13 @@ public class CPortal : TortaDorMonoBehaviour
 		// called.
 		Close();
 
-		if (awc == null) {
-			awc	= GameRoot.GetGameSystem<EventSys>();
+		if (m_eventSystem == null) {
+			m_eventSystem	= GameRoot.GetGameSystem<EventSys>();
 		}
 
 		// Each call to Init adds another handler; calling it twice opens the portal twice per
 		// matching event.
-		awc.AddHander(EEventType.SceneTrigger, (EEventType eventId,object p1,object p2) => {
+		m_eventSystem.AddHander(EEventType.SceneTrigger, (EEventType eventId,object p1,object p2) => {
 			HandleClearAllBath((int)p1);
 		});
 
@@ -313,8 +313,8 @@ public class CPortal : TortaDorMonoBehaviour
 		}
         
 		AutoAttackSys.instance.SetState (AutoAttackSys.instance.m_stateSearch);
-		awc.AddEvent(EEventType.AutoAttackSearchDoor,false);
-		awc.AddEvent(EEventType.PortalTrigger, m_pass);
+		m_eventSystem.AddEvent(EEventType.AutoAttackSearchDoor,false);
+		m_eventSystem.AddEvent(EEventType.PortalTrigger, m_pass);
 	}
 
 	public bool GetOpenFlag()

@@ -95,7 +95,7 @@ public class CardAIController : AIController
     {
         EventSys.Instance.AddEventNow(EEventType.UI_Msg_UpdatePVPPlayWindowCardDetail, list_index, m_PVPTeamID);
 
-        awc.AddEventNow(EEventType.UI_Msg_HideAddCardCallHeadIconInFight);
+        m_eventSystem.AddEventNow(EEventType.UI_Msg_HideAddCardCallHeadIconInFight);
 
         m_creature.AddFx("fx_fujiangchuxian", 1.0f, m_currentTrans, Vector3.zero);
         m_creature.ClearCurrentBuff();

@@ -179,7 +179,7 @@ public class CombainWindow : WindowRoot
         // Type 22 items do not trigger a weapon window refresh.
         if (m_item.type != 22)
         {
-            awc.AddEvent(EEventType.UI_Msg_RefreshWeaponWindow);
+            m_eventSystem.AddEvent(EEventType.UI_Msg_RefreshWeaponWindow);
         }
         
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.Combain_ui_window, true);

@@ -329,78 +329,78 @@ public class Creature : TortaDorMonoBehaviour
 
         if (EventSys.Instance != null)
         {
-            awc = GameRoot.GetGameSystem<EventSys>();
+            m_eventSystem = GameRoot.GetGameSystem<EventSys>();
         }
         
 
-        if (awc != null)
+        if (m_eventSystem != null)
         {
-            awc.AddHander(EEventType.Pause, delegate(EEventType eventId, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.Pause, delegate(EEventType eventId, object p1, object p2)
             {
                 HandlePause((bool)p1);
             });
 
-            awc.AddHander(EEventType.Prepare_PeerlessTime, delegate(EEventType eventId, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.Prepare_PeerlessTime, delegate(EEventType eventId, object p1, object p2)
             {
                 HandPeerless();
             });
 
-            awc.AddHander(EEventType.Prepare_PeerlessEnd, delegate(EEventType eventId, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.Prepare_PeerlessEnd, delegate(EEventType eventId, object p1, object p2)
             {
                 HandPeerlessEnd();
             });
 
-            awc.AddHander(EEventType.QTEStart, (eventid, p1, p2) =>
+            m_eventSystem.AddHander(EEventType.QTEStart, (eventid, p1, p2) =>
             {
                 HandleQTEStart((Creature)p1);
             });
 
-            awc.AddHander(EEventType.QTEAttacked, delegate(EEventType eventId, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.QTEAttacked, delegate(EEventType eventId, object p1, object p2)
             {
                 HandleQTEAttacked((Creature)p1, (Creature)p2);
             });
 
-            awc.AddHander(EEventType.QTESkillStart, delegate(EEventType eventId, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.QTESkillStart, delegate(EEventType eventId, object p1, object p2)
             {
                 HandleQTESkillStart();
             });
 
-            awc.AddHander(EEventType.Friend_Prepare_PeerlessTime, delegate(EEventType eventId, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.Friend_Prepare_PeerlessTime, delegate(EEventType eventId, object p1, object p2)
             {
                 HandPeerless(true);
             });
 
-            awc.AddHander(EEventType.Friend_Prepare_PeerlessEnd, delegate(EEventType eventId, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.Friend_Prepare_PeerlessEnd, delegate(EEventType eventId, object p1, object p2)
             {
                 HandPeerlessEnd(true);
             });
 
-            awc.AddHander(EEventType.HitBuffEvt, delegate(EEventType eventId, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.HitBuffEvt, delegate(EEventType eventId, object p1, object p2)
             {
                 HandleHitBuffEvt((Creature)p1, (Creature)p2);
             });
 
-            awc.AddHander(EEventType.CriticalBuffEvt, delegate(EEventType eventId, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.CriticalBuffEvt, delegate(EEventType eventId, object p1, object p2)
             {
                 HandleCritBuffEvt((Creature)p1, (Creature)p2);
             });
 
-            awc.AddHander(EEventType.DorgeBuffEvt, delegate(EEventType eventId, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.DorgeBuffEvt, delegate(EEventType eventId, object p1, object p2)
             {
                 HandleDodgeBuffEvt((Creature)p1, (Creature)p2);
             });
 
-            awc.AddHander(EEventType.TimerReachBuffEvt, delegate(EEventType eventId, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.TimerReachBuffEvt, delegate(EEventType eventId, object p1, object p2)
             {
                 HandleTimeReachBuff((Creature)p1);
             });
 
-            awc.AddHander(EEventType.AssistComplete, delegate(EEventType eventId, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.AssistComplete, delegate(EEventType eventId, object p1, object p2)
             {
                 ClearCurrrentBuffList();
             });
 
-            awc.AddHander(EEventType.CallCardBuff, delegate(EEventType eventId, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.CallCardBuff, delegate(EEventType eventId, object p1, object p2)
             {
                 HandleTriggerCallCardBuff((Creature)p1, (int)p2);
             });
@@ -673,7 +673,7 @@ public class Creature : TortaDorMonoBehaviour
                         cameraPath = "shengli";
                     }
 
-                    awc.AddEventNow(EEventType.MoveCamera, cameraPath + weaponSet, false);
+                    m_eventSystem.AddEventNow(EEventType.MoveCamera, cameraPath + weaponSet, false);
                     HandleWeaponAnim(weaponSet);
                     ((AudioSource)SoundManager.instance.GetComponent<AudioSource>()).Stop();
                     SoundManager.instance.PlaySounds(EnumFightCommonSounds.ES_Victory);
@@ -870,14 +870,14 @@ public class Creature : TortaDorMonoBehaviour
         CreatureState = CreatureGameState.CGS_Idle;
         if (this is CPlayer)
         {
-            awc.AddEventNow(EEventType.PlayerInSceneForXJ);
+            m_eventSystem.AddEventNow(EEventType.PlayerInSceneForXJ);
             if (GameState.GetGameType() == GameType.TYPE_GuildWarBattle)
             {
                 return;
             }
             if(GameState.GetGameType() != GameType.TYPE_TeamFuBen && !CPlotSys.Instance.HasCurrentTypeTrigger(CPlotSys.PlotTriggerType.PTT_PlayerInscene))
             {
-                awc.AddEventNow(EEventType.SceneTrigger, 0);
+                m_eventSystem.AddEventNow(EEventType.SceneTrigger, 0);
             }
             HandlePlayInSceneAnimEnd(this);
         }
@@ -885,11 +885,11 @@ public class Creature : TortaDorMonoBehaviour
         {
             if (GameState.GetGameType() == GameType.TYPE_TeamFuBen)
             {
-                awc.AddEventNow(EEventType.FriendInSceneOver, true);
+                m_eventSystem.AddEventNow(EEventType.FriendInSceneOver, true);
             }
             else if (GameState.GetGameType() == GameType.TYPE_GuildWarBattle)
             {
-                awc.AddEventNow(EEventType.GuildWar_EnemyInSceneOver);
+                m_eventSystem.AddEventNow(EEventType.GuildWar_EnemyInSceneOver);
             }
         }
     }
@@ -958,7 +958,7 @@ public class Creature : TortaDorMonoBehaviour
     {
         for (int i = 0; i < m_defaultSkillList.Count; ++i)
         {
-          awc.AddEventNow(EEventType.BuffTrigger, m_defaultSkillList[i]);
+          m_eventSystem.AddEventNow(EEventType.BuffTrigger, m_defaultSkillList[i]);
         }
         m_defaultSkillList.Clear();
     }
@@ -1341,7 +1341,7 @@ public class Creature : TortaDorMonoBehaviour
                     if (m_creatureData.m_currentHP <= (int)(m_creatureData.m_maxHP.m_totalValue * 0.2f))
                     {
                         m_creatureData.m_currentHP = (int)(m_creatureData.m_maxHP.m_totalValue * 0.2f);
-                        awc.AddEventNow(EEventType.CutSceneEnd);
+                        m_eventSystem.AddEventNow(EEventType.CutSceneEnd);
                     }
                 }
                 else if (this is CMonster)
@@ -1409,13 +1409,13 @@ public class Creature : TortaDorMonoBehaviour
                     // two beauty-girl modes.
                     if (NewPlayerGuideSys.Instance.IsNeedTriggerSp(NewPlayerGuideConditionSpType.TriggerQTE))
                     {
-                        awc.AddEventNow(EEventType.QTETrigger, this);
+                        m_eventSystem.AddEventNow(EEventType.QTETrigger, this);
                     }
                     else if (!(GameState.GetGameType() == GameType.TYPE_BeautyGirl1
                         || GameState.GetGameType() == GameType.TYPE_BeautyGirl2)
                         && IsInRate(ConstantsData.GetValue(EnumConstants.EC_QteTrggerRate)))
                     {
-                        awc.AddEventNow(EEventType.QTETrigger, this);
+                        m_eventSystem.AddEventNow(EEventType.QTETrigger, this);
                     }
                 }
 
@@ -1885,7 +1885,7 @@ public class Creature : TortaDorMonoBehaviour
 
         if (creature == this)
         {
-            awc.AddEventNow(EEventType.QTEEnd);
+            m_eventSystem.AddEventNow(EEventType.QTEEnd);
             GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.RePortEvent, RePortEventType.Type_Qte);
         }
         
@@ -2171,9 +2171,9 @@ public class Creature : TortaDorMonoBehaviour
         {
             return;
         }
-        if (awc != null)
+        if (m_eventSystem != null)
         {
-            awc.AddEventNow(EEventType.BuffClear, this, 0);
+            m_eventSystem.AddEventNow(EEventType.BuffClear, this, 0);
         }
 
         if (m_initBuffList != null)
@@ -3110,7 +3110,7 @@ public class Creature : TortaDorMonoBehaviour
             // Game time runs at 0.1×. The 4 s wait in CheckShowVictory uses real time, so it is
             // not slowed down.
             Time.timeScale = 0.1f;
-            awc.AddEventNow(EEventType.MoveCamera, "boss_siwang", false);
+            m_eventSystem.AddEventNow(EEventType.MoveCamera, "boss_siwang", false);
         }
 
         if (!m_fightLogic.m_isPVP)
@@ -3673,7 +3673,7 @@ public class Creature : TortaDorMonoBehaviour
 
     private void SendHitBuffEvt(CAttackedInfo currAttackedInfo)
     {
-		awc.AddEventNow(EEventType.TiggerHitBuff, currAttackedInfo.m_AttackerCreature, this);
+		m_eventSystem.AddEventNow(EEventType.TiggerHitBuff, currAttackedInfo.m_AttackerCreature, this);
 		for (int i = 0; i < m_initBuffList.Count; ++i)
 		{
 			if (m_initBuffList[i].m_carrierCreature != this)
@@ -3834,7 +3834,7 @@ public class Creature : TortaDorMonoBehaviour
 
     public void SendCritBuffEvt(CAttackedInfo currAttackedInfo)
     {
-		awc.AddEventNow(EEventType.TriggetCritBuff, currAttackedInfo.m_AttackerCreature, this);
+		m_eventSystem.AddEventNow(EEventType.TriggetCritBuff, currAttackedInfo.m_AttackerCreature, this);
         for (int i = 0; i < m_initBuffList.Count; ++i)
         {
             BuffData buffData = m_initBuffList[i];
@@ -3889,7 +3889,7 @@ public class Creature : TortaDorMonoBehaviour
 
     public void SendDodgeBuffEvt(CAttackedInfo currAttackedInfo)
     {
-		awc.AddEventNow(EEventType.TriggerDodgeBuff, currAttackedInfo.m_AttackerCreature, this);
+		m_eventSystem.AddEventNow(EEventType.TriggerDodgeBuff, currAttackedInfo.m_AttackerCreature, this);
 		for (int i = 0; i < m_initBuffList.Count; ++i)
 		{
 			BuffData buffData = m_initBuffList[i];
@@ -4038,7 +4038,7 @@ public class Creature : TortaDorMonoBehaviour
         data.m_currentEffectValue = buffObj.m_currentEffectValue;
         data.m_lastEffectValue = buffObj.m_currentEffectValue;
         data.SetSourceType(buffObj.m_eSourceType);
-        awc.AddEventNow(EEventType.BuffTrigger, data);
+        m_eventSystem.AddEventNow(EEventType.BuffTrigger, data);
 
         // A resurrect buff is single-use. Taking it out of m_initBuffList means GetResubuffs and
         // HandleResubuff will not see it again.

@@ -195,19 +195,19 @@ public class FightLogic : TortaDorMonoBehaviour
             m_playerSex = CAccMgr.Instance.Sex;
         }
         base.Start();
-        if (awc != null)
+        if (m_eventSystem != null)
         {
-            awc.AddHander(EEventType.MonsterCallDeath, (eventid, p1, p2) =>
+            m_eventSystem.AddHander(EEventType.MonsterCallDeath, (eventid, p1, p2) =>
             {
                 HandleMonsterCallDeath((int)p1);
             });
 
-            awc.AddHander(EEventType.MeshDisappear, (eventId, p1, p2) =>
+            m_eventSystem.AddHander(EEventType.MeshDisappear, (eventId, p1, p2) =>
             {
                 HandleMeshDisappear(true,1);
             });
 
-            awc.AddHander(EEventType.HideAttackEffect, (eventId, p1, p2) =>
+            m_eventSystem.AddHander(EEventType.HideAttackEffect, (eventId, p1, p2) =>
             {
                 ClearAttack(false);
             });
@@ -1105,7 +1105,7 @@ public class FightLogic : TortaDorMonoBehaviour
             if (subTime > curAnim.m_time.x)
             {
                 //最终判断在animMgr中执行
-                awc.AddEventNow(EEventType.WeaponAnim, curAnim.m_time, curAnim.m_state);
+                m_eventSystem.AddEventNow(EEventType.WeaponAnim, curAnim.m_time, curAnim.m_state);
                 m_needWeaponAnimList.RemoveAt(i);
                 i--;
             }
@@ -1135,13 +1135,13 @@ public class FightLogic : TortaDorMonoBehaviour
             float subTime = GameRoot.m_gameTime - curScene.m_skillStartPlayTime;
             if (subTime >= m_needSceneDisappearList[i].m_time.y)
             {
-                awc.AddEventNow(EEventType.CullingCameraEnd, null, null);
+                m_eventSystem.AddEventNow(EEventType.CullingCameraEnd, null, null);
                 m_needSceneDisappearList.RemoveAt(i);
                 i--;
             }
             else if (IsInTime(subTime, m_needSceneDisappearList[i].m_time.x, m_needSceneDisappearList[i].m_time.x + 0.1f))
             {
-                awc.AddEventNow(EEventType.CullingCameraStart, null, null);
+                m_eventSystem.AddEventNow(EEventType.CullingCameraStart, null, null);
             }
         }
 
@@ -1154,7 +1154,7 @@ public class FightLogic : TortaDorMonoBehaviour
             {
                 triggerBuff.m_triggerSkillId = m_currentSkill.m_id;
                 BuffData tmpResultData = new BuffData(m_creature, m_creature, triggerBuff, null, BuffCauseType.None, 0, false, BuffData.EnumCenterType.ECT_FromCreature);
-                awc.AddEventNow(EEventType.BuffTrigger, tmpResultData, null);
+                m_eventSystem.AddEventNow(EEventType.BuffTrigger, tmpResultData, null);
             }
             m_needTriggerBuffList.Remove(m_needTriggerBuffList[i]);
         }
@@ -1189,7 +1189,7 @@ public class FightLogic : TortaDorMonoBehaviour
             {
                 m_posMoveTargetPos = Vector3.zero;
                 m_posMoveTarget = null;
-                awc.AddEventNow(EEventType.MonsterSkillPosMoveEnd, m_creature, null);
+                m_eventSystem.AddEventNow(EEventType.MonsterSkillPosMoveEnd, m_creature, null);
                 ClearMoveInfo(m_needPositionMoveList[i].m_targetType);
                 m_needPositionMoveList.Remove(m_needPositionMoveList[i]);
                 i--;
@@ -1206,12 +1206,12 @@ public class FightLogic : TortaDorMonoBehaviour
             if (subTime >= m_needSkillWeaponAnim[i].m_startTime)
             {
                 WeaponController.WeaponAnimInfo newInfo = new WeaponController.WeaponAnimInfo(m_needSkillWeaponAnim[i].m_animName, m_creature);
-                awc.AddEventNow(EEventType.SkillWeaponAnim, newInfo, m_needSkillWeaponAnim[i].m_isChargeSkill);
+                m_eventSystem.AddEventNow(EEventType.SkillWeaponAnim, newInfo, m_needSkillWeaponAnim[i].m_isChargeSkill);
                 m_needSkillWeaponAnim.RemoveAt(i);
                 //连线控制
                 if(m_currentSkill!=null && m_currentSkill.m_isLoopSkillLockTarget)
                 {
-                    awc.AddEventNow(EEventType.ChangeSkillTarget, null, null);
+                    m_eventSystem.AddEventNow(EEventType.ChangeSkillTarget, null, null);
                 }
                 i--;
             }
@@ -1587,7 +1587,7 @@ public class FightLogic : TortaDorMonoBehaviour
         if(m_posMoveTarget!=null)
         {
             m_posMoveTargetPos = m_posMoveTarget.transform.position;
-            awc.AddEventNow(EEventType.MonsterSkillPosMoveStart, m_creature, null);
+            m_eventSystem.AddEventNow(EEventType.MonsterSkillPosMoveStart, m_creature, null);
         }
     }
     /// <summary>
@@ -1641,7 +1641,7 @@ public class FightLogic : TortaDorMonoBehaviour
                 if (m_posMoveTarget != null)
                 {
                     m_posMoveTargetPos = m_posMoveTarget.transform.position - m_posMoveTarget.transform.forward;
-                    awc.AddEventNow(EEventType.MonsterSkillPosMoveStart, m_creature, null);
+                    m_eventSystem.AddEventNow(EEventType.MonsterSkillPosMoveStart, m_creature, null);
                 }
             }
 

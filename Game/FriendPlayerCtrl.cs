@@ -21,13 +21,13 @@ public class FriendPlayerCtrl : PlayerController
     void Start()
     {
         this.m_currentTrans = this.transform;
-        awc = GameRoot.GetGameSystem<EventSys>();
-        awc.AddEventNow(EEventType.FriendHelpFightBegin, null, null);
+        m_eventSystem = GameRoot.GetGameSystem<EventSys>();
+        m_eventSystem.AddEventNow(EEventType.FriendHelpFightBegin, null, null);
         // Sets the CardCreature layer on the whole hierarchy.
         NGUITools.SetLayer(this.gameObject, LayerMask.NameToLayer("CardCreature"));
 
         //添加白光特效
-        awc.AddEventNow(EEventType.MoveCamera, "body_jinchang_friend", false);
+        m_eventSystem.AddEventNow(EEventType.MoveCamera, "body_jinchang_friend", false);
     }
 
     void Update()
@@ -40,7 +40,7 @@ public class FriendPlayerCtrl : PlayerController
         // passed since it started.
         if (m_hasStart && m_currAttack != null && GameRoot.m_gameTime - m_startSkillTime >= m_currAttack.m_totalTime)
         {
-            awc.AddEventNow(EEventType.FriendHelpFightEnd, null, null);
+            m_eventSystem.AddEventNow(EEventType.FriendHelpFightEnd, null, null);
             //伙伴助战技能stop
             Destroy(this.gameObject);
         }
@@ -162,7 +162,7 @@ public class FriendPlayerCtrl : PlayerController
         // The camera move waits for the start of the skill's hard time.
         yield return new WaitForSeconds(m_currAttack.m_skill.m_hardTime.x);
 
-        awc.AddEventNow(EEventType.MoveCamera, "wushuang" + m_cfriend.m_weaponSet, false);
+        m_eventSystem.AddEventNow(EEventType.MoveCamera, "wushuang" + m_cfriend.m_weaponSet, false);
         m_hasStart = true;
     }
 }

@@ -474,10 +474,10 @@ public class FuBenWindow : TopBarRoot
         base.CreateWindow();
 
         #region  topbar添加
-        awc = GameRoot.GetGameSystem<EventSys>();
+        m_eventSystem = GameRoot.GetGameSystem<EventSys>();
         // The event handler refreshes the hard-attempt label whenever the system reports a change,
         // for example after buying more attempts.
-        awc.AddHander(EEventType.UI_Msg_RefreshShuraFuBenHasTimes, (EEventType eventId, object p1, object p2) =>
+        m_eventSystem.AddHander(EEventType.UI_Msg_RefreshShuraFuBenHasTimes, (EEventType eventId, object p1, object p2) =>
         {
             this.RefreshShuraHasTimes();
         });

@@ -107,9 +107,9 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		}
 		else
 		{
-			awc.AddEventNow(EEventType.UI_Msg_handleRedPointOfGongHui);
+			m_eventSystem.AddEventNow(EEventType.UI_Msg_handleRedPointOfGongHui);
 			CGuildWarSys.Instance.SendGuildWarLeftTime();
-			awc.AddEvent(EEventType.UI_Msg_checkMainCityRedPoint, EnumFunctionID.GongHuiSystem, GuildSys.Instance.CheckGuildRedPoint());
+			m_eventSystem.AddEvent(EEventType.UI_Msg_checkMainCityRedPoint, EnumFunctionID.GongHuiSystem, GuildSys.Instance.CheckGuildRedPoint());
 			CloseWindowDetail();
 		}
 	}
@@ -201,14 +201,14 @@ public class HandleGuildWarMainWindow : TopBarRoot
 	protected override void CreateWindow()
 	{
 		base.CreateWindow();
-		awc.AddHander(EEventType.GuildWarStatus_RefreshMainUI, delegate
+		m_eventSystem.AddHander(EEventType.GuildWarStatus_RefreshMainUI, delegate
 		{
 			if (m_isInitFinish)
 			{
 				InitWindowDetail();
 			}
 		});
-		awc.AddHander(EEventType.GuildWar_DisableGuessBtn, delegate
+		m_eventSystem.AddHander(EEventType.GuildWar_DisableGuessBtn, delegate
 		{
 			SetGuessBtn();
 		});

@@ -91,7 +91,7 @@ public class HandleLevelEndWindow : WindowRoot
 	protected override void CreateWindow()
 	{
 		base.CreateWindow();
-        awc = GameRoot.GetGameSystem<EventSys>();
+        m_eventSystem = GameRoot.GetGameSystem<EventSys>();
         this.SetLabel(GetTrans(GetTrans("Again_btn"), "label"), TextData.GetText(EnumText.ET_LevelEndAgain));
         this.SetLabel(GetTrans(GetTrans("Exit_btn"), "label"), TextData.GetText(EnumText.ET_LevelEndBackMain));
         this.SetLabel(GetTrans(GetTrans("GiveUp_btn"), "label"), TextData.GetText(EnumText.ET_LevelEndGiveUp));
@@ -1352,7 +1352,7 @@ public class HandleLevelEndWindow : WindowRoot
         if (!CheckBtnCanClick(gb)) { return; }
         base.HandleWidgetClick(gb);
         string name = gb.name;
-        EventSys awc = GameRoot.GetGameSystem<EventSys>();
+        EventSys eventSys = GameRoot.GetGameSystem<EventSys>();
         switch (name)
         {
             case "GiveUp_btn":
@@ -1441,14 +1441,14 @@ public class HandleLevelEndWindow : WindowRoot
             GameState.SetLevelStateType(GameState.ELevelStateType.Level_Normal);
             TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.play_ui_window, RessType.RT_FightWindow, true);
             EventSys.Instance.AddEventNow(EEventType.BuffPlayerInit, 0, true);
-            awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Resurrect);
-            awc.AddEventNow(EEventType.InterruptAutoAttack, false);
-            awc.AddEventNow(EEventType.MoveCamera, "", false);
+            m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Resurrect);
+            m_eventSystem.AddEventNow(EEventType.InterruptAutoAttack, false);
+            m_eventSystem.AddEventNow(EEventType.MoveCamera, "", false);
             if (GameRoot.GetGameSystem<CFightInfoSys>().getFightType() == FightType.TYPE_TeamFuBen)
             {
                 if (GameRoot.GetGameSystem<CTeamFuBenSys>().GetCurActivityInfo().timelimit > 0)
                 {
-                    awc.AddEventNow(EEventType.UI_Msg_LevelLimitTimeRevive, true);
+                    m_eventSystem.AddEventNow(EEventType.UI_Msg_LevelLimitTimeRevive, true);
                 }
             }
         }
@@ -1721,7 +1721,7 @@ public class HandleLevelEndWindow : WindowRoot
 
                 GameState.SetLevelStateType(GameState.ELevelStateType.Level_Normal);
                 TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.play_ui_window, RessType.RT_FightWindow, true);
-                awc.AddEventNow(EEventType.NPCMoveCamera, "", false);
+                m_eventSystem.AddEventNow(EEventType.NPCMoveCamera, "", false);
             }
             else if (GameState.GetLevelStateType() == GameState.ELevelStateType.Level_PlayerDie)
             {
@@ -1729,13 +1729,13 @@ public class HandleLevelEndWindow : WindowRoot
                 GameState.SetLevelStateType(GameState.ELevelStateType.Level_Normal);
                 TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.play_ui_window, RessType.RT_FightWindow, true);
                 EventSys.Instance.AddEventNow(EEventType.BuffPlayerInit, 0, true);
-                awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Resurrect);
-                awc.AddEventNow(EEventType.InterruptAutoAttack, false);
-                awc.AddEventNow(EEventType.MoveCamera, "", false);
+                m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Resurrect);
+                m_eventSystem.AddEventNow(EEventType.InterruptAutoAttack, false);
+                m_eventSystem.AddEventNow(EEventType.MoveCamera, "", false);
                 if (GameState.GetGameType() == GameType.TYPE_Blood || GameState.GetGameType() == GameType.TYPE_Expedition ||
               GameState.GetGameType() == GameType.TYPE_Defend || GameState.GetGameType() == GameType.TYPE_ActivityGold)
                 {
-                    awc.AddEvent(EEventType.UI_Msg_ShowBatch, true);
+                    m_eventSystem.AddEvent(EEventType.UI_Msg_ShowBatch, true);
                 }
 
                
@@ -1743,15 +1743,15 @@ public class HandleLevelEndWindow : WindowRoot
                 {
                     if (GameRoot.GetGameSystem<CFuBenSys>().getCurrentFightLevelData().m_timeLimit > 0)
                     {
-                        awc.AddEventNow(EEventType.UI_Msg_LevelLimitTimeRevive, true);
-                        awc.AddEventNow(EEventType.FuBenResurrectRefreshCondition);
+                        m_eventSystem.AddEventNow(EEventType.UI_Msg_LevelLimitTimeRevive, true);
+                        m_eventSystem.AddEventNow(EEventType.FuBenResurrectRefreshCondition);
                     }
                 }
                 else if (GameRoot.GetGameSystem<CFightInfoSys>().getFightType() == FightType.TYPE_Activity_Protect_Girl)
                 {
                     if (GameRoot.GetGameSystem<CMoneyActivitySys>().getCurActivityItem().m_timeLimit > 0)
                     {
-                        awc.AddEventNow(EEventType.UI_Msg_LevelLimitTimeRevive, true);
+                        m_eventSystem.AddEventNow(EEventType.UI_Msg_LevelLimitTimeRevive, true);
                     }
                 }
             }

@@ -73,63 +73,63 @@ public class HandlePVPPlayWindow : WindowRoot
     protected override void CreateWindow()
     {
         base.CreateWindow();
-        awc = GameRoot.GetGameSystem<EventSys>();
+        m_eventSystem = GameRoot.GetGameSystem<EventSys>();
 
         // The handlers are picked by mode when the window is created, so a window created in one
         // mode never receives the other mode's events.
         if(GameState.IsLadderTournamentState() || RealTimePVPSys.Instance.CheckIsRTGuildWar())
         {
-            awc.AddHander(EEventType.UI_Msg_ShowCountDown, delegate(EEventType eventId, System.Object p1, System.Object p2) 
+            m_eventSystem.AddHander(EEventType.UI_Msg_ShowCountDown, delegate(EEventType eventId, System.Object p1, System.Object p2) 
             {
                 m_limitedTime = (float)p1;
                 m_isPVPStarted = true;
                 m_gameStartTime = Time.realtimeSinceStartup;
             });
         
-            awc.AddHander(EEventType.UI_Msg_UpdatePVPPlayWindowHP, delegate(EEventType eventId, System.Object p1, System.Object p2) 
+            m_eventSystem.AddHander(EEventType.UI_Msg_UpdatePVPPlayWindowHP, delegate(EEventType eventId, System.Object p1, System.Object p2) 
             {
                 SetHP();
             });
 
-            awc.AddHander(EEventType.UI_Msg_UpdateLadderTournamentPlayWindowHP, delegate(EEventType eventId, System.Object p1, System.Object p2) 
+            m_eventSystem.AddHander(EEventType.UI_Msg_UpdateLadderTournamentPlayWindowHP, delegate(EEventType eventId, System.Object p1, System.Object p2) 
             {
                 InitLadderTournamentDetail();
             });
         }
         else
         {
-            awc.AddHander(EEventType.UI_Msg_AddAttackElements, delegate(EEventType eventId, System.Object p1, System.Object p2) 
+            m_eventSystem.AddHander(EEventType.UI_Msg_AddAttackElements, delegate(EEventType eventId, System.Object p1, System.Object p2) 
             {
                 AddDamagePopup((Creature)p1, (DamagePopup)p2);
             });
 
-            awc.AddHander(EEventType.UI_Msg_UpdatePVPPlayWindowHP, delegate(EEventType eventId, System.Object p1, System.Object p2) 
+            m_eventSystem.AddHander(EEventType.UI_Msg_UpdatePVPPlayWindowHP, delegate(EEventType eventId, System.Object p1, System.Object p2) 
             {
                 SetHP();
             });
         }
         
-        awc.AddHander(EEventType.UI_Msg_UpdatePlayerHPBuff, delegate (EEventType eventId, System.Object p1, System.Object p2)
+        m_eventSystem.AddHander(EEventType.UI_Msg_UpdatePlayerHPBuff, delegate (EEventType eventId, System.Object p1, System.Object p2)
         {
             ReSetHp();
         });
 
-        awc.AddHander(EEventType.UI_Msg_UpdatePVPPlayWindowCardDetail, delegate (EEventType eventId, System.Object p1, System.Object p2) 
+        m_eventSystem.AddHander(EEventType.UI_Msg_UpdatePVPPlayWindowCardDetail, delegate (EEventType eventId, System.Object p1, System.Object p2) 
         {
             SetCardNotesHide((int)p1, (PVPTeam)p2);
         });
 
-        awc.AddHander(EEventType.UI_Msg_ShowBuffTips, delegate (EEventType eventId, System.Object p1, System.Object p2) 
+        m_eventSystem.AddHander(EEventType.UI_Msg_ShowBuffTips, delegate (EEventType eventId, System.Object p1, System.Object p2) 
         {
             HandleBuffTextShow((CBuffSys.BuffText)p1);
         });
 
-        awc.AddHander(EEventType.PlayerPVPInSceneOver, delegate(EEventType eventid, System.Object p1, System.Object p2) 
+        m_eventSystem.AddHander(EEventType.PlayerPVPInSceneOver, delegate(EEventType eventid, System.Object p1, System.Object p2) 
         {
             SetTimeStart();
         });
 
-        awc.AddHander(EEventType.UI_Msg_RefreshPlayerRage,delegate(EEventType eventId, object p1, object p2) 
+        m_eventSystem.AddHander(EEventType.UI_Msg_RefreshPlayerRage,delegate(EEventType eventId, object p1, object p2) 
         {
 			RefreshCreatureRage((long)p1, (int)p2);
 		}) ; 
@@ -158,8 +158,8 @@ public class HandlePVPPlayWindow : WindowRoot
                 index = 3;
                 break;
             case "changeWeaponBtn":
-                awc.AddEventNow(EEventType.InterruptAutoAttack, false);
-                awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.ChangeWeapon1);
+                m_eventSystem.AddEventNow(EEventType.InterruptAutoAttack, false);
+                m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.ChangeWeapon1);
                 SoundManager.instance.PlayDelayCommonSounds(EnumCommonSounds.ES_BtnClick);
                 TriggerNewPlayerGuideBtn(gb_name);
                 NewPlayerGuideSys.Instance.CancelGuide(NewPlayerGuideModuleType.Module46, false);

@@ -458,7 +458,7 @@ public partial class HandlePlayWindow : WindowRoot
     {
         if (CheckFuBenPassIsOpen())
         {
-            awc.AddEventNow(EEventType.ChangeAutoAttackType, true);
+            m_eventSystem.AddEventNow(EEventType.ChangeAutoAttackType, true);
             SetAutoAttackEffect();
             ChangeWeaponState();
             // The chosen fight method is saved after the toggle event, so it reads the type that
@@ -491,7 +491,7 @@ public partial class HandlePlayWindow : WindowRoot
         // Full auto is allowed through VIP or by reaching the unlock level.
         if (VipSys.Instance.CheckCanAutoRelease() || OpenFunctionAdvanceSys.Instance.GetConditionLevelByFunction(EnumFunctionID.FullyAutomaticCombat) <= CPlayer.GetSelf().m_level)
         {
-            awc.AddEventNow(EEventType.ChangeAutoAttackType, false);
+            m_eventSystem.AddEventNow(EEventType.ChangeAutoAttackType, false);
             GameRoot.GetGameSystem<CFuBenSys>().saveFuBenFightMethod(AutoAttackSys.instance.m_currentAAT);
         }
         else
@@ -901,7 +901,7 @@ public partial class HandlePlayWindow : WindowRoot
         // The chosen card id is stored in the temp pool. ShowCalledCardAnim reads it back once the
         // call succeeds, so this write must come before the attack event.
         UITempDataPool.InsetData(EnumUITempData.ETD_CallCardID, ls[index]);
-        awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.CallCard);
+        m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.CallCard);
         SetActive(GetTrans("fujiangzhaohuan"), false);
         PlayUISound(EnumFightCommonSounds.UI_Summon_Lieutenant_1);
     }

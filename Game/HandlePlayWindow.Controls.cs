@@ -33,21 +33,21 @@ public partial class HandlePlayWindow : WindowRoot
 		{
 		case "skill6Btn":
 		case "skill1Btn":
-			awc.AddEventNow(EEventType.InterruptAutoAttack, false, null);
-			awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Skill01, null);
+			m_eventSystem.AddEventNow(EEventType.InterruptAutoAttack, false, null);
+			m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Skill01, null);
 			this.AddButtonEffect("fx_jinengdianji_ui", gb.transform);
 			// The cut-scene tutorial steps (skill, dodge, frame) each resume the cut scene with
 			// their own step number once, then clear their flag so later presses act normally.
 			if (GameState.m_currentGameType == GameType.TYPE_CutScene && this.m_isSkill1Button)
 			{
-				awc.AddEventNow(EEventType.CutScenePause, 3, null);
+				m_eventSystem.AddEventNow(EEventType.CutScenePause, 3, null);
 				this.m_isSkill1Button = false;
 			}
 			break;
 		case "skill8Btn":
 		case "skill3Btn":
-			awc.AddEventNow(EEventType.InterruptAutoAttack, false, null);
-			awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Skill03, null);
+			m_eventSystem.AddEventNow(EEventType.InterruptAutoAttack, false, null);
+			m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Skill03, null);
 			this.AddButtonEffect("fx_jinengdianji_ui", gb.transform);
 			break;
 		case "skill9Btn":
@@ -56,8 +56,8 @@ public partial class HandlePlayWindow : WindowRoot
 			break;
 		case "peerlessBtn":
 			NewPlayerGuideSys.Instance.CancelGuide(NewPlayerGuideModuleType.Module16, true);
-			awc.AddEventNow(EEventType.InterruptAutoAttack, false, null);
-			awc.AddEventNow(EEventType.UI_Msg_PeerlessBegin, null, null);
+			m_eventSystem.AddEventNow(EEventType.InterruptAutoAttack, false, null);
+			m_eventSystem.AddEventNow(EEventType.UI_Msg_PeerlessBegin, null, null);
 			this.AddButtonEffect("fx_jinengdianji_ui", gb.transform);
 			GameRoot.GetGameSystem<CFightInfoSys>().setUsePeerless();
 			break;
@@ -72,14 +72,14 @@ public partial class HandlePlayWindow : WindowRoot
 			this.SetAutoAttackEffect();
 			break;
 		case "qteBtn":
-			awc.AddEventNow(EEventType.QTESkillStart, null, null);
+			m_eventSystem.AddEventNow(EEventType.QTESkillStart, null, null);
 			SetActive(base.GetTrans("qteRoot"), false);
 			this.AddButtonEffect("fx_jinengdianji_ui", base.GetTrans(text));
 			base.TriggerNewPlayerGuideBtn(text);
 			break;
 		case "changeWeaponBtn":
-			awc.AddEventNow(EEventType.InterruptAutoAttack, false, null);
-			awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.ChangeWeapon1, null);
+			m_eventSystem.AddEventNow(EEventType.InterruptAutoAttack, false, null);
+			m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.ChangeWeapon1, null);
 			SoundManager.instance.PlayDelayCommonSounds(EnumCommonSounds.ES_BtnClick);
 			base.TriggerNewPlayerGuideBtn(text);
 			NewPlayerGuideSys.Instance.CancelGuide(NewPlayerGuideModuleType.Module46, false);
@@ -95,14 +95,14 @@ public partial class HandlePlayWindow : WindowRoot
 			this.HandleExitGameBtn();
 			break;
 		case "defenseBtn":
-			awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Dodge, null);
+			m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Dodge, null);
 			this.AddButtonEffect("fx_gongjidianji_ui", gb.transform);
 			if (GameState.m_currentGameType == GameType.TYPE_CutScene && this.m_isRollButton)
 			{
-				awc.AddEventNow(EEventType.CutScenePause, 4, null);
+				m_eventSystem.AddEventNow(EEventType.CutScenePause, 4, null);
 				this.m_isRollButton = false;
 				this.moveJoystic.GetComponent<EasyJoystick>().enable = true;
-				awc.AddEventNow(EEventType.CutSceneTriggerDoor, 9, null);
+				m_eventSystem.AddEventNow(EEventType.CutSceneTriggerDoor, 9, null);
 			}
 			break;
 		case "fujiang":
@@ -115,7 +115,7 @@ public partial class HandlePlayWindow : WindowRoot
 		case "frame":
 			if (GameState.m_currentGameType == GameType.TYPE_CutScene && this.m_isSton)
 			{
-				awc.AddEventNow(EEventType.CutScenePause, 5, null);
+				m_eventSystem.AddEventNow(EEventType.CutScenePause, 5, null);
 				this.m_isSton = false;
 				this.moveJoystic.GetComponent<EasyJoystick>().enable = true;
 			}
@@ -161,14 +161,14 @@ public partial class HandlePlayWindow : WindowRoot
 			{
 				return;
 			}
-			awc.AddEventNow(EEventType.InterruptAutoAttack, false, null);
-			awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Skill02, null);
+			m_eventSystem.AddEventNow(EEventType.InterruptAutoAttack, false, null);
+			m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Skill02, null);
 			this.AddButtonEffect("fx_jinengdianji_ui", button.transform);
 			base.TriggerNewPlayerGuideBtn("skill7Btn");
 		}
 		else
 		{
-			awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.ReleaseSkillBtn, null);
+			m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.ReleaseSkillBtn, null);
 		}
 	}
 
@@ -181,15 +181,15 @@ public partial class HandlePlayWindow : WindowRoot
 			{
 				return;
 			}
-			awc.AddEventNow(EEventType.InterruptAutoAttack, false, null);
-			awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Skill02, null);
+			m_eventSystem.AddEventNow(EEventType.InterruptAutoAttack, false, null);
+			m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Skill02, null);
 			this.AddButtonEffect("fx_jinengdianji_ui", button.transform);
 			base.TriggerNewPlayerGuideBtn("skill2Btn");
 			NewPlayerGuideSys.Instance.ClickedSkillBtn("skill2Btn");
 		}
 		else
 		{
-			awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.ReleaseSkillBtn, null);
+			m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.ReleaseSkillBtn, null);
 		}
 	}
 
@@ -198,7 +198,7 @@ public partial class HandlePlayWindow : WindowRoot
 		if (GameState.GetLevelStateType() != GameState.ELevelStateType.Level_Pause)
 		{
 			TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pause_ui_window, RessType.RT_FightWindow, true, 0, "", null);
-			awc.AddEventNow(EEventType.GamePause, true, null);
+			m_eventSystem.AddEventNow(EEventType.GamePause, true, null);
 		}
 		// The limit timer is paused even when the game was already paused and no pause window
 		// opens.
@@ -263,7 +263,7 @@ public partial class HandlePlayWindow : WindowRoot
 		SetActive(base.GetTrans("fujiangzhaohuan"), false);
 		if (GameState.m_currentGameType == GameType.TYPE_CutScene && this.m_isCutSceneAttack)
 		{
-			awc.AddEventNow(EEventType.CutScenePause, 2, null);
+			m_eventSystem.AddEventNow(EEventType.CutScenePause, 2, null);
 			this.m_isCutSceneAttack = false;
 		}
 	}
@@ -308,7 +308,7 @@ public partial class HandlePlayWindow : WindowRoot
 		}
 		if (this.m_isPressingX || forceCall)
 		{
-			awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.NormalAttack, null);
+			m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.NormalAttack, null);
 			this.m_lastCallInputTime = GameRoot.m_gameTime;
 		}
 	}

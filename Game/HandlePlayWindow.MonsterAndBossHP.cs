@@ -352,7 +352,7 @@ public partial class HandlePlayWindow : WindowRoot
                 if (tmpM.IsSkillCallEnemy())
                 {
                     m_isCallBoos = true;
-                    awc.AddEventNow(EEventType.MonsterCallBossStopDurtionTime, tmpM.m_monsterData.m_ID);
+                    m_eventSystem.AddEventNow(EEventType.MonsterCallBossStopDurtionTime, tmpM.m_monsterData.m_ID);
                 }
             }
         }

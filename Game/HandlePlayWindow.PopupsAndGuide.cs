@@ -342,7 +342,7 @@ public partial class HandlePlayWindow : WindowRoot
                     m_isChargeSkillStart = false;
                     m_hasChargeSkillRunTime = m_chargeSkillDurationTime;
                     //气力条满了触发震动
-                    awc.AddEventNow(EEventType.ShakeCamera, float.MaxValue, 0.41f);
+                    m_eventSystem.AddEventNow(EEventType.ShakeCamera, float.MaxValue, 0.41f);
                     m_chargeSkillPercent = 1f;
                 }
             }
@@ -356,9 +356,9 @@ public partial class HandlePlayWindow : WindowRoot
         {
             // The damage event must read m_chargeSkillPercent before it is reset below. A release
             // while no charge is running still sends whatever percent is left.
-            awc.AddEventNow(EEventType.ChargeSkillDamage, m_chargeSkillPercent, CAccMgr.Instance.RID);
+            m_eventSystem.AddEventNow(EEventType.ChargeSkillDamage, m_chargeSkillPercent, CAccMgr.Instance.RID);
             m_isChargeSkillStart = false;
-            awc.AddEventNow(EEventType.ShakeCamera, -0.5f, 0.41f);
+            m_eventSystem.AddEventNow(EEventType.ShakeCamera, -0.5f, 0.41f);
             SetActive(GetTrans("ChargeSkillRoot"), false);
             m_chargeSkillPercent = 0;
         }
@@ -715,7 +715,7 @@ public partial class HandlePlayWindow : WindowRoot
             // widgets draw above the normal UI.
             teachCamera.cullingMask = 1 << leyer;
             TortaDorTools.SetCameraDepth(teachCamera, m_cameraStruct.m_depth + 3);
-            awc.AddEventNow(EEventType.CutSceneTargetTransrom, (int)TortaDorWindowMgr.CameraType.TeachCamera, GetTrans("TeachCamera").gameObject);
+            m_eventSystem.AddEventNow(EEventType.CutSceneTargetTransrom, (int)TortaDorWindowMgr.CameraType.TeachCamera, GetTrans("TeachCamera").gameObject);
             UICamera ui = TortaDorTools.GetOrAddComponent<UICamera>(teachCamera.gameObject);
             ui.eventReceiverMask = teachCamera.cullingMask;
 
@@ -805,7 +805,7 @@ public partial class HandlePlayWindow : WindowRoot
             // here, and it gives the joystick back to the player.
             if (GameState.m_currentGameType == GameType.TYPE_CutScene && m_isSton)
             {
-                awc.AddEventNow(EEventType.CutScenePause, (int)(TortaDorWindowMgr.CutSceneTriggerType.Click), null);
+                m_eventSystem.AddEventNow(EEventType.CutScenePause, (int)(TortaDorWindowMgr.CutSceneTriggerType.Click), null);
                 m_isSton = false;
                 moveJoystic.GetComponent<EasyJoystick>().enable = true;
             }

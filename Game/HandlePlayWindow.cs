@@ -81,7 +81,7 @@ public partial class HandlePlayWindow : WindowRoot
             this.CancelInvoke();
 
             // 关闭了主UI则允许点击按钮
-            awc.AddEventNow(EEventType.ForbidClickObject, false);
+            m_eventSystem.AddEventNow(EEventType.ForbidClickObject, false);
 
         }
 	}
@@ -123,231 +123,231 @@ public partial class HandlePlayWindow : WindowRoot
         m_isPlayerPressedSound = false;
 
 		#region 获取管理类
-		awc = GameRoot.GetGameSystem<EventSys>();
+		m_eventSystem = GameRoot.GetGameSystem<EventSys>();
 		#endregion
 
 		#region ********************讯息监听********************
 		// Every handler below casts p1 and p2 directly, so a sender must pass exactly the types
 		// cast here, or the handler throws.
-		awc.AddHander (EEventType.UI_Msg_UpdatePlayerHP,(eventId,p1,p2)=> //更新玩家血量
+		m_eventSystem.AddHander (EEventType.UI_Msg_UpdatePlayerHP,(eventId,p1,p2)=> //更新玩家血量
 			{UpdateHP((bool)p1);});
 			
-		awc.AddHander (EEventType.UI_Msg_UpdatePlayerMonsterHP,(eventId,p1,p2)=> // 更新副本玩家血量
+		m_eventSystem.AddHander (EEventType.UI_Msg_UpdatePlayerMonsterHP,(eventId,p1,p2)=> // 更新副本玩家血量
 			{SetPlayerMonsterHP((CPlayerMonster)p1);});
 			
-		awc.AddHander (EEventType.UI_Msg_UpdatePlayerRage,(eventId,p1,p2)=> //更新玩家怒气
+		m_eventSystem.AddHander (EEventType.UI_Msg_UpdatePlayerRage,(eventId,p1,p2)=> //更新玩家怒气
 			{UpdateRage();});
 		
-		awc.AddHander (EEventType.UI_Msg_UpdateCreatureHP,(eventId,p1,p2)=> //更新怪物血量
+		m_eventSystem.AddHander (EEventType.UI_Msg_UpdateCreatureHP,(eventId,p1,p2)=> //更新怪物血量
 			{AddMonsterHp((Creature)p1,p2);});
 
-		awc.AddHander (EEventType.UI_Msg_UpdateDamagePopup,(eventId,p1,p2)=> //伤害飘字
+		m_eventSystem.AddHander (EEventType.UI_Msg_UpdateDamagePopup,(eventId,p1,p2)=> //伤害飘字
 			{AddDamagePopup((Creature)p1,(DamagePopup)p2);});
 
-		awc.AddHander (EEventType.UI_Msg_UpdatePickupPopup,(eventid,p1,p2)=> //捡到物品飘字
+		m_eventSystem.AddHander (EEventType.UI_Msg_UpdatePickupPopup,(eventid,p1,p2)=> //捡到物品飘字
 			{AddPickupPopup((DropItem)p1);});
 
-		awc.AddHander (EEventType.UI_Msg_AddComboPopup,(eventId,p1,p2)=> //添加连击伤害数字
+		m_eventSystem.AddHander (EEventType.UI_Msg_AddComboPopup,(eventId,p1,p2)=> //添加连击伤害数字
 			{AddComboPopup((bool)p1);});
 
-		awc.AddHander (EEventType.UI_Msg_HideEasyTouch,(eventId,p1,p2)=> //隐藏easytouch（切相机动画时）
+		m_eventSystem.AddHander (EEventType.UI_Msg_HideEasyTouch,(eventId,p1,p2)=> //隐藏easytouch（切相机动画时）
 			{HandleJoyStickDir((float)p1,(float)p2);});
 
-		awc.AddHander (EEventType.UI_Msg_EasyTouchAlpha,(eventId,p1,p2)=> //调EasyTouch透明度
+		m_eventSystem.AddHander (EEventType.UI_Msg_EasyTouchAlpha,(eventId,p1,p2)=> //调EasyTouch透明度
 			{HandleJoyStickAlpha((int)p1);});
 
-		awc.AddHander (EEventType.UI_Msg_ShowBossHP,(eventid,p1,p2)=> //初始化Boss血条
+		m_eventSystem.AddHander (EEventType.UI_Msg_ShowBossHP,(eventid,p1,p2)=> //初始化Boss血条
 			{InitBossHP((BossHPClass)p1);});
 
-		awc.AddHander (EEventType.UI_Msg_UpdatePVEBossHP,(eventId,p1,p2)=> //Boss血条位置更新
+		m_eventSystem.AddHander (EEventType.UI_Msg_UpdatePVEBossHP,(eventId,p1,p2)=> //Boss血条位置更新
 			{SetBossAttackedEffect((long)p1);});
 		
-		awc.AddHander (EEventType.UI_Msg_ClearBossData,(eventid,p1,p2)=> //清除Boss血条，释放该类占用资源
+		m_eventSystem.AddHander (EEventType.UI_Msg_ClearBossData,(eventid,p1,p2)=> //清除Boss血条，释放该类占用资源
 			{ClearBossData();});
 
-		awc.AddHander (EEventType.UI_Msg_PeerlessBegin,(eventId,p1,p2)=> //开始无双状态
+		m_eventSystem.AddHander (EEventType.UI_Msg_PeerlessBegin,(eventId,p1,p2)=> //开始无双状态
 			{HandlePeerless();});
 
-		awc.AddHander (EEventType.UI_Msg_PeerlessEnd,(eventId,p1,p2)=>  //无双结束
+		m_eventSystem.AddHander (EEventType.UI_Msg_PeerlessEnd,(eventId,p1,p2)=>  //无双结束
 			{HandlePeerlessEnd();});
 
-		awc.AddHander (EEventType.UI_Msg_ShowBatch,(eventid,p1,p2)=> //显示隐藏UI(动画时)
+		m_eventSystem.AddHander (EEventType.UI_Msg_ShowBatch,(eventid,p1,p2)=> //显示隐藏UI(动画时)
 			{ShowBatch((bool)p1,false);});
 
-        awc.AddHander(EEventType.UI_Msg_BoomTimeUI, (eventId, p1, p2) =>    // 爆发时间UI
+        m_eventSystem.AddHander(EEventType.UI_Msg_BoomTimeUI, (eventId, p1, p2) =>    // 爆发时间UI
         {
             // Either flag may arrive as null, and null counts as false.
             HandleBoomTimeUI(!NullUtil.IsNull(p1) && (bool)p1, !NullUtil.IsNull(p2) && (bool)p2);
         });
 
-        awc.AddHander (EEventType.UI_Msg_LevelLimitTime,(eventId,p1,p2)=> //设置关卡计时
+        m_eventSystem.AddHander (EEventType.UI_Msg_LevelLimitTime,(eventId,p1,p2)=> //设置关卡计时
 			{setLevelLimitTimePara((float)p1,(int)p2);});
             
-        awc.AddHander(EEventType.UI_Msg_LevelLimitTimeRevive, (eventId, p1, p2) => //设置关卡复活时间状态
+        m_eventSystem.AddHander(EEventType.UI_Msg_LevelLimitTimeRevive, (eventId, p1, p2) => //设置关卡复活时间状态
         {
             setReviveLimitTimeStatus((bool)p1);
         }); 
 
-		awc.AddHander (EEventType.UI_Msg_LevelLimitTimePause,(eventId,p1,p2)=> //设置关卡计时状态
+		m_eventSystem.AddHander (EEventType.UI_Msg_LevelLimitTimePause,(eventId,p1,p2)=> //设置关卡计时状态
 			{setLevelLimitTimeStatus((bool)p1);});
 			
-		awc.AddHander (EEventType.UI_Msg_ShowMonsterChat,(eventId,p1,p2)=> //冒泡
+		m_eventSystem.AddHander (EEventType.UI_Msg_ShowMonsterChat,(eventId,p1,p2)=> //冒泡
 			{AddMonsterChat((Creature)p1,(MonsterData)p2);});
 			
-		awc.AddHander (EEventType.UI_Msg_ShowLevelName,(eventId,p1,p2)=> //显示地图名游戏开始后（已经在目标场景了）
+		m_eventSystem.AddHander (EEventType.UI_Msg_ShowLevelName,(eventId,p1,p2)=> //显示地图名游戏开始后（已经在目标场景了）
 			{showLevelName((string)p1);});
 			
-		awc.AddHander (EEventType.BuffIconInit,(eventId,p1,p2)=> //Buff图标特殊的buff会显示
+		m_eventSystem.AddHander (EEventType.BuffIconInit,(eventId,p1,p2)=> //Buff图标特殊的buff会显示
 			{InitClearBuffIco((CBuff)p1);});
 			
-		awc.AddHander (EEventType.BuffIconTimeRefresh,(eventId,p1,p2)=> //buff图标
+		m_eventSystem.AddHander (EEventType.BuffIconTimeRefresh,(eventId,p1,p2)=> //buff图标
 			{HandleBuffIconTimeRefresh((int)p1);});
 			
-		awc.AddHander (EEventType.BuffIconClear,(eventId,p1,p2)=> //buff图标清除
+		m_eventSystem.AddHander (EEventType.BuffIconClear,(eventId,p1,p2)=> //buff图标清除
 			{HandleBuffIconClear((int)p1);});
 			
-		awc.AddHander (EEventType.QTEStart,(eventId,p1,p2)=> //QTE开始
+		m_eventSystem.AddHander (EEventType.QTEStart,(eventId,p1,p2)=> //QTE开始
 			{HandleQTEStart();});
 			
-		awc.AddHander (EEventType.QTEEnd,(eventId,p1,p2)=> //QTE结束
+		m_eventSystem.AddHander (EEventType.QTEEnd,(eventId,p1,p2)=> //QTE结束
 			{HandleQTEEnd();});
 			
-		awc.AddHander (EEventType.ChangeWeaponBtnBg,(eventId,p1,p2)=> //更换武器按钮背景
+		m_eventSystem.AddHander (EEventType.ChangeWeaponBtnBg,(eventId,p1,p2)=> //更换武器按钮背景
 			{ChangeWeaponBtnBg((int)p1);});
 
-		awc.AddHander (EEventType.ChargeSkillStart,(eventId,p1,p2)=> //技条开始走
+		m_eventSystem.AddHander (EEventType.ChargeSkillStart,(eventId,p1,p2)=> //技条开始走
 			{HanleChargeSkillStart((float)p1,(Creature)p2);});
 			
-		awc.AddHander (EEventType.ChargeSkillBreak,(eventid,p1,p2)=> //技条结束
+		m_eventSystem.AddHander (EEventType.ChargeSkillBreak,(eventid,p1,p2)=> //技条结束
 			{HandleCharteSkillBreak();});
 			
-		awc.AddHander (EEventType.BossCollapseStart,(eventId,p1,p2)=> //Boss崩溃开始
+		m_eventSystem.AddHander (EEventType.BossCollapseStart,(eventId,p1,p2)=> //Boss崩溃开始
 			{BossCollapseStart();});
 			
-		awc.AddHander (EEventType.BossCollapseEnd,(eventId,p1,p2)=>  //Boss崩溃结束
+		m_eventSystem.AddHander (EEventType.BossCollapseEnd,(eventId,p1,p2)=>  //Boss崩溃结束
 			{BossCollapseEnd();});
 			
-		awc.AddHander (EEventType.UI_Msg_Attack,(eventId,p1,p2)=> //释放技能
+		m_eventSystem.AddHander (EEventType.UI_Msg_Attack,(eventId,p1,p2)=> //释放技能
 			{HandleChargeSkillBtnRelease((SkillMessageType)p1);});
 		
-		awc.AddHander (EEventType.MonsterSkillPosMoveStart,(eventId,p1,p2)=> //怪物技能动画时隐藏怪物血条
+		m_eventSystem.AddHander (EEventType.MonsterSkillPosMoveStart,(eventId,p1,p2)=> //怪物技能动画时隐藏怪物血条
 			{HandleHideMonsterHp((Creature)p1);});
 			
-		awc.AddHander (EEventType.MonsterSkillPosMoveEnd,(eventId,p1,p2)=> //怪物技能动画时显示怪物血条
+		m_eventSystem.AddHander (EEventType.MonsterSkillPosMoveEnd,(eventId,p1,p2)=> //怪物技能动画时显示怪物血条
 			{HandleDisplayMonsterHp((Creature)p1);});
 			
-		awc.AddHander (EEventType.FriendHelpFightBegin,(eventId,p1,p2)=> //好友助战时间开始
+		m_eventSystem.AddHander (EEventType.FriendHelpFightBegin,(eventId,p1,p2)=> //好友助战时间开始
 			{HandleFriendHelpAnim();});
 			
 		// The end of friend help uses the same handler as the end of peerless mode.
-		awc.AddHander (EEventType.FriendHelpFightEnd,(eventId,p1,p2)=> //好友助战时间结束
+		m_eventSystem.AddHander (EEventType.FriendHelpFightEnd,(eventId,p1,p2)=> //好友助战时间结束
 			{HandlePeerlessEnd();});
 			
-		awc.AddHander (EEventType.CutSceneFightUI,(eventId,p1,p2)=> //过场动画改变战斗UI
+		m_eventSystem.AddHander (EEventType.CutSceneFightUI,(eventId,p1,p2)=> //过场动画改变战斗UI
 			{HandleCutSceneTrigger((int)p1);});
 
-		awc.AddHander (EEventType.CutScenePauseState,(eventId,p1,p2)=> //点击屏幕暂停过场动画（用于任务过场）
+		m_eventSystem.AddHander (EEventType.CutScenePauseState,(eventId,p1,p2)=> //点击屏幕暂停过场动画（用于任务过场）
 			{HandleCutSceneMask((int)p1,(GameObject)p2);});
 
-		awc.AddHander (EEventType.CutScenePause,(eventId,p1,p2)=> //过场动画暂停跳过等按钮
+		m_eventSystem.AddHander (EEventType.CutScenePause,(eventId,p1,p2)=> //过场动画暂停跳过等按钮
 			{HandleCutScenePause((int)p1);});
 
-		awc.AddHander (EEventType.CutSceneAnimState,(eventId,p1,p2)=> //过场动画状态
+		m_eventSystem.AddHander (EEventType.CutSceneAnimState,(eventId,p1,p2)=> //过场动画状态
             {HandleCutSceneAnimState((bool)p1);});
 	
-		awc.AddHander (EEventType.UI_Msg_BossRage,(EEventType evnetID ,object p1,object p2)=> //Boss狂暴提示
+		m_eventSystem.AddHander (EEventType.UI_Msg_BossRage,(EEventType evnetID ,object p1,object p2)=> //Boss狂暴提示
 			{ShowRageUI((int)p1);});
 			
-		awc.AddHander (EEventType.UI_Msg_ShowKillMonsterNum,(EEventType evnetID, object p1, object p2)=> //显示关卡杀怪数量
+		m_eventSystem.AddHander (EEventType.UI_Msg_ShowKillMonsterNum,(EEventType evnetID, object p1, object p2)=> //显示关卡杀怪数量
 			{ShowKillMonsterNum();});
 
-		awc.AddHander (EEventType.UI_Msg_UpdateDoorFlag,(eventId,p1,p2)=> //开启战斗后显示传送门标记
+		m_eventSystem.AddHander (EEventType.UI_Msg_UpdateDoorFlag,(eventId,p1,p2)=> //开启战斗后显示传送门标记
 			{AddDoorFlag((Creature)p1);});
 
-		awc.AddHander (EEventType.UI_Msg_UpdateStropFlag,(eventId,p1,p2)=> //显示停止线
+		m_eventSystem.AddHander (EEventType.UI_Msg_UpdateStropFlag,(eventId,p1,p2)=> //显示停止线
 			{AddGameObjectFlag((GameObject )p1);});
 
-		awc.AddHander (EEventType.CutSceneEnd,(eventId,p1,p2)=> //过场动画结束
+		m_eventSystem.AddHander (EEventType.CutSceneEnd,(eventId,p1,p2)=> //过场动画结束
 			{HandleCutSceneEnd();});
 			
-		awc.AddHander (EEventType.ChangeTarget,(eventId,p1,p2)=> //玩家转向某目标
+		m_eventSystem.AddHander (EEventType.ChangeTarget,(eventId,p1,p2)=> //玩家转向某目标
 		{
             // A nonzero p1 means turning to a target: the camera is switched off, the game is
             // paused and the level timer is paused, all together. Zero undoes all three.
             m_cameraStruct.m_camera.enabled = ((int)p1 == 0);
-            awc.AddEventNow(EEventType.GamePause, (int)p1 != 0);
+            m_eventSystem.AddEventNow(EEventType.GamePause, (int)p1 != 0);
             setLevelLimitTimeStatus((int)p1 != 0);
 		});
 		
-		awc.AddHander(EEventType.UI_Msg_ShowBuffTips,(eventId,p1,p2)=> //buff文字提示
+		m_eventSystem.AddHander(EEventType.UI_Msg_ShowBuffTips,(eventId,p1,p2)=> //buff文字提示
 			{HandleBuffTextShow((CBuffSys.BuffText)p1);});
 			
-		awc.AddHander(EEventType.HideExtraJostickTrans,(eventId,p1,p2)=> //隐藏副本摇杆 
+		m_eventSystem.AddHander(EEventType.HideExtraJostickTrans,(eventId,p1,p2)=> //隐藏副本摇杆 
 			{DisableExtraJoystick();});
 			
-		awc.AddHander(EEventType.RecoveryExtraJostickTrans,(eventId,p1,p2)=> //恢复副本摇杆
+		m_eventSystem.AddHander(EEventType.RecoveryExtraJostickTrans,(eventId,p1,p2)=> //恢复副本摇杆
 			{RecoveryExtraJoystick();});
 
-		awc.AddHander(EEventType.ShowPlayerDieFx,(eventId,p1,p2)=> //出现玩家死亡场景
+		m_eventSystem.AddHander(EEventType.ShowPlayerDieFx,(eventId,p1,p2)=> //出现玩家死亡场景
 			{ShowDieFx();});
 
-		awc.AddHander(EEventType.HidePlayerDieFx,(eventId,p1,p2)=> //消失玩家死亡场景
+		m_eventSystem.AddHander(EEventType.HidePlayerDieFx,(eventId,p1,p2)=> //消失玩家死亡场景
 			{HideDieFx();});
 
-		awc.AddHander(EEventType.OpenNewWin,(eventid,p1,p2)=> //是否打开界面在战斗界面
+		m_eventSystem.AddHander(EEventType.OpenNewWin,(eventid,p1,p2)=> //是否打开界面在战斗界面
 			{HandleWindowOpen(true,(TortaDorWindowEnum)p1,(string)p2);});
 
-		awc.AddHander(EEventType.CloseWin,(eventid,p1,p2)=> //关闭界面（战斗界面，操作转移等）
+		m_eventSystem.AddHander(EEventType.CloseWin,(eventid,p1,p2)=> //关闭界面（战斗界面，操作转移等）
 			{HandleWindowOpen(false,(TortaDorWindowEnum)p1,(string)p2);});
 
-		awc.AddHander(EEventType.WorldBossDefStateChange,(eventId,p1,p2)=> //世界Boss状态改变
+		m_eventSystem.AddHander(EEventType.WorldBossDefStateChange,(eventId,p1,p2)=> //世界Boss状态改变
 			{HandleWorldBossDef();});
 
-		awc.AddHander(EEventType.WorldBossUpdateHP,(eventId,p1,p2)=> //世界Boss血量刷新
+		m_eventSystem.AddHander(EEventType.WorldBossUpdateHP,(eventId,p1,p2)=> //世界Boss血量刷新
 			{HandleUpdateWorldBossHP();});
 
-		awc.AddHander(EEventType.WorldBossUpdateRank,(eventId,p1,p2)=> //世界boss前三排名刷新
+		m_eventSystem.AddHander(EEventType.WorldBossUpdateRank,(eventId,p1,p2)=> //世界boss前三排名刷新
 			{InitTopRank(1);});
 
-		awc.AddHander(EEventType.WorldBossUpdateSelfRank,(eventId,p1,p2)=> //世界Boss个人排名刷新
+		m_eventSystem.AddHander(EEventType.WorldBossUpdateSelfRank,(eventId,p1,p2)=> //世界Boss个人排名刷新
 			{InitSelfRank();});
         
-        awc.AddHander(EEventType.ConsumeSkillListInit, (eventId, p1, p2) =>
+        m_eventSystem.AddHander(EEventType.ConsumeSkillListInit, (eventId, p1, p2) =>
         {
             InitConsumeSkillValue((List<ConsumeSkillData>)p1);
         });
 
-        awc.AddHander(EEventType.ConsumeSkillChange, (eventId, p1, p2) =>
+        m_eventSystem.AddHander(EEventType.ConsumeSkillChange, (eventId, p1, p2) =>
         {
             ChangeConsumeSkillValue((ConsumeSkillData)p1, false);
         });
 
-        awc.AddHander(EEventType.GuildAttackCityRefreshProgress, (eventId, p1, p2) =>   // 血煞进入刷新进度条
+        m_eventSystem.AddHander(EEventType.GuildAttackCityRefreshProgress, (eventId, p1, p2) =>   // 血煞进入刷新进度条
         {
             RefreshGuildFubenGBProgress((Creature)p1, (float)p2);
         });
 
-		awc.AddHander(EEventType.UI_Msg_AddHidenMonsterCutdownTime ,(eventId, p1, p2) =>
+		m_eventSystem.AddHander(EEventType.UI_Msg_AddHidenMonsterCutdownTime ,(eventId, p1, p2) =>
 		{
 			AddHidenMonsterCutDownTime((Creature)p1, (float)p2);
 		});
 
-		awc.AddHander(EEventType.UI_Msg_HideEasyJoyRoot,(eventId, p1, p2) =>
+		m_eventSystem.AddHander(EEventType.UI_Msg_HideEasyJoyRoot,(eventId, p1, p2) =>
 		{
 			HideEasyJoyRoot((bool)p1);
 		});
 
-		awc.AddHander(EEventType.UI_Msg_AddPlayerMonsterHeadData, (eventId, p1, p2) =>
+		m_eventSystem.AddHander(EEventType.UI_Msg_AddPlayerMonsterHeadData, (eventId, p1, p2) =>
 		{
 			AddPlayerMonsterHeadData((CFightInfoSys.CEnemyMonsterData)p1);
 		});
 
-		awc.AddHander(EEventType.SceneTriggerHideFightUI, (eventId, p1, p2) =>
+		m_eventSystem.AddHander(EEventType.SceneTriggerHideFightUI, (eventId, p1, p2) =>
 		{
 			HandleOrgonUIHide((bool)p1);
 		});
 
-		awc.AddHander(EEventType.UI_Msg_RefreshPlayerRage, (eventId, p1, p2) =>
+		m_eventSystem.AddHander(EEventType.UI_Msg_RefreshPlayerRage, (eventId, p1, p2) =>
 		{
 			RefreshCreatureRage((long)p1, (int)p2);
 		});
@@ -413,7 +413,7 @@ public partial class HandlePlayWindow : WindowRoot
             HandleCardCallSucc();
         });
 
-		awc.AddHander (EEventType.GamePause, (EEventType eventId, object p1, object p2) =>
+		m_eventSystem.AddHander (EEventType.GamePause, (EEventType eventId, object p1, object p2) =>
             {
                 // During a cutscene the joystick's enabled state is left as it is, so pausing does
                 // not turn it back on.
@@ -432,7 +432,7 @@ public partial class HandlePlayWindow : WindowRoot
                 m_buffTriggerPause = (bool)p1;
             });
 		
-		awc.AddHander(EEventType.UI_Msg_ShowPlayUIWindow,(eventid, p1, p2)=>
+		m_eventSystem.AddHander(EEventType.UI_Msg_ShowPlayUIWindow,(eventid, p1, p2)=>
 		{
 			m_cameraStruct.m_camera.enabled = (bool)p1;
             m_cameraStruct.m_uicamera.enabled = (bool)p1;
@@ -440,17 +440,17 @@ public partial class HandlePlayWindow : WindowRoot
 			SetActive(GetTrans("Move Joystick"),(bool)p1);
 		});
 
-		awc.AddHander(EEventType.FuBenRefreshCondition,(EEventType eventId, object p1, object p2)=>
+		m_eventSystem.AddHander(EEventType.FuBenRefreshCondition,(EEventType eventId, object p1, object p2)=>
 		{	
 			FuBenConditionRefresh((int) p1, (bool) p2);
 		});	
 
-		awc.AddHander(EEventType.FuBenResurrectRefreshCondition,(EEventType eventId, object p1, object p2)=>
+		m_eventSystem.AddHander(EEventType.FuBenResurrectRefreshCondition,(EEventType eventId, object p1, object p2)=>
 		{	
 			FuBenConditionHPRefresh();
 		});	
 
-        awc.AddHander(EEventType.TrapTriggerBuffTime, (EEventType eventId, object p1, object p2) =>
+        m_eventSystem.AddHander(EEventType.TrapTriggerBuffTime, (EEventType eventId, object p1, object p2) =>
         {
             HanleSceneBuffTriggerTime((bool)p1);
         });
@@ -467,17 +467,17 @@ public partial class HandlePlayWindow : WindowRoot
         });
 
 		// 召唤卡头像
-		awc.AddHander(EEventType.UI_Msg_AddCardCallHeadIconInFight, (eventid, p1, p2) =>
+		m_eventSystem.AddHander(EEventType.UI_Msg_AddCardCallHeadIconInFight, (eventid, p1, p2) =>
 		{
 			AddHeadIconToCard((Creature)p1, (int)p2);
 		});
-		awc.AddHander(EEventType.UI_Msg_HideAddCardCallHeadIconInFight, (eventid, p1, p2) =>
+		m_eventSystem.AddHander(EEventType.UI_Msg_HideAddCardCallHeadIconInFight, (eventid, p1, p2) =>
 		{
 			SetActive(m_cardHeadTrans, false);
 		});
 
 
-		awc.AddHander(EEventType.UI_Msg_RefreshPlayWindowChat, (eventid, p1, p2) =>
+		m_eventSystem.AddHander(EEventType.UI_Msg_RefreshPlayWindowChat, (eventid, p1, p2) =>
 		{
             // This build variant shows no battle chat.
             if(Constants.IsSmallTw)
@@ -494,7 +494,7 @@ public partial class HandlePlayWindow : WindowRoot
 			}
 		});
 
-        awc.AddHander(EEventType.PVECutSceneTime, (eventId, p1, p2) =>
+        m_eventSystem.AddHander(EEventType.PVECutSceneTime, (eventId, p1, p2) =>
         {
             if ((bool)p1)
             {
@@ -506,7 +506,7 @@ public partial class HandlePlayWindow : WindowRoot
             }
         });
 
-        awc.AddHander(EEventType.RTPVP_BattleBegin, (eventId, p1, p2) =>
+        m_eventSystem.AddHander(EEventType.RTPVP_BattleBegin, (eventId, p1, p2) =>
         {
             // When a live PvP battle begins, the joystick is enabled and clicks are allowed no
             // matter what the earlier pause state was.

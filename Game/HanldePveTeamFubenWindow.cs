@@ -48,39 +48,39 @@ public class HanldePveTeamFubenWindow : WindowRoot
     {
         base.CreateWindow();
 
-        awc = GameRoot.GetGameSystem<EventSys>();
-        awc.AddHander(EEventType.PveTeamSys_SyncTeammates, (eventId, p1, p2) =>
+        m_eventSystem = GameRoot.GetGameSystem<EventSys>();
+        m_eventSystem.AddHander(EEventType.PveTeamSys_SyncTeammates, (eventId, p1, p2) =>
             {
                 // The payload must be a member list or null; null hides all four teammate slots.
                 SyncTeammates((List<CPveTeamBaseWar.CMemberData>)p1);
             }
             );
-        awc.AddHander(EEventType.PveTeamSys_SyncLevelStatus, (eventId, p1, p2) =>
+        m_eventSystem.AddHander(EEventType.PveTeamSys_SyncLevelStatus, (eventId, p1, p2) =>
             {
                 SyncLevelStatus((SCTeamPVEPersonSyncNotify)p1);
             }
             );
-        awc.AddHander(EEventType.PveTeamSys_SyncPerson, (eventId, p1, p2) =>
+        m_eventSystem.AddHander(EEventType.PveTeamSys_SyncPerson, (eventId, p1, p2) =>
             {
                 UpdateScore();
             }
             );
-        awc.AddHander(EEventType.PlayerDie, (eventid, o1, o2) =>
+        m_eventSystem.AddHander(EEventType.PlayerDie, (eventid, o1, o2) =>
             {
                 HandlePlayerDie();
             }
             );
-        awc.AddHander(EEventType.PlayerResurrect, (eventid, o1, o2) =>
+        m_eventSystem.AddHander(EEventType.PlayerResurrect, (eventid, o1, o2) =>
             {
                 HandlePlayerRess();
             }
             );
-        awc.AddHander(EEventType.UI_Msg_PeerlessBegin, (eventId, p1, p2) =>
+        m_eventSystem.AddHander(EEventType.UI_Msg_PeerlessBegin, (eventId, p1, p2) =>
             {
                 HandPeerless();
             }
             );
-        awc.AddHander(EEventType.UI_Msg_PeerlessEnd, (eventId, p1, p2) =>
+        m_eventSystem.AddHander(EEventType.UI_Msg_PeerlessEnd, (eventId, p1, p2) =>
             {
                 HandPeerlessEnd();
             }
@@ -89,7 +89,7 @@ public class HanldePveTeamFubenWindow : WindowRoot
         //聊天窗口
         m_fightChatItem = new CFightChatItem(GetTrans(GetTrans("chat_root"), "chat_item"));
 
-        awc.AddHander(EEventType.UI_Msg_RefreshPlayWindowChat, (eventid, p1, p2) =>
+        m_eventSystem.AddHander(EEventType.UI_Msg_RefreshPlayWindowChat, (eventid, p1, p2) =>
             {
                 // Chat lines are dropped on this build, but the chat panel itself is still shown.
                 if (Constants.IsSmallTw) return;

@@ -19,30 +19,30 @@ public class NPCPassDoorColider : TortaDorMonoBehaviour
 
     void Start()
     {
-        // awc is assigned here but declared elsewhere. OnTriggerEnter also uses it, so Start must
+        // m_eventSystem is assigned here but declared elsewhere. OnTriggerEnter also uses it, so Start must
         // run before any trigger.
-        awc = GameRoot.GetGameSystem<EventSys>();
+        m_eventSystem = GameRoot.GetGameSystem<EventSys>();
 
         // While the peerless flag is set, createMonster returns early and spawns no wave.
-        awc.AddHander(EEventType.UI_Msg_PeerlessBegin, delegate(EEventType eventId, object p1, object p2)
+        m_eventSystem.AddHander(EEventType.UI_Msg_PeerlessBegin, delegate(EEventType eventId, object p1, object p2)
             {
                 m_peerlessTime = true;
             }
         );
 
-        awc.AddHander(EEventType.UI_Msg_PeerlessEnd, delegate(EEventType eventId, object p1, object p2)
+        m_eventSystem.AddHander(EEventType.UI_Msg_PeerlessEnd, delegate(EEventType eventId, object p1, object p2)
             {
                 m_peerlessTime = false;
             }
         );
 
         //巅峰对决 助战期间 暂时设置为巅峰对决时刻  不创建怪物 怪物属性是写死的 吃了buff之类显示会有问题 而且没必要创建怪物 已经有了
-        awc.AddHander(EEventType.FriendHelpFightBegin, delegate(EEventType eventId, object p1, object p2)
+        m_eventSystem.AddHander(EEventType.FriendHelpFightBegin, delegate(EEventType eventId, object p1, object p2)
             {
                 m_peerlessTime = true;
             }
         );
-        awc.AddHander(EEventType.FriendHelpFightEnd, delegate(EEventType eventId, object p1, object p2)
+        m_eventSystem.AddHander(EEventType.FriendHelpFightEnd, delegate(EEventType eventId, object p1, object p2)
             {
                 m_peerlessTime = false;
             }
@@ -106,17 +106,17 @@ public class NPCPassDoorColider : TortaDorMonoBehaviour
 
             if (bossList.Count > 0)
             {
-                awc.AddEventNow(EEventType.CheckPlotTrigger, CPlotSys.PlotTriggerType.PTT_BossAppear);
+                m_eventSystem.AddEventNow(EEventType.CheckPlotTrigger, CPlotSys.PlotTriggerType.PTT_BossAppear);
 
                 //这里添加ui
                 if (GameState.m_curBossTotalNum <= 1)
                 {
                     BossHPClass bossHPClass = new BossHPClass(BossHPDataType.FromCreature, true, false);
-                    awc.AddEventNow(EEventType.UI_Msg_ShowBossHP, bossHPClass);
+                    m_eventSystem.AddEventNow(EEventType.UI_Msg_ShowBossHP, bossHPClass);
                 }
 
                 // Only the first boss in the list is passed along.
-                awc.AddEvent(EEventType.FriendHelpFightAppear, true, bossList[0]);
+                m_eventSystem.AddEvent(EEventType.FriendHelpFightAppear, true, bossList[0]);
             }
         }
 

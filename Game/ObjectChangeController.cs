@@ -188,7 +188,7 @@ public class ChangeControllerMgr : TortaDorMonoBehaviour
         // cut-scene player init event.
         if(m_isSelf && m_isInScene == false && GameState.m_currentGameType == GameType.TYPE_CutScene)
         {
-            awc.AddEventNow(EEventType.CutScenePlayerInit, gameObject, null);
+            m_eventSystem.AddEventNow(EEventType.CutScenePlayerInit, gameObject, null);
         }
     }
     /// <summary>

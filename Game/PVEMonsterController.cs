@@ -708,7 +708,7 @@ public class RTPVPPlayerController : PlayerControllerBase
                 if (m_isChargeSkillRelease == false)
                 {
                     isChargetSkill = true;
-                    awc.AddEventNow(EEventType.ChargeSkillStart, m_currAttack.m_skill.m_chargetSkillTime, m_creature);
+                    m_eventSystem.AddEventNow(EEventType.ChargeSkillStart, m_currAttack.m_skill.m_chargetSkillTime, m_creature);
                 }
                 m_chargekey = m_currAttack.m_triggerKey;
             }

@@ -52,19 +52,19 @@ public class PlayerController : PlayerControllerBase
 
         base.Start();
 
-        // All handlers, and the charge-skill setup, are registered only when awc exists.
-        if (awc != null)
+        // All handlers, and the charge-skill setup, are registered only when m_eventSystem exists.
+        if (m_eventSystem != null)
         {
-            awc.AddHander(EEventType.UI_Msg_Attack, delegate (EEventType evenId, object p1, object p2) { HandleEvent((SkillMessageType)p1); });
-            awc.AddHander(EEventType.UI_Msg_CameraState, delegate (EEventType evenId, object p1, object p2) { SetCameraState((bool)p1); });
-            awc.AddHander(EEventType.UI_Msg_PeerlessBegin, delegate(EEventType eventId, object p1, object p2) { HandlePeerless(); });
-            awc.AddHander(EEventType.MonsterQTE, delegate(EEventType eventId, object p1, object p2) { HandleQTESkill(); });   //BOSS的QTESKILL 
-            awc.AddHander(EEventType.BreakChargeSkillBuff, delegate(EEventType eventId, object p1, object p2) { HandleChargeSkillDamage((float)p1, (long)p2); });
-            awc.AddHander(EEventType.PlayCutSceneAnim, delegate(EEventType eventId, object p1, object p2) { HandleCutSceneAnim((string)p1, (List<String>)p2); });
-            awc.AddHander(EEventType.MapDragMapPause, delegate(EEventType eventId, object p1, object p2) { HandleCutScenePause((int)p1); });
-            awc.AddHander(EEventType.MapDragMapAnimState, delegate (EEventType eventId, object p1, object p2) { HandleCutSceneAnimState((bool)p1); });
-            awc.AddHander(EEventType.UI_EXACTPOS, delegate (EEventType eventId, object p1, object p2) { HandleChangeSkillTarget(); });
-            awc.AddHander(EEventType.UI_ResetConsumeAndClearSkillCD, delegate(EEventType eventId, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.UI_Msg_Attack, delegate (EEventType evenId, object p1, object p2) { HandleEvent((SkillMessageType)p1); });
+            m_eventSystem.AddHander(EEventType.UI_Msg_CameraState, delegate (EEventType evenId, object p1, object p2) { SetCameraState((bool)p1); });
+            m_eventSystem.AddHander(EEventType.UI_Msg_PeerlessBegin, delegate(EEventType eventId, object p1, object p2) { HandlePeerless(); });
+            m_eventSystem.AddHander(EEventType.MonsterQTE, delegate(EEventType eventId, object p1, object p2) { HandleQTESkill(); });   //BOSS的QTESKILL 
+            m_eventSystem.AddHander(EEventType.BreakChargeSkillBuff, delegate(EEventType eventId, object p1, object p2) { HandleChargeSkillDamage((float)p1, (long)p2); });
+            m_eventSystem.AddHander(EEventType.PlayCutSceneAnim, delegate(EEventType eventId, object p1, object p2) { HandleCutSceneAnim((string)p1, (List<String>)p2); });
+            m_eventSystem.AddHander(EEventType.MapDragMapPause, delegate(EEventType eventId, object p1, object p2) { HandleCutScenePause((int)p1); });
+            m_eventSystem.AddHander(EEventType.MapDragMapAnimState, delegate (EEventType eventId, object p1, object p2) { HandleCutSceneAnimState((bool)p1); });
+            m_eventSystem.AddHander(EEventType.UI_EXACTPOS, delegate (EEventType eventId, object p1, object p2) { HandleChangeSkillTarget(); });
+            m_eventSystem.AddHander(EEventType.UI_ResetConsumeAndClearSkillCD, delegate(EEventType eventId, object p1, object p2)
             {
                 // These events clear all cooldowns. Some also refill charges so the new phase
                 // starts fresh.
@@ -72,7 +72,7 @@ public class PlayerController : PlayerControllerBase
                 ResetConsumeSkill();
                 m_assaultSkillCDTime = 0;
             });
-            awc.AddHander(EEventType.SingleChallengeStart, delegate(EEventType eventID, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.SingleChallengeStart, delegate(EEventType eventID, object p1, object p2)
             {
                 m_coolDownSkillDic.Clear();
                 m_assaultSkillCDTime = 0f;
@@ -82,20 +82,20 @@ public class PlayerController : PlayerControllerBase
                 m_coolDownSkillDic.Clear();
                 m_assaultSkillCDTime = 0f;
             });
-            awc.AddHander(EEventType.ExpBookUseBegain, delegate (EEventType eventID, object p1, object p2) { m_coolDownSkillDic.Clear(); ResetConsumeSkill(); m_assaultSkillCDTime = 0f; });
-            awc.AddHander(EEventType.UI_ToTeamMember, delegate (EEventType eventID, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.ExpBookUseBegain, delegate (EEventType eventID, object p1, object p2) { m_coolDownSkillDic.Clear(); ResetConsumeSkill(); m_assaultSkillCDTime = 0f; });
+            m_eventSystem.AddHander(EEventType.UI_ToTeamMember, delegate (EEventType eventID, object p1, object p2)
             {
                 HandleTeamFuBenGoToScene((Vector3)p1, (Vector3)p2);
             });
-            awc.AddHander(EEventType.UI_StartTeamMemberToNPC, delegate (EEventType eventID, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.UI_StartTeamMemberToNPC, delegate (EEventType eventID, object p1, object p2)
             {
                 HandleTeamFuBenStart();
             });
-            awc.AddHander(EEventType.UI_ORGONTRIGGER, delegate (EEventType eventID, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.UI_ORGONTRIGGER, delegate (EEventType eventID, object p1, object p2)
             {
                 HandleOrgonTrigger((bool)p1);
             });
-            awc.AddHander(EEventType.UI_WarBossAllDead, delegate(EEventType eventId, object p1, object p2)
+            m_eventSystem.AddHander(EEventType.UI_WarBossAllDead, delegate(EEventType eventId, object p1, object p2)
             {
                 ResetConsumeSkill();
             });            EventSys.Instance.AddHander(EEventType.CTE_CreatureDestory, delegate(EEventType eventId, object p1, object p2)
@@ -539,61 +539,61 @@ public class PlayerController : PlayerControllerBase
         //JJ开始
         if (Input.GetKeyDown(KeyCode.X) || Input.GetKeyDown(KeyCode.J))
         {
-            awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.NormalAttack);
+            m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.NormalAttack);
             return;
         }
 
         //1号技能
         if (Input.GetKeyDown(KeyCode.Alpha1) || Input.GetKeyDown(KeyCode.K))
         {
-            awc.AddEventNow(EEventType.InterruptAutoAttack, false);
-            awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Skill01);
+            m_eventSystem.AddEventNow(EEventType.InterruptAutoAttack, false);
+            m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Skill01);
             return;
         }
 
         //2号技能
         if (Input.GetKeyDown(KeyCode.Alpha2) || Input.GetKeyDown(KeyCode.L))
         {
-            awc.AddEventNow(EEventType.InterruptAutoAttack, false);
-            awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Skill02);
+            m_eventSystem.AddEventNow(EEventType.InterruptAutoAttack, false);
+            m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Skill02);
             return;
         }
 
         //3号技能
         if (Input.GetKeyDown(KeyCode.Alpha3))
         {
-            awc.AddEventNow(EEventType.InterruptAutoAttack, false);
+            m_eventSystem.AddEventNow(EEventType.InterruptAutoAttack, false);
 
-            awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Skill03);
+            m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Skill03);
             return;
         }
 
         if (Input.GetKeyDown(KeyCode.Alpha6) || Input.GetKeyDown(KeyCode.H))
         {
-            awc.AddEventNow(EEventType.InterruptAutoAttack, false);
-            awc.AddEventNow(EEventType.UI_Msg_PeerlessBegin);
+            m_eventSystem.AddEventNow(EEventType.InterruptAutoAttack, false);
+            m_eventSystem.AddEventNow(EEventType.UI_Msg_PeerlessBegin);
             return;
         }
 
         if (Input.GetKeyDown(KeyCode.Alpha9))
         {
-            awc.AddEventNow(EEventType.InterruptAutoAttack, false);
+            m_eventSystem.AddEventNow(EEventType.InterruptAutoAttack, false);
             return;
         }
 
         //闪避
         if (Input.GetKeyDown(KeyCode.Space))
         {
-            awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Dodge);
+            m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.Dodge);
             return;
         }
 
         if (Input.GetKeyDown(KeyCode.Alpha4))
         {
-            awc.AddEventNow(EEventType.InterruptAutoAttack, false);
-            awc.AddEventNow(EEventType.ChangeWeaponStart);
+            m_eventSystem.AddEventNow(EEventType.InterruptAutoAttack, false);
+            m_eventSystem.AddEventNow(EEventType.ChangeWeaponStart);
 
-            awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.ChangeWeapon1);
+            m_eventSystem.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.ChangeWeapon1);
             return;
         }
         if (Input.GetKeyDown(KeyCode.P))
@@ -811,7 +811,7 @@ public class PlayerController : PlayerControllerBase
                 if (!m_isChargeSkillRelease)
                 {
                     isChargetSkill = true;
-                    awc.AddEventNow(EEventType.ChargeSkillStart, m_currAttack.m_skill.m_chargetSkillTime, m_creature);
+                    m_eventSystem.AddEventNow(EEventType.ChargeSkillStart, m_currAttack.m_skill.m_chargetSkillTime, m_creature);
                 }
 
                 m_chargekey = m_currAttack.m_triggerKey;
@@ -1054,7 +1054,7 @@ public class PlayerController : PlayerControllerBase
                     if (callCardIdObject != null)                     
                     {
                         int callCardID = (int)callCardIdObject;   
-                        awc.AddEventNow(EEventType.UI_Msg_CallCard, callCardID,m_creature);
+                        m_eventSystem.AddEventNow(EEventType.UI_Msg_CallCard, callCardID,m_creature);
                     }
                     break;
                 case "10":
@@ -1340,8 +1340,8 @@ public class PlayerController : PlayerControllerBase
             //e.g. 人物镜头靠近门时，有可能因摄像机Y轴位置太高而无法触发切换场景事件 
             if (GameState.m_currentGameType == GameType.TYPE_CutScene && m_isCutSceneMovePause)
             {
-                awc.AddEventNow(EEventType.CutScenePause, 1);
-                awc.AddEventNow(EEventType.CutSceneTriggerDoor, 8);          //强行开始切换场景 
+                m_eventSystem.AddEventNow(EEventType.CutScenePause, 1);
+                m_eventSystem.AddEventNow(EEventType.CutSceneTriggerDoor, 8);          //强行开始切换场景 
                 m_isCutSceneMovePause = false;
             }
         }
@@ -1701,8 +1701,8 @@ public class PlayerController : PlayerControllerBase
             if (m_doorGB != door.gameObject)
             {
                 m_doorGB = door.gameObject;
-                awc.AddEventNow(EEventType.InterruptAutoAttack, false);
-                awc.AddEvent(EEventType.DragCamera, 0, 0f);
+                m_eventSystem.AddEventNow(EEventType.InterruptAutoAttack, false);
+                m_eventSystem.AddEvent(EEventType.DragCamera, 0, 0f);
             }
 
             bool noDoor = door == null;
@@ -1879,7 +1879,7 @@ public class PlayerController : PlayerControllerBase
         yield return new WaitForSeconds((CComboMgr.GetComboByWeaponAndKey(m_creature.m_creatureData.m_skill_tree_list, m_currentWeaPonIndex, 6.ToString(), 0, m_PVPTeamID == PVPTeam.self ? "self" : m_creature.m_creatureData.m_name)).m_skill.m_hardTime.x);
 
         int key = GetCurMainWeaponSet();
-        awc.AddEventNow(EEventType.MoveCamera, "wushuang" + key, false);
+        m_eventSystem.AddEventNow(EEventType.MoveCamera, "wushuang" + key, false);
 
         MoveCameraEvent.m_callBack = new MoveCameraEndCallBack(CheckPeerlessEnd);
     }
@@ -1911,9 +1911,9 @@ public class PlayerController : PlayerControllerBase
         if (m_currAttack != null && m_currAttack.m_skill.m_chargeSkillType)
         {
             AddCD(m_currAttack.m_triggerKey, m_chargeSkillCollDownTime, m_chargeSkillTotalTime, true);
-            awc.AddEventNow(EEventType.ChargeSkillBreak);
-            awc.AddEventNow(EEventType.ChargeSkillEnd, m_currAttack.m_skill.m_id);
-            awc.AddEventNow(EEventType.BuffSkillClear, m_chargeSkillBuffId);
+            m_eventSystem.AddEventNow(EEventType.ChargeSkillBreak);
+            m_eventSystem.AddEventNow(EEventType.ChargeSkillEnd, m_currAttack.m_skill.m_id);
+            m_eventSystem.AddEventNow(EEventType.BuffSkillClear, m_chargeSkillBuffId);
         }
 
         m_currAttack = null;
@@ -1924,7 +1924,7 @@ public class PlayerController : PlayerControllerBase
         m_creature.CreatureState = global::Creature.CreatureGameState.CGS_Idle;
 
         Creature triggeredCreature = CQTESys.Instance.GetTriggeredCreature();
-        awc.AddEventNow(EEventType.QTESkillAttacked, m_creature, triggeredCreature);
+        m_eventSystem.AddEventNow(EEventType.QTESkillAttacked, m_creature, triggeredCreature);
 
         SetQuaterniton(m_currentTrans.position, triggeredCreature.transform.position);
 
@@ -1932,7 +1932,7 @@ public class PlayerController : PlayerControllerBase
 
         m_qteTime = GameRoot.m_gameTime;
 
-        awc.AddEventNow(EEventType.MoveCamera, "qte1", false);
+        m_eventSystem.AddEventNow(EEventType.MoveCamera, "qte1", false);
     }
 
     private void HandleQTEMove()
@@ -2247,8 +2247,8 @@ public class PlayerController : PlayerControllerBase
         //e.g. 人物镜头靠近门时，有可能因摄像机Y轴位置太高而无法触发切换场景事件 
         if (GameState.m_currentGameType == GameType.TYPE_CutScene && m_isCutSceneMovePause)
         {
-            awc.AddEventNow(EEventType.CutScenePause, 1);
-            awc.AddEventNow(EEventType.CutSceneTriggerDoor, 8);          //强行开始切换场景 
+            m_eventSystem.AddEventNow(EEventType.CutScenePause, 1);
+            m_eventSystem.AddEventNow(EEventType.CutSceneTriggerDoor, 8);          //强行开始切换场景 
             m_isCutSceneMovePause = false;
         }
     }

@@ -335,7 +335,7 @@ public class PlayerControllerBase : FightLogic
             {
                 if (this is PlayerController || this is RTPVPPlayerController)
                 {
-                    awc.AddEventNow(EEventType.ChargeSkillEnd, m_currentSkill.m_id);
+                    m_eventSystem.AddEventNow(EEventType.ChargeSkillEnd, m_currentSkill.m_id);
                 }
 
                 m_isSkillInterrupt = true;
@@ -349,7 +349,7 @@ public class PlayerControllerBase : FightLogic
 
                     if (this is PlayerController || this is RTPVPPlayerController)
                     {
-                        awc.AddEventNow(EEventType.BuffSkillClear, m_chargeSkillBuffId);
+                        m_eventSystem.AddEventNow(EEventType.BuffSkillClear, m_chargeSkillBuffId);
                     }
                 }
                 if (m_isPVP && m_creature != null)
@@ -463,9 +463,9 @@ public class PlayerControllerBase : FightLogic
             AddCD(m_currAttack.m_triggerKey, m_chargeSkillCollDownTime, m_chargeSkillTotalTime, true);
             if (this is PlayerController)
             {
-                awc.AddEventNow(EEventType.ChargeSkillBreak);
-                awc.AddEventNow(EEventType.ChargeSkillEnd, m_currAttack.m_skill.m_id);
-                awc.AddEventNow(EEventType.BuffSkillClear, m_chargeSkillBuffId);
+                m_eventSystem.AddEventNow(EEventType.ChargeSkillBreak);
+                m_eventSystem.AddEventNow(EEventType.ChargeSkillEnd, m_currAttack.m_skill.m_id);
+                m_eventSystem.AddEventNow(EEventType.BuffSkillClear, m_chargeSkillBuffId);
             }
         }
         if (m_coolDownSkillDic.ContainsKey("2"))
@@ -478,12 +478,12 @@ public class PlayerControllerBase : FightLogic
                 AddCD("2", m_chargeSkillCollDownTime, m_chargeSkillTotalTime, true);
                 if (this is PlayerController)
                 {
-                    awc.AddEventNow(EEventType.ChargeSkillBreak);
+                    m_eventSystem.AddEventNow(EEventType.ChargeSkillBreak);
                     if(m_currAttack != null && m_currAttack.m_skill != null)
                     {
-                        awc.AddEventNow(EEventType.ChargeSkillEnd, m_currAttack.m_skill.m_id);
+                        m_eventSystem.AddEventNow(EEventType.ChargeSkillEnd, m_currAttack.m_skill.m_id);
                     }
-                    awc.AddEventNow(EEventType.BuffSkillClear, m_chargeSkillBuffId);
+                    m_eventSystem.AddEventNow(EEventType.BuffSkillClear, m_chargeSkillBuffId);
                 }
             }
         }
@@ -516,7 +516,7 @@ public class PlayerControllerBase : FightLogic
             {
                 if (this is PlayerController || this is RTPVPPlayerController)
                 {
-                    awc.AddEventNow(EEventType.ChargeSkillEnd, m_currAttack.m_skill.m_id);
+                    m_eventSystem.AddEventNow(EEventType.ChargeSkillEnd, m_currAttack.m_skill.m_id);
                 }
 
                 m_currAttack = m_currAttack.m_nextAttack;
@@ -525,9 +525,9 @@ public class PlayerControllerBase : FightLogic
                 AddCD(m_currAttack.m_triggerKey, m_chargeSkillCollDownTime, m_chargeSkillTotalTime, true);
                 if (this is PlayerController)
                 {
-                    awc.AddEventNow(EEventType.ChargeSkillBreak);
-                    awc.AddEventNow(EEventType.ResetWeaponAnim);
-                    awc.AddEventNow(EEventType.BuffSkillClear, m_chargeSkillBuffId);
+                    m_eventSystem.AddEventNow(EEventType.ChargeSkillBreak);
+                    m_eventSystem.AddEventNow(EEventType.ResetWeaponAnim);
+                    m_eventSystem.AddEventNow(EEventType.BuffSkillClear, m_chargeSkillBuffId);
                 }
                 return;
             }
@@ -593,7 +593,7 @@ public class PlayerControllerBase : FightLogic
         {
             if (this is PlayerController)
             {
-                awc.AddEventNow(EEventType.UI_Msg_CallCard, (int)obj, m_creature);
+                m_eventSystem.AddEventNow(EEventType.UI_Msg_CallCard, (int)obj, m_creature);
             }
             CCombo c = CComboMgr.GetComboByWeaponAndKey(m_creature.m_creatureData.m_skill_tree_list, (int)WeaponType.WT_Self, 4.ToString(), 0, m_PVPTeamID == PVPTeam.self ? PVPTeam.self.ToString(): m_creature.m_creatureData.m_name);
             // c is used without a null check, so a call-card combo for key "4" must exist in the
@@ -773,7 +773,7 @@ public class PlayerControllerBase : FightLogic
                     if (this is PlayerController)
                     {
                         CBuffSys.Instance.HandleWeaponTypeBuff(EquipSys.Instance.GetCurMainWeaponSet(), m_creature);
-                        awc.AddEventNow(EEventType.ChangeWeaponBtnBg, (int)0);
+                        m_eventSystem.AddEventNow(EEventType.ChangeWeaponBtnBg, (int)0);
                     }
                     else if (this is RTPVPPlayerController)
                     {
@@ -790,7 +790,7 @@ public class PlayerControllerBase : FightLogic
                         m_currAttack = null;
                         m_pressAttackKey = "";
                         ClearAttack();
-                        awc.AddEventNow(EEventType.ChangeWeaponEnd, m_creature.m_rid);
+                        m_eventSystem.AddEventNow(EEventType.ChangeWeaponEnd, m_creature.m_rid);
                     }, animatorStateInfo.length - 0.1f);
                 }
             }

@@ -27,25 +27,25 @@ public class PlayerCutSceneAIController: AIController
 	void Start () 
 	{
 		base.Start();
-		// Handlers are registered only when awc was already set before Start; if it was null here
+		// Handlers are registered only when m_eventSystem was already set before Start; if it was null here
 		// it is fetched but nothing is subscribed.
-		if(awc == null)
+		if(m_eventSystem == null)
 		{
-			awc = GameRoot.GetGameSystem<EventSys>();
+			m_eventSystem = GameRoot.GetGameSystem<EventSys>();
 		}
 		else
 		{
-			awc.AddHander(EEventType.CutSceneCreatureAnim,(EEventType eventId,object p1,object p2)=>
+			m_eventSystem.AddHander(EEventType.CutSceneCreatureAnim,(EEventType eventId,object p1,object p2)=>
 			              {
 				HandleCutSceneAnim((string)p1,(List<string>)p2);
 			});
-			awc.AddHander(EEventType.CutSceneMonsterMoveToPos,(EEventType eventId,object p1,object p2)=>{HandleMoveToPos((GameObject)p1,(int)p2);});
-			awc.AddHander(EEventType.CutSceneBombTower,(EEventType eventId,object p1,object p2)=>{HandleExplode((int)p1,(CCutSceneSys.StaticObjectMsg)p2);});
-			awc.AddHander(EEventType.CutScenePlayerMeshRender,(EEventType eventId,object p1,object p2)=>
+			m_eventSystem.AddHander(EEventType.CutSceneMonsterMoveToPos,(EEventType eventId,object p1,object p2)=>{HandleMoveToPos((GameObject)p1,(int)p2);});
+			m_eventSystem.AddHander(EEventType.CutSceneBombTower,(EEventType eventId,object p1,object p2)=>{HandleExplode((int)p1,(CCutSceneSys.StaticObjectMsg)p2);});
+			m_eventSystem.AddHander(EEventType.CutScenePlayerMeshRender,(EEventType eventId,object p1,object p2)=>
 			              {
 				HandlePlayerMeshRender((int)p1,(int)p2);
 			});
-			awc.AddHander(EEventType.CutSceneSkipMonster,(EEventType evenId, object p1, object p2)=>{
+			m_eventSystem.AddHander(EEventType.CutSceneSkipMonster,(EEventType evenId, object p1, object p2)=>{
 				HandleHideSkipMonster((int)p1);
 			});
 		}
@@ -221,7 +221,7 @@ public class PlayerCutSceneAIController: AIController
 	IEnumerator WaitForExplode1Camera()
 	{
 		yield return new WaitForSeconds(0.5f);
-		awc.AddEventNow(EEventType.ShakeCamera,0.5f,0.5f);
+		m_eventSystem.AddEventNow(EEventType.ShakeCamera,0.5f,0.5f);
 	}
 
 	IEnumerator WaitForExplodeBoomTime()

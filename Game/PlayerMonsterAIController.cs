@@ -123,12 +123,12 @@ public class PlayerMonsterAIController : FightLogic
         base.Start();
         Init();
 	    m_aniState = 0;
-	    awc = GameRoot.GetGameSystem<EventSys>();
-	    if (awc != null)
+	    m_eventSystem = GameRoot.GetGameSystem<EventSys>();
+	    if (m_eventSystem != null)
 	    {
 	       
-            awc.AddHander(EEventType.GamePause,(eventId, p1, p2) => { HandlePause((bool)p1); });
-	        awc.AddHander(EEventType.TeamFuBenGotoScene, (eventId, p1, p2) => { HandleTeamFuBenGoToScene((Vector3) p1, (Vector3) p2); });
+            m_eventSystem.AddHander(EEventType.GamePause,(eventId, p1, p2) => { HandlePause((bool)p1); });
+	        m_eventSystem.AddHander(EEventType.TeamFuBenGotoScene, (eventId, p1, p2) => { HandleTeamFuBenGoToScene((Vector3) p1, (Vector3) p2); });
 	        m_comboSkill = gameObject.GetComponent<MonsterComboSkill>();
 
 	    }
@@ -1021,7 +1021,7 @@ public class PlayerMonsterAIController : FightLogic
         {
             // Releasing a charge skill moves on to its next step and then applies the real
             // cooldown. The key is then cleared, so this runs once per charge.
-            awc.AddEventNow(EEventType.ChargeSkillEnd, m_currentSkill.m_id, "Enemy");
+            m_eventSystem.AddEventNow(EEventType.ChargeSkillEnd, m_currentSkill.m_id, "Enemy");
             m_isSkillInterrupt = true;
             GotoNextAttack(true);
             if (!string.IsNullOrEmpty(m_chargekey))
@@ -1096,7 +1096,7 @@ public class PlayerMonsterAIController : FightLogic
                     // that combo's cooldown.
                     if (pressKey == "4")
 					{
-						awc.AddEventNow(EEventType.UI_Msg_CallCard, m_creature, null);
+						m_eventSystem.AddEventNow(EEventType.UI_Msg_CallCard, m_creature, null);
 						CCombo skillCall = m_comboSkill.m_comboMgr.GetComboByWeaponAndKey(0, "4", 0);
 						this.AddCD(skillCall.m_triggerKey, skillCall.m_skill.m_coolDownTime, skillCall.m_totalTime);
                     }
@@ -1107,7 +1107,7 @@ public class PlayerMonsterAIController : FightLogic
         {
             if (pressKey == "4")
             {
-                awc.AddEventNow(EEventType.UI_Msg_CallCard, m_creature, null);
+                m_eventSystem.AddEventNow(EEventType.UI_Msg_CallCard, m_creature, null);
                 CCombo skillCall = m_comboSkill.m_comboMgr.GetComboByWeaponAndKey(0, "4", 0);
                 this.AddCD(skillCall.m_triggerKey, skillCall.m_skill.m_coolDownTime, skillCall.m_totalTime);
             }
@@ -1248,15 +1248,15 @@ public class PlayerMonsterAIController : FightLogic
             // A charge skill with duration waits for the release call (isCharget true) before it
             // moves on. Ordinary combo input is ignored until then.
             if (!isCharget) return;
-            awc.AddEventNow(EEventType.ChargeSkillEnd, m_currAttack.m_skill.m_id);
+            m_eventSystem.AddEventNow(EEventType.ChargeSkillEnd, m_currAttack.m_skill.m_id);
             //上一个方块蓄力技能   蓄力时间到之后，执行下一个技能
             m_currAttack = m_currAttack.m_nextAttack;
             m_currentSkill = m_currAttack.m_skill;
             PlayAttack();
             AddCD(m_currAttack.m_triggerKey, m_chargeSkillCollDownTime, m_chargeSkillTotalTime,true);
-            awc.AddEventNow(EEventType.ChargeSkillBreak);
-            awc.AddEventNow(EEventType.ResetWeaponAnim);
-            awc.AddEventNow(EEventType.BuffSkillClear, m_currAttack.m_skill.m_buffID);
+            m_eventSystem.AddEventNow(EEventType.ChargeSkillBreak);
+            m_eventSystem.AddEventNow(EEventType.ResetWeaponAnim);
+            m_eventSystem.AddEventNow(EEventType.BuffSkillClear, m_currAttack.m_skill.m_buffID);
             return;
         }
 

@@ -16,16 +16,16 @@ public class StoneThrowerAIController: AIController
 	void Start () 
 	{
 		base.Start();
-		// As in the player cutscene actor, handlers are subscribed only if awc was set before
+		// As in the player cutscene actor, handlers are subscribed only if m_eventSystem was set before
 		// Start.
-		if(awc == null)
+		if(m_eventSystem == null)
 		{
-			awc = GameRoot.GetGameSystem<EventSys>();
+			m_eventSystem = GameRoot.GetGameSystem<EventSys>();
 		}
 		else
 		{
-			awc.AddHander(EEventType.CutSceneCreatureAnim,(EEventType eventId, object p1, object p2)=>{HandleCutSceneAnim((string)p1,(List<string>)p2);});
-			awc.AddHander(EEventType.CutSceneStoneThrowerStop,(EEventType eventId, object p1, object p2)=>{HandleStopStoneThrowAnim((bool)p1);});
+			m_eventSystem.AddHander(EEventType.CutSceneCreatureAnim,(EEventType eventId, object p1, object p2)=>{HandleCutSceneAnim((string)p1,(List<string>)p2);});
+			m_eventSystem.AddHander(EEventType.CutSceneStoneThrowerStop,(EEventType eventId, object p1, object p2)=>{HandleStopStoneThrowAnim((bool)p1);});
 		}
 		
 		m_transform = this.transform;

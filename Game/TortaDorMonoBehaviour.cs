@@ -7,7 +7,7 @@ using UnityEngine;
 public class TortaDorMonoBehaviour : MonoBehaviour
 {
     /// <summary>The event system, taken when the behaviour is made (some subclasses take it again).</summary>
-    protected EventSys awc = EventSys.Instance;
+    protected EventSys m_eventSystem = EventSys.Instance;
 
     protected virtual void Start() { }
 

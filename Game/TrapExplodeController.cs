@@ -25,9 +25,9 @@ public class TrapExplodeController : TortaDorMonoBehaviour
 
     public void Init(List<int> buffList, int trapType, Creature creature)
     {
-        if (awc == null)
+        if (m_eventSystem == null)
         {
-            awc = GameRoot.GetGameSystem<EventSys>();
+            m_eventSystem = GameRoot.GetGameSystem<EventSys>();
         }
         m_triggerBuffId = buffList;
         trans = transform;
@@ -46,7 +46,7 @@ public class TrapExplodeController : TortaDorMonoBehaviour
             buffInfo.m_effectTarget = 3;
             buffInfo.m_isDieTrigger = true;//自爆撒花
             BuffData buffData = new BuffData(targetCreature, targetCreature, buffInfo, null, BuffCauseType.None, 0, false, BuffData.EnumCenterType.ECT_FromCreature);
-            awc.AddEventNow(EEventType.BuffTrigger, buffData, null);
+            m_eventSystem.AddEventNow(EEventType.BuffTrigger, buffData, null);
 
             // A self-destructing trap is removed one time unit later through the cut-scene timer,
             // and the effect plays on removal instead of right away.
