@@ -816,7 +816,7 @@ public partial class WrapSysWrap
 		// with no truncation to int.
 		double weight = LuaScriptMgr.GetNumber(L, 2);
 		// Slot 3 must be a BaseLuaCallBack object created on the C# side.
-		BaseLuaCallBack luuc = LuaScriptMgr.GetNetObject<BaseLuaCallBack>(L, 3);
+		BaseLuaCallBack callBack = LuaScriptMgr.GetNetObject<BaseLuaCallBack>(L, 3);
 		string luaString = LuaScriptMgr.GetLuaString(L, 4);
 		string luaString2 = LuaScriptMgr.GetLuaString(L, 5);
 		string luaString3 = LuaScriptMgr.GetLuaString(L, 6);
@@ -825,7 +825,7 @@ public partial class WrapSysWrap
 		string luaString6 = LuaScriptMgr.GetLuaString(L, 9);
 		// The six strings are passed on in the same order they appear on the Lua stack, slots 4
 		// through 9.
-		wrapSys.CChatSys_AddWorldOtherSysMsgItem(weight, luuc, luaString, luaString2, luaString3, luaString4, luaString5, luaString6);
+		wrapSys.CChatSys_AddWorldOtherSysMsgItem(weight, callBack, luaString, luaString2, luaString3, luaString4, luaString5, luaString6);
 		return 0;
 	}
 
@@ -839,14 +839,14 @@ public partial class WrapSysWrap
 		double weight = LuaScriptMgr.GetNumber(L, 2);
 		// Here slot 3 must hold a LuaCallBackObject, not a BaseLuaCallBack. Passing the other type
 		// does not match what this function reads from that slot.
-		LuaCallBackObject luauco = LuaScriptMgr.GetNetObject<LuaCallBackObject>(L, 3);
+		LuaCallBackObject callBackObject = LuaScriptMgr.GetNetObject<LuaCallBackObject>(L, 3);
 		string luaString = LuaScriptMgr.GetLuaString(L, 4);
 		string luaString2 = LuaScriptMgr.GetLuaString(L, 5);
 		string luaString3 = LuaScriptMgr.GetLuaString(L, 6);
 		string luaString4 = LuaScriptMgr.GetLuaString(L, 7);
 		string luaString5 = LuaScriptMgr.GetLuaString(L, 8);
 		string luaString6 = LuaScriptMgr.GetLuaString(L, 9);
-		wrapSys.CChatSys_AddWorldOtherSysMsgItemEx(weight, luauco, luaString, luaString2, luaString3, luaString4, luaString5, luaString6);
+		wrapSys.CChatSys_AddWorldOtherSysMsgItemEx(weight, callBackObject, luaString, luaString2, luaString3, luaString4, luaString5, luaString6);
 		return 0;
 	}
 }
