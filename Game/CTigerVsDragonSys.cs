@@ -618,16 +618,16 @@ public class CTigerVsDragonSys : ISystem
             // week.
             if (i >= m_eventTime.Count)
             {
-                int ssd = (int)TimerSys.Instance.GetWeekTimeLong(8);
+                int nextWeekSecond = (int)TimerSys.Instance.GetWeekTimeLong(8);
                 if (curDate.DayOfWeek == System.DayOfWeek.Sunday)
                 {
                     // On Sunday, GetWeekTimeLong(1) is used here instead of 8, because the Sunday
                     // week start was already shifted back above. The next week then begins at the
                     // same reference point as the other days.
-                    ssd = (int)TimerSys.Instance.GetWeekTimeLong(1);
+                    nextWeekSecond = (int)TimerSys.Instance.GetWeekTimeLong(1);
                 }
-                m_eventJoinBeginTime = (int)m_eventTime[0].x + ssd;
-                m_eventBeginTime = (int)m_eventTime[0].y + ssd;
+                m_eventJoinBeginTime = (int)m_eventTime[0].x + nextWeekSecond;
+                m_eventBeginTime = (int)m_eventTime[0].y + nextWeekSecond;
             }
         }
         else
@@ -644,9 +644,9 @@ public class CTigerVsDragonSys : ISystem
     /// <returns>The next match time.</returns>
     int CaculateNextMatchTime()
     {
-        int ssdss2 = TimerSys.Instance.GetCurrentDateTime() - m_eventBeginTime;
+        int sinceBegin = TimerSys.Instance.GetCurrentDateTime() - m_eventBeginTime;
         int time = 0;
-        if (ssdss2 < 0)
+        if (sinceBegin < 0)
         {
             time = m_eventBeginTime;
         }
@@ -658,9 +658,9 @@ public class CTigerVsDragonSys : ISystem
             // Counts how many whole round slots have started since the event began. The loop
             // always runs at least once, so round is at least 1 here. remainTime only grows for
             // rounds below M_MAX_ROUND, so the result never points past the last round's start.
-            while (ssdss2 >= 0)
+            while (sinceBegin >= 0)
             {
-                ssdss2 -= oneTime;
+                sinceBegin -= oneTime;
                 // Each pass through the loop covers one full round slot.
                 round++;
                 if (round < M_MAX_ROUND)
