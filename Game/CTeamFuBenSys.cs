@@ -677,8 +677,8 @@ public class CTeamFuBenSys : ISystem
         ResourceSys resSys = GameRoot.GetGameSystem<ResourceSys>();
         // Uses the same difficulty * 10 + pass - 1 key as GetCurHuanJingAwardInfo, but
         // dereferences the row without a null check, so a pass with no row throws.
-        ResHuanJingAward aaa = (ResHuanJingAward)resSys.GetEntry<ResHuanJingAwardList>(diffcult * 10 + pass - 1);
-        return aaa.prizeitem;
+        ResHuanJingAward award = (ResHuanJingAward)resSys.GetEntry<ResHuanJingAwardList>(diffcult * 10 + pass - 1);
+        return award.prizeitem;
         
     }
 
@@ -1472,13 +1472,13 @@ public class CTeamFuBenSys : ISystem
         ResourceSys resSys = GameRoot.GetGameSystem<ResourceSys>();
         Dictionary<object, ProtoBuf.IExtensible> prizeTable = resSys.GetTable<ResHuanJingArenaPrizeList>();
         int retID = 0;
-        foreach (KeyValuePair<object, ProtoBuf.IExtensible> aaa in prizeTable)
+        foreach (KeyValuePair<object, ProtoBuf.IExtensible> pair in prizeTable)
         {
-            if (m_currentDiffcult == ((ResHuanJingArenaPrize)aaa.Value).Dungeonlevel)
+            if (m_currentDiffcult == ((ResHuanJingArenaPrize)pair.Value).Dungeonlevel)
             {
-                if (score >= ((ResHuanJingArenaPrize)aaa.Value).score)
+                if (score >= ((ResHuanJingArenaPrize)pair.Value).score)
                 {
-                    retID = ((ResHuanJingArenaPrize)aaa.Value).ID;
+                    retID = ((ResHuanJingArenaPrize)pair.Value).ID;
                 }
                 else return retID;
             }
