@@ -814,11 +814,11 @@ public class FightLogic : TortaDorMonoBehaviour
 						if(PrefabPath == "shijieboss_skill01")
 						{
 							TortaDorTools.SetActive(go, true);
-							BoxCollider bbb = go.GetComponentInChildren<BoxCollider>();
-							if(bbb != null)
+							BoxCollider boxCollider = go.GetComponentInChildren<BoxCollider>();
+							if(boxCollider != null)
 							{
-								bbb.center = new Vector3(0.07f, -2.59f, -0.05f);
-								bbb.size = new Vector3(16f, 19.46f, 9.06f);
+								boxCollider.center = new Vector3(0.07f, -2.59f, -0.05f);
+								boxCollider.size = new Vector3(16f, 19.46f, 9.06f);
 							}
 						}
 						
