@@ -615,8 +615,8 @@ public class CAttributeDataMgr
             if (data[keys[i]] != null)
             {
                 object d = data[keys[i]];
-                Hashtable ddd = (Hashtable)d;
-                float value = float.Parse(ddd["value"].ToString());
+                Hashtable attrTable = (Hashtable)d;
+                float value = float.Parse(attrTable["value"].ToString());
                 // Negative or zero Lua values are stored as 0, so the suit term can only add. A
                 // key missing from the Lua table is skipped, and CCommonAttr keeps whatever
                 // default it has for it.
