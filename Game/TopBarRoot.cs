@@ -250,8 +250,8 @@ public class TopBarRoot : WindowRoot
     {
         if (state)
         {
-            string sss = gb.transform.parent.name;
-            switch (sss)
+            string parentName = gb.transform.parent.name;
+            switch (parentName)
             {
                 case "diamond":
                     TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.physicPower_ui_window, RessType.RT_Window, true, 0, "", null);
