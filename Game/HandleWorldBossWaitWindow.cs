@@ -1230,10 +1230,10 @@ public class HandleWorldBossWaitWindow : WindowRoot
 
         foreach (var pair in m_playerChatDic)
         {
-            SceneObjectLabel coi = pair.Value;
-            if (!NullUtil.IsNull(coi.m_so))
+            SceneObjectLabel chatLabel = pair.Value;
+            if (!NullUtil.IsNull(chatLabel.m_so))
             {
-                SetNameLabelPos(coi.m_nameTrans, coi.m_so.transform);
+                SetNameLabelPos(chatLabel.m_nameTrans, chatLabel.m_so.transform);
             }
         }
     }
