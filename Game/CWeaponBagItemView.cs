@@ -300,8 +300,8 @@ public class CWeaponBagItemView
         Transform starTrans = m_windowRoot.GetTrans(trans, "label_star");
         Transform gradeTrans = m_windowRoot.GetTrans(trans, "equip_grade");
 
-        WeaponBagItem wtps = m_bagItems[index];
-        m_windowRoot.LoadIcon(iconTrans, wtps.m_icon);
+        WeaponBagItem bagItem = m_bagItems[index];
+        m_windowRoot.LoadIcon(iconTrans, bagItem.m_icon);
         // Clears any part icon or colour left over from the item this recycled cell showed before.
         m_windowRoot.SetMWPartColor(iconTrans, 0);
         m_windowRoot.ResetMWPartIcon(iconTrans);
@@ -310,67 +310,67 @@ public class CWeaponBagItemView
             m_windowRoot.SetActive(m_windowRoot.GetTrans(gradeTrans, "label_grade"), false);
         }
 
-        if (!NullUtil.IsNull(wtps.m_item))
+        if (!NullUtil.IsNull(bagItem.m_item))
         {
-            m_windowRoot.SetIconColor(iconTrans, wtps.m_item.iconColor);
+            m_windowRoot.SetIconColor(iconTrans, bagItem.m_item.iconColor);
         }
 
-        if (wtps.m_equip != null)
+        if (bagItem.m_equip != null)
         {
-            if (wtps.m_equip.m_strengthLv > 0)
+            if (bagItem.m_equip.m_strengthLv > 0)
             {
                 m_windowRoot.SetActive(numTrans, true);
-                m_windowRoot.SetLabel(numTrans, "[05d300]+" + wtps.m_equip.m_strengthLv);
+                m_windowRoot.SetLabel(numTrans, "[05d300]+" + bagItem.m_equip.m_strengthLv);
             }
             else
             {
                 m_windowRoot.SetActive(numTrans, false);
             }
-            m_windowRoot.SetActive(starTrans, (wtps.m_equip.m_tableData.star > 0));
-            m_windowRoot.SetLabel(starTrans, WindowRoot.GetEquipStarText(wtps.m_equip.m_tableData.star));
-            m_windowRoot.SetQulity(levelTrans, wtps.m_quality);
+            m_windowRoot.SetActive(starTrans, (bagItem.m_equip.m_tableData.star > 0));
+            m_windowRoot.SetLabel(starTrans, WindowRoot.GetEquipStarText(bagItem.m_equip.m_tableData.star));
+            m_windowRoot.SetQulity(levelTrans, bagItem.m_quality);
 
             // A secondary weapon gets the hint arrow if it beats either the main or the secondary
             // weapon slot.
-            if (wtps.m_equip.m_tableData.pos == (int)EquipPos.SecondaryWeapon)
+            if (bagItem.m_equip.m_tableData.pos == (int)EquipPos.SecondaryWeapon)
             {
-                m_windowRoot.SetActive( strongTrans, wtps.m_equip != null && (EquipSys.Instance.CheckIsBetter(wtps.m_equip, EquipPos.MainWeapon) ||
-                    EquipSys.Instance.CheckIsBetter(wtps.m_equip, EquipPos.SecondaryWeapon) ));
+                m_windowRoot.SetActive( strongTrans, bagItem.m_equip != null && (EquipSys.Instance.CheckIsBetter(bagItem.m_equip, EquipPos.MainWeapon) ||
+                    EquipSys.Instance.CheckIsBetter(bagItem.m_equip, EquipPos.SecondaryWeapon) ));
             }
             else {
-                m_windowRoot.SetActive(strongTrans, wtps.m_equip != null && EquipSys.Instance.CheckIsBetter(wtps.m_equip, EquipPos.None));
+                m_windowRoot.SetActive(strongTrans, bagItem.m_equip != null && EquipSys.Instance.CheckIsBetter(bagItem.m_equip, EquipPos.None));
             }
             m_windowRoot.SetActive( gradeTrans, true);
-            EquipWashSys.Instance.SetWashGradeIcon(m_windowRoot,gradeTrans,wtps.m_equip.m_wash_Grade, true);
+            EquipWashSys.Instance.SetWashGradeIcon(m_windowRoot,gradeTrans,bagItem.m_equip.m_wash_Grade, true);
         }
-        else if(wtps.m_mwPartItem != null)
+        else if(bagItem.m_mwPartItem != null)
         {
             m_windowRoot.SetActive(starTrans, true);
-            m_windowRoot.SetLabel(starTrans, WindowRoot.GetEquipStarText(wtps.m_mwPartItem.star));
-            m_windowRoot.SetQulity(levelTrans, wtps.m_mwPartItem.quality);
+            m_windowRoot.SetLabel(starTrans, WindowRoot.GetEquipStarText(bagItem.m_mwPartItem.star));
+            m_windowRoot.SetQulity(levelTrans, bagItem.m_mwPartItem.quality);
 
-            m_windowRoot.SetMWPartIcon(iconTrans,wtps.m_mwPartItem.icon);
-            m_windowRoot.SetMWPartColor(iconTrans, wtps.m_mwPartItem.color);
+            m_windowRoot.SetMWPartIcon(iconTrans,bagItem.m_mwPartItem.icon);
+            m_windowRoot.SetMWPartColor(iconTrans, bagItem.m_mwPartItem.color);
 
             m_windowRoot.SetActive(strongTrans, false);
             m_windowRoot.SetActive(gradeTrans, false);
 
             m_windowRoot.SetActive(numTrans, false);
         }
-        else if (wtps.m_petEquip != null)
+        else if (bagItem.m_petEquip != null)
         {
-            m_windowRoot.LoadIcon(iconTrans,wtps.m_item.icon);
+            m_windowRoot.LoadIcon(iconTrans,bagItem.m_item.icon);
             // The last call wins, so the star label is always hidden for pet equips.
             m_windowRoot.SetActive(starTrans, true);
             m_windowRoot.SetActive(starTrans, false);
 
-            m_windowRoot.SetQulity(levelTrans, wtps.m_item.quality);
+            m_windowRoot.SetQulity(levelTrans, bagItem.m_item.quality);
             m_windowRoot.SetActive(gradeTrans, false);
 
-            if (wtps.m_petEquipUpgrade != null && wtps.m_petEquipUpgrade.ID > 0)
+            if (bagItem.m_petEquipUpgrade != null && bagItem.m_petEquipUpgrade.ID > 0)
             {
                 m_windowRoot.SetActive(numTrans, true);
-                m_windowRoot.SetLabel(numTrans, "[05d300]+" + wtps.m_petEquipUpgrade.ID);
+                m_windowRoot.SetLabel(numTrans, "[05d300]+" + bagItem.m_petEquipUpgrade.ID);
             }
             else
             {
@@ -382,11 +382,11 @@ public class CWeaponBagItemView
             bool _showArrow = false;
             // The arrow shows for only one pet equip, and only while pet equipment is not full and
             // this item ID is not already on a pet.
-            if ((m_hasShowPetEquipArrow == false) || (m_showArrowPetEquipClientID == wtps.m_mwUID))
+            if ((m_hasShowPetEquipArrow == false) || (m_showArrowPetEquipClientID == bagItem.m_mwUID))
             {
                 if (!WindowBaseLua.GetValueFrom<bool>("PetSys", "CheckFullEquip", true))
                 {
-                    if (WindowBaseLua.GetValueFrom<bool>("PetSys", "CheckPetHasEquip", true, wtps.m_item.ID) == false)
+                    if (WindowBaseLua.GetValueFrom<bool>("PetSys", "CheckPetHasEquip", true, bagItem.m_item.ID) == false)
                     {
                         _showArrow = true;
                     }
@@ -397,7 +397,7 @@ public class CWeaponBagItemView
             {
                 //启用箭头
                 m_hasShowPetEquipArrow = true;
-                m_showArrowPetEquipClientID = wtps.m_mwUID;
+                m_showArrowPetEquipClientID = bagItem.m_mwUID;
                 m_windowRoot.SetActive(strongTrans, true);
             }
             else
@@ -407,27 +407,27 @@ public class CWeaponBagItemView
         }
         else
         {
-            if (wtps.m_num > 0)
+            if (bagItem.m_num > 0)
             {
                 m_windowRoot.SetActive(numTrans, true);
-                m_windowRoot.SetLabel(numTrans, wtps.m_num);
+                m_windowRoot.SetLabel(numTrans, bagItem.m_num);
             }
             else
             {
                 m_windowRoot.SetActive(numTrans, false);
             }
             m_windowRoot.SetActive(starTrans, false);
-            TortaDorUITools.SetItemQulity(levelTrans, wtps.m_item);
+            TortaDorUITools.SetItemQulity(levelTrans, bagItem.m_item);
             m_windowRoot.SetActive(gradeTrans, false);
 
             // Type 29 items never get the compose hint arrow.
-            if (wtps.m_item.type == 29)
+            if (bagItem.m_item.type == 29)
             {
                 m_windowRoot.SetActive(strongTrans, false);
             }
             else
             {
-                m_windowRoot.SetActive(strongTrans, CombainWindow.GetComposeByDebrisID(wtps.m_item.ID) != null && EquipSys.CheckCanCompound(wtps, m_bagItems, null));
+                m_windowRoot.SetActive(strongTrans, CombainWindow.GetComposeByDebrisID(bagItem.m_item.ID) != null && EquipSys.CheckCanCompound(bagItem, m_bagItems, null));
             }
         }
 
@@ -463,8 +463,8 @@ public class CWeaponBagItemView
             CDebug.LogError("pos " + pos + "out of bag items count " + m_bagItems.Count);
             return;
         }
-        WeaponBagItem wtps = m_bagItems[pos];
-        if (wtps.m_type == 11 || wtps.m_type == 19)//可出售的物品
+        WeaponBagItem bagItem = m_bagItems[pos];
+        if (bagItem.m_type == 11 || bagItem.m_type == 19)//可出售的物品
         {
             WindowRoot window = TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.pricebag_ui_window, "");
             // A price bag window that is already open is closed first, so it opens again with the
@@ -474,25 +474,25 @@ public class CWeaponBagItemView
                 TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pricebag_ui_window, false);
                 m_windowRoot.SetActive(window.transform, false);
             }
-            HandlePriceBagWindow.InitData(wtps.m_item, null, true, wtps.m_gettime, false);
+            HandlePriceBagWindow.InitData(bagItem.m_item, null, true, bagItem.m_gettime, false);
             TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pricebag_ui_window, true, 0);
         }
-        else if (wtps.m_type == 12)
+        else if (bagItem.m_type == 12)
         {
-            HandleRandomBagOpenWindow.OpenRandomBagOpenWindow(wtps.m_item.ID);
+            HandleRandomBagOpenWindow.OpenRandomBagOpenWindow(bagItem.m_item.ID);
         }
-        else if (wtps.m_type == 23)
+        else if (bagItem.m_type == 23)
         {
-            HandleHongbaoOpenWindow.OpenHongbaoWindow(wtps.m_item.ID);
+            HandleHongbaoOpenWindow.OpenHongbaoWindow(bagItem.m_item.ID);
         }
-        else if (wtps.m_type == 92)
+        else if (bagItem.m_type == 92)
         {
-            EquipTipsUIWindow.SetTipInfoForMWPart(wtps, false);
+            EquipTipsUIWindow.SetTipInfoForMWPart(bagItem, false);
             TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.equip_tips_ui_window, true, 3);
         }
         else//装备 或者 装备蓝图
         {
-            EquipTipsUIWindow.SetTipsInfo(wtps);
+            EquipTipsUIWindow.SetTipsInfo(bagItem);
             TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.equip_tips_ui_window, true, 0);
         }
     }
