@@ -439,9 +439,9 @@ public class TortaDorSceneNameCtrl
         emotionTrans.parent = m_winParent.GetTrans(parentTrans, "emotion_root");
         emotionTrans.localScale = Vector3.one;
         Vector3 emotionTransPos = Vector3.zero;
-        Vector2 wirdghti = emotionTrans.GetComponent<UISprite>().localSize;
-        emotionTransPos.x = pos.x + wirdghti.x / 2;
-        emotionTransPos.y = pos.y + wirdghti.y / 2 - 7;
+        Vector2 emotionSize = emotionTrans.GetComponent<UISprite>().localSize;
+        emotionTransPos.x = pos.x + emotionSize.x / 2;
+        emotionTransPos.y = pos.y + emotionSize.y / 2 - 7;
         emotionTrans.localPosition = emotionTransPos;
         // The sprite name is the text after the first 'e' in the code, so "/e12" becomes
         // "faces_12".
