@@ -133,11 +133,11 @@ public partial class HandlePlayWindow : WindowRoot
 
         packMsg.pworldPauseReq = pauseReq;
         // The callback wrapper is created once and reused for every later request.
-        if (s_pauseRspCallBack == null)
+        if (s_netMsgCallBack == null)
         {
-            s_pauseRspCallBack = new NetMsgCallBack(OnPauseRsp);
+            s_netMsgCallBack = new NetMsgCallBack(OnPauseRsp);
         }
-        GameRoot.GetGameSystem<CNetSys>().SendNetMsg(CS_CMD.CS_CMD_PWORLD_PAUSE_REQ, packMsg, s_pauseRspCallBack, null, true, false, new CNetSendOption(-1, true, 8000), true, false, null);
+        GameRoot.GetGameSystem<CNetSys>().SendNetMsg(CS_CMD.CS_CMD_PWORLD_PAUSE_REQ, packMsg, s_netMsgCallBack, null, true, false, new CNetSendOption(-1, true, 8000), true, false, null);
     }
 
     /// <summary>

@@ -210,11 +210,11 @@ public partial class HandlePlayWindow : WindowRoot
 		HandleErrorWindow.CallBack callBack = null;
 		HandleErrorWindow.m_contentID = GameState.instance.m_currentGame.GetQuitTextID();
 		// The OK callback is cached in a static field and built only once.
-		if (HandlePlayWindow.s_quitOkCallBack == null)
+		if (HandlePlayWindow.s_errorCallBack == null)
 		{
-			HandlePlayWindow.s_quitOkCallBack = new HandleErrorWindow.CallBack(OnQuitOk);
+			HandlePlayWindow.s_errorCallBack = new HandleErrorWindow.CallBack(OnQuitOk);
 		}
-		HandleErrorWindow.m_okCallBack = HandlePlayWindow.s_quitOkCallBack;
+		HandleErrorWindow.m_okCallBack = HandlePlayWindow.s_errorCallBack;
 		// Only in ladder tournament and real-time guild war does cancelling re-enable the joystick
 		// and hide the finger hint; in other modes the cancel callback is cleared so no earlier
 		// one is left over.

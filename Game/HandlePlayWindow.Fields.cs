@@ -4,7 +4,7 @@ using tortador;
 
 /// <summary>
 /// The battle window's fields that the other parts of the class share, and the callbacks they
-/// cache (s_quitOkCallBack, s_pauseRspCallBack).
+/// cache in s_errorCallBack and s_netMsgCallBack.
 /// </summary>
 public partial class HandlePlayWindow : WindowRoot
 {
@@ -123,10 +123,6 @@ public partial class HandlePlayWindow : WindowRoot
     string m_damagePopupPrefabName;
     float m_startPlayTime;
     UIEventListener.VoidDelegate m_playerMonsterHPListener;
-
-    static HandleErrorWindow.CallBack s_quitOkCallBack;
-    static NetMsgCallBack s_pauseRspCallBack;
-
 
     /// <summary>
     /// OK on the quit box: leaves the level the way the pause window does.
