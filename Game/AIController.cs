@@ -215,16 +215,13 @@ public class AIController : FightLogic
                              !(this is PetAIController));
         if (levelStopped)
         {
-            bool flag = GameState.GetLevelStateType() == GameState.ELevelStateType.Level_TimeOver;
-            if (flag)
+            if (GameState.GetLevelStateType() == GameState.ELevelStateType.Level_TimeOver)
             {
                 this.m_creature.CreatureState = Creature.CreatureGameState.CGS_Idle;
             }
-            bool flag3 = GameState.GetLevelStateType() == GameState.ELevelStateType.Level_NPCDie;
-            if (flag3)
+            if (GameState.GetLevelStateType() == GameState.ELevelStateType.Level_NPCDie)
             {
-                bool flag4 = !(this.m_creature is CNpcPeople);
-                if (flag4)
+                if (!(this.m_creature is CNpcPeople))
                 {
                     this.m_creature.CreatureState = Creature.CreatureGameState.CGS_Idle;
                 }
@@ -232,23 +229,20 @@ public class AIController : FightLogic
             return;
         }
         // During this time only the base update runs, so the AI makes no decisions.
-        bool flag2 = m_creature != null && m_creature.m_isPeerlessTime;
-        if (flag2)
+        if (m_creature != null && m_creature.m_isPeerlessTime)
         {
             base.Update();
             return;
         }
         // At level completion, other than for pets, the creature is idled or killed instead of
         // running AI, depending on the game type and whether a boss is left.
-        bool levelStateType6 = GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Complete &&
-                               !(this is PetAIController);
-        if (!levelStateType6)
+        if (!(GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Complete &&
+                               !(this is PetAIController)))
         {
             this.UpdateGetHeroGB();
             this.UpdateResetAttack();
             this.UpdateDisapperEnd();
-            bool flag5 = this.CanBehaviour();
-            if (flag5)
+            if (this.CanBehaviour())
             {
                 this.UpdateAIState();
                 this.UpdateAIBehaviour();
@@ -257,30 +251,25 @@ public class AIController : FightLogic
         }
         else
         {
-            bool flag6 = this.m_creature is CNpcPeople || this is CardAIController ||
+            if (this.m_creature is CNpcPeople || this is CardAIController ||
                          GameState.GetGameType() == GameType.TYPE_ActivityExp ||
-                         GameRoot.GetGameSystem<CFightInfoSys>().getFightType() == FightType.TYPE_Guild_FuBen;
-            if (flag6)
+                         GameRoot.GetGameSystem<CFightInfoSys>().getFightType() == FightType.TYPE_Guild_FuBen)
             {
-                bool flag7 = GameRoot.GetGameSystem<CFightInfoSys>().getFightType() ==
-                             FightType.TYPE_Guild_FuBen && GameTargetManager.CreateInstance().GetBoss().Count <= 0;
-                if (flag7)
+                if (GameRoot.GetGameSystem<CFightInfoSys>().getFightType() ==
+                             FightType.TYPE_Guild_FuBen && GameTargetManager.CreateInstance().GetBoss().Count <= 0)
                 {
-                    bool flag8 = this.m_creature.CreatureState != Creature.CreatureGameState.CGS_Death;
-                    if (flag8)
+                    if (this.m_creature.CreatureState != Creature.CreatureGameState.CGS_Death)
                     {
                         this.m_creature.CreatureState = Creature.CreatureGameState.CGS_Death;
                     }
                 }
                 else
                 {
-                    bool flag9 = GameRoot.GetGameSystem<CFightInfoSys>().getFightType() ==
+                    if (GameRoot.GetGameSystem<CFightInfoSys>().getFightType() ==
                                  FightType.TYPE_Guild_FuBen &&
-                                 GameTargetManager.CreateInstance().GetBoss().Count > 0;
-                    if (flag9)
+                                 GameTargetManager.CreateInstance().GetBoss().Count > 0)
                     {
-                        bool flag10 = this.m_creature.CreatureState != Creature.CreatureGameState.CGS_Death;
-                        if (flag10)
+                        if (this.m_creature.CreatureState != Creature.CreatureGameState.CGS_Death)
                         {
                             this.m_creature.CreatureState = Creature.CreatureGameState.CGS_Idle;
                         }
@@ -289,8 +278,7 @@ public class AIController : FightLogic
             }
             else
             {
-                bool flag11 = this.m_creature.CreatureState != Creature.CreatureGameState.CGS_Death;
-                if (flag11)
+                if (this.m_creature.CreatureState != Creature.CreatureGameState.CGS_Death)
                 {
                     this.m_creature.CreatureState = Creature.CreatureGameState.CGS_Death;
                 }
@@ -305,8 +293,7 @@ public class AIController : FightLogic
         }
 
         // The player becomes the target whenever the current one is missing or inactive.
-        bool flag = this.m_targetGB == null || !this.m_targetGB.activeInHierarchy || !this.m_targetGB.activeSelf;
-        if (flag) {
+        if (this.m_targetGB == null || !this.m_targetGB.activeInHierarchy || !this.m_targetGB.activeSelf) {
             Creature heroGB = GameTargetManager.CreateInstance().GetPlayer();
             if (heroGB != null) {
                 this.SetCurTarget(heroGB.gameObject);
@@ -322,24 +309,19 @@ public class AIController : FightLogic
 
     private void UpdateResetAttack()
     {
-        bool flag = this.m_creature.CreatureState == Creature.CreatureGameState.CGS_Death || GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Pause;
-        if (!flag)
+        if (!(this.m_creature.CreatureState == Creature.CreatureGameState.CGS_Death || GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Pause))
         {
-            bool flag2 = m_animMgr != null;
-            if (flag2)
+            if (m_animMgr != null)
             {
-                bool flag3 = this.m_creature.CreatureState == Creature.CreatureGameState.CGS_Collapse ||
+                if (!(this.m_creature.CreatureState == Creature.CreatureGameState.CGS_Collapse ||
                              this.m_creature.CreatureState == Creature.CreatureGameState.CGS_Strop ||
-                             this.m_creature.CreatureState == Creature.CreatureGameState.CGS_Kneel;
-                if (!flag3)
+                             this.m_creature.CreatureState == Creature.CreatureGameState.CGS_Kneel))
                 {
                     // When the fight animation has stopped, the attack counts as finished: the
                     // state goes back to Idle, the time is recorded for the 0.2 s gap in
                     // CanGoToNext, and m_attackNum grows, which makes later approaches use an
                     // offset.
-                    bool flag4 = this.m_animMgr.IsStop(0f);
-                    bool flag5 = flag4;
-                    if (flag5)
+                    if (this.m_animMgr.IsStop(0f))
                     {
                         this.m_creature.CreatureState = Creature.CreatureGameState.CGS_Idle;
                         this.m_lastAttackTime = GameRoot.m_gameTime;
@@ -349,15 +331,12 @@ public class AIController : FightLogic
                         this.m_attackNum++;
                         base.StopAllCoroutines();
                     }
-                    bool flag6 = m_animMgr.m_animator != null;
-                    if (flag6)
+                    if (m_animMgr.m_animator != null)
                     {
                         AnimatorStateInfo currentAnimatorStateInfo = m_animMgr.m_animator.GetCurrentAnimatorStateInfo(0);
                         // Block-ignoring ends near the close of a non-looping clip, at 90% of its
                         // length, rather than waiting for it to stop.
-                        bool flag7 = !currentAnimatorStateInfo.loop && currentAnimatorStateInfo.normalizedTime > 0.9f;
-                        bool flag8 = flag7;
-                        if (flag8)
+                        if (!currentAnimatorStateInfo.loop && currentAnimatorStateInfo.normalizedTime > 0.9f)
                         {
                             SetEnemyIngoreBlock(false);
                         }
@@ -369,14 +348,12 @@ public class AIController : FightLogic
 
     private void UpdateDisapperEnd()
     {
-        bool flag = (GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Pause) ||
-                    (m_creature.CreatureState != Creature.CreatureGameState.CGS_Dispapper);
-        if (!flag)
+        if (!((GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Pause) ||
+                    (m_creature.CreatureState != Creature.CreatureGameState.CGS_Dispapper)))
         {
             // When the disappear animation ends, the object is hidden and dropped from the target
             // manager and the monster focus list, so it is no longer picked.
-            bool flag2 = m_animMgr.IsStop(0f);
-            if (flag2)
+            if (m_animMgr.IsStop(0f))
             {
                 this.gameObject.SetActive(false);
                 GameTargetManager.CreateInstance().erase(m_creature.key);
@@ -387,14 +364,13 @@ public class AIController : FightLogic
 
     protected virtual bool CanBehaviour()
     {
-        bool flag = this.m_creature.DontControlState();
+        bool outOfControl = this.m_creature.DontControlState();
         bool result;
-        if (flag)
+        if (outOfControl)
         {
             // Being out of control while escaping switches back to attacking, so the creature does
             // not resume fleeing afterward.
-            bool flag2 = this.m_currentAiState == AI_State.AS_Escape;
-            if (flag2)
+            if (this.m_currentAiState == AI_State.AS_Escape)
             {
                 this.m_currentAiState = AI_State.AS_AttackHero;
             }
@@ -405,32 +381,27 @@ public class AIController : FightLogic
             bool invincilbe = this.m_creature.GetInvincilbe();
             // Invincible creatures do nothing, except traps, which keep acting.
             if (invincilbe) {
-                bool flag2 = this.m_creature is CTrapCreature;
-                if (!flag2) {
+                if (!(this.m_creature is CTrapCreature)) {
                     result = false;
                     return result;
                 }
             }
-            bool flag3 = this.m_targetCreature == null || this.m_targetCreature.CreatureState == Creature.CreatureGameState.CGS_Death;
-            if (flag3)
+            if (this.m_targetCreature == null || this.m_targetCreature.CreatureState == Creature.CreatureGameState.CGS_Death)
             {
                 this.m_creature.CreatureState = Creature.CreatureGameState.CGS_Idle;
                 result = false;
             }
             else
             {
-                bool flag4 = !(this is CardAIController) && !(this is TrapAIController) && !(this is PetAIController);
-                if (flag4)
+                if (!(this is CardAIController) && !(this is TrapAIController) && !(this is PetAIController))
                 {
                     // During scripted level states, ordinary monsters are held idle unless their
                     // cut-scene batch is active; Level_Wait holds them even then.
-                    bool flag5 = (GameState.GetLevelStateType() == GameState.ELevelStateType.Level_StropMoving ||
+                    if ((GameState.GetLevelStateType() == GameState.ELevelStateType.Level_StropMoving ||
                                   GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Action) &&
-                                 !m_isInCutSceneStateChange || GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Wait;
-                    if (flag5)
+                                 !m_isInCutSceneStateChange || GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Wait)
                     {
-                        bool flag6 = this.m_creature.CreatureState == Creature.CreatureGameState.CGS_Strop_End;
-                        if (flag6)
+                        if (this.m_creature.CreatureState == Creature.CreatureGameState.CGS_Strop_End)
                         {
                             result = false;
                             return result;
@@ -441,17 +412,14 @@ public class AIController : FightLogic
                     }
                     else
                     {
-                        bool flag7 = GameState.GetLevelStateType() == GameState.ELevelStateType.Level_MonsterStandBy &&
-                                     !m_isInCutSceneStateChange;
-                        if (flag7)
+                        if (GameState.GetLevelStateType() == GameState.ELevelStateType.Level_MonsterStandBy &&
+                                     !m_isInCutSceneStateChange)
                         {
-                            bool flag8 = m_creature.type != PointType.PT_HideMonster;
-                            if (flag8)
+                            if (m_creature.type != PointType.PT_HideMonster)
                             {
                                 // In monster standby, hidden monsters still act, and bosses act
                                 // when the first pass has a boss.
-                                bool flag9 = !(this is BossAIController) || !CBaseGameType.m_isHaveBossInFirstPass;
-                                if (flag9)
+                                if (!(this is BossAIController) || !CBaseGameType.m_isHaveBossInFirstPass)
                                 {
                                     this.m_creature.CreatureState = Creature.CreatureGameState.CGS_Idle;
                                     result = false;
@@ -462,17 +430,14 @@ public class AIController : FightLogic
                     }
                 }
                 // The creature stays idle for the chat delay set in HandleChating.
-                bool flag10 = GameRoot.m_gameTime < this.m_chatingEndTime;
-                if (flag10)
+                if (GameRoot.m_gameTime < this.m_chatingEndTime)
                 {
                     this.m_creature.CreatureState = Creature.CreatureGameState.CGS_Idle;
                     result = false;
                 }
                 else
                 {
-                    bool flag11 = this.m_creature.CreatureState == Creature.CreatureGameState.CGS_QTE;
-                    bool flag12 = flag11;
-                    if (flag12)
+                    if (this.m_creature.CreatureState == Creature.CreatureGameState.CGS_QTE)
                     {
                         result = false;
                     }
@@ -494,18 +459,14 @@ public class AIController : FightLogic
 
     protected override void HandlePause(bool isPause)
     {
-        bool flag = isPause;
-        bool flag2 = flag;
-        if (flag2)
+        if (isPause)
         {
             this.m_animMgr.m_animator.speed = 0f;
             this.m_creature.m_speed = 0f;
         }
         else
         {
-            bool flag5 = !this.m_creature.m_isPeerlessTime;
-            bool flag6 = flag5;
-            if (flag6)
+            if (!this.m_creature.m_isPeerlessTime)
             {
                 this.m_animMgr.m_animator.speed = 1f;
                 this.m_creature.m_speed = 1f;
@@ -552,9 +513,7 @@ public class AIController : FightLogic
                 this.HandleVictoryAction();
                 break;
             default:
-                bool flag19 = this.m_creature.CreatureState != Creature.CreatureGameState.CGS_Strop_End;
-                bool flag20 = flag19;
-                if (flag20) {
+                if (this.m_creature.CreatureState != Creature.CreatureGameState.CGS_Strop_End) {
                     this.m_creature.CreatureState = Creature.CreatureGameState.CGS_Idle;
                 }
                 break;
@@ -598,9 +557,7 @@ public class AIController : FightLogic
                 break;
             default:
                 {
-                    bool flag = this.m_skillDic.ContainsKey(this.m_monsterData.m_chatAnim);
-                    bool flag2 = flag;
-                    if (flag2)
+                    if (this.m_skillDic.ContainsKey(this.m_monsterData.m_chatAnim))
                     {
                         this.m_currentSkill = this.m_skillDic[this.m_monsterData.m_chatAnim];
                         this.m_animMgr.PlayFightAnimation(this.m_currentSkill.m_animName, this.m_currentSkill.m_animSpeed);
@@ -621,33 +578,28 @@ public class AIController : FightLogic
     protected virtual bool CanGoToNext()
     {
         bool result = true;
-        bool flag = this.m_creature.CreatureState == Creature.CreatureGameState.CGS_Dizziness ||
-                    this.m_creature.CreatureState == Creature.CreatureGameState.CGS_Frozen;
-        if (flag)
+        if (this.m_creature.CreatureState == Creature.CreatureGameState.CGS_Dizziness ||
+                    this.m_creature.CreatureState == Creature.CreatureGameState.CGS_Frozen)
         {
             result = false;
         }
-        bool flag2 = GameRoot.m_gameTime < this.m_creature.m_standUpBehaviourTime;
-        if (flag2)
+        if (GameRoot.m_gameTime < this.m_creature.m_standUpBehaviourTime)
         {
             result = false;
         }
         // A 0.2 s gap after each finished attack, which traps skip.
-        bool flag3 = GameRoot.m_gameTime - this.m_lastAttackTime <= 0.2f && !(this.m_creature is CTrapCreature);
-        if (flag3)
+        if (GameRoot.m_gameTime - this.m_lastAttackTime <= 0.2f && !(this.m_creature is CTrapCreature))
         {
             result = false;
         }
         // The pause counts down only while this check runs, so it does not run out while the AI is
         // not acting.
-        bool flag4 = this.m_stopLeftTime > 0f;
-        if (flag4)
+        if (this.m_stopLeftTime > 0f)
         {
             this.m_stopLeftTime -= Time.deltaTime;
             result = false;
         }
-        bool flag5 = !result;
-        if (flag5)
+        if (!result)
         {
             this.m_creature.CreatureState = Creature.CreatureGameState.CGS_Idle;
         }
@@ -671,20 +623,18 @@ public class AIController : FightLogic
 
     protected virtual void GetCurrentSkill()
     {
-        bool flag = !this.m_isRanged;
+        bool isMelee = !this.m_isRanged;
         int skillIndex;
-        if (flag)
+        if (isMelee)
         {
             // An empty order list returns here without touching m_currentSkill, so the previous
             // skill is left in place.
-            bool flag2 = this.m_nearSkillIndex >= this.m_monsterData.m_nearSkillOrder.Count;
-            if (flag2)
+            if (this.m_nearSkillIndex >= this.m_monsterData.m_nearSkillOrder.Count)
             {
                 return;
             }
             skillIndex = this.m_monsterData.m_nearSkillOrder[this.m_nearSkillIndex];
-            bool flag3 = this.forceAttack && this.m_creature.m_rageType > 0;
-            if (flag3)
+            if (this.forceAttack && this.m_creature.m_rageType > 0)
             {
                 // This loop stops after one pass over the order; with an all-zero order the pick
                 // stays a wait entry.
@@ -704,14 +654,12 @@ public class AIController : FightLogic
         }
         else
         {
-            bool flag4 = this.m_farSkillIndex >= this.m_monsterData.m_farSkillOrder.Count;
-            if (flag4)
+            if (this.m_farSkillIndex >= this.m_monsterData.m_farSkillOrder.Count)
             {
                 return;
             }
             int skillIndex2 = this.m_monsterData.m_farSkillOrder[this.m_farSkillIndex];
-            bool flag5 = this.forceAttack && this.m_creature.m_rageType > 0;
-            if (flag5)
+            if (this.forceAttack && this.m_creature.m_rageType > 0)
             {
                 int tries = 0;
                 while (skillIndex2 == 0 && tries < this.m_monsterData.m_farSkillOrder.Count)
@@ -732,23 +680,19 @@ public class AIController : FightLogic
     {
         // Index 10 is replaced by a random 0 or 1, and forced to 1 while forceAttack is set, so a
         // forced attack never draws the pause entry.
-        bool flag = skillIndex == 10;
-        bool flag2 = flag;
-        if (flag2)
+        if (skillIndex == 10)
         {
             skillIndex = Random.Range(0, 2);
-            bool flag3 = this.forceAttack;
-            bool flag4 = flag3;
-            if (flag4)
+            if (this.forceAttack)
             {
                 skillIndex = 1;
             }
         }
-        bool flag5 = skillIndex == 0;
+        bool isWaitEntry = skillIndex == 0;
 
         // Index 0 means "wait": it sets a pause of 1 to 1.5 seconds and plays no skill, which
         // PlayAttack and CanGoToNext both read through m_stopLeftTime.
-        if (flag5) {
+        if (isWaitEntry) {
             m_stopLeftTime = 1f + Random.Range(0.0f, 0.5f);
             m_creature.CreatureState = Creature.CreatureGameState.CGS_Idle;
         } else if (m_skillDic.ContainsKey(skillIndex)) {
@@ -763,25 +707,17 @@ public class AIController : FightLogic
 
     protected override void PlayAttack()
     {
-        bool flag = !(this is TrapAIController);
-        bool flag2 = flag;
-        if (flag2) {
+        if (!(this is TrapAIController)) {
             // Traps keep their facing; all others turn toward the attack direction first.
             m_currentTrans.rotation = CAutoFocusTarget.m_playerTarget.GetAttackRotation(m_currentTrans);
         }
         this.GetCurrentSkill();
-        bool flag3 = this.m_currentSkill != null && this.m_currentSkill.m_ingoreBlock;
-        bool flag4 = flag3;
-        if (flag4) {
+        if (this.m_currentSkill != null && this.m_currentSkill.m_ingoreBlock) {
             SetEnemyIngoreBlock(this.m_currentSkill.m_ingoreBlock);
         }
         // A pause entry plays no animation and does not call the base attack.
-        bool flag5 = this.m_stopLeftTime > 0f;
-        bool flag6 = flag5;
-        if (!flag6) {
-            bool flag7 = this.m_currentSkill != null;
-            bool flag8 = flag7;
-            if (flag8) {
+        if (!(this.m_stopLeftTime > 0f)) {
+            if (this.m_currentSkill != null) {
                 this.m_animMgr.PlayFightAnimation(this.m_currentSkill.m_animName, this.m_currentSkill.m_animSpeed);
             }
 
@@ -792,9 +728,7 @@ public class AIController : FightLogic
 
     protected void SetEnemyIngoreBlock(bool isIngoreBlock)
     {
-        bool flag = isIngoreBlock;
-        bool flag2 = flag;
-        if (flag2)
+        if (isIngoreBlock)
         {
             // The flag is set only when entering the ignore-block layer, so the push-out below
             // runs only on the first reset after a skill that ignored blocking.
@@ -806,9 +740,7 @@ public class AIController : FightLogic
             // The layer is always restored to the one saved in Init, even when block-ignoring was
             // never on.
             m_currentTrans.gameObject.layer = this.m_layer;
-            bool flag4 = m_isIngoreBlock;
-            bool flag5 = flag4;
-            if (flag5)
+            if (m_isIngoreBlock)
             {
                 m_isIngoreBlock = isIngoreBlock;
                 this.HandleIngoreBlock();
@@ -819,45 +751,38 @@ public class AIController : FightLogic
 
     private void HandleIngoreBlock()
     {
-        CharacterController component = m_currentTrans.GetComponent<CharacterController>();
-        bool flag = component != null;
-        bool flag2 = flag;
-        if (flag2)
+        CharacterController ownController = m_currentTrans.GetComponent<CharacterController>();
+        if (ownController != null)
         {
-            float radius = component.radius;
-            Collider[] array = Physics.OverlapSphere(this.m_currentTrans.position, 1f);
-            Collider[] array2 = array;
-            for (int i = 0; i < array2.Length; i++)
+            float radius = ownController.radius;
+            Collider[] nearColliders = Physics.OverlapSphere(this.m_currentTrans.position, 1f);
+            for (int i = 0; i < nearColliders.Length; i++)
             {
-                Collider col = array2[i];
+                Collider col = nearColliders[i];
                 // Any box collider within 1 unit stops the whole push-out, so the creature is not
                 // shoved into scenery.
-                bool flag3 = col.gameObject.tag == "ColliderBox";
-                if (flag3)
+                if (col.gameObject.tag == "ColliderBox")
                 {
                     return;
                 }
             }
-            Collider[] array3 = Physics.OverlapSphere(this.m_currentTrans.position, radius);
-            for (int j = 0; j < array3.Length; j++)
+            Collider[] touchingColliders = Physics.OverlapSphere(this.m_currentTrans.position, radius);
+            for (int j = 0; j < touchingColliders.Length; j++)
             {
-                bool flag4 = array3[j].gameObject.layer == LayerMask.NameToLayer("Player");
-                if (flag4)
+                if (touchingColliders[j].gameObject.layer == LayerMask.NameToLayer("Player"))
                 {
-                    CharacterController component2 = array3[j].GetComponent<CharacterController>();
-                    bool flag5 = component2 != null;
-                    if (flag5)
+                    CharacterController otherController = touchingColliders[j].GetComponent<CharacterController>();
+                    if (otherController != null)
                     {
-                        float radius2 = array3[j].GetComponent<CharacterController>().radius;
-                        float num = TortaDorTools.Get2DDistance(m_currentTrans.position, array3[j].transform.position,
+                        float otherRadius = touchingColliders[j].GetComponent<CharacterController>().radius;
+                        float distance = TortaDorTools.Get2DDistance(m_currentTrans.position, touchingColliders[j].transform.position,
                             TortaDorTools.AxleType.y);
-                        bool flag6 = num < radius + radius2;
-                        if (flag6)
+                        if (distance < radius + otherRadius)
                         {
-                            Vector3 value = this.m_currentTrans.position - array3[j].transform.position;
+                            Vector3 pushVector = this.m_currentTrans.position - touchingColliders[j].transform.position;
                             // The push uses the raw, un-normalized difference vector, so the moved
                             // distance also scales with how far apart the centers are.
-                            this.m_currentTrans.position += (radius + radius2 - num) * value;
+                            this.m_currentTrans.position += (radius + otherRadius - distance) * pushVector;
                         }
                     }
                 }
@@ -884,33 +809,31 @@ public class AIController : FightLogic
     {
         // The first approach, before any finished attack, goes straight at the target with no
         // offset.
-        bool flag = m_attackNum == 0;
-        bool flag2 = flag;
-        if (flag2)
+        if (m_attackNum == 0)
         {
             m_offsetPoint = Vector3.zero;
         }
         else
         {
-            bool flag3 = angel == 360.0f;
+            bool isFullCircle = angel == 360.0f;
 
-            if (flag3)
+            if (isFullCircle)
             {
-                Vector2 vector = Vector2.zero;
-                vector.x = Random.Range(-redius, redius);
+                Vector2 circlePoint = Vector2.zero;
+                circlePoint.x = Random.Range(-redius, redius);
                 // Picks a random point on the circle of the given radius around the target: x is
                 // uniform and y is taken from the circle, with a random sign.
-                vector.y = Mathf.Sqrt(redius * redius - vector.x * vector.x);
-                vector.y = Random.Range(0, 2) == 1 ? vector.y : -vector.y;
-                m_offsetPoint = new Vector3(vector.x, 0f, vector.y);
+                circlePoint.y = Mathf.Sqrt(redius * redius - circlePoint.x * circlePoint.x);
+                circlePoint.y = Random.Range(0, 2) == 1 ? circlePoint.y : -circlePoint.y;
+                m_offsetPoint = new Vector3(circlePoint.x, 0f, circlePoint.y);
             } else {
-                Vector2 vector = new Vector2(m_currentTrans.position.x, m_currentTrans.position.z);
-                Vector2 vector2 = new Vector2(m_targetTrans.position.x, m_targetTrans.position.z);
+                Vector2 selfPos = new Vector2(m_currentTrans.position.x, m_currentTrans.position.z);
+                Vector2 targetPos = new Vector2(m_targetTrans.position.x, m_targetTrans.position.z);
                 // The offset is the point that is the given radius from the target toward this
                 // creature, relative to the target; for a target at (0,0), a creature at (4,0) and
                 // radius 1, the offset is (1,0,0).
-                Vector2 vector3 = Vector2.MoveTowards(vector2, vector, redius);
-                m_offsetPoint = new Vector3(vector3.x - vector2.x, 0f, vector3.y - vector2.y);
+                Vector2 edgePoint = Vector2.MoveTowards(targetPos, selfPos, redius);
+                m_offsetPoint = new Vector3(edgePoint.x - targetPos.x, 0f, edgePoint.y - targetPos.y);
             }
         }
 
@@ -927,18 +850,14 @@ public class AIController : FightLogic
         Quaternion rationToMoveDetail = this.GetRationToMoveDetail(targerTrans, angel);
         Quaternion rationToMoveDetail2 = this.GetRationToMoveDetail(targerTrans, -angel);
         Quaternion result = Quaternion.Euler(new Vector3(0f, 0f, 0f));
-        bool flag = targerTrans != null;
-        bool flag2 = flag;
-        if (flag2)
+        if (targerTrans != null)
         {
             Vector3 normalized = (this.m_currentTrans.position - targerTrans.position).normalized;
             // Both candidate rotations are compared by the angle they turn the away-from-target
             // direction, and the one turning it less is picked.
-            float num = Mathf.Acos(Vector3.Dot(normalized, rationToMoveDetail * normalized));
-            float num2 = Mathf.Acos(Vector3.Dot(normalized, rationToMoveDetail2 * normalized));
-            bool flag3 = num < num2;
-            bool flag4 = flag3;
-            if (flag4)
+            float plusAngleTurn = Mathf.Acos(Vector3.Dot(normalized, rationToMoveDetail * normalized));
+            float minusAngleTurn = Mathf.Acos(Vector3.Dot(normalized, rationToMoveDetail2 * normalized));
+            if (plusAngleTurn < minusAngleTurn)
             {
                 result = rationToMoveDetail;
             }
@@ -953,33 +872,27 @@ public class AIController : FightLogic
     public Quaternion GetRationToMoveDetail(Transform targerTrans, int angel = 20)
     {
         Quaternion quaternion = Quaternion.Euler(new Vector3(0f, (float)angel, 0f));
-        bool flag = targerTrans != null;
-        bool flag2 = flag;
-        if (flag2)
+        if (targerTrans != null)
         {
-            RaycastHit[] array = Physics.RaycastAll(
+            RaycastHit[] hits = Physics.RaycastAll(
                 m_currentTrans.position + new Vector3(0f, 1f, 0f),
                 quaternion * m_currentTrans.TransformDirection(Vector3.forward), 3.0f);
-            bool flag3 = false;
+            bool isBlocked = false;
             int i = 0;
-            while (i < array.Length)
+            while (i < hits.Length)
             {
-                RaycastHit raycastHit = array[i];
-                bool flag4 = raycastHit.transform.tag.Equals("ColliderBox") &&
-                             !raycastHit.transform.GetComponent<Collider>().isTrigger;
-                bool flag5 = flag4;
-                if (flag5)
+                RaycastHit raycastHit = hits[i];
+                if (raycastHit.transform.tag.Equals("ColliderBox") &&
+                             !raycastHit.transform.GetComponent<Collider>().isTrigger)
                 {
-                    flag3 = true;
+                    isBlocked = true;
                     break;
                 }
                 i++;
             }
             // Each retry doubles the angle (15, 30, 60, 120, 240, 480), so recursion stops once
             // the angle leaves the range -360 to 360 even when every ray is blocked.
-            bool flag6 = flag3 && angel < 360 && angel > -360;
-            bool flag7 = flag6;
-            if (flag7)
+            if (isBlocked && angel < 360 && angel > -360)
             {
                 // The doubled angle is measured from the creature's own forward axis, not added to
                 // the previous try.
@@ -1010,37 +923,31 @@ public class AIController : FightLogic
         float result = 0f;
         pos1.y = 0f;
         pos2.y = 0f;
-        float num = offset;
+        float radiusOffset = offset;
         // An offset of exactly 0 means "use the target's collider radius"; a caller cannot ask for
         // no offset at all.
-        bool flag = num == 0f;
-        bool flag2 = flag;
-        if (flag2)
+        if (radiusOffset == 0f)
         {
-            CharacterController component = m_targetGB.GetComponent<CharacterController>();
-            bool flag3 = component != null;
-            bool flag4 = flag3;
-            if (flag4)
+            CharacterController targetController = m_targetGB.GetComponent<CharacterController>();
+            if (targetController != null)
             {
-                num = component.radius * m_targetGB.transform.localScale.z;
+                radiusOffset = targetController.radius * m_targetGB.transform.localScale.z;
             }
             else
             {
-                num = 0f;
+                radiusOffset = 0f;
             }
         }
         // Result is the flat distance less the target's scaled collider radius, so it can be
         // negative when overlapping; for centers 3 apart with radius 0.5 and scale 2 it gives 2.
-        result = (pos2 - pos1).magnitude - num;
+        result = (pos2 - pos1).magnitude - radiusOffset;
         return result;
     }
 
     protected void ChangeAIState(AI_State state)
     {
         // Entering attack sets forceAttack, which skips pause entries in the next pick.
-        bool flag = state == AI_State.AS_AttackHero;
-        bool flag2 = flag;
-        if (flag2)
+        if (state == AI_State.AS_AttackHero)
         {
             this.forceAttack = true;
         }
@@ -1051,14 +958,11 @@ public class AIController : FightLogic
     protected virtual void ChooseChatState()
     {
         int chatTriggerType = m_monsterData.m_chatTriggerType;
-        bool flag = chatTriggerType == 0;
-        bool flag2 = !flag;
+        bool isOtherTriggerType = !(chatTriggerType == 0);
         // Only trigger type 0 starts a chat.
-        if (!flag2)
+        if (!isOtherTriggerType)
         {
-            bool flag3 = !this.m_hasChatted;
-            bool flag4 = flag3;
-            if (flag4)
+            if (!this.m_hasChatted)
             {
                 this.m_currentAiState = AI_State.AS_IsChating;
             }
@@ -1068,21 +972,18 @@ public class AIController : FightLogic
     private void HandleCutSceneAnim(EEventType eventId, object p1, object p2)
     {
         string animationName = (string)p1;
-        List<string> list = (List<string>)p2;
-        bool flag = this.m_animMgr != null;
-        if (flag)
+        List<string> monsterNames = (List<string>)p2;
+        if (this.m_animMgr != null)
         {
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < monsterNames.Count; i++)
             {
-                bool flag3 = false;
-                flag3 = this.gameObject.name.Contains(list[i]);
-                bool flag4 = flag3;
-                if (flag4)
+                bool nameMatches = false;
+                nameMatches = this.gameObject.name.Contains(monsterNames[i]);
+                if (nameMatches)
                 {
                     this.m_animMgr.m_animator.Play(animationName, 0, 0f);
                     // Only this monster with this clip spawns the extra effect.
-                    bool flag5 = this.gameObject.name.Contains("Monster_19010") && animationName == "skill02";
-                    if (flag5)
+                    if (this.gameObject.name.Contains("Monster_19010") && animationName == "skill02")
                     {
                         this.InitFx();
                     }
@@ -1100,15 +1001,14 @@ public class AIController : FightLogic
     {
         GameObject target = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_SkillItem, name, RessStorgeType.RST_Never, false, false);
         target.SetActive(true);
-        Transform transform = target.transform;
-        transform.parent = parent;
-        transform.localPosition = postion;
-        transform.localEulerAngles = Vector3.zero;
-        transform.localScale = Vector3.one;
+        Transform fxTrans = target.transform;
+        fxTrans.parent = parent;
+        fxTrans.localPosition = postion;
+        fxTrans.localEulerAngles = Vector3.zero;
+        fxTrans.localScale = Vector3.one;
         TortaDorTools.SetActive(target, true);
-        AttackItemCtrl attackItemCtrl = transform.GetComponent<AttackItemCtrl>();
-        bool flag = attackItemCtrl == null;
-        if (flag)
+        AttackItemCtrl attackItemCtrl = fxTrans.GetComponent<AttackItemCtrl>();
+        if (attackItemCtrl == null)
         {
             attackItemCtrl = target.AddComponent<AttackItemCtrl>();
         }
@@ -1117,14 +1017,13 @@ public class AIController : FightLogic
 
     private void HandleCutSceneStateChange(EEventType eventId, object p1, object p2)
     {
-        int num = (int)p1;
-        bool flag = (bool)p2;
+        int batch = (int)p1;
+        bool isInChange = (bool)p2;
         // The flag changes only in cut-scene mode and only for creatures of the batch named by the
         // event.
-        bool flag2 = (GameState.m_currentGameType == GameType.TYPE_CutScene) && (this.m_creature.m_cutSceneBatch == num);
-        if (flag2)
+        if ((GameState.m_currentGameType == GameType.TYPE_CutScene) && (this.m_creature.m_cutSceneBatch == batch))
         {
-            this.m_isInCutSceneStateChange = flag;
+            this.m_isInCutSceneStateChange = isInChange;
         }
     }
     #endregion
@@ -1139,8 +1038,7 @@ public class AIController : FightLogic
             while (enumerator.MoveNext()) {
                 GameObject target = enumerator.Current;
                 // Everything in the focus list except the player is a possible preferred target.
-                bool flag = target.GetComponent<CPlayer>() == null;
-                if (flag) {
+                if (target.GetComponent<CPlayer>() == null) {
                     AddPreferTarget(target);
                 }
             }
@@ -1189,30 +1087,22 @@ public class AIController : FightLogic
         for (int i = 0; i < this.m_preferTargetGBList.Count; i++)
         {
             // Destroyed entries are skipped but not removed from the list.
-            bool flag = this.m_preferTargetGBList[i] == null || this.m_preferTargetGBList[i].transform == null;
-            bool flag2 = flag;
-            if (!flag2)
+            if (!(this.m_preferTargetGBList[i] == null || this.m_preferTargetGBList[i].transform == null))
             {
-                bool flag3 = selfTrans == null || selfTrans.GetComponent<Creature>() == null;
-                bool flag4 = flag3;
-                if (!flag4)
+                if (!(selfTrans == null || selfTrans.GetComponent<Creature>() == null))
                 {
                     Quaternion rotation = Quaternion.LookRotation(this.m_preferTargetGBList[i].transform.position - selfTrans.position);
                     float angle = Quaternion.Angle(rotation, selfTrans.GetComponent<Creature>().m_quaternion);
                     // Targets within 30 degrees of the creature's facing count as in front; if
                     // none are, the nearest of all is used.
-                    bool flag5 = angle > 30f;
-                    bool flag6 = !flag5;
-                    if (flag6)
+                    if (!(angle > 30f))
                     {
                         this.frontGBList.Add(this.m_preferTargetGBList[i]);
                     }
                 }
             }
         }
-        bool flag7 = this.frontGBList.Count >= 1;
-        bool flag8 = flag7;
-        if (flag8)
+        if (this.frontGBList.Count >= 1)
         {
             nearestGB = this.GetNearestGB(this.frontGBList, selfTrans);
         }
@@ -1227,7 +1117,7 @@ public class AIController : FightLogic
     {
         GameObject result = null;
         // Starts at the largest float, so any real distance is smaller.
-        float num = 3.40282347E+38f;
+        float nearestDistance = 3.40282347E+38f;
 
         for (int i = 0; i < gbList.Count; i++) {
             if (gbList[i] == null) {
@@ -1236,9 +1126,9 @@ public class AIController : FightLogic
 
             float distance = Vector3.Magnitude(gbList[i].transform.position - selfTrans.position);
 
-            if (distance < num) {
+            if (distance < nearestDistance) {
                 result = gbList[i];
-                num = distance;
+                nearestDistance = distance;
             }
         }
         return result;
@@ -1255,17 +1145,13 @@ public class AIController : FightLogic
     {
         bool isAttackPrefer = false;
         GameObject preferTargetGB = this.GetPreferTargetGB(selfTrans);
-        bool flag = preferTargetGB != null;
-        bool flag2 = flag;
-        if (flag2)
+        if (preferTargetGB != null)
         {
             // Distance is measured to the current target, not to the preferred one; switching
             // happens only when the current target is at least the limit away, so a close target
             // is kept.
             float distance = Vector3.Magnitude(this.m_targetGB.transform.position - selfTrans.position);
-            bool flag3 = distance >= this.m_toEnjoyPreferTargetDistanceLimit;
-            bool flag4 = flag3;
-            if (flag4)
+            if (distance >= this.m_toEnjoyPreferTargetDistanceLimit)
             {
                 this.SetCurTarget(preferTargetGB);
                 isAttackPrefer = true;
@@ -1280,9 +1166,7 @@ public class AIController : FightLogic
 
     public void CheckNeedFocusPlayer()
     {
-        bool flag = !(this.m_targetCreature is CPlayer);
-        bool flag2 = flag;
-        if (flag2)
+        if (!(this.m_targetCreature is CPlayer))
         {
             this.SetCurTarget(GameTargetManager.CreateInstance().GetPlayer().gameObject);
         }
