@@ -127,9 +127,9 @@ public class HandleEquipAdvUpWindow : WindowRoot
 	IEnumerator DelayDisableLabel()
 	{
 		yield return new WaitForSeconds (2f);
-		Transform trans = GetTrans ("LabelWidget3");
+		Transform levelWidget = GetTrans ("LabelWidget3");
 		if (m_state == 2) {
-			SetActive (trans, false);
+			SetActive (levelWidget, false);
 		}
 	}
 
@@ -190,7 +190,7 @@ public class HandleEquipAdvUpWindow : WindowRoot
 		// "_en_fx_juexingchenggong".
 		string prefab = "fx_juexingchenggong";
 		
-		Texture text = null;
+		Texture effectTexture = null;
 		// In the SMT branch the effect objects are not toggled. Only the texture on the
 		// upgrade-text mesh is replaced.
 		if(LocalSys.Instance.IsSMT())
@@ -199,22 +199,22 @@ public class HandleEquipAdvUpWindow : WindowRoot
 			if(lang == LangEnum.EN || lang == LangEnum.TH)
 			{
 				prefab = "_"+lang.ToString().ToLower()+"_"+prefab;
-				text = (Texture2D)ResourceMgr.GetInstantiateAsset(RessType.RT_UITexture2D,prefab,RessStorgeType.RST_Always,false);
+				effectTexture = (Texture2D)ResourceMgr.GetInstantiateAsset(RessType.RT_UITexture2D,prefab,RessStorgeType.RST_Always,false);
 			}
 			
 			else
 			{
-				text = ResourceMgr.InitAsset(RessType.RT_UIItem,"fx_juexingchenggong",RessStorgeType.RST_Never) as Texture;
+				effectTexture = ResourceMgr.InitAsset(RessType.RT_UIItem,"fx_juexingchenggong",RessStorgeType.RST_Never) as Texture;
 			}
 			
 			// With no texture loaded, setup stops here. Everything above it has already been
 			// applied.
-			if(text == null)
+			if(effectTexture == null)
 				return;
 			
 			// The swap is deferred by a coroutine so it runs at the end of the frame rather than
 			// during setup.
-			StartCoroutine(YieldSetMaterial(text));
+			StartCoroutine(YieldSetMaterial(effectTexture));
 		}
 		else
 		{
@@ -280,99 +280,99 @@ public class HandleEquipAdvUpWindow : WindowRoot
         SetActive(GetTrans(GetTrans("IconIcon"), "plus"), false);
         SetActive(GetTrans(GetTrans("upIcon"), "starLv"), false);
         SetActive(GetTrans(GetTrans("upIcon"), "plus"), false);
-		Transform trans = GetTrans ("LabelWidget1");
-		Transform trans2 = GetTrans ("LabelWidget2");
+		Transform labelWidget1 = GetTrans ("LabelWidget1");
+		Transform labelWidget2 = GetTrans ("LabelWidget2");
 
-		Transform trans3 = GetTrans ("LabelWidget3");
-		List<Transform> list = new List<Transform>();
-		list.Add (trans);
-		list.Add (trans2);
+		Transform labelWidget3 = GetTrans ("LabelWidget3");
+		List<Transform> rowWidgets = new List<Transform>();
+		rowWidgets.Add (labelWidget1);
+		rowWidgets.Add (labelWidget2);
 		int index = 0;
-		Transform transfor = list[index];
+		Transform transfor = rowWidgets[index];
 
 		if (weapon.hp != 0) {
-            ResText text1 = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1063);
-			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {text1.text, ":"}));
+            ResText attrNameText = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1063);
+			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {attrNameText.text, ":"}));
 			SetLabel(GetTrans(transfor,"pre"), weapon.hp);
 			SetLabel(GetTrans(transfor,"now"), upweapon.hp);
 			SetActive(GetTrans(transfor,"arrow"), true);
 			if (index < 1) {
 				index++;
-				transfor = list[index];
+				transfor = rowWidgets[index];
 			}
 			// Turns on the row that the next stat will use. Rows that never receive a stat keep
 			// whatever state they were left in.
 			SetActive(transfor,true);
 		}
 		if (weapon.attack != 0) {
-            ResText text1 = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1103);
-			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {text1.text, ":"}));
+            ResText attrNameText = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1103);
+			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {attrNameText.text, ":"}));
 			SetLabel(GetTrans(transfor,"pre"), weapon.attack);
 			SetLabel(GetTrans(transfor,"now"), upweapon.attack);
 			SetActive(GetTrans(transfor,"arrow"), true);
 			if (index < 1) {
 				index++;
-				transfor = list[index];
+				transfor = rowWidgets[index];
 			}
 			SetActive(transfor,true);
 		}
 		if (weapon.defense != 0) {
-            ResText text1 = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1099);
-			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {text1.text, ":"}));
+            ResText attrNameText = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1099);
+			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {attrNameText.text, ":"}));
 			SetLabel(GetTrans(transfor,"pre"), weapon.defense);
 			SetLabel(GetTrans(transfor,"now"), upweapon.defense);
 			SetActive(GetTrans(transfor,"arrow"), true);
 			if (index < 1) {
 				index++;
-				transfor = list[index];
+				transfor = rowWidgets[index];
 			}
 			SetActive(transfor,true);
 		}
 		if (weapon.magicDefense != 0) {
-			ResText text1 = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1101);
-			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {text1.text, ":"}));
+			ResText attrNameText = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1101);
+			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {attrNameText.text, ":"}));
 			SetLabel(GetTrans(transfor,"pre"), weapon.magicDefense);
 			SetLabel(GetTrans(transfor,"now"), upweapon.magicDefense);
 			SetActive(GetTrans(transfor,"arrow"), true);
 			if (index < 1) {
 				index++;
-				transfor = list[index];
+				transfor = rowWidgets[index];
 			}
 			SetActive(transfor,true);
 		}
 		if (weapon.hit != 0) {
-            ResText text1 = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1098);
-			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {text1.text, ":"}));
+            ResText attrNameText = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1098);
+			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {attrNameText.text, ":"}));
 			SetLabel(GetTrans(transfor,"pre"), weapon.hit);
 			SetLabel(GetTrans(transfor,"now"), upweapon.hit);
 			SetActive(GetTrans(transfor,"arrow"), true);
 			if (index < 1) {
 				index++;
-				transfor = list[index];
+				transfor = rowWidgets[index];
 			}
 			SetActive(transfor,true);
 		}
 		if (weapon.dodge != 0) {
-            ResText text1 = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1100);
-			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {text1.text, ":"}));
+            ResText attrNameText = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1100);
+			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {attrNameText.text, ":"}));
 			SetLabel(GetTrans(transfor,"pre"), weapon.dodge);
 			SetLabel(GetTrans(transfor,"now"), upweapon.dodge);
 			SetActive(GetTrans(transfor,"arrow"), true);
 			if (index < 1) {
 				index++;
-				transfor = list[index];
+				transfor = rowWidgets[index];
 			}
 			SetActive(transfor,true);
 		}
 		if (weapon.crit != 0) {
-            ResText text1 = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1064);
-			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {text1.text, ":"}));
+            ResText attrNameText = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1064);
+			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {attrNameText.text, ":"}));
 			SetLabel(GetTrans(transfor,"pre"), weapon.crit);
 			SetLabel(GetTrans(transfor,"now"), upweapon.crit);
 			SetActive(GetTrans(transfor,"arrow"), true);
 			if (index < 1) {
 				index++;
-				transfor = list[index];
+				transfor = rowWidgets[index];
 			}
 			SetActive(transfor,true);
 		}
@@ -381,16 +381,16 @@ public class HandleEquipAdvUpWindow : WindowRoot
 		SetActive (GetTrans(GetTrans("upIcon"), "EquipName"), true);
 		SetLabel (GetTrans(GetTrans("upIcon"), "EquipName"), GetqulityColor(upweapon.qualityid) + upweapon.name);
 
-		SetAllActive (trans3);
+		SetAllActive (labelWidget3);
 		string name = TextData.GetText (400005);
-		SetLabel(GetTrans(trans3,"ppName"),name);
+		SetLabel(GetTrans(labelWidget3,"ppName"),name);
 		// LabelWidget3 shows the level cap. With equiplevel 40 it reads "40/40" before and "<new
 		// level>/60" after, because the cap is the old level plus 20.
 		name = weapon.equiplevel + "/" + weapon.equiplevel;
-		SetLabel(GetTrans(trans3,"pre"),name);
+		SetLabel(GetTrans(labelWidget3,"pre"),name);
 		name = upweapon.equiplevel + "/" + (weapon.equiplevel + 20);
-		SetLabel(GetTrans(trans3,"now"),name);
-		SetActive(GetTrans(trans3,"arrow"), true);
+		SetLabel(GetTrans(labelWidget3,"now"),name);
+		SetActive(GetTrans(labelWidget3,"arrow"), true);
 	}
 
 	/// <summary>
@@ -400,96 +400,96 @@ public class HandleEquipAdvUpWindow : WindowRoot
 	/// </summary>
 	private void SetEquipLabel(EquipData weapon,EquipData upweapon)
 	{
-		Transform trans = GetTrans ("LabelWidget1");
-		Transform trans2 = GetTrans ("LabelWidget2");	
-		Transform trans3 = GetTrans ("LabelWidget3");
-		List<Transform> list = new List<Transform>();
-		list.Add (trans);
-		list.Add (trans2);
+		Transform labelWidget1 = GetTrans ("LabelWidget1");
+		Transform labelWidget2 = GetTrans ("LabelWidget2");	
+		Transform labelWidget3 = GetTrans ("LabelWidget3");
+		List<Transform> rowWidgets = new List<Transform>();
+		rowWidgets.Add (labelWidget1);
+		rowWidgets.Add (labelWidget2);
 		int index = 0;
-		Transform transfor = list[index];
+		Transform transfor = rowWidgets[index];
 		
 		if (weapon.m_tableData.maxHP != 0) {
-			ResText text1 = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1063);
-			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {text1.text, ":"}));
+			ResText attrNameText = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1063);
+			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {attrNameText.text, ":"}));
 			SetLabel(GetTrans(transfor,"pre"), weapon.m_totalAttr.hp);
 			SetLabel(GetTrans(transfor,"now"), upweapon.m_totalAttr.hp);
 			SetActive(GetTrans(transfor,"arrow"), true);
 			if (index < 1) {
 				index++;
-				transfor = list[index];
+				transfor = rowWidgets[index];
 			}
 			SetActive(transfor,true);
 		}
 		if (weapon.m_tableData.attack != 0) {
-			ResText text1 = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1103);
-			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {text1.text, ":"}));
+			ResText attrNameText = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1103);
+			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {attrNameText.text, ":"}));
 			SetLabel(GetTrans(transfor,"pre"), weapon.m_totalAttr.attack);
 			SetLabel(GetTrans(transfor,"now"), upweapon.m_totalAttr.attack);
 			SetActive(GetTrans(transfor,"arrow"), true);
 			if (index < 1) {
 				index++;
-				transfor = list[index];
+				transfor = rowWidgets[index];
 			}
 			SetActive(transfor,true);
 		}
 		if (weapon.m_tableData.defense != 0) {
-			ResText text1 = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1099);
-			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {text1.text, ":"}));
+			ResText attrNameText = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1099);
+			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {attrNameText.text, ":"}));
 			SetLabel(GetTrans(transfor,"pre"), weapon.m_totalAttr.defense);
 			SetLabel(GetTrans(transfor,"now"), upweapon.m_totalAttr.defense);
 			SetActive(GetTrans(transfor,"arrow"), true);
 			if (index < 1) {
 				index++;
-				transfor = list[index];
+				transfor = rowWidgets[index];
 			}
 			SetActive(transfor,true);
 		}
 		if (weapon.m_tableData.magicDefense != 0) {
-			ResText text1 = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1101);
-			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {text1.text, ":"}));
+			ResText attrNameText = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1101);
+			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {attrNameText.text, ":"}));
 			SetLabel(GetTrans(transfor,"pre"), weapon.m_totalAttr.magicDefense);
 			SetLabel(GetTrans(transfor,"now"), upweapon.m_totalAttr.magicDefense);
 			SetActive(GetTrans(transfor,"arrow"), true);
 			if (index < 1) {
 				index++;
-				transfor = list[index];
+				transfor = rowWidgets[index];
 			}
 			SetActive(transfor,true);
 		}
 		if (weapon.m_tableData.hit != 0) {
-			ResText text1 = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1098);
-			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {text1.text, ":"}));
+			ResText attrNameText = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1098);
+			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {attrNameText.text, ":"}));
 			SetLabel(GetTrans(transfor,"pre"), weapon.m_totalAttr.hit);
 			SetLabel(GetTrans(transfor,"now"), upweapon.m_totalAttr.hit);
 			SetActive(GetTrans(transfor,"arrow"), true);
 			if (index < 1) {
 				index++;
-				transfor = list[index];
+				transfor = rowWidgets[index];
 			}
 			SetActive(transfor,true);
 		}
 		if (weapon.m_tableData.dodge != 0) {
-			ResText text1 = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1100);
-			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {text1.text, ":"}));
+			ResText attrNameText = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1100);
+			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {attrNameText.text, ":"}));
 			SetLabel(GetTrans(transfor,"pre"), weapon.m_totalAttr.dodge);
 			SetLabel(GetTrans(transfor,"now"), upweapon.m_totalAttr.dodge);
 			SetActive(GetTrans(transfor,"arrow"), true);
 			if (index < 1) {
 				index++;
-				transfor = list[index];
+				transfor = rowWidgets[index];
 			}
 			SetActive(transfor,true);
 		}
 		if (weapon.m_tableData.crit != 0) {
-			ResText text1 = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1064);
-			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {text1.text, ":"}));
+			ResText attrNameText = (ResText)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResTextList>(1064);
+			SetLabel(GetTrans(transfor,"ppName"), TortaDorTools.AssembleStr(new object[] {attrNameText.text, ":"}));
 			SetLabel(GetTrans(transfor,"pre"), weapon.m_totalAttr.crit);
 			SetLabel(GetTrans(transfor,"now"), upweapon.m_totalAttr.crit);
 			SetActive(GetTrans(transfor,"arrow"), true);
 			if (index < 1) {
 				index++;
-				transfor = list[index];
+				transfor = rowWidgets[index];
 			}
 			SetActive(transfor,true);
 		}
@@ -498,7 +498,7 @@ public class HandleEquipAdvUpWindow : WindowRoot
 		SetActive (GetTrans(GetTrans("upIcon"), "EquipName"), true);
 		SetLabel(GetTrans(GetTrans("upIcon"), "EquipName"), GetqulityColor(upweapon.m_tableData.quality) + upweapon.m_tableData.name);
 
-        SetAllInActative(trans3);
+        SetAllInActative(labelWidget3);
 	}
 
 	private void InitWingIcon()
@@ -532,17 +532,17 @@ public class HandleEquipAdvUpWindow : WindowRoot
 		SetActive (GetTrans(GetTrans("upIcon"), "starLv"), false);
 
 
-		string str = WindowRoot.GetQualityColorByQuality(curItem.quality) + curItem.name;
+		string coloredName = WindowRoot.GetQualityColorByQuality(curItem.quality) + curItem.name;
 		LoadIcon(GetTrans(GetTrans("IconIcon"), "EquipOne"),curItem.icon0);
 		SetQulity (GetTrans(GetTrans("IconIcon"), "square"), curItem.quality);
 		SetActive (GetTrans(GetTrans("IconIcon"), "EquipName"), true);
-		SetLabel (GetTrans(GetTrans("IconIcon"), "EquipName"), str);
+		SetLabel (GetTrans(GetTrans("IconIcon"), "EquipName"), coloredName);
 
-		str = WindowRoot.GetQualityColorByQuality(nextItem.quality) + nextItem.name;
+		coloredName = WindowRoot.GetQualityColorByQuality(nextItem.quality) + nextItem.name;
 		LoadIcon(GetTrans(GetTrans("upIcon"), "EquipOne"),nextItem.icon0);
 		SetQulity (GetTrans(GetTrans("upIcon"), "square"), nextItem.quality);
 		SetActive (GetTrans(GetTrans("upIcon"), "EquipName"), true);
-		SetLabel (GetTrans(GetTrans("upIcon"), "EquipName"), str);
+		SetLabel (GetTrans(GetTrans("upIcon"), "EquipName"), coloredName);
 
 		InitWingPP(curItem, nextItem);
 	}
@@ -769,20 +769,20 @@ public class HandleEquipAdvUpWindow : WindowRoot
         int star = (int)(double)((Hashtable)horseObj["m_selfAttr"])["Star"];
 
         // Takes an attribute snapshot, recomputes the horse's attributes in Lua, then takes
-        // another. The order matters: obj1 is the old state only because it is read before
+        // another. The order matters: oldAttrs is the old state only because it is read before
         // CalHorseAttr.
-        Hashtable obj1 = luaSysttem.GetLuaTableData("GetData", new object[] { "GetCurAttr", m_HorseID });
+        Hashtable oldAttrs = luaSysttem.GetLuaTableData("GetData", new object[] { "GetCurAttr", m_HorseID });
         luaSysttem.CallLuaFunc("CSharpCall", new object[] { "CalHorseAttr", m_HorseID });
-        Hashtable obj2 = luaSysttem.GetLuaTableData("GetData", new object[] { "GetCurAttr", m_HorseID });
-        int count = obj1.Count;
+        Hashtable newAttrs = luaSysttem.GetLuaTableData("GetData", new object[] { "GetCurAttr", m_HorseID });
+        int count = oldAttrs.Count;
         int j = 0;
         // Lua tables arrive with string keys from "1" to "Count". In each entry, "1" holds the
         // display name and "2" the value.
         for (int i = 1; i <= count; i++)
         {
-            Hashtable info = (Hashtable)obj1[i.ToString()];
+            Hashtable info = (Hashtable)oldAttrs[i.ToString()];
             int pre = (int)(double)info["2"];
-            info = (Hashtable)obj2[i.ToString()];
+            info = (Hashtable)newAttrs[i.ToString()];
             int after = (int)(double)info["2"];
             if (pre != after)
             {
