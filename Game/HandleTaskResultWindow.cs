@@ -368,12 +368,12 @@ public class HandleTaskResultWindow : WindowRoot
         m_transList.Clear();
         if (m_reward_data.m_itemList.Count > 2)
         {
-            List<Transform> list = m_scrollView.GetScrollView(m_reward_data.m_itemList.Count);
+            List<Transform> scrollItems = m_scrollView.GetScrollView(m_reward_data.m_itemList.Count);
             m_draggableCamera.transform.localPosition = Vector3.zero;
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < scrollItems.Count; i++)
             {
-                list[i].name = m_taskPrefabName + i;
-                m_transList.Add(list[i]);
+                scrollItems[i].name = m_taskPrefabName + i;
+                m_transList.Add(scrollItems[i]);
             }
         }
         else 
