@@ -47,20 +47,20 @@ public class PhalanxInfoWindow : WindowRoot{
 	{
 
 		// The "state" node is hidden and serves as the row template for both columns.
-		Transform text = GetTrans("state");
-		SetActive (text, false);
+		Transform rowTemplate = GetTrans("state");
+		SetActive (rowTemplate, false);
 
 		m_scrollViewRootNodeL = GetTrans("scroll_view_rootL");
 		m_scrollViewCSL = new List<CScrollConstruct>();
 		
 		// Both columns share the one template and row width of 194.
-		CScrollConstruct _interScrollConstructL = new CScrollConstruct(text.gameObject, m_scrollViewScale, 1, null);
+		CScrollConstruct _interScrollConstructL = new CScrollConstruct(rowTemplate.gameObject, m_scrollViewScale, 1, null);
 		m_scrollViewCSL.Add(_interScrollConstructL);
 
 		m_scrollViewRootNodeR = GetTrans("scroll_view_rootR");
 		m_scrollViewCSR = new List<CScrollConstruct>();
 		
-		CScrollConstruct _interScrollConstructR = new CScrollConstruct(text.gameObject, m_scrollViewScale, 1, null);
+		CScrollConstruct _interScrollConstructR = new CScrollConstruct(rowTemplate.gameObject, m_scrollViewScale, 1, null);
 		m_scrollViewCSR.Add(_interScrollConstructR);
 
 	}
