@@ -371,22 +371,22 @@ public class HandlePVPRuleWindow : WindowRoot
         for (int i = 1; i <= 3; i++)
         {
             Transform byTrans = GetTrans(rewardRule, "item" + i);
-            Arenaprize2 record2 = _resourceSys.GetEntry<ResArenaprize2List>(i) as Arenaprize2;
+            Arenaprize2 dailyRecord = _resourceSys.GetEntry<ResArenaprize2List>(i) as Arenaprize2;
             SetLabel(GetTrans(byTrans, "num"), TextData.GetText(EnumText.ET_PVPIntroduce2_1, i.ToString()) + ":");
 
-            for(int j = 0, index1 = -1; j < 5; j++)
+            for(int j = 0, dailySlot = -1; j < 5; j++)
             {
-                if (record2.prizeitem.Count > j && record2.prizeitem[j].num > 0)
+                if (dailyRecord.prizeitem.Count > j && dailyRecord.prizeitem[j].num > 0)
                 {
-                    ResItem res1 = _resourceSys.GetEntry<ResItemsList>(record2.prizeitem[j].id) as ResItem;
-                    index1++;
+                    ResItem dailyItemRes = _resourceSys.GetEntry<ResItemsList>(dailyRecord.prizeitem[j].id) as ResItem;
+                    dailySlot++;
 
-                    Transform item = GetTrans(byTrans, "award_icon_" + index1);
+                    Transform item = GetTrans(byTrans, "award_icon_" + dailySlot);
                     SetActive(item, true);
-                    LoadIcon(item, res1.icon);
-                    CheckGemIsCanShow(item, res1);
-                    SetQulity(GetTrans(item, "quality"), res1.quality);
-                    SetLabel(GetTrans(item, "award_value_" + index1), "X" + record2.prizeitem[j].num);
+                    LoadIcon(item, dailyItemRes.icon);
+                    CheckGemIsCanShow(item, dailyItemRes);
+                    SetQulity(GetTrans(item, "quality"), dailyItemRes.quality);
+                    SetLabel(GetTrans(item, "award_value_" + dailySlot), "X" + dailyRecord.prizeitem[j].num);
                 }
             }
         }
@@ -573,30 +573,30 @@ public class HandlePVPRuleWindow : WindowRoot
         ResBattlePrize _prize = _resourceSys.GetEntry<ResBattlePrizeList>(prizeID) as ResBattlePrize;
         SetRewardItem(GetTrans(trans, "rewords_2"), _prize);
 
-        Transform trans1 = GetTrans(trans, "stage_reward_rule");
-        SetLabel(GetTrans(trans1, "label1"), TextData.GetText(EnumText.ET_PVP_1V1_TITLE_1));
-        SetLabel(GetTrans(trans1, "label2"), TextData.GetText(EnumText.ET_PVP_1V1_TITLE_2));
-        SetLabel(GetTrans(trans1, "label3"), TextData.GetText(EnumText.ET_PVP_1V1_TITLE_3));
-        SetLabel(GetTrans(trans1, "label4"), TextData.GetText(EnumText.ET_PVP_1V1_TITLE_4));
-        SetLabel(GetTrans(trans1, "label5"), TextData.GetText(EnumText.ET_PVP_1V1_TITLE_5));
+        Transform stageRuleTrans = GetTrans(trans, "stage_reward_rule");
+        SetLabel(GetTrans(stageRuleTrans, "label1"), TextData.GetText(EnumText.ET_PVP_1V1_TITLE_1));
+        SetLabel(GetTrans(stageRuleTrans, "label2"), TextData.GetText(EnumText.ET_PVP_1V1_TITLE_2));
+        SetLabel(GetTrans(stageRuleTrans, "label3"), TextData.GetText(EnumText.ET_PVP_1V1_TITLE_3));
+        SetLabel(GetTrans(stageRuleTrans, "label4"), TextData.GetText(EnumText.ET_PVP_1V1_TITLE_4));
+        SetLabel(GetTrans(stageRuleTrans, "label5"), TextData.GetText(EnumText.ET_PVP_1V1_TITLE_5));
 
-        BattlePrizeID prizeID2 = new BattlePrizeID();
-        prizeID2.type = 4;
-        ResBattlePrize prize2 = null;
+        BattlePrizeID stagePrizeID = new BattlePrizeID();
+        stagePrizeID.type = 4;
+        ResBattlePrize stagePrize = null;
         // The loop reads stage ranks 5, 10, 15 and 20 into item5 down to item2, leaving j at 1.
         // Rank 21 is then read separately into item1, so the rows run from highest stage at the
         // top.
         int j = 5;
         for (int i = 5; i <= 21; i += 5)
         {
-            prizeID2.rank = i;
-            prize2 = _resourceSys.GetEntry<ResBattlePrizeList>(prizeID2) as ResBattlePrize;
-            SetRewardItem(GetTrans(trans1, "item" + j), prize2,m_CSpvp1v1ScrollView);
+            stagePrizeID.rank = i;
+            stagePrize = _resourceSys.GetEntry<ResBattlePrizeList>(stagePrizeID) as ResBattlePrize;
+            SetRewardItem(GetTrans(stageRuleTrans, "item" + j), stagePrize,m_CSpvp1v1ScrollView);
             j--;
         }
-        prizeID2.rank = 21;
-        prize2 = _resourceSys.GetEntry<ResBattlePrizeList>(prizeID2) as ResBattlePrize;
-        SetRewardItem(GetTrans(trans1, "item" + j), prize2, m_CSpvp1v1ScrollView);
+        stagePrizeID.rank = 21;
+        stagePrize = _resourceSys.GetEntry<ResBattlePrizeList>(stagePrizeID) as ResBattlePrize;
+        SetRewardItem(GetTrans(stageRuleTrans, "item" + j), stagePrize, m_CSpvp1v1ScrollView);
     }
 
     void SetRewardItem(Transform rootTrans,ResBattlePrize list_prize, TortaDorScollView scroll = null)
