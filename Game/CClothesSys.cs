@@ -514,17 +514,17 @@ public class CClothesSys : ISystem
 
     public int GetOwnAvatarNum()
     {
-        int num = 0;
+        int ownCount = 0;
 
         foreach (var item in m_clothesDic.Values)
         {
             if (item.m_isOwn == 1)
             {
-                num++;
+                ownCount++;
             }
         }
 
-        return num;
+        return ownCount;
     }
 
     public int GetSexByAvatar(int id)
@@ -980,25 +980,25 @@ public class CClothesSys : ISystem
     public List<int> GetClothesAddBuffID(int clothesLevel, int clothesId)
     {
         List<int> idLs = new List<int>();
-        var item1 = (zenrelin.ResAvatarUpgradeItem)ResourceSys.Instance.GetEntry<zenrelin.ResAvatarUpgradeList>(clothesLevel);
-        if (item1 != null)
+        var upgradeItem = (zenrelin.ResAvatarUpgradeItem)ResourceSys.Instance.GetEntry<zenrelin.ResAvatarUpgradeList>(clothesLevel);
+        if (upgradeItem != null)
         {
-            var buffItem1 = ResourceSys.Instance.GetEntry<zenrelin.ResBuffList>(item1.addbuff) as zenrelin.ResBuff;
-            if (buffItem1 != null)
+            var upgradeBuff = ResourceSys.Instance.GetEntry<zenrelin.ResBuffList>(upgradeItem.addbuff) as zenrelin.ResBuff;
+            if (upgradeBuff != null)
             {
-                idLs.Add(buffItem1.ID);
+                idLs.Add(upgradeBuff.ID);
             }
         }
 
-        var item2 = (zenrelin.ResAvatar)ResourceSys.Instance.GetEntry<zenrelin.ResAvatarList>(clothesId);
-        if (item2 != null)
+        var avatarRes = (zenrelin.ResAvatar)ResourceSys.Instance.GetEntry<zenrelin.ResAvatarList>(clothesId);
+        if (avatarRes != null)
         {
-            for (int i = 0; i < item2.buffid.Count; i++)
+            for (int i = 0; i < avatarRes.buffid.Count; i++)
             {
-                var buffItem2 = ResourceSys.Instance.GetEntry<zenrelin.ResBuffList>(item2.buffid[i]) as zenrelin.ResBuff;
-                if (buffItem2 != null)
+                var avatarBuff = ResourceSys.Instance.GetEntry<zenrelin.ResBuffList>(avatarRes.buffid[i]) as zenrelin.ResBuff;
+                if (avatarBuff != null)
                 {
-                    idLs.Add(buffItem2.ID);
+                    idLs.Add(avatarBuff.ID);
                 }
             }
         }
@@ -1172,11 +1172,11 @@ public class CClothesSys : ISystem
             return;
         }
         string strValue = "";
-        string[] str = new string[3];
-        str[0] = avatarItem.name;
-        str[1] = itemRes.name;
-        str[2] = getNum.ToString();
-        strValue = TextData.GetText(2319, str);
+        string[] textArgs = new string[3];
+        textArgs[0] = avatarItem.name;
+        textArgs[1] = itemRes.name;
+        textArgs[2] = getNum.ToString();
+        strValue = TextData.GetText(2319, textArgs);
         HandleErrorWindow.m_contentStr = strValue;
         HandleErrorWindow.m_okCallBack = delegate
         {
