@@ -619,7 +619,7 @@ public class EquipSys : ISystem
             return;
         }
 
-        ResEquipSuitBuff preNum = EquipSys.Instance.GetSelfEquipSuitBuffItem();
+        ResEquipSuitBuff preSuitBuff = EquipSys.Instance.GetSelfEquipSuitBuffItem();
 
         bool isBagItem = UpdateWeaponBagItemLs(false, equip);
         equip.SetEquipID(equip.m_tableData.getequip);
@@ -639,11 +639,11 @@ public class EquipSys : ISystem
         EventSys.Instance.AddEvent(EEventType.UI_Msg_AttackCombatValueChange);
         CheckMainWeaponChange(equip.m_pos);
 
-        ResEquipSuitBuff num = EquipSys.Instance.GetSelfEquipSuitBuffItem();
+        ResEquipSuitBuff curSuitBuff = EquipSys.Instance.GetSelfEquipSuitBuffItem();
 
-        if (preNum.ID != num.ID)
+        if (preSuitBuff.ID != curSuitBuff.ID)
         {
-            EquipWashAchievementWindow.SetShowEquipSuitBuff(preNum, num);
+            EquipWashAchievementWindow.SetShowEquipSuitBuff(preSuitBuff, curSuitBuff);
             EquipWashAchievementWindow.m_stateList.Add(1);
         }
     }
@@ -671,8 +671,8 @@ public class EquipSys : ISystem
 
     public void OnReqWearEquip(EquipData equip, EquipPos pos, SCPackage msg)
     {
-        ResEquipWashSuit pre = EquipWashSys.Instance.GetPlayerEquipWashSuit();
-        ResEquipSuitBuff preNum = EquipSys.Instance.GetSelfEquipSuitBuffItem();
+        ResEquipWashSuit preWashSuit = EquipWashSys.Instance.GetPlayerEquipWashSuit();
+        ResEquipSuitBuff preSuitBuff = EquipSys.Instance.GetSelfEquipSuitBuffItem();
 
         EquipData ed = GetEquipedEquip((int)pos);
         if(CheckEquipAvailable(ed))
@@ -687,18 +687,18 @@ public class EquipSys : ISystem
 
         EventSys.Instance.AddEvent(EEventType.UI_Msg_AttackCombatValueChange);
 
-        ResEquipWashSuit num = EquipWashSys.Instance.GetPlayerEquipWashSuit();
-        ResEquipSuitBuff num2 = EquipSys.Instance.GetSelfEquipSuitBuffItem();
+        ResEquipWashSuit curWashSuit = EquipWashSys.Instance.GetPlayerEquipWashSuit();
+        ResEquipSuitBuff curSuitBuff = EquipSys.Instance.GetSelfEquipSuitBuffItem();
 
-        if (pre.ID != num.ID)
+        if (preWashSuit.ID != curWashSuit.ID)
         {
-            EquipWashAchievementWindow.SetShowWashSuitBuff(pre, num);
+            EquipWashAchievementWindow.SetShowWashSuitBuff(preWashSuit, curWashSuit);
             EquipWashAchievementWindow.m_stateList.Add(0);
         }
 
-        if (preNum.ID != num2.ID)
+        if (preSuitBuff.ID != curSuitBuff.ID)
         {
-            EquipWashAchievementWindow.SetShowEquipSuitBuff(preNum, num2);
+            EquipWashAchievementWindow.SetShowEquipSuitBuff(preSuitBuff, curSuitBuff);
             EquipWashAchievementWindow.m_stateList.Add(1);
         }
 
@@ -784,8 +784,8 @@ public class EquipSys : ISystem
 
     public void OnReqTakeoffEquip(EquipPos pos, SCPackage msg)
     {
-        ResEquipWashSuit pre = EquipWashSys.Instance.GetPlayerEquipWashSuit();
-        ResEquipSuitBuff preNum = EquipSys.Instance.GetSelfEquipSuitBuffItem();
+        ResEquipWashSuit preWashSuit = EquipWashSys.Instance.GetPlayerEquipWashSuit();
+        ResEquipSuitBuff preSuitBuff = EquipSys.Instance.GetSelfEquipSuitBuffItem();
 
         EquipData ed = GetEquipedEquip((int)pos);
         ed.m_equipID.case_id = msg.body.equipCaseIdRsp.case_id;
@@ -796,18 +796,18 @@ public class EquipSys : ISystem
         EventSys.Instance.AddEvent(EEventType.UI_Msg_AttackCombatValueChange);
         CheckMainWeaponChange((int)pos);
 
-        ResEquipWashSuit num = EquipWashSys.Instance.GetPlayerEquipWashSuit();
-        ResEquipSuitBuff num2 = EquipSys.Instance.GetSelfEquipSuitBuffItem();
+        ResEquipWashSuit curWashSuit = EquipWashSys.Instance.GetPlayerEquipWashSuit();
+        ResEquipSuitBuff curSuitBuff = EquipSys.Instance.GetSelfEquipSuitBuffItem();
 
-        if (pre.ID != num.ID)
+        if (preWashSuit.ID != curWashSuit.ID)
         {
-            EquipWashAchievementWindow.SetShowWashSuitBuff(pre, num);
+            EquipWashAchievementWindow.SetShowWashSuitBuff(preWashSuit, curWashSuit);
             EquipWashAchievementWindow.m_stateList.Add(0);
         }
 
-        if (preNum.ID != num2.ID)
+        if (preSuitBuff.ID != curSuitBuff.ID)
         {
-            EquipWashAchievementWindow.SetShowEquipSuitBuff(preNum, num2);
+            EquipWashAchievementWindow.SetShowEquipSuitBuff(preSuitBuff, curSuitBuff);
             EquipWashAchievementWindow.m_stateList.Add(1);
         }
 
@@ -1034,7 +1034,7 @@ public class EquipSys : ISystem
 
     public int GetUnEquipedEquipNum(int equipID, EquipData except = null)
     {
-        int num = 0;
+        int matchCount = 0;
         List<EquipData> unequips = m_equipDatas[(int)EquipPos.None];
         if (unequips == null)
         {
@@ -1046,11 +1046,11 @@ public class EquipSys : ISystem
             {
                 if (except == null || !CheckEquipEqual(unequips[i], except))
                 {
-                    num++;
+                    matchCount++;
                 }
             }
         }
-        return num;
+        return matchCount;
     }
 
     public bool CheckHasUnEquipedEquipByEquipID(int equipID)
@@ -1314,10 +1314,10 @@ public class EquipSys : ISystem
         }
         foreach (var api in m_equipDatas)
         {
-            List<EquipData> list = api.Value;
-            for (int i = 0; i < list.Count; i++)
+            List<EquipData> posEquips = api.Value;
+            for (int i = 0; i < posEquips.Count; i++)
             {
-                action(list[i]);
+                action(posEquips[i]);
             }
         }
     }
@@ -1549,7 +1549,7 @@ public class EquipSys : ISystem
         for (int i = 0; i < rItem.equip.Count; i++)
         {
             int needID = rItem.equip[i].id;
-            int num = rItem.equip[i].num;
+            int needNum = rItem.equip[i].num;
             int count = 0;
             ForeachEquip((equipData) =>
             {
@@ -1586,7 +1586,7 @@ public class EquipSys : ISystem
                 }
             }
             
-            if (count < num)
+            if (count < needNum)
             {
                 return false;
             }
@@ -2232,7 +2232,7 @@ public class EquipSys : ISystem
 
     public int GetEquipedOrangeEquipNum(int star_level)
     {
-        int num = 0;
+        int orangeCount = 0;
         int bonusStar = (int)ConstantsData.GetValue(807008);
         for (int i = (int)EquipPos.Hat; i <= (int)EquipPos.SecondaryWeapon; i++)
         {
@@ -2246,11 +2246,11 @@ public class EquipSys : ISystem
                 }
                 if (ed.m_tableData.quality >= 7 && ed.m_tableData.star + _star >= star_level)
                 {
-                    num++;
+                    orangeCount++;
                 }
             }
         }
-        return num;
+        return orangeCount;
     }
 
     public bool CheckUpgradeAndAwakeRedPoint()
@@ -2448,14 +2448,14 @@ public class EquipSys : ISystem
         for (int i = 0; i < rItemList.Count; i++)
         {
             int itemType = rItemList[i].type;
-            int num = PackSys.CreateInstance().GetItemByID(rItemList[i].ID).num;
-            if (num > 0 && cb((ITEM_TYPE)itemType))
+            int ownedNum = PackSys.CreateInstance().GetItemByID(rItemList[i].ID).num;
+            if (ownedNum > 0 && cb((ITEM_TYPE)itemType))
             {
                 WeaponBagItem wbi = new WeaponBagItem();
                 wbi.m_item = rItemList[i];
                 wbi.m_icon = wbi.m_item.icon;
                 wbi.m_quality = wbi.m_item.quality;
-                wbi.m_num = num;
+                wbi.m_num = ownedNum;
                 wbi.m_type = wbi.m_item.type;
                 wbis.Add(wbi);
             }
@@ -3142,9 +3142,9 @@ public class EquipSys : ISystem
         }
         else//背包中有
         {
-            int num = wbi.m_num + item.num;
+            int newNum = wbi.m_num + item.num;
 
-            if (num <= 0)
+            if (newNum <= 0)
             {
                 wbLs.Remove(wbi);
             }
