@@ -147,8 +147,8 @@ public partial class HandlePlayWindow : WindowRoot
     void showLevelName(string levelName)
     {
         string levelTitle = "level_name_title";
-        GameObject obj = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_FightUIItem, levelTitle, RessStorgeType.RST_Never, false);
-        Transform levelNameTitle = obj.transform;
+        GameObject titleGo = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_FightUIItem, levelTitle, RessStorgeType.RST_Never, false);
+        Transform levelNameTitle = titleGo.transform;
         levelNameTitle.parent = GetTrans("LevelNameRoot");
         levelNameTitle.localScale = Vector3.one;
         levelNameTitle.localPosition = Vector3.zero;
@@ -387,12 +387,12 @@ public partial class HandlePlayWindow : WindowRoot
             {
                 if (m_buffIconDic.ContainsKey(m_buffList[i].m_id))
                 {
-                    int i1 = GetCurrentBuffIndex(m_buffIconDic[m_buffList[i].m_id]);
+                    int slotIndex = GetCurrentBuffIndex(m_buffIconDic[m_buffList[i].m_id]);
                     // Keeps the leftmost mapped debuff slot. Example: with debuffs in slots 1 and
                     // 3 and a start index of 4, the result is 1.
-                    if (i1 <= resultInt)
+                    if (slotIndex <= resultInt)
                     {
-                        resultInt = i1;
+                        resultInt = slotIndex;
                     }
                 }
             }
@@ -406,18 +406,18 @@ public partial class HandlePlayWindow : WindowRoot
     {
         // Defaults to 0 when the name matches no slot, so an unknown transform is treated as slot
         // 0.
-        int num = 0;
+        int slotIndex = 0;
         for (int i = 0; i < GetTrans("smallBuffRoot").childCount; i++)
         {
             Transform tran = GetTrans(GetTrans("smallBuffRoot"), "smallBuffIcon" + i);
             if (trans.name == tran.name)
             {
 
-                num = i;
+                slotIndex = i;
             }
         }
 
-        return num;
+        return slotIndex;
     }
     /// <summary>
     /// 交换buff列表
@@ -426,25 +426,25 @@ public partial class HandlePlayWindow : WindowRoot
     /// <param name="tran2"></param>
     void ChangeBuffTransform(Transform tran1, Transform tran2)
     {
-        int target1 = 0;
-        int target2 = 0;
+        int buffId1 = 0;
+        int buffId2 = 0;
         // A transform with no dictionary entry leaves its key at 0, so the swap below then writes
         // to key 0.
         foreach (var item in m_buffIconDic)
         {
             if (item.Value == tran1)
             {
-                target1 = item.Key;
+                buffId1 = item.Key;
             }
             if (item.Value == tran2)
             {
-                target2 = item.Key;
+                buffId2 = item.Key;
             }
         }
         // Swaps which slot each of the two buff ids points to, so the icons and the map stay
         // paired after their sprites are exchanged.
-        m_buffIconDic[target2] = tran1;
-        m_buffIconDic[target1] = tran2;
+        m_buffIconDic[buffId2] = tran1;
+        m_buffIconDic[buffId1] = tran2;
     }
     /// <summary>
     /// 获得该显示图标的buff类型
@@ -453,18 +453,18 @@ public partial class HandlePlayWindow : WindowRoot
     {
         // Returns the buff kind, not the id, despite the method name. An unmapped slot or an
         // unknown id gives 0, which the callers draw as a green buff background.
-        int target1 = 0;
+        int buffId = 0;
         int kind = 0;
         foreach (var item in m_buffIconDic)
         {
             if (item.Value == tran)
             {
-                target1 = item.Key;
+                buffId = item.Key;
             }
         }
         for (int i = 0; i < m_buffList.Count; i++)
         {
-            if (m_buffList[i].m_id == target1)
+            if (m_buffList[i].m_id == buffId)
             {
                 kind = m_buffList[i].m_buffkind;
             }
@@ -478,17 +478,17 @@ public partial class HandlePlayWindow : WindowRoot
     /// <param name="trans2"></param>
     void ChangeCurrentBuffTransform(Transform trans1, Transform trans2)
     {
-        int target1 = 0;
+        int buffId = 0;
         foreach (var item in m_buffIconDic)
         {
             if (item.Value == trans2)
             {
-                target1 = item.Key;
+                buffId = item.Key;
             }
         }
-        if (m_buffIconDic.ContainsKey(target1))
+        if (m_buffIconDic.ContainsKey(buffId))
         {
-            m_buffIconDic[target1] = trans1;
+            m_buffIconDic[buffId] = trans1;
         }
     }
     /// <summary>
