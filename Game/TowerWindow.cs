@@ -127,10 +127,10 @@ public class TowerWindow : TopBarRoot
         m_addBtnTrans = GetTrans("btm_add");
         this.m_scrollViewRootNode = GetTrans("scroll_view_root");
         this.m_scrollViewCS = new List<CScrollConstruct>();
-        Transform item = GetTrans("louItem");
-        SetActive(item, false);
-        CScrollConstruct item2 = new CScrollConstruct(item.gameObject, this.m_scrollviewScale, 1);
-        m_scrollViewCS.Add(item2);
+        Transform louItem = GetTrans("louItem");
+        SetActive(louItem, false);
+        CScrollConstruct louConstruct = new CScrollConstruct(louItem.gameObject, this.m_scrollviewScale, 1);
+        m_scrollViewCS.Add(louConstruct);
         this.m_scrollView = new TortaDorScollView(m_scrollViewRootNode, m_scrollViewCS, ScrollViewDirection.SVD_Vertical, null);
         this.m_scrollView.m_hasShowd = false;
 
