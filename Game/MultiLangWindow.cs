@@ -25,15 +25,15 @@ public class MultiLangWindow : WindowRoot
 	{
 		// Text 1000 is read in each language so that every button names its language in that
 		// language.
-		string multiTxt = MultilingualSys.Instance.GetMultiTxt(1000, LangEnum.ZN);
-		string multiTxt2 = MultilingualSys.Instance.GetMultiTxt(1000, LangEnum.EN);
-		string multiTxt3 = MultilingualSys.Instance.GetMultiTxt(1000, LangEnum.TH);
-		Transform trans = GetTrans("langZNBtn");
-		SetLabel(GetTrans(trans, "Label"), "[ffe1ad]" + multiTxt);
-		Transform trans2 = GetTrans("langEN");
-		SetLabel(GetTrans(trans2, "Label"), "[ffe1ad]" + multiTxt2);
-		Transform trans3 = GetTrans("langTH");
-		SetLabel(GetTrans(trans3, "Label"), "[ffe1ad]" + multiTxt3);
+		string znText = MultilingualSys.Instance.GetMultiTxt(1000, LangEnum.ZN);
+		string enText = MultilingualSys.Instance.GetMultiTxt(1000, LangEnum.EN);
+		string thText = MultilingualSys.Instance.GetMultiTxt(1000, LangEnum.TH);
+		Transform znBtn = GetTrans("langZNBtn");
+		SetLabel(GetTrans(znBtn, "Label"), "[ffe1ad]" + znText);
+		Transform enBtn = GetTrans("langEN");
+		SetLabel(GetTrans(enBtn, "Label"), "[ffe1ad]" + enText);
+		Transform thBtn = GetTrans("langTH");
+		SetLabel(GetTrans(thBtn, "Label"), "[ffe1ad]" + thText);
 	}
 
 	protected override void HandleWidgetClick(GameObject gb)
