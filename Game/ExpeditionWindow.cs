@@ -122,8 +122,8 @@ public class ExpeditionWindow : TopBarRoot
             }
         }
         m_arrow = GetTrans("ico_arrow_custom");
-        Transform trans1 = GetTrans("yeqian");
-        UIAnchor anchor = trans1.GetComponent<UIAnchor>();
+        Transform tabRoot = GetTrans("yeqian");
+        UIAnchor anchor = tabRoot.GetComponent<UIAnchor>();
         anchor.uiCamera = this.m_cameraStruct.m_camera;
         EventSys.Instance.AddHander(EEventType.UI_Msg_RefreshExpedition, (eventId, param1, param2) =>
         {
@@ -309,28 +309,28 @@ public class ExpeditionWindow : TopBarRoot
 
     void ShowBtn_unselect()
     {
-        var trans1 = GetTrans("yeqian");
+        var tabRoot = GetTrans("yeqian");
         // Tabs are 1-based and named "yeqian" + i. Tabs past the count in constant 80062 are
         // hidden. A tab counts as selected when its number equals the integer value of the current
         // map type.
-        for (int i = 1; i <= trans1.childCount; i++)
+        for (int i = 1; i <= tabRoot.childCount; i++)
         {
-            Transform transform = GetTrans("yeqian" + i.ToString());
+            Transform tabTrans = GetTrans("yeqian" + i.ToString());
             if (i <= (int)ConstantsData.GetValue(80062))
             {
-                SetActive(transform, true);
+                SetActive(tabTrans, true);
                 if (i == (int)ExpeditionSys.Instance.m_currentMapType)
                 {
-                    SetActive(GetTrans(transform, "btn_unselect"), false);
+                    SetActive(GetTrans(tabTrans, "btn_unselect"), false);
                 }
                 else
                 {
-                    SetActive(GetTrans(transform, "btn_unselect"), true);
+                    SetActive(GetTrans(tabTrans, "btn_unselect"), true);
                 }
             }
             else
             {
-                SetActive(transform, false);
+                SetActive(tabTrans, false);
             }
         }
     }
@@ -471,8 +471,7 @@ public class ExpeditionWindow : TopBarRoot
         // it only if something sets the flag again.
         if (!ExpeditionSys.isPlay)
             return;
-        string str = "Level" + level;
-        Transform boss_pos = GetTrans(str);
+        Transform boss_pos = GetTrans("Level" + level);
         Transform FX_box = GetTrans("BoxFX");
         Transform FX_rao = GetTrans("RaoFX");
         SetActive(FX_rao, false);
@@ -503,8 +502,8 @@ public class ExpeditionWindow : TopBarRoot
             SetActive(tips, true);
             Transform goldlable = GetTrans(tips, "goldlabel");
             SetLabel(goldlable, gold);
-            string str = "Level" + index;
-            Transform priceBox = GetTrans(GetTrans("level_pricebox"), str);
+            string levelNodeName = "Level" + index;
+            Transform priceBox = GetTrans(GetTrans("level_pricebox"), levelNodeName);
             UISprite bg = GetTrans(tips, "bg").GetComponent<UISprite>();
             UISprite box = GetTrans(priceBox, "box_open").GetComponent<UISprite>();
             // The tip's left edge is moved by half the tip width, then shifted right and up by
@@ -698,8 +697,8 @@ public class ExpeditionWindow : TopBarRoot
         // gives 18 - (17 / 15) * 15 = 3. ID 15 gives 15 - 0 = 15, so the last slot stays on its
         // own page instead of wrapping to 0.
         int lv = m_curMapID - (m_curMapID - 1) / maxLv * maxLv;
-        string str = "Level" + lv;
-        Transform finterface = GetTrans(GetTrans("level_boss"), str);
+        string levelNodeName = "Level" + lv;
+        Transform finterface = GetTrans(GetTrans("level_boss"), levelNodeName);
         // Stages left of the origin keep the camera at x = 0, so it never scrolls past the start
         // of the map.
         if (finterface.localPosition.x < 0)
@@ -740,15 +739,15 @@ public class ExpeditionWindow : TopBarRoot
                 GetTrans(pos, "box_lock").GetComponent<Animation>().enabled = false;
             }
         }
-        string str = "Level" + index;
-        Transform levelTrans = GetTrans(GetTrans("level_boss"), str);
+        string levelNodeName = "Level" + index;
+        Transform levelTrans = GetTrans(GetTrans("level_boss"), levelNodeName);
         Transform labelTrans = GetTrans(levelTrans, "label_title");
         // Stage names are read by slot index, not by global map ID.
         zenrelin.Guowuguan guoguanRes = (zenrelin.Guowuguan)GameRoot.GetGameSystem<ResourceSys>().GetEntry<zenrelin.ResGuowuguanList>(index);
         SetLabel(labelTrans, guoguanRes.name);
         Transform pic = GetTrans(GetTrans(levelTrans, "bg_shadow"), "pic");
 
-        Transform boxTrans = GetTrans(GetTrans("level_pricebox"), str);
+        Transform boxTrans = GetTrans(GetTrans("level_pricebox"), levelNodeName);
 
         Transform line1 = GetTrans(GetTrans("grid"), "page1");
         Transform line = GetTrans(GetTrans(line1, "line"), "line" + index);
@@ -968,10 +967,10 @@ public class ExpeditionWindow : TopBarRoot
     }
     private void ShowTreasure(ref Transform trans, bool show)
     {
-        Transform t1 = GetTrans(trans, "box_open");
-        Transform t2 = GetTrans(trans, "box_lock");
-        SetActive(t1, show);
-        SetActive(t2, !show);
+        Transform boxOpen = GetTrans(trans, "box_open");
+        Transform boxLock = GetTrans(trans, "box_lock");
+        SetActive(boxOpen, show);
+        SetActive(boxLock, !show);
     }
     public void setLineColor(Transform trans, bool isOpen)
     {
@@ -1023,22 +1022,22 @@ public class ExpeditionWindow : TopBarRoot
         // it tweens over one second by the gap between neighbouring stages.
         if (m_curMapID == 0)
         {
-            string str = "Level1";
+            string levelNodeName = "Level1";
 
-            Transform frontLevel = GetTrans(GetTrans("level_boss"), str);
-            str = "Level" + level;
-            Transform level1 = GetTrans(GetTrans("level_boss"), str);
-            m_lastOff = level1.localPosition.x - frontLevel.localPosition.x;
+            Transform frontLevel = GetTrans(GetTrans("level_boss"), levelNodeName);
+            levelNodeName = "Level" + level;
+            Transform targetLevel = GetTrans(GetTrans("level_boss"), levelNodeName);
+            m_lastOff = targetLevel.localPosition.x - frontLevel.localPosition.x;
             pos.x += m_lastOff;
             cloud.localPosition = pos;
         }
         else
         {
-            string str = "Level" + (level - 1);
-            Transform frontLevel = GetTrans(GetTrans("level_boss"), str);
-            str = "Level" + level;
-            Transform level1 = GetTrans(GetTrans("level_boss"), str);
-            m_lastOff = level1.localPosition.x - frontLevel.localPosition.x;
+            string levelNodeName = "Level" + (level - 1);
+            Transform frontLevel = GetTrans(GetTrans("level_boss"), levelNodeName);
+            levelNodeName = "Level" + level;
+            Transform targetLevel = GetTrans(GetTrans("level_boss"), levelNodeName);
+            m_lastOff = targetLevel.localPosition.x - frontLevel.localPosition.x;
             pos.x += m_lastOff;
             TweenPosition.Begin(cloud.gameObject, 1f, pos);
         }
