@@ -539,7 +539,7 @@ public class WeaponAvatarMainWindow : WindowRoot
                 (ScrollViewDirection)(1), 1, (trans1, keyIndex, index) =>
                 {
                     string strShow = "";
-                    string strShow2 = "";
+                    string buffRemarks = "";
 
                     // Every resolvable buff remark is collected. The buff heading is added only
                     // when at least one remark was found.
@@ -549,14 +549,14 @@ public class WeaponAvatarMainWindow : WindowRoot
                             (m_nowSelectWaItem.m_staticInfo.buffid[iIndex]) as zenrelin.ResBuff;
                         if (resBuff != null)
                         {
-                            strShow2 = TortaDorTools.AssembleStr(strShow2, "[37c4ff]", resBuff.remark, "\n");
+                            buffRemarks = TortaDorTools.AssembleStr(buffRemarks, "[37c4ff]", resBuff.remark, "\n");
                         }
                     }
 
-                    if (!string.IsNullOrEmpty(strShow2))
+                    if (!string.IsNullOrEmpty(buffRemarks))
                     {
                         strShow = TortaDorTools.AssembleStr(strShow, "[f6b202]", TextData.GetText(2511), "\n");
-                        strShow = TortaDorTools.AssembleStr(strShow, strShow2);
+                        strShow = TortaDorTools.AssembleStr(strShow, buffRemarks);
                     }
 
                     strShow = TortaDorTools.AssembleStr(strShow, "[f6b202]", TextData.GetText(2512), "\n");
@@ -715,8 +715,8 @@ public class WeaponAvatarMainWindow : WindowRoot
         bundleNode_Left.localScale = new Vector3(1f, 1f, 1f);
         bundleNode_Right.localScale = new Vector3(1f, 1f, 1f);
 
-        string weaponOriModel = "";
-        string weaponOriModel2 = "";
+        string leftWeaponModel = "";
+        string rightWeaponModel = "";
 
         if (WaInfo != null)
         {
@@ -724,25 +724,25 @@ public class WeaponAvatarMainWindow : WindowRoot
             {
                 // model[0] is placed on the left weapon node and model[1] on the right. A missing
                 // entry leaves its string empty, and no object is created for it.
-                weaponOriModel = WaInfo.model[0];
+                leftWeaponModel = WaInfo.model[0];
             }
             if (WaInfo.model.Count > 1)
             {
-                weaponOriModel2 = WaInfo.model[1];
+                rightWeaponModel = WaInfo.model[1];
             }
         }
-        if (!weaponOriModel2.Equals(""))
+        if (!rightWeaponModel.Equals(""))
         {
-            GameObject winObj = InitWeaponObject(weaponOriModel2, GetTrans(playerRoot, "Player"), "weaponNodeRight", WaInfo.femaleModelScaleX, -1, false);
+            GameObject winObj = InitWeaponObject(rightWeaponModel, GetTrans(playerRoot, "Player"), "weaponNodeRight", WaInfo.femaleModelScaleX, -1, false);
             if (winObj != null)
             {
                 newModelList.Add(winObj.transform);
             }
         }
 
-        if (!weaponOriModel.Equals(""))
+        if (!leftWeaponModel.Equals(""))
         {
-            GameObject weaponObj = InitWeaponObject(weaponOriModel, GetTrans(playerRoot, "Player"), "weaponNodeLeft", WaInfo.femaleModelScaleX, -1, false);
+            GameObject weaponObj = InitWeaponObject(leftWeaponModel, GetTrans(playerRoot, "Player"), "weaponNodeLeft", WaInfo.femaleModelScaleX, -1, false);
             if (weaponObj != null)
             {
                 newModelList.Add(weaponObj.transform);
