@@ -132,9 +132,9 @@ public class HandlePVEWaitWindow : GuildWarWaitRoot
             // Offsets the level name by how much wider the UI is than 1136. For example, a width
             // of 1280 gives off = 144 and x = 1480.
             float off = (float)TortaDorWindowMgr.Instance.GetScreenUIMaxScreenWidth() - 1136;
-            Vector3 vector = GetTrans("levelname").localPosition;
-            vector.x = 1336 + off;
-            GetTrans("levelname").localPosition = vector;
+            Vector3 levelNamePos = GetTrans("levelname").localPosition;
+            levelNamePos.x = 1336 + off;
+            GetTrans("levelname").localPosition = levelNamePos;
         }
     }
 
@@ -595,19 +595,19 @@ public class HandlePVEWaitWindow : GuildWarWaitRoot
         if (m_rankScrollView == null)
                 m_rankScrollView = new TortaDorScollView(GetTrans("last_scroll_view_root"), m_rankItemGb, m_rankItemScale, ScrollViewDirection.SVD_Vertical, 1, 0);
         
-        List<WorldBossSys.CWbRank> list = CPVESys.Instance.GetLastRankDataByType(m_rankType);
-        // The list returned holds one item transform per rank entry. The loop indexes list[i] with
+        List<WorldBossSys.CWbRank> rankList = CPVESys.Instance.GetLastRankDataByType(m_rankType);
+        // The list returned holds one item transform per rank entry. The loop indexes rankList[i] with
         // the same i, so both lists are walked in step.
-        List<Transform> itemTransList = m_rankScrollView.GetScrollView(list.Count,repostion);
+        List<Transform> itemTransList = m_rankScrollView.GetScrollView(rankList.Count,repostion);
         for (int i = 0; i < itemTransList.Count; i++)
         {
             // Item objects are renamed with their index, for example rankItem_0 and rankItem_1, so
             // clicks and lookups can tell the pooled copies apart.
-            InitLastRankItem(itemTransList[i], list[i], m_rankItemGb.name + "_" +i);
+            InitLastRankItem(itemTransList[i], rankList[i], m_rankItemGb.name + "_" +i);
         }
         // Find returns null when the player is not in this ranking. InitSelfRankItem then shows
         // the no-rank text instead of an item.
-        WorldBossSys.CWbRank findItem = list.Find(delegate (WorldBossSys.CWbRank item)
+        WorldBossSys.CWbRank findItem = rankList.Find(delegate (WorldBossSys.CWbRank item)
         {
             return item.m_rid == CAccMgr.Instance.RID;
         });
@@ -643,18 +643,18 @@ public class HandlePVEWaitWindow : GuildWarWaitRoot
             bool isBossType = (m_rankType == PVEDataManager.RankType.Boss);
             SetActive(GetTrans(m_realTimeRankTypeBossBtnTrans, "select"), isBossType);
             SetActive(GetTrans(m_realTimeRankTypeKeeperBtnTrans, "select"), !isBossType);
-            List<WorldBossSys.CWbRank> list = CPVESys.Instance.m_dataManager.GetRealTimeRankDataByType(m_rankType);
+            List<WorldBossSys.CWbRank> rankList = CPVESys.Instance.m_dataManager.GetRealTimeRankDataByType(m_rankType);
             // The live view has exactly three fixed slots, so only the top three entries are
             // drawn. For example, a list of 5 draws 3 entries, and a list of 1 draws 1 and hides
             // slots 2 and 3.
-            int count = (list.Count > 3) ? 3 : list.Count;
+            int count = (rankList.Count > 3) ? 3 : rankList.Count;
             List<UnityEngine.Transform> itemList = new List<UnityEngine.Transform>();
             itemList.Add(m_realTimeRankItem1Trans);
             itemList.Add(m_realTimeRankItem2Trans);
             itemList.Add(m_realTimeRankItem3Trans);
             for (int i = 0; i < count; i++)
             {
-                InitRankItem(list[i], itemList[i]);
+                InitRankItem(rankList[i], itemList[i]);
             }
             // Leftover slots are hidden so stale entries from an earlier, longer list do not stay
             // visible.
@@ -662,7 +662,7 @@ public class HandlePVEWaitWindow : GuildWarWaitRoot
             {
                 SetActive(itemList[j], false);
             }
-            WorldBossSys.CWbRank findItem = list.Find(delegate (WorldBossSys.CWbRank item)
+            WorldBossSys.CWbRank findItem = rankList.Find(delegate (WorldBossSys.CWbRank item)
             {
                 return item.m_rid == CAccMgr.Instance.RID;
             });
