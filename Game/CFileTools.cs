@@ -19,14 +19,14 @@ public class CFileTools
 	{
 		MD5CryptoServiceProvider md5CryptoServiceProvider = new MD5CryptoServiceProvider();
 		byte[] bytes = Encoding.UTF8.GetBytes(sDataIn);
-		byte[] array = md5CryptoServiceProvider.ComputeHash(bytes);
+		byte[] hashBytes = md5CryptoServiceProvider.ComputeHash(bytes);
 		md5CryptoServiceProvider.Clear();
-		string text = "";
-		for (int i = 0; i < array.Length; i++)
+		string hex = "";
+		for (int i = 0; i < hashBytes.Length; i++)
 		{
-			text += array[i].ToString("X").PadLeft(2, '0');
+			hex += hashBytes[i].ToString("X").PadLeft(2, '0');
 		}
-		return text.ToLower();
+		return hex.ToLower();
 	}
 
 	/// <summary>
@@ -133,12 +133,12 @@ public class CFileTools
 	public static bool SaveFiles(string name, byte[] bytes)
 	{
 		bool result = true;
-		string text = name;
-		if (File.Exists(text))
+		string filePath = name;
+		if (File.Exists(filePath))
 		{
 			try
 			{
-				File.Delete(text);
+				File.Delete(filePath);
 			}
 			catch (Exception ex)
 			{
@@ -147,7 +147,7 @@ public class CFileTools
 		}
 		try
 		{
-			FileStream fileStream = new FileStream(text, FileMode.Create);
+			FileStream fileStream = new FileStream(filePath, FileMode.Create);
 			BinaryWriter binaryWriter = new BinaryWriter(fileStream);
 			binaryWriter.Write(bytes);
 			binaryWriter.Close();
@@ -206,9 +206,9 @@ public class CFileTools
 	public static void FastZipCompress(string path)
 	{
 		// Zips the directory recursively into "<path>.zip" alongside it, with no file filter.
-		string text = path + ".zip";
+		string zipPath = path + ".zip";
 		ICSharpCode.SharpZipLib.Zip.FastZip fastZip = new ICSharpCode.SharpZipLib.Zip.FastZip();
-		fastZip.CreateZip(text, path, true, "");
+		fastZip.CreateZip(zipPath, path, true, "");
 	}
 
 	/// <summary>
@@ -217,9 +217,9 @@ public class CFileTools
 	/// </summary>
 	public static void FastZipUnCompress(string path)
 	{
-		string text = path.Substring(0, path.Length - 4);
+		string targetDir = path.Substring(0, path.Length - 4);
 		ICSharpCode.SharpZipLib.Zip.FastZip fastZip = new ICSharpCode.SharpZipLib.Zip.FastZip();
-		fastZip.ExtractZip(path, text, "");
+		fastZip.ExtractZip(path, targetDir, "");
 	}
 
 	/// <summary>
@@ -228,8 +228,7 @@ public class CFileTools
 	/// </summary>
 	public static bool VerifyMD5(string fn, string srcMD5)
 	{
-		string text = GenMD5(fn);
-		return text == srcMD5;
+		return GenMD5(fn) == srcMD5;
 	}
 
 	/// <summary>
@@ -247,14 +246,14 @@ public class CFileTools
 
 	public static string GetResPath(UpdateType ut, string rn, string suf = "")
 	{
-		string b = rn;
+		string relPath = rn;
 		char[] separator = new char[2]
 		{
 			'/',
 			'\\'
 		};
-		string[] array = b.Split(separator);
-		string text = array[array.Length - 1];
+		string[] pathParts = relPath.Split(separator);
+		string resName = pathParts[pathParts.Length - 1];
 		// Passing true appears to start a fresh buffer; later appends pass false to continue the
 		// same path.
 		CommonStringBuilder.Append(TortaDorTools.AvailablePath, true);
@@ -285,29 +284,28 @@ public class CFileTools
 				CommonStringBuilder.Append(LocalSys.Instance.m_langFloder + "/", false);
 			}
 		}
-		CommonStringBuilder.Append(text, false);
+		CommonStringBuilder.Append(resName, false);
 		CommonStringBuilder.Append(".", false);
 		// An empty suf selects the default suffix for this update type, indexed by the enum value.
 		CommonStringBuilder.Append(suf.Equals("") ? UpdateSys.UpdateFileSuffix[(int)ut] : suf, false);
-		string @string = CommonStringBuilder.GetString();
-		if (File.Exists(@string))
+		string fullPath = CommonStringBuilder.GetString();
+		if (File.Exists(fullPath))
 		{
-			CDebug.LogWarning("get res path:" + @string);
-			return @string;
+			CDebug.LogWarning("get res path:" + fullPath);
+			return fullPath;
 		}
 		if (ut == UpdateType.DLL)
 		{
 			CommonStringBuilder.Append(Application.streamingAssetsPath, true);
 			CommonStringBuilder.Append(Path.DirectorySeparatorChar, false);
-			CommonStringBuilder.Append(text, false);
+			CommonStringBuilder.Append(resName, false);
 			CommonStringBuilder.Append(".", false);
 			CommonStringBuilder.Append(UpdateSys.UpdateFileSuffix[(int)ut], false);
 			return CommonStringBuilder.GetString();
 		}
 		if (ut == UpdateType.MapFile)
 		{
-			string str = Application.streamingAssetsPath + "/MapFile/";
-			return str + rn + ".mapFile";
+			return Application.streamingAssetsPath + "/MapFile/" + rn + ".mapFile";
 		}
 		CDebug.Log("get res path:" + rn);
 		return rn;
@@ -323,18 +321,17 @@ public class CFileTools
 			{
 				return "";
 			}
-			MD5 mD = new MD5CryptoServiceProvider();
-			byte[] array = mD.ComputeHash(buffer);
-			string text = "";
-			byte[] array2 = array;
+			MD5 md5 = new MD5CryptoServiceProvider();
+			byte[] hashBytes = md5.ComputeHash(buffer);
+			string hex = "";
 			// Widening each byte to int keeps it non-negative, so the two nibbles give exactly two
 			// lowercase hex digits per byte.
-			foreach (int num in array2)
+			foreach (int byteValue in hashBytes)
 			{
-				text += Convert.ToString(num >> 4 & 0xF, 16);
-				text += Convert.ToString(num & 0xF, 16);
+				hex += Convert.ToString(byteValue >> 4 & 0xF, 16);
+				hex += Convert.ToString(byteValue & 0xF, 16);
 			}
-			return text;
+			return hex;
 		}
 		catch (FileNotFoundException ex)
 		{
@@ -349,12 +346,12 @@ public class CFileTools
 	/// </summary>
 	public static string GenMD5ByBytes(byte[] b)
 	{
-		MD5 mD = MD5.Create();
+		MD5 md5 = MD5.Create();
 		StringBuilder stringBuilder = new StringBuilder();
-		byte[] array = mD.ComputeHash(b);
-		for (int i = 0; i < array.Length; i++)
+		byte[] hashBytes = md5.ComputeHash(b);
+		for (int i = 0; i < hashBytes.Length; i++)
 		{
-			stringBuilder.Append(array[i].ToString("X"));
+			stringBuilder.Append(hashBytes[i].ToString("X"));
 		}
 		return stringBuilder.ToString();
 	}
