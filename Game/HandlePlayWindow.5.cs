@@ -170,8 +170,8 @@ public partial class HandlePlayWindow : WindowRoot
                 name += "_rtpvp";
             }
 
-            GameObject obj = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_FightUIItem, name, RessStorgeType.RST_Never, false);
-            trans = obj.transform;
+            GameObject hpBarGo = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_FightUIItem, name, RessStorgeType.RST_Never, false);
+            trans = hpBarGo.transform;
             SetAllActive(trans);
             trans.parent = GetTrans("monsterHPList");
             trans.localScale = Vector3.one;
