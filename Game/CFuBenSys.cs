@@ -913,22 +913,22 @@ public class CFuBenSys : ISystem
     public List<int> getTotalStarList(int chapterIndex)
     {
         // Five slots, one per difficulty 1-5. A difficulty of 6 would index past the end.
-        List<int> list = new List<int>();
-        list.Add(0);
-        list.Add(0);
-        list.Add(0);
-        list.Add(0);
-        list.Add(0);
+        List<int> totalStarList = new List<int>();
+        totalStarList.Add(0);
+        totalStarList.Add(0);
+        totalStarList.Add(0);
+        totalStarList.Add(0);
+        totalStarList.Add(0);
         int castKey = chapterIndex * keyNum;
         for (int nCnt = 1; nCnt <= _chapterList[chapterIndex-1].m_mapNum; nCnt++)
         {
             foreach (int key in _arrange_levelList[castKey+nCnt].Keys)
             {
                 // This counts levels per difficulty, not stars. Each level adds one.
-                list[_arrange_levelList[castKey + nCnt][key].m_difficult - 1]++;
+                totalStarList[_arrange_levelList[castKey + nCnt][key].m_difficult - 1]++;
             }
         }
-        return list;
+        return totalStarList;
     }
     /// <summary>
     /// 获取章节星星获取列表，该列表包含了每个章节的每种难度的当前获得的星数
@@ -937,12 +937,12 @@ public class CFuBenSys : ISystem
     /// <returns></returns>
     public List<int> getCurStarList(int chapterIndex)
     {
-        List<int> list = new List<int>();
-        list.Add(0);
-        list.Add(0);
-        list.Add(0);
-        list.Add(0);
-        list.Add(0);
+        List<int> curStarList = new List<int>();
+        curStarList.Add(0);
+        curStarList.Add(0);
+        curStarList.Add(0);
+        curStarList.Add(0);
+        curStarList.Add(0);
         int castKey = chapterIndex * keyNum;
         for (int nCnt = 1; nCnt <= _chapterList[chapterIndex - 1].m_mapNum; nCnt++)
         {
@@ -950,11 +950,11 @@ public class CFuBenSys : ISystem
             {
                 if (_arrange_levelList[castKey + nCnt][key].m_getStar)
                 {
-                    list[_arrange_levelList[castKey + nCnt][key].m_difficult - 1]++;
+                    curStarList[_arrange_levelList[castKey + nCnt][key].m_difficult - 1]++;
                 }
             }
         }
-        return list;
+        return curStarList;
     }
     public int getCurStarNumOfLevel(int chapterIndex, int levelStage, int fubenType)
     {   
