@@ -425,13 +425,13 @@ public class CFuBenSys : ISystem
     {
         //读取章节静态表
         ResourceSys mZRes = GameRoot.GetGameSystem<ResourceSys>();
-        Dictionary<object, IExtensible> dataDatas = mZRes.GetTable<ResChapterList>();
+        Dictionary<object, IExtensible> chapterTable = mZRes.GetTable<ResChapterList>();
 
         //读取关卡静态表
-        Dictionary<object, IExtensible> dataDatas1 = mZRes.GetTable<ResMapList>();
+        Dictionary<object, IExtensible> mapTable = mZRes.GetTable<ResMapList>();
 
         //读取VIP静态表
-        Dictionary<object, IExtensible> dataDatas2 = mZRes.GetTable<ResVIPList>();
+        Dictionary<object, IExtensible> vipTable = mZRes.GetTable<ResVIPList>();
 
         _chapterList.Clear();
         _levelList.Clear();
@@ -440,12 +440,12 @@ public class CFuBenSys : ISystem
         // Chapters are appended in table iteration order, and the code indexes them as chapter
         // number minus one. The table must yield chapters 1..N in order, or every chapterIndex-1
         // lookup points at the wrong chapter.
-        foreach (var item in dataDatas)
+        foreach (var item in chapterTable)
         {
             CFuBenChapter chapterTempData = new CFuBenChapter((zenrelin.chapter)item.Value);
             _chapterList.Add(chapterTempData);
         }
-        foreach (var item in dataDatas1)
+        foreach (var item in mapTable)
         {
             CFuBenLevel levelTempData = new CFuBenLevel((zenrelin.map)item.Value); ;
             _id_levelList.Add(levelTempData.m_ID, levelTempData);
@@ -458,7 +458,7 @@ public class CFuBenSys : ISystem
             }
 
         }
-        foreach (var item in dataDatas2)
+        foreach (var item in vipTable)
         {
             // Each VIP threshold latches the first matching row, because the field stays nonzero
             // once set. These fields are not cleared here, so on a language-switch reload the
