@@ -514,10 +514,10 @@ public class EquipSys : ISystem
         {
             return false;
         }
-        bool value;
-        if (m_swapedWeapons.TryGetValue((int)type, out value))
+        bool isSwapped;
+        if (m_swapedWeapons.TryGetValue((int)type, out isSwapped))
         {
-            return value;
+            return isSwapped;
         }
         return false;
     }
