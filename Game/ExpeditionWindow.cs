@@ -110,15 +110,15 @@ public class ExpeditionWindow : TopBarRoot
         UIAnchor rAnchor = right.GetComponent<UIAnchor>();
         // The method is looked up by name and called only when it exists on UIAnchor. It passes
         // false to both shadow anchors.
-        Type t = typeof(UIAnchor);
-        object o;
-        if (t != null)
+        Type anchorType = typeof(UIAnchor);
+        object invokeResult;
+        if (anchorType != null)
         {
-            MethodInfo mi = t.GetMethod("SetUseCallBack");
+            MethodInfo mi = anchorType.GetMethod("SetUseCallBack");
             if (mi != null)
             {
-                o = mi.Invoke(lAnchor, new object[] { false });
-                o = mi.Invoke(rAnchor, new object[] { false });
+                invokeResult = mi.Invoke(lAnchor, new object[] { false });
+                invokeResult = mi.Invoke(rAnchor, new object[] { false });
             }
         }
         m_arrow = GetTrans("ico_arrow_custom");
@@ -1103,8 +1103,8 @@ public class ExpeditionWindow : TopBarRoot
         }
         else
         {
-            int num = expeditionLevel * (int)ConstantsData.GetValue(80050);
-            HandleErrorWindow.m_contentStr = TextData.GetText(62305, num.ToString());
+            int sweepCost = expeditionLevel * (int)ConstantsData.GetValue(80050);
+            HandleErrorWindow.m_contentStr = TextData.GetText(62305, sweepCost.ToString());
         }
         // The request is sent only after the player confirms the prompt.
         HandleErrorWindow.m_okCallBack = HandleSaoDangReq;
