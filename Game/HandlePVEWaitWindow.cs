@@ -745,15 +745,15 @@ public class HandlePVEWaitWindow : GuildWarWaitRoot
     private void InitBossCountDown(bool isShow, int remainTime)
     {
         SetActive(m_countDown_BossTrans, isShow);
-        string t = TortaDorTools.GetSecToShortStr(remainTime);
-        SetLabel(GetTrans(m_countDown_BossTrans, "kb_time"), t);
+        string timeText = TortaDorTools.GetSecToShortStr(remainTime);
+        SetLabel(GetTrans(m_countDown_BossTrans, "kb_time"), timeText);
     }
 
     private void InitDefenderCountDown(bool isShow, int remainTime)
     {
         SetActive(m_countDown_DefenderTrans, isShow);
-        string t = TortaDorTools.GetSecToShortStr(remainTime);
-        SetLabel(GetTrans(m_countDown_DefenderTrans, "defender_time"), t);
+        string timeText = TortaDorTools.GetSecToShortStr(remainTime);
+        SetLabel(GetTrans(m_countDown_DefenderTrans, "defender_time"), timeText);
     }
 
     private void InitGuardRemainNum(bool isShow)
