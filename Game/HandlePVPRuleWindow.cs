@@ -171,13 +171,13 @@ public class HandlePVPRuleWindow : WindowRoot
         if (TableData == null)
             return;
 
-        Hashtable t = SystemBaseLua.GetLuaTableData(TableData);
+        Hashtable rankInfo = SystemBaseLua.GetLuaTableData(TableData);
 
-        if (t == null)
+        if (rankInfo == null)
             return;
 
         // The Lua rank arrives as a double, so it is unboxed as double before truncating to int.
-        double nowCheckRank = (double)t["rank"];
+        double nowCheckRank = (double)rankInfo["rank"];
 		int nowRank = (int)nowCheckRank;
 
         ResourceSys _resourceSys = GameRoot.GetGameSystem<ResourceSys>();
