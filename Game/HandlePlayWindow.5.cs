@@ -867,14 +867,14 @@ public partial class HandlePlayWindow : WindowRoot
         if (!m_doorFlagList.ContainsKey(creature))
         {
             string name = "fx_kanmen_ui";
-            GameObject obj = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_FightUIItem, name, RessStorgeType.RST_Never, false);
-            trans = obj.transform;
+            GameObject flagGo = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_FightUIItem, name, RessStorgeType.RST_Never, false);
+            trans = flagGo.transform;
             SetAllActive(trans);
             trans.parent = GetTrans("monsterHPList");
 
             // The door marker is moved onto the list's layer so the UI camera renders it with the
             // health bars.
-            NGUITools.SetLayer(obj, GetTrans("monsterHPList").gameObject.layer);
+            NGUITools.SetLayer(flagGo, GetTrans("monsterHPList").gameObject.layer);
 
             trans.localScale = Vector3.one;
             m_doorFlagList.Add(creature, trans);
@@ -887,8 +887,8 @@ public partial class HandlePlayWindow : WindowRoot
         if (!m_gbFlagList.ContainsKey(gb))
         {
             string name = "StropFlag";
-            GameObject obj = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_FightUIItem, name, RessStorgeType.RST_Never, false);
-            trans = obj.transform;
+            GameObject flagGo = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_FightUIItem, name, RessStorgeType.RST_Never, false);
+            trans = flagGo.transform;
             SetAllActive(trans);
             trans.parent = GetTrans("monsterHPList");
             trans.localScale = Vector3.one;
