@@ -427,12 +427,12 @@ public class WeaponAvatarMainWindow : WindowRoot
 
     void SortData(int index)
     {
-    	List<WeaponAvatarItem> value;
-        if (m_allWaDataDic.TryGetValue(index, out value))
+    	List<WeaponAvatarItem> waItems;
+        if (m_allWaDataDic.TryGetValue(index, out waItems))
         {
             // Worn skins come first, then activated ones, then the rest by descending ID. For
             // example, two unactivated skins with IDs 12 and 30 sort as 30, 12.
-            value.Sort((a, b) =>
+            waItems.Sort((a, b) =>
             {
                 if (a.m_activeData.m_isWear &&
                     !b.m_activeData.m_isWear)
