@@ -90,8 +90,7 @@ public class HandleEquipAdvUpWindow : WindowRoot
 			if(mats != null)
 			{
 				// Assumes at least one material. An empty array throws here.
-				Texture t = mats[0].GetTexture("_MainTex");
-				m_shengjieText = t;
+				m_shengjieText = mats[0].GetTexture("_MainTex");
 			}
 		}
 	}
