@@ -425,13 +425,13 @@ public class CFuBenSys : ISystem
     {
         //读取章节静态表
         ResourceSys mZRes = GameRoot.GetGameSystem<ResourceSys>();
-        Dictionary<object, IExtensible> dataDatas = mZRes.GetTable<ResChapterList>();
+        Dictionary<object, IExtensible> chapterTable = mZRes.GetTable<ResChapterList>();
 
         //读取关卡静态表
-        Dictionary<object, IExtensible> dataDatas1 = mZRes.GetTable<ResMapList>();
+        Dictionary<object, IExtensible> mapTable = mZRes.GetTable<ResMapList>();
 
         //读取VIP静态表
-        Dictionary<object, IExtensible> dataDatas2 = mZRes.GetTable<ResVIPList>();
+        Dictionary<object, IExtensible> vipTable = mZRes.GetTable<ResVIPList>();
 
         _chapterList.Clear();
         _levelList.Clear();
@@ -440,12 +440,12 @@ public class CFuBenSys : ISystem
         // Chapters are appended in table iteration order, and the code indexes them as chapter
         // number minus one. The table must yield chapters 1..N in order, or every chapterIndex-1
         // lookup points at the wrong chapter.
-        foreach (var item in dataDatas)
+        foreach (var item in chapterTable)
         {
             CFuBenChapter chapterTempData = new CFuBenChapter((zenrelin.chapter)item.Value);
             _chapterList.Add(chapterTempData);
         }
-        foreach (var item in dataDatas1)
+        foreach (var item in mapTable)
         {
             CFuBenLevel levelTempData = new CFuBenLevel((zenrelin.map)item.Value); ;
             _id_levelList.Add(levelTempData.m_ID, levelTempData);
@@ -458,7 +458,7 @@ public class CFuBenSys : ISystem
             }
 
         }
-        foreach (var item in dataDatas2)
+        foreach (var item in vipTable)
         {
             // Each VIP threshold latches the first matching row, because the field stays nonzero
             // once set. These fields are not cleared here, so on a language-switch reload the
@@ -913,22 +913,22 @@ public class CFuBenSys : ISystem
     public List<int> getTotalStarList(int chapterIndex)
     {
         // Five slots, one per difficulty 1-5. A difficulty of 6 would index past the end.
-        List<int> list = new List<int>();
-        list.Add(0);
-        list.Add(0);
-        list.Add(0);
-        list.Add(0);
-        list.Add(0);
+        List<int> totalStarList = new List<int>();
+        totalStarList.Add(0);
+        totalStarList.Add(0);
+        totalStarList.Add(0);
+        totalStarList.Add(0);
+        totalStarList.Add(0);
         int castKey = chapterIndex * keyNum;
         for (int nCnt = 1; nCnt <= _chapterList[chapterIndex-1].m_mapNum; nCnt++)
         {
             foreach (int key in _arrange_levelList[castKey+nCnt].Keys)
             {
                 // This counts levels per difficulty, not stars. Each level adds one.
-                list[_arrange_levelList[castKey + nCnt][key].m_difficult - 1]++;
+                totalStarList[_arrange_levelList[castKey + nCnt][key].m_difficult - 1]++;
             }
         }
-        return list;
+        return totalStarList;
     }
     /// <summary>
     /// 获取章节星星获取列表，该列表包含了每个章节的每种难度的当前获得的星数
@@ -937,12 +937,12 @@ public class CFuBenSys : ISystem
     /// <returns></returns>
     public List<int> getCurStarList(int chapterIndex)
     {
-        List<int> list = new List<int>();
-        list.Add(0);
-        list.Add(0);
-        list.Add(0);
-        list.Add(0);
-        list.Add(0);
+        List<int> curStarList = new List<int>();
+        curStarList.Add(0);
+        curStarList.Add(0);
+        curStarList.Add(0);
+        curStarList.Add(0);
+        curStarList.Add(0);
         int castKey = chapterIndex * keyNum;
         for (int nCnt = 1; nCnt <= _chapterList[chapterIndex - 1].m_mapNum; nCnt++)
         {
@@ -950,11 +950,11 @@ public class CFuBenSys : ISystem
             {
                 if (_arrange_levelList[castKey + nCnt][key].m_getStar)
                 {
-                    list[_arrange_levelList[castKey + nCnt][key].m_difficult - 1]++;
+                    curStarList[_arrange_levelList[castKey + nCnt][key].m_difficult - 1]++;
                 }
             }
         }
-        return list;
+        return curStarList;
     }
     public int getCurStarNumOfLevel(int chapterIndex, int levelStage, int fubenType)
     {   
