@@ -1113,7 +1113,7 @@ public class AIController : FightLogic
     {
         GameObject result = null;
         // Starts at the largest float, so any real distance is smaller.
-        float nearestDistance = 3.40282347E+38f;
+        float nearestDistance = float.MaxValue;
 
         for (int i = 0; i < gbList.Count; i++) {
             if (gbList[i] == null) {

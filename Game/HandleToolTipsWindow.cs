@@ -1274,7 +1274,7 @@ public class HandleToolTipsWindow : WindowRoot
         // The bounds start at the opposite extremes, so the first widget's bounds replace them.
         // After the loop, x is the smallest left edge, z the largest right edge, y the largest top
         // edge and w the smallest bottom edge.
-        Vector4 point = new Vector4(3.40282347E+38f, -3.40282347E+38f, -3.40282347E+38f, 3.40282347E+38f);
+        Vector4 point = new Vector4(float.MaxValue, float.MinValue, float.MinValue, float.MaxValue);
         UIWidget[] componentsInChildren = widgetRoot.GetComponentsInChildren<UIWidget>();
         UIWidget refUIWidget = widgetRoot.GetComponent<UIWidget>();
         if (refUIWidget != null)

@@ -545,8 +545,8 @@ public class PhalanxWindow : TopBarRoot
 			else
 			{
 				// The line sprite is vertical when not rotated, so it turns by the angle of the
-				// offset from the vertical axis; 57.29578 converts radians to degrees.
-				line.localEulerAngles = new Vector3 (0, 0, -Mathf.Atan2 (xOffSet, yOffSet) * 57.29578f);
+				// offset from the vertical axis.
+				line.localEulerAngles = new Vector3 (0, 0, -Mathf.Atan2 (xOffSet, yOffSet) * Mathf.Rad2Deg);
 			}
 		}
 	}
