@@ -239,7 +239,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 	{
 		SetActive(trans, active: true);
 		SetActive(GetTrans(trans, "inPk"), active: false);
-		int num = index + 1;
+		int orderNo = index + 1;
 		if (m_cityWarRes[index].gid == GuildSys.Instance.m_data.m_guildID)
 		{
 			SetActive(GetTrans(trans, "bgNormal"), active: false);
@@ -252,11 +252,11 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		}
 		if (CGuildWarSys.Instance.GetIsISGuildWar())
 		{
-			SetLabel(GetTrans(trans, "label"), num + "." + m_cityWarRes[index].name + "\n" + m_cityWarRes[index].zname);
+			SetLabel(GetTrans(trans, "label"), orderNo + "." + m_cityWarRes[index].name + "\n" + m_cityWarRes[index].zname);
 		}
 		else
 		{
-			SetLabel(GetTrans(trans, "label"), num + "." + m_cityWarRes[index].name);
+			SetLabel(GetTrans(trans, "label"), orderNo + "." + m_cityWarRes[index].name);
 		}
 		if (m_cityWarFinalListDic.ContainsKey(trans))
 		{
@@ -291,8 +291,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		m_interSerDuelPair = GetTrans("inter_service_duel_pair");
 		SetActive(m_fightBtnTrans, active: true);
 		SetLabel(GetTrans(m_fightBtnTrans, "Label"), TextData.GetText(160025));
-		Transform trans = GetTrans("zhankuangBtn");
-		SetLabel(GetTrans(trans, "Label"), TextData.GetText(160033));
+		SetLabel(GetTrans(GetTrans("zhankuangBtn"), "Label"), TextData.GetText(160033));
 	}
 
 	private void SetRuleDetail()
@@ -308,8 +307,8 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		}
 		if (m_ruleDescScr == null)
 		{
-			GameObject item = GetTrans(m_ruleTrans, "label").gameObject;
-			m_ruleDescScr = new TortaDorScollView(GetTrans(m_ruleTrans, "ruleScrRoot"), item, new Vector2(0f, 10f), ScrollViewDirection.SVD_Vertical, 1, delegate(Transform trans, int keyIndex, int index)
+			GameObject ruleLabelItem = GetTrans(m_ruleTrans, "label").gameObject;
+			m_ruleDescScr = new TortaDorScollView(GetTrans(m_ruleTrans, "ruleScrRoot"), ruleLabelItem, new Vector2(0f, 10f), ScrollViewDirection.SVD_Vertical, 1, delegate(Transform trans, int keyIndex, int index)
 			{
 				SetActive(trans, active: true);
 				if (CGuildWarSys.Instance.GetIsISGuildWar())
@@ -325,9 +324,9 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			m_ruleDescScr.m_hasShowd = false;
 			if (LocalSys.Instance.IsSMT() && (LocalSys.Instance.Language == EnumLocalLanguage.en || LocalSys.Instance.Language == EnumLocalLanguage.th))
 			{
-				Transform transform = GetTrans(GetTrans(m_ruleTrans, "ruleScrRoot"), "ruleScrRoot");
-				Vector3 localPosition = transform.localPosition;
-				transform.localPosition = new Vector3(-275f, localPosition.y, localPosition.z);
+				Transform ruleScrRootTrans = GetTrans(GetTrans(m_ruleTrans, "ruleScrRoot"), "ruleScrRoot");
+				Vector3 localPosition = ruleScrRootTrans.localPosition;
+				ruleScrRootTrans.localPosition = new Vector3(-275f, localPosition.y, localPosition.z);
 			}
 		}
 		m_ruleDescScr.GetScrollView(1, true, 0);
@@ -348,18 +347,18 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		{
 			m_titleScrollView.ResetCameraPos();
 		}
-		int num = 0;
+		int titleCount = 0;
 		if (CGuildWarSys.Instance.GetIsISGuildWar())
 		{
-			num = m_text_ids_igw.Length;
+			titleCount = m_text_ids_igw.Length;
 			m_text_ids_curr = m_text_ids_igw;
 		}
 		else
 		{
-			num = m_text_ids_ogw.Length;
+			titleCount = m_text_ids_ogw.Length;
 			m_text_ids_curr = m_text_ids_ogw;
 		}
-		m_titleScrollTransLs = m_titleScrollView.GetScrollView(num, false, 0);
+		m_titleScrollTransLs = m_titleScrollView.GetScrollView(titleCount, false, 0);
 	}
 
 	private void InitPickedGuildScrollView()
@@ -435,10 +434,10 @@ public class HandleGuildWarMainWindow : TopBarRoot
 	{
 		int stepSelect = 0;
 		int step = -1;
-		int num = CGuildWarSys.Instance.m_isSelfInPkWar;
+		int selfInPkWar = CGuildWarSys.Instance.m_isSelfInPkWar;
 		if (m_showLastWeekRes)
 		{
-			num = CGuildWarSys.Instance.GetLastIsSelfInPkWar(winStatus);
+			selfInPkWar = CGuildWarSys.Instance.GetLastIsSelfInPkWar(winStatus);
 		}
 		switch (winStatus)
 		{
@@ -457,7 +456,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		case CGuildWarSys.GuildWarStatus.GuildWar_CityWarEnd:
 			stepSelect = 1;
 			step = 1;
-			if (num == 1)
+			if (selfInPkWar == 1)
 			{
 				stepSelect = 2;
 			}
@@ -729,66 +728,66 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		}
 		for (int i = 1; i <= m_titleScrollTransLs.Count; i++)
 		{
-			int num = (int)m_stepStatus.GetValue(i - 1);
-			Transform transform = m_titleScrollTransLs[i - 1];
+			int stepState = (int)m_stepStatus.GetValue(i - 1);
+			Transform titleTrans = m_titleScrollTransLs[i - 1];
 			// Reached steps stay clickable and are coloured green, or yellow when selected. Steps
 			// not yet reached are grayed out and their button is disabled.
-			if (num == 1)
+			if (stepState == 1)
 			{
-				SetActive(transform.Find("select"), active: false);
-				SetGray(transform, isGray: false, isButtonEnable: false);
-				SetButtomActive(transform, isActive: true);
-				string text = TextData.GetText(m_text_ids_curr[i - 1]);
+				SetActive(titleTrans.Find("select"), active: false);
+				SetGray(titleTrans, isGray: false, isButtonEnable: false);
+				SetButtomActive(titleTrans, isActive: true);
+				string titleText = TextData.GetText(m_text_ids_curr[i - 1]);
 				if (i == stepSelect)
 				{
-					SetActive(transform.Find("select"), active: true);
-					text = "[ffff00]" + text;
+					SetActive(titleTrans.Find("select"), active: true);
+					titleText = "[ffff00]" + titleText;
 				}
 				else
 				{
-					text = "[05d300]" + text;
+					titleText = "[05d300]" + titleText;
 				}
-				SetLabel(transform.Find("Label"), text);
+				SetLabel(titleTrans.Find("Label"), titleText);
 				continue;
 			}
-			SetActive(transform.Find("select"), active: false);
-			SetLabel(transform.Find("Label"), TextData.GetText(m_text_ids_curr[i - 1]));
-			SetGray(transform, isGray: true, isButtonEnable: false);
-			SetButtomActive(transform, isActive: false);
+			SetActive(titleTrans.Find("select"), active: false);
+			SetLabel(titleTrans.Find("Label"), TextData.GetText(m_text_ids_curr[i - 1]));
+			SetGray(titleTrans, isGray: true, isButtonEnable: false);
+			SetButtomActive(titleTrans, isActive: false);
 		}
 	}
 
 	private string GenerateCountDownStr(TimeSpan delta)
 	{
-		string text = "";
+		string countDownStr = "";
 		// Overseas builds show days and then a single h:m:s string. Other builds show only the two
 		// largest non-zero units, such as days and hours.
 		if (LocalSys.Instance.IsOverSea())
 		{
 			if (delta.Days > 0)
 			{
-				text = text + delta.Days + TextData.GetText(400189);
+				countDownStr = countDownStr + delta.Days + TextData.GetText(400189);
 			}
 			TimeSpan timeSpan = new TimeSpan(delta.Hours, delta.Minutes, delta.Seconds);
-			text = text + " " + TortaDorTools.GetTimeStrHourMinSec((long)timeSpan.TotalSeconds);
+			countDownStr = countDownStr + " " + TortaDorTools.GetTimeStrHourMinSec((long)timeSpan.TotalSeconds);
 		}
 		else if (delta.Days > 0)
 		{
-			text = text + delta.Days + TextData.GetText(400189) + delta.Hours + TextData.GetText(400190);
+			countDownStr = countDownStr + delta.Days + TextData.GetText(400189) + delta.Hours + TextData.GetText(400190);
 		}
 		else if (delta.Hours > 0)
 		{
-			text = text + delta.Hours + TextData.GetText(400190) + delta.Minutes + TextData.GetText(400191);
+			countDownStr = countDownStr + delta.Hours + TextData.GetText(400190) + delta.Minutes + TextData.GetText(400191);
 		}
 		else if (delta.Minutes > 0)
 		{
-			text = text + delta.Minutes + TextData.GetText(400191) + delta.Seconds + TextData.GetText(400192);
+			countDownStr = countDownStr + delta.Minutes + TextData.GetText(400191) + delta.Seconds + TextData.GetText(400192);
 		}
 		else
 		{
-			text = text + delta.Seconds + TextData.GetText(400192);
+			countDownStr = countDownStr + delta.Seconds + TextData.GetText(400192);
 		}
-		return text;
+		return countDownStr;
 	}
 
 	/// <summary>
@@ -889,14 +888,14 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		{
 			SetLabel(m_leftTitleTrans, TextData.GetText(160024));
 		}
-		int num = CGuildWarSys.Instance.m_isSelfInPkWar;
+		int selfInPkWar = CGuildWarSys.Instance.m_isSelfInPkWar;
 		if (m_showLastWeekRes)
 		{
-			num = CGuildWarSys.Instance.GetLastIsSelfInPkWar(CGuildWarSys.GuildWarStatus.GuildWar_CityWarEnd);
+			selfInPkWar = CGuildWarSys.Instance.GetLastIsSelfInPkWar(CGuildWarSys.GuildWarStatus.GuildWar_CityWarEnd);
 		}
 		// A guild already in the PK finals skips the normal result panel. It clears that panel
 		// again and shows the finalist list instead.
-		if (num == 1)
+		if (selfInPkWar == 1)
 		{
 			DefaultUIActive();
 			RefreshCityWarFinalRes();
@@ -910,7 +909,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			SetActive(GetTrans(m_cityWarResultTrans, "OutPkWarTip"), active: false);
 			SetActive(GetTrans(m_cityWarResultTrans, "zhankuangBtn"), active: false);
 		}
-		else if (num == 1)
+		else if (selfInPkWar == 1)
 		{
 			SetActive(GetTrans(m_cityWarResultTrans, "InPkWarTip"), active: true);
 			SetActive(GetTrans(m_cityWarResultTrans, "OutPkWarTip"), active: false);
@@ -926,9 +925,9 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		// The own-rank line shows only for a ranked guild that is not in the first PK turn.
 		if (m_selfCityWarRank > 0 && !CGuildWarSys.Instance.GetIfInPKWar1())
 		{
-			Transform trans = GetTrans(m_cityWarResultTrans, "rankInfo");
-			SetActive(trans, active: true);
-			SetLabel(GetTrans(trans, "num"), m_selfCityWarRank);
+			Transform rankInfoTrans = GetTrans(m_cityWarResultTrans, "rankInfo");
+			SetActive(rankInfoTrans, active: true);
+			SetLabel(GetTrans(rankInfoTrans, "num"), m_selfCityWarRank);
 		}
 		else
 		{
@@ -1072,17 +1071,17 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			gWarDuelTurnPair = CGuildWarSys.Instance.m_PkWarPairsArr.turns[index];
 		}
 		CheckInitISGWScrollview();
-		List<Transform> list = null;
+		List<Transform> pairItems = null;
 		// A missing turn, no groups, or a null pair list gives an empty scroll view.
 		if (gWarDuelTurnPair == null || gWarDuelTurnPair.groups == null || gWarDuelTurnPair.groups.Count <= 0 || gWarDuelTurnPair.groups[0].pairs == null)
 		{
-			list = m_isgw_scrollview.GetScrollView(0);
+			pairItems = m_isgw_scrollview.GetScrollView(0);
 			return;
 		}
-		list = m_isgw_scrollview.GetScrollView(gWarDuelTurnPair.groups[0].pairs.Count);
-		for (int i = 0; i < list.Count; i++)
+		pairItems = m_isgw_scrollview.GetScrollView(gWarDuelTurnPair.groups[0].pairs.Count);
+		for (int i = 0; i < pairItems.Count; i++)
 		{
-			SPkWarPairItem(list[i], gWarDuelTurnPair.groups[0].pairs[i]);
+			SPkWarPairItem(pairItems[i], gWarDuelTurnPair.groups[0].pairs[i]);
 		}
 	}
 
@@ -1121,7 +1120,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			SetActive(GetTrans(m_citWarResTrans, "damageRankBtn"), active: false);
 		}
 		int index = turn - 1;
-		Transform transform = GetTrans(m_citWarResTrans, "leftScrRoot");
+		Transform scrRootTrans = GetTrans(m_citWarResTrans, "leftScrRoot");
 		GWarDuelTurnPair gWarDuelTurnPair = null;
 		if (CGuildWarSys.Instance.m_PkWarPairsArr != null && index < CGuildWarSys.Instance.m_PkWarPairsArr.turns.Count)
 		{
@@ -1133,29 +1132,28 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		{
 			for (int i = 0; i < 2; i++)
 			{
-				transform = ((i != 0) ? GetTrans(m_citWarResTrans, "rightScrRoot") : GetTrans(m_citWarResTrans, "leftScrRoot"));
+				scrRootTrans = ((i != 0) ? GetTrans(m_citWarResTrans, "rightScrRoot") : GetTrans(m_citWarResTrans, "leftScrRoot"));
 				for (int j = 1; j <= 4; j++)
 				{
-					Transform trans = GetTrans(transform, "pair_item" + j);
-					SetActive(trans, active: false);
+					SetActive(GetTrans(scrRootTrans, "pair_item" + j), active: false);
 				}
 			}
 			return;
 		}
 		for (int k = 0; k < 2; k++)
 		{
-			transform = ((k != 0) ? GetTrans(m_citWarResTrans, "rightScrRoot") : GetTrans(m_citWarResTrans, "leftScrRoot"));
+			scrRootTrans = ((k != 0) ? GetTrans(m_citWarResTrans, "rightScrRoot") : GetTrans(m_citWarResTrans, "leftScrRoot"));
 			for (int l = 1; l <= 4; l++)
 			{
-				Transform trans2 = GetTrans(transform, "pair_item" + l);
-				SetActive(trans2, active: false);
+				Transform pairItemTrans = GetTrans(scrRootTrans, "pair_item" + l);
+				SetActive(pairItemTrans, active: false);
 				if (gWarDuelTurnPair.groups.Count > k)
 				{
-					int index2 = l - 1;
-					if (index2 < gWarDuelTurnPair.groups[k].pairs.Count)
+					int pairIndex = l - 1;
+					if (pairIndex < gWarDuelTurnPair.groups[k].pairs.Count)
 					{
-						SetActive(trans2, active: true);
-						SPkWarPairItem(trans2, gWarDuelTurnPair.groups[k].pairs[index2]);
+						SetActive(pairItemTrans, active: true);
+						SPkWarPairItem(pairItemTrans, gWarDuelTurnPair.groups[k].pairs[pairIndex]);
 					}
 				}
 			}
@@ -1164,66 +1162,66 @@ public class HandleGuildWarMainWindow : TopBarRoot
 
 	private void SPkWarPairItem(Transform trans, GWarDuelPair tPair)
 	{
-		Transform trans2 = GetTrans(trans, "item1");
-		SetActive(GetTrans(trans2, "winico"), active: false);
-		SetActive(GetTrans(trans2, "bgWin"), active: false);
-		SetActive(GetTrans(trans2, "bgLose"), active: true);
-		Transform trans3 = GetTrans(trans2, "name");
-		SetLabel(trans3, tPair.red_name);
-		UIWidget component = trans3.GetComponent<UIWidget>();
-		if (component != null)
+		Transform sideTrans = GetTrans(trans, "item1");
+		SetActive(GetTrans(sideTrans, "winico"), active: false);
+		SetActive(GetTrans(sideTrans, "bgWin"), active: false);
+		SetActive(GetTrans(sideTrans, "bgLose"), active: true);
+		Transform redNameTrans = GetTrans(sideTrans, "name");
+		SetLabel(redNameTrans, tPair.red_name);
+		UIWidget redNameWidget = redNameTrans.GetComponent<UIWidget>();
+		if (redNameWidget != null)
 		{
-			component.color = Color.white;
+			redNameWidget.color = Color.white;
 		}
 		if (tPair.red_name == null || tPair.red_name == "")
 		{
-			SetLabel(trans3, TextData.GetText(400193));
+			SetLabel(redNameTrans, TextData.GetText(400193));
 		}
 		else if (CGuildWarSys.Instance.GetIsISGuildWar())
 		{
-			SetLabel(trans3, "[781806]" + tPair.red_name + "\n" + tPair.red_zname);
+			SetLabel(redNameTrans, "[781806]" + tPair.red_name + "\n" + tPair.red_zname);
 		}
 		else
 		{
-			SetLabel(trans3, "[781806]" + tPair.red_name);
+			SetLabel(redNameTrans, "[781806]" + tPair.red_name);
 		}
-		if (m_CityResGIDDic.ContainsKey(trans3))
+		if (m_CityResGIDDic.ContainsKey(redNameTrans))
 		{
-			m_CityResGIDDic.Remove(trans3);
+			m_CityResGIDDic.Remove(redNameTrans);
 		}
 		if (tPair.red > 0)
 		{
-			m_CityResGIDDic.Add(trans3, tPair.red);
+			m_CityResGIDDic.Add(redNameTrans, tPair.red);
 		}
-		trans2 = GetTrans(trans, "item2");
-		SetActive(GetTrans(trans2, "winico"), active: false);
-		SetActive(GetTrans(trans2, "bgWin"), active: false);
-		SetActive(GetTrans(trans2, "bgLose"), active: true);
-		Transform trans4 = GetTrans(trans2, "name");
-		UIWidget component2 = trans4.GetComponent<UIWidget>();
-		if (component2 != null)
+		sideTrans = GetTrans(trans, "item2");
+		SetActive(GetTrans(sideTrans, "winico"), active: false);
+		SetActive(GetTrans(sideTrans, "bgWin"), active: false);
+		SetActive(GetTrans(sideTrans, "bgLose"), active: true);
+		Transform blackNameTrans = GetTrans(sideTrans, "name");
+		UIWidget blackNameWidget = blackNameTrans.GetComponent<UIWidget>();
+		if (blackNameWidget != null)
 		{
-			component2.color = Color.white;
+			blackNameWidget.color = Color.white;
 		}
 		if (tPair.black_name == null || tPair.black_name == "")
 		{
-			SetLabel(trans4, TextData.GetText(400193));
+			SetLabel(blackNameTrans, TextData.GetText(400193));
 		}
 		else if (CGuildWarSys.Instance.GetIsISGuildWar())
 		{
-			SetLabel(trans4, "[781806]" + tPair.black_name + "\n" + tPair.black_zname);
+			SetLabel(blackNameTrans, "[781806]" + tPair.black_name + "\n" + tPair.black_zname);
 		}
 		else
 		{
-			SetLabel(trans4, "[781806]" + tPair.black_name);
+			SetLabel(blackNameTrans, "[781806]" + tPair.black_name);
 		}
-		if (m_CityResGIDDic.ContainsKey(trans4))
+		if (m_CityResGIDDic.ContainsKey(blackNameTrans))
 		{
-			m_CityResGIDDic.Remove(trans4);
+			m_CityResGIDDic.Remove(blackNameTrans);
 		}
 		if (tPair.black > 0)
 		{
-			m_CityResGIDDic.Add(trans4, tPair.black);
+			m_CityResGIDDic.Add(blackNameTrans, tPair.black);
 		}
 	}
 
@@ -1307,23 +1305,21 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		// Each PK turn counts through up to eight sub-steps, two per round. Rounds come from
 		// (nowStep + 1) / 2, so sub-steps 1 and 2 are round 1, 3 and 4 are round 2, and so on. Odd
 		// sub-steps count down to the start of a round and even sub-steps to its end.
-		int num = (nowStep + 1) / 2;
+		int round = (nowStep + 1) / 2;
 		if (nowStep % 2 == 0)
 		{
-			m_countDownPrix = "[ff0f0f]" + TextData.GetText(160035, GetTrunChineseStr(num));
-			// An even sub-step targets the end of round num. The target is the turn start plus num
+			m_countDownPrix = "[ff0f0f]" + TextData.GetText(160035, GetTrunChineseStr(round));
+			// An even sub-step targets the end of the round. The target is the turn start plus round
 			// times (fight time + gap time + server wait time). For example, fight 300, gap 60 and
-			// wait 30 with num 2 gives 780 seconds after the turn start.
-			int num2 = (CGuildWarSys.Instance.m_PkWarATurnTime + CGuildWarSys.Instance.m_PkWarATurnGapTime + CGuildWarSys.Instance.m_PkWarATurnWaitServerTime) * num;
-			dateTime = dateTime.AddSeconds(num2);
+			// wait 30 with round 2 gives 780 seconds after the turn start.
+			dateTime = dateTime.AddSeconds((CGuildWarSys.Instance.m_PkWarATurnTime + CGuildWarSys.Instance.m_PkWarATurnGapTime + CGuildWarSys.Instance.m_PkWarATurnWaitServerTime) * round);
 		}
 		else
 		{
-			m_countDownPrix = "[ff0f0f]" + TextData.GetText(160067, GetTrunChineseStr(num));
-			int num3 = (CGuildWarSys.Instance.m_PkWarATurnTime + CGuildWarSys.Instance.m_PkWarATurnGapTime + CGuildWarSys.Instance.m_PkWarATurnWaitServerTime) * num;
-			dateTime = dateTime.AddSeconds(num3);
+			m_countDownPrix = "[ff0f0f]" + TextData.GetText(160067, GetTrunChineseStr(round));
+			dateTime = dateTime.AddSeconds((CGuildWarSys.Instance.m_PkWarATurnTime + CGuildWarSys.Instance.m_PkWarATurnGapTime + CGuildWarSys.Instance.m_PkWarATurnWaitServerTime) * round);
 			// An odd sub-step takes fight time and server wait back off the same sum, leaving the
-			// moment round num begins. With fight 300, gap 60, wait 30 and num 1, that is 390 -
+			// moment the round begins. With fight 300, gap 60, wait 30 and round 1, that is 390 -
 			// 330 = 60 seconds after the turn start.
 			dateTime = dateTime.AddSeconds(-(CGuildWarSys.Instance.m_PkWarATurnTime + CGuildWarSys.Instance.m_PkWarATurnWaitServerTime));
 		}
@@ -1349,8 +1345,7 @@ public class HandleGuildWarMainWindow : TopBarRoot
 
 	private void RefreshPKWar(int warIndex)
 	{
-		bool flag = CGuildWarSys.Instance.m_isSelfInPkWar == 1;
-		if (flag)
+		if (CGuildWarSys.Instance.m_isSelfInPkWar == 1)
 		{
 			SetActive(m_fightBtnTrans, active: true);
 			SetGray(m_fightBtnTrans, isGray: false);
@@ -1418,22 +1413,22 @@ public class HandleGuildWarMainWindow : TopBarRoot
 				// and the red side is marked as the winner. For example, 7 results make 4 pairs
 				// and the last has no black side. The left list takes four pairs before the right
 				// list gets any.
-				int num = (m_PKWarAllRes.result.Count + 1) / 2;
-				for (int i = 0; i < num; i++)
+				int pairCount = (m_PKWarAllRes.result.Count + 1) / 2;
+				for (int i = 0; i < pairCount; i++)
 				{
-					int num2 = i * 2;
-					int num3 = num2 + 1;
+					int redIndex = i * 2;
+					int blackIndex = redIndex + 1;
 					GWarDuelGropTurnPairStatus gWarDuelGropTurnPairStatus = new GWarDuelGropTurnPairStatus();
-					if (num2 < m_PKWarAllRes.result.Count)
+					if (redIndex < m_PKWarAllRes.result.Count)
 					{
-						gWarDuelGropTurnPairStatus.red = m_PKWarAllRes.result[num2].gid;
-						gWarDuelGropTurnPairStatus.red_name = m_PKWarAllRes.result[num2].name;
+						gWarDuelGropTurnPairStatus.red = m_PKWarAllRes.result[redIndex].gid;
+						gWarDuelGropTurnPairStatus.red_name = m_PKWarAllRes.result[redIndex].name;
 						gWarDuelGropTurnPairStatus.winner = gWarDuelGropTurnPairStatus.red;
 					}
-					if (num3 < m_PKWarAllRes.result.Count)
+					if (blackIndex < m_PKWarAllRes.result.Count)
 					{
-						gWarDuelGropTurnPairStatus.black = m_PKWarAllRes.result[num3].gid;
-						gWarDuelGropTurnPairStatus.black_name = m_PKWarAllRes.result[num3].name;
+						gWarDuelGropTurnPairStatus.black = m_PKWarAllRes.result[blackIndex].gid;
+						gWarDuelGropTurnPairStatus.black_name = m_PKWarAllRes.result[blackIndex].name;
 						gWarDuelGropTurnPairStatus.winner = gWarDuelGropTurnPairStatus.red;
 					}
 					if (m_resLeftStatusList.Count < 4)
@@ -1522,51 +1517,49 @@ public class HandleGuildWarMainWindow : TopBarRoot
 	{
 		SetActive(m_guildPKWar2EndTrans, active: true);
 		SetLabel(m_leftTitleTrans, TextData.GetText(160039, TextData.GetText(160028)));
-		Transform trans = GetTrans(GetTrans(m_guildPKWar2EndTrans, "left"), "result");
+		Transform leftResultTrans = GetTrans(GetTrans(m_guildPKWar2EndTrans, "left"), "result");
 		for (int i = 0; i < 2; i++)
 		{
-			Transform trans2 = GetTrans(trans, "group" + i);
-			SetActive(trans2, active: false);
+			SetActive(GetTrans(leftResultTrans, "group" + i), active: false);
 		}
-		Transform trans3 = GetTrans(GetTrans(m_guildPKWar2EndTrans, "right"), "result");
+		Transform rightResultTrans = GetTrans(GetTrans(m_guildPKWar2EndTrans, "right"), "result");
 		for (int j = 0; j < 2; j++)
 		{
-			Transform trans4 = GetTrans(trans3, "group" + j);
-			SetActive(trans4, active: false);
+			SetActive(GetTrans(rightResultTrans, "group" + j), active: false);
 		}
-		List<GWarDuelGropTurnPairStatus> list = new List<GWarDuelGropTurnPairStatus>();
-		List<GWarDuelGropTurnPairStatus> list2 = new List<GWarDuelGropTurnPairStatus>();
+		List<GWarDuelGropTurnPairStatus> leftStatusList = new List<GWarDuelGropTurnPairStatus>();
+		List<GWarDuelGropTurnPairStatus> rightStatusList = new List<GWarDuelGropTurnPairStatus>();
 		if (m_PKWar2Res == null)
 		{
 			if (m_PKWarAllRes != null)
 			{
 				// This is the same fallback with only two pairs per side. Results beyond the first
 				// eight are dropped.
-				int num = (m_PKWarAllRes.result.Count + 1) / 2;
-				for (int k = 0; k < num; k++)
+				int pairCount = (m_PKWarAllRes.result.Count + 1) / 2;
+				for (int k = 0; k < pairCount; k++)
 				{
-					int num2 = k * 2;
-					int num3 = num2 + 1;
+					int redIndex = k * 2;
+					int blackIndex = redIndex + 1;
 					GWarDuelGropTurnPairStatus gWarDuelGropTurnPairStatus = new GWarDuelGropTurnPairStatus();
-					if (num2 < m_PKWarAllRes.result.Count)
+					if (redIndex < m_PKWarAllRes.result.Count)
 					{
-						gWarDuelGropTurnPairStatus.red = m_PKWarAllRes.result[num2].gid;
-						gWarDuelGropTurnPairStatus.red_name = m_PKWarAllRes.result[num2].name;
+						gWarDuelGropTurnPairStatus.red = m_PKWarAllRes.result[redIndex].gid;
+						gWarDuelGropTurnPairStatus.red_name = m_PKWarAllRes.result[redIndex].name;
 						gWarDuelGropTurnPairStatus.winner = gWarDuelGropTurnPairStatus.red;
 					}
-					if (num3 < m_PKWarAllRes.result.Count)
+					if (blackIndex < m_PKWarAllRes.result.Count)
 					{
-						gWarDuelGropTurnPairStatus.black = m_PKWarAllRes.result[num3].gid;
-						gWarDuelGropTurnPairStatus.black_name = m_PKWarAllRes.result[num3].name;
+						gWarDuelGropTurnPairStatus.black = m_PKWarAllRes.result[blackIndex].gid;
+						gWarDuelGropTurnPairStatus.black_name = m_PKWarAllRes.result[blackIndex].name;
 						gWarDuelGropTurnPairStatus.winner = gWarDuelGropTurnPairStatus.red;
 					}
-					if (list.Count < 2)
+					if (leftStatusList.Count < 2)
 					{
-						list.Add(gWarDuelGropTurnPairStatus);
+						leftStatusList.Add(gWarDuelGropTurnPairStatus);
 					}
-					else if (list2.Count < 2)
+					else if (rightStatusList.Count < 2)
 					{
-						list2.Add(gWarDuelGropTurnPairStatus);
+						rightStatusList.Add(gWarDuelGropTurnPairStatus);
 					}
 				}
 			}
@@ -1577,35 +1570,35 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			{
 				for (int l = 0; l < m_PKWar2Res.groups[0].status.Count; l++)
 				{
-					list.Add(m_PKWar2Res.groups[0].status[l]);
+					leftStatusList.Add(m_PKWar2Res.groups[0].status[l]);
 				}
 			}
 			if (m_PKWar2Res.groups.Count > 1 && m_PKWar2Res.groups[1].status != null)
 			{
 				for (int m = 0; m < m_PKWar2Res.groups[1].status.Count; m++)
 				{
-					list2.Add(m_PKWar2Res.groups[1].status[m]);
+					rightStatusList.Add(m_PKWar2Res.groups[1].status[m]);
 				}
 			}
 		}
 		for (int n = 0; n < 2; n++)
 		{
-			Transform transform = GetTrans(trans, "group" + n);
-			if (n >= list.Count)
+			Transform leftGroupTrans = GetTrans(leftResultTrans, "group" + n);
+			if (n >= leftStatusList.Count)
 			{
 				continue;
 			}
-			SetActive(transform, active: true);
-			GetTrans(transform, "item1");
-			SetPKWarResItem(transform, list[n]);
+			SetActive(leftGroupTrans, active: true);
+			GetTrans(leftGroupTrans, "item1");
+			SetPKWarResItem(leftGroupTrans, leftStatusList[n]);
 		}
-		for (int num4 = 0; num4 < 2; num4++)
+		for (int groupIndex = 0; groupIndex < 2; groupIndex++)
 		{
-			Transform transform2 = GetTrans(trans3, "group" + num4);
-			if (num4 < list2.Count)
+			Transform rightGroupTrans = GetTrans(rightResultTrans, "group" + groupIndex);
+			if (groupIndex < rightStatusList.Count)
 			{
-				SetActive(transform2, active: true);
-				SetPKWarResItem(transform2, list2[num4]);
+				SetActive(rightGroupTrans, active: true);
+				SetPKWarResItem(rightGroupTrans, rightStatusList[groupIndex]);
 			}
 		}
 	}
@@ -1613,67 +1606,67 @@ public class HandleGuildWarMainWindow : TopBarRoot
 	private void SetPKWarResItem(Transform trans, GWarDuelGropTurnPairStatus tARes)
 	{
 		SetActive(trans, active: true);
-		Transform transform = GetTrans(trans, "item1");
-		bool isActive = tARes.red == tARes.winner;
-		SetActive(GetTrans(transform, "winico"), isActive);
-		SetActive(GetTrans(transform, "bgWin"), isActive);
-		SetActive(GetTrans(transform, "bgLose"), !isActive);
-		Transform transform2 = GetTrans(transform, "name");
-		UIWidget component = transform2.GetComponent<UIWidget>();
-		if (component != null)
+		Transform sideTrans = GetTrans(trans, "item1");
+		bool redWon = tARes.red == tARes.winner;
+		SetActive(GetTrans(sideTrans, "winico"), redWon);
+		SetActive(GetTrans(sideTrans, "bgWin"), redWon);
+		SetActive(GetTrans(sideTrans, "bgLose"), !redWon);
+		Transform redNameTrans = GetTrans(sideTrans, "name");
+		UIWidget redNameWidget = redNameTrans.GetComponent<UIWidget>();
+		if (redNameWidget != null)
 		{
-			component.color = Color.white;
+			redNameWidget.color = Color.white;
 		}
 		if (tARes.red_name == null || tARes.red_name == "")
 		{
-			SetLabel(transform2, TextData.GetText(400193));
+			SetLabel(redNameTrans, TextData.GetText(400193));
 		}
 		else if (CGuildWarSys.Instance.GetIsISGuildWar())
 		{
-			SetLabel(transform2, "[781806]" + tARes.red_name + "\n" + tARes.red_zname);
+			SetLabel(redNameTrans, "[781806]" + tARes.red_name + "\n" + tARes.red_zname);
 		}
 		else
 		{
-			SetLabel(transform2, "[781806]" + tARes.red_name);
+			SetLabel(redNameTrans, "[781806]" + tARes.red_name);
 		}
-		if (m_pkResGIDDic.ContainsKey(transform2))
+		if (m_pkResGIDDic.ContainsKey(redNameTrans))
 		{
-			m_pkResGIDDic.Remove(transform2);
+			m_pkResGIDDic.Remove(redNameTrans);
 		}
 		if (tARes.red > 0)
 		{
-			m_pkResGIDDic.Add(transform2, tARes.red);
+			m_pkResGIDDic.Add(redNameTrans, tARes.red);
 		}
-		transform = GetTrans(trans, "item2");
-		bool isActive2 = tARes.black == tARes.winner;
-		SetActive(GetTrans(transform, "winico"), isActive2);
-		SetActive(GetTrans(transform, "bgWin"), isActive2);
-		SetActive(GetTrans(transform, "bgLose"), !isActive2);
-		Transform transform3 = GetTrans(transform, "name");
-		UIWidget component2 = transform3.GetComponent<UIWidget>();
-		if (component2 != null)
+		sideTrans = GetTrans(trans, "item2");
+		bool blackWon = tARes.black == tARes.winner;
+		SetActive(GetTrans(sideTrans, "winico"), blackWon);
+		SetActive(GetTrans(sideTrans, "bgWin"), blackWon);
+		SetActive(GetTrans(sideTrans, "bgLose"), !blackWon);
+		Transform blackNameTrans = GetTrans(sideTrans, "name");
+		UIWidget blackNameWidget = blackNameTrans.GetComponent<UIWidget>();
+		if (blackNameWidget != null)
 		{
-			component2.color = Color.white;
+			blackNameWidget.color = Color.white;
 		}
 		if (tARes.black_name == null || tARes.black_name == "")
 		{
-			SetLabel(transform3, TextData.GetText(400193));
+			SetLabel(blackNameTrans, TextData.GetText(400193));
 		}
 		else if (CGuildWarSys.Instance.GetIsISGuildWar())
 		{
-			SetLabel(transform3, "[781806]" + tARes.black_name + "\n" + tARes.black_zname);
+			SetLabel(blackNameTrans, "[781806]" + tARes.black_name + "\n" + tARes.black_zname);
 		}
 		else
 		{
-			SetLabel(transform3, "[781806]" + tARes.black_name);
+			SetLabel(blackNameTrans, "[781806]" + tARes.black_name);
 		}
-		if (m_pkResGIDDic.ContainsKey(transform3))
+		if (m_pkResGIDDic.ContainsKey(blackNameTrans))
 		{
-			m_pkResGIDDic.Remove(transform3);
+			m_pkResGIDDic.Remove(blackNameTrans);
 		}
 		if (tARes.black > 0)
 		{
-			m_pkResGIDDic.Add(transform3, tARes.black);
+			m_pkResGIDDic.Add(blackNameTrans, tARes.black);
 		}
 	}
 
@@ -1692,8 +1685,8 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			{
 				// This fallback reads the first (n + 1) / 2 results as single red entries and does
 				// not pair them.
-				int num = (m_PKWarAllRes.result.Count + 1) / 2;
-				for (int i = 0; i < num; i++)
+				int entryCount = (m_PKWarAllRes.result.Count + 1) / 2;
+				for (int i = 0; i < entryCount; i++)
 				{
 					GWarDuelGropTurnPairStatus gWarDuelGropTurnPairStatus = new GWarDuelGropTurnPairStatus();
 					gWarDuelGropTurnPairStatus.red = m_PKWarAllRes.result[i].gid;
@@ -1722,8 +1715,8 @@ public class HandleGuildWarMainWindow : TopBarRoot
 	{
 		if (NullUtil.IsNull(m_isgw_scrollview))
 		{
-			GameObject item = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, m_PK1ResItemName);
-			m_isgw_scrollview = new TortaDorScollView(GetTrans(m_interSerDuelPair, "scroll_view_root"), item, new Vector2(390f, 80f), ScrollViewDirection.SVD_Vertical, 2);
+			GameObject resItem = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, m_PK1ResItemName);
+			m_isgw_scrollview = new TortaDorScollView(GetTrans(m_interSerDuelPair, "scroll_view_root"), resItem, new Vector2(390f, 80f), ScrollViewDirection.SVD_Vertical, 2);
 			if (m_isgw_scrollview != null)
 			{
 				m_isgw_scrollview.m_layerGetType = TortaDorScollView.LayerGetType.useNgui;
@@ -1764,51 +1757,50 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			SetLabel(m_leftTitleTrans, TextData.GetText(160040));
 			SetLabel(GetTrans(m_guildPKWarAllEndTrans, "other/title"), TextData.GetText(190078));
 		}
-		Transform trans = GetTrans(m_guildPKWarAllEndTrans, "champion");
-		Transform trans2 = GetTrans(m_guildPKWarAllEndTrans, "thirdnforth");
+		Transform championTrans = GetTrans(m_guildPKWarAllEndTrans, "champion");
+		Transform thirdFourthTrans = GetTrans(m_guildPKWarAllEndTrans, "thirdnforth");
 		if (NullUtil.IsNull(m_PKWarAllRes))
 		{
-			SetActive(GetTrans(trans, "guild"), active: false);
-			SetActive(GetTrans(trans2, "guild"), active: false);
+			SetActive(GetTrans(championTrans, "guild"), active: false);
+			SetActive(GetTrans(thirdFourthTrans, "guild"), active: false);
 			return;
 		}
 		// Results 1–2 fill the champion block and results 3–4 fill the third-and-fourth block. A
 		// block with neither result is hidden.
 		for (int i = 0; i < 2; i++)
 		{
-			int num = i * 2;
-			int num2 = num + 1;
-			Transform transform = ((i != 0) ? trans2 : trans);
-			Transform trans3 = GetTrans(transform, "guild");
-			int num3 = 0;
-			SetPKWarAllResItemNull(GetTrans(trans3, "item1"), set_rank_flag: false);
-			if (num < m_PKWarAllRes.result.Count)
+			int firstIndex = i * 2;
+			int secondIndex = firstIndex + 1;
+			Transform guildTrans = GetTrans((i != 0) ? thirdFourthTrans : championTrans, "guild");
+			int shownCount = 0;
+			SetPKWarAllResItemNull(GetTrans(guildTrans, "item1"), set_rank_flag: false);
+			if (firstIndex < m_PKWarAllRes.result.Count)
 			{
-				SetActive(trans3, active: true);
-				SetPKWarAllResItem(GetTrans(trans3, "item1"), m_PKWarAllRes.result[num], num + 1);
-				num3++;
+				SetActive(guildTrans, active: true);
+				SetPKWarAllResItem(GetTrans(guildTrans, "item1"), m_PKWarAllRes.result[firstIndex], firstIndex + 1);
+				shownCount++;
 			}
-			SetPKWarAllResItemNull(GetTrans(trans3, "item2"), set_rank_flag: false);
-			if (num2 < m_PKWarAllRes.result.Count)
+			SetPKWarAllResItemNull(GetTrans(guildTrans, "item2"), set_rank_flag: false);
+			if (secondIndex < m_PKWarAllRes.result.Count)
 			{
-				SetActive(trans3, active: true);
-				SetPKWarAllResItem(GetTrans(trans3, "item2"), m_PKWarAllRes.result[num2], num2 + 1);
-				num3++;
+				SetActive(guildTrans, active: true);
+				SetPKWarAllResItem(GetTrans(guildTrans, "item2"), m_PKWarAllRes.result[secondIndex], secondIndex + 1);
+				shownCount++;
 			}
-			if (num3 == 0)
+			if (shownCount == 0)
 			{
-				SetActive(trans3, active: false);
+				SetActive(guildTrans, active: false);
 			}
 		}
 		// Every row after the first four results holds two guilds. For example, 9 results give (9
 		// - 4 + 1) / 2 = 3 rows, and fewer than four give 0.
-		int num4 = m_PKWarAllRes.result.Count - 4;
-		num4 = (num4 + 1) / 2;
-		if (num4 < 0)
+		int otherRowCount = m_PKWarAllRes.result.Count - 4;
+		otherRowCount = (otherRowCount + 1) / 2;
+		if (otherRowCount < 0)
 		{
-			num4 = 0;
+			otherRowCount = 0;
 		}
-		if (null == m_GuildAllResScrElse && num4 > 0)
+		if (null == m_GuildAllResScrElse && otherRowCount > 0)
 		{
 			m_GuildAllResScrElse = TortaDorTools.GetOrAddComponent<TortaDorLimitScrollView>(GetTrans("otherScrRoot").gameObject);
 			GameObject gb = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, m_prefabNameElse);
@@ -1818,30 +1810,30 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			{
 				// Row index maps to ranks 5 + 2·index and the next rank, read from result indexes
 				// 4 + 2·index onward.
-				int num5 = 5 + index * 2;
-				string text = TortaDorTools.AssembleStr(TextData.GetText(400032), num5, "-", num5 + 1, TextData.GetText(400033));
-				SetLabel(GetTrans(trans, "label"), text);
-				int num6 = index * 2 + 4;
-				int num7 = num6 + 1;
+				int firstRank = 5 + index * 2;
+				string rankRangeText = TortaDorTools.AssembleStr(TextData.GetText(400032), firstRank, "-", firstRank + 1, TextData.GetText(400033));
+				SetLabel(GetTrans(trans, "label"), rankRangeText);
+				int firstIndex = index * 2 + 4;
+				int secondIndex = firstIndex + 1;
 				SetPKWarAllResItemNull(GetTrans(trans, "item1"), set_rank_flag: true);
-				if (num6 < m_PKWarAllRes.result.Count)
+				if (firstIndex < m_PKWarAllRes.result.Count)
 				{
-					SetPKWarAllResItem(GetTrans(trans, "item1"), m_PKWarAllRes.result[num6], num5);
+					SetPKWarAllResItem(GetTrans(trans, "item1"), m_PKWarAllRes.result[firstIndex], firstRank);
 				}
 				SetPKWarAllResItemNull(GetTrans(trans, "item2"), set_rank_flag: true);
-				if (num7 < m_PKWarAllRes.result.Count)
+				if (secondIndex < m_PKWarAllRes.result.Count)
 				{
-					SetPKWarAllResItem(GetTrans(trans, "item2"), m_PKWarAllRes.result[num7], num5 + 1);
+					SetPKWarAllResItem(GetTrans(trans, "item2"), m_PKWarAllRes.result[secondIndex], firstRank + 1);
 				}
 			});
-			if (num4 <= 0)
+			if (otherRowCount <= 0)
 			{
 				m_GuildAllResScrElse.SetCanDrag(canDrag: false);
 			}
 		}
 		if (m_GuildAllResScrElse != null)
 		{
-			m_GuildAllResScrElse.InitItemCount(num4, refreshFocus: true);
+			m_GuildAllResScrElse.InitItemCount(otherRowCount, refreshFocus: true);
 		}
 		if (LocalSys.Instance.IsArab)
 		{
@@ -1869,14 +1861,14 @@ public class HandleGuildWarMainWindow : TopBarRoot
 
 	private void SetPKWarAllResItem(Transform trans, GWarDuelResultItem tRes, int rank)
 	{
-		Transform trans2 = GetTrans(trans, "name");
+		Transform nameTrans = GetTrans(trans, "name");
 		if (CGuildWarSys.Instance.GetIsISGuildWar())
 		{
-			SetLabel(trans2, TortaDorTools.AssembleStr(rank, ".", tRes.name, "\n", tRes.leader.zname));
+			SetLabel(nameTrans, TortaDorTools.AssembleStr(rank, ".", tRes.name, "\n", tRes.leader.zname));
 		}
 		else
 		{
-			SetLabel(trans2, TortaDorTools.AssembleStr(rank, ".", tRes.name));
+			SetLabel(nameTrans, TortaDorTools.AssembleStr(rank, ".", tRes.name));
 		}
 		if (rank > 3)
 		{
@@ -1884,20 +1876,19 @@ public class HandleGuildWarMainWindow : TopBarRoot
 		}
 		// The transform is mapped to a guild id so that clicking a name opens that guild. Ids of 0
 		// or less are not mapped, so those clicks do nothing.
-		if (m_infoTransDic.ContainsKey(trans2))
+		if (m_infoTransDic.ContainsKey(nameTrans))
 		{
-			m_infoTransDic.Remove(trans2);
+			m_infoTransDic.Remove(nameTrans);
 		}
 		if (tRes.gid > 0)
 		{
-			m_infoTransDic.Add(trans2, tRes.gid);
+			m_infoTransDic.Add(nameTrans, tRes.gid);
 		}
 	}
 
 	private void SetPKWarAllResItemNull(Transform trans, bool set_rank_flag)
 	{
-		Transform trans2 = GetTrans(trans, "name");
-		SetLabel(trans2, "");
+		SetLabel(GetTrans(trans, "name"), "");
 		if (set_rank_flag)
 		{
 			SetLabel(GetTrans(trans, "rank"), "");
@@ -2137,20 +2128,20 @@ public class HandleGuildWarMainWindow : TopBarRoot
 			// already placed, or the enable flag being off, grays it out.
 			CGuildWarSys.Instance.SafeUseGuessInfo(delegate
 			{
-				Transform trans = GetTrans(m_finalListTrans, "GuessBtn");
+				Transform guessBtnTrans = GetTrans(m_finalListTrans, "GuessBtn");
 				if (CGuildWarSys.Instance.GetIsISGuildWar() && CGuildWarSys.Instance.GetGuessInfo().Count <= 0)
 				{
-					SetGray(trans, isGray: false);
-					ShowChild(trans, "gonna_guess");
+					SetGray(guessBtnTrans, isGray: false);
+					ShowChild(guessBtnTrans, "gonna_guess");
 				}
 				else
 				{
-					SetGray(trans, isGray: true);
-					ShowChild(trans, "guessed");
+					SetGray(guessBtnTrans, isGray: true);
+					ShowChild(guessBtnTrans, "guessed");
 				}
 				if (!CGuildWarSys.Instance.CheckGuessBtnEnableFlag())
 				{
-					SetGray(trans, isGray: true);
+					SetGray(guessBtnTrans, isGray: true);
 				}
 			});
 		}
