@@ -119,95 +119,95 @@ public class OrnamentWindow : WindowRoot
 		{
 			m_weapon = GetIndexWeapon(m_weaponList, 0);
 		}
-		int num = 0;
+		int openSlotCount = 0;
 		// The screen always has six slots, named equip1 to equip6. The slot name comes from equip
 		// id minus 1000, so equip ids run from 1001 to 1006.
 		for (int i = 0; i < 6; i++)
 		{
 			Weapon weaponByID = WeaponSys.CreateInstance().GetWeaponByID(roleEquipByType[i].ID.equip);
-			Transform trans = GetTrans("equip" + (roleEquipByType[i].ID.equip - 1000));
+			Transform slotTrans = GetTrans("equip" + (roleEquipByType[i].ID.equip - 1000));
 			if (weaponByID != null && m_weapon != null && m_weapon.ID.equip == weaponByID.ID.equip)
 			{
-				SetActive(GetTrans(trans, "chose"), active: true);
+				SetActive(GetTrans(slotTrans, "chose"), active: true);
 			}
 			else
 			{
-				SetActive(GetTrans(trans, "chose"), active: false);
+				SetActive(GetTrans(slotTrans, "chose"), active: false);
 			}
 			if (weaponByID != null)
 			{
-				SetActive(GetTrans(trans, "icon"), active: true);
-				SetColor(GetTrans(trans, "icon"), new Color(1f, 1f, 1f, 1f));
-				SetSprite(GetTrans(trans, "icon"), weaponByID.icon);
+				SetActive(GetTrans(slotTrans, "icon"), active: true);
+				SetColor(GetTrans(slotTrans, "icon"), new Color(1f, 1f, 1f, 1f));
+				SetSprite(GetTrans(slotTrans, "icon"), weaponByID.icon);
 			}
 			else
 			{
-				SetActive(GetTrans(trans, "lock"), active: true);
+				SetActive(GetTrans(slotTrans, "lock"), active: true);
 			}
 			// A slot is shown as open only when the player's level has reached its open level.
 			// Otherwise the code falls through to the locked layout below, which shows the
 			// required level and a half-transparent black icon.
 			if (weaponByID != null && roleEquipByType[i].openLevel <= CPlayer.GetSelf().m_level)
 			{
-				SetActive(GetTrans(trans, "quality"), active: true);
-				SetActive(GetTrans(trans, "lock"), active: false);
-				SetQulity(GetTrans(trans, "quality"), weaponByID.qualityid);
+				SetActive(GetTrans(slotTrans, "quality"), active: true);
+				SetActive(GetTrans(slotTrans, "lock"), active: false);
+				SetQulity(GetTrans(slotTrans, "quality"), weaponByID.qualityid);
 				// The quest check takes a zero-based slot index, which is equip id minus 1001.
-				int num2 = WeaponSys.CreateInstance().CheckEquipHasQuest(weaponByID.ID.equip - 1001);
-				if (num2 == 2)
+				int questState = WeaponSys.CreateInstance().CheckEquipHasQuest(weaponByID.ID.equip - 1001);
+				if (questState == 2)
 				{
-					SetActive(GetTrans(trans, "lvup"), active: true);
-					SetActive(GetTrans(trans, "redPoint"), active: false);
+					SetActive(GetTrans(slotTrans, "lvup"), active: true);
+					SetActive(GetTrans(slotTrans, "redPoint"), active: false);
 				}
-				else if (num2 == 1)
+				else if (questState == 1)
 				{
-					SetActive(GetTrans(trans, "lvup"), active: true);
-					SetActive(GetTrans(trans, "redPoint"), active: false);
+					SetActive(GetTrans(slotTrans, "lvup"), active: true);
+					SetActive(GetTrans(slotTrans, "redPoint"), active: false);
 				}
 				else
 				{
-					SetActive(GetTrans(trans, "lvup"), active: false);
-					SetActive(GetTrans(trans, "redPoint"), active: false);
+					SetActive(GetTrans(slotTrans, "lvup"), active: false);
+					SetActive(GetTrans(slotTrans, "redPoint"), active: false);
 				}
-				SetActive(GetTrans(trans, "label"), active: true);
+				SetActive(GetTrans(slotTrans, "label"), active: true);
 				if (weaponByID.equiplevel > 0)
 				{
-					SetActive(GetTrans(trans, "num"), active: true);
-					SetLabel(GetTrans(trans, "num"), TortaDorTools.AssembleStr("+", weaponByID.equiplevel));
+					SetActive(GetTrans(slotTrans, "num"), active: true);
+					SetLabel(GetTrans(slotTrans, "num"), TortaDorTools.AssembleStr("+", weaponByID.equiplevel));
 				}
 				else
 				{
-					SetActive(GetTrans(trans, "num"), active: false);
+					SetActive(GetTrans(slotTrans, "num"), active: false);
 				}
 				if (WeaponSys.CreateInstance().GetWeaponByID(roleEquipByType[i].ID.equip).equiplevel != 0)
 				{
-					SetActive(GetTrans(trans, "bg"), active: true);
-					SetActive(GetTrans(trans, "label"), active: true);
-					SetLabel(GetTrans(trans, "label"), TortaDorTools.AssembleStr("+", weaponByID.equiplevel));
+					SetActive(GetTrans(slotTrans, "bg"), active: true);
+					SetActive(GetTrans(slotTrans, "label"), active: true);
+					SetLabel(GetTrans(slotTrans, "label"), TortaDorTools.AssembleStr("+", weaponByID.equiplevel));
 				}
 				else
 				{
-					SetActive(GetTrans(trans, "frame"), active: false);
-					SetActive(GetTrans(trans, "label"), active: false);
+					SetActive(GetTrans(slotTrans, "frame"), active: false);
+					SetActive(GetTrans(slotTrans, "label"), active: false);
 				}
-				SetActive(GetTrans(trans, "Label"), active: false);
+				SetActive(GetTrans(slotTrans, "Label"), active: false);
 				// The continue skips the locked-slot layout that follows.
-				num++;
+				openSlotCount++;
 				continue;
 			}
-			SetLabel(GetTrans(trans, "lock_level"), "Lv" + roleEquipByType[i].openLevel);
-			SetActive(GetTrans(trans, "lock"), active: true);
-			SetActive(GetTrans(trans, "quality"), active: false);
-			SetActive(GetTrans(trans, "canStrongAnim"), active: false);
-			SetActive(GetTrans(trans, "frame"), active: false);
-			SetActive(GetTrans(trans, "Label"), active: true);
-			SetLabel(GetTrans(trans, "Label"), TextData.GetText(1787, roleEquipByType[i].openLevel.ToString()));
-			SetActive(GetTrans(trans, "num"), active: false);
-			SetActive(GetTrans(trans, "lvup"), active: false);
-			SetActive(GetTrans(trans, "icon"), active: true);
-			SetActive(GetTrans(trans, "redPoint"), active: false);
-			SetColor(GetTrans(trans, "icon"), new Color(0f, 0f, 0f, 0.5f));
-			SetSprite(GetTrans(trans, "icon"), roleEquipByType[i].icon);
+			SetLabel(GetTrans(slotTrans, "lock_level"), "Lv" + roleEquipByType[i].openLevel);
+			SetActive(GetTrans(slotTrans, "lock"), active: true);
+			SetActive(GetTrans(slotTrans, "quality"), active: false);
+			SetActive(GetTrans(slotTrans, "canStrongAnim"), active: false);
+			SetActive(GetTrans(slotTrans, "frame"), active: false);
+			SetActive(GetTrans(slotTrans, "Label"), active: true);
+			SetLabel(GetTrans(slotTrans, "Label"), TextData.GetText(1787, roleEquipByType[i].openLevel.ToString()));
+			SetActive(GetTrans(slotTrans, "num"), active: false);
+			SetActive(GetTrans(slotTrans, "lvup"), active: false);
+			SetActive(GetTrans(slotTrans, "icon"), active: true);
+			SetActive(GetTrans(slotTrans, "redPoint"), active: false);
+			SetColor(GetTrans(slotTrans, "icon"), new Color(0f, 0f, 0f, 0.5f));
+			SetSprite(GetTrans(slotTrans, "icon"), roleEquipByType[i].icon);
 		}
 		SetLabel(GetTrans("zdl_value"), "1");
 	}
@@ -222,7 +222,7 @@ public class OrnamentWindow : WindowRoot
 			return;
 		}
 		SetGray(GetTrans("back_btn"), isGray: false);
-		Transform trans2;
+		Transform ornamentTrans;
 		// A weapon whose first material has a positive required count is on an advance step and
 		// shows the "jinjie" panel, which reads two material slots. Any other weapon is on a
 		// strengthen step and shows the "cuilian" panel with a coin cost only.
@@ -237,54 +237,54 @@ public class OrnamentWindow : WindowRoot
 			// both read on this path.
 			for (int i = 0; i < 2; i++)
 			{
-				Transform trans = GetTrans("Item" + (i + 1));
+				Transform itemTrans = GetTrans("Item" + (i + 1));
 				ResItem resItem = (ResItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(m_weapon.item[i].id);
-				SetSprite(trans.Find("icon"), resItem.icon);
-				SetItemQulity(trans.Find("quality"), resItem);
-				SetLabel(trans.Find("name"), GetqulityColor(resItem.quality) + resItem.name);
-				SetActive(GetTrans(trans, "redPoint"), active: false);
+				SetSprite(itemTrans.Find("icon"), resItem.icon);
+				SetItemQulity(itemTrans.Find("quality"), resItem);
+				SetLabel(itemTrans.Find("name"), GetqulityColor(resItem.quality) + resItem.name);
+				SetActive(GetTrans(itemTrans, "redPoint"), active: false);
 				// Green count when the pack holds enough, red when short. A short material that
 				// can be combined from other items also gets a red point.
 				if (m_weapon.item[i].num <= PackSys.CreateInstance().GetItemByID(m_weapon.item[i].id).num)
 				{
-					SetLabel(trans.Find("Label"), "[05d300]" + PackSys.CreateInstance().GetItemByID(m_weapon.item[i].id).num + "[ffe1ad]/" + m_weapon.item[i].num.ToString());
+					SetLabel(itemTrans.Find("Label"), "[05d300]" + PackSys.CreateInstance().GetItemByID(m_weapon.item[i].id).num + "[ffe1ad]/" + m_weapon.item[i].num.ToString());
 					continue;
 				}
 				if (PackSys.CreateInstance().CheckCanCombain(m_weapon.item[i].id))
 				{
-					SetActive(GetTrans(trans, "redPoint"), active: true);
+					SetActive(GetTrans(itemTrans, "redPoint"), active: true);
 				}
-				SetLabel(trans.Find("Label"), "[ff0e0e]" + PackSys.CreateInstance().GetItemByID(m_weapon.item[i].id).num + "[ffe1ad]/" + m_weapon.item[i].num.ToString());
+				SetLabel(itemTrans.Find("Label"), "[ff0e0e]" + PackSys.CreateInstance().GetItemByID(m_weapon.item[i].id).num + "[ffe1ad]/" + m_weapon.item[i].num.ToString());
 			}
-			int num = 0;
+			int diamondCost = 0;
 			// Shortfall per material is owned count minus required count; a negative value means
 			// that many units are missing and must be bought with premium currency.
-			int num2 = PackSys.CreateInstance().GetItemByID(m_weapon.item[0].id).num - m_weapon.item[0].num;
-			int num3 = PackSys.CreateInstance().GetItemByID(m_weapon.item[1].id).num - m_weapon.item[1].num;
-			if (num2 < 0)
+			int firstShortfall = PackSys.CreateInstance().GetItemByID(m_weapon.item[0].id).num - m_weapon.item[0].num;
+			int secondShortfall = PackSys.CreateInstance().GetItemByID(m_weapon.item[1].id).num - m_weapon.item[1].num;
+			if (firstShortfall < 0)
 			{
 				// Each missing unit costs the item's table value, so the sign is flipped to get a
 				// positive price. Example: value 20 and a shortfall of -3 add 60 to the premium
 				// cost.
-				num += -((ResItem)ResourceSys.Instance.GetEntry<ResItemsList>(m_weapon.item[0].id)).value * num2;
+				diamondCost += -((ResItem)ResourceSys.Instance.GetEntry<ResItemsList>(m_weapon.item[0].id)).value * firstShortfall;
 			}
-			if (num3 < 0)
+			if (secondShortfall < 0)
 			{
-				num += -((ResItem)ResourceSys.Instance.GetEntry<ResItemsList>(m_weapon.item[1].id)).value * num3;
+				diamondCost += -((ResItem)ResourceSys.Instance.GetEntry<ResItemsList>(m_weapon.item[1].id)).value * secondShortfall;
 			}
 			// The premium note and cost appear only when something is missing. Otherwise the
 			// premium toggle is cleared so a later request does not send use_diamond for nothing.
-			if (num > 0)
+			if (diamondCost > 0)
 			{
 				SetActive(GetTrans("note"), active: true);
 				SetActive(GetTrans(GetTrans("jinjie"), "MoneyCost"), active: true);
-				if (num > PackSys.CreateInstance().GetDiamond())
+				if (diamondCost > PackSys.CreateInstance().GetDiamond())
 				{
-					SetLabel(GetTrans(GetTrans("jinjie"), "label_cost"), "[ff0e0e]" + num);
+					SetLabel(GetTrans(GetTrans("jinjie"), "label_cost"), "[ff0e0e]" + diamondCost);
 				}
 				else
 				{
-					SetLabel(GetTrans(GetTrans("jinjie"), "label_cost"), "[05d300]" + num);
+					SetLabel(GetTrans(GetTrans("jinjie"), "label_cost"), "[05d300]" + diamondCost);
 				}
 			}
 			else
@@ -306,25 +306,25 @@ public class OrnamentWindow : WindowRoot
 			{
 				SetGray(GetTrans("btn_jinjie_final"), isGray: true);
 			}
-			trans2 = GetTrans("OldOrnament");
+			ornamentTrans = GetTrans("OldOrnament");
 			if (m_weapon.equiplevel == 0)
 			{
-				SetLabel(GetTrans(trans2, "name"), GetqulityColor(m_weapon.qualityid) + m_weapon.name);
+				SetLabel(GetTrans(ornamentTrans, "name"), GetqulityColor(m_weapon.qualityid) + m_weapon.name);
 			}
 			else
 			{
-				SetLabel(GetTrans(trans2, "name"), GetqulityColor(m_weapon.qualityid) + TortaDorTools.AssembleStr(m_weapon.name, "+", m_weapon.equiplevel));
+				SetLabel(GetTrans(ornamentTrans, "name"), GetqulityColor(m_weapon.qualityid) + TortaDorTools.AssembleStr(m_weapon.name, "+", m_weapon.equiplevel));
 			}
-			SetSprite(GetTrans(trans2, "icon"), m_weapon.icon);
-			SetQulity(GetTrans(trans2, "quality"), m_weapon.qualityid);
-			trans2 = GetTrans("NewOrnament");
+			SetSprite(GetTrans(ornamentTrans, "icon"), m_weapon.icon);
+			SetQulity(GetTrans(ornamentTrans, "quality"), m_weapon.qualityid);
+			ornamentTrans = GetTrans("NewOrnament");
 			if (weapon.equiplevel == 0)
 			{
-				SetLabel(GetTrans(trans2, "name"), GetqulityColor(weapon.qualityid) + weapon.name);
+				SetLabel(GetTrans(ornamentTrans, "name"), GetqulityColor(weapon.qualityid) + weapon.name);
 			}
 			else
 			{
-				SetLabel(GetTrans(trans2, "name"), GetqulityColor(weapon.qualityid) + TortaDorTools.AssembleStr(weapon.name, "+", weapon.equiplevel));
+				SetLabel(GetTrans(ornamentTrans, "name"), GetqulityColor(weapon.qualityid) + TortaDorTools.AssembleStr(weapon.name, "+", weapon.equiplevel));
 			}
 			// The open-level check runs after the earlier gray setting and overwrites it, so the
 			// required open level decides the final state of the advance button.
@@ -339,8 +339,8 @@ public class OrnamentWindow : WindowRoot
 				SetGray(GetTrans("btn_jinjie_final"), isGray: false);
 			}
 			GetEquiProperty(m_weapon, (weapon != m_weapon) ? weapon : null, GetTrans("jinjie"));
-			SetSprite(GetTrans(trans2, "icon"), weapon.icon);
-			SetQulity(GetTrans(trans2, "quality"), weapon.qualityid);
+			SetSprite(GetTrans(ornamentTrans, "icon"), weapon.icon);
+			SetQulity(GetTrans(ornamentTrans, "quality"), weapon.qualityid);
 			return;
 		}
 		SetActive(GetTrans("cuilian"), active: true);
@@ -359,9 +359,9 @@ public class OrnamentWindow : WindowRoot
 		{
 			SetLabel(GetTrans(GetTrans("cuilian"), "label_cost"), "[ff0e0e]" + m_weapon.cost);
 		}
-		Transform trans3 = GetTrans("cuilianWeapon");
-		SetQulity(GetTrans(trans3, "quality"), m_weapon.qualityid);
-		SetSprite(GetTrans(trans3, "icon"), m_weapon.icon);
+		Transform cuilianWeaponTrans = GetTrans("cuilianWeapon");
+		SetQulity(GetTrans(cuilianWeaponTrans, "quality"), m_weapon.qualityid);
+		SetSprite(GetTrans(cuilianWeaponTrans, "icon"), m_weapon.icon);
 		if (m_weapon.equiplevel == 0)
 		{
 			SetLabel(GetTrans("weapon_name"), GetqulityColor(m_weapon.qualityid) + m_weapon.name);
@@ -388,8 +388,7 @@ public class OrnamentWindow : WindowRoot
 
 	private void CenterAlignedTrans(Transform parent, Transform labelTrans, Vector3 vec)
 	{
-		UILabel component = labelTrans.GetComponent<UILabel>();
-		_ = component.text.Length;
+		_ = labelTrans.GetComponent<UILabel>().text.Length;
 		parent.localPosition = new Vector3(vec.x, vec.y, vec.z);
 	}
 
@@ -441,118 +440,118 @@ public class OrnamentWindow : WindowRoot
 		attributeSet.dodge = weapon.dodge;
 		attributeSet.defense = weapon.defense;
 		attributeSet.crit = weapon.crit;
-		Transform trans = GetTrans(parentTrans, "1_attr");
+		Transform rowTrans = GetTrans(parentTrans, "1_attr");
 		if (weapon.hp != 0)
 		{
-			string text;
+			string hpText;
 			if (LocalSys.Instance.Language == EnumLocalLanguage.arab)
 			{
 				// For Arabic the label comes from a different text id. The placeholder is removed
 				// and the text is cut at the first colon, then the colon is placed in front.
-				text = TextData.GetText(EnumText.ET_WS_MAX_HP).Replace("#STR0#", "");
-				text = text.Split(':')[0];
-				SetOldAndNextAttri(trans, TortaDorTools.AssembleStr(":" + text, weapon.hp), nextWeapon, (nextWeapon != null) ? nextWeapon.hp : 0);
+				hpText = TextData.GetText(EnumText.ET_WS_MAX_HP).Replace("#STR0#", "");
+				hpText = hpText.Split(':')[0];
+				SetOldAndNextAttri(rowTrans, TortaDorTools.AssembleStr(":" + hpText, weapon.hp), nextWeapon, (nextWeapon != null) ? nextWeapon.hp : 0);
 			}
 			else
 			{
-				SetOldAndNextAttri(trans, TortaDorTools.AssembleStr(TextData.GetText(1703, ":"), weapon.hp), nextWeapon, (nextWeapon != null) ? nextWeapon.hp : 0);
+				SetOldAndNextAttri(rowTrans, TortaDorTools.AssembleStr(TextData.GetText(1703, ":"), weapon.hp), nextWeapon, (nextWeapon != null) ? nextWeapon.hp : 0);
 			}
 			// The count picks the next free row; crit is last, so the count is not raised for it.
 			attributeSet.count++;
 		}
-		trans = GetTrans(parentTrans, attributeSet.count + 1 + "_attr");
+		rowTrans = GetTrans(parentTrans, attributeSet.count + 1 + "_attr");
 		if (weapon.attack != 0)
 		{
-			string text2;
+			string attackText;
 			if (LocalSys.Instance.Language == EnumLocalLanguage.arab)
 			{
-				text2 = TextData.GetText(EnumText.ET_WS_ATTACK_UP).Replace("#STR0#", "");
-				text2 = text2.Split(':')[0];
-				SetOldAndNextAttri(trans, TortaDorTools.AssembleStr(":" + text2, weapon.attack), nextWeapon, (nextWeapon != null) ? nextWeapon.attack : 0);
+				attackText = TextData.GetText(EnumText.ET_WS_ATTACK_UP).Replace("#STR0#", "");
+				attackText = attackText.Split(':')[0];
+				SetOldAndNextAttri(rowTrans, TortaDorTools.AssembleStr(":" + attackText, weapon.attack), nextWeapon, (nextWeapon != null) ? nextWeapon.attack : 0);
 			}
 			else
 			{
-				SetOldAndNextAttri(trans, TortaDorTools.AssembleStr(TextData.GetText(1704, ":"), weapon.attack), nextWeapon, (nextWeapon != null) ? nextWeapon.attack : 0);
+				SetOldAndNextAttri(rowTrans, TortaDorTools.AssembleStr(TextData.GetText(1704, ":"), weapon.attack), nextWeapon, (nextWeapon != null) ? nextWeapon.attack : 0);
 			}
 			attributeSet.count++;
 		}
-		trans = GetTrans(parentTrans, attributeSet.count + 1 + "_attr");
+		rowTrans = GetTrans(parentTrans, attributeSet.count + 1 + "_attr");
 		if (weapon.defense != 0)
 		{
-			string text3;
+			string defenseText;
 			if (LocalSys.Instance.Language == EnumLocalLanguage.arab)
 			{
-				text3 = TextData.GetText(EnumText.ET_WS_DEFENSE_UP).Replace("#STR0#", "");
-				text3 = text3.Split(':')[0];
-				SetOldAndNextAttri(trans, TortaDorTools.AssembleStr(":" + text3, weapon.defense), nextWeapon, (nextWeapon != null) ? nextWeapon.defense : 0);
+				defenseText = TextData.GetText(EnumText.ET_WS_DEFENSE_UP).Replace("#STR0#", "");
+				defenseText = defenseText.Split(':')[0];
+				SetOldAndNextAttri(rowTrans, TortaDorTools.AssembleStr(":" + defenseText, weapon.defense), nextWeapon, (nextWeapon != null) ? nextWeapon.defense : 0);
 			}
 			else
 			{
-				SetOldAndNextAttri(trans, TortaDorTools.AssembleStr(TextData.GetText(1706, ":"), weapon.defense), nextWeapon, (nextWeapon != null) ? nextWeapon.defense : 0);
+				SetOldAndNextAttri(rowTrans, TortaDorTools.AssembleStr(TextData.GetText(1706, ":"), weapon.defense), nextWeapon, (nextWeapon != null) ? nextWeapon.defense : 0);
 			}
 			attributeSet.count++;
 		}
-		trans = GetTrans(parentTrans, attributeSet.count + 1 + "_attr");
+		rowTrans = GetTrans(parentTrans, attributeSet.count + 1 + "_attr");
 		if (weapon.magicDefense != 0)
 		{
-			string text4;
+			string magicDefenseText;
 			if (LocalSys.Instance.Language == EnumLocalLanguage.arab)
 			{
-				text4 = TextData.GetText(EnumText.ET_WS_MAGIC_DEFENSE_UP).Replace("#STR0#", "");
-				text4 = text4.Split(':')[0];
-				SetOldAndNextAttri(trans, TortaDorTools.AssembleStr(":" + text4, weapon.magicDefense), nextWeapon, (nextWeapon != null) ? nextWeapon.magicDefense : 0);
+				magicDefenseText = TextData.GetText(EnumText.ET_WS_MAGIC_DEFENSE_UP).Replace("#STR0#", "");
+				magicDefenseText = magicDefenseText.Split(':')[0];
+				SetOldAndNextAttri(rowTrans, TortaDorTools.AssembleStr(":" + magicDefenseText, weapon.magicDefense), nextWeapon, (nextWeapon != null) ? nextWeapon.magicDefense : 0);
 			}
 			else
 			{
-				SetOldAndNextAttri(trans, TortaDorTools.AssembleStr(TextData.GetText(1707, ":"), weapon.magicDefense), nextWeapon, (nextWeapon != null) ? nextWeapon.magicDefense : 0);
+				SetOldAndNextAttri(rowTrans, TortaDorTools.AssembleStr(TextData.GetText(1707, ":"), weapon.magicDefense), nextWeapon, (nextWeapon != null) ? nextWeapon.magicDefense : 0);
 			}
 			attributeSet.count++;
 		}
-		trans = GetTrans(parentTrans, attributeSet.count + 1 + "_attr");
+		rowTrans = GetTrans(parentTrans, attributeSet.count + 1 + "_attr");
 		if (weapon.hit != 0)
 		{
-			string text5;
+			string hitText;
 			if (LocalSys.Instance.Language == EnumLocalLanguage.arab)
 			{
-				text5 = TextData.GetText(EnumText.ET_WS_HIT_UP).Replace("#STR0#", "");
-				text5 = text5.Split(':')[0];
-				SetOldAndNextAttri(trans, TortaDorTools.AssembleStr(":" + text5, weapon.hit), nextWeapon, (nextWeapon != null) ? nextWeapon.hit : 0);
+				hitText = TextData.GetText(EnumText.ET_WS_HIT_UP).Replace("#STR0#", "");
+				hitText = hitText.Split(':')[0];
+				SetOldAndNextAttri(rowTrans, TortaDorTools.AssembleStr(":" + hitText, weapon.hit), nextWeapon, (nextWeapon != null) ? nextWeapon.hit : 0);
 			}
 			else
 			{
-				SetOldAndNextAttri(trans, TortaDorTools.AssembleStr(TextData.GetText(1708, ":"), weapon.hit), nextWeapon, (nextWeapon != null) ? nextWeapon.hit : 0);
+				SetOldAndNextAttri(rowTrans, TortaDorTools.AssembleStr(TextData.GetText(1708, ":"), weapon.hit), nextWeapon, (nextWeapon != null) ? nextWeapon.hit : 0);
 			}
 			attributeSet.count++;
 		}
-		trans = GetTrans(parentTrans, attributeSet.count + 1 + "_attr");
+		rowTrans = GetTrans(parentTrans, attributeSet.count + 1 + "_attr");
 		if (weapon.dodge != 0)
 		{
-			string text6;
+			string dodgeText;
 			if (LocalSys.Instance.Language == EnumLocalLanguage.arab)
 			{
-				text6 = TextData.GetText(EnumText.ET_WS_DODGE_UP).Replace("#STR0#", "");
-				text6 = text6.Split(':')[0];
-				SetOldAndNextAttri(trans, TortaDorTools.AssembleStr(":" + text6, weapon.dodge), nextWeapon, (nextWeapon != null) ? nextWeapon.dodge : 0);
+				dodgeText = TextData.GetText(EnumText.ET_WS_DODGE_UP).Replace("#STR0#", "");
+				dodgeText = dodgeText.Split(':')[0];
+				SetOldAndNextAttri(rowTrans, TortaDorTools.AssembleStr(":" + dodgeText, weapon.dodge), nextWeapon, (nextWeapon != null) ? nextWeapon.dodge : 0);
 			}
 			else
 			{
-				SetOldAndNextAttri(trans, TortaDorTools.AssembleStr(TextData.GetText(1709, ":"), weapon.dodge), nextWeapon, (nextWeapon != null) ? nextWeapon.dodge : 0);
+				SetOldAndNextAttri(rowTrans, TortaDorTools.AssembleStr(TextData.GetText(1709, ":"), weapon.dodge), nextWeapon, (nextWeapon != null) ? nextWeapon.dodge : 0);
 			}
 			attributeSet.count++;
 		}
-		trans = GetTrans(parentTrans, attributeSet.count + 1 + "_attr");
+		rowTrans = GetTrans(parentTrans, attributeSet.count + 1 + "_attr");
 		if (weapon.crit != 0)
 		{
-			string text7;
+			string critText;
 			if (LocalSys.Instance.Language == EnumLocalLanguage.arab)
 			{
-				text7 = TextData.GetText(EnumText.ET_WS_CRIT_UP).Replace("#STR0#", "");
-				text7 = text7.Split(':')[0];
-				SetOldAndNextAttri(trans, TortaDorTools.AssembleStr(":" + text7, weapon.crit), nextWeapon, (nextWeapon != null) ? nextWeapon.crit : 0);
+				critText = TextData.GetText(EnumText.ET_WS_CRIT_UP).Replace("#STR0#", "");
+				critText = critText.Split(':')[0];
+				SetOldAndNextAttri(rowTrans, TortaDorTools.AssembleStr(":" + critText, weapon.crit), nextWeapon, (nextWeapon != null) ? nextWeapon.crit : 0);
 			}
 			else
 			{
-				SetOldAndNextAttri(trans, TortaDorTools.AssembleStr(TextData.GetText(1710, ":"), weapon.crit), nextWeapon, (nextWeapon != null) ? nextWeapon.crit : 0);
+				SetOldAndNextAttri(rowTrans, TortaDorTools.AssembleStr(TextData.GetText(1710, ":"), weapon.crit), nextWeapon, (nextWeapon != null) ? nextWeapon.crit : 0);
 			}
 		}
 		return attributeSet;
@@ -720,20 +719,20 @@ public class OrnamentWindow : WindowRoot
 		RefreshRight();
 		for (int i = 0; i < 6; i++)
 		{
-			Weapon weapon2 = null;
+			Weapon slotWeapon = null;
 			if (i < roleEquipByType.Count)
 			{
-				weapon2 = WeaponSys.CreateInstance().GetWeaponByID(roleEquipByType[i].ID.equip);
+				slotWeapon = WeaponSys.CreateInstance().GetWeaponByID(roleEquipByType[i].ID.equip);
 			}
-			Transform trans = GetTrans("equip" + (roleEquipByType[i].ID.equip - 1000));
+			Transform slotTrans = GetTrans("equip" + (roleEquipByType[i].ID.equip - 1000));
 			// Moves the "chose" highlight onto the newly selected slot and off the other five.
-			if (m_weapon != null && weapon2 != null && m_weapon.ID.equip == weapon2.ID.equip)
+			if (m_weapon != null && slotWeapon != null && m_weapon.ID.equip == slotWeapon.ID.equip)
 			{
-				SetActive(GetTrans(trans, "chose"), active: true);
+				SetActive(GetTrans(slotTrans, "chose"), active: true);
 			}
 			else
 			{
-				SetActive(GetTrans(trans, "chose"), active: false);
+				SetActive(GetTrans(slotTrans, "chose"), active: false);
 			}
 		}
 	}
@@ -847,30 +846,30 @@ public class OrnamentWindow : WindowRoot
 		// Same shortfall rule as the display in RefreshRight: owned minus required, negative when
 		// short. The button check and the shown cost must agree, or the shown price and the
 		// allowed upgrade will differ.
-		int num = PackSys.CreateInstance().GetItemByID(m_weapon.item[0].id).num - m_weapon.item[0].num;
-		int num2 = PackSys.CreateInstance().GetItemByID(m_weapon.item[1].id).num - m_weapon.item[1].num;
+		int firstShortfall = PackSys.CreateInstance().GetItemByID(m_weapon.item[0].id).num - m_weapon.item[0].num;
+		int secondShortfall = PackSys.CreateInstance().GetItemByID(m_weapon.item[1].id).num - m_weapon.item[1].num;
 		Weapon.CreateInstance(m_weapon.ID.equip, m_weapon.ID.level + 1);
-		if (num >= 0 && num2 >= 0)
+		if (firstShortfall >= 0 && secondShortfall >= 0)
 		{
 			return true;
 		}
 		if (m_isUseDiamond)
 		{
-			int num3 = 0;
-			if (num < 0)
+			int diamondCost = 0;
+			if (firstShortfall < 0)
 			{
 				// Premium price of the missing units, computed exactly as in RefreshRight.
 				// Example: value 15 and a shortfall of -2 give 30.
-				num3 += -((ResItem)ResourceSys.Instance.GetEntry<ResItemsList>(m_weapon.item[0].id)).value * num;
+				diamondCost += -((ResItem)ResourceSys.Instance.GetEntry<ResItemsList>(m_weapon.item[0].id)).value * firstShortfall;
 			}
-			if (num2 < 0)
+			if (secondShortfall < 0)
 			{
-				num3 += -((ResItem)ResourceSys.Instance.GetEntry<ResItemsList>(m_weapon.item[1].id)).value * num2;
+				diamondCost += -((ResItem)ResourceSys.Instance.GetEntry<ResItemsList>(m_weapon.item[1].id)).value * secondShortfall;
 			}
 			// Buying missing materials is allowed only when the whole combined cost fits in the
 			// premium balance; otherwise the not-enough-premium handler runs and no request is
 			// sent.
-			if (num3 > PackSys.CreateInstance().GetDiamond())
+			if (diamondCost > PackSys.CreateInstance().GetDiamond())
 			{
 				WindowRoot.HandleDiamondNotEngough();
 				return false;
@@ -885,7 +884,7 @@ public class OrnamentWindow : WindowRoot
 
 	private bool CheckOnKeyStrong()
 	{
-		int num = 0;
+		int affordableCost = 0;
 		Weapon weapon;
 		for (int i = m_weapon.ID.level; i >= 0; i++)
 		{
@@ -894,12 +893,12 @@ public class OrnamentWindow : WindowRoot
 			{
 				break;
 			}
-			if (num + weapon.cost <= PackSys.CreateInstance().GetMoney())
+			if (affordableCost + weapon.cost <= PackSys.CreateInstance().GetMoney())
 			{
-				num += weapon.cost;
+				affordableCost += weapon.cost;
 			}
 		}
-		if (num == 0)
+		if (affordableCost == 0)
 		{
 			WindowRoot.HandleCoinNotEngough();
 			return false;
@@ -913,16 +912,16 @@ public class OrnamentWindow : WindowRoot
 	/// </summary>
 	private void SetNamePos()
 	{
-		Transform trans = GetTrans("name_root");
-		Transform trans2 = GetTrans(trans, "r1");
-		Transform trans3 = GetTrans(trans, "anchor");
-		Transform trans4 = GetTrans(trans2, "name");
-		Transform trans5 = GetTrans(trans2, "bg");
-		UIWidget component = trans5.GetComponent<UIWidget>();
-		UIWidget component2 = trans4.GetComponent<UIWidget>();
-		int num = component.width + component2.width;
+		Transform nameRootTrans = GetTrans("name_root");
+		Transform r1Trans = GetTrans(nameRootTrans, "r1");
+		Transform anchorTrans = GetTrans(nameRootTrans, "anchor");
+		Transform nameTrans = GetTrans(r1Trans, "name");
+		Transform bgTrans = GetTrans(r1Trans, "bg");
+		UIWidget bgWidget = bgTrans.GetComponent<UIWidget>();
+		UIWidget nameWidget = nameTrans.GetComponent<UIWidget>();
+		int totalWidth = bgWidget.width + nameWidget.width;
 		// Integer division of widths, so odd widths round down before conversion to float.
-		trans5.localPosition = new Vector3(trans3.localPosition.x - (float)(num / 2) - (float)(component.width / 2), trans5.localPosition.y, trans5.localPosition.z);
-		trans4.localPosition = new Vector3(trans5.localPosition.x + (float)component.width, trans4.localPosition.y, trans4.localPosition.z);
+		bgTrans.localPosition = new Vector3(anchorTrans.localPosition.x - (float)(totalWidth / 2) - (float)(bgWidget.width / 2), bgTrans.localPosition.y, bgTrans.localPosition.z);
+		nameTrans.localPosition = new Vector3(bgTrans.localPosition.x + (float)bgWidget.width, nameTrans.localPosition.y, nameTrans.localPosition.z);
 	}
 }
