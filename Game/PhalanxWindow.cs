@@ -151,18 +151,15 @@ public class PhalanxWindow : TopBarRoot
 		// matching the ids in RefreshScrollView.
 		Transform attr1 = GetTrans("attr1");
 		SetActive(attr1, false);
-		CScrollConstruct cs1 = new CScrollConstruct(attr1.gameObject, m_attrScale);
-		m_scrollViewCS.Add(cs1);
+		m_scrollViewCS.Add(new CScrollConstruct(attr1.gameObject, m_attrScale));
 		
 		Transform attr2title = GetTrans("attr2title");
 		SetActive(attr2title, false);
-		CScrollConstruct cs2 = new CScrollConstruct(attr2title.gameObject, m_attrScale);
-		m_scrollViewCS.Add(cs2);
+		m_scrollViewCS.Add(new CScrollConstruct(attr2title.gameObject, m_attrScale));
 
 		Transform state = GetTrans("state");
 		SetActive(state, false);
-		CScrollConstruct cs3 = new CScrollConstruct(state.gameObject, m_attrScale);
-		m_scrollViewCS.Add(cs3);
+		m_scrollViewCS.Add(new CScrollConstruct(state.gameObject, m_attrScale));
 	}
 
 	private void InitAttrTextMap()
@@ -397,10 +394,10 @@ public class PhalanxWindow : TopBarRoot
 
 		for (int i = 1; i <= posCount && i <= m_currentPhaTransLs.Count; ++i)
 		{
-			Transform node1 = m_currentPhaTransLs[i - 1];
+			Transform slotNode = m_currentPhaTransLs[i - 1];
 
-			Transform fujiang = GetTrans(node1, "fujiang");
-			Transform none = GetTrans(node1, "none");
+			Transform fujiang = GetTrans(slotNode, "fujiang");
+			Transform none = GetTrans(slotNode, "none");
 
 			phalanxSpace posData = PhalanxSys.Instance.GetPhalanxPos(i);
 
@@ -465,7 +462,7 @@ public class PhalanxWindow : TopBarRoot
 						AddFXForEquip(fujiang,
 						              (int)ConstantsData.GetValue(190027),
 									  2 * card.m_wakeUpSort + 1,
-						              (float)GetTrans(fujiang, "frame").GetComponent<UISprite>().localSize.x / 70f,
+						              GetTrans(fujiang, "frame").GetComponent<UISprite>().localSize.x / 70f,
 						              101);
 					}
 					else
@@ -581,8 +578,7 @@ public class PhalanxWindow : TopBarRoot
 				color = "[ff0e0e]";
 			}
 
-			string text = color + maxNum;
-			SetLabel(m_constNum, text);
+			SetLabel(m_constNum, color + maxNum);
 		}
 		else if (limitPhanlanx)
 		{
@@ -622,8 +618,8 @@ public class PhalanxWindow : TopBarRoot
 		
 		for (int i = 1; i <= 8; ++i)
 		{
-			Transform label1 = GetTrans(trans, "label" + i);
-			Transform label2 = GetTrans(trans, "label" + i + "_va");
+			Transform attrLabel = GetTrans(trans, "label" + i);
+			Transform valueLabel = GetTrans(trans, "label" + i + "_va");
 
 			string attr = "";
 
@@ -631,23 +627,23 @@ public class PhalanxWindow : TopBarRoot
 
 			if (value.Equals(""))
 			{
-				SetActive(label1, false);
-				SetActive(label2, false);
+				SetActive(attrLabel, false);
+				SetActive(valueLabel, false);
 			}
 			else
 			{
-				SetActive(label1, true);
+				SetActive(attrLabel, true);
 
                 if(LocalSys.Instance.IsArab)
                 {
-                    SetActive(label2, false);
+                    SetActive(valueLabel, false);
                 }
                 else
                 {
-                    SetActive(label2, true);
+                    SetActive(valueLabel, true);
                 }
 
-				SetLabel(label1, attr + value);
+				SetLabel(attrLabel, attr + value);
 
 				// In these languages the name and value go in separate labels, replacing the
 				// combined text set above.
@@ -657,8 +653,8 @@ public class PhalanxWindow : TopBarRoot
 				    MultilingualSys.Instance.GetLang() == LangEnum.RU
 				    )
 				{
-					SetLabel(label1, attr);
-					SetLabel(label2, value);
+					SetLabel(attrLabel, attr);
+					SetLabel(valueLabel, value);
 				}
 			}
 			
