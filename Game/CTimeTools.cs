@@ -25,26 +25,24 @@ public class CTimeTools
 		{
 			return 0L;
 		}
-		int currentDateTime = TimerSys.Instance.GetCurrentDateTime();
-		return currentDateTime - time;
+		return TimerSys.Instance.GetCurrentDateTime() - time;
 	}
 
 	public static string SecTo_xx_xx_xx(long time)
 	{
-		string text = "";
-		text += TextData.GetText(107009, new string[3]
+		string timeStr = "";
+		timeStr += TextData.GetText(107009, new string[3]
 		{
 			string.Format("{0:D2}", time / 3600),
 			string.Format("{0:D2}", time % 3600 / 60),
 			string.Format("{0:D2}", time % 60)
 		});
-		return text;
+		return timeStr;
 	}
 
 	public static string GetTimeStr(long time)
 	{
-		long timeInterval = TortaDorTools.GetTimeInterval(time);
-		return GetTimeStrHour(timeInterval);
+		return GetTimeStrHour(TortaDorTools.GetTimeInterval(time));
 	}
 
 	/// <summary>
@@ -59,47 +57,47 @@ public class CTimeTools
 			return "";
 		}
 
-		bool flag = false;
-		string text = "";
+		bool largerUnitShown = false;
+		string leftTimeStr = "";
 		if (isNeedHead)
 		{
-			text = text + TextData.GetText(100953) + ":";
+			leftTimeStr = leftTimeStr + TextData.GetText(100953) + ":";
 		}
 
-		int num = time / 86400;
-		if (num > 0)
+		int unitValue = time / 86400;
+		if (unitValue > 0)
 		{
-			flag = true;
-			text = text + string.Format("{0:D}", num) + TextData.GetText(7760);
+			largerUnitShown = true;
+			leftTimeStr = leftTimeStr + string.Format("{0:D}", unitValue) + TextData.GetText(7760);
 		}
 
-		num = time % 86400 / 3600;
-		if (num > 0 || flag)
+		unitValue = time % 86400 / 3600;
+		if (unitValue > 0 || largerUnitShown)
 		{
-			text = text + string.Format("{0:D2}", num) + TextData.GetText(7761);
-			if (num > 0)
+			leftTimeStr = leftTimeStr + string.Format("{0:D2}", unitValue) + TextData.GetText(7761);
+			if (unitValue > 0)
 			{
-				flag = true;
+				largerUnitShown = true;
 			}
 		}
 
-		num = time % 3600 / 60;
-		if (num > 0 || flag)
+		unitValue = time % 3600 / 60;
+		if (unitValue > 0 || largerUnitShown)
 		{
-			text = text + string.Format("{0:D2}", num) + TextData.GetText(7762);
-			if (num > 0)
+			leftTimeStr = leftTimeStr + string.Format("{0:D2}", unitValue) + TextData.GetText(7762);
+			if (unitValue > 0)
 			{
-				flag = true;
+				largerUnitShown = true;
 			}
 		}
 
-		num = time % 60;
-		if (num > 0 || flag)
+		unitValue = time % 60;
+		if (unitValue > 0 || largerUnitShown)
 		{
-			text = text + string.Format("{0:D2}", num) + TextData.GetText(7763);
+			leftTimeStr = leftTimeStr + string.Format("{0:D2}", unitValue) + TextData.GetText(7763);
 		}
 
-		return text;
+		return leftTimeStr;
 	}
 
 	/// <summary>
@@ -148,58 +146,58 @@ public class CTimeTools
 
 	public static string GetTimeStrMinSec(long time)
 	{
-		long num = time / 60;
-		long num2 = time % 60;
-		string text = num2.ToString();
-		if (num2 < 10)
+		long minutes = time / 60;
+		long seconds = time % 60;
+		string secondsStr = seconds.ToString();
+		if (seconds < 10)
 		{
-			text = "0" + text;
+			secondsStr = "0" + secondsStr;
 		}
 
-		return num + ":" + text;
+		return minutes + ":" + secondsStr;
 	}
 
 	public static string GetTimeStrHourMinSec(long time)
 	{
-		long num = time / 3600;
-		long num2 = time % 3600 / 60;
-		long num3 = time % 3600 % 60;
-		string text = num2.ToString();
-		if (num2 < 10)
+		long hours = time / 3600;
+		long minutes = time % 3600 / 60;
+		long seconds = time % 3600 % 60;
+		string minutesStr = minutes.ToString();
+		if (minutes < 10)
 		{
-			text = "0" + text;
+			minutesStr = "0" + minutesStr;
 		}
 
-		string text2 = num3.ToString();
-		if (num3 < 10)
+		string secondsStr = seconds.ToString();
+		if (seconds < 10)
 		{
-			text2 = "0" + text2;
+			secondsStr = "0" + secondsStr;
 		}
 
-		return num + ":" + text + ":" + text2;
+		return hours + ":" + minutesStr + ":" + secondsStr;
 	}
 
 	public static string GetTimeStrHourMin(long time)
 	{
 		// Hours wrap at 24, so 90000 seconds gives "1:00".
-		long num = time / 3600 % 24;
-		long num2 = time % 3600 / 60;
-		string text = num2.ToString();
-		if (num2 < 10)
+		long hours = time / 3600 % 24;
+		long minutes = time % 3600 / 60;
+		string minutesStr = minutes.ToString();
+		if (minutes < 10)
 		{
-			text = "0" + text;
+			minutesStr = "0" + minutesStr;
 		}
 
-		return num + ":" + text;
+		return hours + ":" + minutesStr;
 	}
 
 	public static string GetTimeStrDayHourMin(long time)
 	{
-		long num = time / 3600 / 24;
-		long num2 = time / 3600 % 24;
-		long num3 = time % 3600 / 60;
-		string text = num3.ToString();
-		return num + TextData.GetText(500163) + " " + num2 + TextData.GetText(500164) + " " + text + TextData.GetText(500165);
+		long days = time / 3600 / 24;
+		long hours = time / 3600 % 24;
+		long minutes = time % 3600 / 60;
+		string minutesStr = minutes.ToString();
+		return days + TextData.GetText(500163) + " " + hours + TextData.GetText(500164) + " " + minutesStr + TextData.GetText(500165);
 	}
 
 	public static string GetTimeStrByType(long time, TortaDorTimeStrEnum eType)
@@ -208,24 +206,24 @@ public class CTimeTools
 		{
 		case TortaDorTimeStrEnum.TimerStr_DHMS:
 		{
-			string text = "";
+			string timeStr = "";
 			if (time >= 86400)
 			{
-				text += $"{time / 86400}" + TextData.GetText(7760);
+				timeStr += $"{time / 86400}" + TextData.GetText(7760);
 				time %= 86400;
 			}
 			if (time >= 3600)
 			{
-				text += $"{time / 3600}" + TextData.GetText(7761);
+				timeStr += $"{time / 3600}" + TextData.GetText(7761);
 				time %= 3600;
 			}
 			if (time >= 60)
 			{
-				text += $"{time / 60}" + TextData.GetText(7762);
+				timeStr += $"{time / 60}" + TextData.GetText(7762);
 				time %= 60;
 			}
-			text += $"{time}" + TextData.GetText(7763);
-			return text;
+			timeStr += $"{time}" + TextData.GetText(7763);
+			return timeStr;
 		}
 		default:
 			return "";
@@ -234,22 +232,22 @@ public class CTimeTools
 
 	public static string GetSecToStr(int time)
 	{
-		string text = "";
-		int num = time / 3600;
-		text = text + GetNormalStr(num) + ":";
-		int num2 = (time - num * 3600) / 60;
-		text = text + GetNormalStr(num2) + ":";
-		int num3 = time - num * 3600 - num2 * 60;
-		return text + GetNormalStr(num3);
+		string timeStr = "";
+		int hours = time / 3600;
+		timeStr = timeStr + GetNormalStr(hours) + ":";
+		int minutes = (time - hours * 3600) / 60;
+		timeStr = timeStr + GetNormalStr(minutes) + ":";
+		int seconds = time - hours * 3600 - minutes * 60;
+		return timeStr + GetNormalStr(seconds);
 	}
 
 	public static string GetSecToMSStr(int time)
 	{
-		string text = "";
-		int num = time / 60;
-		text = text + GetNormalStr(num) + ":";
-		int num2 = time - num * 60;
-		return text + GetNormalStr(num2);
+		string timeStr = "";
+		int minutes = time / 60;
+		timeStr = timeStr + GetNormalStr(minutes) + ":";
+		int seconds = time - minutes * 60;
+		return timeStr + GetNormalStr(seconds);
 	}
 
 	/// <summary>
@@ -257,20 +255,20 @@ public class CTimeTools
 	/// </summary>
 	public static string GetSecToShortStr(int time)
 	{
-		string text = "";
-		int num = time / 3600;
-		int num2 = (time - num * 3600) / 60;
-		text = text + GetNormalStr(num2) + ":";
-		int num3 = time - num * 3600 - num2 * 60;
-		return text + GetNormalStr(num3);
+		string timeStr = "";
+		int hours = time / 3600;
+		int minutes = (time - hours * 3600) / 60;
+		timeStr = timeStr + GetNormalStr(minutes) + ":";
+		int seconds = time - hours * 3600 - minutes * 60;
+		return timeStr + GetNormalStr(seconds);
 	}
 
 	private static string GetNormalStr(int time)
 	{
-		string text = "";
+		string normalStr = "";
 		// Negative values also become "00".
-		text = ((time >= 10) ? time.ToString() : ((time <= 0) ? "00" : ("0" + time)));
-		return text;
+		normalStr = ((time >= 10) ? time.ToString() : ((time <= 0) ? "00" : ("0" + time)));
+		return normalStr;
 	}
 
 	public static string GetTimeStrByTypeSMT(long time, TortaDorTimeStrEnum eType)
@@ -279,27 +277,27 @@ public class CTimeTools
 		{
 		case TortaDorTimeStrEnum.TimerStr_DHMS:
 		{
-			string text = "";
+			string timeStr = "";
 			if (time >= 86400)
 			{
-				text += $" {time / 86400} " + TextData.GetText(7760) + " ";
+				timeStr += $" {time / 86400} " + TextData.GetText(7760) + " ";
 				time %= 86400;
 			}
-			bool flag = false;
+			bool largerUnitShown = false;
 			if (time >= 3600)
 			{
-				text += $"{time / 3600}:";
+				timeStr += $"{time / 3600}:";
 				time %= 3600;
-				flag = true;
+				largerUnitShown = true;
 			}
-			if (time >= 60 || flag)
+			if (time >= 60 || largerUnitShown)
 			{
-				text += flag ? $"{time / 60:D2}:" : $"{time / 60}:";
+				timeStr += largerUnitShown ? $"{time / 60:D2}:" : $"{time / 60}:";
 				time %= 60;
-				flag = true;
+				largerUnitShown = true;
 			}
-			text += flag ? $"{time:D2}" : $"{time}";
-			return text;
+			timeStr += largerUnitShown ? $"{time:D2}" : $"{time}";
+			return timeStr;
 		}
 		default:
 			return "";
