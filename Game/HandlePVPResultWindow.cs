@@ -38,12 +38,12 @@ public class HandlePVPResultWindow : WindowRoot
             return;
         }
         base.HandleWidgetClick(gb);
-        string text = gb.name;
-        if (text == null)
+        string clickedName = gb.name;
+        if (clickedName == null)
         {
             return;
         }
-        if (!(text == "Exit_btn"))
+        if (!(clickedName == "Exit_btn"))
         {
             return;
         }
@@ -204,26 +204,26 @@ public class HandlePVPResultWindow : WindowRoot
                 SetActive(GetTrans("seal2"), false);
             }
             SoundManager.instance.PlaySounds(EnumCommonSounds.ES_LevelEndVictory);
-            List<zenrelin.Item> item;
+            List<zenrelin.Item> prizeItems;
             // The reward list for the win or loss at the player's level is taken straight from the
             // shared resource entry.
             if (state == 1)
             {
-                item = Arenaprize.winitem;
+                prizeItems = Arenaprize.winitem;
             }
             else
             {
-                item = Arenaprize.loseitem;
+                prizeItems = Arenaprize.loseitem;
             }
             // Buff items are added into that list in place for display, and taken back out once the
             // rewards have been shown so the table entry keeps its original amounts.
-            foreach (CSItem items in buffItems)
+            foreach (CSItem buffItem in buffItems)
             {
-                foreach (zenrelin.Item item2 in item)
+                foreach (zenrelin.Item prizeItem in prizeItems)
                 {
-                    if (item2.id == items.id)
+                    if (prizeItem.id == buffItem.id)
                     {
-                        item2.num += items.num;
+                        prizeItem.num += buffItem.num;
                     }
                 }
             }
@@ -234,20 +234,20 @@ public class HandlePVPResultWindow : WindowRoot
                 this.SetActive(this.GetTrans("teamfuben_root"), false);
                 this.SetActive(this.GetTrans("break_record"), false);
                 this.SetActive(this.GetTrans("defeat"), false);
-                int num2 = 0;
+                int entryIndex = 0;
                 // Up to the first two reward entries are shown. i counts the slots used, so a
                 // skipped entry moves the next one into slot 0, and unused slots are counted back
                 // from slot 1.
-                for (int i = -1; num2 < 2; num2++)
+                for (int i = -1; entryIndex < 2; entryIndex++)
                 {
-                    if (item.Count > num2 && item[num2].num > 0)
+                    if (prizeItems.Count > entryIndex && prizeItems[entryIndex].num > 0)
                     {
-                        ResItem resitem = (ResItem)ResourceSys.GetEntry<ResItemsList>(item[num2].id);
+                        ResItem resitem = (ResItem)ResourceSys.GetEntry<ResItemsList>(prizeItems[entryIndex].id);
                         i++;
                         this.SetActive(this.GetTrans("win_award_" + i), true);
                         // Amounts are multiplied by the activity multiplier and truncated. Ten
                         // items at 1.5 show 15, and 3 items at 1.5 show 4.
-                        this.SetLabel(this.GetTrans("win_item_" + i), (int)(item[num2].num * tempArenaMultiple));
+                        this.SetLabel(this.GetTrans("win_item_" + i), (int)(prizeItems[entryIndex].num * tempArenaMultiple));
                         if (this.HasIcon1(resitem.ID))
                         {
                             this.SetSprite(this.GetTrans("win_item_icon_" + i), resitem.icon1);
@@ -258,9 +258,9 @@ public class HandlePVPResultWindow : WindowRoot
                         }
                         continue;
                     }
-                    if (i < num2)
+                    if (i < entryIndex)
                     {
-                        this.SetActive(this.GetTrans("win_award_" + (2 - (num2 - i))), false);
+                        this.SetActive(this.GetTrans("win_award_" + (2 - (entryIndex - i))), false);
                     }
                 }
                 this.SetLabel(this.GetTrans("win_desc"), TextData.GetText(EnumText.ET_WIN_WORLD, new string[] { Enemy.base_data.name }));
@@ -286,29 +286,29 @@ public class HandlePVPResultWindow : WindowRoot
             {
                 this.SetActive(this.GetTrans("victory"), false);
                 this.SetActive(this.GetTrans("defeat"), true);
-                int num = 0;
-                for (int j = -1; num < 2; num++)
+                int entryIndex = 0;
+                for (int j = -1; entryIndex < 2; entryIndex++)
                 {
                     // Unlike the win branch, loss rewards with a count of 0 still take a slot
                     // here, because the test is >= 0.
-                    if (item.Count > num && item[num].num >= 0)
+                    if (prizeItems.Count > entryIndex && prizeItems[entryIndex].num >= 0)
                     {
-                        ResItem resitem2 = (ResItem)ResourceSys.GetEntry<ResItemsList>(item[num].id);
+                        ResItem resitem = (ResItem)ResourceSys.GetEntry<ResItemsList>(prizeItems[entryIndex].id);
                         j++;
                         this.SetActive(this.GetTrans("lose_award_" + j), true);
-                        this.SetLabel(this.GetTrans("lose_item_" + j), (int)(item[num].num * tempArenaMultiple));
-                        if (this.HasIcon1(resitem2.ID))
+                        this.SetLabel(this.GetTrans("lose_item_" + j), (int)(prizeItems[entryIndex].num * tempArenaMultiple));
+                        if (this.HasIcon1(resitem.ID))
                         {
-                            this.SetSprite(this.GetTrans("lose_item_icon_" + j), resitem2.icon1);
+                            this.SetSprite(this.GetTrans("lose_item_icon_" + j), resitem.icon1);
                         }
                         else
                         {
-                            this.SetSprite(this.GetTrans("lose_item_icon_" + j), resitem2.icon);
+                            this.SetSprite(this.GetTrans("lose_item_icon_" + j), resitem.icon);
                         }
                     }
-                    if (j < num)
+                    if (j < entryIndex)
                     {
-                        this.SetActive(this.GetTrans("lose_award_" + (2 - (num - j))), false);
+                        this.SetActive(this.GetTrans("lose_award_" + (2 - (entryIndex - j))), false);
                     }
                 }
                 this.SetLabel(this.GetTrans("lose_desc"), TextData.GetText(EnumText.ET_LOSE_WORLD, new string[] { Enemy.base_data.name }));
@@ -323,13 +323,13 @@ public class HandlePVPResultWindow : WindowRoot
                     this.SetLabel(this.GetTrans("rankNoChange_de"), TextData.GetText(61805));
                 }
             }
-            foreach (CSItem items in buffItems)
+            foreach (CSItem buffItem in buffItems)
             {
-                foreach (zenrelin.Item item2 in item)
+                foreach (zenrelin.Item prizeItem in prizeItems)
                 {
-                    if (item2.id == items.id)
+                    if (prizeItem.id == buffItem.id)
                     {
-                        item2.num -= items.num;
+                        prizeItem.num -= buffItem.num;
                     }
                 }
             }
@@ -356,29 +356,29 @@ public class HandlePVPResultWindow : WindowRoot
         var ownPrizeList = GameRoot.GetGameSystem<CTeamFuBenSys>().getOwnPrizeList();
         // Same slot packing as the arena rewards: at most two prizes with a count above 0, with
         // empty slots hidden from the end.
-        for (int i = 0, flag = -1; i < 2; i++)
+        for (int i = 0, lastSlot = -1; i < 2; i++)
         {
             if (ownPrizeList.Count > i && ownPrizeList[i].num > 0)
             {
                 var resitem = (ResItem)resSys.GetEntry<ResItemsList>(ownPrizeList[i].id);
-                flag++;
-                SetActive(GetTrans(ownRootTrans, "win_award_" + flag), true);
-                SetLabel(GetTrans(ownRootTrans, "win_item_" + flag), ownPrizeList[i].num);
+                lastSlot++;
+                SetActive(GetTrans(ownRootTrans, "win_award_" + lastSlot), true);
+                SetLabel(GetTrans(ownRootTrans, "win_item_" + lastSlot), ownPrizeList[i].num);
                 // The item name is followed by the full-width colon used by the label.
-                SetLabel(GetTrans(ownRootTrans, "describe_" + flag), TortaDorTools.AssembleStr(new object[] { resitem.name, "：" }));
+                SetLabel(GetTrans(ownRootTrans, "describe_" + lastSlot), TortaDorTools.AssembleStr(new object[] { resitem.name, "：" }));
                 if (HasIcon1(resitem.ID))
                 {
-                    SetSprite(GetTrans(ownRootTrans, "win_item_icon_" + flag), resitem.icon1);
+                    SetSprite(GetTrans(ownRootTrans, "win_item_icon_" + lastSlot), resitem.icon1);
                 }
                 else
                 {
-                    SetSprite(GetTrans(ownRootTrans, "win_item_icon_" + flag), resitem.icon);
+                    SetSprite(GetTrans(ownRootTrans, "win_item_icon_" + lastSlot), resitem.icon);
                 }
                 continue;
             }
-            if (flag < i)
+            if (lastSlot < i)
             {
-                SetActive(GetTrans(ownRootTrans, "win_award_" + (2 - (i - flag))), false);
+                SetActive(GetTrans(ownRootTrans, "win_award_" + (2 - (i - lastSlot))), false);
             }
         }
         SetLabel(GetTrans(ownRootTrans, "txt_point"), GameRoot.GetGameSystem<CTeamFuBenSys>().GetScoreData().m_ownScore);
@@ -399,28 +399,28 @@ public class HandlePVPResultWindow : WindowRoot
 
             var friendPrizeList = GameRoot.GetGameSystem<CTeamFuBenSys>().getFriendPrizeList();
 
-            for (int i = 0, flag = -1; i < 2; i++)
+            for (int i = 0, lastSlot = -1; i < 2; i++)
             {
                 if (friendPrizeList.Count > i && friendPrizeList[i].num > 0)
                 {
                     var resitem = (ResItem)resSys.GetEntry<ResItemsList>(friendPrizeList[i].id);
-                    flag++;
-                    SetActive(GetTrans(friendRootTrans, "win_award_" + flag), true);
-                    SetLabel(GetTrans(friendRootTrans, "describe_" + flag), TortaDorTools.AssembleStr(new object[] { resitem.name, "：" }));
-                    SetLabel(GetTrans(friendRootTrans, "win_item_" + flag), friendPrizeList[i].num);
+                    lastSlot++;
+                    SetActive(GetTrans(friendRootTrans, "win_award_" + lastSlot), true);
+                    SetLabel(GetTrans(friendRootTrans, "describe_" + lastSlot), TortaDorTools.AssembleStr(new object[] { resitem.name, "：" }));
+                    SetLabel(GetTrans(friendRootTrans, "win_item_" + lastSlot), friendPrizeList[i].num);
                     if (HasIcon1(resitem.ID))
                     {
-                        SetSprite(GetTrans(friendRootTrans, "win_item_icon_" + flag), resitem.icon1);
+                        SetSprite(GetTrans(friendRootTrans, "win_item_icon_" + lastSlot), resitem.icon1);
                     }
                     else
                     {
-                        SetSprite(GetTrans(friendRootTrans, "win_item_icon_" + flag), resitem.icon);
+                        SetSprite(GetTrans(friendRootTrans, "win_item_icon_" + lastSlot), resitem.icon);
                     }
                     continue;
                 }
-                if (flag < i)
+                if (lastSlot < i)
                 {
-                    SetActive(GetTrans(friendRootTrans, "win_award_" + (2 - (i - flag))), false);
+                    SetActive(GetTrans(friendRootTrans, "win_award_" + (2 - (i - lastSlot))), false);
                 }
             }
         }
