@@ -344,7 +344,7 @@ public class HandleCardSoulWindow : TopBarRoot
     {
         // Row index 0 maps to grade 1, which is why every lookup and label here uses index + 1.
         zenrelin.ResCardSoul resSoul = CCardSys.Instance.GetResCardSoul(m_currentCard.m_id, m_currentCard.m_soulType, index + 1);
-        string str = null;
+        string unlockStr = null;
         zenrelin.CardSkill resSkill = CCardSys.Instance.GetResCardSkill(resSoul.skill);
         string att = TortaDorTools.LinkStr(index + 1, TextData.GetText(3234));
 
@@ -356,16 +356,16 @@ public class HandleCardSoulWindow : TopBarRoot
         // The last grade is also unlocked once the soul is at the top.
         if (index + 1 < m_currentCard.m_soulGrade || (index + 1 == m_currentCard.m_soulGrade && m_currentCard.m_soulTime == m_soulData.advancedNum))
         {
-            str = TortaDorTools.LinkStr("[05d300]", TextData.GetText(103029));
+            unlockStr = TortaDorTools.LinkStr("[05d300]", TextData.GetText(103029));
 
         }
         else if (index + 1 == m_curIcoNum && m_currentCard.m_soulGrade >= m_curIcoNum && m_currentCard.m_soulTime >= m_soulData.advancedNum)
         {
-            str = TortaDorTools.LinkStr("[05d300]", TextData.GetText(103029));
+            unlockStr = TortaDorTools.LinkStr("[05d300]", TextData.GetText(103029));
         }
         else
         {
-            str = TortaDorTools.LinkStr("[ff0e0e]", TextData.GetText(700043, (index + 1).ToString()));
+            unlockStr = TortaDorTools.LinkStr("[ff0e0e]", TextData.GetText(700043, (index + 1).ToString()));
             // Locked descriptions replace their highlight colors with grey, so reached and
             // unreached grades can be told apart.
             desc = desc.Replace("[f6b202]", "[88999e]");
@@ -373,7 +373,7 @@ public class HandleCardSoulWindow : TopBarRoot
         }
 
         SetLabel(trans, att);
-        SetLabel(GetTrans(trans, "label"), str);
+        SetLabel(GetTrans(trans, "label"), unlockStr);
         SetLabel(GetTrans(trans, "txt_skill_info"), desc);
     }
 
@@ -539,8 +539,8 @@ public class HandleCardSoulWindow : TopBarRoot
         {
             SetActive(GetTrans("attrRoot"), false);
             SetActive(m_manjieTrans, true);
-            string str= TortaDorTools.LinkStr(m_currentCard.m_soulGrade,TextData.GetText(3234),"(",m_soulData.advancedNum,"/"+m_soulData.advancedNum+")");
-            SetLabel(GetTrans(m_rightTrans, "jieduan_manjie"), str);
+            string maxStepStr= TortaDorTools.LinkStr(m_currentCard.m_soulGrade,TextData.GetText(3234),"(",m_soulData.advancedNum,"/"+m_soulData.advancedNum+")");
+            SetLabel(GetTrans(m_rightTrans, "jieduan_manjie"), maxStepStr);
             for (int i = 0; i < types.Length; i++)
             {
                 int allValue = CCardSys.Instance.GetTotalAddRatio(m_currentCard.m_id, m_currentCard.m_soulType, m_currentCard.m_soulGrade, m_currentCard.m_soulTime, i);
@@ -554,8 +554,8 @@ public class HandleCardSoulWindow : TopBarRoot
         {
             SetActive(GetTrans("attrRoot"), true);
             SetActive(m_manjieTrans, false);
-            string str1 = null;
-            string str2 = null;
+            string curStepStr = null;
+            string nextStepStr = null;
             if (m_currentCard.m_soulTime >= m_soulData.advancedNum)
             {
                 // With every step of this grade done, the next preview is step 1 of the next
@@ -567,24 +567,24 @@ public class HandleCardSoulWindow : TopBarRoot
                     // When the account level reaches the next grade's open level, the current
                     // state is shown as step 0 of the next grade. Otherwise the grade is shown as
                     // full.
-                    str1 = TortaDorTools.LinkStr(m_currentCard.m_soulGrade + 1, TextData.GetText(3234), "(", 0, "/" + m_soulData.advancedNum+")");
+                    curStepStr = TortaDorTools.LinkStr(m_currentCard.m_soulGrade + 1, TextData.GetText(3234), "(", 0, "/" + m_soulData.advancedNum+")");
                 }
                 else
                 {
-                    str1 = TortaDorTools.LinkStr(m_currentCard.m_soulGrade, TextData.GetText(3234), "(", m_soulData.advancedNum, "/" + m_soulData.advancedNum + ")");
+                    curStepStr = TortaDorTools.LinkStr(m_currentCard.m_soulGrade, TextData.GetText(3234), "(", m_soulData.advancedNum, "/" + m_soulData.advancedNum + ")");
                 }
                 
 
-                str2 = TortaDorTools.LinkStr(m_currentCard.m_soulGrade + 1, TextData.GetText(3234), "(", 1, "/" + m_soulData.advancedNum + ")");
+                nextStepStr = TortaDorTools.LinkStr(m_currentCard.m_soulGrade + 1, TextData.GetText(3234), "(", 1, "/" + m_soulData.advancedNum + ")");
             }
             else
             {
-                str1 = TortaDorTools.LinkStr(m_currentCard.m_soulGrade, TextData.GetText(3234), "(", m_currentCard.m_soulTime, "/" + m_soulData.advancedNum + ")");
-                str2 = TortaDorTools.LinkStr(m_currentCard.m_soulGrade, TextData.GetText(3234), "(", m_currentCard.m_soulTime + 1, "/" + m_soulData.advancedNum + ")");
+                curStepStr = TortaDorTools.LinkStr(m_currentCard.m_soulGrade, TextData.GetText(3234), "(", m_currentCard.m_soulTime, "/" + m_soulData.advancedNum + ")");
+                nextStepStr = TortaDorTools.LinkStr(m_currentCard.m_soulGrade, TextData.GetText(3234), "(", m_currentCard.m_soulTime + 1, "/" + m_soulData.advancedNum + ")");
             }
 
-            SetLabel(GetTrans(m_rightTrans, "jieduan1"), str1);
-            SetLabel(GetTrans(m_rightTrans, "jieduan2"), str2);
+            SetLabel(GetTrans(m_rightTrans, "jieduan1"), curStepStr);
+            SetLabel(GetTrans(m_rightTrans, "jieduan2"), nextStepStr);
             for (int i = 0; i < types.Length; i++)
             {
                 int allValue = CCardSys.Instance.GetTotalAddRatio(m_currentCard.m_id, m_currentCard.m_soulType, m_currentCard.m_soulGrade, m_currentCard.m_soulTime, i);
@@ -608,17 +608,17 @@ public class HandleCardSoulWindow : TopBarRoot
 
     private Transform GetBtnItemTrans(int index)
     {
-        Transform trans = null;
+        Transform btnItemTrans = null;
         switch (index)
         {
             case 0:
-                trans = m_btnItem0Trans;
+                btnItemTrans = m_btnItem0Trans;
                 break;
             case 1:
-                trans = m_btnItem1Trans;
+                btnItemTrans = m_btnItem1Trans;
                 break;
         }
-        return trans;
+        return btnItemTrans;
     }
 
     private void SetItem(Transform trans, int itemID, int itemNum)
