@@ -85,51 +85,51 @@ public class HandFriendAddWindow : WindowRoot
             return;
         }
         base.HandleWidgetClick(gb);
-        string name = gb.name;
+        string widgetName = gb.name;
         // Row buttons sit under an item named prefix plus index, so the parent's name identifies
         // which row was clicked.
         string parentname = gb.transform.parent.name;
-        string str2 = name;
-        if (str2 != null)
+        string clickedName = widgetName;
+        if (clickedName != null)
         {
-            if (!(str2 == "Search"))
+            if (!(clickedName == "Search"))
             {
-                if (str2 == "AddFriend")
+                if (clickedName == "AddFriend")
                 {
                     this.AddFriend(parentname);
                     return;
                 }
-                if (str2 == "DelFriend")
+                if (clickedName == "DelFriend")
                 {
                     this.DeleteFriend(parentname);
                     return;
                 }
-                if (str2 == "AddAllFriend")
+                if (clickedName == "AddAllFriend")
                 {
                     this.AddAllInvite();
                     return;
                 }
-                if (str2 == "DelAllFriend")
+                if (clickedName == "DelAllFriend")
                 {
                     this.DeleteAllInvite();
                     return;
                 }
-                if (str2 == "add_btn")
+                if (clickedName == "add_btn")
                 {
                     this.AddOtherFriend(gb);
                     return;
                 }
-                if (str2 == "btn_yeqian1")
+                if (clickedName == "btn_yeqian1")
                 {
                     this.refreshLookFriendView();
                     return;
                 }
-                if (str2 == "btn_yeqian2")
+                if (clickedName == "btn_yeqian2")
                 {
                     this.InitWindowDetail(false);
                     return;
                 }
-                if (str2 == "Backup")
+                if (clickedName == "Backup")
                 {
                     // Closes the window through the same init path that opens it.
                     InitWindow(false, 0);
@@ -534,15 +534,15 @@ public class HandFriendAddWindow : WindowRoot
 
     private void SetTitle()
     {
-        Transform tarns = GetTrans("FriendNum");
+        Transform friendNumTrans = GetTrans("FriendNum");
         // The title shows the label text followed by the player's own RID cast to int. An RID
         // wider than 32 bits would be truncated.
-        object[] obj = new object[2]
+        object[] titleParts = new object[2]
                         {
                 "[ffe1ad]"+TextData.GetText(400091),
                             "[f6b202] "+ (int)GameRoot.GetGameSystem<CAccMgr>().RID
                         };
-        SetLabel(tarns, TortaDorTools.AssembleStr(obj));
+        SetLabel(friendNumTrans, TortaDorTools.AssembleStr(titleParts));
     }
 
     /// <summary>
