@@ -193,18 +193,17 @@ class serverNoticeWindow : WindowRoot
             m_rightCamera.transform.localPosition = m_rightCameraStartPos;
         }
 
-        List<Transform> trans = m_rightScroll.GetScrollView(1);
+        List<Transform> rightItems = m_rightScroll.GetScrollView(1);
         // The cur_id bound leaves the right pane unfilled when the list is empty.
-        for (int i = 0; i < trans.Count && cur_id < m_noticeList.Count; i++)
+        for (int i = 0; i < rightItems.Count && cur_id < m_noticeList.Count; i++)
         {
-            SetRightItemData(trans[i], m_noticeList[cur_id], i);
+            SetRightItemData(rightItems[i], m_noticeList[cur_id], i);
         }
     }
 
     void SetRightItemData(Transform trans, ANotice data, int index)
     {
-        string text = MultilingualSys.GetLangContent(data.context);
-        SetLabel(trans , text);
+        SetLabel(trans , MultilingualSys.GetLangContent(data.context));
     }
 
     static public void RefreshNoticeData(Action cb = null)
