@@ -193,8 +193,7 @@ public class HandlePortraitSettingWindow : WindowRoot
 
 	private void OnChangeResolution(Transform trans, int type)
 	{
-		Transform transform = trans.FindChild("on");
-		bool activeSelf = transform.gameObject.activeSelf;
+		bool activeSelf = trans.FindChild("on").gameObject.activeSelf;
 		// Picking the quality that is already shown does nothing, so there is no cover flash and
 		// no callback.
 		if (activeSelf)
@@ -205,8 +204,7 @@ public class HandlePortraitSettingWindow : WindowRoot
 		this.HandleQualityDisplayOn(type);
 		// The new type is stored and reported only when the timer fires, 0.5 seconds later, while
 		// the cover is still visible.
-		TimerSys instance = TimerSys.Instance;
-		instance.AddTimerEventByLeftTime(() => {
+		TimerSys.Instance.AddTimerEventByLeftTime(() => {
 			this.m_resoulutionType = type;
 			this.m_onChangeResolution(type);
 		}, 0.5f);
@@ -241,31 +239,31 @@ public class HandlePortraitSettingWindow : WindowRoot
 			return;
 		}
 		// Relies on the "push_N" row name set in RefreshPushItem; Substring(5) strips "push_".
-		string str = parent.parent.name.Substring(5);
-		int num = -1;
-		if (int.TryParse(str, out num))
+		string indexStr = parent.parent.name.Substring(5);
+		int row = -1;
+		if (int.TryParse(indexStr, out row))
 		{
-			int num1 = -1;
-			str = parent.name.Substring(4);
-			if (int.TryParse(str, out num1) && !NullUtil.IsNull(this.m_onItemClicked))
+			int slot = -1;
+			indexStr = parent.name.Substring(4);
+			if (int.TryParse(indexStr, out slot) && !NullUtil.IsNull(this.m_onItemClicked))
 			{
 				// Inverts RefreshPushItem's index: row push_3, slot item2 gives 3 * 2 + 2 - 1 = 7.
-				this.m_onItemClicked(num * 2 + num1 - 1);
+				this.m_onItemClicked(row * 2 + slot - 1);
 			}
 		}
 	}
 
 	private void OnSoundBtn(Transform trans)
 	{
-		Transform transforms = trans.FindChild("on");
-		Transform transforms1 = trans.FindChild("off");
-		bool activeSelf = transforms.gameObject.activeSelf;
+		Transform onTrans = trans.FindChild("on");
+		Transform offTrans = trans.FindChild("off");
+		bool activeSelf = onTrans.gameObject.activeSelf;
 		// An empty stored string means on and any other value means off; SetUIElement reads it the
 		// same way.
 		if (!activeSelf)
 		{
-			base.SetActive(transforms, true);
-			base.SetActive(transforms1, false);
+			base.SetActive(onTrans, true);
+			base.SetActive(offTrans, false);
 			if (trans.name != "musicBtn")
 			{
 				this.strVoice = "setOff";
@@ -279,8 +277,8 @@ public class HandlePortraitSettingWindow : WindowRoot
 		}
 		else
 		{
-			base.SetActive(transforms, false);
-			base.SetActive(transforms1, true);
+			base.SetActive(onTrans, false);
+			base.SetActive(offTrans, true);
 			if (trans.name != "musicBtn")
 			{
 				this.strVoice = "setOff";
@@ -320,17 +318,17 @@ public class HandlePortraitSettingWindow : WindowRoot
 			Transform nameTrans = base.GetTrans(itemTrans, "name");
 			Transform icoOnTrans = base.GetTrans(itemTrans, "icoOn");
 			Transform icoOffTrans = base.GetTrans(itemTrans, "icoOff");
-			int num = transIndex * 2 + i;
+			int pushIndex = transIndex * 2 + i;
 			// With an odd count, the second slot of the last row is hidden.
-			if (pushList.Count <= num)
+			if (pushList.Count <= pushIndex)
 			{
 				base.SetActive(itemTrans, false);
 			}
 			else
 			{
 				base.SetActive(itemTrans, true);
-				base.SetLabel(nameTrans, pushList[num].m_name);
-				if (!pushList[num].m_isOn)
+				base.SetLabel(nameTrans, pushList[pushIndex].m_name);
+				if (!pushList[pushIndex].m_isOn)
 				{
 					base.SetActive(icoOnTrans, false);
 					base.SetActive(icoOffTrans, true);
@@ -370,9 +368,9 @@ public class HandlePortraitSettingWindow : WindowRoot
 	private void SetUIElement()
 	{
 		// A missing key reads as an empty string, so a fresh install shows music and voice on.
-		string str = PlayerPrefs.GetString("key_Music");
-		string str1 = PlayerPrefs.GetString("key_Voice");
-		if (str1 == null || str == "")
+		string musicSetting = PlayerPrefs.GetString("key_Music");
+		string voiceSetting = PlayerPrefs.GetString("key_Voice");
+		if (voiceSetting == null || musicSetting == "")
 		{
 			this.isMusicOn = true;
 		}
@@ -380,7 +378,7 @@ public class HandlePortraitSettingWindow : WindowRoot
 		{
 			this.isMusicOn = false;
 		}
-		if (str1 == null || str1 == "")
+		if (voiceSetting == null || voiceSetting == "")
 		{
 			this.isVoiceOn = true;
 		}
