@@ -385,12 +385,12 @@ public class HandlePveTeamWaitWindow : WindowRoot
                         return;
                     TeamPVEMember member = teamInfo[index];
                     SetSprite(GetTrans(trans, "icon_1"), GetHeadByAvatar(member.avatar));
-                    string text = TextData.GetText(193190);
+                    string nameFormat = TextData.GetText(193190);
                     if (MultilingualSys.Instance.IsSMT)
                     {
-                        text = "#STR0# lv.#STR1#";
+                        nameFormat = "#STR0# lv.#STR1#";
                     }
-                    SetLabel(GetTrans(trans, "name_label"), TextData.GetText(text, member.name, member.level.ToString())); 
+                    SetLabel(GetTrans(trans, "name_label"), TextData.GetText(nameFormat, member.name, member.level.ToString())); 
                     SetLabel(GetTrans(trans, "name_label2"), TextData.GetText(193191, member.fight.ToString()));
                 }
             );
