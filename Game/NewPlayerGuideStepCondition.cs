@@ -338,14 +338,14 @@ public class NewPlayerGuideStepConditionClickButton : NewPlayerGuideStepConditio
         }
         if (!CheckParam(npgtd, 1, 2))
             return false;
-        string str3 = GetStringParam(0);
-        string str4 = npgtd.GetStringParam(0);
+        string stepParam = GetStringParam(0);
+        string triggerParam = npgtd.GetStringParam(0);
         // Only the last '/'-separated segment of the step's param 0 is compared, so panel/btn_ok
         // matches btn_ok.
-        string[] str2 = str3.Split(new char[] { '/' });
-        if (str3 == "guide_pet_equip" && str4.Contains("item_pet_window"))
+        string[] stepSegments = stepParam.Split(new char[] { '/' });
+        if (stepParam == "guide_pet_equip" && triggerParam.Contains("item_pet_window"))
             return true;
-        return (str4.Equals(str2[str2.Length - 1]));
+        return (triggerParam.Equals(stepSegments[stepSegments.Length - 1]));
     }
 
     protected override bool CheckParam()
