@@ -141,13 +141,13 @@ public class HandleGuildTreasureTowerWindow : TopBarRoot
 	
 	private void SetUIElement()
 	{
-		Transform go = GetTrans(GetTrans("tip"),"label");
-		m_weekLevel = GetTrans(GetTrans(go, "level"), "value");
-		m_lucky = GetTrans(GetTrans(go, "luck"), "value");
-		m_curAward = GetTrans(GetTrans(go, "reward"), "value");
-		m_curAwardIco = GetTrans(GetTrans(go, "reward"), "ico");
-		m_nextAward = GetTrans(GetTrans(go, "reward1"), "value");
-		m_nextAwardIco = GetTrans(GetTrans(go, "reward1"), "ico");
+		Transform goTip = GetTrans(GetTrans("tip"),"label");
+		m_weekLevel = GetTrans(GetTrans(goTip, "level"), "value");
+		m_lucky = GetTrans(GetTrans(goTip, "luck"), "value");
+		m_curAward = GetTrans(GetTrans(goTip, "reward"), "value");
+		m_curAwardIco = GetTrans(GetTrans(goTip, "reward"), "ico");
+		m_nextAward = GetTrans(GetTrans(goTip, "reward1"), "value");
+		m_nextAwardIco = GetTrans(GetTrans(goTip, "reward1"), "ico");
 	
 		Transform goMain = GetTrans(GetTrans("animation_ui_root1"), "main");
 		Transform goLeft = GetTrans(goMain, "title1");
@@ -236,7 +236,7 @@ public class HandleGuildTreasureTowerWindow : TopBarRoot
 
 				// The -1 defaults are never shown, since every case, default included, assigns
 				// both values.
-				float num = -1;
+				float floorMultiple = -1;
 				int number = -1;
 				m_curFloor = data.layer;
 				// Shown amount is the base reward times the floor multiplier, cut down to an int:
@@ -245,24 +245,24 @@ public class HandleGuildTreasureTowerWindow : TopBarRoot
 				switch (m_curFloor)
 				{
 					case 1:
-						num = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor1);
-						number = (int)(ioc_res.reward[0].num * num);
+						floorMultiple = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor1);
+						number = (int)(ioc_res.reward[0].num * floorMultiple);
 						break;
 					case 2:
-						num = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor2);
-						number = (int)(ioc_res.reward[0].num * num);
+						floorMultiple = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor2);
+						number = (int)(ioc_res.reward[0].num * floorMultiple);
 						break;
 					case 3:
-						num = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor3);
-						number = (int)(ioc_res.reward[0].num * num);
+						floorMultiple = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor3);
+						number = (int)(ioc_res.reward[0].num * floorMultiple);
 						break;
 					case 4:
-						num = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor4);
-						number = (int)(ioc_res.reward[0].num * num);
+						floorMultiple = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor4);
+						number = (int)(ioc_res.reward[0].num * floorMultiple);
 						break;
 					default:
-						num = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor4);
-						number = (int)(ioc_res.reward[0].num * num);
+						floorMultiple = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor4);
+						number = (int)(ioc_res.reward[0].num * floorMultiple);
 						break;			
 				}
 
@@ -552,31 +552,31 @@ public class HandleGuildTreasureTowerWindow : TopBarRoot
 				int eid = data.diceGridInfos[i];
 				ResCangbaoge ioc_res = m_ressys.GetEntry<ResCangbaogeList>(eid) as ResCangbaoge;
 				
-				float num = -1;
+				float floorMultiple = -1;
 				int number = -1;
 				// Unlike RefreshView, this uses the floor counted locally by YieldStep rather than
 				// data.layer, so it must run after the floor has been increased.
 				switch (m_curFloor)
 				{
 					case 1:
-						num = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor1);
-						number = (int)(ioc_res.reward[0].num * num);
+						floorMultiple = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor1);
+						number = (int)(ioc_res.reward[0].num * floorMultiple);
 						break;
 					case 2:
-						num = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor2);
-						number = (int)(ioc_res.reward[0].num * num);
+						floorMultiple = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor2);
+						number = (int)(ioc_res.reward[0].num * floorMultiple);
 						break;
 					case 3:
-						num = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor3);
-						number = (int)(ioc_res.reward[0].num * num);
+						floorMultiple = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor3);
+						number = (int)(ioc_res.reward[0].num * floorMultiple);
 						break;
 					case 4:
-						num = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor4);
-						number = (int)(ioc_res.reward[0].num * num);
+						floorMultiple = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor4);
+						number = (int)(ioc_res.reward[0].num * floorMultiple);
 						break;
 					default:
-						num = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor4);
-						number = (int)(ioc_res.reward[0].num * num);
+						floorMultiple = ConstantsData.GetValue(EnumConstants.EC_GuildCangbaogeFloor4);
+						number = (int)(ioc_res.reward[0].num * floorMultiple);
 						break;
 				}
 
