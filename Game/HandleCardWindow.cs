@@ -172,14 +172,14 @@ public class HandleCardWindow : TopBarRoot
 
         for (int i = 0; i < GetTrans("btnGroupRoot").childCount; i++)
         {
-            Transform trans = GetTrans("btnGroupRoot").GetChild(i);
+            Transform tabTrans = GetTrans("btnGroupRoot").GetChild(i);
 
             // Each tab's name has to start with an integer followed by '_', otherwise int.Parse
             // throws. That integer is added to the country-name text id and is also used as the
             // country filter.
-            int key = int.Parse(trans.name.Split('_')[0]);
+            int key = int.Parse(tabTrans.name.Split('_')[0]);
 
-            SetLabel(trans, TextData.GetText((int)EnumText.ET_CarCountryName + key));
+            SetLabel(tabTrans, TextData.GetText((int)EnumText.ET_CarCountryName + key));
         }
     }
 
