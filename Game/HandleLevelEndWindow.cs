@@ -579,9 +579,9 @@ public class HandleLevelEndWindow : WindowRoot
             {
                 for (int j = 0; j < m_levelDropitemList.Count - i - 1; j++)
                 {
-                    ResItem item1 = (ResItem)resSys.GetEntry<ResItemsList>(m_levelDropitemList[j + 1].id);
-                    ResItem item2 = (ResItem)resSys.GetEntry<ResItemsList>(m_levelDropitemList[j].id);
-                    if (item1.quality > item2.quality)
+                    ResItem nextRes = (ResItem)resSys.GetEntry<ResItemsList>(m_levelDropitemList[j + 1].id);
+                    ResItem curRes = (ResItem)resSys.GetEntry<ResItemsList>(m_levelDropitemList[j].id);
+                    if (nextRes.quality > curRes.quality)
                     {
                         tempCS = m_levelDropitemList[j];
                         m_levelDropitemList[j] = m_levelDropitemList[j + 1];
