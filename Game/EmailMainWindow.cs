@@ -118,9 +118,9 @@ public class EmailMainWindow : WindowRoot
 
         ResItem source = (ResItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(id);
         LoadIcon(trans, source.icon);
-        Transform trans1 = GetTrans(trans.parent.parent, "square_item");
-        SetActive(trans1, true);
-        SetItemQulity(trans1, source);
+        Transform squareItemTrans = GetTrans(trans.parent.parent, "square_item");
+        SetActive(squareItemTrans, true);
+        SetItemQulity(squareItemTrans, source);
         CheckGemIsCanShow(trans.parent, source, true, GetTrans(trans.parent, "ico_item"));
     }
 
