@@ -20,10 +20,8 @@ public class HandleGuildAnnounceWindow : WindowRoot
 
     private void InitWindowDetail()
     {
-        Transform trans = this.GetTrans("confirmBtn");
-        base.SetLabel(this.GetTrans(trans, "label"), TextData.GetText(1023));
-        Transform trans2 = this.GetTrans("cancelBtn");
-        base.SetLabel(this.GetTrans(trans2, "label"), TextData.GetText(1024));
+        base.SetLabel(this.GetTrans(this.GetTrans("confirmBtn"), "label"), TextData.GetText(1023));
+        base.SetLabel(this.GetTrans(this.GetTrans("cancelBtn"), "label"), TextData.GetText(1024));
     }
 
     protected override void CreateWindow()
