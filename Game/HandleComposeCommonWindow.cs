@@ -282,7 +282,7 @@ public class HandleComposeCommonWindow : WindowRoot
         }
         for(int i=0;i< m_useList.Count;i++)
         {
-            CFuWenSys.CBagData token2 = m_useList[i] as CFuWenSys.CBagData;
+            CFuWenSys.CBagData usedBagData = m_useList[i] as CFuWenSys.CBagData;
 
             Transform curItemRootTrans = GetTrans(m_lowItemRootTrans, "frame" + (i+1));
             Transform fuwenItemTrans = GetTrans(curItemRootTrans, "fuwen_root");
@@ -291,12 +291,12 @@ public class HandleComposeCommonWindow : WindowRoot
             SetActive(curItemTrans,true);
             SetActive(GetTrans(curItemRootTrans, "lock"), false);
 
-            CheckGemIsCanShow(curItemTrans, token2.m_item,true,curItemTrans);
-            InitToolTipsFuWen(curItemRootTrans, new CFuWenSys.CFuWenData(token2.m_item.ID), null,false);
-            SetSprite(curItemTrans, token2.m_data.m_itemInfo.icon);
-            if (token2.m_data.m_baseData.m_level > 0)
+            CheckGemIsCanShow(curItemTrans, usedBagData.m_item,true,curItemTrans);
+            InitToolTipsFuWen(curItemRootTrans, new CFuWenSys.CFuWenData(usedBagData.m_item.ID), null,false);
+            SetSprite(curItemTrans, usedBagData.m_data.m_itemInfo.icon);
+            if (usedBagData.m_data.m_baseData.m_level > 0)
             {
-                SetLabel(GetTrans(fuwenItemTrans, "label"), "+" + token2.m_data.m_baseData.m_level);
+                SetLabel(GetTrans(fuwenItemTrans, "label"), "+" + usedBagData.m_data.m_baseData.m_level);
             }
             else
             {
@@ -391,20 +391,20 @@ public class HandleComposeCommonWindow : WindowRoot
         }
         for (int i = 0; i < m_useList.Count; i++)
         {
-            CWingSignSysData.CWingSignBagItem token2 = m_useList[i] as CWingSignSysData.CWingSignBagItem;
+            CWingSignSysData.CWingSignBagItem usedBagItem = m_useList[i] as CWingSignSysData.CWingSignBagItem;
 
             Transform curItemRootTrans = GetTrans(m_lowItemRootTrans, "frame" + (i + 1));
             Transform signItemTrans = GetTrans(curItemRootTrans, "wing_sign_root");
             Transform curItemTrans = GetTrans(signItemTrans, "ico");
             SetActive(curItemTrans, true);
             SetActive(GetTrans(curItemRootTrans, "lock"), false);
-            if (token2 != null && token2.m_sign != null && token2.m_sign.m_signInfo != null && token2.m_sign.m_itemInfo != null)
+            if (usedBagItem != null && usedBagItem.m_sign != null && usedBagItem.m_sign.m_signInfo != null && usedBagItem.m_sign.m_itemInfo != null)
             {
-                CheckGemIsCanShow(curItemTrans, token2.m_sign.m_itemInfo, true, curItemTrans);
-                InitToolShowItem(curItemRootTrans, token2.m_sign.m_itemInfo);
-                SetSprite(curItemTrans, token2.m_sign.m_itemInfo.icon);
+                CheckGemIsCanShow(curItemTrans, usedBagItem.m_sign.m_itemInfo, true, curItemTrans);
+                InitToolShowItem(curItemRootTrans, usedBagItem.m_sign.m_itemInfo);
+                SetSprite(curItemTrans, usedBagItem.m_sign.m_itemInfo.icon);
                 SetLabel(GetTrans(signItemTrans, "label"), "");
-                SetItemQulity(GetTrans(signItemTrans, "quality"), token2.m_sign.m_itemInfo);
+                SetItemQulity(GetTrans(signItemTrans, "quality"), usedBagItem.m_sign.m_itemInfo);
             }
         }
     }
