@@ -82,10 +82,10 @@ public class CharmeRewardTipsWindow : WindowRoot
 
         base.HandleWidgetClick(gb);
 
-        string str = gb.name;
+        string clickedName = gb.name;
 
         // The background and the OK button both close the window.
-        switch (str)
+        switch (clickedName)
         {
             case "bg_blk":
             case "okBtn":
@@ -196,7 +196,7 @@ public class CharmeRewardTipsWindow : WindowRoot
     /// </summary>
     ResBattlePrize GetRTPVPPriceItem(BattlePrizeID ID)
     {
-        ResBattlePrize tmp1 = null, tmp2 = null;
+        ResBattlePrize firstMatch = null, lastMatch = null;
 
         var tables=GameRoot.GetGameSystem<ResourceSys>().GetTable<ResBattlePrizeList>();
 
@@ -208,21 +208,21 @@ public class CharmeRewardTipsWindow : WindowRoot
             ResBattlePrize val = (ResBattlePrize)kvp.Value;
 
             // The result depends on the table's enumeration order. Only the first match is kept in
-            // tmp1.
+            // firstMatch.
             if (ID.type == prizeid.type && ID.rank <= prizeid.rank)
             {
-                if (tmp1 == null)
+                if (firstMatch == null)
                 {
-                    tmp1 = val;
+                    firstMatch = val;
                 }
 
-                tmp2 = val;
+                lastMatch = val;
             }
         }
 
-        if (tmp1 == null) tmp1 = tmp2;
+        if (firstMatch == null) firstMatch = lastMatch;
 
-        return tmp1;
+        return firstMatch;
     }
 
     void setRTPvpPara()
