@@ -548,14 +548,14 @@ public class SceneObject : TortaDorMonoBehaviour
         if (m_followGB != null)
         {
             m_followTrans = m_followGB.transform;
-            SceneObject obj = m_followGB.GetComponent<SceneObject>();
-            if (obj is SceneMount)
+            SceneObject followObj = m_followGB.GetComponent<SceneObject>();
+            if (followObj is SceneMount)
             {
-                m_leaderSpeed = ((SceneMount)obj).m_data.m_ConstantSpeed;
+                m_leaderSpeed = ((SceneMount)followObj).m_data.m_ConstantSpeed;
             }
-            else if (obj is ScenePlayer)
+            else if (followObj is ScenePlayer)
             {
-                m_leaderSpeed = ((ScenePlayer)obj).m_data.m_ConstantSpeed;
+                m_leaderSpeed = ((ScenePlayer)followObj).m_data.m_ConstantSpeed;
             }
             if (m_leaderSpeed <= 0)
             {
