@@ -113,7 +113,7 @@ public class HandleSaoDangVictoryWindow : WindowRoot
             resItem = (ResItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(100000);
             // Example: num 30 with Multiple 10 shows x300.
             number = csItem.num * Multiple;
-            int number2 = vipItemPlus[index].num;
+            int vipNumber = vipItemPlus[index].num;
 
             SetLabel(GetTrans(trans, "num"), TortaDorTools.AssembleStr("x", GetShowNumber(number)));
         }
