@@ -87,8 +87,7 @@ public class HandleLotterySoulBoxWindow:TopBarRoot
 
         base.HandleWidgetClick(gb);
 
-        string name = gb.name;
-        switch (name)
+        switch (gb.name)
         {
             case "startBtn":
                 HandleClickDraw();
