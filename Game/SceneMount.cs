@@ -409,23 +409,23 @@ public class SceneMount : SceneObject
     /// <summary>
     /// Keeps a single target by overwriting slot 0, and re-enables the agent that Stop turned off.
     /// </summary>
-    protected override void SetDestination(Vector3 vector3)
+    protected override void SetDestination(Vector3 destination)
     {
         if (CheckIsMove() && NavAgent != null)
         {
             if (m_positions.Count > 0)
             {
-                m_positions[0] = vector3;
+                m_positions[0] = destination;
             }
             else
             {
-                m_positions.Add(vector3);
+                m_positions.Add(destination);
             }
             if (!NavAgent.enabled)
             {
                 NavAgent.enabled = true;
             }
-            NavAgent.SetDestination(vector3);
+            NavAgent.SetDestination(destination);
         }
     }
 }

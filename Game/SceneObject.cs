@@ -501,7 +501,7 @@ public class SceneObject : TortaDorMonoBehaviour
     {
         SetMoveSpeed(0);
     }
-    protected virtual void SetDestination(Vector3 vector3) { }
+    protected virtual void SetDestination(Vector3 destination) { }
 
     /// <summary>
     /// Returns true for every behaviour not listed as idle or stand-by, including None.

@@ -363,24 +363,24 @@ public class ScenePlayer : SceneObject {
         ActivationBehavior(SceneObjectBehaviorType.PlayerIdle1, null);
     }
 
-    protected override void SetDestination(Vector3 vector3)
+    protected override void SetDestination(Vector3 destination)
     {
         if (CheckIsMove() && NavAgent != null)
         {
             // The agent path replaces the first queued point instead of adding to the queue.
             if (m_positions.Count > 0)
             {
-                m_positions[0] = vector3;
+                m_positions[0] = destination;
             }
             else
             {
-                m_positions.Add(vector3);
+                m_positions.Add(destination);
             }
             if (NavAgent.enabled != true)
             {
                 NavAgent.enabled = true;
             }
-            NavAgent.SetDestination(vector3);
+            NavAgent.SetDestination(destination);
         }
     }
 
