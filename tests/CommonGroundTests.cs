@@ -81,7 +81,7 @@ public class CommonGroundTests
     [Fact]
     public void PrefabViewsGiveWhatTheCodeSearchesFor()
     {
-        StandInPlayer.Setup(Path.Combine(Path.GetTempPath(), "t15" + Guid.NewGuid().ToString("N")), HostSession.FindAssets());
+        StandInPlayer.Setup(Path.Combine(Path.GetTempPath(), "commonground" + Guid.NewGuid().ToString("N")), HostSession.FindAssets());
         string[] lookups =
         {
             "chat_ui_window:chat_root/msg_input_root/msg_input/txt_content", "chat_ui_window:chat_root/btn_record",

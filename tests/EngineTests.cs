@@ -11,7 +11,7 @@ public class EngineTests
     /// <summary>Names the data folders (a fresh persistent folder) and returns the roots that exist now.</summary>
     public static List<GameObject> SetupWorld()
     {
-        StandInPlayer.Setup(Path.Combine(Path.GetTempPath(), "t1" + Guid.NewGuid().ToString("N")), HostSession.FindAssets());
+        StandInPlayer.Setup(Path.Combine(Path.GetTempPath(), "engine" + Guid.NewGuid().ToString("N")), HostSession.FindAssets());
         return new List<GameObject>(StandInPlayer.Roots);
     }
 

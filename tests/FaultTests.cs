@@ -15,7 +15,7 @@ public class FaultTests
     {
         SystemTests.WithGameRoot(() =>
         {
-            CBuffSys buff = new GameObject("t16buff").AddComponent<CBuffSys>();
+            CBuffSys buff = new GameObject("buffs").AddComponent<CBuffSys>();
             buff.InitBuff();
             int raised = 0;
             EventSys.Instance.AddHander(EEventType.BuffClearFightLeave, (id, p1, p2) => raised++);
@@ -30,7 +30,7 @@ public class FaultTests
     public void ThrownHandlerLeavesLaterEventsDispatchedOnce()
     {
         EventSys prev = EventSys.Instance;
-        EventSys ev = new GameObject("t16ev").AddComponent<EventSys>();
+        EventSys ev = new GameObject("events").AddComponent<EventSys>();
         int thrown = 0, later = 0;
         ev.AddHander(EEventType.UI_Msg_RefreshMainUI, (id, p1, p2) => { thrown++; throw new InvalidOperationException(); });
         ev.AddHander(EEventType.SysResetEvt5AM, (id, p1, p2) => later++);
@@ -99,7 +99,7 @@ public class FaultTests
         row.transform.parent = new GameObject("grid").transform;
         GameObject ico = new GameObject("ico");
         ico.transform.parent = row.transform;
-        WindowRoot win = new GameObject("t16win").AddComponent<WindowRoot>();
+        WindowRoot win = new GameObject("window").AddComponent<WindowRoot>();
         Assert.Equal("member_42", win.GetParTransName(ico, "member_"));
         Assert.Equal("", win.GetParTransName(ico, "approval_"));
         EngineTests.DestroyNewRoots(before);

@@ -103,7 +103,7 @@ public class GameStateTests
         s_tables = ResourceSys.m_basicPath;
         s_updates = ResourceSys.m_updatePath;
         s_loaded = (bool)s_hasInit.GetValue(null);
-        StandInPlayer.Setup(Path.Combine(Path.GetTempPath(), "t2game" + Guid.NewGuid().ToString("N")), assets);
+        StandInPlayer.Setup(Path.Combine(Path.GetTempPath(), "framework" + Guid.NewGuid().ToString("N")), assets);
         // The table folders are fixed when ResourceSys is first touched; this process may have had
         // other data folders then (outside SMT the game does not set them again).
         ResourceSys.SetTablePath(LangEnum.None, "", false);
@@ -113,7 +113,7 @@ public class GameStateTests
         Assert.Equal(EGameStateType.LoginState, game.GetCurStateType());
         // The other systems come with InitOhterSys only as login is left; the two systems these
         // paths read are made here.
-        GameObject extra = new GameObject("t2systems");
+        GameObject extra = new GameObject("systems");
         extra.transform.parent = game.transform;
         CChatSys.Instance = extra.AddComponent<CChatSys>();
         extra.AddComponent<CPreloadSys>().Init();

@@ -46,7 +46,7 @@ public class HostTests
         PackSys.CreateInstance().Reset();
         // The own fighter's data is made once a process too, at the level of the role then.
         CPlayer.resetInstance();
-        HostSession host = new HostSession(data ?? Path.Combine(Path.GetTempPath(), "t4host" + Guid.NewGuid().ToString("N")), HostSession.FindAssets());
+        HostSession host = new HostSession(data ?? Path.Combine(Path.GetTempPath(), "host" + Guid.NewGuid().ToString("N")), HostSession.FindAssets());
         host.WritePreConfig(port, update);
         // Its tables come from its own folders, as ResourceSys takes them at a player's start.
         ResourceSys.m_basicPath = host.AssetsPath + "/TableData/";

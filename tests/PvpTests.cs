@@ -337,7 +337,7 @@ public class PvpTests
         {
             // The opponent: a second game client (the host program), which makes its role, accepts the challenge and
             // strikes until the challenger falls; then it shows its level end.
-            string name = "B" + Guid.NewGuid().ToString("N").Substring(0, 6), dir = Path.Combine(Path.GetTempPath(), "t4b" + name), file = dir + ".txt";
+            string name = "B" + Guid.NewGuid().ToString("N").Substring(0, 6), dir = Path.Combine(Path.GetTempPath(), "opponent" + name), file = dir + ".txt";
             StringWriter script = new StringWriter();
             script.WriteLine("frames 150\ntype UIRoot/login_ui_window/UserName " + name + "\nclick UIRoot/login_ui_window/loginBtn\nframes 90\nclick UIRoot/Logined_ui_window/btn_enter\nframes 200");
             script.WriteLine("click UIRoot/hero_creat_ui_window/head/item2\ntype UIRoot/hero_creat_ui_window/input_name " + name + "\nclick UIRoot/hero_creat_ui_window/chooseRoot/btn_enter\nframes 300");

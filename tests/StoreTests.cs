@@ -14,7 +14,7 @@ public class StoreTests
     [Fact]
     public void StorePurchaseEndsUnpaid()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "t3store" + Guid.NewGuid().ToString("N"));
+        string dir = Path.Combine(Path.GetTempPath(), "store" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Path.Combine(dir, "Table"));
         File.WriteAllText(Path.Combine(dir, "Table/ResDiamondList.json"),
             "{\"list\":[{\"ID\":3,\"dl\":{\"ID\":3,\"ProductID\":\"gem\",\"perDayGive\":1,\"AZ\":{\"RMB\":6},\"IOS\":{\"RMB\":6}}}]}");

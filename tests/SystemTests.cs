@@ -25,7 +25,7 @@ public class SystemTests
         GameRoot root = null;
         try
         {
-            StandInPlayer.Setup(persistent ?? Path.Combine(Path.GetTempPath(), "t3sys" + Guid.NewGuid().ToString("N")), HostSession.FindAssets());
+            StandInPlayer.Setup(persistent ?? Path.Combine(Path.GetTempPath(), "system" + Guid.NewGuid().ToString("N")), HostSession.FindAssets());
             ResourceSys.SetTablePath(LangEnum.None, "", false);
             root = new GameObject(GameRoot.cRootName).AddComponent<GameRoot>();
             for (int i = 0; i < 10 && GameRoot.GetGameSystem<EventSys>() == null; i++) StandInPlayer.RunFrame();
@@ -133,7 +133,7 @@ public class SystemTests
             WithGameRoot(() =>
             {
                 // Main-city systems the bag reads when it grows (the start-up world lacks them).
-                GameObject extra = new GameObject("t3systems");
+                GameObject extra = new GameObject("systems");
                 extra.AddComponent<NewPlayerGuideSys>().Init();
                 extra.AddComponent<VipSys>().Init();
                 PackSys bag = PackSys.Instance;
@@ -168,7 +168,7 @@ public class SystemTests
     [Fact]
     public void CutSceneFirstRunOnlyUntilTheSystemsFirstStarted()
     {
-        string device = Path.Combine(Path.GetTempPath(), "t3sys" + Guid.NewGuid().ToString("N"));
+        string device = Path.Combine(Path.GetTempPath(), "system" + Guid.NewGuid().ToString("N"));
         WithGameRoot(() =>
         {
             string map = TortaDorTools.GetResPath(UpdateType.MapFile, "yinzi");
@@ -468,7 +468,7 @@ public class SystemTests
     [Fact]
     public void PaidPacksKeptPerRoleAcrossStarts()
     {
-        string device = Path.Combine(Path.GetTempPath(), "t3sys" + Guid.NewGuid().ToString("N"));
+        string device = Path.Combine(Path.GetTempPath(), "system" + Guid.NewGuid().ToString("N"));
         WithGameRoot(() =>
         {
             CAccMgr.Instance.InitInfo(new SCLogicAccInfo { rid = 77, name = "Ana" });
@@ -610,8 +610,8 @@ public class SystemTests
         try
         {
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            net.m_lstServers.Add(new CServerConfigNode("t3", "127.0.0.1", "127.0.0.1", port, "127.0.0.1", "127.0.0.1", port));
-            net.setCurServer("t3");
+            net.m_lstServers.Add(new CServerConfigNode("local", "127.0.0.1", "127.0.0.1", port, "127.0.0.1", "127.0.0.1", port));
+            net.setCurServer("local");
             net.m_Token = new NetToken { m_UID = 1, m_Token = new byte[] { 1 } };
             net.LoginByDebug(1, null, msg => { }, false);
             test();

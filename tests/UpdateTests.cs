@@ -16,7 +16,7 @@ public class UpdateTests
         string dir = Path.GetFullPath(Path.Combine(HostSession.FindAssets(), "../../stubs/UpdateServer"));
         Process server = Process.Start(new ProcessStartInfo("python3", "-m http.server --bind 127.0.0.1 " + update + " --directory \"" + dir + "\"")
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
-        string data = Path.Combine(Path.GetTempPath(), "t4update" + Guid.NewGuid().ToString("N"));
+        string data = Path.Combine(Path.GetTempPath(), "update" + Guid.NewGuid().ToString("N"));
         string persistent = Path.Combine(data, "persistent");
         try
         {
