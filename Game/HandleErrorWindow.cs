@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Message box. Callers set the static fields and open error_ui_window; the state picks the buttons
-/// as the first commit's HandleSecErrorWindow does: ErrorWarningConfirm.Null, 106 (kicked off) and
+/// as HandleSecErrorWindow does: ErrorWarningConfirm.Null, 106 (kicked off) and
 /// the forced update 109 (110 in Arabic) show only "okbtn"; 107, the update's status line, shows
 /// none and goes a second later; any other state shows "okbtn" and "nobtn". Each button closes
 /// the box, then calls its callback. With m_countdown set, the count is shown in "countdown" and
