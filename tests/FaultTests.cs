@@ -5,7 +5,7 @@ using System.Reflection;
 using Xunit;
 using UnityEngine;
 
-/// <summary>Rules of the parts written beside the first commit that its callers rest on.</summary>
+/// <summary>Rules the callers rest on: event dispatch, the buff clear, the scene enter request, the gear tips and row names.</summary>
 public class FaultTests
 {
     // Leaving a battle clears the buffs: ClearBuff raises BuffClearFightLeave, whose own handler is
@@ -45,7 +45,7 @@ public class FaultTests
         EventSys.Instance = prev;
     }
 
-    // The callers enter the world boss and the team wait by the first commit's values; the enter
+    // The callers enter the world boss and the team wait by their SceneType values; the enter
     // request carries that scene number (SceneManager tests its own names for the same scenes).
     [Fact]
     public void SceneEnterRequestCarriesTheCallersSceneNumber()
