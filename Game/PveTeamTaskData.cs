@@ -195,19 +195,6 @@ public class PveTeamTaskData
         return final;
     }
 
-    /// <summary>
-    /// The leader's task statuses, comma separated in task order (ETM_LevelStatus message).
-    /// </summary>
-    public string GetLevelStatus()
-    {
-        string[] status = new string[m_taskList.Count];
-        for (int i = 0; i < m_taskList.Count; i++)
-        {
-            status[i] = ((int)m_taskList[i].m_status).ToString();
-        }
-        return string.Join(",", status);
-    }
-
     public void SyncMemberLevelStatus(string msg)
     {
         if (string.IsNullOrEmpty(msg))
