@@ -5,7 +5,7 @@ using System.Threading;
 using Xunit;
 
 // Cards, skills, formation, constellation and looks, driven through their windows in the main city of
-// a new role that starts as newrole.txt says (level 25, cards 101, 102, 103 and 105, the items these jobs spend).
+// a new role that starts as newrole.txt says (level 25, cards 101, 102, 103 and 105, the items these tests spend).
 public class CardsTests
 {
     static void InMainCity(Action<HostSession, StringWriter> test)

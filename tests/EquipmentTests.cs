@@ -20,12 +20,12 @@ public class EquipmentTests
     const int Gem = 90000;
     const int GemFragment = 90001;
 
-    static void InMainCity(Action<HostSession, StringWriter> job)
+    static void InMainCity(Action<HostSession, StringWriter> test)
     {
         // The refine page's button locks are static: false at a player's start, as in a new process.
         HandleRefineWindow.m_disableOtherAutoBtn = false;
         QiangHuaNewUIWindow.m_disableAllBtn = false;
-        HostTests.InMainCityWithSettings(job);
+        HostTests.InMainCityWithSettings(test);
     }
 
     // A tap, then the time a person takes before the next: the frames after it run past its 0.5 s press

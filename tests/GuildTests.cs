@@ -4,7 +4,7 @@ using System.Net.Sockets;
 using tortador;
 using Xunit;
 
-// One main city for the guild's jobs: a host whose role leads the guild it makes from the guild
+// One main city for the guild tests: a host whose role leads the guild it makes from the guild
 // building, and other roles on raw connections to the same server stand-in.
 public class GuildFixture : IDisposable
 {
@@ -199,7 +199,7 @@ public class GuildTests : IClassFixture<GuildFixture>
             OpMember(rid, 2);
             Assert.True(Wait(() => Data.m_selfInfo.job == 3 && Data.m_guildMembers.Exists(m => m.rid == rid && m.job == 1)), "the guild is handed over");
         }
-        // The former leader leaves, so the next job makes a guild of its own.
+        // The former leader leaves, so the next test makes a guild of its own.
         TortaDorWindowMgr.Instance.ReturnToMainCity();
         Click("UIRoot/mainCity2D_ui_window/gonghui");
         Click("UIRoot/guild_menu_ui_window/menu/exit");

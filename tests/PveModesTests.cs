@@ -11,15 +11,15 @@ using Xunit;
 /// <summary>The PvE modes from the main city's buildings, on the server stand-in's record.</summary>
 public class PveModesTests
 {
-    // A new role of newrole.txt in the main city; what the game logs during the job has no exception.
-    static void InMainCity(Action<HostSession, StringWriter> job)
+    // A new role of newrole.txt in the main city; what the game logs during the test has no exception.
+    static void InMainCity(Action<HostSession, StringWriter> test)
     {
         HostTests.InMainCityWithSettings((host, output) =>
         {
             StringWriter log = new StringWriter();
             TextWriter stdout = Console.Out;
             Console.SetOut(log);
-            try { job(host, output); } finally { Console.SetOut(stdout); }
+            try { test(host, output); } finally { Console.SetOut(stdout); }
             Assert.DoesNotMatch("Exception", log.ToString());
         });
     }

@@ -7,13 +7,13 @@ using System.Threading;
 using tortador;
 using Xunit;
 
-// The social jobs of a new role (the server stand-in's settings file: level 21, a rename card, its
+// The social screens of a new role (the server stand-in's settings file: level 21, a rename card, its
 // mails and tasks), with another player on a raw connection where one is needed.
 public class SocialTests
 {
-    static void InMainCity(Action<HostSession, StringWriter> job)
+    static void InMainCity(Action<HostSession, StringWriter> test)
     {
-        HostTests.InMainCityWithSettings(job);
+        HostTests.InMainCityWithSettings(test);
     }
 
     // Another player: a role made on a raw logic connection, which then sends the given request.
