@@ -191,7 +191,6 @@ public class HostTests
         return name;
     }
 
-    // A new role in the main city, on the server stand-in, for the test.
     // The main city of a new role that starts from the server stand-in's settings file (newrole.txt).
     // Or from the given lines, as a settings file's.
     internal static void InMainCityWithSettings(Action<HostSession, StringWriter> test, string lines = null)
@@ -210,6 +209,7 @@ public class HostTests
         }
     }
 
+    // A new role in the main city, on the server stand-in, for the test.
     internal static void InMainCity(Action<HostSession, StringWriter> test)
     {
         int port;
