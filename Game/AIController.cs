@@ -136,13 +136,13 @@ public class AIController : FightLogic
         eventMgr = GameRoot.GetGameSystem<EventSys>();
         if (eventMgr != null)
         {
-            eventMgr.AddHander((EEventType)2, delegate (EEventType eventId, object p1, object p2)
+            eventMgr.AddHander(EEventType.GamePause, delegate (EEventType eventId, object p1, object p2)
             {
                 this.HandlePause((bool)p1);
             });
-            eventMgr.AddHander((EEventType)2014, new EventSysCallBack(HandleCutSceneStateChange));
-            eventMgr.AddHander((EEventType)2012, new EventSysCallBack(HandleCutSceneAnim));
-            eventMgr.AddHander((EEventType)2107, delegate (EEventType eventId, object p1, object p2)
+            eventMgr.AddHander(EEventType.CutSceneEnemyStateTrigger, new EventSysCallBack(HandleCutSceneStateChange));
+            eventMgr.AddHander(EEventType.CutSceneCretureAnim, new EventSysCallBack(HandleCutSceneAnim));
+            eventMgr.AddHander(EEventType.WorldBossEnterWarScene, delegate (EEventType eventId, object p1, object p2)
             {
                 // This event restarts the attack count and both skill orders from their first
                 // entries and returns to standby.

@@ -86,7 +86,7 @@ public class HandleActPopWindow : WindowRoot
         // The Lua side sends the id as a double, so it is unboxed as double before narrowing to
         // int.
         EventSys.Instance.AddHander(EEventType.ActivityPopSetSkipSuc, delegate (EEventType eventid, object p1, object p2) { SetSkipSuc((int)(double)p1, (bool)p2); });
-        EventSys.Instance.AddHander((EEventType)2067, delegate (EEventType eventID, object p1, object p2) { RefreshWindow(false); });
+        EventSys.Instance.AddHander(EEventType.Charge_btn_Gray, delegate (EEventType eventID, object p1, object p2) { RefreshWindow(false); });
         EventSys.Instance.AddHander(EEventType.ActivityPopGrayBtn, HandleBuyAcitivy);
 
     }
