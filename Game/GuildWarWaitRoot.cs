@@ -26,11 +26,11 @@ public class GuildWarWaitRoot : WindowRoot
         if (!this.CheckBtnCanClick(gb, _playSound: false))
             return;
         base.HandleWidgetClick(gb);
-        string str = gb.name;
+        string widgetName = gb.name;
         // Every widget whose name contains "fujiang" (fujiang0 to fujiang2) goes to one handler.
-        if (str.Contains("fujiang"))
-            str = "fujiang";
-        switch (str)
+        if (widgetName.Contains("fujiang"))
+            widgetName = "fujiang";
+        switch (widgetName)
         {
             case "fujiang":
                 this.HandleClickFujiang();
@@ -111,11 +111,8 @@ public class GuildWarWaitRoot : WindowRoot
         }
         else
         {
-            string secToStr = TortaDorTools.GetSecToStr(WorldBossSys.Instance.GetACEndLeft());
-            UnityEngine.Transform trans = this.GetTrans("activityBeginTime");
-            int id = 80004;
-            string[] paramList = new string[1] { secToStr };
-            this.SetLabel(trans, TextData.GetText((EnumText) id, paramList));
+            string endLeftStr = TortaDorTools.GetSecToStr(WorldBossSys.Instance.GetACEndLeft());
+            this.SetLabel(this.GetTrans("activityBeginTime"), TextData.GetText((EnumText) 80004, new string[1] { endLeftStr }));
         }
     }
 
@@ -129,35 +126,29 @@ public class GuildWarWaitRoot : WindowRoot
         }
         else
         {
-            string secToStr1 = TortaDorTools.GetSecToStr(WorldBossSys.Instance.GetResurrectionLeftTime());
-            UnityEngine.Transform trans1 = this.GetTrans("resurrectionLabel");
-            int id1 = 80012;
-            string[] paramList1 = new string[1] { secToStr1 };
-            this.SetLabel(trans1, TextData.GetText((EnumText) id1, paramList1));
-            string secToStr2 = TortaDorTools.GetSecToStr(WorldBossSys.Instance.GetACEndLeft());
-            UnityEngine.Transform trans2 = this.GetTrans("resurrectionEndLabel");
-            int id2 = 80004;
-            string[] paramList2 = new string[1] { secToStr2 };
-            this.SetLabel(trans2, TextData.GetText((EnumText) id2, paramList2));
+            string resurrectionLeftStr = TortaDorTools.GetSecToStr(WorldBossSys.Instance.GetResurrectionLeftTime());
+            this.SetLabel(this.GetTrans("resurrectionLabel"), TextData.GetText((EnumText) 80012, new string[1] { resurrectionLeftStr }));
+            string endLeftStr = TortaDorTools.GetSecToStr(WorldBossSys.Instance.GetACEndLeft());
+            this.SetLabel(this.GetTrans("resurrectionEndLabel"), TextData.GetText((EnumText) 80004, new string[1] { endLeftStr }));
         }
     }
 
     public virtual System.Collections.Generic.List<int> GetCardList()
     {
-        System.Collections.Generic.List<int> intList = new System.Collections.Generic.List<int>();
+        System.Collections.Generic.List<int> cardIdList = new System.Collections.Generic.List<int>();
         // Team 16 is preferred. If it is missing or empty, team 1 is used, which is expected to
         // exist.
         if (CCardSys.Instance.m_cardTeamList.ContainsKey(16))
         {
-            intList = CCardSys.Instance.m_cardTeamList[16];
-            if (intList.Count == 0)
-                intList = CCardSys.Instance.m_cardTeamList[1];
+            cardIdList = CCardSys.Instance.m_cardTeamList[16];
+            if (cardIdList.Count == 0)
+                cardIdList = CCardSys.Instance.m_cardTeamList[1];
         }
         else
         {
-            intList = CCardSys.Instance.m_cardTeamList[1];
+            cardIdList = CCardSys.Instance.m_cardTeamList[1];
         }
-        return intList;
+        return cardIdList;
     }
 
     public virtual void InitCardRoot()
@@ -167,18 +158,18 @@ public class GuildWarWaitRoot : WindowRoot
         // longer than 3 would look up slots that do not exist.
         for (int index = 0; index < 3; ++index)
         {
-            UnityEngine.Transform trans = this.GetTrans("fujiang" + (object) index);
-            this.SetActive(this.GetTrans(trans, "label"), true);
-            this.SetLabel(this.GetTrans(trans, "label"), TextData.GetText(EnumText.ET_WB_ClickShanZhen));
-            this.SetActive(this.GetTrans(trans, "ico_pic"), false);
+            UnityEngine.Transform slotTrans = this.GetTrans("fujiang" + (object) index);
+            this.SetActive(this.GetTrans(slotTrans, "label"), true);
+            this.SetLabel(this.GetTrans(slotTrans, "label"), TextData.GetText(EnumText.ET_WB_ClickShanZhen));
+            this.SetActive(this.GetTrans(slotTrans, "ico_pic"), false);
         }
         for (int index = 0; index < cardList.Count; ++index)
         {
-            UnityEngine.Transform trans = this.GetTrans("fujiang" + (object) index);
-            this.SetActive(this.GetTrans(trans, "label"), false);
-            this.SetActive(this.GetTrans(trans, "ico_pic"), true);
-            CCardSys.CCard cardById = CCardSys.Instance.GetEnableCardByID(cardList[index]);
-            this.InitCard(trans, cardById, 15);
+            UnityEngine.Transform slotTrans = this.GetTrans("fujiang" + (object) index);
+            this.SetActive(this.GetTrans(slotTrans, "label"), false);
+            this.SetActive(this.GetTrans(slotTrans, "ico_pic"), true);
+            CCardSys.CCard card = CCardSys.Instance.GetEnableCardByID(cardList[index]);
+            this.InitCard(slotTrans, card, 15);
         }
     }
 
@@ -191,11 +182,10 @@ public class GuildWarWaitRoot : WindowRoot
         // Callers rely on GetLastFirstPlayer not being null here.
         CRoleInfo roleInfo = new CRoleInfo(lastFirstPlayer.m_id, lastFirstPlayer.m_name, lastFirstPlayer.m_level, lastFirstPlayer.m_avatarID, 3, lastFirstPlayer.m_vipLevel);
         GameRoot.GetGameSystem<CChatSys>().setCurSelectRoleInfoFromOther(roleInfo);
-        UnityEngine.Vector3 vector3 = UnityEngine.Camera.main.WorldToScreenPoint(SceneManager.Instance.m_worldBossNPCPoint);
-        vector3.z = 0.0f;
-        UnityEngine.Vector3 worldPoint = UICamera.currentCamera.ScreenToWorldPoint(vector3);
-        CWatchPeopleData watchPeopleData = new CWatchPeopleData(worldPoint, roleInfo);
-        UITempDataPool.InsetData(EnumUITempData.ETD_WatchPeople, (object) watchPeopleData);
+        UnityEngine.Vector3 screenPoint = UnityEngine.Camera.main.WorldToScreenPoint(SceneManager.Instance.m_worldBossNPCPoint);
+        screenPoint.z = 0.0f;
+        UnityEngine.Vector3 worldPoint = UICamera.currentCamera.ScreenToWorldPoint(screenPoint);
+        UITempDataPool.InsetData(EnumUITempData.ETD_WatchPeople, new CWatchPeopleData(worldPoint, roleInfo));
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.watch_people_ui_window, true);
     }
 
@@ -216,11 +206,11 @@ public class GuildWarWaitRoot : WindowRoot
     {
         // Copies the dictionary first, because DelNameUI removes entries and a Dictionary cannot
         // be changed while it is being enumerated.
-        System.Collections.Generic.Dictionary<SceneObjectID, SceneObjectLabel> dictionary = new System.Collections.Generic.Dictionary<SceneObjectID, SceneObjectLabel>();
-        foreach (System.Collections.Generic.KeyValuePair<SceneObjectID, SceneObjectLabel> mNameLabel in this.m_nameLabels)
-            dictionary.Add(mNameLabel.Key, mNameLabel.Value);
-        foreach (System.Collections.Generic.KeyValuePair<SceneObjectID, SceneObjectLabel> keyValuePair in dictionary)
-            this.DelNameUI(keyValuePair.Key);
+        System.Collections.Generic.Dictionary<SceneObjectID, SceneObjectLabel> labelsCopy = new System.Collections.Generic.Dictionary<SceneObjectID, SceneObjectLabel>();
+        foreach (System.Collections.Generic.KeyValuePair<SceneObjectID, SceneObjectLabel> nameLabel in this.m_nameLabels)
+            labelsCopy.Add(nameLabel.Key, nameLabel.Value);
+        foreach (System.Collections.Generic.KeyValuePair<SceneObjectID, SceneObjectLabel> labelEntry in labelsCopy)
+            this.DelNameUI(labelEntry.Key);
         this.m_nameLabels.Clear();
     }
 
@@ -255,14 +245,13 @@ public class GuildWarWaitRoot : WindowRoot
 
     public virtual void ShowOrHidenLabel(EEventType eventId, object param1, object param2)
     {
-        SceneObject a = param1 as SceneObject;
-        bool flag = (bool) param2;
+        SceneObject labelSo = param1 as SceneObject;
+        bool isShown = (bool) param2;
         // Objects without a label are ignored.
-        if (!this.m_nameLabels.ContainsKey(a.GetID()))
+        if (!this.m_nameLabels.ContainsKey(labelSo.GetID()))
             return;
-        UILabel[] componentsInChildren = this.m_nameLabels[a.GetID()].m_nameTrans.GetComponentsInChildren<UILabel>();
-        foreach (UILabel label in componentsInChildren)
-            label.enabled = flag;
+        foreach (UILabel label in this.m_nameLabels[labelSo.GetID()].m_nameTrans.GetComponentsInChildren<UILabel>())
+            label.enabled = isShown;
     }
 
     public virtual void OnPlayerLeaveScene(EEventType eventId, object param1, object param2)
@@ -295,27 +284,27 @@ public class GuildWarWaitRoot : WindowRoot
         // One name label per scene object id. Repeated enter events are ignored.
         if (this.m_nameLabels.ContainsKey(so.GetID()))
             return;
-        UnityEngine.GameObject gameObject = (UnityEngine.GameObject) null;
+        UnityEngine.GameObject labelGO = (UnityEngine.GameObject) null;
         switch (so.SceneObjectType)
         {
             case SceneObjectType.Self:
-                gameObject = ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "label_selfname", RessStorgeType.RST_Never, false) as UnityEngine.GameObject;
-                gameObject.name = "label_selfname";
+                labelGO = ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "label_selfname", RessStorgeType.RST_Never, false) as UnityEngine.GameObject;
+                labelGO.name = "label_selfname";
                 break;
             case SceneObjectType.Player:
-                gameObject = ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "label_playername", RessStorgeType.RST_Never, false) as UnityEngine.GameObject;
+                labelGO = ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "label_playername", RessStorgeType.RST_Never, false) as UnityEngine.GameObject;
                 break;
             case SceneObjectType.NPC:
-                gameObject = ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "label_npcname", RessStorgeType.RST_Never, false) as UnityEngine.GameObject;
+                labelGO = ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "label_npcname", RessStorgeType.RST_Never, false) as UnityEngine.GameObject;
                 break;
             case SceneObjectType.Pet:
-                gameObject = ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "label_petname", RessStorgeType.RST_Never, false) as UnityEngine.GameObject;
+                labelGO = ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "label_petname", RessStorgeType.RST_Never, false) as UnityEngine.GameObject;
                 break;
         }
-        if (NullUtil.IsNull((UnityEngine.Object) gameObject))
+        if (NullUtil.IsNull((UnityEngine.Object) labelGO))
             return;
-        gameObject.name = so.SceneObjectType.ToString() + "_" + (object) so.GetID().rid;
-        this.AddNameLabel(so, gameObject.transform);
+        labelGO.name = so.SceneObjectType.ToString() + "_" + (object) so.GetID().rid;
+        this.AddNameLabel(so, labelGO.transform);
     }
 
     public void InitChatBubble()
@@ -345,25 +334,25 @@ public class GuildWarWaitRoot : WindowRoot
         // An empty result falls back to the raw message when sizing the background.
         if (rtString == "")
             rtString = msg;
-        UnityEngine.Vector2 vector2 = NGUIText.CalculatePrintedSize(rtString);
+        UnityEngine.Vector2 textSize = NGUIText.CalculatePrintedSize(rtString);
         // Width adds 20 units of padding. Height keeps 60 for a one-line text (y = 30 gives (1 -
         // 1) * 30 + 60 = 60) and adds 30 per extra line (y = 60 gives 90).
-        this.ResetSpriteSize(this.GetTrans(playerChatGB.transform, "backBG"), new UnityEngine.Vector2(vector2.x + 20f, (float) ((double) vector2.y / 30.0 - 1.0) * 30f + 60f));
+        this.ResetSpriteSize(this.GetTrans(playerChatGB.transform, "backBG"), new UnityEngine.Vector2(textSize.x + 20f, (float) ((double) textSize.y / 30.0 - 1.0) * 30f + 60f));
         playerChatGB.transform.parent = this.m_nameRoot;
         // Multi-line bubbles lower the emotion root by 5 units.
-        if ((double) vector2.y > 30.0)
+        if ((double) textSize.y > 30.0)
             this.GetTrans(playerChatGB.transform, "emotion_root").localPosition = new UnityEngine.Vector3(-10f, 43.5f, 0.0f);
         else
             this.GetTrans(playerChatGB.transform, "emotion_root").localPosition = new UnityEngine.Vector3(-10f, 48.5f, 0.0f);
-        UITweener component = playerChatGB.GetComponent<UITweener>();
-        if ((UnityEngine.Object) component != (UnityEngine.Object) null)
+        UITweener tweener = playerChatGB.GetComponent<UITweener>();
+        if ((UnityEngine.Object) tweener != (UnityEngine.Object) null)
         {
-            component.ResetToBeginning();
-            component.enabled = true;
-            component.onFinished.Clear();
+            tweener.ResetToBeginning();
+            tweener.enabled = true;
+            tweener.onFinished.Clear();
             // Removing the entry and destroying the bubble happen only when the tween finishes. A
             // bubble with no UITweener stays listed in m_playerChatDic.
-            component.onFinished.Add(new EventDelegate((EventDelegate.Callback) (() =>
+            tweener.onFinished.Add(new EventDelegate((EventDelegate.Callback) (() =>
             {
                 if (this.m_playerChatDic.ContainsKey(so.GetID()) && (UnityEngine.Object) this.m_playerChatDic[so.GetID()].m_nameTrans == (UnityEngine.Object) playerChatGB.transform)
                     this.m_playerChatDic.Remove(so.GetID());
@@ -376,22 +365,22 @@ public class GuildWarWaitRoot : WindowRoot
 
     public string ShowChatContent(UnityEngine.Transform trans, string msg)
     {
-        string query = msg;
+        string placeholderText = msg;
         // Each emotion id becomes four spaces so the label reserves room for the icon drawn over
         // it. Every id gets its own position list, so a duplicate id in m_emotionIdList would make
-        // Dic.Add throw.
-        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<UnityEngine.Vector2>> Dic = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<UnityEngine.Vector2>>();
+        // emotionPosDic.Add throw.
+        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<UnityEngine.Vector2>> emotionPosDic = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<UnityEngine.Vector2>>();
         for (int index = 0; index < this.m_emotionIdList.Count; ++index)
         {
             string emotionId = this.m_emotionIdList[index];
-            query = query.Replace(emotionId, "    ");
-            System.Collections.Generic.List<UnityEngine.Vector2> vector2List = new System.Collections.Generic.List<UnityEngine.Vector2>();
-            Dic.Add(emotionId, vector2List);
+            placeholderText = placeholderText.Replace(emotionId, "    ");
+            System.Collections.Generic.List<UnityEngine.Vector2> posList = new System.Collections.Generic.List<UnityEngine.Vector2>();
+            emotionPosDic.Add(emotionId, posList);
         }
-        this.SetLabel(this.GetTrans(trans, "value"), query);
-        string str = this.computeEmotionPos_new(trans, msg, Dic, query);
-        this.showEmotionByPosDic(trans, Dic, msg);
-        return str;
+        this.SetLabel(this.GetTrans(trans, "value"), placeholderText);
+        string shownText = this.computeEmotionPos_new(trans, msg, emotionPosDic, placeholderText);
+        this.showEmotionByPosDic(trans, emotionPosDic, msg);
+        return shownText;
     }
 
     public string computeEmotionPos_new(UnityEngine.Transform trans, string msg, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<UnityEngine.Vector2>> emotionIdStrPosDic, string computeStr)
@@ -400,53 +389,53 @@ public class GuildWarWaitRoot : WindowRoot
         // Measures the whole placeholder text once wrapped. Its height tells how many lines the
         // bubble has; one line measures 30.
         NGUIText.WrapText(computeStr, out wrapText, true);
-        UnityEngine.Vector2 vector2_1 = NGUIText.CalculatePrintedSize(wrapText);
-        int length1 = 0;
+        UnityEngine.Vector2 fullSize = NGUIText.CalculatePrintedSize(wrapText);
+        int lastLineStart = 0;
         // For multi-line text, finds the shortest prefix whose wrapped height already equals the
-        // full height. That index is where the last line starts. length1 stays 0 for single-line
+        // full height. That index is where the last line starts. lastLineStart stays 0 for single-line
         // text.
-        if ((double) vector2_1.y > 30.0)
+        if ((double) fullSize.y > 30.0)
         {
-            for (int length2 = 0; length2 < computeStr.Length; ++length2)
+            for (int prefixLength = 0; prefixLength < computeStr.Length; ++prefixLength)
             {
-                string str = computeStr.Substring(0, length2);
-                NGUIText.WrapText(str, out wrapText, true);
-                if ((double) NGUIText.CalculatePrintedSize(wrapText).y == (double) vector2_1.y)
+                string prefix = computeStr.Substring(0, prefixLength);
+                NGUIText.WrapText(prefix, out wrapText, true);
+                if ((double) NGUIText.CalculatePrintedSize(wrapText).y == (double) fullSize.y)
                 {
-                    length1 = length2;
+                    lastLineStart = prefixLength;
                     break;
                 }
             }
         }
-        string str1 = "";
-        string s1 = msg;
-        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<UnityEngine.Vector2>> Dic = emotionIdStrPosDic;
-        UnityEngine.Vector2 vector2_2 = UnityEngine.Vector2.zero;
-        int num = 0;
-        // Consumes s1 one emotion at a time, earliest occurrence first. str1 builds up the text as
+        string shownText = "";
+        string restMsg = msg;
+        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<UnityEngine.Vector2>> posDic = emotionIdStrPosDic;
+        UnityEngine.Vector2 iconPos = UnityEngine.Vector2.zero;
+        int overflowCount = 0;
+        // Consumes restMsg one emotion at a time, earliest occurrence first. shownText builds up the text as
         // shown on the label, so each icon is placed after the text before it.
-        while (this.msgIsContainOfEmotionId(s1))
+        while (this.msgIsContainOfEmotionId(restMsg))
         {
-            // num1 ends as the smallest index of any emotion id in s1, or -1 if none is found.
-            int num1 = -1;
+            // firstIndex ends as the smallest index of any emotion id in restMsg, or -1 if none is found.
+            int firstIndex = -1;
             for (int index = 0; index < this.m_emotionIdList.Count; ++index)
             {
-                int pos = s1.IndexOf(this.m_emotionIdList[index]);
-                if (pos >= 0 && (num1 < 0 || pos < num1))
-                    num1 = pos;
+                int pos = restMsg.IndexOf(this.m_emotionIdList[index]);
+                if (pos >= 0 && (firstIndex < 0 || pos < firstIndex))
+                    firstIndex = pos;
             }
             // When several ids match at the same index, the first one in m_emotionIdList wins.
             for (int index = 0; index < this.m_emotionIdList.Count; ++index)
             {
                 string emotionId = this.m_emotionIdList[index];
-                if (num1 == s1.IndexOf(emotionId))
+                if (firstIndex == restMsg.IndexOf(emotionId))
                 {
-                    // msg always contains s1, so any id found in s1 appears in msg at least once.
+                    // msg always contains restMsg, so any id found in restMsg appears in msg at least once.
                     if (this.ComputeEmotionAppearTime(msg, emotionId) <= 0)
                         break;
                     // Text before the first occurrence of this id.
-                    string str2 = s1.Split(new string[1]{ emotionId }, System.StringSplitOptions.None)[0];
-                    str1 += str2;
+                    string textBefore = restMsg.Split(new string[1]{ emotionId }, System.StringSplitOptions.None)[0];
+                    shownText += textBefore;
                     // Positions are cached per exact message text and id. When the same message is
                     // repeated, the cached positions are reused instead of being measured again.
                     if (this.CurChatTypeContianKey(msg, emotionId))
@@ -457,97 +446,97 @@ public class GuildWarWaitRoot : WindowRoot
                     {
                         // The prefix plus the text after this id shows whether this id's line
                         // wraps.
-                        string twoSplitStringOfLast = this.getTwoSplitStringOfLast(s1, emotionId);
-                        NGUIText.WrapText(str1 + twoSplitStringOfLast, out string _2, true);
-                        UnityEngine.Vector2 vector2_4 = NGUIText.CalculatePrintedSize(_2);
+                        string twoSplitStringOfLast = this.getTwoSplitStringOfLast(restMsg, emotionId);
+                        NGUIText.WrapText(shownText + twoSplitStringOfLast, out string partWrapped, true);
+                        UnityEngine.Vector2 partSize = NGUIText.CalculatePrintedSize(partWrapped);
                         // The wrapped text breaks a line. The icon goes on the new line, measured
                         // from the text after the first break.
-                        if (_2.Contains("\n") && _2.IndexOf("\n") < str1.Length)
+                        if (partWrapped.Contains("\n") && partWrapped.IndexOf("\n") < shownText.Length)
                         {
-                            vector2_2 = UnityEngine.Vector2.zero;
-                            vector2_2.y -= vector2_4.y / 2f;
-                            vector2_2.y += 15f;
+                            iconPos = UnityEngine.Vector2.zero;
+                            iconPos.y -= partSize.y / 2f;
+                            iconPos.y += 15f;
                             // The substring starts after the first "\n" of the wrapped text. This
-                            // assumes str1 has at least that many characters.
-                            string str3 = str1.Substring(_2.IndexOf("\n") + 1, str1.Length - (_2.IndexOf("\n") + 1));
-                            NGUIText.WrapText(str3, out _2, true);
-                            vector2_4 = NGUIText.CalculatePrintedSize(_2);
-                            vector2_2.x = vector2_4.x - 34f;
+                            // assumes shownText has at least that many characters.
+                            string afterBreak = shownText.Substring(partWrapped.IndexOf("\n") + 1, shownText.Length - (partWrapped.IndexOf("\n") + 1));
+                            NGUIText.WrapText(afterBreak, out partWrapped, true);
+                            partSize = NGUIText.CalculatePrintedSize(partWrapped);
+                            iconPos.x = partSize.x - 34f;
                         }
                         else
                         {
-                            NGUIText.WrapText(str1, out _2, true);
-                            vector2_4 = NGUIText.CalculatePrintedSize(_2);
+                            NGUIText.WrapText(shownText, out partWrapped, true);
+                            partSize = NGUIText.CalculatePrintedSize(partWrapped);
                             // Taken when the prefix ends on a line above the last line of
                             // multi-line text, or when the whole text is one line.
-                            if ((double) vector2_4.y < (double) vector2_1.y && (double) vector2_1.y > 30.0 || (double) vector2_1.y == 30.0)
+                            if ((double) partSize.y < (double) fullSize.y && (double) fullSize.y > 30.0 || (double) fullSize.y == 30.0)
                             {
                                 // The prefix fits within the full width minus a 5-unit margin, so
                                 // the icon sits right after it on the same row.
-                                if ((double) vector2_4.x <= (double) vector2_1.x - 5.0)
+                                if ((double) partSize.x <= (double) fullSize.x - 5.0)
                                 {
-                                    vector2_2 = UnityEngine.Vector2.zero;
+                                    iconPos = UnityEngine.Vector2.zero;
                                     // With no text before it, the icon moves 5 units left so it
                                     // lines up with the bubble edge.
-                                    if (str1 == "")
-                                        vector2_2.x = vector2_4.x - 5f;
+                                    if (shownText == "")
+                                        iconPos.x = partSize.x - 5f;
                                     else
-                                        vector2_2.x = vector2_4.x;
-                                    if ((double) vector2_1.y > 30.0)
-                                        vector2_2.y += 13f;
+                                        iconPos.x = partSize.x;
+                                    if ((double) fullSize.y > 30.0)
+                                        iconPos.y += 13f;
                                     else
-                                        vector2_2.y += 8f;
+                                        iconPos.y += 8f;
                                 }
-                                else if (num == 0)
+                                else if (overflowCount == 0)
                                 {
-                                    ++num;
-                                    vector2_2 = UnityEngine.Vector2.zero;
-                                    vector2_2.x = vector2_4.x - vector2_1.x - 13f;
-                                    vector2_2.y -= vector2_4.y / 2f;
-                                    vector2_2.y += 0.0f;
-                                    str1 += "    ";
+                                    ++overflowCount;
+                                    iconPos = UnityEngine.Vector2.zero;
+                                    iconPos.x = partSize.x - fullSize.x - 13f;
+                                    iconPos.y -= partSize.y / 2f;
+                                    iconPos.y += 0.0f;
+                                    shownText += "    ";
                                 }
                                 else
                                 {
-                                    vector2_2 = UnityEngine.Vector2.zero;
-                                    vector2_2.x = vector2_4.x - vector2_1.x + 5f;
-                                    vector2_2.y -= vector2_4.y / 2f;
-                                    vector2_2.y += 15f;
+                                    iconPos = UnityEngine.Vector2.zero;
+                                    iconPos.x = partSize.x - fullSize.x + 5f;
+                                    iconPos.y -= partSize.y / 2f;
+                                    iconPos.y += 15f;
                                 }
                             }
                             else
                             {
                                 // The prefix reaches the last line, so only the last line's part
                                 // is measured for x.
-                                string s2 = str1.Substring(length1, str1.Length - length1);
-                                NGUIText.WrapText(s2, out _2, true);
-                                vector2_4 = NGUIText.CalculatePrintedSize(_2);
-                                vector2_2 = UnityEngine.Vector2.zero;
+                                string lastLineText = shownText.Substring(lastLineStart, shownText.Length - lastLineStart);
+                                NGUIText.WrapText(lastLineText, out partWrapped, true);
+                                partSize = NGUIText.CalculatePrintedSize(partWrapped);
+                                iconPos = UnityEngine.Vector2.zero;
                                 // An icon placed before any overflow gets 18 units of padding.
                                 // Later icons get -5 instead.
-                                if (num == 0)
-                                    vector2_2.x = vector2_4.x + 18f;
+                                if (overflowCount == 0)
+                                    iconPos.x = partSize.x + 18f;
                                 else
-                                    vector2_2.x = vector2_4.x - 5f;
-                                vector2_2.y -= vector2_1.y / 2f;
-                                vector2_2.y += 15f;
+                                    iconPos.x = partSize.x - 5f;
+                                iconPos.y -= fullSize.y / 2f;
+                                iconPos.y += 15f;
                             }
                         }
                         // The offset is stored only when it was computed here. Cached ones were
                         // drawn directly above.
-                        Dic[emotionId].Add(vector2_2);
+                        posDic[emotionId].Add(iconPos);
                     }
-                    // Keeps str1 in step with the placeholder text, where this id was replaced by
+                    // Keeps shownText in step with the placeholder text, where this id was replaced by
                     // four spaces.
-                    str1 += "    ";
-                    s1 = this.getTwoSplitStringOfLast(s1, emotionId);
+                    shownText += "    ";
+                    restMsg = this.getTwoSplitStringOfLast(restMsg, emotionId);
                     break;
                 }
             }
         }
         // Returns the text as displayed, with the placeholders included. AddChatLabel uses it to
         // size the bubble background.
-        return str1 + s1;
+        return shownText + restMsg;
     }
 
     public bool msgIsContainOfEmotionId(string msg)
@@ -568,19 +557,19 @@ public class GuildWarWaitRoot : WindowRoot
 
     public void showEmotionByPosDic(UnityEngine.Transform trans, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<UnityEngine.Vector2>> emotionIdStrPosDic, string msg)
     {
-        using (System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<UnityEngine.Vector2>>.KeyCollection.Enumerator enumerator1 = emotionIdStrPosDic.Keys.GetEnumerator())
+        using (System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<UnityEngine.Vector2>>.KeyCollection.Enumerator keyEnumerator = emotionIdStrPosDic.Keys.GetEnumerator())
         {
-            while (enumerator1.MoveNext())
+            while (keyEnumerator.MoveNext())
             {
-                string current = enumerator1.Current;
-                System.Collections.Generic.List<UnityEngine.Vector2> vector2List = emotionIdStrPosDic[current];
-                using (System.Collections.Generic.List<UnityEngine.Vector2>.Enumerator enumerator2 = vector2List.GetEnumerator())
+                string emotionId = keyEnumerator.Current;
+                System.Collections.Generic.List<UnityEngine.Vector2> posList = emotionIdStrPosDic[emotionId];
+                using (System.Collections.Generic.List<UnityEngine.Vector2>.Enumerator posEnumerator = posList.GetEnumerator())
                 {
-                    while (enumerator2.MoveNext())
+                    while (posEnumerator.MoveNext())
                     {
-                        UnityEngine.Vector2 current1 = enumerator2.Current;
-                        this.AddEmotionIcoGB(trans, current1, current);
-                        this.addEmotionPosToSaveDic(msg, current, current1);
+                        UnityEngine.Vector2 pos = posEnumerator.Current;
+                        this.AddEmotionIcoGB(trans, pos, emotionId);
+                        this.addEmotionPosToSaveDic(msg, emotionId, pos);
                     }
                 }
             }
@@ -591,9 +580,9 @@ public class GuildWarWaitRoot : WindowRoot
     {
         // Callers must check CurChatTypeContianKey first. The indexer throws when the message or
         // id is not cached.
-        System.Collections.Generic.List<UnityEngine.Vector2> vector2List = this.m_EmotionPosDic[msg].m_EmotionPosDic[emotionIdStr];
-        for (int index = 0; index < vector2List.Count; ++index)
-            this.AddEmotionIcoGB(trans, vector2List[index], emotionIdStr);
+        System.Collections.Generic.List<UnityEngine.Vector2> posList = this.m_EmotionPosDic[msg].m_EmotionPosDic[emotionIdStr];
+        for (int index = 0; index < posList.Count; ++index)
+            this.AddEmotionIcoGB(trans, posList[index], emotionIdStr);
     }
 
     /// <summary>
@@ -627,21 +616,21 @@ public class GuildWarWaitRoot : WindowRoot
 
     public void AddEmotionIcoGB(UnityEngine.Transform parentTrans, UnityEngine.Vector2 pos, string emotionIdStr)
     {
-        UnityEngine.GameObject instantiateAsset = ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "input_show_emotion_item", RessStorgeType.RST_Never, false) as UnityEngine.GameObject;
-        UnityEngine.Transform transform = instantiateAsset.transform;
-        transform.parent = this.GetTrans(parentTrans, "emotion_root");
-        transform.localScale = UnityEngine.Vector3.one;
-        UnityEngine.Vector3 vector3 = UnityEngine.Vector3.zero;
-        UnityEngine.Vector2 vector2 = transform.GetComponent<UISprite>().localSize;
+        UnityEngine.GameObject iconGO = ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "input_show_emotion_item", RessStorgeType.RST_Never, false) as UnityEngine.GameObject;
+        UnityEngine.Transform iconTrans = iconGO.transform;
+        iconTrans.parent = this.GetTrans(parentTrans, "emotion_root");
+        iconTrans.localScale = UnityEngine.Vector3.one;
+        UnityEngine.Vector3 localPos = UnityEngine.Vector3.zero;
+        UnityEngine.Vector2 spriteSize = iconTrans.GetComponent<UISprite>().localSize;
         // The stored offset is the icon's corner. Half the sprite size centres it, and y is
         // lowered by a further 7 units.
-        vector3.x = pos.x + vector2.x / 2f;
-        vector3.y = (float) ((double) pos.y + (double) vector2.y / 2.0 - 7.0);
-        transform.localPosition = vector3;
+        localPos.x = pos.x + spriteSize.x / 2f;
+        localPos.y = (float) ((double) pos.y + (double) spriteSize.y / 2.0 - 7.0);
+        iconTrans.localPosition = localPos;
         // The sprite name is "faces_" plus the piece after the first 'e'. An id with no 'e' would
-        // make strArray[1] throw.
-        string[] strArray = emotionIdStr.Split('e');
-        this.SetSprite(transform, "faces_" + strArray[1]);
+        // make idParts[1] throw.
+        string[] idParts = emotionIdStr.Split('e');
+        this.SetSprite(iconTrans, "faces_" + idParts[1]);
     }
 
     public string getIndexOfEmotionIdStr(string sourceStr, string splitStr)
@@ -671,52 +660,52 @@ public class GuildWarWaitRoot : WindowRoot
     public virtual void SetNameLabelText(SceneObject so, UnityEngine.Transform trans)
     {
         zenrelin.ResChengHao titleData = so.GetTitleData();
-        UnityEngine.Transform trans1 = this.GetTrans(trans, "ico_title");
+        UnityEngine.Transform titleTrans = this.GetTrans(trans, "ico_title");
         if (titleData != null && !so.GetHideTitleFlag())
         {
-            this.SetActive(trans1, true);
-            CPlayerTitleSys.SetTitle(trans1, titleData, 153f, false, true);
+            this.SetActive(titleTrans, true);
+            CPlayerTitleSys.SetTitle(titleTrans, titleData, 153f, false, true);
         }
         else
-            this.SetActive(trans1, false);
-        string name = so.GetName();
+            this.SetActive(titleTrans, false);
+        string labelName = so.GetName();
         if (GameState.GetGameType() == GameType.TYPE_GuildWarBattle)
         {
             // In guild-war battle, self and own-guild members are shown in one colour, other pets
             // in another, and everyone else in red.
             if (so.SceneObjectType == SceneObjectType.Self || so.GetGuildName() != null && so.GetGuildName().Equals(GuildSys.Instance.GetGuildName()))
             {
-                TortaDorUITools.SetLabel(this.GetTrans(trans, "uname"), "[f6b202]" + name);
+                TortaDorUITools.SetLabel(this.GetTrans(trans, "uname"), "[f6b202]" + labelName);
             }
             else
             {
                 if (so.SceneObjectType == SceneObjectType.Pet)
-                    TortaDorUITools.SetLabel(this.GetTrans(trans, "uname"), "[ffe1ad]" + name);
+                    TortaDorUITools.SetLabel(this.GetTrans(trans, "uname"), "[ffe1ad]" + labelName);
                 else
-                    TortaDorUITools.SetLabel(this.GetTrans(trans, "uname"), "[ff0e0e]" + name);
+                    TortaDorUITools.SetLabel(this.GetTrans(trans, "uname"), "[ff0e0e]" + labelName);
             }
         }
         else
-            TortaDorUITools.SetLabel(this.GetTrans(trans, "uname"), "[ffe1ad]" + name);
-        UnityEngine.Transform trans2 = this.GetTrans(trans, "level");
+            TortaDorUITools.SetLabel(this.GetTrans(trans, "uname"), "[ffe1ad]" + labelName);
+        UnityEngine.Transform vipTrans = this.GetTrans(trans, "level");
         // VIP level 0 hides the badge and leaves the name position unchanged.
         if (so.GetVipLevel() == 0)
         {
-            this.SetActive(trans2, false);
+            this.SetActive(vipTrans, false);
         }
         else
         {
-            this.SetActive(trans2, true);
+            this.SetActive(vipTrans, true);
             int vipLevel = so.GetVipLevel();
             zenrelin.VIP vip = (object) ResourceSys.Instance.GetEntry<zenrelin.ResVIPList>((object) vipLevel) as zenrelin.VIP;
-            TortaDorUITools.SetSprite(this.GetTrans(trans2, "bg"), vip.headicon);
-            TortaDorUITools.SetLabel(this.GetTrans(trans2, "num"), TortaDorTools.AssembleStr("V", (object) vipLevel));
-            UISprite component = this.GetTrans(trans2, "bg").GetComponent<UISprite>();
+            TortaDorUITools.SetSprite(this.GetTrans(vipTrans, "bg"), vip.headicon);
+            TortaDorUITools.SetLabel(this.GetTrans(vipTrans, "num"), TortaDorTools.AssembleStr("V", (object) vipLevel));
+            UISprite bgSprite = this.GetTrans(vipTrans, "bg").GetComponent<UISprite>();
             // Shifts the name right by half the VIP badge width, measured from the local origin.
-            int num = component.width / 2;
-            this.GetTrans(trans, "uname").localPosition = this.local + new UnityEngine.Vector3((float) num, 0.0f, 0.0f);
+            int halfBadgeWidth = bgSprite.width / 2;
+            this.GetTrans(trans, "uname").localPosition = this.local + new UnityEngine.Vector3((float) halfBadgeWidth, 0.0f, 0.0f);
         }
-        string str = "";
+        string guildTag = "";
         // A null or empty guild name hides the tag. Types other than Self and Player set an empty
         // tag.
         if (so.GetGuildName() == null || so.GetGuildName().Equals(""))
@@ -728,14 +717,14 @@ public class GuildWarWaitRoot : WindowRoot
             switch (so.SceneObjectType)
             {
                 case SceneObjectType.Self:
-                    str = "<" + so.GetGuildName() + ">";
+                    guildTag = "<" + so.GetGuildName() + ">";
                     break;
                 case SceneObjectType.Player:
                     // Members of the player's own guild get one colour, other guilds another.
-                    str = !(so.GetGuildName() == GuildSys.Instance.GetGuildName()) ? "[d51ddc]<" + so.GetGuildName() + ">" : "[0095d3]<" + so.GetGuildName() + ">";
+                    guildTag = !(so.GetGuildName() == GuildSys.Instance.GetGuildName()) ? "[d51ddc]<" + so.GetGuildName() + ">" : "[0095d3]<" + so.GetGuildName() + ">";
                     break;
             }
-            TortaDorUITools.SetLabel(this.GetTrans(trans, "guildname"), str);
+            TortaDorUITools.SetLabel(this.GetTrans(trans, "guildname"), guildTag);
         }
     }
 
@@ -743,24 +732,23 @@ public class GuildWarWaitRoot : WindowRoot
     {
         int vipLv = VipSys.Instance.GetVipLv();
         zenrelin.VIP vip = (object) ResourceSys.Instance.GetEntry<zenrelin.ResVIPList>((object) vipLv) as zenrelin.VIP;
-        UnityEngine.Transform trans1 = this.GetTrans(this.m_nameRoot, SceneObjectType.Self.ToString() + "_" + (object) CAccMgr.Instance.RID);
-        if ((UnityEngine.Object) trans1 == (UnityEngine.Object) null)
+        UnityEngine.Transform selfLabelTrans = this.GetTrans(this.m_nameRoot, SceneObjectType.Self.ToString() + "_" + (object) CAccMgr.Instance.RID);
+        if ((UnityEngine.Object) selfLabelTrans == (UnityEngine.Object) null)
             return;
-        UnityEngine.Transform trans2 = this.GetTrans(trans1, "level");
+        UnityEngine.Transform vipTrans = this.GetTrans(selfLabelTrans, "level");
         // When the badge was hidden before, the name is also shifted to make room for it.
-        if (trans2.gameObject.activeSelf)
+        if (vipTrans.gameObject.activeSelf)
         {
-            this.SetSprite(this.GetTrans(trans2, "bg"), vip.headicon);
-            this.SetLabel(this.GetTrans(trans2, "num"), TortaDorTools.AssembleStr("V", (object) vipLv));
+            this.SetSprite(this.GetTrans(vipTrans, "bg"), vip.headicon);
+            this.SetLabel(this.GetTrans(vipTrans, "num"), TortaDorTools.AssembleStr("V", (object) vipLv));
         }
         else
         {
-            this.SetActive(trans2, true);
-            this.SetSprite(this.GetTrans(trans2, "bg"), vip.headicon);
-            this.SetLabel(this.GetTrans(trans2, "num"), TortaDorTools.AssembleStr("V", (object) vipLv));
-            UISprite component = this.GetTrans(trans2, "bg").GetComponent<UISprite>();
-            int num = component.width / 2;
-            this.GetTrans(trans1, "uname").localPosition = this.local + new UnityEngine.Vector3((float) num, 0.0f, 0.0f);
+            this.SetActive(vipTrans, true);
+            this.SetSprite(this.GetTrans(vipTrans, "bg"), vip.headicon);
+            this.SetLabel(this.GetTrans(vipTrans, "num"), TortaDorTools.AssembleStr("V", (object) vipLv));
+            int halfBadgeWidth = this.GetTrans(vipTrans, "bg").GetComponent<UISprite>().width / 2;
+            this.GetTrans(selfLabelTrans, "uname").localPosition = this.local + new UnityEngine.Vector3((float) halfBadgeWidth, 0.0f, 0.0f);
         }
     }
 
@@ -768,9 +756,9 @@ public class GuildWarWaitRoot : WindowRoot
     {
         if (!this.m_nameLabels.ContainsKey(id))
             return;
-        SceneObjectLabel mNameLabel = this.m_nameLabels[id];
+        SceneObjectLabel nameLabel = this.m_nameLabels[id];
         // Labels are only deactivated, not destroyed.
-        this.SetActive(mNameLabel.m_nameTrans, false);
+        this.SetActive(nameLabel.m_nameTrans, false);
         this.m_nameLabels.Remove(id);
     }
 
@@ -779,49 +767,48 @@ public class GuildWarWaitRoot : WindowRoot
         // Nothing here may add to or remove from m_nameLabels, or the enumeration throws.
         foreach (SceneObjectID key in this.m_nameLabels.Keys)
         {
-            SceneObjectLabel mNameLabel = this.m_nameLabels[key];
-            if (!NullUtil.IsNull((UnityEngine.Object) mNameLabel.m_so))
-                this.SetNameLabelPos(mNameLabel.m_nameTrans, mNameLabel.m_so.transform);
+            SceneObjectLabel nameLabel = this.m_nameLabels[key];
+            if (!NullUtil.IsNull((UnityEngine.Object) nameLabel.m_so))
+                this.SetNameLabelPos(nameLabel.m_nameTrans, nameLabel.m_so.transform);
         }
-        foreach (System.Collections.Generic.KeyValuePair<SceneObjectID, SceneObjectLabel> keyValuePair in this.m_playerChatDic)
+        foreach (System.Collections.Generic.KeyValuePair<SceneObjectID, SceneObjectLabel> chatEntry in this.m_playerChatDic)
         {
-            SceneObjectLabel mNameLabel = keyValuePair.Value;
-            if (!NullUtil.IsNull((UnityEngine.Object) mNameLabel.m_so))
-                this.SetNameLabelPos(mNameLabel.m_nameTrans, mNameLabel.m_so.transform);
+            SceneObjectLabel nameLabel = chatEntry.Value;
+            if (!NullUtil.IsNull((UnityEngine.Object) nameLabel.m_so))
+                this.SetNameLabelPos(nameLabel.m_nameTrans, nameLabel.m_so.transform);
         }
     }
 
     public virtual void SetNameLabelPos(UnityEngine.Transform name, UnityEngine.Transform go)
     {
-        float num1 = 0.0f;
-        UnityEngine.Transform transform = go;
+        float mountOffset = 0.0f;
+        UnityEngine.Transform anchorTrans = go;
         // A rider under a mount parent is anchored to the mount's controller instead of its own.
         if ((UnityEngine.Object) go.parent != (UnityEngine.Object) null && go.parent.name.Contains("P_mount01"))
         {
-            ScenePlayer component = go.GetComponent<ScenePlayer>();
-            if ((UnityEngine.Object) component != (UnityEngine.Object) null && (UnityEngine.Object) component.MountSo != (UnityEngine.Object) null)
+            ScenePlayer player = go.GetComponent<ScenePlayer>();
+            if ((UnityEngine.Object) player != (UnityEngine.Object) null && (UnityEngine.Object) player.MountSo != (UnityEngine.Object) null)
             {
-                transform = component.MountSo.transform;
-                num1 = 1f;
+                anchorTrans = player.MountSo.transform;
+                mountOffset = 1f;
             }
         }
-        UnityEngine.CharacterController component1 = transform.GetComponent<UnityEngine.CharacterController>();
+        UnityEngine.CharacterController controller = anchorTrans.GetComponent<UnityEngine.CharacterController>();
         // An object without a CharacterController keeps its label wherever it was last placed.
-        if (NullUtil.IsNull((UnityEngine.Object) component1) || (UnityEngine.Object) name == (UnityEngine.Object) null)
+        if (NullUtil.IsNull((UnityEngine.Object) controller) || (UnityEngine.Object) name == (UnityEngine.Object) null)
             return;
         // The label sits above the head: half the controller height plus its center y, scaled by
         // the x scale, plus 0.4, plus 1 more when mounted. For example, height 2, center.y 1 and
         // scale 1 give 2.4.
-        float num2 = (float) ((double) component1.height / 2.0 + (double) component1.center.y) * transform.transform.localScale.x + 0.4f + num1;
-        UnityEngine.Vector3 position = transform.transform.position + new UnityEngine.Vector3(0.0f, num2, 0.0f);
+        float labelHeight = (float) ((double) controller.height / 2.0 + (double) controller.center.y) * anchorTrans.transform.localScale.x + 0.4f + mountOffset;
+        UnityEngine.Vector3 position = anchorTrans.transform.position + new UnityEngine.Vector3(0.0f, labelHeight, 0.0f);
         // The world point is projected by the main camera, flattened to z 0, then turned back into
         // world space by the UI camera.
         UnityEngine.Vector3 point = UnityEngine.Camera.main.WorldToScreenPoint(position);
         point.z = 0.0f;
         if (NullUtil.IsNull((UnityEngine.Object) this.m_cameraStruct.m_camera))
             return;
-        UnityEngine.Vector3 vector3 = this.m_cameraStruct.m_camera.ScreenToWorldPoint(point);
-        name.position = vector3;
+        name.position = this.m_cameraStruct.m_camera.ScreenToWorldPoint(point);
         name.localScale = UnityEngine.Vector3.one;
     }
 
