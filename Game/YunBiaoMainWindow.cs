@@ -112,10 +112,8 @@ public class YunBiaoMainWindow : TopBarRoot
 
 	private void SetLimitLabel()
 	{
-		Transform trans = GetTrans(GetTrans("limit"), "label1");
-		SetLabel(trans, TextData.GetText(100480));
-		Transform trans2 = GetTrans(GetTrans("limit"), "label3");
-		SetLabel(trans2, TextData.GetText(100481));
+		SetLabel(GetTrans(GetTrans("limit"), "label1"), TextData.GetText(100480));
+		SetLabel(GetTrans(GetTrans("limit"), "label3"), TextData.GetText(100481));
 		SetLabel(m_limitLabel, GuildSys.Instance.GetCanGainExpMemberNum(GuildActivity.YunBiao) + "/" + GuildSys.Instance.GetMaxGuildMemberNum());
 	}
 
@@ -147,17 +145,17 @@ public class YunBiaoMainWindow : TopBarRoot
 		m_recordRoot = GetTrans("record");
 		m_bgTrans = GetTrans("bg");
 		m_horseTrans = GetTrans("biao");
-		Transform trans = GetTrans("start");
-		m_countdownTrans = GetTrans(trans, "timer");
-		m_escortTimeTrans = GetTrans(trans, "label");
+		Transform startTrans = GetTrans("start");
+		m_countdownTrans = GetTrans(startTrans, "timer");
+		m_escortTimeTrans = GetTrans(startTrans, "label");
 		m_titleTrans = GetTrans("title");
 		m_guandaoTrans = GetTrans("guandao_down");
 		m_guandaoBtnTrans = GetTrans("guandao");
 		m_doubleTimeTrans = GetTrans("double_reward");
 		m_progressTrans = GetTrans("progress");
-		Transform trans2 = GetTrans("limit");
-		m_limitLabel = GetTrans(trans2, "label2");
-		SetActive(trans2, true);
+		Transform limitTrans = GetTrans("limit");
+		m_limitLabel = GetTrans(limitTrans, "label2");
+		SetActive(limitTrans, true);
 	}
 
 	private void InitWindowDetail()
@@ -226,19 +224,19 @@ public class YunBiaoMainWindow : TopBarRoot
 		}
 		if (gb.name.Contains("horse"))
 		{
-			int result;
+			int horseNumber;
 			// A widget named "horseN" is slot N - 1 on the current carriage page.
-			if (int.TryParse(gb.name.Substring("horse".Length), out result))
+			if (int.TryParse(gb.name.Substring("horse".Length), out horseNumber))
 			{
-				OnHorseClicked(result - 1);
+				OnHorseClicked(horseNumber - 1);
 			}
 		}
 		else if (gb.name.Contains("record"))
 		{
-			int result2;
-			if (int.TryParse(gb.name.Substring("record".Length), out result2))
+			int recordNumber;
+			if (int.TryParse(gb.name.Substring("record".Length), out recordNumber))
 			{
-				OnRecordClicked(result2 - 1);
+				OnRecordClicked(recordNumber - 1);
 			}
 		}
 		else
@@ -256,17 +254,17 @@ public class YunBiaoMainWindow : TopBarRoot
 				OnRoadClicked(-1);
 				return;
 			}
-			int result3;
+			int roadNumber;
 			// "roadN" maps to slot N - 1, clamped to 0. road0 and road-1 are matched above so they
 			// are not parsed here.
-			if (int.TryParse(gb.name.Substring("road".Length), out result3))
+			if (int.TryParse(gb.name.Substring("road".Length), out roadNumber))
 			{
-				result3--;
-				if (result3 < 0)
+				roadNumber--;
+				if (roadNumber < 0)
 				{
-					result3 = 0;
+					roadNumber = 0;
 				}
-				OnRoadClicked(result3);
+				OnRoadClicked(roadNumber);
 			}
 		}
 	}
@@ -407,8 +405,7 @@ public class YunBiaoMainWindow : TopBarRoot
 			return;
 		}
 		// The slot index is relative to the current page, so the list position is page * 7 + slot.
-		int num = m_curPage * 7;
-		CarriageInfo carriageInfo = m_horses[num + index];
+		CarriageInfo carriageInfo = m_horses[m_curPage * 7 + index];
 		if (NullUtil.IsNull(carriageInfo))
 		{
 			return;
@@ -420,10 +417,10 @@ public class YunBiaoMainWindow : TopBarRoot
 			WindowRoot.ShowTips(TextData.GetText(100950));
 			return;
 		}
-		CSPackageBody cSPackageBody = new CSPackageBody();
-		cSPackageBody.guildEscortIsgrabbedReq = new CSGuildEscortIsgrabbedReq();
-		cSPackageBody.guildEscortIsgrabbedReq.opprid = carriageInfo.rid;
-		WindowRoot.SendNetRequest(CS_CMD.CS_LOGIC_CMD_GUILD_ESCORT_IS_GRABBED, cSPackageBody, delegate(SCPackage tmsg)
+		CSPackageBody reqBody = new CSPackageBody();
+		reqBody.guildEscortIsgrabbedReq = new CSGuildEscortIsgrabbedReq();
+		reqBody.guildEscortIsgrabbedReq.opprid = carriageInfo.rid;
+		WindowRoot.SendNetRequest(CS_CMD.CS_LOGIC_CMD_GUILD_ESCORT_IS_GRABBED, reqBody, delegate(SCPackage tmsg)
 		{
 			// The server's flag is stored on the rob window before it opens, so that window can
 			// read it.
@@ -440,28 +437,26 @@ public class YunBiaoMainWindow : TopBarRoot
 
 	private void RefreshSelfLog()
 	{
-		List<GuildEscortRecord> curYayunLoseEscortList = YunBiaoSys.Instance.CurYayunLoseEscortList;
+		List<GuildEscortRecord> loseRecords = YunBiaoSys.Instance.CurYayunLoseEscortList;
 		// At most five records are shown, and unused record widgets are hidden.
 		for (int i = 0; i < 5; i++)
 		{
-			Transform trans = GetTrans(m_recordRoot, "record" + (i + 1));
-			if (i >= curYayunLoseEscortList.Count)
+			Transform recordTrans = GetTrans(m_recordRoot, "record" + (i + 1));
+			if (i >= loseRecords.Count)
 			{
-				SetActive(trans, false);
+				SetActive(recordTrans, false);
 				continue;
 			}
-			SetActive(trans, true);
-			GuildEscortRecord guildEscortRecord = curYayunLoseEscortList[i];
-			string text = TextData.GetText(400331);
+			SetActive(recordTrans, true);
+			GuildEscortRecord guildEscortRecord = loseRecords[i];
+			string guildText = TextData.GetText(400331);
 			// When the guild name is empty, a fixed text is shown instead.
 			if (!guildEscortRecord.guildName.Equals(""))
 			{
-				text = guildEscortRecord.guildName;
+				guildText = guildEscortRecord.guildName;
 			}
 			int textID = guildEscortRecord.textID;
-			string[] array = new string[2] { text, guildEscortRecord.oppName };
-			string label = TextData.GetText(textID, array);
-			SetLabel(trans, label);
+			SetLabel(recordTrans, TextData.GetText(textID, new string[2] { guildText, guildEscortRecord.oppName }));
 		}
 	}
 
@@ -510,10 +505,10 @@ public class YunBiaoMainWindow : TopBarRoot
 		else
 		{
 			// The Count check only bounds the top. Index 1 would give -1 here.
-			int num = m_curGuildIndex - 2;
-			if (data.guildRankInfo != null && num < data.guildRankInfo.Count)
+			int rankIndex = m_curGuildIndex - 2;
+			if (data.guildRankInfo != null && rankIndex < data.guildRankInfo.Count)
 			{
-				int gid = data.guildRankInfo[num].id;
+				int gid = data.guildRankInfo[rankIndex].id;
 				m_horses = YunBiaoSys.Instance.GetGuildCarriageInfo(gid);
 				if (m_horses == null)
 				{
@@ -533,77 +528,77 @@ public class YunBiaoMainWindow : TopBarRoot
 
 	private void RefreshRoldTitle()
 	{
-		string text = "";
-		string text2 = "";
+		string firstTimeText = "";
+		string secondTimeText = "";
 		if (YunBiaoSys.Instance.CheckIsDoubleTime())
 		{
-			text = "[05d300]" + YunBiaoSys.Instance.GetDoubleTimeStr(1);
-			text2 = "[a1a1a1]" + YunBiaoSys.Instance.GetDoubleTimeStr(2);
+			firstTimeText = "[05d300]" + YunBiaoSys.Instance.GetDoubleTimeStr(1);
+			secondTimeText = "[a1a1a1]" + YunBiaoSys.Instance.GetDoubleTimeStr(2);
 		}
 		else if (YunBiaoSys.Instance.CheckIsDoubleTime(2))
 		{
-			text = "[a1a1a1]" + YunBiaoSys.Instance.GetDoubleTimeStr(1);
-			text2 = "[05d300]" + YunBiaoSys.Instance.GetDoubleTimeStr(2);
+			firstTimeText = "[a1a1a1]" + YunBiaoSys.Instance.GetDoubleTimeStr(1);
+			secondTimeText = "[05d300]" + YunBiaoSys.Instance.GetDoubleTimeStr(2);
 		}
 		else
 		{
-			text = "[a1a1a1]" + YunBiaoSys.Instance.GetDoubleTimeStr(1);
-			text2 = "[a1a1a1]" + YunBiaoSys.Instance.GetDoubleTimeStr(2);
+			firstTimeText = "[a1a1a1]" + YunBiaoSys.Instance.GetDoubleTimeStr(1);
+			secondTimeText = "[a1a1a1]" + YunBiaoSys.Instance.GetDoubleTimeStr(2);
 		}
-		SetLabel(m_doubleTimeTrans, text + " " + text2);
+		SetLabel(m_doubleTimeTrans, firstTimeText + " " + secondTimeText);
 		for (int i = 1; i < 8; i++)
 		{
 			SetActive(GetTrans("selected" + i), false);
 		}
-		Transform trans = GetTrans(m_titleTrans, "label1");
-		Transform trans2 = GetTrans(m_titleTrans, "yema");
-		string text3 = "";
-		string text4 = m_curPage + 1 + "/";
-		int num = m_curPage + 1;
+		Transform titleLabelTrans = GetTrans(m_titleTrans, "label1");
+		Transform pageTrans = GetTrans(m_titleTrans, "yema");
+		string titleText = "";
+		string pageText = m_curPage + 1 + "/";
+		int pageCount = m_curPage + 1;
 		if (m_curGuildIndex == -1)
 		{
-			text3 = "[f6b202]" + TextData.GetText(100910);
-			int num2 = 0;
+			titleText = "[f6b202]" + TextData.GetText(100910);
+			int carriageCount = 0;
 			if (m_horses != null)
 			{
-				num2 = m_horses.Count;
+				carriageCount = m_horses.Count;
 			}
 			// Page count is the carriage count divided by 7, rounded up, with a minimum of 1. For
 			// example, 0 gives 1 and 8 gives 2.
-			int num3 = num2 / 7;
-			if (num2 % 7 != 0)
+			int carriagePages = carriageCount / 7;
+			if (carriageCount % 7 != 0)
 			{
-				num3++;
+				carriagePages++;
 			}
-			if (num3 == 0)
+			if (carriagePages == 0)
 			{
-				num3 = 1;
+				carriagePages = 1;
 			}
-			num = num3;
-			text4 += num3;
+			pageCount = carriagePages;
+			pageText += carriagePages;
 			// In C#, -1 / 7 is 0, so the -1 road is marked as selected only while the first road
 			// page is shown.
 			SetActive(GetTrans("selected2"), m_roadPage == m_curGuildIndex / 7);
 		}
 		else if (m_curGuildIndex == 0)
 		{
-			text3 = "[ff0e0e]" + TextData.GetText(100959);
-			int num4 = 0;
+			titleText = "[ff0e0e]" + TextData.GetText(100959);
+			int carriageCount = 0;
 			if (m_horses != null)
 			{
-				num4 = m_horses.Count;
+				carriageCount = m_horses.Count;
 			}
-			int num5 = num4 / 7;
-			if (num4 % 7 != 0)
+			int carriagePages = carriageCount / 7;
+			if (carriageCount % 7 != 0)
 			{
-				num5++;
+				carriagePages++;
 			}
-			if (num5 == 0)
+			if (carriagePages == 0)
 			{
-				num5 = 1;
+				carriagePages = 1;
 			}
-			num = num5;
-			text4 += num5;
+			pageCount = carriagePages;
+			pageText += carriagePages;
 			SetActive(GetTrans("selected1"), m_roadPage == m_curGuildIndex / 7);
 		}
 		else
@@ -619,25 +614,25 @@ public class YunBiaoMainWindow : TopBarRoot
 			List<CarriageInfo> guildCarriageInfo = YunBiaoSys.Instance.GetGuildCarriageInfo(guildRankInfo.id);
 			if (guildCarriageInfo != null)
 			{
-				int num6 = guildCarriageInfo.Count / 7;
+				int carriagePages = guildCarriageInfo.Count / 7;
 				if (guildCarriageInfo.Count % 7 != 0)
 				{
-					num6++;
+					carriagePages++;
 				}
-				if (num6 == 0)
+				if (carriagePages == 0)
 				{
-					num6 = 1;
+					carriagePages = 1;
 				}
-				text4 += num6;
-				num = num6;
+				pageText += carriagePages;
+				pageCount = carriagePages;
 			}
 			if (guildRankInfo.name.Equals(""))
 			{
-				text3 = "";
+				titleText = "";
 			}
 			else
 			{
-				text3 = "<" + guildRankInfo.name + ">";
+				titleText = "<" + guildRankInfo.name + ">";
 			}
 			if (m_roadPage == m_curGuildIndex / 7)
 			{
@@ -646,13 +641,13 @@ public class YunBiaoMainWindow : TopBarRoot
 		}
 		// The right arrow is shown only when a later page exists, and the left arrow only past the
 		// first page. Both arrows are moved to y = 0.
-		if (m_curPage + 1 < num)
+		if (m_curPage + 1 < pageCount)
 		{
 			SetActive(GetTrans("right"));
-			Transform obj = GetTrans("right").transform;
-			Vector3 localPosition = GetTrans("right").transform.localPosition;
-			localPosition.y = 0f;
-			obj.localPosition = localPosition;
+			Transform rightTrans = GetTrans("right").transform;
+			Vector3 rightPos = GetTrans("right").transform.localPosition;
+			rightPos.y = 0f;
+			rightTrans.localPosition = rightPos;
 		}
 		else
 		{
@@ -665,13 +660,13 @@ public class YunBiaoMainWindow : TopBarRoot
 		else
 		{
 			SetActive(GetTrans("left"));
-			Transform obj2 = GetTrans("left").transform;
-			Vector3 localPosition2 = GetTrans("left").transform.localPosition;
-			localPosition2.y = 0f;
-			obj2.localPosition = localPosition2;
+			Transform leftTrans = GetTrans("left").transform;
+			Vector3 leftPos = GetTrans("left").transform.localPosition;
+			leftPos.y = 0f;
+			leftTrans.localPosition = leftPos;
 		}
-		SetLabel(trans, text3);
-		SetLabel(trans2, text4);
+		SetLabel(titleLabelTrans, titleText);
+		SetLabel(pageTrans, pageText);
 	}
 
 	private IEnumerator YieldAnimator(Animator anim, float time)
@@ -683,90 +678,90 @@ public class YunBiaoMainWindow : TopBarRoot
 	private void RefreshRoad_()
 	{
 		// The first carriage on this page is m_curPage * 7.
-		int num = m_curPage * 7;
-		int num2 = (int)ConstantsData.GetValue(80113);
+		int pageStart = m_curPage * 7;
+		int maxRobTimes = (int)ConstantsData.GetValue(80113);
 		System.Random random = new System.Random();
 		for (int i = 0; i < 7; i++)
 		{
-			Transform trans = GetTrans(m_horseTrans, "horse" + (i + 1));
-			if (m_horses == null || num + i >= m_horses.Count)
+			Transform horseTrans = GetTrans(m_horseTrans, "horse" + (i + 1));
+			if (m_horses == null || pageStart + i >= m_horses.Count)
 			{
-				SetActive(trans, false);
+				SetActive(horseTrans, false);
 				continue;
 			}
-			CarriageInfo carriageInfo = m_horses[num + i];
+			CarriageInfo carriageInfo = m_horses[pageStart + i];
 			if (carriageInfo == null)
 			{
 				continue;
 			}
-			SetActive(trans, true);
-			Transform trans2 = GetTrans(trans, "horse1");
-			Animator componentInChildren = trans2.GetComponentInChildren<Animator>();
-			if (componentInChildren != null)
+			SetActive(horseTrans, true);
+			Transform iconTrans = GetTrans(horseTrans, "horse1");
+			Animator animator = iconTrans.GetComponentInChildren<Animator>();
+			if (animator != null)
 			{
 				// Speed is 0.5 to 1.4 in steps of 0.1, so the carriages do not move in step.
-				componentInChildren.speed = 0.5f + (float)random.Next(10) / 10f;
-				if (!componentInChildren.enabled)
+				animator.speed = 0.5f + (float)random.Next(10) / 10f;
+				if (!animator.enabled)
 				{
 					// A disabled animator is started after a random 0 to 0.9 s delay.
 					int time = random.Next(10);
-					StartCoroutine(YieldAnimator(componentInChildren, (float)time / 10f));
+					StartCoroutine(YieldAnimator(animator, (float)time / 10f));
 				}
 			}
-			Transform trans3 = GetTrans(trans, "vip");
-			Transform trans4 = GetTrans(trans, "name");
-			Transform trans5 = GetTrans(trans, "guild");
-			Transform trans6 = GetTrans(trans, "ico_kong");
-			Transform trans7 = GetTrans(trans, "ico_bao");
+			Transform vipTrans = GetTrans(horseTrans, "vip");
+			Transform nameTrans = GetTrans(horseTrans, "name");
+			Transform guildTrans = GetTrans(horseTrans, "guild");
+			Transform emptyIconTrans = GetTrans(horseTrans, "ico_kong");
+			Transform guardIconTrans = GetTrans(horseTrans, "ico_bao");
 			if (carriageInfo.vip == 0)
 			{
-				SetActive(trans3, false);
+				SetActive(vipTrans, false);
 			}
 			else
 			{
-				SetActive(trans3);
-				SetLabel(trans3, TortaDorTools.AssembleStr("V", carriageInfo.vip));
+				SetActive(vipTrans);
+				SetLabel(vipTrans, TortaDorTools.AssembleStr("V", carriageInfo.vip));
 			}
-			string empty = string.Empty;
+			string nameColor = string.Empty;
 			List<CarriageInfo> guildCarriageInfo = YunBiaoSys.Instance.GetGuildCarriageInfo(0);
 			// The name colour depends on the carriage. It is green for the player's own carriage
 			// and blue for the player's guild. It is red for a carriage in the road 0 list, and
 			// orange otherwise.
-			empty = ((carriageInfo.rid != CAccMgr.Instance.RID) ? ((!GuildSys.Instance.CheckHasJoinGuild() || GuildSys.Instance.getGuildInfo() == null || GuildSys.Instance.getGuildInfo().id != carriageInfo.gid) ? ((guildCarriageInfo == null || guildCarriageInfo.Find((CarriageInfo info) => info.rid == carriageInfo.rid) == null) ? "[f6b202]" : "[ff0e0e]") : "[37c4ff]") : "[06ff00]");
-			SetLabel(trans4, empty + carriageInfo.name + " [f6b203]Lv." + carriageInfo.level);
-			string text = "[f6b203]";
-			if (carriageInfo.grabed_times == num2)
+			nameColor = ((carriageInfo.rid != CAccMgr.Instance.RID) ? ((!GuildSys.Instance.CheckHasJoinGuild() || GuildSys.Instance.getGuildInfo() == null || GuildSys.Instance.getGuildInfo().id != carriageInfo.gid) ? ((guildCarriageInfo == null || guildCarriageInfo.Find((CarriageInfo info) => info.rid == carriageInfo.rid) == null) ? "[f6b202]" : "[ff0e0e]") : "[37c4ff]") : "[06ff00]");
+			SetLabel(nameTrans, nameColor + carriageInfo.name + " [f6b203]Lv." + carriageInfo.level);
+			string robColor = "[f6b203]";
+			if (carriageInfo.grabed_times == maxRobTimes)
 			{
-				text = "[ff0e0e]";
+				robColor = "[ff0e0e]";
 			}
-			SetLabel(trans5, carriageInfo.guildName.Equals("") ? "" : TortaDorTools.AssembleStr("[37c4ff]<" + carriageInfo.guildName + ">", "  ", text + "（", num2 - carriageInfo.grabed_times, "/", num2, ")"));
+			SetLabel(guildTrans, carriageInfo.guildName.Equals("") ? "" : TortaDorTools.AssembleStr("[37c4ff]<" + carriageInfo.guildName + ">", "  ", robColor + "（", maxRobTimes - carriageInfo.grabed_times, "/", maxRobTimes, ")"));
 			// The item entry id is carriage_type offset by 99804.
 			ResItem resItem = ResourceSys.Instance.GetEntry<ResItemsList>(carriageInfo.carriage_type + 99804) as ResItem;
 			if (resItem != null)
 			{
-				LoadIcon(trans2, resItem.icon);
+				LoadIcon(iconTrans, resItem.icon);
 				// Exhausted robs take priority and show the empty icon with the carriage greyed
 				// out. Otherwise the guard icon is shown while protect_time is still ahead of now.
-				bool flag = carriageInfo.protect_time - TimerSys.Instance.GetCurrentDateTimeLong() > 0;
-				bool flag2 = num2 <= carriageInfo.grabed_times;
-				if (flag2)
+				bool isProtected = carriageInfo.protect_time - TimerSys.Instance.GetCurrentDateTimeLong() > 0;
+				bool isRobbedOut = maxRobTimes <= carriageInfo.grabed_times;
+				if (isRobbedOut)
 				{
-					SetActive(trans7, false);
-					SetActive(trans6);
+					SetActive(guardIconTrans, false);
+					SetActive(emptyIconTrans);
 				}
-				else if (flag)
+				else if (isProtected)
 				{
-					SetActive(trans7);
-					SetActive(trans6, false);
+					SetActive(guardIconTrans);
+					SetActive(emptyIconTrans, false);
 				}
 				else
 				{
-					SetActive(trans7, false);
-					SetActive(trans6, false);
+					SetActive(guardIconTrans, false);
+					SetActive(emptyIconTrans, false);
 				}
-				if (trans2.GetComponent<UIWidget>() != null)
+				if (iconTrans.GetComponent<UIWidget>() != null)
 				{
-					SetGray(trans2.GetComponent<UIWidget>(), flag2);
+					SetGray(iconTrans.GetComponent<UIWidget>(), isRobbedOut);
 				}
 			}
 		}
@@ -816,8 +811,8 @@ public class YunBiaoMainWindow : TopBarRoot
 				SetActive(GetTrans("my_left_times"));
 				// The remaining robs on the player's own carriage are the limit from constant
 				// 80113 minus its grabed_times.
-				int num = (int)ConstantsData.GetValue(80113) - data.grabed_times;
-				SetLabel(GetTrans("my_left_times"), TortaDorTools.AssembleStr(TextData.GetText(100977) + ":", "[f6b202]", num, "[ffe1ad]/", (int)ConstantsData.GetValue(80113), "[-]"));
+				int leftRobTimes = (int)ConstantsData.GetValue(80113) - data.grabed_times;
+				SetLabel(GetTrans("my_left_times"), TortaDorTools.AssembleStr(TextData.GetText(100977) + ":", "[f6b202]", leftRobTimes, "[ffe1ad]/", (int)ConstantsData.GetValue(80113), "[-]"));
 			}
 			else
 			{
@@ -842,28 +837,28 @@ public class YunBiaoMainWindow : TopBarRoot
 		List<GuildRankInfo> guildRankInfo = data.guildRankInfo;
 		for (int i = 0; i < 7; i++)
 		{
-			Transform trans = GetTrans(m_guandaoTrans, "road" + (i + 1));
-			int num = m_roadPage * 7 + i;
-			SetActive(trans);
-			if (num == 0)
+			Transform roadTrans = GetTrans(m_guandaoTrans, "road" + (i + 1));
+			int roadIndex = m_roadPage * 7 + i;
+			SetActive(roadTrans);
+			if (roadIndex == 0)
 			{
 				SetActive(GetTrans(m_guandaoTrans, "road0"));
-				SetActive(trans, false);
+				SetActive(roadTrans, false);
 				SetLabel(GetTrans(m_guandaoTrans, "road0"), "[ff0e0e]" + TextData.GetText(100959));
 				continue;
 			}
-			if (num == 1)
+			if (roadIndex == 1)
 			{
 				SetActive(GetTrans(m_guandaoTrans, "road-1"));
 				SetLabel(GetTrans(m_guandaoTrans, "road-1"), "[f6b202]" + TextData.GetText(100910));
-				SetActive(trans, false);
+				SetActive(roadTrans, false);
 				continue;
 			}
-			// Slot num shows guild num - 2, so it is hidden once num - 2 reaches the guild count.
-			// For example, with 3 guilds, num 2 to 4 are shown.
-			if (guildRankInfo == null || guildRankInfo.Count + 1 < num)
+			// Slot roadIndex shows guild roadIndex - 2, so it is hidden once roadIndex - 2 reaches the guild count.
+			// For example, with 3 guilds, roadIndex 2 to 4 are shown.
+			if (guildRankInfo == null || guildRankInfo.Count + 1 < roadIndex)
 			{
-				SetActive(trans, false);
+				SetActive(roadTrans, false);
 				continue;
 			}
 			// Only the first page carries road0 and road-1. Any slot 0 that reaches here is on a
@@ -872,31 +867,31 @@ public class YunBiaoMainWindow : TopBarRoot
 			{
 				SetActive(GetTrans(m_guandaoTrans, "road0"), false);
 				SetActive(GetTrans(m_guandaoTrans, "road-1"), false);
-				SetActive(GetTrans(trans, "rank"));
-				SetActive(GetTrans(trans, "mun"));
+				SetActive(GetTrans(roadTrans, "rank"));
+				SetActive(GetTrans(roadTrans, "mun"));
 			}
-			GuildRankInfo guildRankInfo2 = guildRankInfo[num - 2];
-			SetLabel(GetTrans(trans, "guildname"), "<" + guildRankInfo2.name + ">");
-			SetLabel(GetTrans(trans, "mun"), guildRankInfo2.rank);
+			GuildRankInfo rankInfo = guildRankInfo[roadIndex - 2];
+			SetLabel(GetTrans(roadTrans, "guildname"), "<" + rankInfo.name + ">");
+			SetLabel(GetTrans(roadTrans, "mun"), rankInfo.rank);
 		}
 		RefreshRoldTitle();
 	}
 
 	private void SetBGMove(bool move)
 	{
-		UVController component = m_bgTrans.GetComponent<UVController>();
-		if (component != null)
+		UVController bgController = m_bgTrans.GetComponent<UVController>();
+		if (bgController != null)
 		{
-			component.enabled = move;
+			bgController.enabled = move;
 		}
-		UVController[] componentsInChildren = m_bgTrans.GetComponentsInChildren<UVController>();
-		if (componentsInChildren == null)
+		UVController[] childControllers = m_bgTrans.GetComponentsInChildren<UVController>();
+		if (childControllers == null)
 		{
 			return;
 		}
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		for (int i = 0; i < childControllers.Length; i++)
 		{
-			componentsInChildren[i].enabled = move;
+			childControllers[i].enabled = move;
 		}
 	}
 
