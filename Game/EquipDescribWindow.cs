@@ -129,76 +129,76 @@ public class EquipDescribWindow : WindowRoot
         if (base.CheckBtnCanClick(gb, false))
         {
             base.HandleWidgetClick(gb);
-            string str = gb.name;
+            string widgetName = gb.name;
             // The order of checks matters: "equipItem" also contains "item", so it has to be
             // matched before the generic "item" check.
-            if (str.Contains("path"))
+            if (widgetName.Contains("path"))
             {
-                str = "path";
+                widgetName = "path";
             }
-            else if (str.Contains("equipItem"))
+            else if (widgetName.Contains("equipItem"))
             {
-                str = "equipItem";
+                widgetName = "equipItem";
             }
-            else if (str.Contains("item"))
+            else if (widgetName.Contains("item"))
             {
-                str = "item";
+                widgetName = "item";
             }
-            string str2 = str;
-            if (str2 == "Btn")
+            string widgetKey = widgetName;
+            if (widgetKey == "Btn")
             {
                 this.HandleClickEquipBtn();
             }
-            else if (str2 == "bgBtn")
+            else if (widgetKey == "bgBtn")
             {
                 this.InitWindow(false, 0);
                 m_needRecovery = false;
                 this.m_needPlayForward = true;
             }
-            else if (str2 == "path")
+            else if (widgetKey == "path")
             {
                 m_needRecovery = true;
                 // Path buttons are named "<slot>_path", and the slot is parsed from the part
                 // before the underscore.
-                int num = int.Parse(gb.name.Split(new char[] { '_' })[0]);
-                if (!CFuBenSys.Instance.checkLevelCanFightByLevelId(this.m_copyIDLs[num]))
+                int pathSlot = int.Parse(gb.name.Split(new char[] { '_' })[0]);
+                if (!CFuBenSys.Instance.checkLevelCanFightByLevelId(this.m_copyIDLs[pathSlot]))
                 {
                     return;
                 }
                 // The item being farmed is the one at the current step of the path.
-                int num2 = m_pathItemLs[m_pathRoot - 1].ID;
-                GameRoot.GetGameSystem<CFuBenSys>().saveWantItemID(num2);
-                PackSys.CreateInstance().GetItem(num2);
+                int wantItemId = m_pathItemLs[m_pathRoot - 1].ID;
+                GameRoot.GetGameSystem<CFuBenSys>().saveWantItemID(wantItemId);
+                PackSys.CreateInstance().GetItem(wantItemId);
                 Compose material = CombainWindow.GetComposeByDebrisID(m_pathItemLs[m_pathRoot - 1].ID);
                 if (material != null)
                 {
                     // The saved target is the material's per-craft cost times m_ifNeedCount. For
                     // example, a cost of 5 with a count of 2 saves 10.
-                    int num3 = 0;
-                    for (int num4 = 0; num4 < material.cost.Count; num4++)
+                    int needPerCraft = 0;
+                    for (int costIndex = 0; costIndex < material.cost.Count; costIndex++)
                     {
-                        if (material.cost[num4].id == num2)
+                        if (material.cost[costIndex].id == wantItemId)
                         {
-                            num3 = material.cost[num4].num;
+                            needPerCraft = material.cost[costIndex].num;
                         }
                     }
-                    GameRoot.GetGameSystem<CFuBenSys>().saveWantItemNum(num3 * m_ifNeedCount);
+                    GameRoot.GetGameSystem<CFuBenSys>().saveWantItemNum(needPerCraft * m_ifNeedCount);
                 }
-                TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.fuben_ui_window, true, this.m_copyIDLs[num], "");
+                TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.fuben_ui_window, true, this.m_copyIDLs[pathSlot], "");
             }
-            else if (str2 == "equipItem")
+            else if (widgetKey == "equipItem")
             {
                 this.HandleEquipItem(gb.transform);
             }
-            else if (str2 == "item")
+            else if (widgetKey == "item")
             {
                 this.HandleClickFristRowItem(gb.transform);
             }
-            else if (str2 == "backBtn")
+            else if (widgetKey == "backBtn")
             {
                 this.HandleBackBtn();
             }
-            else if (str2 == "combainBtn")
+            else if (widgetKey == "combainBtn")
             {
                 this.HandleCombainBtn();
             }
@@ -305,14 +305,14 @@ public class EquipDescribWindow : WindowRoot
             this.SetItemOwnZeroRedLabel(base.GetTrans("equiplabel_num"), PackSys.CreateInstance().GetItemByID(m_item.ID).num);
         }
         base.SetActive(base.GetTrans("Combain"), true);
-        string text = m_item.describe;
+        string describeText = m_item.describe;
         // Items of type 5 carry a "#STR0#" placeholder in their description, which is replaced
         // with the owned count.
         if (m_item.type == 5)
         {
-            text = m_item.describe.Replace("#STR0#", PackSys.CreateInstance().GetItemByID(m_item.ID).num.ToString());
+            describeText = m_item.describe.Replace("#STR0#", PackSys.CreateInstance().GetItemByID(m_item.ID).num.ToString());
         }
-        base.SetLabel(base.GetTrans("DescribeLabel"), text);
+        base.SetLabel(base.GetTrans("DescribeLabel"), describeText);
         this.InitCombainLabel();
     }
 
@@ -359,9 +359,9 @@ public class EquipDescribWindow : WindowRoot
 
             case EquipType.Nowear:
             {
-                Compose list = (Compose) GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResComposeList>(m_item.ID);
+                Compose recipe = (Compose) GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResComposeList>(m_item.ID);
                 // Items with no recipe show a "get path" label instead of a craft label.
-                if (list == null)
+                if (recipe == null)
                 {
                     base.SetLabel(base.GetTrans("Label"), TextData.GetText(EnumText.ET_CardEquipGetPath));
                 }
@@ -434,16 +434,16 @@ public class EquipDescribWindow : WindowRoot
         }
         else
         {
-            CSPackageBody cSBody = new CSPackageBody();
-            cSBody.cardWear = new CSCardWearReq();
-            cSBody.cardWear.id = m_card.m_id;
-            cSBody.cardWear.eid = m_item.ID;
+            CSPackageBody wearBody = new CSPackageBody();
+            wearBody.cardWear = new CSCardWearReq();
+            wearBody.cardWear.id = m_card.m_id;
+            wearBody.cardWear.eid = m_item.ID;
             // The equip slot index comes from the temp pool. Without it, no request is sent and
             // the window just closes.
             object data = UITempDataPool.GetData(EnumUITempData.ETD_CardEquipIndex);
             if (data != null)
             {
-                cSBody.cardWear.index = (int) data;
+                wearBody.cardWear.index = (int) data;
             }
             else
             {
@@ -452,36 +452,31 @@ public class EquipDescribWindow : WindowRoot
                 this.m_needPlayForward = true;
                 return;
             }
-            CS_CMD mSG_WEAR = CS_CMD.MSG_WEAR;
-            CSPackageBody body = cSBody;
-            NetMsgCallBack e = delegate (SCPackage msg) {
+            CS_CMD wearCmd = CS_CMD.MSG_WEAR;
+            CSPackageBody body = wearBody;
+            NetMsgCallBack onWorn = delegate (SCPackage msg) {
                 this.InitWindow(false, 0);
                 m_needRecovery = false;
                 this.m_needPlayForward = true;
                 base.PlayUISound(EnumUISounds.ES_Wear);
                 // The card with the new equipment is stored back as the selected card so that
                 // other windows read the updated card.
-                UITempDataPool.InsetData(EnumUITempData.ETD_CardSelect, CCardSys.Instance.Equip(m_card, m_item, cSBody.cardWear.index));
-                GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_CardInfoUpdate, 1, cSBody.cardWear.index);
+                UITempDataPool.InsetData(EnumUITempData.ETD_CardSelect, CCardSys.Instance.Equip(m_card, m_item, wearBody.cardWear.index));
+                GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_CardInfoUpdate, 1, wearBody.cardWear.index);
                 GameRoot.GetGameSystem<EventSys>().AddEvent(EEventType.UI_Msg_AttackCombatValueChange, null, null);
                 DataEyeSys.Instance.onEventjoin(DataEyeEvent_Join.DataEye_Fujiang_Ex);
                 if (NewPlayerGuideSys.Instance.IsNeedTrigger(NewPlayerGuideConditionType.EquipCardEquipment))
                 {
-                    NewPlayerGuideSys local1 = NewPlayerGuideSys.Instance;
-                    string[] textArray1 = new string[] { "2", m_item.ID.ToString() };
-                    local1.Trigger(NewPlayerGuideConditionType.EquipCardEquipment, textArray1);
+                    NewPlayerGuideSys.Instance.Trigger(NewPlayerGuideConditionType.EquipCardEquipment, new string[] { "2", m_item.ID.ToString() });
                     // Once the card holds six or more pieces, a second guide step is triggered in
                     // addition to the first.
                     if (m_card.m_equiped.Count >= 6)
                     {
-                        NewPlayerGuideSys local2 = NewPlayerGuideSys.Instance;
-                        string[] textArray2 = new string[] { "1", m_item.ID.ToString() };
-                        local2.Trigger(NewPlayerGuideConditionType.EquipCardEquipment, textArray2);
+                        NewPlayerGuideSys.Instance.Trigger(NewPlayerGuideConditionType.EquipCardEquipment, new string[] { "1", m_item.ID.ToString() });
                     }
                 }
             };
-            NetMsgFailCallBack objectback = new NetMsgFailCallBack(EquipDescribWindow.OnWearNetErr);
-            WindowRoot.SendNetRequest(mSG_WEAR, body, e, objectback, true, false, true);
+            WindowRoot.SendNetRequest(wearCmd, body, onWorn, new NetMsgFailCallBack(EquipDescribWindow.OnWearNetErr), true, false, true);
         }
     }
 
@@ -512,15 +507,12 @@ public class EquipDescribWindow : WindowRoot
             // triggers.
             this.m_tweenAlpha.onFinished.Clear();
             this.m_tweenPos.onFinished.Clear();
-            List<EventDelegate> list = this.m_tweenPos.onFinished;
-            EventDelegate.Callback callback2 = new EventDelegate.Callback(EquipDescribWindow.OnTweenPosFinished);
-            list.Add(new EventDelegate(callback2));
+            this.m_tweenPos.onFinished.Add(new EventDelegate(new EventDelegate.Callback(EquipDescribWindow.OnTweenPosFinished)));
             // The panels slide in only once per opening. m_needPlayForward stays false until the
             // back button returns to the root.
             if (this.m_needPlayForward)
             {
-                UIWidget component = base.GetTrans("combainRoot").GetComponent<UIWidget>();
-                component.alpha = 1f;
+                base.GetTrans("combainRoot").GetComponent<UIWidget>().alpha = 1f;
                 this.m_tweenPos.PlayForward();
                 this.m_rightPos.PlayForward();
                 this.m_needResetTween = true;
@@ -539,18 +531,18 @@ public class EquipDescribWindow : WindowRoot
         }
         for (int j = 0; j < m_pathItemLs.Count; j++)
         {
-            Transform trans = base.GetTrans(base.GetTrans("firstrow"), "item" + (j + 1));
-            base.SetActive(trans, true);
-            ResItem baseResItem = m_pathItemLs[j];
-            base.LoadIcon(base.GetTrans(trans, "ico"), baseResItem.icon);
-            base.SetItemQulity(base.GetTrans(trans, "quality"), baseResItem);
+            Transform slotTrans = base.GetTrans(base.GetTrans("firstrow"), "item" + (j + 1));
+            base.SetActive(slotTrans, true);
+            ResItem pathItem = m_pathItemLs[j];
+            base.LoadIcon(base.GetTrans(slotTrans, "ico"), pathItem.icon);
+            base.SetItemQulity(base.GetTrans(slotTrans, "quality"), pathItem);
             if (j == (m_pathItemLs.Count - 1))
             {
-                base.SetActive(base.GetTrans(trans, "select"), true);
+                base.SetActive(base.GetTrans(slotTrans, "select"), true);
             }
             else
             {
-                base.SetActive(base.GetTrans(trans, "select"), false);
+                base.SetActive(base.GetTrans(slotTrans, "select"), false);
             }
         }
     }
@@ -566,8 +558,7 @@ public class EquipDescribWindow : WindowRoot
             ResItem material = m_pathItemLs[1];
             if (material != null)
             {
-                int num = this.CheckCanCombain(m_item.ID);
-                if (num == -1)
+                if (this.CheckCanCombain(m_item.ID) == -1)
                 {
                     m_pathRoot = 1;
                     m_pathItemLs.Clear();
@@ -585,32 +576,32 @@ public class EquipDescribWindow : WindowRoot
         // The guard skips the redraw when m_pathRoot points past the path.
         if (m_pathItemLs.Count > (m_pathRoot - 1))
         {
-            ResItem baseResItem = m_pathItemLs[m_pathRoot - 1];
-            Compose entry = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResComposeList>(baseResItem.ID) as Compose;
+            ResItem stepItem = m_pathItemLs[m_pathRoot - 1];
+            Compose recipe = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResComposeList>(stepItem.ID) as Compose;
             // A material with no recipe shows its drop stages (leftState 1). A material with a
             // recipe shows its inputs (leftState 2).
-            if (entry == null)
+            if (recipe == null)
             {
                 base.SetActive(base.GetTrans("combainTap"), false);
                 base.SetActive(base.GetTrans("pathRoot"), true);
                 this.InitPathRoot();
                 this.leftState = 1;
-                GameRoot.GetGameSystem<CFuBenSys>().saveWantItemID(baseResItem.ID);
+                GameRoot.GetGameSystem<CFuBenSys>().saveWantItemID(stepItem.ID);
                 // Below the root, the saved target count is this material's cost in the parent
                 // step's recipe.
                 if (m_pathRoot > 1)
                 {
-                    int num2;
-                    Compose list2 = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResComposeList>(m_pathItemLs[m_pathRoot - 2].ID) as Compose;
-                    int num = 0;
-                    for (num2 = 0; num2 < list2.cost.Count; num2++)
+                    int costIndex;
+                    Compose parentRecipe = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResComposeList>(m_pathItemLs[m_pathRoot - 2].ID) as Compose;
+                    int matchIndex = 0;
+                    for (costIndex = 0; costIndex < parentRecipe.cost.Count; costIndex++)
                     {
-                        if (list2.cost[num2].id == baseResItem.ID)
+                        if (parentRecipe.cost[costIndex].id == stepItem.ID)
                         {
-                            num = num2;
+                            matchIndex = costIndex;
                         }
                     }
-                    GameRoot.GetGameSystem<CFuBenSys>().saveWantItemNum(list2.cost[num].num);
+                    GameRoot.GetGameSystem<CFuBenSys>().saveWantItemNum(parentRecipe.cost[matchIndex].num);
                 }
             }
             else
@@ -625,42 +616,42 @@ public class EquipDescribWindow : WindowRoot
 
     private void InitPathRoot()
     {
-        ResItem baseResItem = m_pathItemLs[m_pathRoot - 1];
-        base.SetLabel(base.GetTrans("title"), baseResItem.name);
-        // There are only three stage slots. num2 advances only for stages that have a map entry,
+        ResItem stepItem = m_pathItemLs[m_pathRoot - 1];
+        base.SetLabel(base.GetTrans("title"), stepItem.name);
+        // There are only three stage slots. shownCount advances only for stages that have a map entry,
         // so the visible slots stay packed from slot 0.
         for (int i = 0; i < 3; i++)
         {
             base.SetActive(base.GetTrans(i + "_path"), false);
         }
-        int num2 = 0;
-        this.m_copyIDLs = new List<int>(PackSys.CreateInstance().GetCopyLsByItem(baseResItem));
+        int shownCount = 0;
+        this.m_copyIDLs = new List<int>(PackSys.CreateInstance().GetCopyLsByItem(stepItem));
         for (int j = 0; j < this.m_copyIDLs.Count; j++)
         {
             map entry = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResMapList>(this.m_copyIDLs[j]) as map;
             if (entry != null)
             {
-                Transform trans = base.GetTrans(num2 + "_path");
-                if (trans == null)
+                Transform pathTrans = base.GetTrans(shownCount + "_path");
+                if (pathTrans == null)
                 {
                     return;
                 }
-                base.SetActive(trans, true);
-                base.SetSprite(base.GetTrans(trans, "frame1"), entry.icon);
+                base.SetActive(pathTrans, true);
+                base.SetSprite(base.GetTrans(pathTrans, "frame1"), entry.icon);
                 chapter chapter = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResChapterList>(entry.chapter) as chapter;
                 if (CFuBenSys.Instance.checkLevelCanFightByLevelId(this.m_copyIDLs[j]))
                 {
-                    base.SetGray(trans, false, false);
-                    base.SetClickable(trans, true);
-                    base.SetLabel(base.GetTrans(trans, "label"), TortaDorTools.AssembleStr(new object[] { "[370f03]" + TortaDorTools.AssembleStr(new object[] { chapter.chapterName, " ", entry.name }), "[711500] " + this.GetChapterHard(entry.difficult) }));
+                    base.SetGray(pathTrans, false, false);
+                    base.SetClickable(pathTrans, true);
+                    base.SetLabel(base.GetTrans(pathTrans, "label"), TortaDorTools.AssembleStr(new object[] { "[370f03]" + TortaDorTools.AssembleStr(new object[] { chapter.chapterName, " ", entry.name }), "[711500] " + this.GetChapterHard(entry.difficult) }));
                 }
                 else
                 {
-                    base.SetGray(trans, true, false);
-                    base.SetClickable(trans, false);
-                    base.SetLabel(base.GetTrans(trans, "label"), "[a1a1a1]" + TortaDorTools.AssembleStr(new object[] { chapter.chapterName, " ", entry.name, this.GetChapterHard(entry.difficult) }));
+                    base.SetGray(pathTrans, true, false);
+                    base.SetClickable(pathTrans, false);
+                    base.SetLabel(base.GetTrans(pathTrans, "label"), "[a1a1a1]" + TortaDorTools.AssembleStr(new object[] { chapter.chapterName, " ", entry.name, this.GetChapterHard(entry.difficult) }));
                 }
-                num2++;
+                shownCount++;
             }
             else
             {
@@ -672,83 +663,83 @@ public class EquipDescribWindow : WindowRoot
         if (this.m_copyIDLs.Count == 0)
         {
             base.SetActive(base.GetTrans("nothing_label"), true);
-            base.SetLabel(base.GetTrans("nothing_label"), baseResItem.information);
+            base.SetLabel(base.GetTrans("nothing_label"), stepItem.information);
         }
     }
 
     private void InitCombainItem()
     {
-        ResItem baseResItem = m_pathItemLs[m_pathRoot - 1];
-        base.SetLabel(base.GetTrans("title"), baseResItem.name);
-        base.LoadIcon(base.GetTrans("output_equip_ico"), baseResItem.icon);
-        base.SetItemQulity(base.GetTrans("output_equip_frame"), baseResItem);
-        Compose list = (Compose) GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResComposeList>(baseResItem.ID);
-        int num = 0;
-        List<int> list2 = new List<int>();
+        ResItem stepItem = m_pathItemLs[m_pathRoot - 1];
+        base.SetLabel(base.GetTrans("title"), stepItem.name);
+        base.LoadIcon(base.GetTrans("output_equip_ico"), stepItem.icon);
+        base.SetItemQulity(base.GetTrans("output_equip_frame"), stepItem);
+        Compose recipe = (Compose) GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResComposeList>(stepItem.ID);
+        int ingredientCount = 0;
+        List<int> slotList = new List<int>();
         // The last cost entry is the gold cost, so ingredient loops stop one entry short of it and
         // read it separately for the price.
-        for (int i = 0; i < (list.cost.Count - 1); i++)
+        for (int i = 0; i < (recipe.cost.Count - 1); i++)
         {
-            if (list.cost[i].num > 0)
+            if (recipe.cost[i].num > 0)
             {
-                num++;
+                ingredientCount++;
             }
         }
         // Ingredient count maps to slots: one ingredient uses the centre slot 1, two use the outer
         // slots 0 and 2, and three use all slots.
-        switch (num)
+        switch (ingredientCount)
         {
             case 1:
                 base.SetActive(base.GetTrans("input_0"), false);
                 base.SetActive(base.GetTrans("input_1"), true);
-                list2.Add(1);
+                slotList.Add(1);
                 base.SetActive(base.GetTrans("input_2"), false);
                 break;
 
             case 2:
                 base.SetActive(base.GetTrans("input_0"), true);
-                list2.Add(0);
+                slotList.Add(0);
                 base.SetActive(base.GetTrans("input_1"), false);
                 base.SetActive(base.GetTrans("input_2"), true);
-                list2.Add(2);
+                slotList.Add(2);
                 break;
 
             case 3:
                 base.SetActive(base.GetTrans("input_0"), true);
-                list2.Add(0);
+                slotList.Add(0);
                 base.SetActive(base.GetTrans("input_1"), true);
-                list2.Add(1);
+                slotList.Add(1);
                 base.SetActive(base.GetTrans("input_2"), true);
-                list2.Add(2);
+                slotList.Add(2);
                 break;
         }
-        int num4 = 0;
-        for (int index = 0; index < (list.cost.Count - 1); index++)
+        int slotIndex = 0;
+        for (int index = 0; index < (recipe.cost.Count - 1); index++)
         {
             base.SetActive(base.GetTrans("tips_" + index), false);
-            if (list.cost[index].num > 0)
+            if (recipe.cost[index].num > 0)
             {
-                ResItem item = (ResItem) GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(list.cost[index].id);
-                tortador.BagItem item2 = PackSys.CreateInstance().GetItemByID(list.cost[index].id);
-                Item item3 = PackSys.CreateInstance().GetItem(list.cost[index].id);
-                Transform trans = base.GetTrans("input_equip_" + list2[num4]).parent;
+                ResItem costResItem = (ResItem) GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(recipe.cost[index].id);
+                tortador.BagItem bagItem = PackSys.CreateInstance().GetItemByID(recipe.cost[index].id);
+                Item packItem = PackSys.CreateInstance().GetItem(recipe.cost[index].id);
+                Transform slotTrans = base.GetTrans("input_equip_" + slotList[slotIndex]).parent;
                 // The slot is renamed "<itemID>_equipItem" so that a click can recover the
                 // material ID in HandleEquipItem.
-                trans.name = item3.m_resItem.ID + "_equipItem";
-                base.LoadIcon(base.GetTrans(trans, "input_equip_" + list2[num4]), item3.m_resItem.icon);
-                base.SetItemQulity(base.GetTrans(trans, "equipSql"), item3.m_resItem);
-                if (item3.m_own >= list.cost[index].num)
+                slotTrans.name = packItem.m_resItem.ID + "_equipItem";
+                base.LoadIcon(base.GetTrans(slotTrans, "input_equip_" + slotList[slotIndex]), packItem.m_resItem.icon);
+                base.SetItemQulity(base.GetTrans(slotTrans, "equipSql"), packItem.m_resItem);
+                if (packItem.m_own >= recipe.cost[index].num)
                 {
-                    base.SetLabel(base.GetTrans("input_equip_cost_" + list2[num4]), string.Concat(new object[] { "[05d300]", item2.num, "/[f6b202]", list.cost[index].num }));
+                    base.SetLabel(base.GetTrans("input_equip_cost_" + slotList[slotIndex]), string.Concat(new object[] { "[05d300]", bagItem.num, "/[f6b202]", recipe.cost[index].num }));
                 }
                 else
                 {
-                    base.SetLabel(base.GetTrans("input_equip_cost_" + list2[num4]), string.Concat(new object[] { "[ff0e0e]", item2.num, "/[f6b202]", list.cost[index].num }));
+                    base.SetLabel(base.GetTrans("input_equip_cost_" + slotList[slotIndex]), string.Concat(new object[] { "[ff0e0e]", bagItem.num, "/[f6b202]", recipe.cost[index].num }));
                 }
-                num4++;
+                slotIndex++;
             }
         }
-        base.SetPrice(base.GetTrans("cost_gold"), list.cost[list.cost.Count - 1].num, PackSys.CreateInstance().GetItemByID((int) ConstantsData.GetValue(EnumConstants.EC_CoinID)).num);
+        base.SetPrice(base.GetTrans("cost_gold"), recipe.cost[recipe.cost.Count - 1].num, PackSys.CreateInstance().GetItemByID((int) ConstantsData.GetValue(EnumConstants.EC_CoinID)).num);
     }
 
     private void PlayTweenAlpha()
@@ -765,11 +756,11 @@ public class EquipDescribWindow : WindowRoot
 
     private void HandleEquipItem(Transform trans)
     {
-        int num = int.Parse(trans.name.Split(new char[] { '_' })[0]);
-        ResItem baseResItem = PackSys.CreateInstance().GetItem(num).m_resItem;
+        int itemId = int.Parse(trans.name.Split(new char[] { '_' })[0]);
+        ResItem materialItem = PackSys.CreateInstance().GetItem(itemId).m_resItem;
         // Pushing a step keeps m_pathRoot equal to m_pathItemLs.Count.
         m_pathRoot++;
-        m_pathItemLs.Add(baseResItem);
+        m_pathItemLs.Add(materialItem);
         this.PlayTweenAlpha();
     }
 
@@ -778,18 +769,18 @@ public class EquipDescribWindow : WindowRoot
         // Slot names are "item1" to "item4", and splitting on 'm' yields the 1-based slot number.
         // Clicking the last (current) slot or beyond does nothing. For example, with three steps,
         // clicking item2 keeps the first two steps.
-        int num = int.Parse(trans.name.Split(new char[] { 'm' })[1]);
-        if (num >= m_pathItemLs.Count)
+        int slotNumber = int.Parse(trans.name.Split(new char[] { 'm' })[1]);
+        if (slotNumber >= m_pathItemLs.Count)
         {
             return;
         }
-        m_pathRoot = num;
-        List<ResItem> list = new List<ResItem>();
+        m_pathRoot = slotNumber;
+        List<ResItem> keptPath = new List<ResItem>();
         for (int i = 0; i < m_pathRoot; i++)
         {
-            list.Add(m_pathItemLs[i]);
+            keptPath.Add(m_pathItemLs[i]);
         }
-        m_pathItemLs = list;
+        m_pathItemLs = keptPath;
         this.PlayTweenAlpha();
     }
 
@@ -797,7 +788,7 @@ public class EquipDescribWindow : WindowRoot
     {
         // This pops one step. Reaching zero slides the recipe panel away and redraws the plain
         // item view. Jinjie closes the window instead.
-        ResItem baseResItem = m_pathItemLs[m_pathRoot - 1];
+        ResItem currentItem = m_pathItemLs[m_pathRoot - 1];
         m_pathRoot--;
         if (m_pathRoot <= 0)
         {
@@ -814,12 +805,12 @@ public class EquipDescribWindow : WindowRoot
         }
         else
         {
-            List<ResItem> list = new List<ResItem>();
+            List<ResItem> keptPath = new List<ResItem>();
             for (int i = 0; i < m_pathRoot; i++)
             {
-                list.Add(m_pathItemLs[i]);
+                keptPath.Add(m_pathItemLs[i]);
             }
-            m_pathItemLs = list;
+            m_pathItemLs = keptPath;
             this.PlayTweenAlpha();
         }
     }
@@ -830,21 +821,21 @@ public class EquipDescribWindow : WindowRoot
     /// </summary>
     private int CheckCanCombain(int itemID)
     {
-        int num = -1;
-        Compose entry = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResComposeList>(itemID) as Compose;
-        if (entry == null)
+        int shortItemId = -1;
+        Compose recipe = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResComposeList>(itemID) as Compose;
+        if (recipe == null)
         {
             return -2;
         }
-        for (int i = 0; i < entry.cost.Count; i++)
+        for (int i = 0; i < recipe.cost.Count; i++)
         {
-            if (entry.cost[i].num > PackSys.CreateInstance().GetItemByID(entry.cost[i].id).num)
+            if (recipe.cost[i].num > PackSys.CreateInstance().GetItemByID(recipe.cost[i].id).num)
             {
-                num = entry.cost[i].id;
+                shortItemId = recipe.cost[i].id;
                 break;
             }
         }
-        return num;
+        return shortItemId;
     }
 
     private void HandleCombainBtn()
@@ -855,30 +846,30 @@ public class EquipDescribWindow : WindowRoot
         }
         else
         {
-            CSPackageBody cSBody;
-            ResItem baseResItem = m_pathItemLs[m_pathRoot - 1];
-            int litem = this.CheckCanCombain(baseResItem.ID);
+            CSPackageBody composeBody;
+            ResItem stepItem = m_pathItemLs[m_pathRoot - 1];
+            int shortItemId = this.CheckCanCombain(stepItem.ID);
             // A gold shortage shows the coin prompt, while other shortages name the missing
             // material.
-            if (litem == ((int) ConstantsData.GetValue(EnumConstants.EC_CoinID)))
+            if (shortItemId == ((int) ConstantsData.GetValue(EnumConstants.EC_CoinID)))
             {
                 WindowRoot.HandleCoinNotEngough();
             }
-            else if (litem != -1)
+            else if (shortItemId != -1)
             {
-                HandleErrTipsWindow.m_contentStr = TextData.GetText(0xc61, new string[] { PackSys.CreateInstance().GetItem(litem).m_resItem.name });
+                HandleErrTipsWindow.m_contentStr = TextData.GetText(0xc61, new string[] { PackSys.CreateInstance().GetItem(shortItemId).m_resItem.name });
                 TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.err_tips_ui_window, RessType.RT_CommonWindow, true, 0, "", null);
             }
             else
             {
-                cSBody = new CSPackageBody();
-                cSBody.bagComposeReq = new CSBagComposeReq();
-                cSBody.bagComposeReq.id = baseResItem.ID;
-                CS_CMD mSG_BAG_CMD_COMPOSE_REQ = CS_CMD.MSG_BAG_CMD_COMPOSE_REQ;
-                CSPackageBody body = cSBody;
-                NetMsgCallBack e = delegate (SCPackage msg) {
+                composeBody = new CSPackageBody();
+                composeBody.bagComposeReq = new CSBagComposeReq();
+                composeBody.bagComposeReq.id = stepItem.ID;
+                CS_CMD composeCmd = CS_CMD.MSG_BAG_CMD_COMPOSE_REQ;
+                CSPackageBody body = composeBody;
+                NetMsgCallBack onComposed = delegate (SCPackage msg) {
                     this.PlayUISound(EnumUISounds.UI_Synthesis_Equipment);
-                    this.SetTipData(baseResItem);
+                    this.SetTipData(stepItem);
                     this.CombainSuc();
                     EventSys.Instance.AddEventNow(EEventType.UpdateEquipDetailWindow, null, null);
                     GameRoot.GetGameSystem<EventSys>().AddEventNow(EEventType.UI_Msg_CardInfoUpdate, null, null);
@@ -888,7 +879,7 @@ public class EquipDescribWindow : WindowRoot
                         luaSystem.CallLuaFunc("Realase", new object[0]);
                     }
                 };
-                WindowRoot.SendNetRequest(mSG_BAG_CMD_COMPOSE_REQ, body, e, null, true, false, true);
+                WindowRoot.SendNetRequest(composeCmd, body, onComposed, null, true, false, true);
             }
         }
     }
@@ -897,28 +888,28 @@ public class EquipDescribWindow : WindowRoot
     {
         // A new tip is created under drop_tip_root for each craft, and it hides itself when its
         // first tweener finishes.
-        GameObject original = (GameObject) ResourceMgr.GetInstantiateAsset(RessType.RT_FightUIItem, "drop_tip1", RessStorgeType.RST_Never, false, false);
-        Transform transform = original.transform;
-        transform.parent = base.GetTrans("drop_tip_root");
-        transform.localPosition = Vector3.zero;
-        transform.localScale = Vector3.one;
-        if ((info != null) && (transform != null))
+        GameObject tipGO = (GameObject) ResourceMgr.GetInstantiateAsset(RessType.RT_FightUIItem, "drop_tip1", RessStorgeType.RST_Never, false, false);
+        Transform tipTrans = tipGO.transform;
+        tipTrans.parent = base.GetTrans("drop_tip_root");
+        tipTrans.localPosition = Vector3.zero;
+        tipTrans.localScale = Vector3.one;
+        if ((info != null) && (tipTrans != null))
         {
-            base.SetActive(transform, true);
-            base.SetLabel(base.GetTrans(transform, "name"), TortaDorTools.AssembleStr(new object[] { TextData.GetText(1783), WindowRoot.GetqulityColor(info.quality) + TortaDorTools.AssembleStr(new object[] { info.name, " ", "X", "1" }) + "[-]" }));
-            base.GetTrans(transform, "name");
-            this.PlayTweensInChildren(transform, true);
+            base.SetActive(tipTrans, true);
+            base.SetLabel(base.GetTrans(tipTrans, "name"), TortaDorTools.AssembleStr(new object[] { TextData.GetText(1783), WindowRoot.GetqulityColor(info.quality) + TortaDorTools.AssembleStr(new object[] { info.name, " ", "X", "1" }) + "[-]" }));
+            base.GetTrans(tipTrans, "name");
+            this.PlayTweensInChildren(tipTrans, true);
         }
-        this.SetTweenEndFunc(transform);
+        this.SetTweenEndFunc(tipTrans);
     }
 
     private void SetTweenEndFunc(Transform trans)
     {
-        UITweener[] componentsInChildren = trans.GetComponentsInChildren<UITweener>();
-        if ((componentsInChildren != null) && (componentsInChildren.Length > 0))
+        UITweener[] tweeners = trans.GetComponentsInChildren<UITweener>();
+        if ((tweeners != null) && (tweeners.Length > 0))
         {
-            componentsInChildren[0].onFinished.Clear();
-            List<EventDelegate> list = componentsInChildren[0].onFinished;
+            tweeners[0].onFinished.Clear();
+            List<EventDelegate> list = tweeners[0].onFinished;
             EventDelegate.Callback callback = delegate {
                 base.SetActive(trans, false);
             };
@@ -932,15 +923,15 @@ public class EquipDescribWindow : WindowRoot
         // switches the main button to equip or no-level.
         if (m_pathItemLs != null)
         {
-            ResItem baseResItem = m_pathItemLs[0];
-            int iD = baseResItem.ID;
+            ResItem rootItem = m_pathItemLs[0];
+            int rootItemId = rootItem.ID;
             if (m_windowType != EquipType.Jinjie)
             {
-                if ((PackSys.CreateInstance().GetItemByID(iD).num > 0) && (baseResItem.equiplevel <= CAccMgr.Instance.Level))
+                if ((PackSys.CreateInstance().GetItemByID(rootItemId).num > 0) && (rootItem.equiplevel <= CAccMgr.Instance.Level))
                 {
                     m_windowType = EquipType.Canweared;
                 }
-                else if ((PackSys.CreateInstance().GetItemByID(iD).num > 0) && (baseResItem.equiplevel > CAccMgr.Instance.Level))
+                else if ((PackSys.CreateInstance().GetItemByID(rootItemId).num > 0) && (rootItem.equiplevel > CAccMgr.Instance.Level))
                 {
                     m_windowType = EquipType.Nolevel;
                 }
@@ -995,9 +986,7 @@ public class EquipDescribWindow : WindowRoot
         // This fires the guide's special step after the recipe panel finishes sliding in.
         if (NewPlayerGuideSys.Instance.IsNeedTrigger(NewPlayerGuideConditionType.Special))
         {
-            NewPlayerGuideSys local1 = NewPlayerGuideSys.Instance;
-            string[] textArray1 = new string[] { "1" };
-            local1.Trigger(NewPlayerGuideConditionType.Special, textArray1);
+            NewPlayerGuideSys.Instance.Trigger(NewPlayerGuideConditionType.Special, new string[] { "1" });
         }
     }
 }
