@@ -21,15 +21,14 @@ public partial class HandlePlayWindow : WindowRoot
 		{
 			return;
 		}
-		string text = gb.name;
+		string widgetName = gb.name;
 		// All summon buttons share one case, so any name containing "fujiang" is treated as the
 		// same action.
-		if (text.Contains("fujiang"))
+		if (widgetName.Contains("fujiang"))
 		{
-			text = "fujiang";
+			widgetName = "fujiang";
 		}
-		string text2 = text;
-		switch (text2)
+		switch (widgetName)
 		{
 		case "skill6Btn":
 		case "skill1Btn":
@@ -74,14 +73,14 @@ public partial class HandlePlayWindow : WindowRoot
 		case "qteBtn":
 			awc.AddEventNow(EEventType.QTESkillStart, null, null);
 			SetActive(base.GetTrans("qteRoot"), false);
-			this.AddButtonEffect("fx_jinengdianji_ui", base.GetTrans(text));
-			base.TriggerNewPlayerGuideBtn(text);
+			this.AddButtonEffect("fx_jinengdianji_ui", base.GetTrans(widgetName));
+			base.TriggerNewPlayerGuideBtn(widgetName);
 			break;
 		case "changeWeaponBtn":
 			awc.AddEventNow(EEventType.InterruptAutoAttack, false, null);
 			awc.AddEventNow(EEventType.UI_Msg_Attack, SkillMessageType.ChangeWeapon1, null);
 			SoundManager.instance.PlayDelayCommonSounds(EnumCommonSounds.ES_BtnClick);
-			base.TriggerNewPlayerGuideBtn(text);
+			base.TriggerNewPlayerGuideBtn(widgetName);
 			NewPlayerGuideSys.Instance.CancelGuide(NewPlayerGuideModuleType.Module46, false);
 			break;
 		case "pauseBtn":
@@ -146,7 +145,7 @@ public partial class HandlePlayWindow : WindowRoot
 		}
 		}
 		// Any click except the joystick closes the helper-summon panel.
-		if (text != "joystickBtn")
+		if (widgetName != "joystickBtn")
 		{
 			SetActive(base.GetTrans("fujiangzhaohuan"), false);
 		}
@@ -321,20 +320,20 @@ public partial class HandlePlayWindow : WindowRoot
 
 	public void AddFx(string name, float time, Transform parent, Vector3 postion)
 	{
-		GameObject gameObject = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_SkillItem, name, RessStorgeType.RST_Never, false, false);
-		gameObject.SetActive(true);
-		Transform transform = gameObject.transform;
-		transform.parent = parent;
-		transform.localPosition = postion;
-		transform.localEulerAngles = Vector3.zero;
-		transform.localScale = Vector3.one;
-		NGUITools.SetActive(gameObject, true);
+		GameObject fxGO = (GameObject)ResourceMgr.GetInstantiateAsset(RessType.RT_SkillItem, name, RessStorgeType.RST_Never, false, false);
+		fxGO.SetActive(true);
+		Transform fxTrans = fxGO.transform;
+		fxTrans.parent = parent;
+		fxTrans.localPosition = postion;
+		fxTrans.localEulerAngles = Vector3.zero;
+		fxTrans.localScale = Vector3.one;
+		NGUITools.SetActive(fxGO, true);
 		// Reuses an AttackItemCtrl if the effect prefab already has one, else adds one, so Init
 		// always has a controller to run the timed effect.
-		AttackItemCtrl attackItemCtrl = transform.GetComponentInChildren<AttackItemCtrl>();
+		AttackItemCtrl attackItemCtrl = fxTrans.GetComponentInChildren<AttackItemCtrl>();
 		if (attackItemCtrl == null)
 		{
-			attackItemCtrl = gameObject.AddComponent<AttackItemCtrl>();
+			attackItemCtrl = fxGO.AddComponent<AttackItemCtrl>();
 		}
 		attackItemCtrl.Init(null, time, 0, 0, null, 0, false, null, false, 1f);
 	}
@@ -489,64 +488,64 @@ public partial class HandlePlayWindow : WindowRoot
 		// war.
 		if (this.m_open && (GameState.IsLadderTournamentState() || RealTimePVPSys.Instance.CheckIsRTGuildWar()))
 		{
-			Transform trans = this.GetTrans("top_right");
+			Transform topRightTrans = this.GetTrans("top_right");
 			// Pushes the timer 1000 units up so it is off screen without being deactivated.
-			this.GetTrans(trans, "timer").localPosition += new Vector3(0f, 1000f, 0f);
-			this.GetTrans(trans, "TeamFuben_exitGameBtn").localPosition = new Vector3(-73f, -147f, 0f);
-			Transform trans2 = this.GetTrans(this.GetTrans("top_left"), "HeroRoot");
-			this.SetActive(this.GetTrans(trans2, "backBG"), false);
-			this.SetActive(this.GetTrans(trans2, "heroIocn"), false);
-			this.SetActive(this.GetTrans(trans2, "HPRoot"), false);
-			this.SetActive(this.GetTrans(trans2, "MPRoot"), false);
-			this.SetActive(this.GetTrans(trans2, "lv_label"), false);
-			this.SetActive(this.GetTrans(trans2, "smallBuffRoot"), false);
-			UIAnchor component = this.GetTrans("topRight").GetComponent<UIAnchor>();
+			this.GetTrans(topRightTrans, "timer").localPosition += new Vector3(0f, 1000f, 0f);
+			this.GetTrans(topRightTrans, "TeamFuben_exitGameBtn").localPosition = new Vector3(-73f, -147f, 0f);
+			Transform heroRootTrans = this.GetTrans(this.GetTrans("top_left"), "HeroRoot");
+			this.SetActive(this.GetTrans(heroRootTrans, "backBG"), false);
+			this.SetActive(this.GetTrans(heroRootTrans, "heroIocn"), false);
+			this.SetActive(this.GetTrans(heroRootTrans, "HPRoot"), false);
+			this.SetActive(this.GetTrans(heroRootTrans, "MPRoot"), false);
+			this.SetActive(this.GetTrans(heroRootTrans, "lv_label"), false);
+			this.SetActive(this.GetTrans(heroRootTrans, "smallBuffRoot"), false);
+			UIAnchor topRightAnchor = this.GetTrans("topRight").GetComponent<UIAnchor>();
 			// Makes the anchor run again so topRight is placed again after the layout changes
 			// above.
-			component.runOnlyOnce = false;
-			component.enabled = true;
+			topRightAnchor.runOnlyOnce = false;
+			topRightAnchor.enabled = true;
 			this.SetupLadderTournamentChangeWeapon();
 		}
 	}
 
 	private void SetupLadderTournamentChangeWeapon()
 	{
-		Transform trans = this.GetTrans(this.GetTrans("top_left"), "changeWeaponRoot");
-		Transform trans2 = this.GetTrans(this.GetTrans(trans, "changeWeaponBtn"), "bg");
-		Transform trans3 = this.GetTrans(this.GetTrans(trans, "changeWeaponBtn"), "btn_bg");
-		UISprite component = trans2.GetComponent<UISprite>();
-		UIAtlas uIAtlas = CUIRessLoadSys.Instance.GetUIAtlas("UI_new");
-		if (uIAtlas != null)
+		Transform changeWeaponRootTrans = this.GetTrans(this.GetTrans("top_left"), "changeWeaponRoot");
+		Transform btnBgTrans = this.GetTrans(this.GetTrans(changeWeaponRootTrans, "changeWeaponBtn"), "bg");
+		Transform btnFrameTrans = this.GetTrans(this.GetTrans(changeWeaponRootTrans, "changeWeaponBtn"), "btn_bg");
+		UISprite sprite = btnBgTrans.GetComponent<UISprite>();
+		UIAtlas atlas = CUIRessLoadSys.Instance.GetUIAtlas("UI_new");
+		if (atlas != null)
 		{
-			component.atlas = uIAtlas;
-			component.spriteName = "ico_common_switch";
-			component.width = 92;
-			component.height = 90;
-			component = trans3.GetComponent<UISprite>();
-			component.atlas = uIAtlas;
-			component.spriteName = "ico_common_switch";
-			component.width = 92;
-			component.height = 90;
+			sprite.atlas = atlas;
+			sprite.spriteName = "ico_common_switch";
+			sprite.width = 92;
+			sprite.height = 90;
+			sprite = btnFrameTrans.GetComponent<UISprite>();
+			sprite.atlas = atlas;
+			sprite.spriteName = "ico_common_switch";
+			sprite.width = 92;
+			sprite.height = 90;
 		}
-		Transform trans4 = this.GetTrans(this.GetTrans(trans, "changeWeaponCover"), "bg");
-		uIAtlas = CUIRessLoadSys.Instance.GetUIAtlas("UI_fighticons");
-		if (uIAtlas != null)
+		Transform coverBgTrans = this.GetTrans(this.GetTrans(changeWeaponRootTrans, "changeWeaponCover"), "bg");
+		atlas = CUIRessLoadSys.Instance.GetUIAtlas("UI_fighticons");
+		if (atlas != null)
 		{
-			component = trans4.GetComponent<UISprite>();
-			component.atlas = uIAtlas;
-			component.spriteName = "frame_skill_bg";
-			component.width = 92;
-			component.height = 90;
-			component.type = UISprite.Type.Filled;
-			component.fillDirection = UISprite.FillDirection.Radial360;
-			component.color = new Color32(4, 0, 0, 180);
+			sprite = coverBgTrans.GetComponent<UISprite>();
+			sprite.atlas = atlas;
+			sprite.spriteName = "frame_skill_bg";
+			sprite.width = 92;
+			sprite.height = 90;
+			sprite.type = UISprite.Type.Filled;
+			sprite.fillDirection = UISprite.FillDirection.Radial360;
+			sprite.color = new Color32(4, 0, 0, 180);
 		}
-		Transform trans5 = this.GetTrans(this.GetTrans("bottom_right"), "skill4Root");
-		this.SetActive(trans5, false);
-		Transform trans6 = this.GetTrans(this.GetTrans("bottom_right"), "skill9Root");
-		this.SetActive(trans6, false);
+		Transform skill4RootTrans = this.GetTrans(this.GetTrans("bottom_right"), "skill4Root");
+		this.SetActive(skill4RootTrans, false);
+		Transform skill9RootTrans = this.GetTrans(this.GetTrans("bottom_right"), "skill9Root");
+		this.SetActive(skill9RootTrans, false);
 		// The weapon-swap root takes the place of whichever hidden skill slot is higher on screen.
-		trans.position = ((trans5.position.y <= trans6.position.y) ? trans6.position : trans5.position);
+		changeWeaponRootTrans.position = ((skill4RootTrans.position.y <= skill9RootTrans.position.y) ? skill9RootTrans.position : skill4RootTrans.position);
 	}
 
 	private void InitMyJoyStick()
@@ -558,8 +557,7 @@ public partial class HandlePlayWindow : WindowRoot
 			this.joyStickBgTrans = TortaDorUITools.GetTrans(base.GetTrans("joystickBtn"), "btn_bg");
 			if (this.joyStickBgTrans != null)
 			{
-				UISprite component = this.joyStickBgTrans.GetComponent<UISprite>();
-				component.alpha = 0.65f;
+				this.joyStickBgTrans.GetComponent<UISprite>().alpha = 0.65f;
 			}
 			this.m_joyStick.touchColor = new Color(1f, 1f, 1f, 0.65f);
 			virtualScreen = base.GetTrans("virtualScreen").GetComponent<VirtualScreen>();
@@ -579,15 +577,14 @@ public partial class HandlePlayWindow : WindowRoot
 
 	private void HandleJoyStickAlpha(int type)
 	{
-		Transform trans = base.GetTrans("joystickBtn");
+		Transform joystickBtnTrans = base.GetTrans("joystickBtn");
 		// Type 0 dims the joystick to 0.65 alpha and type 1 makes it fully opaque; other values
 		// leave it unchanged.
 		if (type == 0)
 		{
 			if (this.joyStickBgTrans != null)
 			{
-				UISprite component = this.joyStickBgTrans.GetComponent<UISprite>();
-				component.alpha = 0.65f;
+				this.joyStickBgTrans.GetComponent<UISprite>().alpha = 0.65f;
 			}
 			this.m_joyStick.touchColor = new Color(1f, 1f, 1f, 0.65f);
 		}
@@ -595,8 +592,7 @@ public partial class HandlePlayWindow : WindowRoot
 		{
 			if (this.joyStickBgTrans != null)
 			{
-				UISprite component = this.joyStickBgTrans.GetComponent<UISprite>();
-				component.alpha = 1f;
+				this.joyStickBgTrans.GetComponent<UISprite>().alpha = 1f;
 			}
 			this.m_joyStick.touchColor = new Color(1f, 1f, 1f, 1f);
 		}
@@ -604,7 +600,7 @@ public partial class HandlePlayWindow : WindowRoot
 
 	private void HandleJoyStickDir(float x, float y)
 	{
-		Transform trans = base.GetTrans("dirRoot");
+		Transform dirRootTrans = base.GetTrans("dirRoot");
 		int index = -1;
 		// A centred stick gives index -1, which matches no child name, so SetDir hides every
 		// arrow.
@@ -616,15 +612,13 @@ public partial class HandlePlayWindow : WindowRoot
 		{
 			// The stick axes are negated and placed on the XZ plane so LookRotation yields a yaw
 			// about Y for the opposite of the stick direction.
-			Vector3 vector = new Vector3(-x, 0f, -y);
-			Quaternion quaternion = Quaternion.LookRotation(vector);
-			float y2 = quaternion.eulerAngles.y;
+			float yaw = Quaternion.LookRotation(new Vector3(-x, 0f, -y)).eulerAngles.y;
 			// Rounds the yaw to the nearest of eight 45-degree sectors; the modulo folds the top
 			// half of the last sector back to 0. Example: 350 degrees gives (int)(7.78 + 0.5) = 8,
 			// and 8 % 8 = 0. The result is matched against child names of dirRoot.
-			index = (int)(y2 / 45f + 0.5) % 8;
+			index = (int)(yaw / 45f + 0.5) % 8;
 		}
-		this.SetDir(trans, index);
+		this.SetDir(dirRootTrans, index);
 	}
 
 	private void SetDir(Transform rootTrans, int index)
@@ -662,19 +656,19 @@ public partial class HandlePlayWindow : WindowRoot
 	{
 		if (NGUITools.GetActive(base.GetTrans("BossRoot").gameObject))
 		{
-			Vector3 localPosition = base.GetTrans("BossRoot").localPosition;
+			Vector3 npcPos = base.GetTrans("BossRoot").localPosition;
 			// The NPC head sits at a fixed offset under the boss bar when that bar is shown, and
 			// otherwise near the top of the screen.
-			localPosition.x += 32.44f;
-			localPosition.y -= 105f;
-			base.GetTrans("NPC_root").localPosition = localPosition;
+			npcPos.x += 32.44f;
+			npcPos.y -= 105f;
+			base.GetTrans("NPC_root").localPosition = npcPos;
 		}
 		else
 		{
-			Vector3 zero = Vector3.zero;
-			zero.x = 32.44f;
-			zero.y = (float)(TortaDorWindowMgr.Instance.GetScreenHeight() / 2 - 50);
-			base.GetTrans("NPC_root").localPosition = zero;
+			Vector3 npcPos = Vector3.zero;
+			npcPos.x = 32.44f;
+			npcPos.y = (float)(TortaDorWindowMgr.Instance.GetScreenHeight() / 2 - 50);
+			base.GetTrans("NPC_root").localPosition = npcPos;
 		}
 	}
 
@@ -715,16 +709,13 @@ public partial class HandlePlayWindow : WindowRoot
 	{
 		if (Input.GetKeyDown(KeyCode.B))
 		{
-			Transform trans = TortaDorUITools.GetTrans(this.GetTrans("topLeft"), "Add_BuffRoot");
-			NGUITools.SetActive(trans.gameObject, true);
-			TweenPosition component = trans.GetComponent<TweenPosition>();
-			component.PlayForward();
+			Transform buffRootTrans = TortaDorUITools.GetTrans(this.GetTrans("topLeft"), "Add_BuffRoot");
+			NGUITools.SetActive(buffRootTrans.gameObject, true);
+			buffRootTrans.GetComponent<TweenPosition>().PlayForward();
 		}
 		else if (Input.GetKeyDown(KeyCode.N))
 		{
-			Transform trans2 = TortaDorUITools.GetTrans(this.GetTrans("topLeft"), "Add_BuffRoot");
-			TweenPosition component2 = trans2.GetComponent<TweenPosition>();
-			component2.PlayReverse();
+			TortaDorUITools.GetTrans(this.GetTrans("topLeft"), "Add_BuffRoot").GetComponent<TweenPosition>().PlayReverse();
 		}
 	}
 
@@ -737,19 +728,19 @@ public partial class HandlePlayWindow : WindowRoot
 		}
 		// Needs an object tagged "Player" and a numeric id in buff_id; a non-numeric label adds
 		// nothing.
-		GameObject gameObject = GameObject.FindGameObjectWithTag("Player");
-		Transform trans = TortaDorUITools.GetTrans(this.GetTrans("topLeft"), "Add_BuffRoot");
-		NGUITools.SetActive(trans.gameObject, true);
-		Transform trans2 = TortaDorUITools.GetTrans(trans, "buff_id");
-		NGUITools.SetActive(trans2.gameObject, true);
-		string text = trans2.GetComponent<UILabel>().text;
+		GameObject playerGO = GameObject.FindGameObjectWithTag("Player");
+		Transform buffRootTrans = TortaDorUITools.GetTrans(this.GetTrans("topLeft"), "Add_BuffRoot");
+		NGUITools.SetActive(buffRootTrans.gameObject, true);
+		Transform buffIdTrans = TortaDorUITools.GetTrans(buffRootTrans, "buff_id");
+		NGUITools.SetActive(buffIdTrans.gameObject, true);
+		string buffIdText = buffIdTrans.GetComponent<UILabel>().text;
 		int id = 0;
-		if (int.TryParse(text, out id))
+		if (int.TryParse(buffIdText, out id))
 		{
-			Creature component = gameObject.GetComponent<Creature>();
-			if (component != null)
+			Creature creature = playerGO.GetComponent<Creature>();
+			if (creature != null)
 			{
-				CBuffSys.Instance.AddBuffToBuffSys(id, component, BuffCauseType.None, 0);
+				CBuffSys.Instance.AddBuffToBuffSys(id, creature, BuffCauseType.None, 0);
 			}
 		}
 	}
@@ -797,11 +788,11 @@ public partial class HandlePlayWindow : WindowRoot
 				this.curString.Length = 0;
 				if (GameRoot.GetGameSystem<CFightInfoSys>().getFightType() == FightType.TYPE_Guild_FuBen || GameState.m_currentGameType == GameType.TYPE_RTPVP)
 				{
-					long currentDateTimeLong = GameRoot.GetGameSystem<TimerSys>().GetCurrentDateTimeLong();
+					long now = GameRoot.GetGameSystem<TimerSys>().GetCurrentDateTimeLong();
 					// In Guild_FuBen fights and real-time PvP the remaining time is recomputed
 					// from m_endTime and the shared clock each frame, not counted down locally, so
 					// m_playTime does not advance in these modes.
-					this.m_limitTime = (float)(this.m_endTime - currentDateTimeLong);
+					this.m_limitTime = (float)(this.m_endTime - now);
 					// The clock can pass m_endTime between frames; clamping to zero stops a
 					// negative value from producing a negative minute or second on the label.
 					if (this.m_limitTime < 0f)
@@ -816,18 +807,18 @@ public partial class HandlePlayWindow : WindowRoot
 				}
 				HandlePlayWindow.m_logTime = this.m_limitTime;
 				GameRoot.GetGameSystem<CFightInfoSys>().CheckById(4, 0);
-				// Splits the remaining seconds into minutes and seconds. Example: 125.7 gives num
-				// = 2 and num2 = 5, shown as "02:05".
-				int num = (int)(this.m_limitTime / 60f);
-				int num2 = (int)(this.m_limitTime - (float)(num * 60));
+				// Splits the remaining seconds into minutes and seconds. Example: 125.7 gives minutes
+				// = 2 and seconds = 5, shown as "02:05".
+				int minutes = (int)(this.m_limitTime / 60f);
+				int seconds = (int)(this.m_limitTime - (float)(minutes * 60));
 				// The label is rebuilt only when the whole second changes, so the string work runs
 				// about once a second instead of every frame.
-				if (num == this.m_lastMin && num2 == this.m_lastSec)
+				if (minutes == this.m_lastMin && seconds == this.m_lastSec)
 				{
 					return;
 				}
-				this.m_lastMin = num;
-				this.m_lastSec = num2;
+				this.m_lastMin = minutes;
+				this.m_lastSec = seconds;
 				// Defend mode never turns red and never starts the scale animation.
 				if (GameState.GetGameType() != GameType.TYPE_Defend)
 				{
@@ -837,24 +828,24 @@ public partial class HandlePlayWindow : WindowRoot
 					if (this.m_limitTime <= ConstantsData.GetValue(EnumConstants.EC_FuBenTimeChangColorValue))
 					{
 						this.curString.Append("[ff0000]");
-						if (num < 10)
+						if (minutes < 10)
 						{
 							this.curString.Append("0");
-							this.curString.Append(num);
+							this.curString.Append(minutes);
 						}
 						else
 						{
-							this.curString.Append(num);
+							this.curString.Append(minutes);
 						}
 						this.curString.Append(":");
-						if (num2 < 10)
+						if (seconds < 10)
 						{
 							this.curString.Append("0");
-							this.curString.Append(num2);
+							this.curString.Append(seconds);
 						}
 						else
 						{
-							this.curString.Append(num2);
+							this.curString.Append(seconds);
 						}
 						base.SetLabel(this.timerLabel, this.curString.ToString());
 						if (!this.labelActionFlag)
@@ -865,48 +856,48 @@ public partial class HandlePlayWindow : WindowRoot
 					}
 					else
 					{
-						if (num < 10)
+						if (minutes < 10)
 						{
 							this.curString.Append("0");
-							this.curString.Append(num);
+							this.curString.Append(minutes);
 						}
 						else
 						{
-							this.curString.Append(num);
+							this.curString.Append(minutes);
 						}
 						this.curString.Append(":");
-						if (num2 < 10)
+						if (seconds < 10)
 						{
 							this.curString.Append("0");
-							this.curString.Append(num2);
+							this.curString.Append(seconds);
 						}
 						else
 						{
-							this.curString.Append(num2);
+							this.curString.Append(seconds);
 						}
 						base.SetLabel(this.timerLabel, this.curString.ToString());
 					}
 				}
 				else
 				{
-					if (num < 10)
+					if (minutes < 10)
 					{
 						this.curString.Append("0");
-						this.curString.Append(num);
+						this.curString.Append(minutes);
 					}
 					else
 					{
-						this.curString.Append(num);
+						this.curString.Append(minutes);
 					}
 					this.curString.Append(":");
-					if (num2 < 10)
+					if (seconds < 10)
 					{
 						this.curString.Append("0");
-						this.curString.Append(num2);
+						this.curString.Append(seconds);
 					}
 					else
 					{
-						this.curString.Append(num2);
+						this.curString.Append(seconds);
 					}
 					base.SetLabel(this.timerLabel, this.curString.ToString());
 				}
