@@ -46,18 +46,17 @@ public class HandleGuildBootyApplyWindow : WindowRoot
 
     private void SetUIElement()
     {
-        Transform trans = this.GetTrans(this.GetTrans("animation_ui_root"), "note");
-        Transform trans2 = this.GetTrans(trans, "label");
-        this.m_restNum = this.GetTrans(this.GetTrans(trans2, "label1"), "value");
-        this.m_rankNum = this.GetTrans(this.GetTrans(trans2, "label3"), "value");
-        this.m_time = this.GetTrans(trans2, "label2");
-        this.m_quality = this.GetTrans(trans, "quality");
-        this.m_ico = this.GetTrans(trans, "ico");
+        Transform noteTrans = this.GetTrans(this.GetTrans("animation_ui_root"), "note");
+        Transform noteLabelTrans = this.GetTrans(noteTrans, "label");
+        this.m_restNum = this.GetTrans(this.GetTrans(noteLabelTrans, "label1"), "value");
+        this.m_rankNum = this.GetTrans(this.GetTrans(noteLabelTrans, "label3"), "value");
+        this.m_time = this.GetTrans(noteLabelTrans, "label2");
+        this.m_quality = this.GetTrans(noteTrans, "quality");
+        this.m_ico = this.GetTrans(noteTrans, "ico");
         this.m_applyBtn = this.GetTrans("btnApply");
         this.m_bootyApplyScrollViewItem = (ResourceMgr.InitAsset(RessType.RT_UIItem, this.m_bootyApplyScrollViewItemName, RessStorgeType.RST_Never) as GameObject);
         this.m_bootyApplyScrollViewCSList = new List<CScrollConstruct>();
-        CScrollConstruct item = new CScrollConstruct(this.m_bootyApplyScrollViewItem, this.m_bootyApplyScrollViewScale, 1, null);
-        this.m_bootyApplyScrollViewCSList.Add(item);
+        this.m_bootyApplyScrollViewCSList.Add(new CScrollConstruct(this.m_bootyApplyScrollViewItem, this.m_bootyApplyScrollViewScale, 1, null));
         this.m_bootyApplyScrollViewRootNode = this.GetTrans("scroll_view_root");
     }
 
@@ -123,46 +122,46 @@ public class HandleGuildBootyApplyWindow : WindowRoot
         // Row names carry the applicant index, which OnItemClicked reads back after the "alloc_"
         // prefix.
         trans.name = "alloc_" + transIndex;
-        Transform trans2 = this.GetTrans(trans, "rankLabel");
-        Transform trans3 = this.GetTrans(trans, "nameLabel");
-        Transform trans4 = this.GetTrans(trans, "levelLabel");
-        Transform trans5 = this.GetTrans(trans, "vip");
-        Transform trans6 = this.GetTrans(trans5, "bg");
-        Transform trans7 = this.GetTrans(trans5, "num");
-        Transform trans8 = this.GetTrans(trans, "bgBlack");
+        Transform rankTrans = this.GetTrans(trans, "rankLabel");
+        Transform nameTrans = this.GetTrans(trans, "nameLabel");
+        Transform levelTrans = this.GetTrans(trans, "levelLabel");
+        Transform vipTrans = this.GetTrans(trans, "vip");
+        Transform vipBgTrans = this.GetTrans(vipTrans, "bg");
+        Transform vipNumTrans = this.GetTrans(vipTrans, "num");
+        Transform stripeTrans = this.GetTrans(trans, "bgBlack");
         // Even rows get the dark stripe; it is only switched on here, so a reused odd row keeps an
         // earlier stripe.
         if (transIndex % 2 == 0)
         {
-            this.SetActive(trans8, true);
+            this.SetActive(stripeTrans, true);
         }
-        int index = (int)booty.reqRole[transIndex];
-        tortador.GuildMember guildMember = GuildSys.Instance.GetGuildMember(index);
+        int roleId = (int)booty.reqRole[transIndex];
+        tortador.GuildMember guildMember = GuildSys.Instance.GetGuildMember(roleId);
         if (NullUtil.IsNull(guildMember))
         {
-            CDebug.LogError("no this guild member " + index);
+            CDebug.LogError("no this guild member " + roleId);
             return;
         }
-        this.SetLabel(trans2, transIndex + 1);
-        this.SetLabel(trans4, "Lv." + guildMember.level);
-        this.SetLabel(trans3, guildMember.name);
-        Transform trans9 = this.GetTrans(trans, "btnAlloc");
+        this.SetLabel(rankTrans, transIndex + 1);
+        this.SetLabel(levelTrans, "Lv." + guildMember.level);
+        this.SetLabel(nameTrans, guildMember.name);
+        Transform allocBtnTrans = this.GetTrans(trans, "btnAlloc");
         // The allocate button shows only to members allowed to assign and while items remain.
-        this.SetActive(trans9, GuildSys.Instance.CheckSelfTitleWithOperation(GuildOperatorType.Assign) && booty.num > 0);
+        this.SetActive(allocBtnTrans, GuildSys.Instance.CheckSelfTitleWithOperation(GuildOperatorType.Assign) && booty.num > 0);
         int vip = guildMember.vip;
         if (vip > 0)
         {
-            this.SetActive(trans5, true);
-            zenrelin.VIP vIP = ResourceSys.Instance.GetEntry<zenrelin.ResVIPList>(vip) as zenrelin.VIP;
-            this.SetSprite(trans6, vIP.headicon);
-            this.SetLabel(trans7, TortaDorTools.AssembleStr(new object[]
+            this.SetActive(vipTrans, true);
+            zenrelin.VIP vipEntry = ResourceSys.Instance.GetEntry<zenrelin.ResVIPList>(vip) as zenrelin.VIP;
+            this.SetSprite(vipBgTrans, vipEntry.headicon);
+            this.SetLabel(vipNumTrans, TortaDorTools.AssembleStr(new object[]
             {
                 "V",
                 vip
             }));
             return;
         }
-        this.SetActive(trans5, false);
+        this.SetActive(vipTrans, false);
     }
 
     protected override void HandleWidgetClick(GameObject gb)
@@ -172,10 +171,10 @@ public class HandleGuildBootyApplyWindow : WindowRoot
             return;
         }
         base.HandleWidgetClick(gb);
-        string name;
-        if ((name = gb.name) != null)
+        string widgetName;
+        if ((widgetName = gb.name) != null)
         {
-            switch (name)
+            switch (widgetName)
             {
                 case "btnApply":
                     this.OnApplyClicked();
@@ -203,18 +202,18 @@ public class HandleGuildBootyApplyWindow : WindowRoot
             return;
         }
         // Skips the six-character "alloc_" prefix, e.g. "alloc_12" gives 12.
-        string s = parent.name.Substring(6);
-        int obj;
-        if (int.TryParse(s, out obj))
+        string rowIndexText = parent.name.Substring(6);
+        int rowIndex;
+        if (int.TryParse(rowIndexText, out rowIndex))
         {
             if (trans.name.Equals("btnAlloc") && !NullUtil.IsNull(this.m_onAllocClicked))
             {
-                this.m_onAllocClicked.Invoke(obj);
+                this.m_onAllocClicked.Invoke(rowIndex);
             }
-            Transform trans2 = this.GetTrans("ico");
+            Transform icoTrans = this.GetTrans("ico");
             if (!NullUtil.IsNull(this.m_onIcoClicked) && trans.name.Equals("ico"))
             {
-                this.m_onIcoClicked.Invoke(obj, trans2, this.m_bootyApplyScrollView.getDraggableCamera().transform);
+                this.m_onIcoClicked.Invoke(rowIndex, icoTrans, this.m_bootyApplyScrollView.getDraggableCamera().transform);
             }
         }
     }
@@ -239,12 +238,11 @@ public class HandleGuildBootyApplyWindow : WindowRoot
     /// </summary>
     public void SetAllocTime(int time)
     {
-        int num = time / 60;
-        int num2 = time % 60;
-        string str = string.Format("{0:00}:{1:00}", num, num2);
+        int minutes = time / 60;
+        int seconds = time % 60;
         this.SetLabel(this.m_time, "[05d300]" + TextData.GetText(EnumText.ET_Guild_AllocTime, new string[]
         {
-            str
+            string.Format("{0:00}:{1:00}", minutes, seconds)
         }));
     }
 }
