@@ -31,29 +31,29 @@ public class ArenaInfoWindow : WindowRoot
         {
             return;
         }
-        using (List<fuwenPosInfo>.Enumerator enumerator = this.m_data.data.fuwenInfo.GetEnumerator())
+        using (List<fuwenPosInfo>.Enumerator runeEnumerator = this.m_data.data.fuwenInfo.GetEnumerator())
         {
-            while (enumerator.MoveNext())
+            while (runeEnumerator.MoveNext())
             {
-                fuwenPosInfo current = enumerator.Current;
-                CFuWenSys.AddItemToHoleMap(this.m_holeMap, current.pos, current.index, current.fuwen_id, current.level, current.exp, current.case_id);
+                fuwenPosInfo runeInfo = runeEnumerator.Current;
+                CFuWenSys.AddItemToHoleMap(this.m_holeMap, runeInfo.pos, runeInfo.index, runeInfo.fuwen_id, runeInfo.level, runeInfo.exp, runeInfo.case_id);
                 // Each equipment position is recorded once even when several runes sit in it.
-                if (!this.m_equipedPosMap.Contains(current.pos))
+                if (!this.m_equipedPosMap.Contains(runeInfo.pos))
                 {
-                    this.m_equipedPosMap.Add(current.pos);
+                    this.m_equipedPosMap.Add(runeInfo.pos);
                 }
             }
         }
-        using (List<tortador.Equip>.Enumerator enumerator2 = this.m_data.data.new_equips.GetEnumerator())
+        using (List<tortador.Equip>.Enumerator equipEnumerator = this.m_data.data.new_equips.GetEnumerator())
         {
-            while (enumerator2.MoveNext())
+            while (equipEnumerator.MoveNext())
             {
-                tortador.Equip current2 = enumerator2.Current;
-                EquipData value = new EquipData(current2.equip_id, 0, current2.strength_level);
+                tortador.Equip equip = equipEnumerator.Current;
+                EquipData equipData = new EquipData(equip.equip_id, 0, equip.strength_level);
                 // If two equips share a position, only the first one listed is kept.
-                if (!this.m_equipDataList.ContainsKey(current2.pos))
+                if (!this.m_equipDataList.ContainsKey(equip.pos))
                 {
-                    this.m_equipDataList.Add(current2.pos, value);
+                    this.m_equipDataList.Add(equip.pos, equipData);
                 }
             }
         }
@@ -75,8 +75,7 @@ public class ArenaInfoWindow : WindowRoot
                 return;
             }
             this.InitFuWenHoleDic();
-            ResEquipSuitBuff elsePlayerEquipSuitBuffItem = EquipSys.Instance.GetElsePlayerEquipSuitBuffItem(this.m_data.data);
-            this.m_curEquipSuitBuffID = elsePlayerEquipSuitBuffItem.ID;
+            this.m_curEquipSuitBuffID = EquipSys.Instance.GetElsePlayerEquipSuitBuffItem(this.m_data.data).ID;
             this.InitWindowDetail(state);
         }
     }
@@ -96,28 +95,27 @@ public class ArenaInfoWindow : WindowRoot
         {
             this.SetActive(this.GetTrans("paiming"), true);
         }
-        string str2 = "[ffe1ad]" + this.m_data.base_data.name;
-        str2 = str2 + "\n[f6b202]LV." + this.m_data.base_data.level;
-        this.SetLabel(this.GetTrans("name&level"), str2);
-        string str3 = "[f6b202]" + this.m_data.base_data.rank;
-        this.SetLabel(this.GetTrans("rank_num"), str3);
+        string nameLevelText = "[ffe1ad]" + this.m_data.base_data.name;
+        nameLevelText = nameLevelText + "\n[f6b202]LV." + this.m_data.base_data.level;
+        this.SetLabel(this.GetTrans("name&level"), nameLevelText);
+        this.SetLabel(this.GetTrans("rank_num"), "[f6b202]" + this.m_data.base_data.rank);
         this.SetLabel(this.GetTrans("zld_num"), "[f6b202]" + this.m_data.base_data.fight);
-        EquipData equipFromDetailInfo = EquipSys.GetEquipFromDetailInfo(EquipPos.MainWeapon, this.m_data.data);
-        this.InitItem(this.GetTrans("weapon_1"), equipFromDetailInfo);
-        equipFromDetailInfo = EquipSys.GetEquipFromDetailInfo(EquipPos.SecondaryWeapon, this.m_data.data);
-        this.InitItem(this.GetTrans("weapon_2"), equipFromDetailInfo);
+        EquipData weaponData = EquipSys.GetEquipFromDetailInfo(EquipPos.MainWeapon, this.m_data.data);
+        this.InitItem(this.GetTrans("weapon_1"), weaponData);
+        weaponData = EquipSys.GetEquipFromDetailInfo(EquipPos.SecondaryWeapon, this.m_data.data);
+        this.InitItem(this.GetTrans("weapon_2"), weaponData);
         // Card slots are numbered from 1 to 3 while the card list is zero-based, so slot i shows
         // cards[i - 1]; slots beyond the list count show as locked.
         for (int i = 1; i < 4; i++)
         {
-            Transform trans2 = this.GetTrans("carditem" + i);
+            Transform cardTrans = this.GetTrans("carditem" + i);
             if (i <= this.m_data.data.cards.Count)
             {
-                this.InitCard(trans2, this.m_data.data.cards[i - 1]);
+                this.InitCard(cardTrans, this.m_data.data.cards[i - 1]);
             }
             else
             {
-                this.InitCard(trans2, null);
+                this.InitCard(cardTrans, null);
             }
         }
     }
@@ -162,15 +160,15 @@ public class ArenaInfoWindow : WindowRoot
             this.SetActive(this.GetTrans(trans, "stars"), false);
             this.SetActive(this.GetTrans(trans, "icon"), true);
             this.SetActive(this.GetTrans(trans, "quality"), true);
-            CardState resCardState = (CardState)ResourceSys.Instance.GetEntry<ResCardStateList>(carInfo.id);
-            this.SetSprite(this.GetTrans(trans, "icon"), resCardState.icon);
+            CardState cardState = (CardState)ResourceSys.Instance.GetEntry<ResCardStateList>(carInfo.id);
+            this.SetSprite(this.GetTrans(trans, "icon"), cardState.icon);
             this.SetQulity(this.GetTrans(trans, "quality"), (int)carInfo.adv_level);
             this.SetActive(this.GetTrans(trans, "star_level"), true);
             this.SetLabel(this.GetTrans(trans, "star_level"), this.GetCardStar((int)carInfo.star_level));
-            Vector2 qualityByAdvLevel = WindowRoot.GetQualityByAdvLevel((int)carInfo.adv_level);
+            Vector2 advQuality = WindowRoot.GetQualityByAdvLevel((int)carInfo.adv_level);
             // A y of zero means the advance level has no plus tier, so the plus overlay stays
             // hidden.
-            if (qualityByAdvLevel.y == 0f)
+            if (advQuality.y == 0f)
             {
                 this.SetActive(this.GetTrans(trans, "qulityPlus"), false);
             }
@@ -178,10 +176,10 @@ public class ArenaInfoWindow : WindowRoot
             {
                 this.SetActive(this.GetTrans(trans, "qulityPlus"), true);
                 // The plus sprite index is capped at 3; for example y = 5 uses frame_common_plus3.
-                this.SetSprite(this.GetTrans(trans, "qulityPlus"), "frame_common_plus" + Mathf.Min(qualityByAdvLevel.y, 3f));
+                this.SetSprite(this.GetTrans(trans, "qulityPlus"), "frame_common_plus" + Mathf.Min(advQuality.y, 3f));
             }
-            CCardSys.CCard cCard = new CCardSys.CCard(carInfo);
-            base.InitToolShowCard(this.GetTrans(trans, "icon_frame"), cCard, false, null, null);
+            CCardSys.CCard card = new CCardSys.CCard(carInfo);
+            base.InitToolShowCard(this.GetTrans(trans, "icon_frame"), card, false, null, null);
             if (carInfo.jiang_type > 0)
             {
                 // The effect is scaled to the quality sprite width relative to 70; for example a
@@ -199,9 +197,9 @@ public class ArenaInfoWindow : WindowRoot
     protected override void HandleWidgetClick(GameObject go)
     {
         base.HandleWidgetClick(go);
-        string name = go.name;
+        string widgetName = go.name;
         string clickedName;
-        if ((clickedName = name) != null)
+        if ((clickedName = widgetName) != null)
         {
             if (!(clickedName == "bg_title"))
             {
