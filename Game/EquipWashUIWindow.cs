@@ -160,21 +160,21 @@ public class EquipWashUIWindow : WindowRoot
             {
                 Transform starTrans = GetTrans(trans, "star" + j);
                 
-                GameObject temp = (GameObject)GameObject.Instantiate(ResourceMgr.InitAsset(RessType.RT_UIItem, "xilian_star_item"));
-                temp.transform.parent = starTrans;
-                temp.transform.localPosition = GetTrans(starTrans,"star_bg").localPosition;
-                temp.transform.localRotation = Quaternion.Euler(Vector3.zero);
-                temp.transform.localScale = Vector3.one;
-                SetActive(temp.transform, false);
+                GameObject starItemGO = (GameObject)GameObject.Instantiate(ResourceMgr.InitAsset(RessType.RT_UIItem, "xilian_star_item"));
+                starItemGO.transform.parent = starTrans;
+                starItemGO.transform.localPosition = GetTrans(starTrans,"star_bg").localPosition;
+                starItemGO.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                starItemGO.transform.localScale = Vector3.one;
+                SetActive(starItemGO.transform, false);
 
                 foreach (string str in Str_StarEffectArray)
                 {
-                    GameObject temp2 = (GameObject)GameObject.Instantiate(ResourceMgr.InitAsset(RessType.RT_UIItem, str));
-                    temp2.transform.parent = starTrans;
-                    temp2.transform.localPosition = GetTrans(starTrans, "star_bg").localPosition;
-                    temp2.transform.localRotation = Quaternion.Euler(Vector3.zero);
-                    temp2.transform.localScale = Vector3.one;
-                    SetActive(temp2.transform, false);
+                    GameObject starEffectGO = (GameObject)GameObject.Instantiate(ResourceMgr.InitAsset(RessType.RT_UIItem, str));
+                    starEffectGO.transform.parent = starTrans;
+                    starEffectGO.transform.localPosition = GetTrans(starTrans, "star_bg").localPosition;
+                    starEffectGO.transform.localRotation = Quaternion.Euler(Vector3.zero);
+                    starEffectGO.transform.localScale = Vector3.one;
+                    SetActive(starEffectGO.transform, false);
                 }
             }
         }
@@ -414,11 +414,11 @@ public class EquipWashUIWindow : WindowRoot
         {
             attrName.Add(trans.Value.washAttr.m_strAttrName);
             attrTextName.Add(TextData.GetText(EquipWashSys.Instance.Array_attrTextID[(int)trans.Key]));
-            Transform trans1 = GetTrans("attrline_" + index);
-            if (NullUtil.IsNull(trans1))
+            Transform lineTrans = GetTrans("attrline_" + index);
+            if (NullUtil.IsNull(lineTrans))
                 break;
             ++index;
-            attrLock.Add(GetTrans(trans1, "lock_ico").gameObject.activeSelf);
+            attrLock.Add(GetTrans(lineTrans, "lock_ico").gameObject.activeSelf);
         }
 
          
@@ -795,19 +795,19 @@ public class EquipWashUIWindow : WindowRoot
 
         for (int i = 1; i <= N_OneLineStars; i++)
         {
-            Transform trans1 = GetTrans(trans, "star" + i);
-            SetSprite(GetTrans(trans1, "star_bg"), strIcon + "bg");
-            Transform trans_tweenStar = GetTrans(trans1, "xilian_star_item(Clone)");
+            Transform starTrans = GetTrans(trans, "star" + i);
+            SetSprite(GetTrans(starTrans, "star_bg"), strIcon + "bg");
+            Transform trans_tweenStar = GetTrans(starTrans, "xilian_star_item(Clone)");
 
-            Transform trans_star = GetTrans(trans1, "star");
+            Transform trans_star = GetTrans(starTrans, "star");
             //切换状态时，隐藏洗炼星级增加和减少的动态图
             //满星之后又减少 需要ShowStarEffect 不然会出现满星状态下没有上次洗到的小金星
             if (bHasAdvanceEffect)
             {
                 //满星状态
-                for (int j = 0; j < trans1.childCount; j++)
+                for (int j = 0; j < starTrans.childCount; j++)
                 {
-                    Transform transChild = trans1.GetChild(j);
+                    Transform transChild = starTrans.GetChild(j);
                     string strName = transChild.gameObject.name;
                     // On advance, only the one-shot _zengjia effects are kept visible so the
                     // advance animation plays. Every other cloned effect is hidden.
@@ -819,7 +819,7 @@ public class EquipWashUIWindow : WindowRoot
             }
             else
             {
-                ShowChild(trans1, "(Clone)", false);
+                ShowChild(starTrans, "(Clone)", false);
             }
 
             HideStarTween(trans_tweenStar);
@@ -850,7 +850,7 @@ public class EquipWashUIWindow : WindowRoot
                         if (bWashAdd)
                         {
                             //播放tween动画结束后播放注熔入星级效果
-                            SetActive(GetTrans(trans1, strIcon + "_zengjia(Clone)"), true);
+                            SetActive(GetTrans(starTrans, strIcon + "_zengjia(Clone)"), true);
                         }
                     }
                     else
@@ -870,7 +870,7 @@ public class EquipWashUIWindow : WindowRoot
                         {
                             strEffect = strIcon + "_jianshao_loop(Clone)";
                         }
-                        Transform trans_starEffect = GetTrans(trans1, strEffect);
+                        Transform trans_starEffect = GetTrans(starTrans, strEffect);
                         SetActive(trans_starEffect, true);
                     }
                 }
