@@ -48,15 +48,15 @@ public class CCardModelCache
 			m_modelGB = (GameObject)ResourceMgr.InitAsset(RessType.RT_MonsterPrefab, m_name, RessStorgeType.RST_Never);
 			for (int i = 0; i < cardState.cardaudio.Count; i++)
 			{
-				GameObject gameObject = (GameObject)ResourceMgr.InitAsset(RessType.RT_UICardSound, cardState.cardaudio[i], RessStorgeType.RST_Never);
-				if (!(gameObject != null))
+				GameObject audioGO = (GameObject)ResourceMgr.InitAsset(RessType.RT_UICardSound, cardState.cardaudio[i], RessStorgeType.RST_Never);
+				if (!(audioGO != null))
 				{
 					continue;
 				}
-				AudioSource component = gameObject.GetComponent<AudioSource>();
-				if ((bool)component && !m_cardAudioDic.ContainsKey(cardState.cardaudio[i]))
+				AudioSource audioSource = audioGO.GetComponent<AudioSource>();
+				if ((bool)audioSource && !m_cardAudioDic.ContainsKey(cardState.cardaudio[i]))
 				{
-					m_cardAudioDic.Add(cardState.cardaudio[i], component);
+					m_cardAudioDic.Add(cardState.cardaudio[i], audioSource);
 				}
 			}
 			m_soundDic.Clear();
@@ -70,14 +70,14 @@ public class CCardModelCache
 			for (int j = 0; j < soundsName.Count; j++)
 			{
 				string basicName = soundsName[j];
-				UnityEngine.Object @object = ResourceMgr.InitAsset(RessType.RT_SkillSounds, basicName, RessStorgeType.RST_Never);
-				if (@object != null)
+				UnityEngine.Object soundAsset = ResourceMgr.InitAsset(RessType.RT_SkillSounds, basicName, RessStorgeType.RST_Never);
+				if (soundAsset != null)
 				{
-					GameObject gameObject2 = (GameObject)@object;
+					GameObject soundGO = (GameObject)soundAsset;
 					// Names are deduplicated so each sound is removed at most once on eviction.
 					if (m_soundsLs.Find((CCardModelSound findValue) => findValue.m_name == basicName) == null)
 					{
-						m_soundsLs.Add(new CCardModelSound(basicName, gameObject2));
+						m_soundsLs.Add(new CCardModelSound(basicName, soundGO));
 					}
 				}
 				// Variant clips are probed as basicName_1 through basicName_5; any that fail to
@@ -85,13 +85,13 @@ public class CCardModelCache
 				for (int k = 1; k <= 5; k++)
 				{
 					string randomName = basicName + "_" + k;
-					@object = ResourceMgr.InitAsset(RessType.RT_SkillSounds, randomName, RessStorgeType.RST_Never);
-					if (@object != null)
+					soundAsset = ResourceMgr.InitAsset(RessType.RT_SkillSounds, randomName, RessStorgeType.RST_Never);
+					if (soundAsset != null)
 					{
-						GameObject gameObject3 = (GameObject)@object;
+						GameObject variantGO = (GameObject)soundAsset;
 						if (m_soundsLs.Find((CCardModelSound findValue) => findValue.m_name == randomName) == null)
 						{
-							m_soundsLs.Add(new CCardModelSound(randomName, gameObject3));
+							m_soundsLs.Add(new CCardModelSound(randomName, variantGO));
 						}
 					}
 				}
@@ -134,38 +134,37 @@ public class CCardModelCache
 		{
 			m_cacheDic[id].m_lastUseTime = Time.realtimeSinceStartup;
 			// A hit only refreshes the use time; no assets are reloaded.
-			CCardCache result = (m_cacheDic[id] = m_cacheDic[id]);
-			return result;
+			return m_cacheDic[id] = m_cacheDic[id];
 		}
-		CCardCache cCardCache = new CCardCache(id);
+		CCardCache newCache = new CCardCache(id);
 		// Literal 3 matches MAX_STORE_NUM; change both together.
 		if (m_cacheDic.Count < 3)
 		{
-			m_cacheDic.Add(id, cCardCache);
+			m_cacheDic.Add(id, newCache);
 		}
 		else
 		{
 			// Keeps the entry with the smallest m_lastUseTime; with times 5, 2 and 9 the entry at
 			// time 2 is evicted.
-			int key = 0;
-			float num = float.MaxValue;
-			foreach (KeyValuePair<int, CCardCache> item in m_cacheDic)
+			int oldestId = 0;
+			float oldestTime = float.MaxValue;
+			foreach (KeyValuePair<int, CCardCache> entry in m_cacheDic)
 			{
-				if (item.Value.m_lastUseTime < num)
+				if (entry.Value.m_lastUseTime < oldestTime)
 				{
-					num = item.Value.m_lastUseTime;
-					key = item.Key;
+					oldestTime = entry.Value.m_lastUseTime;
+					oldestId = entry.Key;
 				}
 			}
 			// The new entry is added before the old one is removed and cleared, so ClearCardCache
 			// keeps any prefab or sound the new card shares with the evicted one.
-			m_cacheDic.Add(id, cCardCache);
-			CCardCache cardCache = m_cacheDic[key];
-			m_cacheDic.Remove(key);
+			m_cacheDic.Add(id, newCache);
+			CCardCache cardCache = m_cacheDic[oldestId];
+			m_cacheDic.Remove(oldestId);
 			Resources.UnloadUnusedAssets();
 			ClearCardCache(cardCache);
 		}
-		return cCardCache;
+		return newCache;
 	}
 
 	/// <summary>
@@ -189,31 +188,31 @@ public class CCardModelCache
 	/// </summary>
 	private static void ClearCardCache(CCardCache cardCache)
 	{
-		bool flag = false;
-		foreach (KeyValuePair<int, CCardCache> item in m_cacheDic)
+		bool modelInUse = false;
+		foreach (KeyValuePair<int, CCardCache> entry in m_cacheDic)
 		{
-			if (item.Value.m_name == cardCache.m_name)
+			if (entry.Value.m_name == cardCache.m_name)
 			{
-				flag = true;
+				modelInUse = true;
 				break;
 			}
 		}
-		if (!flag)
+		if (!modelInUse)
 		{
 			ResourceMgr.Remove(RessType.RT_MonsterPrefab, cardCache.m_name);
 		}
 		for (int i = 0; i < cardCache.m_soundsLs.Count; i++)
 		{
 			string soundName = cardCache.m_soundsLs[i].m_name;
-			bool flag2 = false;
-			foreach (KeyValuePair<int, CCardCache> item2 in m_cacheDic)
+			bool soundInUse = false;
+			foreach (KeyValuePair<int, CCardCache> otherEntry in m_cacheDic)
 			{
-				if (!flag2 && item2.Value.m_soundsLs.Find((CCardModelSound findValue) => findValue.m_name == soundName) != null)
+				if (!soundInUse && otherEntry.Value.m_soundsLs.Find((CCardModelSound findValue) => findValue.m_name == soundName) != null)
 				{
-					flag2 = true;
+					soundInUse = true;
 				}
 			}
-			if (!flag2)
+			if (!soundInUse)
 			{
 				ResourceMgr.Remove(RessType.RT_SkillSounds, soundName);
 			}
