@@ -218,9 +218,9 @@ public class ShowChatMainCityWindow : SmallChatWindowRoot
 				Transform friendBtnTrans = wRoot.GetTrans("btn_friends");
 				if(GameRoot.Instance.GetCurStateType() == EGameStateType.MainCityState)
 				{
-					Transform trans1 = GetTrans("btn_world");
-					if(trans1 != null)
-						friendBtnTrans.position = trans1.position;
+					Transform worldBtnTrans = GetTrans("btn_world");
+					if(worldBtnTrans != null)
+						friendBtnTrans.position = worldBtnTrans.position;
 				}
 			}
 		}
@@ -247,9 +247,9 @@ public class ShowChatMainCityWindow : SmallChatWindowRoot
 					SetActive(friendBtnTrans,true);
 					if(LocalSys.Instance.Language == EnumLocalLanguage.tw)
 					{
-						Transform trans1 = GetTrans("btn_world");
-						if(trans1 != null)
-							friendBtnTrans.position = trans1.position;
+						Transform worldBtnTrans = GetTrans("btn_world");
+						if(worldBtnTrans != null)
+							friendBtnTrans.position = worldBtnTrans.position;
 
 					}
 					else
