@@ -105,7 +105,7 @@ public class HandleGuildFubenResultRewardWindow : WindowRoot
 
         foreach (GuildPworldMapRewardItem t in msg.mapRewardItems)
         {
-            int num = t.num;
+            int totalNum = t.num;
             ResItem item = (ResItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(t.id);
             // Only type 1 map rewards are handled; any other type is neither shown nor merged.
             if (t.type == 1)
@@ -116,18 +116,18 @@ public class HandleGuildFubenResultRewardWindow : WindowRoot
                 // item4.
                 if (GameRoot.GetGameSystem<CFuBenSys>().m_noShowFrameItemIdList.Contains(t.id))
                 {
-                    foreach (CSItem t2 in msg.dropItems)
+                    foreach (CSItem sameDrop in msg.dropItems)
                     {
-                        if (t.id == t2.id)
+                        if (t.id == sameDrop.id)
                         {
-                            num += t2.num;
-                            needList.Add(t2.id);
+                            totalNum += sameDrop.num;
+                            needList.Add(sameDrop.id);
                         }
                     }
                     Transform itemGrid = GetTrans(playerReward, "item" + m_playerMoneyNum);
                     SetActive(itemGrid, true);
                     SetSprite(GetTrans(itemGrid, "ico"), item.icon1);
-                    SetLabel(GetTrans(itemGrid, "txt_num"), "[f6b202]" + TortaDorTools.AssembleStr("x", num));
+                    SetLabel(GetTrans(itemGrid, "txt_num"), "[f6b202]" + TortaDorTools.AssembleStr("x", totalNum));
                     m_playerMoneyNum ++;
                 }
                 else
@@ -136,21 +136,21 @@ public class HandleGuildFubenResultRewardWindow : WindowRoot
                     // the total. For example, a map reward of 3 plus a drop of 2 of the same item
                     // shows 5.
                     bool contain = false;
-                    foreach (CSItem t1 in dropItems)
+                    foreach (CSItem dropItem in dropItems)
                     {
-                        if (t.id == t1.id)
+                        if (t.id == dropItem.id)
                         {
-                            t1.num += t.num;
+                            dropItem.num += t.num;
                             contain = true;
                             break;
                         }
                     }
                     if (!contain)
                     {
-                        CSItem item1 = new CSItem();
-                        item1.id = t.id;
-                        item1.num = t.num;
-                        dropItems.Add(item1);
+                        CSItem newDropItem = new CSItem();
+                        newDropItem.id = t.id;
+                        newDropItem.num = t.num;
+                        dropItems.Add(newDropItem);
                     }
                 }
             }
