@@ -594,15 +594,15 @@ public class PlayerMonsterAIController : FightLogic
             return;
         }
 
-        List<BuffData> list = m_creature.m_initBuffList;
+        List<BuffData> initBuffs = m_creature.m_initBuffList;
         for (int i = 0; i < m_currentSkillBuffList.Count; i++)
         {
             // The loop walks backwards so that removing entries does not skip the next item. Buffs
             // with a BCT_BuffEffect condition are left in place.
-            for (int j = list.Count - 1; j >= 0; j--)
+            for (int j = initBuffs.Count - 1; j >= 0; j--)
             {
-                if (list[j].m_buff.m_id == m_currentSkillBuffList[i] && !list[j].m_buff.HasCondition(CBuffSys.BuffConditionType.BCT_BuffEffect))
-                    m_creature.m_initBuffList.Remove(list[j]);
+                if (initBuffs[j].m_buff.m_id == m_currentSkillBuffList[i] && !initBuffs[j].m_buff.HasCondition(CBuffSys.BuffConditionType.BCT_BuffEffect))
+                    m_creature.m_initBuffList.Remove(initBuffs[j]);
             }
         }
     }
