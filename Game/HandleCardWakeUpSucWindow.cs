@@ -54,8 +54,7 @@ public class HandleCardWakeUpSucWindow : WindowRoot
         {
             // Closing is refused until the window's own UI animation on layer 0 has played through
             // once; normalizedTime is clamped because it keeps growing past 1 when looping.
-            float num = Mathf.Clamp01(this.m_uiAni.GetCurrentAnimatorStateInfo(0).normalizedTime);
-            if (num < 1f)
+            if (Mathf.Clamp01(this.m_uiAni.GetCurrentAnimatorStateInfo(0).normalizedTime) < 1f)
             {
                 return;
             }
@@ -103,23 +102,23 @@ public class HandleCardWakeUpSucWindow : WindowRoot
         {
             UnityEngine.Object.Destroy(pos.GetChild(i).gameObject);
         }
-        GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(CCardModelCache.GetCardModelByID(this.m_currentCard.m_id).m_modelGB);
-        Transform transform = gameObject.transform;
+        GameObject modelGO = (GameObject)UnityEngine.Object.Instantiate(CCardModelCache.GetCardModelByID(this.m_currentCard.m_id).m_modelGB);
+        Transform modelTrans = modelGO.transform;
         // The card's model size is applied to the parent and the model kept at unit scale, so
         // lossyScale.x below equals that size for particle scaling.
         pos.localScale = this.m_currentCard.m_modelSize * Vector3.one;
-        transform.parent = pos;
-        transform.localPosition = Vector3.zero;
-        transform.localScale = Vector3.one;
-        transform.localEulerAngles = Vector3.zero;
+        modelTrans.parent = pos;
+        modelTrans.localPosition = Vector3.zero;
+        modelTrans.localScale = Vector3.one;
+        modelTrans.localEulerAngles = Vector3.zero;
         // The model must be on the reserved layer or the dedicated camera will not see it.
-        NGUITools.SetLayer(gameObject, transform.parent.gameObject.layer);
-        this.m_cardModelTrans = transform;
-        float size = gameObject.transform.lossyScale.x;
-        WindowRoot.AutoSizeParticle(gameObject, size);
+        NGUITools.SetLayer(modelGO, modelTrans.parent.gameObject.layer);
+        this.m_cardModelTrans = modelTrans;
+        float size = modelGO.transform.lossyScale.x;
+        WindowRoot.AutoSizeParticle(modelGO, size);
 
         this.PlayUISound(EnumUISounds.UI_Equipment_Advanced_1);
-        this.ani = gameObject.GetComponent<Animator>();
+        this.ani = modelGO.GetComponent<Animator>();
         if (!NullUtil.IsNull(this.ani))
         {
             // After 2 s the rise animation starts 32% in; skipped if m_AllAniEnd is already set.
@@ -139,12 +138,12 @@ public class HandleCardWakeUpSucWindow : WindowRoot
     }
     private void InitName()
     {
-        Vector2 qualityByAdvLevel = WindowRoot.GetQualityByAdvLevel(this.m_currentCard.m_advLevel);
-        string qualityColorByQuality = WindowRoot.GetQualityColorByQuality((int)qualityByAdvLevel.x);
-        string str = this.m_currentCard.m_name + ((qualityByAdvLevel.y == 0f) ? "" : (" +" + qualityByAdvLevel.y));
-        string text = qualityColorByQuality + str;
+        Vector2 advQuality = WindowRoot.GetQualityByAdvLevel(this.m_currentCard.m_advLevel);
+        string qualityColor = WindowRoot.GetQualityColorByQuality((int)advQuality.x);
+        string nameText = this.m_currentCard.m_name + ((advQuality.y == 0f) ? "" : (" +" + advQuality.y));
+        string coloredName = qualityColor + nameText;
         this.GetTrans("cardName").localPosition = new Vector3(38f, 0f, 0f);
-        base.SetLabel(this.GetTrans("cardName"), text);
+        base.SetLabel(this.GetTrans("cardName"), coloredName);
         this.SetActive(this.GetTrans("contry"), true);
         this.SetSprite(this.GetTrans("contry"), "ico_fujiang_force" + this.m_currentCard.m_country);
     }
