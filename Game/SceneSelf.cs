@@ -32,13 +32,13 @@ public class SceneSelf : ScenePlayer
 		}
 		else if (SceneManager.Instance.m_curSceneType != 4 && SceneManager.Instance.m_curSceneType != 3 && SceneManager.Instance.m_curSceneType != 2)
 		{
-			PlayerController component = base.transform.GetComponent<PlayerController>();
-			if (component != null)
+			PlayerController playerController = base.transform.GetComponent<PlayerController>();
+			if (playerController != null)
 			{
 				// Unhook PlayerController first so the joystick callbacks are not shared by two
 				// owners.
-				component.RemoveEasyJoyStickFunction();
-				component.m_creature.enabled = false;
+				playerController.RemoveEasyJoyStickFunction();
+				playerController.m_creature.enabled = false;
 			}
 			this.InitEasyJoystickFunction();
 		}
