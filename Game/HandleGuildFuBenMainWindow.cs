@@ -103,9 +103,9 @@ public class HandleGuildFuBenMainWindow : TopBarRoot
             }
         });
 
-        Transform mem = GetTrans("limit");
-        m_limitLabel = GetTrans(mem, "label2");
-        SetActive(mem, true);
+        Transform limitTrans = GetTrans("limit");
+        m_limitLabel = GetTrans(limitTrans, "label2");
+        SetActive(limitTrans, true);
 
         EventSys.Instance.AddHander(EEventType.Guild_CanGainExpMemberChanged, (type, o1, o2) =>
         {
@@ -335,7 +335,7 @@ public class HandleGuildFuBenMainWindow : TopBarRoot
             touchCityIndex = GameRoot.GetGameSystem<GuildSys>().splitStr(widgetName);
             widgetName = "city";
         }
-        HandleErrorWindow.CallBack c = null;
+        HandleErrorWindow.CallBack okCallBack = null;
         switch (widgetName)
         {
             case "city":
@@ -369,13 +369,13 @@ public class HandleGuildFuBenMainWindow : TopBarRoot
                                 List<GuildSys.CGuildFuBenLevel> sigleCityLevelList = GameRoot.GetGameSystem<GuildSys>().getLevelListOfSingleCity(tmpChapter.m_cityIndexList[touchCityIndex]);
                                 HandleErrorWindow.m_contentStr = TextData.GetText((int)TextIndex.GuildFubenOpenCityTips, sigleCityLevelList[0].m_name);
 
-                                // c is always null here because it is declared just before the
+                                // okCallBack is always null here because it is declared just before the
                                 // switch, so a new delegate is made on each click. It captures
                                 // tmpChapter and touchCityIndex so the confirm button opens the
                                 // city that was clicked.
-                                if (c == null)
+                                if (okCallBack == null)
                                 {
-                                    c = delegate ( object p1, object p2 )
+                                    okCallBack = delegate ( object p1, object p2 )
                                     {
                                         sendOpenCityReq(tmpChapter.m_cityIndexList[touchCityIndex]);
                                     };
@@ -384,7 +384,7 @@ public class HandleGuildFuBenMainWindow : TopBarRoot
                                 // The callback and content are stored in static fields of the
                                 // shared error window. Whichever window sets them last decides
                                 // what the OK button does.
-                                HandleErrorWindow.m_okCallBack = c;
+                                HandleErrorWindow.m_okCallBack = okCallBack;
                                 TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.error_ui_window, true, (int)ErrorWarningConfirm.Yes_No, "");
                             }
                             else
