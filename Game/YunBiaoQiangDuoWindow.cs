@@ -122,56 +122,56 @@ public class YunBiaoQiangDuoWindow : WindowRoot
         }
         // carriage_type is 1-based. Type 1 reads escort[0].
         ResEscort escort = data.escort[player.m_record.carriage_type - 1];
-        float num = 1f;
+        float rewardScale = 1f;
         // During double time, every amount below is scaled by constant 80110 instead of 1.
         if (YunBiaoSys.Instance.CheckIsDoubleTime(player.m_record.escort_start_time))
         {
-            num = ConstantsData.GetValue(80110);
+            rewardScale = ConstantsData.GetValue(80110);
         }
         List<CSItem> itemListShow = new List<CSItem>();
-        CSItem value = new CSItem
+        CSItem rewardItem = new CSItem
         {
             id = escort.giftID,
-            num = (int)(num * ((float)escort.giftrob) * ((float)(escort.giftnum + (escort.giftc * player.m_record.level))))
+            num = (int)(rewardScale * ((float)escort.giftrob) * ((float)(escort.giftnum + (escort.giftc * player.m_record.level))))
         };
-        itemListShow.Add(value);
-        value = new CSItem
+        itemListShow.Add(rewardItem);
+        rewardItem = new CSItem
         {
             id = YunBiaoSys.YunBiaoPointID
         };
         if ((float)player.m_record.fight / (float)CombatValue.GetCurrentTotalAttackCombat() < ConstantsData.GetValue(80119))
         {
             // An instant robbery of a weak enemy scales points by constant 80120.
-            value.num = (int)(escort.exp * num * ((float)escort.giftrob) * ConstantsData.GetValue(80120));
+            rewardItem.num = (int)(escort.exp * rewardScale * ((float)escort.giftrob) * ConstantsData.GetValue(80120));
         }
         else
         {
-            value.num = (int)(escort.exp * num * ((float)escort.giftrob));
+            rewardItem.num = (int)(escort.exp * rewardScale * ((float)escort.giftrob));
         }
-        itemListShow.Add(value);
+        itemListShow.Add(rewardItem);
 
         //公会经验
-        value = new CSItem
+        rewardItem = new CSItem
         {
             id = YunBiaoSys.YunBiaoGuildExp
         };
         if ((float)player.m_record.fight / (float)CombatValue.GetCurrentTotalAttackCombat() < ConstantsData.GetValue(80119))
         {
-            value.num = (int)(escort.exp * num * ((float)escort.giftrob) * ConstantsData.GetValue(80120));
+            rewardItem.num = (int)(escort.exp * rewardScale * ((float)escort.giftrob) * ConstantsData.GetValue(80120));
         }
         else
         {
-            value.num = (int)(escort.exp * num * ((float)escort.giftrob));
+            rewardItem.num = (int)(escort.exp * rewardScale * ((float)escort.giftrob));
         }
-        itemListShow.Add(value);
+        itemListShow.Add(rewardItem);
 
         //坐骑动物
-        value = new CSItem
+        rewardItem = new CSItem
         {
             id = escort.showID,
             num = 1
         };
-        itemListShow.Add(value);
+        itemListShow.Add(rewardItem);
         
         // The layout has four slots, item0 to item3. Unused slots are hidden.
         for (int i = 0; i <= 3; i++)
