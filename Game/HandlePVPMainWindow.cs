@@ -103,12 +103,12 @@ public class HandlePVPMainWindow : TopBarRoot
 
         base.HandleWidgetClick(gb);
 
-        string name = gb.name;
+        string widgetName = gb.name;
         bool duel = false;
         bool hero = false;
         int index = 0;
 
-        switch (name)
+        switch (widgetName)
         {
             case "hero_pic_0":
                 hero = true;
@@ -651,7 +651,7 @@ public class HandlePVPMainWindow : TopBarRoot
 
     private void RefreshEnemyInfo()
     {
-        string name = null;
+        string slotName = null;
         Transform t = null;
         ResourceSys resoureSys = GameRoot.GetGameSystem<ResourceSys>();
 
@@ -667,8 +667,8 @@ public class HandlePVPMainWindow : TopBarRoot
         bool haveEnemy = false;
         for (int i = 0; i < 3; ++i)
         {
-            name = "hero_card_" + i;
-            t = GetTrans(name);
+            slotName = "hero_card_" + i;
+            t = GetTrans(slotName);
             // Only the first three opponents are shown. Slots past the list length are hidden and
             // their m_enemyList entries are left unchanged.
             if (i >= opponentLst.Count)
