@@ -219,8 +219,7 @@ public class HandleFuWenComposeWindow : WindowRoot
 
         base.HandleWidgetClick(gb);
 
-        string name = gb.name;
-        switch (name)
+        switch (gb.name)
         {
             case "btn_compose":     //合成
                 OnComposeClick();
