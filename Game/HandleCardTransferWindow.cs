@@ -352,21 +352,21 @@ public class HandleCardTransferWindow : WindowRoot
         // kind after the switch.
         int turnType = m_currentCard.m_soulType == 1 ? 2 : 1;
         StartCoroutine(InitCardModel(m_cardPersonTrans));        
-        Transform tra3 = GetTrans("fx_xianlianhun");
-        Transform tra4 = GetTrans("fx_molianhun");
+        Transform xianFxTrans = GetTrans("fx_xianlianhun");
+        Transform moFxTrans = GetTrans("fx_molianhun");
 
         GetTrans(m_cardPersonTrans, "cardpersonRoot").localPosition = new Vector3(670, -190, 0);   //卡牌2D调整位置
         GetTrans(m_cardPersonTrans, "cardModelRoot").localPosition = new Vector3(0, 0.22f, 0);      //卡牌3D调整位置
 
         if (turnType == ConstantsSoulType.XIANHUNSOULTYPE)
         {
-            AutoSizeParticle(tra3.gameObject, 0.8f);
+            AutoSizeParticle(xianFxTrans.gameObject, 0.8f);
             SetActive(GetTrans("fx_xianlianhun"), true);
             SetActive(GetTrans("fx_molianhun"), false);
         }
         else if (turnType == ConstantsSoulType.MOHUNSOULTYPE)
         {
-            AutoSizeParticle(tra4.gameObject, 0.8f);
+            AutoSizeParticle(moFxTrans.gameObject, 0.8f);
             SetActive(GetTrans("fx_xianlianhun"), false);
             SetActive(GetTrans("fx_molianhun"), true);
         }
