@@ -122,11 +122,11 @@ public class CPlayerTitleSys : ISystem
 
     public void SortTitleMap()
     {
-        foreach (List<int> list in m_sortedTitleMap.Values)
+        foreach (List<int> modeTitleIds in m_sortedTitleMap.Values)
         {
             // SortFunc reads live activation state from other systems, so the order can change
             // between calls; callers sort again before they read.
-            list.Sort((int x, int y) => { return SortFunc(GetTitleDataByID(x), GetTitleDataByID(y)); } );
+            modeTitleIds.Sort((int x, int y) => { return SortFunc(GetTitleDataByID(x), GetTitleDataByID(y)); } );
         }
         m_titleMapKeyList.Sort((int x, int y) => { return  x - y; });
     }
@@ -258,11 +258,11 @@ public class CPlayerTitleSys : ISystem
         // The index is taken from the freshly sorted per-mode lists. It matches the first list
         // that holds the id, and 0 is returned both for index 0 and for an id that is not found.
         SortTitleMap();
-        foreach (List<int> list in m_sortedTitleMap.Values)
+        foreach (List<int> modeTitleIds in m_sortedTitleMap.Values)
         {
-            for (int i = 0; i < list.Count; ++i)
+            for (int i = 0; i < modeTitleIds.Count; ++i)
             {
-                if (list[i] == id)
+                if (modeTitleIds[i] == id)
                 {
                     return i;
                 }
