@@ -141,14 +141,14 @@ public class CharmeRankRewardWindow : WindowRoot
         }
         // The layout child named "num" plus the item count holds exactly that many slots, named
         // item1 up to itemN.
-        Transform num = GetTrans(trans, "num" + prize.prizeitem.Count);
-        SetActive(num,true);
+        Transform layoutTrans = GetTrans(trans, "num" + prize.prizeitem.Count);
+        SetActive(layoutTrans,true);
         for (int i = 0; i < prize.prizeitem.Count; i++)
         {
-            Transform temp = GetTrans(num, "item" + (i+1));
+            Transform slotTrans = GetTrans(layoutTrans, "item" + (i+1));
             ResItem resItem = (ResItem)GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResItemsList>(prize.prizeitem[i].id);
-            SetSprite(GetTrans(temp, "ico"), resItem.icon1);
-            SetLabel(GetTrans(temp, "num"), prize.prizeitem[i].num);
+            SetSprite(GetTrans(slotTrans, "ico"), resItem.icon1);
+            SetLabel(GetTrans(slotTrans, "num"), prize.prizeitem[i].num);
 
 
         }
