@@ -294,7 +294,7 @@ public class YunBiaoMainWindow : TopBarRoot
 			// road0 and road-1 pass 0 and -1 here, so on the first road page they select the two
 			// fixed entries. Slot i of a later page selects m_roadPage * 7 + i, and 2 and above
 			// map to guildRankInfo[index - 2].
-			m_curGuildIndex = m_roadPage * 7 + index;
+			m_curGuildIndex = m_roadPage * m_guildPerPage + index;
 			m_curPage = 0;
 			RefreshRoad();
 		}
@@ -311,7 +311,7 @@ public class YunBiaoMainWindow : TopBarRoot
 			// The road list holds two fixed entries before the guilds, so the page count is
 			// (guilds + 2) / 7 rounded up, and at least 1. For example, 10 guilds give 12 entries
 			// and 2 pages.
-			count = ((count > 7) ? ((count + 7 - 1) / 7) : 1);
+			count = ((count > m_guildPerPage) ? ((count + m_guildPerPage - 1) / m_guildPerPage) : 1);
 			if (m_roadPage >= count)
 			{
 				m_roadPage = count - 1;
@@ -354,7 +354,7 @@ public class YunBiaoMainWindow : TopBarRoot
 			int count = m_horses.Count;
 			// This gives 1 page when m_curPage is at or beyond the count. Otherwise it is count /
 			// 7 rounded up, so 15 carriages give 3 pages.
-			count = ((count <= m_curPage) ? 1 : ((count + 7 - 1) / 7));
+			count = ((count <= m_curPage) ? 1 : ((count + m_horsePerPage - 1) / m_horsePerPage));
 			if (m_curPage >= count)
 			{
 				m_curPage = count - 1;
@@ -405,7 +405,7 @@ public class YunBiaoMainWindow : TopBarRoot
 			return;
 		}
 		// The slot index is relative to the current page, so the list position is page * 7 + slot.
-		CarriageInfo carriageInfo = m_horses[m_curPage * 7 + index];
+		CarriageInfo carriageInfo = m_horses[m_curPage * m_horsePerPage + index];
 		if (NullUtil.IsNull(carriageInfo))
 		{
 			return;
@@ -565,8 +565,8 @@ public class YunBiaoMainWindow : TopBarRoot
 			}
 			// Page count is the carriage count divided by 7, rounded up, with a minimum of 1. For
 			// example, 0 gives 1 and 8 gives 2.
-			int carriagePages = carriageCount / 7;
-			if (carriageCount % 7 != 0)
+			int carriagePages = carriageCount / m_horsePerPage;
+			if (carriageCount % m_horsePerPage != 0)
 			{
 				carriagePages++;
 			}
@@ -578,7 +578,7 @@ public class YunBiaoMainWindow : TopBarRoot
 			pageText += carriagePages;
 			// In C#, -1 / 7 is 0, so the -1 road is marked as selected only while the first road
 			// page is shown.
-			SetActive(GetTrans("selected2"), m_roadPage == m_curGuildIndex / 7);
+			SetActive(GetTrans("selected2"), m_roadPage == m_curGuildIndex / m_guildPerPage);
 		}
 		else if (m_curGuildIndex == 0)
 		{
@@ -588,8 +588,8 @@ public class YunBiaoMainWindow : TopBarRoot
 			{
 				carriageCount = m_horses.Count;
 			}
-			int carriagePages = carriageCount / 7;
-			if (carriageCount % 7 != 0)
+			int carriagePages = carriageCount / m_horsePerPage;
+			if (carriageCount % m_horsePerPage != 0)
 			{
 				carriagePages++;
 			}
@@ -599,7 +599,7 @@ public class YunBiaoMainWindow : TopBarRoot
 			}
 			pageCount = carriagePages;
 			pageText += carriagePages;
-			SetActive(GetTrans("selected1"), m_roadPage == m_curGuildIndex / 7);
+			SetActive(GetTrans("selected1"), m_roadPage == m_curGuildIndex / m_guildPerPage);
 		}
 		else
 		{
@@ -614,8 +614,8 @@ public class YunBiaoMainWindow : TopBarRoot
 			List<CarriageInfo> guildCarriageInfo = YunBiaoSys.Instance.GetGuildCarriageInfo(guildRankInfo.id);
 			if (guildCarriageInfo != null)
 			{
-				int carriagePages = guildCarriageInfo.Count / 7;
-				if (guildCarriageInfo.Count % 7 != 0)
+				int carriagePages = guildCarriageInfo.Count / m_horsePerPage;
+				if (guildCarriageInfo.Count % m_horsePerPage != 0)
 				{
 					carriagePages++;
 				}
@@ -634,9 +634,9 @@ public class YunBiaoMainWindow : TopBarRoot
 			{
 				titleText = "<" + guildRankInfo.name + ">";
 			}
-			if (m_roadPage == m_curGuildIndex / 7)
+			if (m_roadPage == m_curGuildIndex / m_guildPerPage)
 			{
-				SetActive(GetTrans("selected" + (m_curGuildIndex % 7 + 1)));
+				SetActive(GetTrans("selected" + (m_curGuildIndex % m_guildPerPage + 1)));
 			}
 		}
 		// The right arrow is shown only when a later page exists, and the left arrow only past the
@@ -678,10 +678,10 @@ public class YunBiaoMainWindow : TopBarRoot
 	private void RefreshRoad_()
 	{
 		// The first carriage on this page is m_curPage * 7.
-		int pageStart = m_curPage * 7;
+		int pageStart = m_curPage * m_horsePerPage;
 		int maxRobTimes = (int)ConstantsData.GetValue(80113);
 		System.Random random = new System.Random();
-		for (int i = 0; i < 7; i++)
+		for (int i = 0; i < m_horsePerPage; i++)
 		{
 			Transform horseTrans = GetTrans(m_horseTrans, "horse" + (i + 1));
 			if (m_horses == null || pageStart + i >= m_horses.Count)
@@ -835,10 +835,10 @@ public class YunBiaoMainWindow : TopBarRoot
 			return;
 		}
 		List<GuildRankInfo> guildRankInfo = data.guildRankInfo;
-		for (int i = 0; i < 7; i++)
+		for (int i = 0; i < m_guildPerPage; i++)
 		{
 			Transform roadTrans = GetTrans(m_guandaoTrans, "road" + (i + 1));
-			int roadIndex = m_roadPage * 7 + i;
+			int roadIndex = m_roadPage * m_guildPerPage + i;
 			SetActive(roadTrans);
 			if (roadIndex == 0)
 			{
