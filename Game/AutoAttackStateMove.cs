@@ -77,7 +77,7 @@ public class AutoAttackStateMove : AutoAttackState
 
                     if (m_isWaitInFollow)//护送bool跟随,在起步之前。
                     {
-                        if ((GameState.GetGameType() == GameType.TYPE_Convoy) && Vector3.Magnitude(selfTran.position - pos) > 6)//攻击结束没有怪物,离开护送等待的距离
+                        if ((GameState.GetGameType() == GameType.TYPE_Convoy) && Vector3.Magnitude(selfTran.position - pos) > m_convoyFollowDistance)//攻击结束没有怪物,离开护送等待的距离
                         {
                             m_isWaitInFollow = false;
                             return;
@@ -97,7 +97,7 @@ public class AutoAttackStateMove : AutoAttackState
 
                             // In convoy within 6 units no path is started; if monsters remain,
                             // door search is switched off.
-                            if (GameState.GetGameType() == GameType.TYPE_Convoy && Vector3.Magnitude(selfTran.position - pos) < 6)
+                            if (GameState.GetGameType() == GameType.TYPE_Convoy && Vector3.Magnitude(selfTran.position - pos) < m_convoyFollowDistance)
                             {
                                  GameState gameState1 = (GameState)GameRoot.Instance.GetState(EGameStateType.GameState);
                                  var elevelstatetype = gameState1.getCurrentState();
