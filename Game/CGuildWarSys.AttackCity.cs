@@ -934,7 +934,7 @@ public partial class CGuildWarSys : ISystem
             this.ChangeSyncGameState(SyncGameState.Result_Success);
             if (m_curFightEnemyInfo != null && m_curFightEnemyInfo.basicInfo != null)
             {
-                ShowFightRoundResultWindow(0, (TextData.GetText(400469) + m_curFightEnemyInfo.basicInfo.name), 2,
+                ShowFightRoundResultWindow(0, (TextData.GetText(400469) + m_curFightEnemyInfo.basicInfo.name), SHOW_ROUND_RESULT_DELAY_TIME,
                     () =>
                     {
                     });
@@ -942,7 +942,7 @@ public partial class CGuildWarSys : ISystem
                 // is opened.
                 if (LocalSys.Instance.Language == EnumLocalLanguage.jp)
                 {
-                    ShowFightRoundResultWindow(0, (m_curFightEnemyInfo.basicInfo.name + TextData.GetText(400469)), 2,
+                    ShowFightRoundResultWindow(0, (m_curFightEnemyInfo.basicInfo.name + TextData.GetText(400469)), SHOW_ROUND_RESULT_DELAY_TIME,
                         () =>
                         {
                         });
@@ -955,7 +955,7 @@ public partial class CGuildWarSys : ISystem
 
             if (m_curFightEnemyInfo != null && m_curFightEnemyInfo.basicInfo != null)
             {
-                ShowFightRoundResultWindow(1, (TextData.GetText(400470) + m_curFightEnemyInfo.basicInfo.name), 2,
+                ShowFightRoundResultWindow(1, (TextData.GetText(400470) + m_curFightEnemyInfo.basicInfo.name), SHOW_ROUND_RESULT_DELAY_TIME,
                     () =>
                     {
                         // After a lost round, closing the window sends the round-over request
@@ -966,7 +966,7 @@ public partial class CGuildWarSys : ISystem
 
                 if (LocalSys.Instance.Language == EnumLocalLanguage.jp)
                 {
-                    ShowFightRoundResultWindow(1, (m_curFightEnemyInfo.basicInfo.name + TextData.GetText(400470)), 2,
+                    ShowFightRoundResultWindow(1, (m_curFightEnemyInfo.basicInfo.name + TextData.GetText(400470)), SHOW_ROUND_RESULT_DELAY_TIME,
                         () =>
                         {
                             HandleBattleOneRoundOverReq();
