@@ -708,7 +708,7 @@ public partial class GuildSys : ISystem {
 	public void UpdateToInitCity(int cityIndex) {
 		// Stages 1 to 3 of the city are reset to zero progress with the boss HP from the table, so
 		// every city is expected to have exactly three stages.
-		for (int _i = 1; _i <= 3; _i++) {
+		for (int _i = 1; _i <= LEVEL_NUM; _i++) {
 			var _level = getLevelByCityAndStage(cityIndex, _i);
 			var map = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResGongHuiMapList>(_level.m_ID) as ResGongHuiMap;
 			updateGuildFuBenLevel(cityIndex, _i, 0f, map.HP);
