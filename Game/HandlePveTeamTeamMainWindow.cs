@@ -315,7 +315,7 @@ public class HandlePveTeamTeamMainWindow : WindowRoot
 
 	private void UpdateTeamInfo(bool force)
 	{
-		if (GameRoot.m_gameTime - this.m_lastUpdateTime >= 2f || force)
+		if (GameRoot.m_gameTime - this.m_lastUpdateTime >= M_UPDATE_DELTA_TIME || force)
 		{
 			this.UpdateUpTime();
 			int nstate = this.m_nSelDiffcult;
