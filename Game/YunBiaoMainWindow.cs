@@ -439,7 +439,7 @@ public class YunBiaoMainWindow : TopBarRoot
 	{
 		List<GuildEscortRecord> loseRecords = YunBiaoSys.Instance.CurYayunLoseEscortList;
 		// At most five records are shown, and unused record widgets are hidden.
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < m_logCount; i++)
 		{
 			Transform recordTrans = GetTrans(m_recordRoot, "record" + (i + 1));
 			if (i >= loseRecords.Count)
