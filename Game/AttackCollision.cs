@@ -26,15 +26,15 @@ public class AttackCollision : MonoBehaviour
     }
     void Start()
     {
-        Transform transform = this.transform;
-        m_attackItemCtrl = transform.GetComponent<AttackItemCtrl>();
+        Transform searchTrans = this.transform;
+        m_attackItemCtrl = searchTrans.GetComponent<AttackItemCtrl>();
 
         // Walks up the parents until an AttackItemCtrl is found; if none is found, hits are
         // ignored.
-        while (m_attackItemCtrl == null && transform.parent != null)
+        while (m_attackItemCtrl == null && searchTrans.parent != null)
         {
-            transform = transform.parent;
-            m_attackItemCtrl = transform.GetComponent<AttackItemCtrl>();
+            searchTrans = searchTrans.parent;
+            m_attackItemCtrl = searchTrans.GetComponent<AttackItemCtrl>();
         }
 
         m_isColliderGround = false;
