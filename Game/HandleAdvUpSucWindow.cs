@@ -132,19 +132,19 @@ public class HandleAdvUpSucWindow : WindowRoot
     }
     private UISprite CreateSprite(string name, Transform trans, UISprite desSprite)
     {
-        GameObject gameObject = new GameObject(name);
-        UISprite uISprite = gameObject.AddComponent<UISprite>();
-        uISprite.atlas = desSprite.atlas;
+        GameObject badgeObj = new GameObject(name);
+        UISprite badgeSprite = badgeObj.AddComponent<UISprite>();
+        badgeSprite.atlas = desSprite.atlas;
         // Parented beside the icon, not under it, at the icon's local position and scale so the
         // two overlap.
-        gameObject.transform.parent = trans.parent;
-        gameObject.transform.localScale = trans.localScale;
-        gameObject.transform.localPosition = trans.localPosition;
-        uISprite.width = desSprite.width;
-        uISprite.height = desSprite.height;
+        badgeObj.transform.parent = trans.parent;
+        badgeObj.transform.localScale = trans.localScale;
+        badgeObj.transform.localPosition = trans.localPosition;
+        badgeSprite.width = desSprite.width;
+        badgeSprite.height = desSprite.height;
         // Drawn 10 depth units above the icon so the badge sits on top.
-        uISprite.depth = desSprite.depth + 10;
-        return uISprite;
+        badgeSprite.depth = desSprite.depth + 10;
+        return badgeSprite;
     }
 
     private void InitPP()
