@@ -39,33 +39,33 @@ public class HandleInterServiceGuildWarGuessResultWindow : WindowRoot
     private void InitWindowDetial()
     {
         this.InitData();
-        Transform transform = null;
+        Transform slotTrans = null;
         for (int i = 0; i < 4; i++)
         {
-            transform = this.GetTrans("guess_select/guildInPkWarItem_" + i);
+            slotTrans = this.GetTrans("guess_select/guildInPkWarItem_" + i);
             // Slots past the number of stored guesses show the unguessed placeholder; the rest
             // fill from the guess at the same index.
-            base.ShowChild(transform, "unguessed", i >= this.m_guess_info.Count);
+            base.ShowChild(slotTrans, "unguessed", i >= this.m_guess_info.Count);
             if (i < this.m_guess_info.Count)
             {
-                base.SetLabel(this.GetTrans(transform, "label"), this.m_guess_info[i].guildname + "\n" + this.m_guess_info[i].zname);
+                base.SetLabel(this.GetTrans(slotTrans, "label"), this.m_guess_info[i].guildname + "\n" + this.m_guess_info[i].zname);
                 // Rank sprite names are zero-padded to two digits, so slot 0 uses "guildnum_01".
-                base.SetSprite(this.GetTrans(transform, "rank"), "guildnum_" + string.Format("{0:D2}", i + 1));
+                base.SetSprite(this.GetTrans(slotTrans, "rank"), "guildnum_" + string.Format("{0:D2}", i + 1));
                 // Flag 0 hides the result badge; 1 shows the "yeah" child, and any other nonzero
                 // value shows the other result.
                 if (this.m_guess_info[i].flag == 0)
                 {
-                    base.SetActive(this.GetTrans(transform, "jackpot"), false);
+                    base.SetActive(this.GetTrans(slotTrans, "jackpot"), false);
                 }
                 else
                 {
-                    base.SetActive(this.GetTrans(transform, "jackpot"), true);
-                    base.ShowChild(this.GetTrans(transform, "jackpot"), "yeah", this.m_guess_info[i].flag == 1);
+                    base.SetActive(this.GetTrans(slotTrans, "jackpot"), true);
+                    base.ShowChild(this.GetTrans(slotTrans, "jackpot"), "yeah", this.m_guess_info[i].flag == 1);
                 }
             }
             // Badge texts are set on every slot, including hidden and unguessed ones.
-            base.SetLabelSelfActive(this.GetTrans(transform, "jackpot/yeah"), TextData.GetText(500180));
-            base.SetLabelSelfActive(this.GetTrans(transform, "jackpot/ohno"), TextData.GetText(500181));
+            base.SetLabelSelfActive(this.GetTrans(slotTrans, "jackpot/yeah"), TextData.GetText(500180));
+            base.SetLabelSelfActive(this.GetTrans(slotTrans, "jackpot/ohno"), TextData.GetText(500181));
         }
         base.SetLabel(this.GetTrans("guess_result/rewardtext"), TextData.GetText(190060));
         base.SetLabel(this.GetTrans("guess_des/instruction"), TextData.GetText(190059));
