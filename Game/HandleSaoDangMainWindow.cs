@@ -130,12 +130,12 @@ public class HandleSaoDangMainWindow : WindowRoot
             int saoDangDiamondNeed = GameRoot.GetGameSystem<CMoneyActivitySys>().getSaoDangDiamondNeed(m_saoDangActivityType);
             // Diamond cost is the remaining fight count times the per-fight price; for example, 3
             // fights at 10 each shows X30.
-            int num = activityFightTimeByType * saoDangDiamondNeed;
+            int diamondCost = activityFightTimeByType * saoDangDiamondNeed;
             base.SetSprite(GetTrans("icon_saodang_cost"), PackSys.CreateInstance().GetItem(100030).m_resItem.icon1);
             base.SetLabel(GetTrans("txt_saodang_cost"), TortaDorTools.AssembleStr(new object[]
             {
                 "X",
-                num.ToString()
+                diamondCost.ToString()
             }));
         }
         SelectMapInScr();
@@ -163,8 +163,8 @@ public class HandleSaoDangMainWindow : WindowRoot
         // refreshed each time.
         if (this.m_mapScorll == null)
         {
-            GameObject gameObject = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, m_scrItemName, RessStorgeType.RST_Never);
-            this.m_mapScorll = new TortaDorScollView(GetTrans("mapScrollRoot"), gameObject, m_itemGap, ScrollViewDirection.SVD_Vertical, 1, new ItemShowCallBack(this.ItemShowFunc), null, true, 0);
+            GameObject itemPrefab = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, m_scrItemName, RessStorgeType.RST_Never);
+            this.m_mapScorll = new TortaDorScollView(GetTrans("mapScrollRoot"), itemPrefab, m_itemGap, ScrollViewDirection.SVD_Vertical, 1, new ItemShowCallBack(this.ItemShowFunc), null, true, 0);
             this.m_mapScorll.m_hasShowd = false;
         }
         this.m_mapScorll.GetScrollView(m_saoDangActivityList.Count, true, 0);
@@ -176,30 +176,30 @@ public class HandleSaoDangMainWindow : WindowRoot
     /// </summary>
     private void ItemShowFunc(Transform trans, int keyIndex, int index)
     {
-        int keyIndex2 = 0;
-        int num = 0;
+        int activityKey = 0;
+        int keyPos = 0;
         foreach (KeyValuePair<int, CMoneyActivitySys.CMoneyActivityItem> dir in m_saoDangActivityList)
         {
-            if (num == index)
+            if (keyPos == index)
             {
-                keyIndex2 = dir.Key;
+                activityKey = dir.Key;
                 break;
             }
-            num++;
+            keyPos++;
         }
-        trans.name = m_scrItemName + keyIndex2;
+        trans.name = m_scrItemName + activityKey;
         // Turkish text gets a smaller font and tighter spacing.
         if (MultilingualSys.Instance.GetLang() == LangEnum.TR)
         {
-            UILabel component = trans.GetComponent<UILabel>();
-            component.fontSize = 20;
-            component.spacingX = -1;
+            UILabel itemLabel = trans.GetComponent<UILabel>();
+            itemLabel.fontSize = 20;
+            itemLabel.spacingX = -1;
         }
         base.SetLabel(trans, TortaDorTools.AssembleStr(new object[]
             {
-                m_saoDangActivityList[keyIndex2].m_name,
+                m_saoDangActivityList[activityKey].m_name,
                 " ",
-                "LV." + m_saoDangActivityList[keyIndex2].m_levelLimit
+                "LV." + m_saoDangActivityList[activityKey].m_levelLimit
             }));
     }
 
@@ -254,20 +254,20 @@ public class HandleSaoDangMainWindow : WindowRoot
         int ticketID = (m_saoDangActivityType == ActivityType.Activity_Gold || m_saoDangActivityType == ActivityType.Activity_Exp || m_saoDangActivityType == ActivityType.Activity_Equip) ? 40063 : 40064;
         if (PackSys.CreateInstance().GetItemByID(ticketID).num <= 0)
         {
-            int num = activityFightTimeByType * saoDangDiamondNeed;
-            if (num > PackSys.CreateInstance().GetDiamond())
+            int diamondCost = activityFightTimeByType * saoDangDiamondNeed;
+            if (diamondCost > PackSys.CreateInstance().GetDiamond())
             {
                 WindowRoot.HandleDiamondNotEngough();
                 InitWindow(false, 0);
                 return;
             }
         }
-        CSPackageBody cSPackageBody = new CSPackageBody();
-        CSActivitySweepReq cSActivitySweepReq = new CSActivitySweepReq();
-        cSActivitySweepReq.type = type;
-        cSActivitySweepReq.mapID = m_saoDangActivityList[m_selectKey].m_ID;
-        cSPackageBody.activitySweepReq = cSActivitySweepReq;
-        GameRoot.GetGameSystem<CNetSys>().SendNetMsg(CS_CMD.CS_LOGIC_CMD_ACTIVITY_SWEEP, cSPackageBody,
+        CSPackageBody packageBody = new CSPackageBody();
+        CSActivitySweepReq sweepReq = new CSActivitySweepReq();
+        sweepReq.type = type;
+        sweepReq.mapID = m_saoDangActivityList[m_selectKey].m_ID;
+        packageBody.activitySweepReq = sweepReq;
+        GameRoot.GetGameSystem<CNetSys>().SendNetMsg(CS_CMD.CS_LOGIC_CMD_ACTIVITY_SWEEP, packageBody,
             new NetMsgCallBack(delegate (SCPackage msg)
             {
                 // Only a full response updates the state; any other reply leaves the window open.
