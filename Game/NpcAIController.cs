@@ -43,8 +43,8 @@ public class NpcAIController : AIController
 		m_castDistance = float.MaxValue;
 		// Random.Range with ints excludes the upper bound, so the start heading is in [-180, 179]
 		// degrees.
-		float num = (float)UnityEngine.Random.Range(-180, 180);
-		m_currentDirection = Quaternion.AngleAxis(num, Vector3.up);
+		float startAngle = (float)UnityEngine.Random.Range(-180, 180);
+		m_currentDirection = Quaternion.AngleAxis(startAngle, Vector3.up);
 		m_lastPosition = Vector3.zero;
 		// Convoy mode waits on this event; p1 must be a bool, and the state is re-evaluated at
 		// once so the new flag takes effect without waiting for the next tick.
@@ -153,20 +153,20 @@ public class NpcAIController : AIController
 		float result = 0f;
 		pos1.y = 0f;
 		pos2.y = 0f;
-		float num = offset;
-		if (num == 0f)
+		float radiusOffset = offset;
+		if (radiusOffset == 0f)
 		{
-			CharacterController component = m_attackTarget.GetComponent<CharacterController>();
-			if (component != null)
+			CharacterController targetController = m_attackTarget.GetComponent<CharacterController>();
+			if (targetController != null)
 			{
-				num = component.radius * m_attackTarget.transform.localScale.z;
+				radiusOffset = targetController.radius * m_attackTarget.transform.localScale.z;
 			}
 			else
 			{
-				num = 0f;
+				radiusOffset = 0f;
 			}
 		}
-		result = (pos2 - pos1).magnitude - num;
+		result = (pos2 - pos1).magnitude - radiusOffset;
 		return result;
 	}
 
@@ -210,10 +210,10 @@ public class NpcAIController : AIController
 		{
 			return;
 		}
-		CharacterController component = m_attackTarget.GetComponent<CharacterController>();
-		if (component != null)
+		CharacterController targetController = m_attackTarget.GetComponent<CharacterController>();
+		if (targetController != null)
 		{
-			m_attackTargetScale = component.radius * m_attackTarget.transform.localScale.z;
+			m_attackTargetScale = targetController.radius * m_attackTarget.transform.localScale.z;
 		}
 		else
 		{
@@ -223,7 +223,7 @@ public class NpcAIController : AIController
 
 	private GameObject GetNearestGB()
 	{
-		float num = float.MaxValue;
+		float nearestDistance = float.MaxValue;
 		GameObject result = null;
 		List<GameObject> targetList = CAutoFocusTarget.m_monsterTarget.GetTargetList();
 		for (int i = 0; i < targetList.Count; i++)
@@ -232,11 +232,11 @@ public class NpcAIController : AIController
 			// units of m_targetTrans wins at once over any nearer target.
 			if ((TortaDorTools.GetComponent<CMonster>(targetList[i]) != null || TortaDorTools.GetComponent<CPlayerMonster>(targetList[i]) != null || TortaDorTools.GetComponent<CBeautyGrilBroken>(targetList[i]) != null || TortaDorTools.GetComponent<ShanZhaiDoorCreature>(targetList[i]) != null || TortaDorTools.GetComponent<NoBoneCreatureBroken>(targetList[i]) != null) && !TortaDorTools.GetComponent<Creature>(targetList[i]).GetInvincilbe())
 			{
-				CMonster component = targetList[i].GetComponent<CMonster>();
-				if (component != null && component.m_monsterData.m_quality >= Constants.BOSS_MIN_QUALITY)
+				CMonster monster = targetList[i].GetComponent<CMonster>();
+				if (monster != null && monster.m_monsterData.m_quality >= Constants.BOSS_MIN_QUALITY)
 				{
-					Vector3 vector = m_targetTrans.position - targetList[i].transform.position;
-					if (vector.magnitude < 10f)
+					Vector3 bossOffset = m_targetTrans.position - targetList[i].transform.position;
+					if (bossOffset.magnitude < 10f)
 					{
 						result = targetList[i];
 						break;
@@ -245,10 +245,10 @@ public class NpcAIController : AIController
 				// Distance is measured from this NPC, unlike the boss check, which is measured
 				// from m_targetTrans.
 				float magnitude = (m_currentTrans.position - targetList[i].transform.position).magnitude;
-				if (magnitude < num)
+				if (magnitude < nearestDistance)
 				{
 					result = targetList[i];
-					num = magnitude;
+					nearestDistance = magnitude;
 				}
 			}
 		}
