@@ -169,7 +169,7 @@ public class PVPState : BaseGameState
         SoundManager.instance.PlaySounds(EnumFightCommonSounds.ES_Inscene);
     }
 
-    void SetPlayerAcitve(Transform trans, bool flag)
+    void SetPlayerAcitve(Transform trans, bool isActive)
     {
 
         // Every child except the camera animator is toggled, so the camera animation keeps running
@@ -179,7 +179,7 @@ public class PVPState : BaseGameState
             Transform cur_child = trans.GetChild(i);
             if (cur_child.name != "CameraAnimatorMgr(Clone)")
             {
-                cur_child.gameObject.SetActive(flag);
+                cur_child.gameObject.SetActive(isActive);
             }
         }
     }
@@ -534,21 +534,21 @@ public class PVPState : BaseGameState
 
     private void InitGBPosition(GameObject gb, int index, bool is_adapt = true, bool isPet = false)
     {
-        Transform transform = gb.transform;
-        transform.parent = m_autoAddGBRoot.transform;
+        Transform gbTrans = gb.transform;
+        gbTrans.parent = m_autoAddGBRoot.transform;
 
         // Pets use the pet positions but share the player rotation and scale slots.
         if (isPet)
         {
-            transform.position = pet_pos[index];
+            gbTrans.position = pet_pos[index];
         }
         else
         {
-            transform.position = player_pos[index];
+            gbTrans.position = player_pos[index];
         }
 
-        transform.localScale = player_sca[index];
-        transform.localEulerAngles = player_rot[index];
+        gbTrans.localScale = player_sca[index];
+        gbTrans.localEulerAngles = player_rot[index];
 
         if (!is_adapt)
         {
@@ -556,13 +556,13 @@ public class PVPState : BaseGameState
         }
 
         //根据点的位置适应地面高度
-        Ray ray = new Ray(transform.position + new Vector3(0, 30, 0), new Vector3(0, -1, 0));
-        RaycastHit raycastHit = new RaycastHit();
-        if (Physics.Raycast(ray, out raycastHit, 100, 1 << LayerMask.NameToLayer("Ground")))
+        Ray ray = new Ray(gbTrans.position + new Vector3(0, 30, 0), new Vector3(0, -1, 0));
+        RaycastHit groundHit = new RaycastHit();
+        if (Physics.Raycast(ray, out groundHit, 100, 1 << LayerMask.NameToLayer("Ground")))
         {
-            Vector3 temp = transform.position;
-            temp.y = raycastHit.point.y;
-            transform.position = temp;
+            Vector3 temp = gbTrans.position;
+            temp.y = groundHit.point.y;
+            gbTrans.position = temp;
         }
     }
 
