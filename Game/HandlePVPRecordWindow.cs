@@ -67,20 +67,20 @@ public class HandlePVPRecordWindow : WindowRoot
             return;
         }
         base.HandleWidgetClick(gb);
-        string text = gb.name;
+        string widgetName = gb.name;
         // Any widget whose name contains the duel item prefix is treated as a click on a duel row,
         // however many rows there are.
-        if (text.Contains(itemName))
+        if (widgetName.Contains(itemName))
         {
-            text = itemName;
+            widgetName = itemName;
         }
-        if (text != null)
+        if (widgetName != null)
         {
             // Only "btn_close" closes the window; a duel row name or "frameD" opens the opponent
             // view, and every other widget name is ignored.
-            if (!(text == "btn_close"))
+            if (!(widgetName == "btn_close"))
             {
-                if (!(text == "frameD"))
+                if (!(widgetName == "frameD"))
                 {
                     return;
                 }
@@ -231,7 +231,7 @@ public class HandlePVPRecordWindow : WindowRoot
         }
         SetActive(this.GetTrans("txt_no_record"), false);
         this.m_transList = this.m_scrollView.GetScrollView(this.m_data.Count, true, 0);
-        Transform transform = null;
+        Transform boxTrans = null;
         int beBoxState = 0;
         for (int i = 0; i < this.m_data.Count; i++)
         {
@@ -266,27 +266,27 @@ public class HandlePVPRecordWindow : WindowRoot
                 // record in the list appears at the top.
                 SetActive(GetTrans(this.m_transList[this.m_data.Count - 1 - i], "box_" + j), j == beBoxState);
             }
-            transform = GetTrans(this.m_transList[this.m_data.Count - 1 - i], "box_" + beBoxState);
+            boxTrans = GetTrans(this.m_transList[this.m_data.Count - 1 - i], "box_" + beBoxState);
             if (beBoxState == 1)
             {
-                Transform trans = this.GetTrans(transform, "ranking_value");
+                Transform rankTrans = this.GetTrans(boxTrans, "ranking_value");
                 // Only boxes 1 and 4 show a rank change and the new rank. The change is the
                 // absolute value, so an old rank of 20 and a new rank of 15 both show 5.
-                SetLabel(trans, TextData.GetText(1525, new string[] { Math.Abs(m_data[i].oldrank - m_data[i].newrank).ToString() }));
-                this.SetLabel(this.GetTrans(transform, "value"), this.m_data[i].newrank);
+                SetLabel(rankTrans, TextData.GetText(1525, new string[] { Math.Abs(m_data[i].oldrank - m_data[i].newrank).ToString() }));
+                this.SetLabel(this.GetTrans(boxTrans, "value"), this.m_data[i].newrank);
             }
             else if (beBoxState == 4)
             {
-                Transform trans = this.GetTrans(transform, "ranking_value");
-                SetLabel(trans, TextData.GetText(1526, new string[] { Math.Abs(m_data[i].oldrank - m_data[i].newrank).ToString() }));
-                this.SetLabel(this.GetTrans(transform, "value"), this.m_data[i].newrank);
+                Transform rankTrans = this.GetTrans(boxTrans, "ranking_value");
+                SetLabel(rankTrans, TextData.GetText(1526, new string[] { Math.Abs(m_data[i].oldrank - m_data[i].newrank).ToString() }));
+                this.SetLabel(this.GetTrans(boxTrans, "value"), this.m_data[i].newrank);
             }
             // The opponent's icon is greyed in boxes 1 and 3, the layouts for status 1.
-            SetGray(this.GetTrans(transform, "player_icon"), beBoxState == 1 || beBoxState == 3, false);
-            this.SetLabel(this.GetTrans(transform, "label_time"), "(" + this.GetTimeStr(this.m_data[i].time) + ")");
-            this.SetSprite(this.GetTrans(transform, "player_icon"), GetHeadByAvatar(this.m_data[i].avtar));
-            this.SetLabel(this.GetTrans(transform, "player_level"), this.m_data[i].opponentLevel);
-            this.SetLabel(this.GetTrans(transform, "player_name"), this.m_data[i].opponentName);
+            SetGray(this.GetTrans(boxTrans, "player_icon"), beBoxState == 1 || beBoxState == 3, false);
+            this.SetLabel(this.GetTrans(boxTrans, "label_time"), "(" + this.GetTimeStr(this.m_data[i].time) + ")");
+            this.SetSprite(this.GetTrans(boxTrans, "player_icon"), GetHeadByAvatar(this.m_data[i].avtar));
+            this.SetLabel(this.GetTrans(boxTrans, "player_level"), this.m_data[i].opponentLevel);
+            this.SetLabel(this.GetTrans(boxTrans, "player_name"), this.m_data[i].opponentName);
         }
     }
 
