@@ -415,24 +415,24 @@ public class SendFlowersMainWindow : WindowRoot
 		// example, 90000 seconds gives 90000 / 86400 = 1 day, and 3599 seconds gives 59 minutes.
 		if (timeDiffInt / monthUint >= 1)
 		{
-			int num = timeDiffInt / monthUint;
-			curTimeForShow = num.ToString()+TextData.GetText(400269);
+			int months = timeDiffInt / monthUint;
+			curTimeForShow = months.ToString()+TextData.GetText(400269);
 		}else if (timeDiffInt / weekUint >= 1)
 		{
-			int num = timeDiffInt / weekUint;
-			curTimeForShow = num.ToString()+TextData.GetText(400270);
+			int weeks = timeDiffInt / weekUint;
+			curTimeForShow = weeks.ToString()+TextData.GetText(400270);
 		}else if (timeDiffInt / dayUint >= 1)
 		{
-			int num = timeDiffInt / dayUint;
-			curTimeForShow = num.ToString()+TextData.GetText(400271);
+			int days = timeDiffInt / dayUint;
+			curTimeForShow = days.ToString()+TextData.GetText(400271);
 		}else if (timeDiffInt / hourUint >= 1)
 		{
-			int num = timeDiffInt / hourUint;
-			curTimeForShow = num.ToString()+TextData.GetText(400272);
+			int hours = timeDiffInt / hourUint;
+			curTimeForShow = hours.ToString()+TextData.GetText(400272);
 		}else if (timeDiffInt / minUint >= 1)
 		{
-			int num = timeDiffInt / minUint;
-			curTimeForShow = num.ToString()+TextData.GetText(400273);
+			int minutes = timeDiffInt / minUint;
+			curTimeForShow = minutes.ToString()+TextData.GetText(400273);
 		}else if (timeDiffInt == 0)
 		{
 			curTimeForShow = TextData.GetText(400274);
