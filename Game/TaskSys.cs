@@ -820,7 +820,7 @@ public class TaskSys : ISystem
     {
         ResourceSys resSys = GameRoot.GetGameSystem<ResourceSys>();
         Task stask = null;
-        int num = 0;
+        int activePoints = 0;
 
         //已经完成
         foreach (int item in m_data.finished)
@@ -835,7 +835,7 @@ public class TaskSys : ISystem
             {
                 // Points are active times completeTimes. For example, active 10 with completeTimes
                 // 3 adds 30.
-                num += stask.active * stask.completeTimes;
+                activePoints += stask.active * stask.completeTimes;
             }
         }
 
@@ -852,7 +852,7 @@ public class TaskSys : ISystem
             {
                 // Accepted tasks count points for progress so far. For example, active 10 at
                 // progress 2 adds 20.
-                num += stask.active * item.progress;
+                activePoints += stask.active * item.progress;
             }
         }
 
@@ -869,7 +869,7 @@ public class TaskSys : ISystem
                 }
                 if (stask.dtype == 1 && CAccMgr.Instance.Level >= stask.appearLevel)
                 {
-                    num += stask.active * stask.completeTimes;
+                    activePoints += stask.active * stask.completeTimes;
                 }
             }
         }
@@ -879,7 +879,7 @@ public class TaskSys : ISystem
         // first milestone not reached.
         for (int i = 1; i <= 5; ++i)
         {
-            if (num >= m_actValueList[i - 1])
+            if (activePoints >= m_actValueList[i - 1])
             {
                 if (!CheckActReceived(i))
                 {
@@ -976,13 +976,13 @@ public class TaskSys : ISystem
     {
         List<RewardItem> rewards = new List<RewardItem>();
 
-        string text = TextData.GetText(EnumText.ET_SignIn_TodayReward);
+        string rewardTitle = TextData.GetText(EnumText.ET_SignIn_TodayReward);
         for (int j = 0; j < rewardNum; j++)
         {
             rewards.Add(new RewardItem(id, num, 0));
         }
 
-        UITempDataPool.InsetData(EnumUITempData.ETD_RewardData, new RewardData(text, rewards));
+        UITempDataPool.InsetData(EnumUITempData.ETD_RewardData, new RewardData(rewardTitle, rewards));
         TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.wancheng_ui_window, true);
     }
 
