@@ -133,8 +133,7 @@ public class HandleConstellationMainWindow : WindowRoot {
     {
         if (state)
         {
-            string str = gb.transform.parent.name;
-            switch (str)
+            switch (gb.transform.parent.name)
             {
                 case "moneyGold":
                     TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.physicPower_ui_window, RessType.RT_Window, true, (int)LazyTipsMgr.Kind.Gold);
@@ -1434,37 +1433,37 @@ public class HandleConstellationMainWindow : WindowRoot {
     IEnumerator DelayGenExpTipNew(int exp_perTime, int normal_times, int crit2x_times, int crit5x_times)
     {
         string text = "";
-        bool flag = false;
+        bool hasTip = false;
         // Emits up to three grouped tips (plain, 2x, 5x), skipping zero counts, 0.3 s apart.
         for(int i = 0; i < 3; ++i)
         {
-            flag = false;
+            hasTip = false;
             switch(i)
             {
                 case 0:
                     if(normal_times > 0)
                     {
-                        flag = true;
+                        hasTip = true;
                         text = TextData.GetText(4222, exp_perTime.ToString()) + " x " + normal_times;
                     }
                     break;
                 case 1:
                     if (crit2x_times > 0)
                     {
-                        flag = true;
+                        hasTip = true;
                         text = TextData.GetText(4225, (exp_perTime * 2).ToString()) + " x " + crit2x_times;
                     }
                     break;
                 case 2:
                     if(crit5x_times > 0)
                     {
-                        flag = true;
+                        hasTip = true;
                         text = TextData.GetText(4226, (exp_perTime * 5).ToString()) + " x " + crit5x_times;
                     }
                     break;
             }
             
-            if (flag)
+            if (hasTip)
             {
                 GenExpTipGameObject(text);
 
