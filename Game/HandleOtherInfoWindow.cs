@@ -1109,7 +1109,7 @@ public class HandleOtherInfoWindow : TopBarRoot
 	{
 		SCPhalanxDataRsp phalanx = m_data.data.phalanxData;
 
-		Transform transform = GetTrans("phalanx_window");
+		Transform phalanxTrans = GetTrans("phalanx_window");
 
 		//显示战斗力
 		DetailInfo info = m_data.data;
@@ -1149,8 +1149,8 @@ public class HandleOtherInfoWindow : TopBarRoot
 		if (m_phalanxScrollView == null)
 		{
 			m_phalanxScrollView = new TortaDorScollView(
-						GetTrans(transform, "ScrollView"),
-						GetTrans(transform, "cardItem1").gameObject,
+						GetTrans(phalanxTrans, "ScrollView"),
+						GetTrans(phalanxTrans, "cardItem1").gameObject,
 						new Vector2(84, 92),
 						ScrollViewDirection.SVD_Vertical, 4);
 
