@@ -1927,28 +1927,28 @@ public class CCardSys : ISystem
 
     public int GetEnableCardNumByStar(int starLevel)
     {
-        int num = 0;
+        int cardCount = 0;
         for (int i = 0; i < this._enableCardList.Count; i++)
         {
             if (this._enableCardList[i].m_starLevel >= starLevel)
             {
-                num++;
+                cardCount++;
             }
         }
-        return num;
+        return cardCount;
     }
 
     public int GetEnableCardNumByQuality(int wakeSort)
     {
-        int num = 0;
+        int cardCount = 0;
         for (int i = 0; i < this._enableCardList.Count; i++)
         {
             if (this._enableCardList[i].m_wakeUpSort >= wakeSort)
             {
-                num++;
+                cardCount++;
             }
         }
-        return num;
+        return cardCount;
     }
     #endregion
 
@@ -2035,16 +2035,16 @@ public class CCardSys : ISystem
 
     public int GetCardNumAchiveSoulGrade(int soulType, int grade)
     {
-        int num = 0;
+        int cardCount = 0;
         List<CCard> list = GetEnableCardList();
         for (int i = 0; i < list.Count; i++)
         {
             if (list[i].m_soulType == soulType && list[i].m_soulGrade >= grade)
             {
-                num++;
+                cardCount++;
             }
         }
-        return num;
+        return cardCount;
     }
 
     #region 武将印记
@@ -2194,28 +2194,27 @@ public class CCardSys : ISystem
             return false;
         }
 
-        bool flag = true;
+        bool canUpgrade = true;
         zenrelin.Constant maxGrade = GameRoot.GetGameSystem<ResourceSys>().GetEntry<zenrelin.ResConstantList>(50037) as zenrelin.Constant;
 
         if (card.m_soulTime < resCardSoul.advancedNum || card.m_soulGrade < (int)maxGrade.value)
         {
             foreach (var item in resCardSoul.advancedItem)
             {
-                int num = PackSys.CreateInstance().GetItemByID(item.id).num;
-                if (num < item.num)
+                if (PackSys.CreateInstance().GetItemByID(item.id).num < item.num)
                 {
-                    flag = false;
+                    canUpgrade = false;
                     break;
                 }
             }
         }
         else
         {
-            flag = false;
-            return flag;
+            canUpgrade = false;
+            return canUpgrade;
         }
 
-        return flag;
+        return canUpgrade;
     }
 
     public List<int> GetOwnCardBurnSoulSkillList(int cardID, int type)
@@ -2454,8 +2453,7 @@ public class CCardSys : ISystem
         {
             foreach (var item in resCardSoul.advancedItem)
             {
-                int num = PackSys.CreateInstance().GetItemByID(item.id).num;
-                if (num < item.num)
+                if (PackSys.CreateInstance().GetItemByID(item.id).num < item.num)
                 {
                     result = false;
                     break;
@@ -2843,8 +2841,7 @@ public class CCardSys : ISystem
             {
                 foreach (var item in resCardWakeUp.inputItem)
                 {
-                    int num = PackSys.CreateInstance().GetItemByID(item.id).num;
-                    if (num < item.num)
+                    if (PackSys.CreateInstance().GetItemByID(item.id).num < item.num)
                     {
                         result = false;
                         break;
@@ -2855,8 +2852,7 @@ public class CCardSys : ISystem
             {
                 foreach (var item in resCardWakeUp.wakeItem)
                 {
-                    int num = PackSys.CreateInstance().GetItemByID(item.id).num;
-                    if (num < item.num)
+                    if (PackSys.CreateInstance().GetItemByID(item.id).num < item.num)
                     {
                         result = false;
                         break;
@@ -2943,8 +2939,7 @@ public class CCardSys : ISystem
             {
                 foreach (var item in resCardWakeUp.inputItem)
                 {
-                    int num = PackSys.CreateInstance().GetItemByID(item.id).num;
-                    if (num < item.num)
+                    if (PackSys.CreateInstance().GetItemByID(item.id).num < item.num)
                     {
                         result = false;
                         break;
@@ -2955,8 +2950,7 @@ public class CCardSys : ISystem
             {
                 foreach (var item in resCardWakeUp.wakeItem)
                 {
-                    int num = PackSys.CreateInstance().GetItemByID(item.id).num;
-                    if (num < item.num)
+                    if (PackSys.CreateInstance().GetItemByID(item.id).num < item.num)
                     {
                         result = false;
                         break;
