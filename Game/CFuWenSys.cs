@@ -1392,25 +1392,25 @@ public class CFuWenSys : ISystem
     }
     public int GetOpenHoleNumByPos(EquipPos pos)
     {
-        int num = 0;
+        int holeCount = 0;
         if (m_holeMap.ContainsKey(pos))
         {
             foreach (CHoleData data in m_holeMap[pos].Values)
             {
                 if (data.m_open)
                 {
-                    num++;
+                    holeCount++;
                 }
             }
         }
-        return num;
+        return holeCount;
     }
     /// <summary>
     /// Counts open holes that hold a rune.
     /// </summary>
     public int GetEquipedHoleNumByPos(EquipPos pos)
     {
-        int num = 0;
+        int holeCount = 0;
         if (m_holeMap.ContainsKey(pos))
         {
             foreach (CHoleData data in m_holeMap[pos].Values)
@@ -1419,11 +1419,11 @@ public class CFuWenSys : ISystem
                 // InitHoleMap and AddItemToHoleMap.
                 if (m_holeMap[pos][data.m_holeIndex].m_open && m_holeMap[pos][data.m_holeIndex].m_data != null)
                 {
-                    num++;
+                    holeCount++;
                 }
             }
         }
-        return num;
+        return holeCount;
     }
     public bool CheckHoleOpenAndNotEquipByPosAndType(EquipPos pos, int type)
     {
