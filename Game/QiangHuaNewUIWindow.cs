@@ -2579,22 +2579,22 @@ public class QiangHuaNewUIWindow : TopBarRoot
         SetQulity(qualityTrans, re.quality);
         SetLabel(starTrans, WindowRoot.GetEquipStarText(re.star));
         string numText = "";
-        int num = 0;
+        int ownCount = 0;
         if (re.type == (int)ITEM_TYPE.Important)
         {
-            num = PackSys.CreateInstance().GetItemByID(re.ID).num;
+            ownCount = PackSys.CreateInstance().GetItemByID(re.ID).num;
         }
         else
         {
-            num = EquipSys.Instance.GetUnEquipedEquipNum(re.ID, m_item.m_equip);
+            ownCount = EquipSys.Instance.GetUnEquipedEquipNum(re.ID, m_item.m_equip);
         }
-        if (num >= ac.num)
+        if (ownCount >= ac.num)
         {
             numText = "[ffe1ad]" + ac.num.ToString() + "/" + ac.num;
         }
         else
         {
-            numText = "[ff0e0e]" + num + "[ffe1ad]/" + ac.num;
+            numText = "[ff0e0e]" + ownCount + "[ffe1ad]/" + ac.num;
         }
         SetLabel(numTrans, numText);
         string nameText = WindowRoot.GetqulityColor(re.quality) + re.name;
@@ -2781,15 +2781,15 @@ public class QiangHuaNewUIWindow : TopBarRoot
     /// </summary>
     int GetLegalBuffCount(List<int> idLs)
     {
-        int num = 0;
+        int buffCount = 0;
         for (int i = 0; i < idLs.Count; i++)
         {
             if (idLs[i] != 0)
             {
-                num += 1;
+                buffCount += 1;
             }
         }
-        return num;
+        return buffCount;
     }
     /// <summary>
     /// Candidates for awakening are valid equipment whose getequip is not -1. If none remain, the
@@ -3597,12 +3597,12 @@ public class QiangHuaNewUIWindow : TopBarRoot
             int type = res[i].type;
             if (EquipSys.CheckTypeIsUpgradeMaterial((ITEM_TYPE)type))
             {
-                int num = PackSys.CreateInstance().GetItemByID(res[i].ID).num;
+                int ownCount = PackSys.CreateInstance().GetItemByID(res[i].ID).num;
                 WeaponBagItemSelect wb = new WeaponBagItemSelect();
                 wb.m_item = res[i];
                 wb.m_icon = wb.m_item.icon;
                 wb.m_quality = wb.m_item.quality;
-                wb.m_num = num;
+                wb.m_num = ownCount;
                 wb.m_type = wb.m_item.type;
                 wb.m_selectNum = 0;
                 m_bagItems.Add(wb);
