@@ -2168,19 +2168,19 @@ public class HandleOtherInfoWindow : TopBarRoot
             {
                 if (m_equipDataList.ContainsKey(newEquipPosMap[j]) && CFuWenSys.POS_ARRAY[i] == newEquipPosMap[j])
                 {
-                    Transform obj = transformList[transIndex];
+                    Transform rowTrans = transformList[transIndex];
 
                     // Slot titles come from text ids 185000 + slot for slots up to 10.
                     if ((int)newEquipPosMap[j] <= 10)
                     {
-                        SetLabel(GetTrans(obj, "title"), TextData.GetText((int)newEquipPosMap[j] + 185000));
+                        SetLabel(GetTrans(rowTrans, "title"), TextData.GetText((int)newEquipPosMap[j] + 185000));
                     }
 
                     Dictionary<int, CFuWenSys.CHoleData> holeDic = GetHoleDicByPos((EquipPos)newEquipPosMap[j]);
                     int index = 0;
                     foreach (var item in holeDic.Values)
                     {
-                        Transform runeTrans = GetTrans(obj, "runeItem" + index);
+                        Transform runeTrans = GetTrans(rowTrans, "runeItem" + index);
 
                         if (item.m_open && item.m_data != null)
                         {
@@ -2195,7 +2195,7 @@ public class HandleOtherInfoWindow : TopBarRoot
                     // Each row has four rune cells; any beyond the filled count are hidden.
                     for (int t = index; t < 4; t++)
                     {
-                        SetActive(GetTrans(obj, "runeItem" + t.ToString()), false);
+                        SetActive(GetTrans(rowTrans, "runeItem" + t.ToString()), false);
                     }
 
                     ++transIndex;
