@@ -220,7 +220,7 @@ public class CFightChatItem
 		string resultStr;
 		NGUIText.WrapText(str, out resultStr, true);
 		Vector2 size = NGUIText.CalculatePrintedSize(resultStr);
-        UIWidget senderNameWidget = ((Component)TortaDorUITools.GetTrans(trans, "btn_sender_name")).GetComponent<UIWidget>();
+        UIWidget senderNameWidget = TortaDorUITools.GetTrans(trans, "btn_sender_name").GetComponent<UIWidget>();
 		senderNameWidget.width = (int)size.x;
     }
 }
