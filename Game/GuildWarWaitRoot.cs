@@ -218,7 +218,7 @@ public class GuildWarWaitRoot : WindowRoot
     {
         SceneObject so = param1 as SceneObject;
         // Uses the Unity null check, so destroyed objects are skipped as well.
-        if (!((UnityEngine.Object) null != (UnityEngine.Object) so))
+        if (!(null != so))
             return;
         this.AddNameLabel(so);
     }
@@ -301,7 +301,7 @@ public class GuildWarWaitRoot : WindowRoot
                 labelGO = ResourceMgr.GetInstantiateAsset(RessType.RT_UIItem, "label_petname", RessStorgeType.RST_Never, false) as UnityEngine.GameObject;
                 break;
         }
-        if (NullUtil.IsNull((UnityEngine.Object) labelGO))
+        if (NullUtil.IsNull(labelGO))
             return;
         labelGO.name = so.SceneObjectType.ToString() + "_" + (object) so.GetID().rid;
         this.AddNameLabel(so, labelGO.transform);
@@ -318,7 +318,7 @@ public class GuildWarWaitRoot : WindowRoot
         objID.rid = roleId;
         objID.type = roleId != CAccMgr.Instance.RID ? SceneObjectIDType.Player : SceneObjectIDType.Self;
         SceneObject sceneObject = SceneManager.Instance.GetSceneObject(objID);
-        if (!((UnityEngine.Object) sceneObject != (UnityEngine.Object) null))
+        if (!(sceneObject != null))
             return;
         this.AddChatLabel(sceneObject, msg);
     }
@@ -326,7 +326,7 @@ public class GuildWarWaitRoot : WindowRoot
     public void AddChatLabel(SceneObject so, string msg)
     {
         UnityEngine.GameObject playerChatGB = ResourceMgr.GetInstantiateAsset(RessType.RT_FightUIItem, "PlayerChatItem", RessStorgeType.RST_Never, false) as UnityEngine.GameObject;
-        if (NullUtil.IsNull((UnityEngine.Object) playerChatGB))
+        if (NullUtil.IsNull(playerChatGB))
             return;
         this.SetActive(playerChatGB.transform, true);
         this.SetNameLabelPos(playerChatGB.transform, so.transform);
@@ -345,7 +345,7 @@ public class GuildWarWaitRoot : WindowRoot
         else
             this.GetTrans(playerChatGB.transform, "emotion_root").localPosition = new UnityEngine.Vector3(-10f, 48.5f, 0.0f);
         UITweener tweener = playerChatGB.GetComponent<UITweener>();
-        if ((UnityEngine.Object) tweener != (UnityEngine.Object) null)
+        if (tweener != null)
         {
             tweener.ResetToBeginning();
             tweener.enabled = true;
@@ -354,9 +354,9 @@ public class GuildWarWaitRoot : WindowRoot
             // bubble with no UITweener stays listed in m_playerChatDic.
             tweener.onFinished.Add(new EventDelegate((EventDelegate.Callback) (() =>
             {
-                if (this.m_playerChatDic.ContainsKey(so.GetID()) && (UnityEngine.Object) this.m_playerChatDic[so.GetID()].m_nameTrans == (UnityEngine.Object) playerChatGB.transform)
+                if (this.m_playerChatDic.ContainsKey(so.GetID()) && this.m_playerChatDic[so.GetID()].m_nameTrans == playerChatGB.transform)
                     this.m_playerChatDic.Remove(so.GetID());
-                UnityEngine.Object.Destroy((UnityEngine.Object) playerChatGB);
+                UnityEngine.Object.Destroy(playerChatGB);
             })));
         }
         // A new bubble for an object replaces the tracked entry of that object's previous bubble.
@@ -641,7 +641,7 @@ public class GuildWarWaitRoot : WindowRoot
     public virtual void AddNameLabel(SceneObject so, UnityEngine.Transform trans)
     {
         this.SetActive(trans, true);
-        if ((UnityEngine.Object) so != (UnityEngine.Object) null && (UnityEngine.Object) so.transform != (UnityEngine.Object) null)
+        if (so != null && so.transform != null)
         {
             trans.parent = this.m_nameRoot;
             this.SetNameLabelPos(trans, so.transform);
@@ -654,7 +654,7 @@ public class GuildWarWaitRoot : WindowRoot
             this.HideOrShowName(SceneManager.Instance.m_showOtherPeople);
         }
         else
-            UnityEngine.Object.Destroy((UnityEngine.Object) trans.gameObject);
+            UnityEngine.Object.Destroy(trans.gameObject);
     }
 
     public virtual void SetNameLabelText(SceneObject so, UnityEngine.Transform trans)
@@ -733,7 +733,7 @@ public class GuildWarWaitRoot : WindowRoot
         int vipLv = VipSys.Instance.GetVipLv();
         zenrelin.VIP vip = (object) ResourceSys.Instance.GetEntry<zenrelin.ResVIPList>((object) vipLv) as zenrelin.VIP;
         UnityEngine.Transform selfLabelTrans = this.GetTrans(this.m_nameRoot, SceneObjectType.Self.ToString() + "_" + (object) CAccMgr.Instance.RID);
-        if ((UnityEngine.Object) selfLabelTrans == (UnityEngine.Object) null)
+        if (selfLabelTrans == null)
             return;
         UnityEngine.Transform vipTrans = this.GetTrans(selfLabelTrans, "level");
         // When the badge was hidden before, the name is also shifted to make room for it.
@@ -768,13 +768,13 @@ public class GuildWarWaitRoot : WindowRoot
         foreach (SceneObjectID key in this.m_nameLabels.Keys)
         {
             SceneObjectLabel nameLabel = this.m_nameLabels[key];
-            if (!NullUtil.IsNull((UnityEngine.Object) nameLabel.m_so))
+            if (!NullUtil.IsNull(nameLabel.m_so))
                 this.SetNameLabelPos(nameLabel.m_nameTrans, nameLabel.m_so.transform);
         }
         foreach (System.Collections.Generic.KeyValuePair<SceneObjectID, SceneObjectLabel> chatEntry in this.m_playerChatDic)
         {
             SceneObjectLabel nameLabel = chatEntry.Value;
-            if (!NullUtil.IsNull((UnityEngine.Object) nameLabel.m_so))
+            if (!NullUtil.IsNull(nameLabel.m_so))
                 this.SetNameLabelPos(nameLabel.m_nameTrans, nameLabel.m_so.transform);
         }
     }
@@ -784,10 +784,10 @@ public class GuildWarWaitRoot : WindowRoot
         float mountOffset = 0.0f;
         UnityEngine.Transform anchorTrans = go;
         // A rider under a mount parent is anchored to the mount's controller instead of its own.
-        if ((UnityEngine.Object) go.parent != (UnityEngine.Object) null && go.parent.name.Contains("P_mount01"))
+        if (go.parent != null && go.parent.name.Contains("P_mount01"))
         {
             ScenePlayer player = go.GetComponent<ScenePlayer>();
-            if ((UnityEngine.Object) player != (UnityEngine.Object) null && (UnityEngine.Object) player.MountSo != (UnityEngine.Object) null)
+            if (player != null && player.MountSo != null)
             {
                 anchorTrans = player.MountSo.transform;
                 mountOffset = 1f;
@@ -795,7 +795,7 @@ public class GuildWarWaitRoot : WindowRoot
         }
         UnityEngine.CharacterController controller = anchorTrans.GetComponent<UnityEngine.CharacterController>();
         // An object without a CharacterController keeps its label wherever it was last placed.
-        if (NullUtil.IsNull((UnityEngine.Object) controller) || (UnityEngine.Object) name == (UnityEngine.Object) null)
+        if (NullUtil.IsNull(controller) || name == null)
             return;
         // The label sits above the head: half the controller height plus its center y, scaled by
         // the x scale, plus 0.4, plus 1 more when mounted. For example, height 2, center.y 1 and
@@ -806,7 +806,7 @@ public class GuildWarWaitRoot : WindowRoot
         // world space by the UI camera.
         UnityEngine.Vector3 point = UnityEngine.Camera.main.WorldToScreenPoint(position);
         point.z = 0.0f;
-        if (NullUtil.IsNull((UnityEngine.Object) this.m_cameraStruct.m_camera))
+        if (NullUtil.IsNull(this.m_cameraStruct.m_camera))
             return;
         name.position = this.m_cameraStruct.m_camera.ScreenToWorldPoint(point);
         name.localScale = UnityEngine.Vector3.one;
