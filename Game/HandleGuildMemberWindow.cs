@@ -149,7 +149,7 @@ public class HandleGuildMemberWindow : WindowRoot
         SetActive(m_checkBtn, mInfo.job != 3);
 
         // This reads whether the applications panel was visible before SetBtns below runs.
-        var _tuanzhang = ((Component)GetTrans("member_window_2")).gameObject.activeSelf;
+        var _tuanzhang = GetTrans("member_window_2").gameObject.activeSelf;
 
         // A pushed update keeps the tab the user is on instead of switching tabs.
         if (!isPushed)
