@@ -122,7 +122,7 @@ public class HandleGuildWarDamageRankWindow : WindowRoot
 		{
 			// The scroll view and the item prefab are created once and reused on later openings
 			// and tab switches.
-			this.m_rankScrollview = TortaDorTools.GetOrAddComponent<TortaDorLimitScrollView>(((Component)this.GetTrans("rankScrRoot")).gameObject);
+			this.m_rankScrollview = TortaDorTools.GetOrAddComponent<TortaDorLimitScrollView>(this.GetTrans("rankScrRoot").gameObject);
 			this.m_ItemPrefab = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, this.m_ItemPrefabName, RessStorgeType.RST_Never);
 			this.m_rankScrollview.Init(this.GetTrans("rankScrRoot"), this.m_ItemPrefab, null, null, null, m_vecGab, new Vector2(1f, 5f), LimitScrollViewDirection.SVD_Vertical, false, null);
 			this.m_rankScrollview.SetInitItemCall(new InitItemCall(this.SetItemDataToUI));
@@ -280,7 +280,7 @@ public class HandleGuildWarDamageRankWindow : WindowRoot
 			int index = int.Parse(s);
 			// The drag camera is passed so the player view can be placed relative to the scrolled
 			// item.
-			CGuildWarSys.Instance.ViewPlayer(gb.transform, ((Component)this.m_rankScrollview.getDraggableCamera()).transform, this.m_listSelfRank[index].rid, this.m_listSelfRank[index].roleName, this.m_listSelfRank[index].level);
+			CGuildWarSys.Instance.ViewPlayer(gb.transform, this.m_rankScrollview.getDraggableCamera().transform, this.m_listSelfRank[index].rid, this.m_listSelfRank[index].roleName, this.m_listSelfRank[index].level);
 		}
 	}
 
