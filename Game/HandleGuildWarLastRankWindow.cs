@@ -85,7 +85,7 @@ public class HandleGuildWarLastRankWindow : WindowRoot
 	{
 		if(this.m_scrollView == null)
 		{
-			this.m_scrollView = TortaDorTools.GetOrAddComponent<TortaDorLimitScrollView>(((Component)this.GetTrans("rankItemScrollView")).gameObject);
+			this.m_scrollView = TortaDorTools.GetOrAddComponent<TortaDorLimitScrollView>(this.GetTrans("rankItemScrollView").gameObject);
 			GameObject itemPrefab = (GameObject)ResourceMgr.InitAsset(RessType.RT_UIItem, this.m_itemPrefabName, RessStorgeType.RST_Never);
 			this.m_scrollView.Init(this.GetTrans("rankItemScrollView"), itemPrefab, null, null, null, m_vecGab, new Vector2(1f, 5f), LimitScrollViewDirection.SVD_Vertical, false, null);
 			this.m_scrollView.SetInitItemCall(new InitItemCall(this.SetItemDataToUI));
