@@ -223,7 +223,7 @@ public partial class HandlePlayWindow : WindowRoot
 			{
 				callBack = new HandleErrorWindow.CallBack(delegate(object p1, object p2)
 				{
-					((Behaviour)this.GetTrans("Move Joystick").GetComponent<EasyJoystick>()).enabled = true;
+					this.GetTrans("Move Joystick").GetComponent<EasyJoystick>().enabled = true;
 					this.SetActive(this.GetTrans("joyFingerPoint"), false);
 				});
 			}
