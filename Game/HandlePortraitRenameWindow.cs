@@ -704,7 +704,7 @@ public class HandlePortraitRenameWindow : WindowRoot
 
         // Clicking the tab that is already active only resets the label. It keeps the current
         // selection and makes no reload request.
-        if (((Component)m_friendBtnBG).gameObject.activeSelf)
+        if (m_friendBtnBG.gameObject.activeSelf)
         {
             return;
         }
@@ -725,7 +725,7 @@ public class HandlePortraitRenameWindow : WindowRoot
     {
         SetLabel(m_selectOrCancel, TextData.GetText(EnumText.ET_Portrait1153));
 
-        if (((Component)m_guildBtnBG).gameObject.activeSelf)
+        if (m_guildBtnBG.gameObject.activeSelf)
         {
             return;
         }
@@ -779,7 +779,7 @@ public class HandlePortraitRenameWindow : WindowRoot
             // kept in step with it.
             Transform selectTran = trans.FindChild("check");
 
-            bool isOn = ((Component)selectTran).gameObject.activeSelf;
+            bool isOn = selectTran.gameObject.activeSelf;
 
             if (isOn)
             {
