@@ -486,10 +486,10 @@ public class HandleTaskResultWindow : WindowRoot
             {
                 if (m_ingoreAnim)
                 {
-                    TweenPosition.Begin(((Component)m_draggableCamera).gameObject, 0.001f, new Vector3(m_draggableCamera.transform.localPosition.x, m_draggableCamera.transform.localPosition.y - m_scale.y, m_draggableCamera.transform.localPosition.z));
+                    TweenPosition.Begin(m_draggableCamera.gameObject, 0.001f, new Vector3(m_draggableCamera.transform.localPosition.x, m_draggableCamera.transform.localPosition.y - m_scale.y, m_draggableCamera.transform.localPosition.z));
                 }else
                 { 
-                    TweenPosition.Begin(((Component)m_draggableCamera).gameObject, 0.25f, new Vector3(m_draggableCamera.transform.localPosition.x, m_draggableCamera.transform.localPosition.y - m_scale.y, m_draggableCamera.transform.localPosition.z));
+                    TweenPosition.Begin(m_draggableCamera.gameObject, 0.25f, new Vector3(m_draggableCamera.transform.localPosition.x, m_draggableCamera.transform.localPosition.y - m_scale.y, m_draggableCamera.transform.localPosition.z));
                 }
             }
             if (!m_ingoreAnim)
