@@ -284,7 +284,7 @@ public class GuildWarWaitRoot : WindowRoot
         // One name label per scene object id. Repeated enter events are ignored.
         if (this.m_nameLabels.ContainsKey(so.GetID()))
             return;
-        UnityEngine.GameObject labelGO = (UnityEngine.GameObject) null;
+        UnityEngine.GameObject labelGO = null;
         switch (so.SceneObjectType)
         {
             case SceneObjectType.Self:
