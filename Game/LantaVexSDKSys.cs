@@ -7,7 +7,7 @@ using UnityEngine;
 public class LantaVexSDKSys
 {
     ///=========================     协议域名         =========================
-    private const string SVR = "http://accounts.example/gameapi/api.game.reg.php?";
+    private const string SVR = "https://accounts.example/gameapi/api.game.reg.php?";
     ///=========================     游戏参数         =========================
     // 游戏ID
     private const string GID = "29";
@@ -438,7 +438,7 @@ public class LantaVexSDKSys
         var utime = new paramStruct("utime", TimerSys.Instance.GetCurrentDateTime().ToString());
         //游戏ID
         var gid = new paramStruct("gid", GID);
-        string url = "http://accounts.example/gameapi/api.game.reg.php?ac=10" + GetParams(uid, uname, idname, idnum, utime, gid);
+        string url = "https://accounts.example/gameapi/api.game.reg.php?ac=10" + GetParams(uid, uname, idname, idnum, utime, gid);
         CABLoadSys.Instance.StartHttp(url, CertificationReadWWW);
     }
 

@@ -155,6 +155,33 @@ public class HostTests
         }
     }
 
+    // The publisher's account login and real-name check carry the password and the ID number: they go
+    // to its account server over https (here it is out of reach, so each load fails and says its URL).
+    [Fact]
+    public void PublisherAccountLoginAndRealNameGoOverHttps()
+    {
+        int port;
+        HostSession host = StartHost(out port);
+        StringWriter log = new StringWriter();
+        TextWriter stdout = Console.Out;
+        try
+        {
+            bool failed = false;
+            EventSys.Instance.AddHander(EEventType.PlayerLoginFail, (e, p1, p2) => failed = true);
+            Console.SetOut(log);
+            LantaVexSDKSys.Login("player1", "secret1", false);
+            LantaVexSDKSys.Certification("Li Lei", "110101199001011234");
+            Assert.True(Wait(host, () => failed && log.ToString().Contains("idnum=")), "both loads end");
+        }
+        finally
+        {
+            Console.SetOut(stdout);
+            Stop(host);
+        }
+        Assert.Contains("load https://accounts.example/gameapi/api.game.reg.php?", log.ToString());
+        Assert.DoesNotContain("http://accounts.example", log.ToString());
+    }
+
     // A new account (the server stand-in keeps its records in the process) logs in, chooses the
     // server from the list when asked (else takes the one shown) and enters it.
     internal static void EnterServer(HostSession host, StringWriter output, bool choose = false)
