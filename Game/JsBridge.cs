@@ -191,7 +191,7 @@ public class WebView : MonoBehaviour
     private string GetCustomerServiceUrl()
     {    
         string url = "";
-        if(Application.platform == RuntimePlatform.Android)
+        if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
         {
             url += "http://kf.publisher.example/dfsg_android_client.index.php?";
         }
@@ -293,7 +293,7 @@ public class WebView : MonoBehaviour
     public static string GetPayssionUrl()
     {            
         string url = "";
-        if(Application.platform == RuntimePlatform.Android)
+        if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
         {
             url += "http://www.payssion.com/payment/create.html?";
         }
