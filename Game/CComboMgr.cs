@@ -79,10 +79,11 @@ public class CComboMgr
                         }
                         else
                         {
-                            // This writes into the cached combo, so the borrowed follow-up
-                            // persists in later lookups.
+                            // The borrowed follow-up goes on a copy built as the cached combo
+                            // was, so later lookups find the cached one without it.
                             if (null == combo.m_nextAttack)
                             {
+                                combo = new CCombo(combo.m_id, combo.m_comboIndex, adv);
                                 combo.m_nextAttack = returnCombo.m_nextAttack;
                             }
 

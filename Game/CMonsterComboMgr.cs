@@ -55,7 +55,9 @@ public class CMonsterComboMgr {
                                 if (c.m_nextAttack == null)
                                 {
                                     // A range-free winner with no follow-up takes over the
-                                    // follow-up of the combo it replaces.
+                                    // follow-up of the combo it replaces, on a copy built as the
+                                    // stored one was, so the stored one keeps none.
+                                    c = new CCombo(c.m_id, c.m_comboIndex, skill == null ? 0 : skill.m_adv);
                                     c.m_nextAttack = combo.m_nextAttack;
                                 }
                                 combo = c;

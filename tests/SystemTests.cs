@@ -564,6 +564,33 @@ public class SystemTests
         Assert.Equal(0.8f, calc.GetCoef(100, 1000, 0.5f, 1f, 0.8f, 1.5f), 3);
     }
 
+    // The combo pick of a monster and of a player: a higher root without range or follow-up takes,
+    // on each lookup, the follow-up of the root it replaces there: the ranged root's within its
+    // range (0 to 5), the first root's beyond it.
+    [Fact]
+    public void HigherComboTakesTheFollowUpOfTheRootItReplacesOnEachLookup()
+    {
+        WithGameRoot(() =>
+        {
+            Table("ResComBoList", "{'ID':{'ID':1,'ComboID':1},'SkillID':1001,'NeedWeapon':9,'Key':'1','Begin':1,'Priority':1,'NextSkill':2,'Conditon':[]},"
+                + "{'ID':{'ID':1,'ComboID':2},'SkillID':1001,'NeedWeapon':9,'Key':'1','Conditon':[]},"
+                + "{'ID':{'ID':2,'ComboID':1},'SkillID':2001,'NeedWeapon':9,'Key':'1','Begin':1,'Priority':2,'NextSkill':2,'Conditon':[0,5000]},"
+                + "{'ID':{'ID':2,'ComboID':2},'SkillID':2001,'NeedWeapon':9,'Key':'1','Conditon':[]},"
+                + "{'ID':{'ID':3,'ComboID':1},'SkillID':1001,'NeedWeapon':9,'Key':'1','Begin':1,'Priority':3,'Conditon':[]}");
+            CMonsterComboMgr monster = new CMonsterComboMgr();
+            Assert.Equal(2, monster.GetComboByWeaponAndKey(9, "1", 1f).m_nextAttack.m_id);
+            Assert.Equal(1, monster.GetComboByWeaponAndKey(9, "1", 10f).m_nextAttack.m_id);
+            GameState.ELevelStateType was = GameState.GetLevelStateType();
+            GameState.SetLevelStateType(GameState.ELevelStateType.Level_Normal, false);
+            Join<PSkillSys>();
+            List<PSkillSys.PSkillTree> noTree = new List<PSkillSys.PSkillTree>();
+            Assert.Equal(2, CComboMgr.GetComboByWeaponAndKey(noTree, 9, "1", 1f, "other").m_nextAttack.m_id);
+            Assert.Equal(1, CComboMgr.GetComboByWeaponAndKey(noTree, 9, "1", 10f, "other").m_nextAttack.m_id);
+            CComboMgr.RemoveComboByName("other");
+            GameState.SetLevelStateType(was, false);
+        });
+    }
+
     // Adds the system as GameRoot.InitOhterSys does (AddGameSys under systemRoot), then Init.
     static T Join<T>() where T : ISystem
     {
