@@ -327,7 +327,7 @@ public class CBuff
 
         m_growUpType = buff.growUpType;
         m_weaponType = buff.weapontype;
-        m_groupType = buff.growUpType;
+        m_groupType = buff.buffgroup;
         m_damageType = buff.damagetype;
 
         m_effectStartTime = buff.effectStartTime * Constants.TIME_RATIO;
