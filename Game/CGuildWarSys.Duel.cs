@@ -15,9 +15,9 @@ public partial class CGuildWarSys : ISystem
         switch (m_curSyncGameState)
         {
             case SyncGameState.Match:
-                m_curSyncGameState = state;
                 if (m_curEnemyRid != 0)
                 {
+                    m_curSyncGameState = state;
                     // Tears down any enemy creature left over from an earlier round, so two
                     // enemies never exist at the same time.
                     if (m_curEnemyCreature != null)
