@@ -418,7 +418,7 @@ public class HandleGuildMemberWindow : WindowRoot
     private void OnMemberClicked()
     {
         // Each tab button sets its own tab before its callback runs. The check tab reports false.
-        SetBtns(false);
+        SetBtns(true);
 
         if (!NullUtil.IsNull(m_onMemberClicked))
         {
@@ -428,7 +428,7 @@ public class HandleGuildMemberWindow : WindowRoot
 
     private void OnCheckClicked()
     {
-        SetBtns(true);
+        SetBtns(false);
         if (!NullUtil.IsNull(m_onCheckClicked))
         {
             m_onCheckClicked(false);
