@@ -84,9 +84,12 @@ public class HandleGuildTipsWindow : WindowRoot
                 }
             case "bg_blk":
                 {
-                    // Tapping the background always closes without calling any callback, whatever
-                    // the type.
-                    InitWindow(false);
+                    // Tapping the background closes type 1 without calling any callback. Type 2
+                    // stays open for its confirm or cancel button.
+                    if (windowType == 1)
+                    {
+                        InitWindow(false);
+                    }
                     break;
                 }
             case "confirm1Btn":

@@ -253,6 +253,9 @@ public class GuildTests : IClassFixture<GuildFixture>
             Assert.Equal(3, Data.m_selfInfo.job);
             Click("UIRoot/guild_menu_ui_window/menu/exit");
             Assert.True(Open(TortaDorWindowEnum.guild_tips_ui_window));
+            // The question with a cancel button is answered by its buttons, not by a tap beside it.
+            Click("UIRoot/guild_tips_ui_window/bg_blk");
+            Assert.True(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.guild_tips_ui_window));
             Click("UIRoot/guild_tips_ui_window/btn2/confirm2Btn");
             Assert.True(Wait(() => !GuildSys.Instance.CheckHasJoinGuild()));
         }
