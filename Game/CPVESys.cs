@@ -435,10 +435,10 @@ public class CPVESys : ISystem
     {
         if(RealTimePVPSys.Instance.m_currentRTPTPType == RealTimePVPSys.EnumRTPVPType.ERPT_RTPVE)
         {
-            if (msg.body != null && msg.body.battleKillPush != null)
+            if (msg.body != null && msg.body.PVEKill != null)
             {
                 // A report whose rid matches the local player is ignored here.
-                long deathRid = msg.body.battleKillPush.killer;
+                long deathRid = msg.body.PVEKill.be_kill;
                 if (deathRid == CAccMgr.Instance.RID)
                 {
                     return;

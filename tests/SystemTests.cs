@@ -231,6 +231,31 @@ public class SystemTests
         });
     }
 
+    // CPVESys on the guild boss fight's kill push (SC_LOGIC_CMD_PVE_KILL): another player killed
+    // is counted among the dead by the rid the push names; the local player's own fall is not.
+    [Fact]
+    public void PveKillPushCountsTheKilledPlayerAmongTheDead()
+    {
+        WithGameRoot(() =>
+        {
+            Join<RealTimePVPSys>();
+            CPVESys pve = Join<CPVESys>();
+            CAccMgr.Instance.InitInfo(new SCLogicAccInfo { rid = 77, name = "Ana", level = 12 });
+            RealTimePVPSys.Instance.SetRTPVPType(RealTimePVPSys.EnumRTPVPType.ERPT_RTPVE);
+            MethodInfo onPush = typeof(CPVESys).GetMethod("HandleKill", BindingFlags.NonPublic | BindingFlags.Instance);
+            SCPackage push = Msg(CS_CMD.SC_LOGIC_CMD_PVE_KILL);
+            push.body.PVEKill = new SCPVEKill { be_kill = 78 };
+            onPush.Invoke(pve, new object[] { push });
+            push = Msg(CS_CMD.SC_LOGIC_CMD_PVE_KILL);
+            push.body.PVEKill = new SCPVEKill { be_kill = 77 };
+            onPush.Invoke(pve, new object[] { push });
+            EventSys.Instance.SysUpdate();
+            System.Collections.IDictionary dead = (System.Collections.IDictionary)typeof(PVEDataManager)
+                .GetField("m_deathPeopleDic", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pve.m_dataManager);
+            Assert.Equal(new object[] { 78L }, new List<object>(System.Linq.Enumerable.Cast<object>(dead.Keys)));
+        });
+    }
+
     // PveTeamSys on the team sync (CS_LOGIC_CMD_TEAM_PVE_MEMBER_SYNC): a member gets the leader's
     // messages as MemberSync, and ETM_EnterWar as EnterWar with the war index; only the leader's
     // own messages go out to the server.
