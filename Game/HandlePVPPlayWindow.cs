@@ -485,19 +485,19 @@ public class HandlePVPPlayWindow : WindowRoot
     }
 
     /// <summary>
-    /// Self cards are looked up under "right" and enemy cards under "left", which is the opposite
-    /// of the mapping SetCardNotes uses. The index is used as the 1-based slot suffix.
+    /// Self cards are looked up under "left" and enemy cards under "right", the mapping SetCardNotes
+    /// uses. The index is used as the 1-based slot suffix.
     /// </summary>
     void SetCardNotesHide(int index, PVPTeam team_id = PVPTeam.self)
     {
         Transform root2 = null;
         if(team_id == PVPTeam.self)
         {
-            root2 = GetTrans(GetTrans("fujiang"), "right");
+            root2 = GetTrans(GetTrans("fujiang"), "left");
         }
         else
         {
-            root2 = GetTrans(GetTrans("fujiang"), "left");
+            root2 = GetTrans(GetTrans("fujiang"), "right");
         }
         root2 = GetTrans(root2, "fujiang" + index);
 

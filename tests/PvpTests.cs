@@ -72,6 +72,32 @@ public class PvpTests
         });
     }
 
+    // A card chosen for a duel and summoned there (hero_1) leaves the field at the duel's end: its
+    // place is marked on the role's own side of the duel window (left), where its cards are listed.
+    [Fact]
+    public void ArenaCardSummonedInADuelIsMarkedOnTheRolesSideWhenItLeaves()
+    {
+        HostTests.InMainCityWithSettings((host, output) => // the level 25 role with cards
+        {
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            host.Run("click mainCity3D_ui_window/pvpRoot/pvpBtn", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_main_ui_window)), output.ToString());
+            Thread.Sleep(400);
+            host.Run("click UIRoot/pvp_main_ui_window/duel_btn_2", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.cardSelect_ui_window)), output.ToString());
+            host.Run("click UIRoot/cardSelect_ui_window/state1ScrollView/ItemParent/102_cardSelectItem", output);
+            Assert.True(HostTests.Wait(host, () => HostSession.Find("UIRoot/cardSelect_ui_window/selectHeroRoot/0Hero/selectRoot").activeSelf), output.ToString());
+            host.Run("click UIRoot/cardSelect_ui_window/btn_fight", output);
+            host.Run("click UIRoot/error_ui_window/nobtn", output);
+            Assert.True(HostTests.Wait(host, () => GameRoot.Instance.GetCurStateType() == EGameStateType.PVPState
+                && GameState.GetLevelStateType() == GameState.ELevelStateType.Level_Normal), "duel " + GameState.GetLevelStateType());
+            host.Run("click UIRoot/pvp_play_ui_window/card_root/hero_1", output);
+            Assert.True(HostTests.Wait(host, () => mgr.CheckWindowOpen(TortaDorWindowEnum.pvp_result_ui_window)), "result");
+            host.Run("tree UIRoot/pvp_play_ui_window/fujiang", output);
+            Assert.True(HostSession.Find("UIRoot/pvp_play_ui_window/fujiang/left/fujiang1/symbol").activeSelf, output.ToString());
+        });
+    }
+
     [Fact]
     public void ArenaOutOfTriesRefusesTheDuelAndATryIsBought()
     {
