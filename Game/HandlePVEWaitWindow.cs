@@ -714,10 +714,6 @@ public class HandlePVEWaitWindow : GuildWarWaitRoot
         SetActive(m_realTimeRankRootTrans, true);
         SetActive(m_lastRankRootTrans, false);
         SetActive(GetTrans("begin_btn"), false);
-        // Every live rank update collapses the list and switches back to the Boss ranking, so a
-        // player's open or Guard choice does not survive the next update event.
-        m_isOpenRank = false;
-        m_rankType = PVEDataManager.RankType.Boss;
         InitRankBtn();
         SetRealTimeBtnStatusByType();
         InitRealTimeRankView();
@@ -725,6 +721,10 @@ public class HandlePVEWaitWindow : GuildWarWaitRoot
 
     private void InitRealTimeRoot()
     {
+        // Opening the live ranking collapses the list on the Boss ranking; a live rank update keeps
+        // the player's open or Guard choice.
+        m_isOpenRank = false;
+        m_rankType = PVEDataManager.RankType.Boss;
         InitRealTimeRootCommon();
         InitCountDownRoot();
     }

@@ -579,6 +579,29 @@ public class GuildTests : IClassFixture<GuildFixture>
         }
     }
 
+    // The guild boss's wait window (as its prepare state opens it) keeps the live rank list open on
+    // the guard ranking the role chose when the next rank update (the boss fight's sync) comes.
+    [Fact]
+    public void GuildBossLiveRankStaysOpenOnTheChosenRankingOverAnUpdate()
+    {
+        InGuild();
+        TortaDorWindowMgr.Instance.ReturnToMainCity();
+        // The fight began a minute ago (the boss entry reply's end time less the fight's length).
+        CPVESys.Instance.m_dataManager.m_fightStartTime = (int)TimerSys.Instance.GetCurrentDateTime() - 60;
+        TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.pve_wait_ui_window, RessType.RT_CommonWindow, true);
+        Assert.True(Open(TortaDorWindowEnum.pve_wait_ui_window));
+        Click("UIRoot/pve_wait_ui_window/realTime_rank_root/rank_btn");
+        Click("UIRoot/pve_wait_ui_window/keeper_btn");
+        Assert.True(HostSession.Find("UIRoot/pve_wait_ui_window/realTime_rank_root/view_root").activeSelf);
+        CPVESys.Instance.m_dataManager.UpdateRealTimeRankData(new SCGuildBossHpSync());
+        m_host.Frames(2);
+        m_host.Run("tree UIRoot/pve_wait_ui_window/realTime_rank_root", m_f.m_output);
+        Assert.True(HostSession.Find("UIRoot/pve_wait_ui_window/realTime_rank_root/view_root").activeSelf, m_f.m_output.ToString());
+        Assert.True(HostSession.Find("UIRoot/pve_wait_ui_window/keeper_btn/select").activeSelf);
+        CPVESys.Instance.m_dataManager.m_fightStartTime = 0;
+        TortaDorWindowMgr.Instance.ReturnToMainCity();
+    }
+
     [Fact]
     public void GuildWarItsRankAndRewardsAndLastWeekRankOpen()
     {
