@@ -260,23 +260,21 @@ public class EquipAdvDataSys
 
                     break;
                 }
-                // The hit, dodge and crit cases each add to a different field than their name, so
-                // changing this mapping changes shown stats.
                 case (int) EquipPropType.EQUIP_PROP_TYPE_HIT:
-                {
-                    attr.crit += item.addition;
-
-                    break;
-                }
-                case (int) EquipPropType.EQUIP_PROP_TYPE_DODGE:
                 {
                     attr.hit += item.addition;
 
                     break;
                 }
-                case (int) EquipPropType.EQUIP_PROP_TYPE_CRIT:
+                case (int) EquipPropType.EQUIP_PROP_TYPE_DODGE:
                 {
                     attr.dodge += item.addition;
+
+                    break;
+                }
+                case (int) EquipPropType.EQUIP_PROP_TYPE_CRIT:
+                {
+                    attr.crit += item.addition;
                     break;
                 }
             }
