@@ -323,8 +323,12 @@ public class HandleSecErrorWindow : WindowRoot
             m_noCallBack(this, gb);
         }
 
-        // This removes the head of both queues, including an OK callback that was never used.
-        ResetCbk();
+        // A callback that closed the window has already removed the head of both queues by
+        // closing; otherwise this removes it, including an OK callback that was never used.
+        if (m_open)
+        {
+            ResetCbk();
+        }
     }
 
     void ResetData()

@@ -50,6 +50,32 @@ public class ScreenTests
         }
     }
 
+    // The second message box's No closes it, as the team dungeon's revive question does: its own
+    // callbacks leave the queues and the next dialog's, queued behind them, stay for that dialog.
+    [Fact]
+    public void SecondBoxNoThatClosesTheBoxKeepsTheNextDialogsCallbacks()
+    {
+        SystemTests.WithGameRoot(() =>
+        {
+            TortaDorWindowMgr mgr = TortaDorWindowMgr.Instance;
+            HandleSecErrorWindow.m_okCallBack = (p1, p2) => { };
+            HandleSecErrorWindow.m_noCallBack = (p1, p2) => mgr.SetWindowStatus(TortaDorWindowEnum.error_sec_ui_window, false);
+            HandleSecErrorWindow.CallBack nextOk = (p1, p2) => { }, nextNo = (p1, p2) => { };
+            HandleSecErrorWindow.m_okCallBack = nextOk;
+            HandleSecErrorWindow.m_noCallBack = nextNo;
+            mgr.SetWindowStatus(TortaDorWindowEnum.error_sec_ui_window, true, 1);
+            GameObject no = mgr.GetWindowRoot(TortaDorWindowEnum.error_sec_ui_window).transform.Find("NoBtn").gameObject;
+            no.AddComponent<UIButtonMessage>();
+            UICamera.Notify(no, "OnClick", null);
+
+            Assert.False(mgr.CheckWindowOpen(TortaDorWindowEnum.error_sec_ui_window));
+            Assert.Same(nextOk, HandleSecErrorWindow.m_okCallBack);
+            Assert.Same(nextNo, HandleSecErrorWindow.m_noCallBack);
+            HandleSecErrorWindow.m_okCallBack = null;
+            HandleSecErrorWindow.m_noCallBack = null;
+        });
+    }
+
     [Fact]
     public void ManagerKeepsTheTopWindowReportsOnlyRealClosesAndRebuildsADestroyedWindow()
     {
