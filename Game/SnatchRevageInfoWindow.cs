@@ -57,13 +57,12 @@ public class SnatchRevageInfoWindow : WindowRoot
 
         var resSys = GameRoot.GetGameSystem<ResourceSys>();
 
-        // Slot order is reversed: slot 1 uses the Count3 level and slot 3 uses the Count1 level,
-        // matched to index i below.
+        // Slot 1 uses the Count1 level and slot 3 uses the Count3 level, matched to index i below.
         int[] OpenLv = new[]
         {
-            (int) ConstantsData.GetValue(EnumConstants.EC_CardOpenTeamCount3Lv),
+            (int) ConstantsData.GetValue(EnumConstants.EC_CardOpenTeamCount1Lv),
             (int) ConstantsData.GetValue(EnumConstants.EC_CardOpenTeamCount2Lv),
-            (int) ConstantsData.GetValue(EnumConstants.EC_CardOpenTeamCount1Lv)
+            (int) ConstantsData.GetValue(EnumConstants.EC_CardOpenTeamCount3Lv)
         };
 
         //显示卡牌

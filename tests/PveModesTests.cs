@@ -166,7 +166,7 @@ public class PveModesTests
     // A role (on a connection of its own) snatches a fragment from the host's role: the record's line comes
     // with the snatch info's push; the snatch building's records list it, and its revenge asks the
     // snatcher's revenge info, whose fragment the revenge window shows; the revenge's fight (the snatch's
-    // level) wins the fragment.
+    // level) wins the fragment. The window locks the snatcher's empty card slots by each slot's level.
     [Fact]
     public void SnatchRevengeFromTheRecordsToTheFragment()
     {
@@ -190,6 +190,13 @@ public class PveModesTests
                 ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_SNATCH_START, new CSPackageBody { snatchStartReq = new CSSnatchStartReq { rid = CAccMgr.Instance.RID, isPlayer = true, id = 26101 } }, 0);
                 ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_SNATCH_FINISH, new CSPackageBody { snatchFinishReq = new CSSnatchFinishReq { status = 1 } }, 0);
                 Assert.True(HostTests.Wait(host, () => PackSys.Instance.GetItemByID(26101).num == 0), "taken");
+                // The revenge window locks an empty card slot below its own opening level (50003-50005):
+                // here the third opens one level above the snatcher's.
+                int level = SnatchSys.Instance.CurEnemy.record.level;
+                SystemTests.Table("ResConstantList", "{'ID':50003,'value':" + level + "},{'ID':50004,'value':" + level + "},{'ID':50005,'value':" + (level + 1) + "}");
+                TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.qiangduo_revenge_ui_window, true);
+                Assert.False(HostSession.Find("UIRoot/qiangduo_revenge_ui_window/hero1/lockRoot").activeSelf);
+                Assert.True(HostSession.Find("UIRoot/qiangduo_revenge_ui_window/hero3/lockRoot").activeSelf);
             }
         });
     }
