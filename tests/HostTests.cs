@@ -38,6 +38,9 @@ public class HostTests
         port = FreePortPair();
         int p = port;
         new Thread(() => GameServer.Main(new[] { p.ToString() })) { IsBackground = true }.Start();
+        // The login window can be up within milliseconds and a login at once: the server listens first
+        // (its logic port is opened after the login port).
+        Until(() => UpdateTests.Listening(p + 1), () => Thread.Sleep(10));
         DestroyScene(); // a new game in this process, as at a player's start, loading its tables
         GameRoot.isLoaded = false;
         typeof(CLoadThread).GetField("m_hasInit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);

@@ -70,7 +70,7 @@ public class UpdateTests
         }
     }
 
-    static bool Listening(int port)
+    internal static bool Listening(int port)
     {
         try { using (new TcpClient("127.0.0.1", port)) return true; }
         catch (SocketException) { return false; }
