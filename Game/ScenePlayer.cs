@@ -184,7 +184,7 @@ public class ScenePlayer : SceneObject {
         }
         else
         {
-            ActivationBehavior(SceneObjectBehaviorType.PlayerRelease, () =>
+            ActivationBehavior(SceneObjectBehaviorType.PlayerLeave1, () =>
             {
                 base.Release();
                 cb();

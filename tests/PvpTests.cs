@@ -200,7 +200,8 @@ public class PvpTests
                 bool left = false;
                 EventSys.Instance.AddHander(EEventType.PlayerLeaveScene, (e, p1, p2) => left |= ((SceneObjectID)p1).rid == rid);
                 ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_LEAVE_VIEW, new CSPackageBody { viewLeaveReq = new CSActivityViewLeave() }, 0);
-                Assert.True(HostTests.Wait(host, () => left), "leave");
+                // The left role's avatar goes from the hall.
+                Assert.True(HostTests.Wait(host, () => left && SceneManager.Instance.GetObjectByRid(rid) == null && seen == null), "leave");
             }
         });
     }
