@@ -90,6 +90,13 @@ public class ScenePet : SceneObject
         ShowOrHidenPlayer(m_isShow);
     }
 
+    public override void Release()
+    {
+        // The two handlers Init sets have this pet as their target.
+        EventSys.Instance.RemoveHander(this);
+        base.Release();
+    }
+
     public override void Release(System.Action cb)
     {
         if (m_type == SceneObjectType.Pet)

@@ -50,6 +50,7 @@ public class ScenePlayer : SceneObject {
         }
     }
     protected int m_curFish;
+    private EventSysCallBack m_hideOrShowHandler;
     public virtual void Init(ScenePlayerData data, SceneObjectID objId)
     {
         base.Init(objId);
@@ -59,7 +60,8 @@ public class ScenePlayer : SceneObject {
         m_data = data;
         InitSpeed();
         m_positions = new List<Vector3>();
-        EventSys.Instance.AddHander(EEventType.UI_Msg_HideOrShowOtherPeople, (eventid, p1, p2)=> 
+        // Kept, so that Release removes it again.
+        EventSys.Instance.AddHander(EEventType.UI_Msg_HideOrShowOtherPeople, m_hideOrShowHandler = (eventid, p1, p2)=> 
         {
             m_isShow = (bool)p1;
             EnableSelf((bool)p1);
@@ -170,6 +172,12 @@ public class ScenePlayer : SceneObject {
         {
             ActivationBehavior(SceneObjectBehaviorType.PlayerMove1, null);
         }
+    }
+
+    public override void Release()
+    {
+        EventSys.Instance.RemoveHander(EEventType.UI_Msg_HideOrShowOtherPeople, m_hideOrShowHandler);
+        base.Release();
     }
 
     public override void Release(System.Action cb)

@@ -193,7 +193,8 @@ public class PvpTests
                 host.Frames(5);
                 Assert.Equal("other", Label("UIRoot/juxianzhuang_ui_window/nameroot/Player_" + rid + "/uname"));
 
-                Transform seen = SceneManager.Instance.GetObjectByRid(rid).transform;
+                SceneObject player = SceneManager.Instance.GetObjectByRid(rid);
+                Transform seen = player.transform;
                 ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_MOVE, new CSPackageBody { viewMoveReq = new CSActivityViewMove { x = 300, y = 400 } }, 0);
                 Assert.True(HostTests.Wait(host, () => Vector3.Distance(seen.position, new Vector3(3, seen.position.y, 4)) < 0.5f), "move " + seen.position);
 
@@ -202,6 +203,10 @@ public class PvpTests
                 ServerRecordTests.Send(s, CS_CMD.CS_LOGIC_CMD_LEAVE_VIEW, new CSPackageBody { viewLeaveReq = new CSActivityViewLeave() }, 0);
                 // The left role's avatar goes from the hall.
                 Assert.True(HostTests.Wait(host, () => left && SceneManager.Instance.GetObjectByRid(rid) == null && seen == null), "leave");
+                // Its show/hide handler goes with it, not only when the setting is next toggled.
+                var handlers = (System.Collections.Generic.Dictionary<EEventType, System.Collections.Generic.List<EventSysCallBack>>)typeof(EventSys)
+                    .GetField("m_handlers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(EventSys.Instance);
+                Assert.DoesNotContain(handlers[EEventType.UI_Msg_HideOrShowOtherPeople], h => h.Target == (object)player);
             }
         });
     }
