@@ -154,6 +154,12 @@ public class AIController : FightLogic
         }
     }
 
+    protected void OnDestroy()
+    {
+        base.OnDestroy();
+        EventSys.Instance.RemoveHander(this);
+    }
+
     public override void Init()
     {
         this.m_monsterData = (MonsterData)this.m_creature.m_creatureData;
