@@ -39,6 +39,11 @@ public class TrapFxCollider : FXColliderBase
         base.Start();
 	}
 
+    void OnDestroy()
+    {
+        EventSys.Instance.RemoveHander(this);
+    }
+
     protected void Update()
     {
         base.Update();
