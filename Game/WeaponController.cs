@@ -114,6 +114,12 @@ public class WeaponController : TortaDorMonoBehaviour
         m_eventSys.AddHander(EEventType.Juxian_Msg_ChangeAnim, HandleFishAnim);
     }
 
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+        EventSys.Instance.RemoveHander(this);
+    }
+
     private void HandleFishAnim(EEventType eventId, object p1, object p2)
     {
         // Ignores the event unless it carries a long player id and a string state name, and the id
