@@ -20,7 +20,7 @@ public class StonThrowerFxController : MonoBehaviour
     {
         m_trans = transform;
         m_eventSys = GameRoot.GetGameSystem<EventSys>();
-        // Handlers are added to the event system and never removed in this class.
+        // Handlers are added to the event system and removed in OnDestroy.
         m_eventSys.AddHander(EEventType.CutSceneCretureAnim, (eventId, p1, p2) =>
         {
             HandleCutSceneAnim((string)p1, (List<string>)p2);
@@ -31,6 +31,11 @@ public class StonThrowerFxController : MonoBehaviour
             HandlStopStoneThrowAnim((bool)p1);
         });
         Init();
+    }
+
+    void OnDestroy()
+    {
+        EventSys.Instance.RemoveHander(this);
     }
 
     public void Init()
