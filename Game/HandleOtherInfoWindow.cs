@@ -691,9 +691,12 @@ public class HandleOtherInfoWindow : TopBarRoot
 
 		ResAvatar avatarIcon = GameRoot.GetGameSystem<ResourceSys>().GetEntry<ResAvatarList>(m_data.data.avatar.id) as ResAvatar;
 		string resName = GameRoot.DefalutClothesName;
+		// Without an avatar row the default clothes are shown, which are male (sex 1).
+		int sex = 1;
 		if (avatarIcon != null)
 		{
 			resName = avatarIcon.prefeb;
+			sex = avatarIcon.sex;
 		}
         
         ResEquipSuitBuff equipSuitBuff = EquipSys.Instance.GetElsePlayerEquipSuitBuffItem(m_data.data);
@@ -706,7 +709,7 @@ public class HandleOtherInfoWindow : TopBarRoot
 			weaponData.m_UseWeaponAvatarID = weaponAvatarInfoDic[weaponData.m_tableData.set];
 		}
 
-        Playerprefab pre = InitPlayerPrefab(weaponData, resName,null,avatarIcon.sex,
+        Playerprefab pre = InitPlayerPrefab(weaponData, resName,null,sex,
             RessStorgeType.RST_Never, equipSuitBuff);
 
 		//2.出现翅膀       
@@ -721,7 +724,7 @@ public class HandleOtherInfoWindow : TopBarRoot
 				wingItem = CClothesSys.Instance.GetWingItemInfo(m_data.data.wing.curr_lev * 10 + 10, 0);
 			}
 
-			ShowWing(GetTrans("PlayerControl"), wingItem, CClothesSys.Instance.GetWingScaleForSex(m_data.data.wing.curr_lev * 10 + 10, m_data.data.wing.curr_lev, avatarIcon.sex), false, m_data.data.avatar.pos_lev);
+			ShowWing(GetTrans("PlayerControl"), wingItem, CClothesSys.Instance.GetWingScaleForSex(m_data.data.wing.curr_lev * 10 + 10, m_data.data.wing.curr_lev, sex), false, m_data.data.avatar.pos_lev);
 		}
 		else
 		{
@@ -927,7 +930,8 @@ public class HandleOtherInfoWindow : TopBarRoot
 		//时装
 		{
 			Transform clothTrans = GetTrans("cloth2");
-			if (clothTrans != null)
+			// Clothes without an avatar row show as an empty slot.
+			if (clothTrans != null && cloth != null)
 			{
 				SetActive(GetTrans(clothTrans, "ico1"), true);
 				SetActive(GetTrans(clothTrans, "quality"), true);

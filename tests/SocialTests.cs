@@ -17,10 +17,10 @@ public class SocialTests
     }
 
     // Another player: a role made on a raw logic connection, which then sends the given request.
-    static TcpClient OtherPlayer(ulong uid, string name)
+    static TcpClient OtherPlayer(ulong uid, string name, int model = 1)
     {
         TcpClient other = new TcpClient("127.0.0.1", CNetSys.Instance.getCurServer().loginPort + 1);
-        ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = name, model = 1 } }, uid);
+        ServerRecordTests.Send(other.GetStream(), CS_CMD.CS_LOGIC_CMD_NEW_USER, new CSPackageBody { newUserReq = new CSLogicNewUserReq { nickName = name, model = model } }, uid);
         Thread.Sleep(200);
         return other;
     }
@@ -193,6 +193,24 @@ public class SocialTests
                 host.Frames(5);
                 Assert.StartsWith("[ffe1ad]Dorian [f6b202] LV.25", HostSession.Find("UIRoot/check_main_ui_window/other_name").GetComponent<UILabel>().text);
                 Assert.True(HostSession.Find("UIRoot/check_main_ui_window/equip1/ico").activeSelf, "the worn hat's slot");
+            }
+        });
+    }
+
+    // Model 3's clothes (3101) have no avatar row: the profile shows the default clothes and an empty clothes slot.
+    [Fact]
+    public void AnotherRolesProfileOpensWhenItsClothesHaveNoRow()
+    {
+        InMainCity((host, output) =>
+        {
+            using (TcpClient other = OtherPlayer(99207, "Greta", 3))
+            {
+                RankRow(host, output, 99207L * 1000 + 1);
+                host.Run("click UIRoot/watch_people_ui_window/btn_watch", output);
+                Assert.True(HostTests.Wait(host, () => TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.check_main_ui_window)), output.ToString());
+                host.Frames(5);
+                Assert.StartsWith("[ffe1ad]Greta", HostSession.Find("UIRoot/check_main_ui_window/other_name").GetComponent<UILabel>().text);
+                Assert.False(HostSession.Find("UIRoot/check_main_ui_window/cloth2/ico1").activeSelf);
             }
         });
     }
