@@ -17,7 +17,8 @@ public class HandleSecErrorWindow : WindowRoot
     /// <summary>
     /// Backed by a queue. Reading peeks at the head without removing it, assigning null drops only
     /// the head, and assigning a callback appends it. Each dialog should therefore leave exactly
-    /// one entry behind when it clears.
+    /// one entry behind when it clears. A dialog sets its OK callback before its No callback, and
+    /// the No queue holds an empty entry for a dialog that set only OK.
     /// </summary>
     public static CallBack m_okCallBack
     {
@@ -68,6 +69,11 @@ public class HandleSecErrorWindow : WindowRoot
             }
             else
             {
+                // Each earlier dialog that set only OK gets its empty No entry first.
+                while (m_noCallBackQueue.Count < m_okCallBackQueue.Count - 1)
+                {
+                    m_noCallBackQueue.Enqueue(null);
+                }
                 m_noCallBackQueue.Enqueue(value);
             }
         }

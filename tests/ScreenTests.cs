@@ -52,6 +52,7 @@ public class ScreenTests
 
     // The second message box's No closes it, as the team dungeon's revive question does: its own
     // callbacks leave the queues and the next dialog's, queued behind them, stay for that dialog.
+    // So does a box with only OK that closes.
     [Fact]
     public void SecondBoxNoThatClosesTheBoxKeepsTheNextDialogsCallbacks()
     {
@@ -69,6 +70,16 @@ public class ScreenTests
             UICamera.Notify(no, "OnClick", null);
 
             Assert.False(mgr.CheckWindowOpen(TortaDorWindowEnum.error_sec_ui_window));
+            Assert.Same(nextOk, HandleSecErrorWindow.m_okCallBack);
+            Assert.Same(nextNo, HandleSecErrorWindow.m_noCallBack);
+            HandleSecErrorWindow.m_okCallBack = null;
+            HandleSecErrorWindow.m_noCallBack = null;
+
+            HandleSecErrorWindow.m_okCallBack = (p1, p2) => { };
+            HandleSecErrorWindow.m_okCallBack = nextOk;
+            HandleSecErrorWindow.m_noCallBack = nextNo;
+            mgr.SetWindowStatus(TortaDorWindowEnum.error_sec_ui_window, true, 0);
+            mgr.SetWindowStatus(TortaDorWindowEnum.error_sec_ui_window, false);
             Assert.Same(nextOk, HandleSecErrorWindow.m_okCallBack);
             Assert.Same(nextNo, HandleSecErrorWindow.m_noCallBack);
             HandleSecErrorWindow.m_okCallBack = null;
