@@ -107,6 +107,8 @@ public class HandleCardInfoWindow : TopBarRoot
         }
         else
         {
+            TortaDorWindowMgr.Instance.RevertUnusedLayer(m_uibgLayer);
+            TortaDorWindowMgr.Instance.RevertUnusedLayer(m_heroLayer);
             m_uibgLayer = -1;
             m_heroLayer = -1;
             StopAllCoroutines();

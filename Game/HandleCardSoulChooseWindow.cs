@@ -54,12 +54,14 @@ public class HandleCardSoulChooseWindow : WindowRoot
         }
         else
         {
-            // Layers are reset on close so the next open reserves fresh layers rather than reusing
-            // ones that may since have gone to other windows.
+            // Layers are given back and reset on close, so other windows may take them and the next
+            // open reserves fresh ones.
+            TortaDorWindowMgr.Instance.RevertUnusedLayer(m_uibgLayer);
+            TortaDorWindowMgr.Instance.RevertUnusedLayer(m_heroLayer);
             m_uibgLayer = -1;
             m_heroLayer = -1;
             m_curSort = -1;
-            // Stops a layer-wait loop still running in InitCardModel so it cannot touch this
+            // Stops a layer wait still running in InitCardModel so it cannot touch this
             // window after it closes.
             StopAllCoroutines();
         }

@@ -94,8 +94,10 @@ public class HandleCardSoulWindow : TopBarRoot
         }
         else
         {
-            // On close the layers are reset so the next open picks new ones, and the running
-            // coroutines are stopped.
+            // On close the layers are given back and reset so the next open picks new ones, and the
+            // running coroutines are stopped.
+            TortaDorWindowMgr.Instance.RevertUnusedLayer(m_uibgLayer);
+            TortaDorWindowMgr.Instance.RevertUnusedLayer(m_heroLayer);
             m_uibgLayer = -1;
             m_heroLayer = -1;
             m_isFirstInto = true;

@@ -66,8 +66,8 @@ public class HandleCardTransferWindow : WindowRoot
 
     public override void InitWindow(bool open = true, int state = 0)
     {
-        // On close, the layers and sort are reset to -1 so the next open claims fresh layers, and
-        // the stopped coroutines end any pending layer wait.
+        // On close, the layers are given back and, with the sort, reset to -1 so the next open
+        // claims fresh layers, and the stopped coroutines end any pending layer wait.
         InitCamera(open);        
         base.InitWindow(open, state);
         if (open)
@@ -76,6 +76,8 @@ public class HandleCardTransferWindow : WindowRoot
         }
         else
         {
+            TortaDorWindowMgr.Instance.RevertUnusedLayer(m_uibgLayer);
+            TortaDorWindowMgr.Instance.RevertUnusedLayer(m_heroLayer);
             m_uibgLayer = -1;
             m_heroLayer = -1;
             curSort = -1;

@@ -37,8 +37,10 @@ public class HandleCardTuPuWindow : WindowRoot
 		}
 		else
 		{
-			// Layers are cleared on close so the next open asks for fresh unused layers. The
-			// cached model ID is kept, so the same card reopens without reloading its model.
+			// Layers are given back and cleared on close so the next open asks for fresh unused
+			// layers. The cached model ID is kept, so the same card reopens without reloading its model.
+			TortaDorWindowMgr.Instance.RevertUnusedLayer(m_uibgLayer);
+			TortaDorWindowMgr.Instance.RevertUnusedLayer(m_heroLayer);
 			m_uibgLayer=-1;
 			m_heroLayer=-1;
 			m_curSort = -1;

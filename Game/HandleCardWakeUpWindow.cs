@@ -108,7 +108,9 @@ public class HandleCardWakeUpWindow : TopBarRoot
         }
         else
         {
-            // Resetting the layers makes the next opening claim fresh ones.
+            // Giving the layers back and resetting them makes the next opening claim fresh ones.
+            TortaDorWindowMgr.Instance.RevertUnusedLayer(m_uibgLayer);
+            TortaDorWindowMgr.Instance.RevertUnusedLayer(m_heroLayer);
             m_uibgLayer = -1;
             m_heroLayer = -1;
             StopAllCoroutines();
@@ -729,8 +731,8 @@ public class HandleCardWakeUpWindow : TopBarRoot
             
         }
 
-        // A layer is claimed only once per opening. InitWindow(false) sets it back to -1, so the
-        // next opening claims again.
+        // A layer is claimed only once per opening. InitWindow(false) gives it back and sets it to
+        // -1, so the next opening claims again.
         if (m_heroLayer == -1)
             m_heroLayer = TortaDorWindowMgr.Instance.getUnusedLayer(3, m_currentTrans);
 

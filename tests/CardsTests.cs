@@ -264,6 +264,29 @@ public class CardsTests
         });
     }
 
+    // Card 105's soul choice, opened from its card info and closed again and again: each time its card
+    // camera and background camera draw layers of their own, as both windows give theirs back on close.
+    [Fact]
+    public void SoulChoiceReopenedKeepsItsCardAndBackgroundLayersApart()
+    {
+        InMainCity((host, output) =>
+        {
+            System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            System.Reflection.FieldInfo hero = typeof(HandleCardSoulChooseWindow).GetField("m_heroLayer", flags), bg = typeof(HandleCardSoulChooseWindow).GetField("m_uibgLayer", flags);
+            for (int open = 1; open <= 6; open++)
+            {
+                host.Run("lua WrapSys.Instance:CCardSys_OpenCardSysWindow()", output);
+                host.Run("click UIRoot/CardSys_ui_window/cardScrollView/ItemParent/105_cardSysItem", output);
+                host.Run("click UIRoot/cardInfo_ui_window/btn_soul", output);
+                WindowRoot win = TortaDorWindowMgr.Instance.GetWindowRoot(TortaDorWindowEnum.select_xianmo_ui_window);
+                Assert.True(HostTests.Wait(host, () => (int)bg.GetValue(win) != -1), "open " + open + ": " + output);
+                Assert.NotEqual((int)hero.GetValue(win), (int)bg.GetValue(win));
+                TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.select_xianmo_ui_window, false);
+                TortaDorWindowMgr.Instance.SetWindowStatus(TortaDorWindowEnum.cardInfo_ui_window, false);
+            }
+        });
+    }
+
     // Card 103's soul (type 1) is turned to type 2 from its soul window's turn button; the card list reloads it so.
     [Fact]
     public void TransferringACardsSoul()
