@@ -968,10 +968,10 @@ public class PSkillSys : ISystem
 				{
 					if (skill.m_index != -1 && PSkillSys.Instance.skill_unlock_level[skill.m_index] <= CPlayer.GetSelf().m_level)
 					{
-						// Level L has cost L-1 upgrades, paid for by rows 1 to L-1. Example: level
-						// 3 sums the costs of rows 1 and 2. Points from advancements are added
-						// whether the slot is unlocked or not.
-						for (int j = 1; j < skill.m_level; j++)
+						// Level L has cost L-1 upgrades; the upgrade to level j is priced from row
+						// j, so rows 2 to L. Example: level 3 sums the costs of rows 2 and 3. Points
+						// from advancements are added whether the slot is unlocked or not.
+						for (int j = 2; j <= skill.m_level; j++)
 						{
 							PlayerSkillLevelUp skillUpgrade = (PlayerSkillLevelUp)(rs.GetEntry<ResPlayerSkillLevelUpList>(j));
 							m_totalPoint += skillUpgrade.skill[skill.m_index].costPoint;
@@ -1006,7 +1006,7 @@ public class PSkillSys : ISystem
 				{
 					if (skill.m_index != -1 &&  PSkillSys.Instance.skill_unlock_level[skill.m_index] <= playerLevel)
 					{
-						for (int j = 1; j < skill.m_level; j++)
+						for (int j = 2; j <= skill.m_level; j++)
 						{
 							PlayerSkillLevelUp skillUpgrade = (PlayerSkillLevelUp)(rs.GetEntry<ResPlayerSkillLevelUpList>(j));
 							m_totalPoint += skillUpgrade.skill[skill.m_index].costPoint;

@@ -616,6 +616,30 @@ public class SystemTests
         });
     }
 
+    // A weapon's spent skill points: a skill at level 3 has paid the upgrades to levels 2 and 3, priced
+    // (as PSkill prices the next one) from rows 2 and 3 of the level-up table, for itself and an enemy.
+    [Fact]
+    public void SpentSkillPointsSumTheRowsTheUpgradesWerePricedFrom()
+    {
+        WithGameRoot(() =>
+        {
+            string rows = "";
+            for (int row = 1; row <= 4; row++)
+                rows += (row > 1 ? "," : "") + "{'ID':" + row + ",'skill':[{'level':1,'costPoint':" + row + "},{},{},{},{},{}]}";
+            Table("ResPlayerSkillLevelUpList", rows);
+            Join<EquipSys>();
+            PSkillSys skills = Join<PSkillSys>();
+            skills.skill_unlock_level[0] = 0;
+            PSkillSys.PSkillTree tree = new PSkillSys.PSkillTree(0);
+            for (int i = 0; i < 6; i++) tree.m_skillList[i] = new PSkillSys.PPSkill();
+            tree.m_skillList[0].data = new PSkillSys.PSkill(910001, 3, 0);
+            tree.UpdateData();
+            Assert.Equal(5, tree.m_totalPoint);
+            tree.UpdateEnmyData(25);
+            Assert.Equal(5, tree.m_totalPoint);
+        });
+    }
+
     // Adds the system as GameRoot.InitOhterSys does (AddGameSys under systemRoot), then Init.
     static T Join<T>() where T : ISystem
     {
