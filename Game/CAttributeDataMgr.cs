@@ -1212,7 +1212,7 @@ public class CAttributeDataMgr
             // 一阶幻化
             for (int j = 1; j <= WeaponAvatarData.free[i].level; j++)
             {
-                int waID = WeaponAvatarSys.Instance.GetWeaponAvatarID(WeaponAvatarData.free[i].type, WeaponAvatarData.free[i].level);
+                int waID = WeaponAvatarSys.Instance.GetWeaponAvatarID(WeaponAvatarData.free[i].type, j);
                 idList.Add(waID);
             }
         }

@@ -640,6 +640,25 @@ public class SystemTests
         });
     }
 
+    // Another player's permanent weapon look of level 2 counts its levels 1 and 2 once each, as the
+    // own looks do (WeaponAvatarSys.UpdateWeaponAvatarDataState).
+    [Fact]
+    public void OtherPlayersPermanentWeaponLookCountsEachLevelOnce()
+    {
+        WithGameRoot(() =>
+        {
+            Table("ResWeaponAvatarList", "{'ID':1001,'type':1,'level':1,'attack':10},{'ID':1002,'type':1,'level':2,'attack':20}");
+            Join<RealTimePVPSys>();
+            Join<WeaponAvatarSys>().InitWeaponAvatarData(null);
+            DetailInfo other = new DetailInfo { weapon_avatar = new SCWeaponAvatarDataRsp() };
+            other.weapon_avatar.free.Add(new WeaponAvatarTypeLevelPair { type = 1, level = 2 });
+            PlayerData data = new PlayerData();
+            typeof(CAttributeDataMgr).GetMethod("AddWeaponAvatarAttr", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(PlayerData), typeof(DetailInfo) }, null)
+                .Invoke(null, new object[] { data, other });
+            Assert.Equal(30f, data.m_physicalAttack.m_WeaponAvatarAddValue);
+        });
+    }
+
     // Adds the system as GameRoot.InitOhterSys does (AddGameSys under systemRoot), then Init.
     static T Join<T>() where T : ISystem
     {
