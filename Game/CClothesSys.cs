@@ -1003,7 +1003,7 @@ public class CClothesSys : ISystem
             }
         }
 
-        var itemAdv = ResourceSys.Instance.GetEntry<zenrelin.ResAvatarStarUpList>(clothesId) as zenrelin.ResAvatarStarUpItem; 
+        var itemAdv = ResourceSys.Instance.GetEntry<zenrelin.ResAvatarStarUpList>(GetClothesAdvLevelByID(clothesId)) as zenrelin.ResAvatarStarUpItem; 
         if (itemAdv != null)
         {
             idLs.Add(itemAdv.addbuff);

@@ -162,7 +162,8 @@ public class CardsTests
         });
     }
 
-    // Clothes 2103, owned and of the star-up kind (star 1), chosen, take a star from the star-up tab for a clothes stone.
+    // Clothes 2103, owned and of the star-up kind (star 1), chosen, take a star from the star-up tab for a clothes stone;
+    // their buffs then hold the buff of star-up row 2.
     [Fact]
     public void StarringUpClothes()
     {
@@ -175,6 +176,8 @@ public class CardsTests
             host.Run("click UIRoot/clothes_main_ui_window/btn_adv", output);
             Assert.True(HostTests.Wait(host, () => CClothesSys.Instance.GetClothesAdvLevelByID(2103) == 2), output.ToString());
             Assert.Equal("[ffe1ad]clothes stone [05d300]9[ffe1ad]/1", Label("UIRoot/clothes_main_ui_window/adv_window/matRoot/mat1/num"));
+            SystemTests.Table("ResAvatarStarUpList", "{'ID':1,'addbuff':7001},{'ID':2,'addbuff':7002}");
+            Assert.Contains(7002, CClothesSys.Instance.GetClothesAddBuffID(0, 2103));
         });
     }
 
