@@ -592,8 +592,14 @@ public class WeaponAvatarSys : ISystem
             return;
         }
 
-        // The request body carries no set request, so the server receives no type or level.
+        // The set request names the worn skin to take off.
         CSPackageBody msg = new CSPackageBody();
+        msg.weaponAvatarSetReq = new CSWeaponAvatarSetReq();
+        int type = 0;
+        int level = 0;
+        GetTypeAndLevelByID(id, out type, out level);
+        msg.weaponAvatarSetReq.type = type;
+        msg.weaponAvatarSetReq.level = level;
         CNetSys.Instance.SendNetMsg(CS_CMD.CS_LOGIC_CMD_WEAPON_AVATAR_SET, msg,
             (SCPackage msgReturn) =>
             {

@@ -310,7 +310,8 @@ public class CardsTests
         });
     }
 
-    // The role screen's weapon-look tab lists the blade's two owned looks; wearing the chosen one shows it worn.
+    // The role screen's weapon-look tab lists the blade's two owned looks; wearing the chosen one shows it worn, and
+    // taking it off shows none worn.
     [Fact]
     public void WearingAWeaponLookShowsItWorn()
     {
@@ -323,6 +324,9 @@ public class CardsTests
             Assert.True(HostTests.Wait(host, () => WeaponAvatarSys.Instance.GetWearIdByType(1) == 1002), output.ToString());
             Assert.Equal("1002", Label("UIRoot/huanhua_main_ui_window/common_window/Label"));
             Assert.True(HostSession.Find("UIRoot/huanhua_main_ui_window/scroll/waItem_0/weared").activeSelf);
+            host.Run("click UIRoot/huanhua_main_ui_window/right/btn_unload", output);
+            Assert.True(HostTests.Wait(host, () => WeaponAvatarSys.Instance.GetWearIdByType(1) == 0
+                && Label("UIRoot/huanhua_main_ui_window/common_window/Label") == "[NO LABEL]2509"), output.ToString());
         });
     }
 

@@ -373,10 +373,10 @@ public static partial class Replies
             role.m_avatarOwn.Add(body.avatarActiveReq.id);
         }
 
-        // Wears the blade's look of this level (no set request: takes it off).
+        // Wears the blade's look of this level (the look worn: takes it off).
         void CS_LOGIC_CMD_WEAPON_AVATAR_SET(Role role, CSPackageBody body, SCPackage rsp)
         {
-            role.m_weaponAvatarUse = body.weaponAvatarSetReq != null ? body.weaponAvatarSetReq.level : 0;
+            role.m_weaponAvatarUse = body.weaponAvatarSetReq.level != role.m_weaponAvatarUse ? body.weaponAvatarSetReq.level : 0;
         }
 
         // Avatar type 2: the wings gain experience, a level at ten; other types: the clothes' level.
