@@ -616,6 +616,49 @@ public class SystemTests
         });
     }
 
+    // A weapon's spent skill points: a skill at level 3 has paid the upgrades to levels 2 and 3, priced
+    // (as PSkill prices the next one) from rows 2 and 3 of the level-up table, for itself and an enemy.
+    [Fact]
+    public void SpentSkillPointsSumTheRowsTheUpgradesWerePricedFrom()
+    {
+        WithGameRoot(() =>
+        {
+            string rows = "";
+            for (int row = 1; row <= 4; row++)
+                rows += (row > 1 ? "," : "") + "{'ID':" + row + ",'skill':[{'level':1,'costPoint':" + row + "},{},{},{},{},{}]}";
+            Table("ResPlayerSkillLevelUpList", rows);
+            Join<EquipSys>();
+            PSkillSys skills = Join<PSkillSys>();
+            skills.skill_unlock_level[0] = 0;
+            PSkillSys.PSkillTree tree = new PSkillSys.PSkillTree(0);
+            for (int i = 0; i < 6; i++) tree.m_skillList[i] = new PSkillSys.PPSkill();
+            tree.m_skillList[0].data = new PSkillSys.PSkill(910001, 3, 0);
+            tree.UpdateData();
+            Assert.Equal(5, tree.m_totalPoint);
+            tree.UpdateEnmyData(25);
+            Assert.Equal(5, tree.m_totalPoint);
+        });
+    }
+
+    // Another player's permanent weapon look of level 2 counts its levels 1 and 2 once each, as the
+    // own looks do (WeaponAvatarSys.UpdateWeaponAvatarDataState).
+    [Fact]
+    public void OtherPlayersPermanentWeaponLookCountsEachLevelOnce()
+    {
+        WithGameRoot(() =>
+        {
+            Table("ResWeaponAvatarList", "{'ID':1001,'type':1,'level':1,'attack':10},{'ID':1002,'type':1,'level':2,'attack':20}");
+            Join<RealTimePVPSys>();
+            Join<WeaponAvatarSys>().InitWeaponAvatarData(null);
+            DetailInfo other = new DetailInfo { weapon_avatar = new SCWeaponAvatarDataRsp() };
+            other.weapon_avatar.free.Add(new WeaponAvatarTypeLevelPair { type = 1, level = 2 });
+            PlayerData data = new PlayerData();
+            typeof(CAttributeDataMgr).GetMethod("AddWeaponAvatarAttr", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(PlayerData), typeof(DetailInfo) }, null)
+                .Invoke(null, new object[] { data, other });
+            Assert.Equal(30f, data.m_physicalAttack.m_WeaponAvatarAddValue);
+        });
+    }
+
     // Adds the system as GameRoot.InitOhterSys does (AddGameSys under systemRoot), then Init.
     static T Join<T>() where T : ISystem
     {
