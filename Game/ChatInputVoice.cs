@@ -114,6 +114,8 @@ public class ChatInputVoice : ChatInputBase
                 return;
             }
 
+            // A permission grant that comes after the release starts no recording.
+            m_permissionCallBack = null;
             ChatRecordShowWindow.Instance.SetWindowType(ChatRecordShowWindow.RecordShowType.INITWINDOWFALSE);
 
             CChatSys.Instance.StopRecord();

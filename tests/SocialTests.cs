@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 using tortador;
+using UnityEngine;
 using Xunit;
 
 // The social screens of a new role (the server stand-in's settings file: level 21, a rename card, its
@@ -50,6 +51,27 @@ public class SocialTests
                 Assert.True(HostTests.Wait(host, () => CChatSys.Instance.GetChatDataList(ChatMessageType.World).Exists(m => m.m_senderName == CAccMgr.Instance.Name && m.m_content == "hello other")
                     && CChatSys.Instance.GetChatDataList(ChatMessageType.World).Exists(m => m.m_senderName == "chatter" && m.m_content == "hi back")), output.ToString());
             }
+        });
+    }
+
+    // The main chat's voice button (set to fire on press, as its prefab's) tapped, then the platform's audio
+    // permission answer (ReqAudioPermissionCB): the grant after the release starts no recording.
+    [Fact]
+    public void AnAudioPermissionGrantAfterTheVoiceButtonsReleaseStartsNoRecording()
+    {
+        InMainCity((host, output) =>
+        {
+            GameObject btn = HostSession.Find("UIRoot/main_chat_ui_window/btn_world");
+            btn.AddComponent<UIButtonMessage>().trigger = UIButtonMessage.Trigger.OnPress;
+            UICamera.Notify(btn, "OnPress", true);
+            host.Frames(3);
+            Assert.True(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.chat_record_ui_window), output.ToString());
+            Thread.Sleep(400); // a release within 0.3 s of the press counts as a repeated tap (CheckBtnCanClick)
+            UICamera.Notify(btn, "OnPress", false);
+            host.Frames(1);
+            Assert.False(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.chat_record_ui_window), output.ToString());
+            GameRoot.Instance.ReqAudioPermissionCB("true");
+            Assert.False(TortaDorWindowMgr.Instance.CheckWindowOpen(TortaDorWindowEnum.chat_record_ui_window), output.ToString());
         });
     }
 
