@@ -8,6 +8,10 @@ using System.Collections.Generic;
 public class CGetTransComponent  {
     Transform m_currentTrans;
     Hashtable m_need_nodes_trans_hash = new Hashtable();
+    public CGetTransComponent(Transform currentTrans)
+    {
+        m_currentTrans = currentTrans;
+    }
     public Transform GetTrans(string m_need_node_trans_name,bool forceInit)
     {
         Transform returnTrans = null;
