@@ -1362,8 +1362,8 @@ public class CFuBenSys : ISystem
         if (chapter != 0 && stage != 0)
         {
             Dictionary<int, CFuBenLevel> levelStageData = getLevelDataByStage(chapter, stage);
-            // The final check uses the selected difficulty, not the one the scan matched.
-            if (!CheckLevelCanFightByID(levelStageData[this.m_selectDiffcult].m_ID))//因为在Debug模式下或防止服务器停滞解锁显示不及时，而若根据List重复添加则默认了该countkey已经画成勾的问题
+            // The final check uses the difficulty the scan matched: 1 in the normal mode, 4 otherwise.
+            if (!CheckLevelCanFightByID(levelStageData[this.m_curFuBenType == 1 ? 1 : 4].m_ID))//因为在Debug模式下或防止服务器停滞解锁显示不及时，而若根据List重复添加则默认了该countkey已经画成勾的问题
             {
                 this.m_openLockChapterStageList.Add(1000 * chapter + stage);
             }

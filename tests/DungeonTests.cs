@@ -107,6 +107,20 @@ public class DungeonTests
         });
     }
 
+    // The level-up scan of the normal map while the sura difficulty (4, which stage 1-1 has not) is the
+    // selected one: the scan's stage is checked at the difficulty it matched, fightable, so nothing is queued.
+    [Fact]
+    public void TheLevelUpScanChecksItsStageAtTheDifficultyItMatched()
+    {
+        HostTests.InMainCityWithSettings((host, output) =>
+        {
+            CFuBenSys.Instance.setSelectedFBType(1);
+            CFuBenSys.Instance.setSelectDiffcult(4);
+            CFuBenSys.Instance.addOpenLockAnimaChapterStageByLevelUp();
+            Assert.Empty(CFuBenSys.Instance.getOpenLockAnimalChapterStageList());
+        });
+    }
+
     [Fact]
     public void SweepingAWonLevelTakesATicketAndItsStamina()
     {
